@@ -1,0 +1,28 @@
+using System.Xml.Serialization;
+
+namespace Telririx.Common.CnaClassLibrary
+{
+    public struct CnaAutoSetupStatusValue
+    {
+        [XmlAttribute("Valid")]
+        public bool m_valid;
+        [XmlIgnore]
+        public bool m_fource;
+        [XmlElement("Value")]
+        public AutoSetupStatus m_value;
+        public CnaAutoSetupStatusValue Valid(bool valid)
+        {
+            m_valid = valid;
+            return this;
+        }              //Public Function Valid
+
+        public override string ToString()
+        {
+            if (!m_valid)
+            {
+                return string.Empty;
+            }
+            return m_value.ToString();
+        }
+    }
+}

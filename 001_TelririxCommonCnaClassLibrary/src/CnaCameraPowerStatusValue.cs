@@ -1,0 +1,30 @@
+using System.Xml.Serialization;
+
+namespace Telririx.Common.CnaClassLibrary
+{
+    public struct CnaCameraPowerStatusValue
+    {
+        [XmlAttribute("Valid")]
+        public bool m_valid;
+        [XmlIgnore]
+        public bool m_fource;
+        [XmlElement("Value")]
+        public CameraPowerStatus m_value;
+        [XmlElement("Data")]
+        public byte m_data;
+        public CnaCameraPowerStatusValue Valid(bool valid)
+        {
+            m_valid = valid;
+            return this;
+        }              //Public Function Valid
+
+        public override string ToString()
+        {
+            if (!m_valid)
+            {
+                return string.Empty;
+            }
+            return m_value.ToString();
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Telririx.Common.CnaClassLibrary
+{
+    public struct CnaIntValue
+    {
+        [XmlAttribute("Valid")]
+        public bool m_valid;
+        [XmlIgnore]
+        public bool m_fource;
+        [XmlElement("Value")]
+        public Int32 m_value;
+        public CnaIntValue Valid(bool valid)
+        {
+            m_valid = valid;
+            return this;
+        }              //Public Function Valid
+
+        public override string ToString()
+        {
+            if (!m_valid)
+            {
+                return string.Empty;
+            }
+            return m_value.ToString();
+        }
+    }
+}

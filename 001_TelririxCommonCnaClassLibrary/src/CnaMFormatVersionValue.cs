@@ -1,0 +1,24 @@
+using System.Xml.Serialization;
+
+namespace Telririx.Common.CnaClassLibrary
+{
+    public struct CnaMFormatVersionValue
+    {
+        [XmlAttribute("Valid")]
+        public bool m_valid;
+        [XmlIgnore]
+        public bool m_fource;
+        [XmlElement("Value")]
+        public MultiFormatVersionType m_value;
+        public CnaMFormatVersionValue Valid(bool valid)
+        {
+            m_valid = valid;
+            return this;
+        }              //Public Function Valid
+
+        public override string ToString()
+        {
+            return string.Empty;
+        }
+    }
+}
