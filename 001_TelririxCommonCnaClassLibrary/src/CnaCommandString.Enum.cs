@@ -140,6 +140,16 @@ namespace Telririx.Common.CnaClassLibrary
 	}
 
 	/// <summary>
+	/// アドレス修飾 (bool all 版が渡す値: 0 / CNU_SWITCH_ABS / 98)
+	/// </summary>
+	public enum AddressModifier : byte
+	{
+		NONE = 0,				///< 自カメラ
+		ADR_SEL_BROADCAST = 97,	///< CNUスイッチで選択中の全カメラ (CNU_SWITCH_ABS)
+		ADR_BROADCAST = 98		///< 全カメラ
+	}
+
+	/// <summary>
 	/// コマンドID
 	/// </summary>
 	public enum CommandId : int

@@ -6,7 +6,6 @@
  * change nothing. XmlSerializer skips every one of these properties, so their contents never come
  * from or go into an XML document; they change only through the setters or direct field access.
  */
-using Telririx.Commu.IpcLib.Element;
 using System.Xml.Serialization;
 using System.ComponentModel;
 

@@ -4,8 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
 
-using Telririx.Common.XmlMessageClassLibrary;
-using Telririx.Common.Utility.Log;
 
 namespace Telririx.Common.CnaClassLibrary {
     public partial class CnaValue : INotifyPropertyChanged {

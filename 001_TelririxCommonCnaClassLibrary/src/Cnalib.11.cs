@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using Telririx.CnaLibAPI;
 using System.ComponentModel;
 
 
@@ -188,7 +187,7 @@ namespace Telririx.Common.CnaClassLibrary
             t_sendTextData_task.IsBackground = true;
             t_sendTextData_task.Start();
 
-            t_file_trans_task = new System.Threading.Thread(new ThreadStart(this._t_file_trans));
+            t_file_trans_task = new System.Threading.Thread(new ThreadStart(_t_file_trans));
             t_file_trans_task.IsBackground = true;
             t_file_trans_task.Start();
 

@@ -22,7 +22,7 @@ namespace Telririx.Common.CnaClassLibrary
         private void UpdateMfModuleName(int cam_no, MultiFormatVersionType mf_ver)
         {
             string tmpName = string.Empty;
-            if (mf_ver >= MultiFormatVersionType.MFN_VER)
+            if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER)
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_SYSTEM_STATUS);
             }
@@ -47,7 +47,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_CAMERA_TRANSMIT);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_CAMERA_TRANSMIT);
             }
@@ -68,7 +68,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS);
             }
@@ -93,7 +93,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT2_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT2_STATUS);
             }
@@ -118,7 +118,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT3_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT3_STATUS);
             }
@@ -143,7 +143,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT4_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT4_STATUS);
             }
@@ -164,7 +164,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT5_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT5_STATUS);
             }
@@ -185,7 +185,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT6_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT6_STATUS);
             }
@@ -206,7 +206,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT7_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT7_STATUS);
             }
@@ -227,7 +227,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT8_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT8_STATUS);
             }
@@ -248,7 +248,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT9_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT9_STATUS);
             }
@@ -269,7 +269,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT10_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT10_STATUS);
             }
@@ -290,7 +290,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT11_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT11_STATUS);
             }
@@ -311,7 +311,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT12_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT12_STATUS);
             }
@@ -332,7 +332,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT13_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT13_STATUS);
             }
@@ -353,7 +353,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT14_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT14_STATUS);
             }
@@ -374,7 +374,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT15_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT15_STATUS);
             }
@@ -395,7 +395,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT16_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT16_STATUS);
             }
@@ -416,7 +416,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT17_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT17_STATUS);
             }
@@ -437,7 +437,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT18_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT18_STATUS);
             }
@@ -458,7 +458,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT19_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT19_STATUS);
             }
@@ -479,7 +479,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT20_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT20_STATUS);
             }
@@ -500,7 +500,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT21_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT21_STATUS);
             }
@@ -521,7 +521,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT22_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT22_STATUS);
             }
@@ -542,7 +542,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT23_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT23_STATUS);
             }
@@ -563,7 +563,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT24_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT24_STATUS);
             }
@@ -584,7 +584,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT25_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT25_STATUS);
             }
@@ -605,7 +605,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT26_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT26_STATUS);
             }
@@ -626,7 +626,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT27_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT27_STATUS);
             }
@@ -647,7 +647,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT28_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT28_STATUS);
             }
@@ -668,7 +668,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT29_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT29_STATUS);
             }
@@ -689,7 +689,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT30_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT30_STATUS);
             }
@@ -710,7 +710,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT31_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT31_STATUS);
             }
@@ -731,7 +731,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 tmpName = GetMfnModuleName(MultiFormatNewStatusType.MFN_OUTPUT32_STATUS);
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 tmpName = GetMf2ModuleName(MultiFormatNewStatusType.MFN_OUTPUT32_STATUS);
             }
@@ -782,7 +782,7 @@ namespace Telririx.Common.CnaClassLibrary
                     enable_list.Add(value);
                 }
             }
-            else if (mf_ver >= MultiFormatVersionType.MFN_SUPPORTED_MF2_VER)
+            else if (mf_ver >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 num = GetNumOfMf2Status((MultiFormatNewStatusType)type);
                 for (var i = 0; i < num; i++)

@@ -595,7 +595,7 @@ namespace Telririx.Common.CnaClassLibrary
 		{
 			// RETURNSETTING NumberofSlot
 			if ( this.CnaValueArray[cam_no].ReturnSettingVersion.m_valid ) {
-				if ( ReturnSettingVersionType.RS_V1 <= this.CnaValueArray[cam_no].ReturnSettingVersion.m_value ) {
+				if ( FormatControlExtVersionType.FCE_VER_1 <= this.CnaValueArray[cam_no].ReturnSettingVersion.m_value ) {
 					Int32 rs_extnumofenableslot = this.GetCcuFcExtNumOfEnbSlot();
 					CnaIntValue wk2 = this.CnaValueArray[cam_no].ReturnSettingNumberOfSlot;
 					wk2.m_value = rs_extnumofenableslot;
@@ -609,7 +609,7 @@ namespace Telririx.Common.CnaClassLibrary
 		{
 			String work_name = String.Empty;
 			if ( this.CnaValueArray[cam_no].ReturnSettingVersion.m_valid ) {
-				if ( ReturnSettingVersionType.RS_V1 <= this.CnaValueArray[cam_no].ReturnSettingVersion.m_value ) {
+				if ( FormatControlExtVersionType.FCE_VER_1 <= this.CnaValueArray[cam_no].ReturnSettingVersion.m_value ) {
 					// Slot A
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN1);
 					if ( !String.IsNullOrEmpty(work_name) ) {

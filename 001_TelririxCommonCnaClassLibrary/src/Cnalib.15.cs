@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Timers;
 using System.Linq;
 
-using ChormaLib;
-using HexLib;
 
 namespace Telririx.Common.CnaClassLibrary
 {
@@ -21,7 +19,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             MultiFormatValue[] multiFormatValue = null;
             if (this.CnaValueArray[cam_no].ReturnSettingVersion.m_valid &&
-                this.CnaValueArray[cam_no].ReturnSettingVersion.m_value >= 1)
+                this.CnaValueArray[cam_no].ReturnSettingVersion.m_value >= FormatControlExtVersionType.FCE_VER_1)
             {
                 // RSSステータスURで使用可能なRSSステータス名を取得する
                 // RSS1
@@ -142,7 +140,7 @@ namespace Telririx.Common.CnaClassLibrary
             string status_name = string.Empty;
             MultiFormatPermissionLevel permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (this.CnaValueArray[cam_no].ReturnSettingVersion.m_valid &&
-                this.CnaValueArray[cam_no].ReturnSettingVersion.m_value >= 1)
+                this.CnaValueArray[cam_no].ReturnSettingVersion.m_value >= FormatControlExtVersionType.FCE_VER_1)
             {
                 // RSS1
                 status_num = GetRsExtStatus(ReturnSettingStatusType.RSS_RETURN1);
@@ -391,7 +389,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             MultiFormatValue[] multiFormatValue = null;
             if (this.CnaValueArray[cam_no].ReturnSettingVersion.m_valid &&
-                this.CnaValueArray[cam_no].ReturnSettingVersion.m_value >= 1)
+                this.CnaValueArray[cam_no].ReturnSettingVersion.m_value >= FormatControlExtVersionType.FCE_VER_1)
             {
                 //ＲＳＳステータスＵＲで使用可能なＲＳＳステータス名を取得する
                 // RSS1
@@ -557,7 +555,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             MultiFormatValue[] multiFormatValue = null;
             if (this.CnaValueArray[cam_no].ReturnSettingVersion.m_valid &&
-                this.CnaValueArray[cam_no].ReturnSettingVersion.m_value >= 1)
+                this.CnaValueArray[cam_no].ReturnSettingVersion.m_value >= FormatControlExtVersionType.FCE_VER_1)
             {
                 //ＲＳＳステータスＵＲで使用可能なＲＳＳステータス名を取得する
                 // RSS1

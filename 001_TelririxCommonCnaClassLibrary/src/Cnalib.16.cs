@@ -11,7 +11,7 @@ namespace Telririx.Common.CnaClassLibrary
         private void UpdateReutrnSettingEnableColorSpace(int cam_no)
         {
             if (CnaValueArray[cam_no].ReturnSettingVersion.m_valid &&
-               CnaValueArray[cam_no].ReturnSettingVersion.m_value   >= 1)
+               CnaValueArray[cam_no].ReturnSettingVersion.m_value >= FormatControlExtVersionType.FCE_VER_1)
             {
                 MultiFormatValue[] return_setting_format_color_space;
                 // 戻し映像1
@@ -161,7 +161,7 @@ namespace Telririx.Common.CnaClassLibrary
             MultiFormatPermissionLevel return_setting_permission_level_value = MultiFormatPermissionLevel.MF_PL_UNKNOWN;      // 権限（膨張対応で値は未定義とする）
             
             if (CnaValueArray[cam_no].ReturnSettingVersion.m_valid &&
-               CnaValueArray[cam_no].ReturnSettingVersion.m_value   >= 1)
+               CnaValueArray[cam_no].ReturnSettingVersion.m_value >= FormatControlExtVersionType.FCE_VER_1)
             {
                 //　戻し映像設定　（１－８）
                 // 戻し映像1
@@ -341,7 +341,7 @@ namespace Telririx.Common.CnaClassLibrary
             MultiFormatPermissionLevel return_setting_permission_level_value = MultiFormatPermissionLevel.MF_PL_UNKNOWN;      // 権限（膨張対応で値は未定義とする）
             
             if (CnaValueArray[cam_no].ReturnSettingVersion.m_valid &&
-               CnaValueArray[cam_no].ReturnSettingVersion.m_value   >= 1)
+               CnaValueArray[cam_no].ReturnSettingVersion.m_value >= FormatControlExtVersionType.FCE_VER_1)
             {
                 //　戻し映像設定　（１－８）
                 // 戻し映像1
@@ -521,7 +521,7 @@ namespace Telririx.Common.CnaClassLibrary
             MultiFormatPermissionLevel return_setting_permission_level_value = MultiFormatPermissionLevel.MF_PL_UNKNOWN;      // 権限（膨張対応で値は未定義とする）
             
             if (CnaValueArray[cam_no].ReturnSettingVersion.m_valid &&
-               CnaValueArray[cam_no].ReturnSettingVersion.m_value   >= 1)
+               CnaValueArray[cam_no].ReturnSettingVersion.m_value >= FormatControlExtVersionType.FCE_VER_1)
             {
                 //　戻し映像設定　（１－８）
                 // 戻し映像1

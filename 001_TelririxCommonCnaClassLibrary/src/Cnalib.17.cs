@@ -47,7 +47,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 // The permission is stored beside the number and the name, but it plays no part in
                 // deciding validity; only the name does that.
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_CAMERA_TRANSMIT, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 // This branch runs for any version at or above MFG2_NEW_VER other than
                 // MFN_NEW_VER. It uses the same MultiFormatNewStatusType keys as the Mfn branch
                 // but reads through the Mf2 accessors.
@@ -92,7 +92,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -138,7 +138,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT2_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT2_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT2_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT2_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT2_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT2_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -177,7 +177,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT3_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT3_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT3_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT3_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT3_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT3_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -218,7 +218,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT4_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT4_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT4_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT4_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT4_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT4_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -252,7 +252,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT5_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT5_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT5_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT5_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT5_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT5_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -285,7 +285,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT6_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT6_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT6_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT6_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT6_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT6_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -316,7 +316,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT7_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT7_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT7_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT7_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT7_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT7_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -346,7 +346,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT8_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT8_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT8_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT8_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT8_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT8_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -377,7 +377,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT9_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT9_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT9_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT9_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT9_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT9_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -407,7 +407,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT10_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT10_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT10_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT10_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT10_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT10_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -436,7 +436,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT11_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT11_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT11_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT11_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT11_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT11_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -465,7 +465,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT12_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT12_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT12_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT12_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT12_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT12_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -494,7 +494,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT13_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT13_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT13_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT13_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT13_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT13_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -522,7 +522,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT14_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT14_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT14_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT14_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT14_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT14_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -550,7 +550,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT15_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT15_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT15_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT15_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT15_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT15_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -578,7 +578,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT16_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT16_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT16_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT16_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT16_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT16_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -606,7 +606,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT17_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT17_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT17_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT17_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT17_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT17_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -634,7 +634,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT18_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT18_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT18_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT18_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT18_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT18_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -662,7 +662,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT19_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT19_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT19_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT19_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT19_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT19_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -691,7 +691,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT20_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT20_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT20_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT20_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT20_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT20_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -719,7 +719,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT21_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT21_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT21_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT21_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT21_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT21_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -747,7 +747,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT22_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT22_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT22_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT22_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT22_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT22_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -775,7 +775,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT23_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT23_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT23_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT23_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT23_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT23_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -803,7 +803,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT24_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT24_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT24_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT24_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT24_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT24_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -831,7 +831,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT25_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT25_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT25_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT25_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT25_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT25_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -859,7 +859,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT26_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT26_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT26_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT26_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT26_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT26_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -887,7 +887,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT27_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT27_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT27_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT27_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT27_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT27_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -915,7 +915,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT28_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT28_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT28_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT28_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT28_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT28_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -943,7 +943,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT29_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT29_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT29_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT29_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT29_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT29_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -971,7 +971,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT30_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT30_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT30_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT30_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT30_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT30_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -999,7 +999,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT31_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT31_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT31_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT31_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT31_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT31_STATUS, v_num, OnOffStat.STAT_EOF);
@@ -1030,7 +1030,7 @@ namespace Telririx.Common.CnaClassLibrary {
                 v_num = GetMfnStatus(MultiFormatNewStatusType.MFN_OUTPUT32_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMfnStatusName(MultiFormatNewStatusType.MFN_OUTPUT32_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMfnStatusPermission(MultiFormatNewStatusType.MFN_OUTPUT32_STATUS, v_num, OnOffStat.STAT_EOF);
-            } else if (MultiFormatVersionType.MFG2_NEW_VER <= mf_ver) {
+            } else if (MultiFormatVersionType.MFN_NEW_VER2 <= mf_ver) {
                 v_num = GetMf2Status(MultiFormatNewStatusType.MFN_OUTPUT32_STATUS, OnOffStat.STAT_EOF);
                 v_name = GetMf2StatusName(MultiFormatNewStatusType.MFN_OUTPUT32_STATUS, v_num, OnOffStat.STAT_EOF);
                 v_perm = GetMf2StatusPermission(MultiFormatNewStatusType.MFN_OUTPUT32_STATUS, v_num, OnOffStat.STAT_EOF);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ScmApi;
 using System.Runtime.ExceptionServices;
 using System.ComponentModel;
 using System.Net.Sockets;

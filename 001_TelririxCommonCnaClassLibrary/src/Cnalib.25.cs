@@ -2,7 +2,6 @@ using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.ComponentModel;
 using System.Security.Cryptography;
-using Telririx.Common.Logger;
 
 
 namespace Telririx.Common.CnaClassLibrary

@@ -1,9 +1,5 @@
 using System.ComponentModel;
 using System.Threading;
-using Telririx.Common.CnaClassLibrary.TelririxType;
-using Telririx.Common.CnaClassLibrary.TelririxEnum;
-using Telririx.Common.CnaClassLibrary.TelririxInterface;
-using Telririx.Common.CnaClassLibrary.TelririxException;
 
 namespace Telririx.Common.CnaClassLibrary
 {

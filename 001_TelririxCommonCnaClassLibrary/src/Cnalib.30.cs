@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
 
-using Telririx.Common.Library;
 
 namespace Telririx.Common.CnaClassLibrary
 {

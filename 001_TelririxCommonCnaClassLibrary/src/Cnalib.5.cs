@@ -25,7 +25,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixGRCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_matrix_GR_com(
+      return send_matrix_GR_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data, com
@@ -38,7 +38,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixBGCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_matrix_BG_com((byte)amod, (byte)cmod, data, com);
+      return send_matrix_BG_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -48,7 +48,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixBGCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_matrix_BG_com(
+      return send_matrix_BG_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data, com
@@ -61,7 +61,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     public bool SendMatrixPhaseCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null) {
       this.MatrixPhase = data;
-      return this.send_matrix_phase_com((byte)amod, (byte)cmod, data, com);
+      return send_matrix_phase_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -71,7 +71,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixPhaseCom(bool all, CommandModifier cmod, byte data, Boolean gall = true) {
       this.MatrixPhase = data;
-      return this.send_matrix_phase_com(
+      return send_matrix_phase_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data, null
@@ -84,7 +84,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixGatePhaseCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null) {
-      return this.send_matrix_gate_phase_com((byte)amod, (byte)cmod, data, com);
+      return send_matrix_gate_phase_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -94,7 +94,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixGatePhaseCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_matrix_gate_phase_com(
+      return send_matrix_gate_phase_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -108,7 +108,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixHueCom(AddressModifier amod, CommandModifier cmod, byte phase, short data, byte[] com = null) {
-      return this.send_matrix_hue_com((byte)amod, (byte)cmod, phase, data, com);
+      return send_matrix_hue_com((byte)amod, (byte)cmod, phase, data, com);
     }
 
 
@@ -118,7 +118,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixHueCom(bool all, CommandModifier cmod, byte phase, short data, byte[] com, Boolean gall = true) {
-      return this.send_matrix_hue_com(
+      return send_matrix_hue_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         phase,
@@ -133,7 +133,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixSaturationCom(AddressModifier amod, CommandModifier cmod, byte phase, short data, byte[] com = null) {
-      return this.send_matrix_saturation_com((byte)amod, (byte)cmod, phase, data, com);
+      return send_matrix_saturation_com((byte)amod, (byte)cmod, phase, data, com);
     }
 
 
@@ -143,7 +143,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixSaturationCom(bool all, CommandModifier cmod, byte phase, short data, byte[] com, Boolean gall = true) {
-      return this.send_matrix_saturation_com(
+      return send_matrix_saturation_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         phase,
@@ -157,7 +157,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// マトリクスのオールクリア
     /// </summary>
     public bool SendMatrixAllClearCom(bool all, Boolean gall = true) {
-      return this.send_matrix_all_clear_com(all, gall);
+      return send_matrix_all_clear_com(all, gall);
     }
 
 
@@ -166,7 +166,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixGateOnCom(AddressModifier amod, byte phase, Boolean on_off, byte[] com = null) {
-      return this.send_matrix_gate_on_com((byte)amod, phase, on_off, com);
+      return send_matrix_gate_on_com((byte)amod, phase, on_off, com);
     }
 
 
@@ -175,7 +175,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixGateOnCom(bool all, byte phase, Boolean on_off, Boolean gall = true) {
-      return this.send_matrix_gate_on_com(
+      return send_matrix_gate_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         phase,
         on_off,
@@ -189,7 +189,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixPresetMatrixCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null) {
-      return this.send_matrix_preset_matrix_com((byte)amod, (byte)cmod, data, com);
+      return send_matrix_preset_matrix_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -199,7 +199,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixPresetMatrixCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_matrix_preset_matrix_com(
+      return send_matrix_preset_matrix_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -213,7 +213,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixMultiMatrixOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_matrix_multi_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_matrix_multi_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -222,7 +222,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixMultiMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_matrix_multi_matrix_on_com(
+      return send_matrix_multi_matrix_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -236,7 +236,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixPresetMatrixOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_matrix_preset_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_matrix_preset_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -245,7 +245,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixPresetMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_matrix_preset_matrix_on_com(
+      return send_matrix_preset_matrix_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -259,7 +259,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixUserMatrixOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_matrix_user_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_matrix_user_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -268,7 +268,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixUserMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_matrix_user_matrix_on_com(
+      return send_matrix_user_matrix_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -282,7 +282,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixAdaptiveMatrixOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_matrix_adaptive_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_matrix_adaptive_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -291,7 +291,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixAdaptiveMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_matrix_adaptive_matrix_on_com(
+      return send_matrix_adaptive_matrix_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -305,7 +305,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     public bool SendMatrixMatrixOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_matrix_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_matrix_matrix_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -314,7 +314,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_matrix_matrix_on_com(
+      return send_matrix_matrix_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -327,7 +327,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// マトリクス・ユーザーのクリア
     /// </summary>
     public bool SendMatrixPanelClearCom() {
-      return this.send_matrix_panel_clear_com();
+      return send_matrix_panel_clear_com();
     }
 
     #endregion
@@ -338,7 +338,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// vmodsaw R
     /// </summary>
     public bool SendVmodsawRCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_vmodsaw_R_com((byte)amod, (byte)cmod, data, com);
+      return send_vmodsaw_R_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -347,7 +347,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawRCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_vmodsaw_R_com(
+      return send_vmodsaw_R_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data, com
@@ -359,7 +359,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// vmodsaw G
     /// </summary>
     public bool SendVmodsawGCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_vmodsaw_G_com((byte)amod, (byte)cmod, data, com);
+      return send_vmodsaw_G_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -368,7 +368,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawGCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_vmodsaw_G_com(
+      return send_vmodsaw_G_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -381,7 +381,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// vmodsaw B
     /// </summary>
     public bool SendVmodsawBCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_vmodsaw_B_com((byte)amod, (byte)cmod, data, com);
+      return send_vmodsaw_B_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -391,7 +391,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawBCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_vmodsaw_B_com(
+      return send_vmodsaw_B_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -403,7 +403,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// vmodsaw master
     /// </summary>
     public bool SendVmodsawMasterCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_vmodsaw_master_com((byte)amod, (byte)cmod, data, com);
+      return send_vmodsaw_master_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -412,7 +412,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawMasterCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_vmodsaw_master_com(
+      return send_vmodsaw_master_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -424,7 +424,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// vmodsaw on off
     /// </summary>
     public bool SendVmodsawOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_vmodsaw_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_vmodsaw_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
     /// <summary>
@@ -432,7 +432,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_vmodsaw_on_com(
+      return send_vmodsaw_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off, null
@@ -444,7 +444,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// vmオールクリア
     /// </summary>
     public bool SendVmodsawPanelClearCom() {
-      return this.send_vmodsaw_panel_clear_com();
+      return send_vmodsaw_panel_clear_com();
     }
 
     #endregion
@@ -455,7 +455,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// CCU saturation
     /// </summary>
     public bool SendCcuSaturationCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_CCU_saturation_com((byte)amod, (byte)cmod, data, com);
+      return send_CCU_saturation_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -465,7 +465,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendCcuSaturationCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_CCU_saturation_com(
+      return send_CCU_saturation_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -478,7 +478,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// CHU saturation
     /// </summary>
     public bool SendChuSaturationCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_CHU_saturation_com((byte)amod, (byte)cmod, data, com);
+      return send_CHU_saturation_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -488,7 +488,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendChuSaturationCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_CHU_saturation_com(
+      return send_CHU_saturation_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -501,7 +501,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// CCU saturation on off
     /// </summary>
     public bool SendCcuSaturationOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_CCU_saturation_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_CCU_saturation_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -510,7 +510,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendCcuSaturationOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_CCU_saturation_on_com(
+      return send_CCU_saturation_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -523,7 +523,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// CHU saturation on off
     /// </summary>
     public bool SendChuSaturationOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_CHU_saturation_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_CHU_saturation_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -532,7 +532,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendChuSaturationOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_CHU_saturation_on_com(
+      return send_CHU_saturation_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -548,7 +548,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// gammatable:type
     /// </summary>
     public bool SendGammatableTypeCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null, Boolean all_without_own = false) {
-      return this.send_gammatable_type_com((byte)amod, (byte)cmod, data, com, all_without_own);
+      return send_gammatable_type_com((byte)amod, (byte)cmod, data, com, all_without_own);
     }
 
 
@@ -558,7 +558,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableTypeCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_gammatable_type_com(
+      return send_gammatable_type_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -572,7 +572,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// gammatable:standard
     /// </summary>
     public bool SendGammatableStandardCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null, Boolean all_without_own = false) {
-      return this.send_gammatable_standard_com((byte)amod, (byte)cmod, data, com, all_without_own);
+      return send_gammatable_standard_com((byte)amod, (byte)cmod, data, com, all_without_own);
     }
 
 
@@ -582,7 +582,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableStandardCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_gammatable_standard_com(
+      return send_gammatable_standard_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -596,7 +596,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// gammatable:special
     /// </summary>
     public bool SendGammatableSpecialCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null, Boolean all_without_own = false) {
-      return this.send_gammatable_special_com((byte)amod, (byte)cmod, data, com, all_without_own);
+      return send_gammatable_special_com((byte)amod, (byte)cmod, data, com, all_without_own);
     }
 
 
@@ -606,7 +606,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableSpecialCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_gammatable_special_com(
+      return send_gammatable_special_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -620,7 +620,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// gammatable:hyper
     /// </summary>
     public bool SendGammatableHyperCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null, Boolean all_without_own = false) {
-      return this.send_gammatable_hyper_com((byte)amod, (byte)cmod, data, com, all_without_own);
+      return send_gammatable_hyper_com((byte)amod, (byte)cmod, data, com, all_without_own);
     }
 
 
@@ -630,7 +630,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableHyperCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_gammatable_hyper_com(
+      return send_gammatable_hyper_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -644,7 +644,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// gammatable:user
     /// </summary>
     public bool SendGammatableUserCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null, Boolean all_without_own = false) {
-      return this.send_gammatable_user_com((byte)amod, (byte)cmod, data, com, all_without_own);
+      return send_gammatable_user_com((byte)amod, (byte)cmod, data, com, all_without_own);
     }
 
 
@@ -654,7 +654,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableUserCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_gammatable_user_com(
+      return send_gammatable_user_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data, com,
@@ -670,7 +670,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// whiteclip R
     /// </summary>
     public bool SendWhiteclipRCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_whiteclip_R_com((byte)amod, (byte)cmod, data, com);
+      return send_whiteclip_R_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -679,7 +679,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipRCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_whiteclip_R_com(
+      return send_whiteclip_R_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -692,7 +692,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// whiteclip G
     /// </summary>
     public bool SendWhiteclipGCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_whiteclip_G_com((byte)amod, (byte)cmod, data, com);
+      return send_whiteclip_G_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -701,7 +701,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipGCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_whiteclip_G_com(
+      return send_whiteclip_G_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -714,7 +714,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// whiteclip B
     /// </summary>
     public bool SendWhiteclipBCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_whiteclip_B_com((byte)amod, (byte)cmod, data, com);
+      return send_whiteclip_B_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -723,7 +723,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipBCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_whiteclip_B_com(
+      return send_whiteclip_B_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -736,7 +736,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// whiteclip master
     /// </summary>
     public bool SendWhiteclipMasterCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null, Boolean all_without_own = false) {
-      return this.send_whiteclip_master_com((byte)amod, (byte)cmod, data, com, all_without_own);
+      return send_whiteclip_master_com((byte)amod, (byte)cmod, data, com, all_without_own);
     }
 
     /// <summary>
@@ -745,7 +745,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipMasterCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_whiteclip_master_com(
+      return send_whiteclip_master_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -758,7 +758,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// whiteclip on off
     /// </summary>
     public bool SendWhiteclipOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null, Boolean all_without_own = false) {
-      return this.send_whiteclip_on_com((byte)amod, (byte)cmod, on_off, com, all_without_own);
+      return send_whiteclip_on_com((byte)amod, (byte)cmod, on_off, com, all_without_own);
     }
 
     /// <summary>
@@ -766,7 +766,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_whiteclip_on_com(
+      return send_whiteclip_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -780,7 +780,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// whiteclipのオールクリア
     /// </summary>
     public bool SendWhiteclipPanelClearCom() {
-      return this.send_whiteclip_panel_clear_com();
+      return send_whiteclip_panel_clear_com();
     }
 
     #endregion
@@ -791,7 +791,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// lowkeysat on off
     /// </summary>
     public bool SendLowkeysatOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_lowkeysat_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_lowkeysat_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -800,7 +800,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendLowkeysatOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_lowkeysat_on_com(
+      return send_lowkeysat_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -812,7 +812,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// lowkeysat range
     /// </summary>
     public bool SendLowkeysatRangeCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null) {
-      return this.send_lowkeysat_range_com((byte)amod, (byte)cmod, data, com);
+      return send_lowkeysat_range_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -822,7 +822,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendLowkeysatRangeCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_lowkeysat_range_com(
+      return send_lowkeysat_range_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -834,7 +834,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// lowkeysat level
     /// </summary>
     public bool SendLowkeysatLevelCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_lowkeysat_level_com((byte)amod, (byte)cmod, data, com);
+      return send_lowkeysat_level_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -843,7 +843,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendLowkeysatLevelCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_lowkeysat_level_com(
+      return send_lowkeysat_level_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -859,7 +859,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// monocolor saturation
     /// </summary>
     public bool SendMonocolorSaturationCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_monocolor_saturation_com((byte)amod, (byte)cmod, data, com);
+      return send_monocolor_saturation_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -868,7 +868,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMonocolorSaturationCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_monocolor_saturation_com(
+      return send_monocolor_saturation_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -881,7 +881,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// monocolor hue
     /// </summary>
     public bool SendMonocolorHueCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_monocolor_hue_com((byte)amod, (byte)cmod, data, com);
+      return send_monocolor_hue_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -891,7 +891,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMonocolorHueCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_monocolor_hue_com(
+      return send_monocolor_hue_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -903,7 +903,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// monocolor on off
     /// </summary>
     public bool SendMonocolorOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_monocolor_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_monocolor_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -912,7 +912,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMonocolorOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_monocolor_on_com(
+      return send_monocolor_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -925,7 +925,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// オールクリア
     /// </summary>
     public bool SendMonocolorPanelClearCom() {
-      return this.send_monocolor_panel_clear_com();
+      return send_monocolor_panel_clear_com();
     }
     #endregion
 
@@ -935,7 +935,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// ccs on off
     /// </summary>
     public bool SendCcsOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_ccs_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_ccs_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -944,7 +944,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendCcsOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_ccs_on_com(
+      return send_ccs_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -956,7 +956,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// ccs level
     /// </summary>
     public bool SendCcsLevelCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_ccs_level_com((byte)amod, (byte)cmod, data, com);
+      return send_ccs_level_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -966,7 +966,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendCcsLevelCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_ccs_level_com(
+      return send_ccs_level_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -982,7 +982,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// ns on off
     /// </summary>
     public bool SendNsOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_ns_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_ns_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -991,7 +991,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendNsOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_ns_on_com(
+      return send_ns_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1004,7 +1004,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// ns level mode
     /// </summary>
     public bool SendNsLevelModeCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null) {
-      return this.send_ns_level_mode_com((byte)amod, (byte)cmod, data, com);
+      return send_ns_level_mode_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -1013,7 +1013,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendNsLevelModeCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_ns_level_mode_com(
+      return send_ns_level_mode_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -1037,7 +1037,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode cam_w on off
     /// </summary>
     public bool SendModeCampwOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_campw_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_campw_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -1046,7 +1046,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeCampwOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_campw_on_com(
+      return send_mode_campw_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1059,7 +1059,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode vf_pw on off
     /// </summary>
     public bool SendModeVfpwOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_vfpw_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_vfpw_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -1068,7 +1068,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeVfpwOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_vfpw_on_com(
+      return send_mode_vfpw_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1080,7 +1080,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode test1 on off
     /// </summary>
     public bool SendModeTest1OnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_test1_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_test1_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
     /// <summary>
@@ -1088,7 +1088,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest1OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_test1_on_com(
+      return send_mode_test1_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1101,7 +1101,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode test2 on off
     /// </summary>
     public bool SendModeTest2OnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_test2_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_test2_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -1110,7 +1110,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest2OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_test2_on_com(
+      return send_mode_test2_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1123,7 +1123,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode test3 on off
     /// </summary>
     public bool SendModeTest3OnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_test3_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_test3_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -1132,7 +1132,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest3OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_test3_on_com(
+      return send_mode_test3_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1145,7 +1145,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode test4 on off
     /// </summary>
     public bool SendModeTest4OnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_test4_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_test4_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -1154,7 +1154,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest4OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_test4_on_com(
+      return send_mode_test4_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1167,7 +1167,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode test5 on off
     /// </summary>
     public bool SendModeTest5OnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_test5_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_test5_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -1176,7 +1176,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest5OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_test5_on_com(
+      return send_mode_test5_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1189,7 +1189,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode test6 on off
     /// </summary>
     public bool SendModeTest6OnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_test6_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_test6_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
     /// <summary>
@@ -1197,7 +1197,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest6OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_test6_on_com(
+      return send_mode_test6_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1209,7 +1209,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode bars on off
     /// </summary>
     public bool SendModeBarsOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_bars_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_bars_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
     /// <summary>
@@ -1217,7 +1217,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeBarsOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_bars_on_com(
+      return send_mode_bars_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1230,7 +1230,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode close on off
     /// </summary>
     public bool SendModeCloseOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_mode_close_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_mode_close_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -1239,7 +1239,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeCloseOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_mode_close_on_com(
+      return send_mode_close_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,
@@ -1252,7 +1252,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// mode auto setup com
     /// </summary>
     public bool SendModeLevelCom(AddressModifier amod, AutoSetupStatus stat, byte[] com = null) {
-      return this.send_mode_level_com((byte)amod, (byte)stat, com);
+      return send_mode_level_com((byte)amod, (byte)stat, com);
     }
 
 
@@ -1262,7 +1262,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeLevelCom(bool all, AutoSetupStatus stat, byte[] com, Boolean gall = true) {
-      return this.send_mode_level_com(
+      return send_mode_level_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)stat,
         com
@@ -1276,7 +1276,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// standard recall
     /// </summary>
     public bool SendStandardRecallCom(AddressModifier amod, Byte file_no, byte[] com = null) {
-      return this.send_standard_recall_com((byte)amod, file_no, com);
+      return send_standard_recall_com((byte)amod, file_no, com);
     }
 
 
@@ -1285,7 +1285,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardRecallCom(bool all, Byte file_no, Boolean gall = true) {
-      return this.send_standard_recall_com(
+      return send_standard_recall_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         file_no,
         null
@@ -1296,7 +1296,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// standard store
     /// </summary>
     public bool SendStandardStoreCom(AddressModifier amod, Byte file_no, byte[] com = null) {
-      return this.send_standard_store_com((byte)amod, file_no, com);
+      return send_standard_store_com((byte)amod, file_no, com);
     }
 
 
@@ -1305,7 +1305,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardStoreCom(bool all, Byte file_no, Boolean gall = true) {
-      return this.send_standard_store_com(
+      return send_standard_store_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         file_no,
         null
@@ -1316,7 +1316,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// standard recallキャンセル
     /// </summary>
     public bool SendStandardRecallCancelCom(AddressModifier amod, byte[] com = null) {
-      return this.send_standard_recall_cancel_com((byte)amod, com);
+      return send_standard_recall_cancel_com((byte)amod, com);
     }
 
 
@@ -1325,7 +1325,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardRecallCancelCom(bool all, Boolean gall = true) {
-      return this.send_standard_recall_cancel_com(
+      return send_standard_recall_cancel_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         null
         );
@@ -1336,7 +1336,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// standard request
     /// </summary>
     public bool SendStandardRequestCom(AddressModifier amod, byte[] com = null) {
-      return this.send_standard_request_com((byte)amod, com);
+      return send_standard_request_com((byte)amod, com);
     }
 
 
@@ -1346,7 +1346,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardRequestCom(bool all, byte[] com, Boolean gall = true) {
-      return this.send_standard_request_com(
+      return send_standard_request_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         com
         );
@@ -1357,7 +1357,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// standard file_no request
     /// </summary>
     public bool SendStandardFileNoCom(AddressModifier amod, byte[] com = null) {
-      return this.send_standard_file_no_com((byte)amod, com);
+      return send_standard_file_no_com((byte)amod, com);
     }
 
 
@@ -1366,7 +1366,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardFileNoCom(bool all, byte[] com, Boolean gall = true) {
-      return this.send_standard_file_no_com(
+      return send_standard_file_no_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         com
         );
@@ -1378,7 +1378,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// gain
     /// </summary>
     public bool SendGainMasterDbCom(AddressModifier amod, CommandModifier cmod, short data, byte[] com = null) {
-      return this.send_gain_master_db_com((byte)amod, (byte)cmod, data, com);
+      return send_gain_master_db_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -1388,7 +1388,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGainMasterDbCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
-      return this.send_gain_master_db_com(
+      return send_gain_master_db_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -1401,7 +1401,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// gain
     /// </summary>
     public bool SendGainMasterCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null) {
-      return this.send_gain_master_com((byte)amod, (byte)cmod, data, com);
+      return send_gain_master_com((byte)amod, (byte)cmod, data, com);
     }
 
 
@@ -1411,7 +1411,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGainMasterCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_gain_master_com(
+      return send_gain_master_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -1423,7 +1423,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// filter nd
     /// </summary>
     public bool SendFilterNdCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null) {
-      return this.send_filter_nd_com((byte)amod, (byte)cmod, data, com);
+      return send_filter_nd_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -1432,7 +1432,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendFilterNdCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_filter_nd_com(
+      return send_filter_nd_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -1444,7 +1444,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// filter cc
     /// </summary>
     public bool SendFilterCcCom(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null) {
-      return this.send_filter_cc_com((byte)amod, (byte)cmod, data, com);
+      return send_filter_cc_com((byte)amod, (byte)cmod, data, com);
     }
 
     /// <summary>
@@ -1453,7 +1453,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="com">生成したコマンドデータ。nullの場合は自前で送信する</param>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendFilterCcCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
-      return this.send_filter_cc_com(
+      return send_filter_cc_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         data,
@@ -1466,7 +1466,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// filter ctrl on off
     /// </summary>
     public bool SendFilterCtrlOnCom(AddressModifier amod, CommandModifier cmod, Boolean on_off, byte[] com = null) {
-      return this.send_filter_ctrl_on_com((byte)amod, (byte)cmod, on_off, com);
+      return send_filter_ctrl_on_com((byte)amod, (byte)cmod, on_off, com);
     }
 
 
@@ -1475,7 +1475,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// </summary>
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendFilterCtrlOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
-      return this.send_filter_ctrl_on_com(
+      return send_filter_ctrl_on_com(
         (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
         (byte)cmod,
         on_off,

@@ -1,6 +1,3 @@
-using Telririx.Common.CnaClassLibrary.EventWatchers;
-using Telririx.Common.CnaClassLibrary.Exceptions;
-using Telririx.Common.CnaClassLibrary.Tools;
 
 namespace Telririx.Common.CnaClassLibrary
 {

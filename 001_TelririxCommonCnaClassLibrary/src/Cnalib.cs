@@ -251,7 +251,7 @@ namespace Telririx.Common.CnaClassLibrary
         #endregion
         #endregion "コマンドアドレス"
 
-        CnsConnectionSetting m_con_mode = null;
+        CnsConnectionSetting m_con_mode = CnsConnectionSetting.CNS_NONE;
 
         private int m_ccu_diag_retry_count = 0;
         private int m_chu_diag_retry_count = 0;
@@ -274,6 +274,9 @@ namespace Telririx.Common.CnaClassLibrary
         private byte m_sd_matrix_phase;
         private byte m_ohb_matrix_phase;
         private CnaValue[] m_cnaValueArray;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        public CnaValue[] CnaValueArray { get { return m_cnaValueArray; } }
         private System.Timers.Timer m_multiFormatSlotScanTimer;
         private System.Timers.Timer m_bpuMultiFormatSlotScanTimer;
 

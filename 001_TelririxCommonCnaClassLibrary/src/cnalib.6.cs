@@ -23,8 +23,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFilter5600kOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_filter_5600k_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_filter_5600k_on_com(am, (Byte)cmod, on_off, null));
         }
 
         #endregion
@@ -38,7 +38,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendIrisCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_iris_com(am, (Byte)cmod, data, com));
         }
 
@@ -49,8 +49,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendIrisAutoIrisOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_iris_auto_iris_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_iris_auto_iris_on_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendIrisPanelClearCom()
@@ -69,7 +69,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendLensExtenderCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_lens_extender_com(am, (Byte)cmod, data, com));
         }
 
@@ -84,7 +84,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendDigitalExtenderCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_digital_extender_com(am, (Byte)cmod, data, com));
         }
         #endregion
@@ -123,13 +123,13 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (on_off)
             {
-                send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false, buf);
-                send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false, buf);
-                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true, buf);
+                send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, buf);
+                send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, buf);
+                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, buf);
             }
             else
             {
-                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false, buf);
+                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, buf);
             }
             if (buf[0] != 0)
             {
@@ -181,13 +181,13 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (on_off)
             {
-                send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true, buf);
-                send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false, buf);
-                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true, buf);
+                send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, buf);
+                send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, buf);
+                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, buf);
             }
             else
             {
-                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false, buf);
+                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, buf);
             }
             if (buf[0] != 0)
             {
@@ -239,13 +239,13 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (on_off)
             {
-                send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false, buf);
-                send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true, buf);
-                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true, buf);
+                send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, buf);
+                send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, buf);
+                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, buf);
             }
             else
             {
-                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false, buf);
+                send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, buf);
             }
             if (buf[0] != 0)
             {
@@ -282,7 +282,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 case ShutterModeType.OFF:
                 {
-                    rtn = send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false);
+                    rtn = send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, null);
                 }
                 break;
 
@@ -293,9 +293,9 @@ namespace Telririx.Common.CnaClassLibrary
                         && CnaValueArray[CameraNo.m_value].Shutter.m_valid == true
                         && CnaValueArray[CameraNo.m_value].ShutterOn.m_valid == true)
                     {
-                        if (send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false)
-                            && send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false)
-                            && send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true))
+                        if (send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, null)
+                            && send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, null)
+                            && send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, null))
                         {
                             rtn = true;
                         }
@@ -311,7 +311,7 @@ namespace Telririx.Common.CnaClassLibrary
                         && CnaValueArray[CameraNo.m_value].ShutterSlsOn.m_valid == true
                         && CnaValueArray[CameraNo.m_value].SlsModeSendFlag == false)
                     {
-                        if (send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true))
+                        if (send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, null))
                         {
                             CnaValueArray[CameraNo.m_value].SlsModeSendFlag = true;
                             rtn = true;
@@ -328,9 +328,9 @@ namespace Telririx.Common.CnaClassLibrary
                         && CnaValueArray[CameraNo.m_value].ShutterEcsOn.m_valid == true)
                     {
 
-                        if (send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), false)
-                            && send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true)
-                            && send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.COMMAND_MODIFIER_NORMAL), true))
+                        if (send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), false, null)
+                            && send_shutter_ecs_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, null)
+                            && send_shutter_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, null))
                         {
                             rtn = true;
                         }
@@ -348,7 +348,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterSEvsOnCom(bool all, CommandModifier cmod, bool on_off, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_shutter_s_evs_on_com(am, (Byte)cmod, on_off, com));
         }
 
@@ -359,7 +359,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterSlsSelectCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_shutter_sls_select_com(am, (Byte)cmod, data, com));
         }
 
@@ -370,7 +370,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterSelectCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_shutter_select_com(am, (Byte)cmod, data, com));
         }
 
@@ -381,7 +381,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterEcsFrequencyCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_shutter_ecs_frequency_com(am, (Byte)cmod, data, com));
         }
 
@@ -392,7 +392,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterEvsDataCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_shutter_evs_data_com(am, (Byte)cmod, data, com));
         }
 
@@ -547,7 +547,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendAutoIrisLevelCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_atiris_level_com(am, (Byte)cmod, data, com));
         }
 
@@ -558,7 +558,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendAutoIrisAplRatioCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_atiris_apl_ratio_com(am, (Byte)cmod, data, com));
         }
 
@@ -569,7 +569,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendAutoIrisGainPCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_atiris_gain_P_com(am, (Byte)cmod, data, com));
         }
 
@@ -580,7 +580,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendAutoIrisWindowPatternCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_atiris_window_pattern_com(am, (Byte)cmod, data, com));
         }
 
@@ -600,8 +600,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_flreduct_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_flreduct_on_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendFlickerReductionPowerFrequencyCom(AddressModifier amod, CommandModifier cmod, bool on_off, Byte[] com = null)
@@ -611,8 +611,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionPowerFrequencyCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_flreduct_pw_freq_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_flreduct_pw_freq_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendFlickerReductionModeCom(AddressModifier amod, CommandModifier cmod, Byte data, Byte[] com = null)
@@ -622,7 +622,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionModeCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_flreduct_mode_com(am, (Byte)cmod, data, com));
         }
 
@@ -633,7 +633,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionAreaCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_flreduct_area_com(am, (Byte)cmod, data, com));
         }
 
@@ -644,7 +644,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionAverageModeCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_flreduct_average_mode_com(am, (Byte)cmod, data, com));
         }
 
@@ -655,7 +655,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionGainMasterCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_flreduct_gain_master_com(am, (Byte)cmod, data, com));
         }
 
@@ -666,7 +666,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionOffsetMasterCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_flreduct_offset_master_com(am, (Byte)cmod, data, com));
         }
 
@@ -677,7 +677,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionACMCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_flreduct_acm_com(am, (Byte)cmod, data, com));
         }
 
@@ -688,7 +688,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionLightCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_flreduct_light_com(am, (Byte)cmod, data, com));
         }
 
@@ -707,8 +707,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDGammaOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_SD_gamma_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_SD_gamma_on_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendSDGammaMasterCom(AddressModifier amod, CommandModifier cmod, Int16 data, Byte[] com = null)
@@ -718,7 +718,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDGammaMasterCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_gamma_master_gamma_com(am, (Byte)cmod, data, com));
         }
         #endregion
@@ -732,8 +732,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_SD_matrix_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_SD_matrix_on_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendSDMatrixPresetMatrixOnCom(AddressModifier amod, CommandModifier cmod, bool on_off, Byte[] com = null)
@@ -743,8 +743,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixPresetMatrixOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_SD_matrix_preset_matrix_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_SD_matrix_preset_matrix_on_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendSDMatrixUserMatrixOnCom(AddressModifier amod, CommandModifier cmod, bool on_off, Byte[] com = null)
@@ -754,8 +754,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixUserMatrixOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_SD_matrix_user_matrix_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_SD_matrix_user_matrix_on_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendSDMatrixRGCom(AddressModifier amod, CommandModifier cmod, Int16 data, Byte[] com = null)
@@ -765,7 +765,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixRGCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_matrix_RG_G_com(am, (Byte)cmod, data, com));
         }
 
@@ -776,7 +776,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixGBCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_matrix_GB_B_com(am, (Byte)cmod, data, com));
         }
 
@@ -787,7 +787,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixBRCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_matrix_BR_R_com(am, (Byte)cmod, data, com));
         }
 
@@ -798,7 +798,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixRBCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_matrix_RB_B_com(am, (Byte)cmod, data, com));
         }
 
@@ -809,7 +809,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixGRCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_matrix_GR_R_com(am, (Byte)cmod, data, com));
         }
 
@@ -820,7 +820,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixBGCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_matrix_BG_G_com(am, (Byte)cmod, data, com));
         }
 
@@ -831,8 +831,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixMultiMatrixOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_SD_matrix_multi_matrix_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_SD_matrix_multi_matrix_on_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendSDMatrixPhaseCom(AddressModifier amod, CommandModifier cmod, Byte data, Byte[] com = null)
@@ -844,8 +844,8 @@ namespace Telririx.Common.CnaClassLibrary
         public bool SendSDMatrixPhaseCom(bool all, CommandModifier cmod, Byte data, bool gall = true)
         {
             SD_MatrixPhase = data;
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_SD_matrix_phase_com(am, (Byte)cmod, data));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_SD_matrix_phase_com(am, (Byte)cmod, data, null));
         }
 
         public bool SendSDMatrixHueCom(AddressModifier amod, CommandModifier cmod, Byte phase, Int16 data, Byte[] com = null)
@@ -855,7 +855,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixHueCom(bool all, CommandModifier cmod, Byte phase, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_matrix_hue_com(am, (Byte)cmod, phase, data, com));
         }
 
@@ -866,7 +866,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixSaturationCom(bool all, CommandModifier cmod, Byte phase, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
             return (send_SD_matrix_saturation_com(am, (Byte)cmod, phase, data, com));
         }
 
@@ -877,8 +877,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixAllClearCom(bool all, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_SD_matrix_all_clear_com(am));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_SD_matrix_all_clear_com(am, null));
         }
 
         public bool SendSDMatrixPanelClearCom()
@@ -896,8 +896,8 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDDetailOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0;
-            return (send_SD_detail_on_com(am, (Byte)cmod, on_off));
+            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            return (send_SD_detail_on_com(am, (Byte)cmod, on_off, null));
         }
 
         public bool SendSDDetailLevelCom(AddressModifier amod, CommandModifier cmod, Int16 data, Byte[] com = null)

@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Threading;
+
+namespace Telririx.Common.CnaClassLibrary
+{
+    /// <summary>
+    /// IPシステム接続モード (set_NetworkSystemMode)
+    /// </summary>
+    public enum CnsIpConnectMode
+    {
+        CNS_BRIDGE = 1,
+        CNS_MCS = 2
+    }
+
+    /// <summary>
+    /// ブリッジモード (set_BridgeMode)
+    /// </summary>
+    public enum CnsBridgeMode
+    {
+        CNS_BRIDGE_PASSIVE,
+        CNS_BRIDGE_ACTIVE,
+        CNS_BRIDGE_SEMI_AUTO
+    }
+
+    /// <summary>
+    /// MCSモード (set_McsMode)
+    /// </summary>
+    public enum CnsMcsMode
+    {
+        CNS_MCS_MASTER,
+        CNS_MCS_CLIENT
+    }
+
+    /// <summary>
+    /// キャプチャデータのグループ(コマンドアドレス)
+    /// </summary>
+    public static class util
+    {
+        public const byte _GROUP_CHU_SW = 33;
+        public const byte _GROUP_CHU_AN = 35;
+        public const byte _GROUP_CHU_TRIM = 59;
+        public const byte _GROUP_CHU_EXT = 61;
+        public const byte _GROUP_CCU_SW = 65;
+        public const byte _GROUP_CCU_AN = 67;
+        public const byte _GROUP_CCU_TRIM = 91;
+        public const byte _GROUP_CCU_EXT = 93;
+        public const byte _GROUP_CNU_SW = 97;
+        public const byte _GROUP_CNU_AN = 99;
+    }
+
+    public partial class Cnalib
+    {
+        private CnsConnectionSetting m_cns_mode;
+        private CnsConnectionSetting m_mc_mode;
+        private string m_target_ip;
+        private string m_master_ip;
+        private int m_msu_no;
+        private MultiFormatNewStatusType m_multiFormatSlotScanType;
+        private MultiFormat2StatusType m_bpuMultiFormatSlotScanType;
+
+        private CaptData[] m_chu_sw_data = new CaptData[256];
+        private CaptData[] m_chu_an_data = new CaptData[256];
+        private CaptData[] m_chu_an_ext_data = new CaptData[256];
+        private CaptData[] m_chu_an_trim_data = new CaptData[256];
+        private CaptData[] m_ccu_sw_data = new CaptData[256];
+        private CaptData[] m_ccu_an_data = new CaptData[256];
+        private CaptData[] m_ccu_an_ext_data = new CaptData[256];
+        private CaptData[] m_ccu_an_trim_data = new CaptData[256];
+        private CaptData[] m_cnu_sw_data = new CaptData[256];
+        private CaptData[] m_cnu_an_data = new CaptData[256];
+
+        private CnaIntValue m_cameraNo;
+        private CnaBoolArrayValue m_rcpaEnableCamera;
+        private CnaBoolArrayValue m_rcpaEnablePanel;
+        private CnaByteArrayValue m_rcpaAssign;
+        private CnaBoolArrayValue m_ccuaEnableCcu;
+        private CnaByteArrayValue m_ccuaAssign;
+
+        /// <param name="camera_count">カメラ数 (CnaValueArray[0] はカメラ未選択用)</param>
+        public Cnalib(int camera_count)
+        {
+            m_cameraCount = camera_count;
+            m_cnaValueArray = new CnaValue[camera_count + 1];
+            for (int i = 0; i <= camera_count; i++)
+            {
+                m_cnaValueArray[i] = new CnaValue(Dispatcher.CurrentDispatcher);
+            }
+        }
+
+        private void NotifyPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        public int CameraCount { get { return m_cameraCount; } }
+        public CnaIntValue CameraNo { get { return m_cameraNo; } set { m_cameraNo = value; NotifyPropertyChanged("CameraNo"); } }
+        public bool ShutterAngleOn { get { return m_shutter_angle_on; } set { m_shutter_angle_on = value; NotifyPropertyChanged("ShutterAngleOn"); } }
+        public bool SendActiveOff { get { return m_send_active_off; } set { m_send_active_off = value; NotifyPropertyChanged("SendActiveOff"); } }
+        public bool AllOn { get { return m_all_on; } set { m_all_on = value; NotifyPropertyChanged("AllOn"); } }
+        public byte MatrixPhase { get { return m_matrix_phase; } set { m_matrix_phase = value; NotifyPropertyChanged("MatrixPhase"); } }
+        public byte SD_MatrixPhase { get { return m_sd_matrix_phase; } set { m_sd_matrix_phase = value; NotifyPropertyChanged("SD_MatrixPhase"); } }
+        public byte OHB_MatrixPhase { get { return m_ohb_matrix_phase; } set { m_ohb_matrix_phase = value; NotifyPropertyChanged("OHB_MatrixPhase"); } }
+        public CnaBoolArrayValue RcpaEnableCamera { get { return m_rcpaEnableCamera; } set { m_rcpaEnableCamera = value; NotifyPropertyChanged("RcpaEnableCamera"); } }
+        public CnaBoolArrayValue RcpaEnablePanel { get { return m_rcpaEnablePanel; } set { m_rcpaEnablePanel = value; NotifyPropertyChanged("RcpaEnablePanel"); } }
+        public CnaByteArrayValue RcpaAssign { get { return m_rcpaAssign; } set { m_rcpaAssign = value; NotifyPropertyChanged("RcpaAssign"); } }
+        public CnaBoolArrayValue CcuaEnableCcu { get { return m_ccuaEnableCcu; } set { m_ccuaEnableCcu = value; NotifyPropertyChanged("CcuaEnableCcu"); } }
+        public CnaByteArrayValue CcuaAssign { get { return m_ccuaAssign; } set { m_ccuaAssign = value; NotifyPropertyChanged("CcuaAssign"); } }
+
+        public bool SendCcuMultiFormatSlotStatusReqCom(MultiFormatNewStatusType type) { return send_ccu_multi_format_slot_status_req_com((int)type); }
+        public bool SendBpuMultiFormatSlotStatusReqCom(MultiFormat2StatusType type) { return send_bpu_multi_format_slot_status_req_com((int)type); }
+
+        // CommandId -> その値を持つ CnaValue のプロパティ (名前の一致で対応付ける)
+        private static Dictionary<int, PropertyInfo> s_updateProperties;
+
+        private static PropertyInfo UpdateProperty(int hint)
+        {
+            if (s_updateProperties == null)
+            {
+                var byName = new Dictionary<string, PropertyInfo>();
+                foreach (PropertyInfo pi in typeof(CnaValue).GetProperties())
+                {
+                    if (pi.CanWrite && pi.PropertyType.GetField("m_value") != null)
+                    {
+                        byName[pi.Name.ToUpperInvariant()] = pi;
+                    }
+                }
+                var map = new Dictionary<int, PropertyInfo>();
+                foreach (CommandId id in Enum.GetValues(typeof(CommandId)))
+                {
+                    PropertyInfo pi;
+                    if (byName.TryGetValue(id.ToString().Substring("CMDID_".Length).Replace("_", ""), out pi))
+                    {
+                        map[(int)id] = pi;
+                    }
+                }
+                s_updateProperties = map;
+            }
+            PropertyInfo result;
+            s_updateProperties.TryGetValue(hint, out result);
+            return result;
+        }
+
+        /// <summary>
+        /// 受信コールバック
+        /// </summary>
+        /// <param name="hint">変化した値の CommandId (負値: カメラ選択の応答)</param>
+        /// <param name="wparam">カメラ番号</param>
+        /// <param name="lparam">値</param>
+        private void _UpdateCallBackCnaProc(int hint, int wparam, int lparam)
+        {
+            if (wparam < 0 || wparam > m_cameraCount)
+            {
+                return;
+            }
+            CnaValue cv = m_cnaValueArray[wparam];
+            cv.Connect = true;
+            if (hint < 0)
+            {
+                CameraNo = new CnaIntValue() { m_valid = true, m_value = wparam };
+                return;
+            }
+            PropertyInfo pi = UpdateProperty(hint);
+            if (pi == null)
+            {
+                return;
+            }
+            Type ft = pi.PropertyType.GetField("m_value").FieldType;
+            object data;
+            if (ft.IsEnum) data = Enum.ToObject(ft, lparam);
+            else if (ft == typeof(bool)) data = lparam != 0;
+            else if (ft == typeof(byte)) data = (byte)lparam;
+            else if (ft == typeof(short)) data = (short)lparam;
+            else if (ft == typeof(ushort)) data = (ushort)lparam;
+            else if (ft == typeof(int)) data = lparam;
+            else if (ft == typeof(uint)) data = (uint)lparam;
+            else return;
+            object value = pi.GetValue(cv);
+            pi.PropertyType.GetField("m_value").SetValue(value, data);
+            pi.PropertyType.GetField("m_valid").SetValue(value, true);
+            pi.SetValue(cv, value);
+        }
+    }
+}

@@ -1,0 +1,621 @@
+/*
+ * cnalib stand-in: a plain stand-in for the camera network device library cnalib.dll.
+ * It is NOT the real library: it talks to no camera and no network. It was written only from
+ * the C# callers of this project (the DllImport list in Cnalib.cs, the Cnalib*.cs wrappers,
+ * CnaCommandString.Enum.cs and the callers in 002). Mono loads it for "cnalib.dll".
+ *
+ * What it does: the set_* keep their values and the get_* / is_* return them; the sends keep one
+ * value per (camera, command) and answer as a plain camera system would, through the callbacks
+ * that set_update_callback / set_capt_callback registered. check_install_key always refuses.
+ *
+ * Protocol of a send_<name>_com(amod, cmod, data..., com, ...):
+ *  - cmod (CommandModifier): 0 CM_REL adds data to the kept value, 1 CM_ABS sets it, 2 CM_CLEAR
+ *    sets 0 (any other value sets, as CM_ABS). Switch commands with a mask change only the bits of
+ *    the mask. Sends without cmod set their data; requests (no data) change nothing.
+ *  - amod (AddressModifier): 97 / 98 = every camera seen selected (set_cam_no, send_camsel_com),
+ *    less the current one when all_without_own; 1..96 = that camera; else the current camera.
+ *  - com NULL: the value is kept, then for each camera reached the update callback gets
+ *    (hint = CommandId of the command, wparam = camera number, lparam = new value: bool 0/1,
+ *    byte 0..255, Int16 sign-extended) when the command has a CommandId, and the capt callback
+ *    gets (group, address, data0, data1, camera number). Returns true.
+ *  - com not NULL: nothing is sent; the command is appended to com: com[0] = bytes of commands
+ *    that follow (4 for one command), then group, address, data0, data1 for each. data0/data1
+ *    carry the value that results from cmod (high byte, low byte), for a mask command the mask
+ *    and the resulting byte. A buffer holds 50 bytes of commands (_MAX_COMMAND_LENGTH): when the
+ *    command does not fit, false is returned with com untouched (callers store it and retry with a
+ *    new buffer). send_com(com) applies every command of a buffer to the current camera and answers
+ *    as above; a command of another group is answered through the capt callback as it is.
+ *  - Each command has its own (group, address) = (0xE0 + slot / 256, slot % 256); the slot is the
+ *    command's place in SENDS (cnalib_sends.h); matrix hue / saturation have 16 slots, one per
+ *    phase (hint = CommandId of phase 0 + phase), the sends with an sbyte type 16 (type & 15).
+ */
+#include <stdint.h>
+#include <stdlib.h>
+#include <string.h>
+#include <pthread.h>
+#include "cnalib_sends.h"
+
+typedef int32_t BOOL;	/* C# bool: 4-byte Win32 BOOL */
+typedef uint8_t u8;
+typedef void (*UpdateCallBackCnaProc)(int32_t hint, int32_t wparam, int32_t lparam);
+typedef void (*CaptCallBackCnaProc)(u8 group, u8 address, u8 data0, u8 data1, int32_t cam_no);
+
+enum { CM_REL = 0, CM_ABS = 1, CM_CLEAR = 2 };
+enum { ADR_SEL_BROADCAST = 97, ADR_BROADCAST = 98 };
+enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
+#define NOID (-1)
+#define MAX_CAM 96			/* SL_MAX_CAMERA_COUNT */
+#define PHASES 16
+#define COM_MAX 50			/* _MAX_COMMAND_LENGTH */
+#define COM_BUF 60			/* MAX_COMMAND_LENGTH */
+#define GROUP_BASE 0xE0
+#define GROUP_SELECT 0xEF		/* select_* of the format statuses */
+#define SEL_TYPES 64
+#define FT_SLOTS 16
+#define TEXT_ROWS 64
+#define TEXT_LEN 50			/* TEXT_DATA_MAX_LEN */
+
+/* shapes: kind of value, number of slots */
+#define I16_K K_I16
+#define I16W_K K_I16
+#define PH_K K_I16
+#define SELST_K K_I16
+#define BOOL_K K_BOOL
+#define BOOLW_K K_BOOL
+#define SETB_K K_BOOL
+#define B1_K K_BOOL
+#define B2_K K_BOOL
+#define BYTE_K K_BYTE
+#define BYTEW_K K_BYTE
+#define SET8_K K_BYTE
+#define NAME_K K_BYTE
+#define TYPE8_K K_BYTE
+#define MASK_K K_MASK
+#define REQ_K K_REQ
+#define DST_K K_REQ
+#define NONE_K K_REQ
+#define TREQ_K K_REQ
+#define CREQ_K K_REQ
+#define ALLCLR_K K_REQ
+#define PH_N PHASES
+#define TYPE8_N PHASES
+#define SELST_N PHASES
+#define I16_N 1
+#define I16W_N 1
+#define BOOL_N 1
+#define BOOLW_N 1
+#define SETB_N 1
+#define B1_N 1
+#define B2_N 1
+#define BYTE_N 1
+#define BYTEW_N 1
+#define SET8_N 1
+#define NAME_N 1
+#define MASK_N 1
+#define REQ_N 1
+#define DST_N 1
+#define NONE_N 1
+#define TREQ_N 1
+#define CREQ_N 1
+#define ALLCLR_N 1
+
+#define SLOT_ENUM(shape, name, id) S_##name, S_##name##_end = S_##name + shape##_N - 1,
+enum { SENDS(SLOT_ENUM) N_SLOTS };
+
+struct cmd { int16_t id; u8 kind; uint16_t base; };
+#define CMD_ROW(shape, name, id) [S_##name ... S_##name##_end] = { id, shape##_K, S_##name },
+static const struct cmd cmds[N_SLOTS] = { SENDS(CMD_ROW) };
+
+struct note { int32_t hint, cam, value; u8 b[4]; };
+
+static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
+static UpdateCallBackCnaProc update_proc;
+static CaptCallBackCnaProc capt_proc;
+static int32_t cur_cam;
+static u8 seen[MAX_CAM + 1];
+static int32_t val[MAX_CAM + 1][N_SLOTS];
+
+static int cam_slot(int32_t c) { return c >= 1 && c <= MAX_CAM ? c : 0; }
+
+static int32_t fit(int kind, int32_t v)
+{
+	switch (kind) {
+	case K_BOOL: return v != 0;
+	case K_BYTE: case K_MASK: return v & 0xFF;
+	case K_I16: return (int16_t)v;
+	default: return v;
+	}
+}
+
+static int32_t resolve(int s, int32_t old, int cmod, int32_t d, int mask)
+{
+	int32_t v;
+	if (cmds[s].kind == K_REQ)
+		return old;
+	v = cmod == CM_REL ? old + d : cmod == CM_CLEAR ? 0 : d;
+	if (cmds[s].kind == K_MASK)
+		v = (old & ~mask) | (v & mask);
+	return fit(cmds[s].kind, v);
+}
+
+static void encode(int s, int32_t v, int mask, u8 *p)
+{
+	p[0] = GROUP_BASE + s / 256;
+	p[1] = s % 256;
+	p[2] = cmds[s].kind == K_MASK ? mask : (v >> 8) & 0xFF;
+	p[3] = v & 0xFF;
+}
+
+static int32_t decode(int s, const u8 *p, int32_t old)
+{
+	if (cmds[s].kind == K_REQ)
+		return old;
+	if (cmds[s].kind == K_MASK)
+		return (old & ~p[2]) | (p[3] & p[2]);
+	return fit(cmds[s].kind, (int16_t)(p[2] << 8 | p[3]));
+}
+
+/* keeps v for camera c and notes the answer (under the lock) */
+static void keep(int s, int c, int32_t v, struct note *n)
+{
+	val[c][s] = v;
+	n->hint = cmds[s].id == NOID ? -1 : cmds[s].id + (s - cmds[s].base);
+	n->cam = c;
+	n->value = v;
+	encode(s, v, 0xFF, n->b);
+}
+
+/* unlocks, then answers through the callbacks (outside the lock, so they may call back in) */
+static void answer(const struct note *n, int count)
+{
+	UpdateCallBackCnaProc u = update_proc;
+	CaptCallBackCnaProc k = capt_proc;
+	int i;
+	pthread_mutex_unlock(&mu);
+	for (i = 0; i < count; i++) {
+		if (u && n[i].hint >= 0)
+			u(n[i].hint, n[i].cam, n[i].value);
+		if (k)
+			k(n[i].b[0], n[i].b[1], n[i].b[2], n[i].b[3], n[i].cam);
+	}
+}
+
+/* appends a 4-byte command to com; 0 when it does not fit */
+static int append(u8 *com, const u8 *p)
+{
+	int len = com[0];
+	if (len + 4 > COM_MAX)
+		return 0;
+	memcpy(com + 1 + len, p, 4);
+	com[0] = len + 4;
+	return 1;
+}
+
+static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOOL awo)
+{
+	struct note n[MAX_CAM + 1];
+	int cnt = 0, c, cur;
+	u8 p[4];
+	pthread_mutex_lock(&mu);
+	cur = cam_slot(cur_cam);
+	if (amod == ADR_SEL_BROADCAST || amod == ADR_BROADCAST) {
+		if (!com) {
+			for (c = 1; c <= MAX_CAM; c++)
+				if (seen[c] && !(awo && c == cur))
+					keep(s, c, resolve(s, val[c][s], cmod, d, mask), &n[cnt++]);
+			answer(n, cnt);
+			return 1;
+		}
+		c = cur;
+	} else
+		c = amod >= 1 && amod <= MAX_CAM ? amod : cur;
+	if (com) {
+		int ok;
+		encode(s, resolve(s, val[c][s], cmod, d, mask), mask, p);
+		ok = append(com, p);
+		pthread_mutex_unlock(&mu);
+		return ok;
+	}
+	keep(s, c, resolve(s, val[c][s], cmod, d, mask), &n[cnt++]);
+	answer(n, cnt);
+	return 1;
+}
+
+/* the send functions, one per line of SENDS */
+#define API __attribute__((visibility("default")))
+#define I16_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int16_t d, u8 *com) { return do_send(S_##n, amod, cmod, d, 0, com, 0); }
+#define I16W_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int16_t d, u8 *com, BOOL awo) { return do_send(S_##n, amod, cmod, d, 0, com, awo); }
+#define BOOL_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, BOOL d, u8 *com) { return do_send(S_##n, amod, cmod, d, 0, com, 0); }
+#define BOOLW_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, BOOL d, u8 *com, BOOL awo) { return do_send(S_##n, amod, cmod, d, 0, com, awo); }
+#define BYTE_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, u8 d, u8 *com) { return do_send(S_##n, amod, cmod, d, 0, com, 0); }
+#define BYTEW_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, u8 d, u8 *com, BOOL awo) { return do_send(S_##n, amod, cmod, d, 0, com, awo); }
+#define MASK_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, u8 d, u8 mask, u8 *com) { return do_send(S_##n, amod, cmod, d, mask, com, 0); }
+#define REQ_FN(n) API BOOL send_##n##_com(u8 amod, u8 *com) { return do_send(S_##n, amod, CM_ABS, 0, 0, com, 0); }
+#define SET8_FN(n) API BOOL send_##n##_com(u8 amod, u8 d, u8 *com) { return do_send(S_##n, amod, CM_ABS, d, 0, com, 0); }
+#define SETB_FN(n) API BOOL send_##n##_com(u8 amod, BOOL d, u8 *com) { return do_send(S_##n, amod, CM_ABS, d, 0, com, 0); }
+#define DST_FN(n) API BOOL send_##n##_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return do_send(S_##n, amod, CM_ABS, 0, 0, com, 0); }
+#define NONE_FN(n) API BOOL send_##n##_com(void) { return 1; }
+#define PH_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, u8 phase, int16_t d, u8 *com) { return do_send(S_##n + phase % PHASES, amod, cmod, d, 0, com, 0); }
+#define TYPE8_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int8_t type, u8 d, u8 *com) { return do_send(S_##n + (type & (PHASES - 1)), amod, cmod, d, 0, com, 0); }
+#define SELST_FN(n) API BOOL send_##n##_com(u8 amod, int8_t type, int32_t num, u8 *com) { return do_send(S_##n + (type & (PHASES - 1)), amod, CM_ABS, num, 0, com, 0); }
+#define NAME_FN(n) API BOOL send_##n##_com(u8 amod, u8 file_no, const void *name, u8 len, u8 *com) { (void)name; (void)len; return do_send(S_##n, amod, CM_ABS, file_no, 0, com, 0); }
+#define B1_FN(n) API BOOL send_##n##_com(BOOL on) { return do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0); }
+#define B2_FN(n) API BOOL send_##n##_com(BOOL on, BOOL req_reply) { (void)req_reply; return do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0); }
+#define TREQ_FN(n) API BOOL send_##n##_com(int32_t type) { (void)type; return do_send(S_##n, 0, CM_ABS, 0, 0, NULL, 0); }
+#define ALLCLR_FN(n) API BOOL send_##n##_com(BOOL all, BOOL gall) { return do_send(S_##n, all ? gall ? ADR_BROADCAST : ADR_SEL_BROADCAST : 0, CM_ABS, 0, 0, NULL, 0); }
+#define CREQ_FN(n)
+#define SEND_FN(shape, name, id) shape##_FN(name)
+SENDS(SEND_FN)
+
+API BOOL send_model_name_req_com_bridge(u8 *com) { return do_send(S_model_name_req_com_bridge, 0, CM_ABS, 0, 0, com, 0); }
+
+/* ---- format statuses: select_* keep the number per type, the matching get_* return it ---- */
+enum { F_RS_EXT, F_RS_EXT_OETF, F_RS_EXT_COLORSPACE, F_RS_EXT_SIGNALSOURCE, F_RS_EXT_LOOK, F_MF, F_MFN, F_BPU_MF, F_MF2,
+	F_CCU_OETF, F_CCU_LOOK, F_CCU_COLORSPACE, F_CCU_SIGNALSOURCE, F_BPU_OETF, F_BPU_LOOK, F_BPU_COLORSPACE, F_BPU_SIGNALSOURCE, N_FAM };
+static int32_t sel[N_FAM][SEL_TYPES];
+
+static BOOL do_select(int f, int32_t type, int32_t num, u8 *com)
+{
+	u8 p[4] = { GROUP_SELECT, f, type, num };
+	int ok = 1;
+	if (type < 0 || type >= SEL_TYPES)
+		return 0;
+	pthread_mutex_lock(&mu);
+	if (com)
+		ok = append(com, p);
+	else
+		sel[f][type] = num;
+	pthread_mutex_unlock(&mu);
+	return ok;
+}
+
+static int32_t get_sel(int f, int32_t type)
+{
+	int32_t v;
+	if (type < 0 || type >= SEL_TYPES)
+		return 0;
+	pthread_mutex_lock(&mu);
+	v = sel[f][type];
+	pthread_mutex_unlock(&mu);
+	return v;
+}
+
+#define SELECT(fn, f) API BOOL fn(int32_t type, int32_t num, u8 *com) { return do_select(f, type, num, com); }
+#define GET1(fn, f) API int32_t fn(int32_t type) { return get_sel(f, type); }
+#define GET2(fn, f) API int32_t fn(int32_t type, int32_t sys_stat) { (void)sys_stat; return get_sel(f, type); }
+#define ZERO0(fn) API int32_t fn(void) { return 0; }
+#define ZERO1(fn) API int32_t fn(int32_t a) { (void)a; return 0; }
+#define ZERO2(fn) API int32_t fn(int32_t a, int32_t b) { (void)a; (void)b; return 0; }
+#define ZERO3(fn) API int32_t fn(int32_t a, int32_t b, int32_t c) { (void)a; (void)b; (void)c; return 0; }
+#define NAME1(fn) API const char *fn(int32_t a) { (void)a; return ""; }
+#define NAME2(fn) API const char *fn(int32_t a, int32_t b) { (void)a; (void)b; return ""; }
+#define NAME3(fn) API const char *fn(int32_t a, int32_t b, int32_t c) { (void)a; (void)b; (void)c; return ""; }
+
+ZERO1(get_num_of_RSS_status) ZERO1(get_RSS_status) NAME2(get_RSS_status_name) ZERO2(get_RSS_status_permission)
+ZERO3(get_RSS_aspect_permission) ZERO1(get_CCU_FC_version) ZERO0(get_CCU_FC_Ext_num_of_enb_slot)
+ZERO1(get_num_of_RS_Ext_status) GET1(get_RS_Ext_status, F_RS_EXT) NAME2(get_RS_Ext_status_name)
+ZERO2(get_RS_Ext_status_permission) NAME1(get_RS_Ext_module_name) ZERO2(get_RS_Ext_status_permission_level)
+GET1(get_CCU_rs_ext_slot_OETF_status, F_RS_EXT_OETF) GET1(get_CCU_rs_ext_slot_ColorSpace_status, F_RS_EXT_COLORSPACE)
+GET1(get_CCU_rs_ext_slot_SignalSource_status, F_RS_EXT_SIGNALSOURCE) GET1(get_CCU_rs_ext_slot_Look_status, F_RS_EXT_LOOK)
+NAME2(get_CCU_rs_ext_slot_OETF_status_name) NAME2(get_CCU_rs_ext_slot_ColorSpace_status_name)
+NAME2(get_CCU_rs_ext_slot_SignalSource_status_name) NAME2(get_CCU_rs_ext_slot_Look_status_name)
+ZERO1(get_num_of_CCU_rs_ext_slot_OETF_status) ZERO1(get_num_of_CCU_rs_ext_slot_ColorSpace_status)
+ZERO1(get_num_of_CCU_rs_ext_slot_SignalSource_status) ZERO1(get_num_of_CCU_rs_ext_slot_Look_status)
+SELECT(select_CCU_rs_ext_item_format, F_RS_EXT) SELECT(select_CCU_re_ext_slot_OETF_item, F_RS_EXT_OETF)
+SELECT(select_CCU_re_ext_slot_ColorSpace_item, F_RS_EXT_COLORSPACE) SELECT(select_CCU_re_ext_slot_SignalSource_item, F_RS_EXT_SIGNALSOURCE)
+SELECT(select_CCU_re_ext_slot_Look_item, F_RS_EXT_LOOK)
+NAME1(get_MF_module_name) NAME1(get_MFN_module_name) ZERO2(get_num_of_MF_status) ZERO2(get_num_of_MFN_status)
+GET2(get_MF_status, F_MF) GET2(get_MFN_status, F_MFN) NAME3(get_MF_status_name) NAME3(get_MFN_status_name)
+ZERO3(get_MF_status_permission) ZERO3(get_MFN_status_permission)
+SELECT(select_mfm_item_format, F_MF) SELECT(select_mfmn_item_format, F_MFN)
+ZERO0(get_BPU_MF_version) ZERO0(get_BPU_MF_num_of_enb_slot) GET1(get_BPU_MF_status, F_BPU_MF) ZERO1(get_num_of_BPU_MF_status)
+ZERO2(get_BPU_MF_status_permission) NAME2(get_BPU_MF_status_name) NAME1(get_BPU_MF_module_name)
+SELECT(select_BPU_MF_item_format, F_BPU_MF)
+GET2(get_MF2_status, F_MF2) ZERO2(get_num_of_MF2_status) ZERO3(get_MF2_status_permission) NAME3(get_MF2_status_name)
+NAME1(get_MF2_module_name) SELECT(select_MF2_item_format, F_MF2)
+GET1(get_CCU_slot_OETF_status, F_CCU_OETF) ZERO1(get_num_of_CCU_slot_OETF_status) NAME2(get_CCU_slot_OETF_status_name)
+GET1(get_CCU_slot_Look_status, F_CCU_LOOK) ZERO1(get_num_of_CCU_slot_Look_status) NAME2(get_CCU_slot_Look_status_name)
+GET1(get_CCU_slot_ColorSpace_status, F_CCU_COLORSPACE) ZERO1(get_num_of_CCU_slot_ColorSpace_status) NAME2(get_CCU_slot_ColorSpace_status_name)
+GET1(get_CCU_slot_SignalSource_status, F_CCU_SIGNALSOURCE) ZERO1(get_num_of_CCU_slot_SignalSource_status) NAME2(get_CCU_slot_SignalSource_status_name)
+GET1(get_BPU_slot_OETF_status, F_BPU_OETF) ZERO1(get_num_of_BPU_slot_OETF_status) NAME2(get_BPU_slot_OETF_status_name)
+GET1(get_BPU_slot_Look_status, F_BPU_LOOK) ZERO1(get_num_of_BPU_slot_Look_status) NAME2(get_BPU_slot_Look_status_name)
+GET1(get_BPU_slot_ColorSpace_status, F_BPU_COLORSPACE) ZERO1(get_num_of_BPU_slot_ColorSpace_status) NAME2(get_BPU_slot_ColorSpace_status_name)
+GET1(get_BPU_slot_SignalSource_status, F_BPU_SIGNALSOURCE) ZERO1(get_num_of_BPU_slot_SignalSource_status) NAME2(get_BPU_slot_SignalSource_status_name)
+SELECT(select_CCU_slot_OETF_item, F_CCU_OETF) SELECT(select_CCU_slot_Look_item, F_CCU_LOOK)
+SELECT(select_CCU_slot_ColorSpace_item, F_CCU_COLORSPACE) SELECT(select_CCU_slot_SignalSource_item, F_CCU_SIGNALSOURCE)
+SELECT(select_BPU_slot_OETF_item, F_BPU_OETF) SELECT(select_BPU_slot_Look_item, F_BPU_LOOK)
+SELECT(select_BPU_slot_ColorSpace_item, F_BPU_COLORSPACE) SELECT(select_BPU_slot_SignalSource_item, F_BPU_SIGNALSOURCE)
+
+/* ---- start, settings, cameras ---- */
+API BOOL check_install_key(const char *seed, const char *inskey) { (void)seed; (void)inskey; return 0; }	/* licence: always refused */
+API BOOL init_winsock(void) { return 1; }
+API void term_winsock(void) { }
+API BOOL create_manage_s700p_apl_task(void) { return 1; }
+API void initialize_thread_management(void) { }
+API void finalize_thread_management(void) { }
+API uint32_t t_file_trans(void *arg) { (void)arg; return 0; }	/* transfers finish at once: no task to run */
+API uint32_t t_sendTextData(void *arg) { (void)arg; return 0; }
+
+API void set_update_callback(UpdateCallBackCnaProc proc) { pthread_mutex_lock(&mu); update_proc = proc; pthread_mutex_unlock(&mu); }
+API void set_capt_callback(CaptCallBackCnaProc proc) { pthread_mutex_lock(&mu); capt_proc = proc; pthread_mutex_unlock(&mu); }
+
+static int32_t mcs_mode, bridge_mode, host_number, device_type, network_system_mode;
+static uint64_t serial_no;
+static char target_ip[64], master_ip[64], server_ip[64];
+#define SET_INT(fn, var) API void fn(int32_t value) { pthread_mutex_lock(&mu); var = value; pthread_mutex_unlock(&mu); }
+#define SET_STR(fn, var) API void fn(const char *value) { pthread_mutex_lock(&mu); var[0] = 0; if (value) strncat(var, value, sizeof var - 1); pthread_mutex_unlock(&mu); }
+SET_INT(set_McsMode, mcs_mode) SET_INT(set_BridgeMode, bridge_mode) SET_INT(set_HostNumber, host_number)
+SET_INT(set_DeviceType, device_type) SET_INT(set_NetworkSystemMode, network_system_mode)
+SET_STR(set_TargetIp, target_ip) SET_STR(set_MasterIp, master_ip) SET_STR(set_ServerIpAddr, server_ip)
+API void set_SerialNo(uint64_t value) { pthread_mutex_lock(&mu); serial_no = value; pthread_mutex_unlock(&mu); }
+
+static int32_t select_cam(int32_t no)
+{
+	pthread_mutex_lock(&mu);
+	cur_cam = no;
+	seen[cam_slot(no)] = cam_slot(no) != 0;
+	pthread_mutex_unlock(&mu);
+	return no;
+}
+API int32_t set_cam_no(int32_t no) { return select_cam(no); }
+/* camera select: answered through the update callback with hint -1 (wparam = the camera selected) */
+API BOOL send_camsel_com(int32_t cam_no)
+{
+	UpdateCallBackCnaProc u = update_proc;
+	if (cam_slot(cam_no) == 0 || select_cam(cam_no) != cam_no)
+		return 0;
+	if (u)
+		u(-1, cam_no, 0);
+	return 1;
+}
+API int32_t get_cam_no(void) { int32_t c; pthread_mutex_lock(&mu); c = cur_cam; pthread_mutex_unlock(&mu); return c; }
+API BOOL is_chu_exist_syscam(int32_t cam_no) { BOOL r; pthread_mutex_lock(&mu); r = cam_slot(cam_no) && seen[cam_no]; pthread_mutex_unlock(&mu); return r; }
+API BOOL is_ccu_exist_syscam(int32_t cam_no) { return is_chu_exist_syscam(cam_no); }
+API BOOL is_chu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
+API BOOL is_ccu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
+
+/* free command send: applies each command of the buffer to the current camera */
+API BOOL send_com(u8 *com)
+{
+	struct note n[COM_BUF / 4 + 1];
+	int cnt = 0, c, len, s;
+	const u8 *p, *end;
+	if (!com)
+		return 0;
+	pthread_mutex_lock(&mu);
+	c = cam_slot(cur_cam);
+	len = com[0] > COM_BUF ? COM_BUF : com[0];
+	for (p = com + 1, end = p + len; p < end; p += 4) {
+		s = p + 4 <= end && p[0] >= GROUP_BASE && p[0] != GROUP_SELECT ? (p[0] - GROUP_BASE) * 256 + p[1] : -1;
+		if (s >= 0 && s < N_SLOTS)
+			keep(s, c, decode(s, p, val[c][s]), &n[cnt++]);
+		else if (p + 4 <= end && p[0] == GROUP_SELECT && p[1] < N_FAM && p[2] < SEL_TYPES)
+			sel[p[1]][p[2]] = p[3];
+		else {	/* a command of another group: answered as it is */
+			memset(&n[cnt], 0, sizeof n[cnt]);
+			memcpy(n[cnt].b, p, end - p < 4 ? end - p : 4);
+			n[cnt].hint = -1;
+			n[cnt++].cam = c;
+			break;
+		}
+	}
+	answer(n, cnt);
+	return 1;
+}
+
+static u8 all_ctrl_com[COM_BUF + 1];
+API BOOL set_all_ctrl_com(u8 *com)
+{
+	if (!com)
+		return 0;
+	pthread_mutex_lock(&mu);
+	memcpy(all_ctrl_com, com, sizeof all_ctrl_com);
+	pthread_mutex_unlock(&mu);
+	return 1;
+}
+
+API int32_t get_com_len(u8 group) { return group >= GROUP_BASE && group <= GROUP_BASE + (N_SLOTS - 1) / 256 ? 4 : group == GROUP_SELECT ? 4 : 0; }
+
+/* ---- system: panels, CCUs (kept; the requests have nothing to ask) ---- */
+static uint16_t panel_assign[256], panel_backup[256], ccu_assign[256];
+static BOOL syscam_non_multi;
+static u8 all_list_pattern, applied_all_list;
+static int32_t all_list[MAX_CAM + 1];
+
+static BOOL keep16(uint16_t *table, int32_t no, int32_t value)
+{
+	if (no < 0 || no >= 256)
+		return 0;
+	pthread_mutex_lock(&mu);
+	table[no] = value;
+	pthread_mutex_unlock(&mu);
+	return 1;
+}
+API BOOL panel_self_sgl_gp_request(void) { return 1; }
+API BOOL syscam_range_request(BOOL non_multi) { syscam_non_multi = non_multi; return 1; }
+API BOOL panel_range_request(void) { return 1; }
+API BOOL _syscam_status_request(int32_t cam_no, u8 *com) { (void)com; return cam_no >= 0; }
+API BOOL syscam_all_list_request(void) { return 1; }
+API BOOL _panel_status_request(int32_t pnl_no, u8 *com) { (void)com; return pnl_no >= 0; }
+API BOOL panel_all_list_request(void) { return 1; }
+API BOOL set_panel_assign_backup_table(uint16_t pnl_no, uint16_t cam_no) { return keep16(panel_backup, pnl_no, cam_no); }
+API BOOL panel_assign_chg_request(int32_t pnl_no, int32_t cam_no) { return keep16(panel_assign, pnl_no, cam_no); }
+API BOOL pnl_gp_assign_reset_request(int32_t pnl_no) { return keep16(panel_assign, pnl_no, 0); }
+API BOOL pnl_gp_assign_reset_all_request(void) { pthread_mutex_lock(&mu); memset(panel_assign, 0, sizeof panel_assign); pthread_mutex_unlock(&mu); return 1; }
+API BOOL ccu_all_list_request(void) { return 1; }
+API BOOL ccu_assign_chg_request(int32_t ccu_no, int32_t cam_no) { return keep16(ccu_assign, ccu_no, cam_no); }
+API BOOL ccu_assign_reset_all_request(void) { pthread_mutex_lock(&mu); memset(ccu_assign, 0, sizeof ccu_assign); pthread_mutex_unlock(&mu); return 1; }
+API BOOL set_all_list(u8 pattern, u8 max_cam_no, int32_t *list)
+{
+	int i;
+	pthread_mutex_lock(&mu);
+	all_list_pattern = pattern;
+	memset(all_list, 0, sizeof all_list);
+	for (i = 0; list && i < max_cam_no && i <= MAX_CAM; i++)
+		all_list[i] = list[i];
+	pthread_mutex_unlock(&mu);
+	return 1;
+}
+API void apply_all_list(u8 pattern) { pthread_mutex_lock(&mu); applied_all_list = pattern; pthread_mutex_unlock(&mu); }
+
+/* no file format is known here: any named file is accepted */
+API BOOL check_sr_live_metadata_file_format(const void *file_path) { return file_path != NULL; }
+
+/* ---- text data (bars characters): kept per (kind, row) ---- */
+static struct { int32_t kind; u8 row, used; char text[TEXT_LEN + 1]; } texts[TEXT_ROWS];
+static int32_t text_kind;
+
+API int32_t set_kind_of_text_data(int32_t kind) { pthread_mutex_lock(&mu); text_kind = kind; pthread_mutex_unlock(&mu); return kind; }
+API BOOL send_text_data(int32_t func, int32_t kind, u8 row, u8 column, const char *data)
+{
+	int i, free_i = -1;
+	(void)func; (void)column;
+	pthread_mutex_lock(&mu);
+	for (i = 0; i < TEXT_ROWS; i++) {
+		if (texts[i].used && texts[i].kind == kind && texts[i].row == row)
+			break;
+		if (!texts[i].used && free_i < 0)
+			free_i = i;
+	}
+	if (i == TEXT_ROWS)
+		i = free_i;
+	if (i >= 0) {
+		texts[i].used = 1;
+		texts[i].kind = kind;
+		texts[i].row = row;
+		texts[i].text[0] = 0;
+		if (data)
+			strncat(texts[i].text, data, TEXT_LEN);
+	}
+	pthread_mutex_unlock(&mu);
+	return i >= 0;
+}
+API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
+{
+	int i, len = 0;
+	pthread_mutex_lock(&mu);
+	for (i = 0; i < TEXT_ROWS; i++)
+		if (texts[i].used && texts[i].kind == kind && texts[i].row == row) {
+			len = strlen(texts[i].text);
+			if (strdata)
+				memcpy(strdata, texts[i].text, len + 1);
+			break;
+		}
+	pthread_mutex_unlock(&mu);
+	return len;
+}
+
+/* ---- file transfer: finishes at once. A file sent is kept per (kind, no, obj_no); a receive
+ * of the same (kind, no, obj_no) gets the data of the last send. Status = Cnalib.FileTransStatus:
+ * FTS_IDLE 0 (no transfer), FTS_SUCCEEDED_SEND 5, FTS_RECEIVED 11, FTS_FAILED_RECEIVE 12 (nothing
+ * was sent under that name), FTS_SUCCEEDED_CNU 17 / FTS_FAILED_CNU 18 when cnu_trans. ---- */
+enum { FTS_IDLE = 0, FTS_SUCCEEDED_SEND = 5, FTS_RECEIVED = 11, FTS_FAILED_RECEIVE = 12, FTS_SUCCEEDED_CNU = 17, FTS_FAILED_CNU = 18 };
+struct file { u8 kind, obj_no; uint32_t no, size; uint16_t ext; u8 *data; struct file *next; };
+static struct file *files;
+static struct { int32_t status; uint32_t size; uint16_t ext; u8 *data; } ft[FT_SLOTS];
+
+static struct file *find_file(u8 kind, uint32_t no, u8 obj_no)
+{
+	struct file *f;
+	for (f = files; f; f = f->next)
+		if (f->kind == kind && f->no == no && f->obj_no == obj_no)
+			return f;
+	return NULL;
+}
+
+/* takes a free transfer slot holding a copy of size bytes of p (zeros when p is NULL) */
+static int32_t new_transfer(int32_t status, uint32_t size, uint16_t ext, const u8 *p)
+{
+	int i;
+	u8 *data = malloc(size ? size : 1);
+	if (!data)
+		return -1;
+	if (p)
+		memcpy(data, p, size);
+	else
+		memset(data, 0, size);
+	for (i = 0; i < FT_SLOTS && ft[i].status != FTS_IDLE; i++)
+		;
+	if (i == FT_SLOTS) {
+		free(data);
+		return -1;
+	}
+	ft[i].status = status;
+	ft[i].size = size;
+	ft[i].ext = ext;
+	ft[i].data = data;
+	return i;
+}
+
+API int32_t request_file_send(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, uint32_t size, uint32_t cksum, uint16_t ext_target, u8 *p, BOOL cnu_trans)
+{
+	struct file *f;
+	int32_t i;
+	(void)obj_name; (void)cksum;
+	pthread_mutex_lock(&mu);
+	i = new_transfer(cnu_trans ? FTS_SUCCEEDED_CNU : FTS_SUCCEEDED_SEND, size, ext_target, p);
+	f = i < 0 ? NULL : find_file(kind, no, obj_no);
+	if (i >= 0 && !f && (f = calloc(1, sizeof *f)) != NULL) {
+		f->kind = kind;
+		f->no = no;
+		f->obj_no = obj_no;
+		f->next = files;
+		files = f;
+	}
+	if (f) {
+		u8 *data = malloc(size ? size : 1);
+		if (data) {
+			memcpy(data, ft[i].data, size);
+			free(f->data);
+			f->data = data;
+			f->size = size;
+			f->ext = ext_target;
+		}
+	}
+	pthread_mutex_unlock(&mu);
+	return i;
+}
+
+API int32_t request_file_receive(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, uint32_t size, uint32_t cksum, uint16_t ext_target, u8 *p, BOOL cnu_trans)
+{
+	struct file *f;
+	int32_t i;
+	(void)obj_name; (void)size; (void)cksum; (void)ext_target; (void)p;
+	pthread_mutex_lock(&mu);
+	f = find_file(kind, no, obj_no);
+	if (f)
+		i = new_transfer(cnu_trans ? FTS_SUCCEEDED_CNU : FTS_RECEIVED, f->size, f->ext, f->data);
+	else
+		i = new_transfer(cnu_trans ? FTS_FAILED_CNU : FTS_FAILED_RECEIVE, 0, 0, NULL);
+	pthread_mutex_unlock(&mu);
+	return i;
+}
+
+static int used(int32_t index) { return index >= 0 && index < FT_SLOTS && ft[index].status != FTS_IDLE; }
+
+API BOOL release_file_trans(int32_t index)
+{
+	BOOL r;
+	pthread_mutex_lock(&mu);
+	r = used(index);
+	if (r) {
+		free(ft[index].data);
+		memset(&ft[index], 0, sizeof ft[index]);
+	}
+	pthread_mutex_unlock(&mu);
+	return r;
+}
+API int32_t check_file_trans(int32_t index) { int32_t s; pthread_mutex_lock(&mu); s = used(index) ? ft[index].status : FTS_IDLE; pthread_mutex_unlock(&mu); return s; }
+API int32_t get_ft_percentage(int32_t index) { int32_t r; pthread_mutex_lock(&mu); r = used(index) ? 100 : -1; pthread_mutex_unlock(&mu); return r; }
+API uint32_t get_ft_data_size(int32_t index) { uint32_t r; pthread_mutex_lock(&mu); r = used(index) ? ft[index].size : 0; pthread_mutex_unlock(&mu); return r; }
+API uint16_t get_ext_target_code(int32_t index, u8 *com) { uint16_t r; (void)com; pthread_mutex_lock(&mu); r = used(index) ? ft[index].ext : 0; pthread_mutex_unlock(&mu); return r; }
+API BOOL get_ft_receive_data(int32_t index, u8 *buf)
+{
+	BOOL r;
+	pthread_mutex_lock(&mu);
+	r = used(index) && buf && ft[index].status != FTS_FAILED_RECEIVE && ft[index].status != FTS_FAILED_CNU;
+	if (r)
+		memcpy(buf, ft[index].data, ft[index].size);
+	pthread_mutex_unlock(&mu);
+	return r;
+}
