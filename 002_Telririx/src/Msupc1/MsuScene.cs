@@ -9,7 +9,6 @@ using Telririx.CommonControls;
 using Telririx.Controls.MsuSceneChildrenPanel;
 
 using Cna = Telririx.Common.CnaClassLibrary;
-using CsmCmn = Telririx.Common.MsuCommon;
 using CsmCursor = Telririx.Common.MsuCursorInfo;
 using MiniScene = Telririx.Common.MiniSceneIF;
 using SceneFile = Telririx.Common.CameraFile.SceneFile;

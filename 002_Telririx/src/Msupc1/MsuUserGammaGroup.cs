@@ -10,7 +10,6 @@ using Telririx.CommonControls;
 using Cna = Telririx.Common.CnaClassLibrary;
 using CsmCnv = Telririx.Common.MsuConverter;
 using CsmCfg = Telririx.Common.CameraFile;
-using CsmCmn = Telririx.Common.MsuCommon;
 using CsmDsp = Telririx.Common.MsuDispatcher;
 
 namespace Telririx.Msupc1
@@ -237,4 +236,48 @@ namespace Telririx.Msupc1
 
     }
 
+}
+
+namespace Telririx.Common.CameraFile
+{
+    /// <summary>
+    /// ユーザーガンマグループファイル(gg2)：コメント、ヘッダ、gm2ファイル番号の並び
+    /// </summary>
+    public class UserGammaGroupFile
+    {
+        public enum BuffSize
+        {
+            CommentLen = 64,
+        }
+
+        public string m_comment;
+        public CameraFileHeader m_header;
+        public UserGammaGroupData[] m_data;
+
+        public virtual bool ReadFromFile(System.IO.BinaryReader br)
+        {
+            m_comment = new string(br.ReadChars((int)BuffSize.CommentLen));
+            m_header = new CameraFileHeader();
+            if (!m_header.ReadFromFile(br))
+            {
+                return false;
+            }
+            int size = (int)m_header.m_dataLen / sizeof(ushort);
+            m_data = new UserGammaGroupData[size];
+            for (int i = 0; i < size; i++)
+            {
+                m_data[i] = new UserGammaGroupData();
+                m_data[i].m_userGammaFileNo = (ushort)System.Net.IPAddress.NetworkToHostOrder((short)br.ReadUInt16());
+            }
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// ユーザーガンマグループデータ：gm2ファイル番号(0は無し)
+    /// </summary>
+    public class UserGammaGroupData
+    {
+        public ushort m_userGammaFileNo;
+    }
 }

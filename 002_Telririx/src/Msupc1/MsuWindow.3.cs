@@ -12,7 +12,6 @@ using System.Security.Authentication;
 //
 using Telririx.Common;
 using Telririx.Common.MsuResources;
-using Telririx.Common.Gigabit;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
 using Telririx.Common.MsuDispatcher;
@@ -107,7 +106,7 @@ namespace Telririx.Msupc1
         private void btnOverviewAbsoluteCompare_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)App.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.Mouse)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 app.OverviewAbsoluteCompare = !app.OverviewAbsoluteCompare;
             }
@@ -125,7 +124,7 @@ namespace Telririx.Msupc1
         private void btnOverviewAbsoluteSelect_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)App.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.Mouse)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 SelectEnforceAbsolute();
             }
@@ -648,7 +647,7 @@ namespace Telririx.Msupc1
         private void btnBulkLock_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)App.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.Mouse)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ALL_OVERVIEW_SCREEN, true);
             }
@@ -666,7 +665,7 @@ namespace Telririx.Msupc1
         private void btneBulkUnlock_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)App.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.Mouse)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ALL_OVERVIEW_SCREEN, false);
             }
@@ -684,7 +683,7 @@ namespace Telririx.Msupc1
         private void btnDistributeCurrentSettings_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)App.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.Mouse && DistributeCurrentSettingsCommand.CanExecute(null, null))
+            if (app.ButtonTrigger == App.ButtonExecType.Down && DistributeCurrentSettingsCommand.CanExecute(null, null))
             {
                 _DistributeCurrentSettingsCommandExecuted();
             }

@@ -19,7 +19,6 @@ using Telririx.Common.MsuResources;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuDispatcher;
 using Telririx.CommonControls;
-using Telririx.IrisSdiSDK;
 
 namespace Telririx.Msupc1
 {

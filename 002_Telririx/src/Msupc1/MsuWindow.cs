@@ -6,13 +6,8 @@ using System.Windows.Media;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Telririx.Common;
-using Telririx.Common.MsuConstants;
-using Telririx.Common.MsuMessageBox;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MsuDispatcher;
-using Telririx.Common.MsuUtilityLibrary;
-using Telririx.Common.MsuUtilityLibrary.Constants;
-using Telririx.Common.PubHouseMinat;
 
 namespace Telririx.Msupc1
 {

@@ -731,7 +731,7 @@ namespace Telririx.Msupc1
 		private void btnOverviewCompare_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			App app = (App)Application.Current;
-			if (app.ButtonTrigger == App.ButtonExecType.PreviewDown)
+			if (app.ButtonTrigger == App.ButtonExecType.Down)
 			{
 				app.OverviewCompare = !app.OverviewCompare;
 			}
@@ -759,7 +759,7 @@ namespace Telririx.Msupc1
 		private void btnOverviewSelect_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			App app = (App)Application.Current;
-			if (app.ButtonTrigger == App.ButtonExecType.PreviewDown)
+			if (app.ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SelectEnforce();
 			}

@@ -6,14 +6,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using Win32Exports;
 using System.IO;
 using Path = System.IO.Path;
 using System.Windows.Media.Effects;
 using Telririx.Common.CameraFile;
 using Telririx.CommonControls;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Controls.BitmapImageEx;
 using Telririx.Controls.MsuStepItem;
 
 namespace Telririx.Msupc1

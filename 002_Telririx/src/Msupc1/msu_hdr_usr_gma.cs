@@ -308,3 +308,47 @@ namespace Telririx.Msupc1
 
 
 }
+
+namespace Telririx.Common.CameraFile
+{
+    /// <summary>
+    /// HDRユーザーガンマグループファイル(hgg)：コメント、ヘッダ、hgmファイル番号の並び
+    /// </summary>
+    public class HdrUserGammaGroupFile
+    {
+        public enum BuffSize
+        {
+            CommentLen = 64,
+        }
+
+        public string m_comment;
+        public CameraFileHeader m_header;
+        public HdrUserGammaGroupData[] m_data;
+
+        public virtual bool ReadFromFile(System.IO.BinaryReader br)
+        {
+            m_comment = new string(br.ReadChars((int)BuffSize.CommentLen));
+            m_header = new CameraFileHeader();
+            if (!m_header.ReadFromFile(br))
+            {
+                return false;
+            }
+            int size = (int)m_header.m_dataLen / sizeof(ushort);
+            m_data = new HdrUserGammaGroupData[size];
+            for (int i = 0; i < size; i++)
+            {
+                m_data[i] = new HdrUserGammaGroupData();
+                m_data[i].m_hdrUserGammaFileNo = (ushort)System.Net.IPAddress.NetworkToHostOrder((short)br.ReadUInt16());
+            }
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// HDRユーザーガンマグループデータ：hgmファイル番号(0は無し)
+    /// </summary>
+    public class HdrUserGammaGroupData
+    {
+        public ushort m_hdrUserGammaFileNo;
+    }
+}

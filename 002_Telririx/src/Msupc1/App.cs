@@ -1,0 +1,413 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Media;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Threading;
+using Microsoft.Win32;
+using Telririx.Common.CnaClassLibrary;
+using Telririx.Common.CommandPanelIF;
+using Telririx.Common.MiniSnapIF;
+using Telririx.Common.OverviewIF;
+
+namespace Telririx.Msupc1
+{
+    /// <summary>
+    /// アプリケーションクラス
+    /// </summary>
+    public partial class App : Application
+    {
+        /// <summary>ボタンの動作タイミング (PropertyWindow で選択)</summary>
+        public enum ButtonExecType
+        {
+            Click,  ///< ボタンを離した時に動作
+            Down    ///< ボタンを押した時に動作
+        }
+
+        /// <summary>メインタブ</summary>
+        public enum TabControlId
+        {
+            CONTROL_PANEL,
+            FILE_MANAGE,
+            SYSTEM_MANAGE
+        }
+
+        public enum CableConditionNumberDisplayType
+        {
+            CAM,
+            CAM_AND_CCU
+        }
+
+        public enum CableConditionNumberSortType
+        {
+            CAM,
+            CCU
+        }
+
+        public enum PlaySoundTarget
+        {
+            unit = 1
+        }
+
+        private const string RegistryPath = @"Software\Telririx\Msupc1";
+
+        public Cnalib Cna { get; private set; }
+        public CnsConnectionSetting CnsMode { get; private set; }
+        public int CameraCount { get; private set; }
+        public int PanelCount { get; private set; }
+        public bool AppExiting { get; set; }
+        public bool AppRestart { get; set; }
+        public bool RunAdmin { get; private set; }
+        public ProductSettings Csm10ProductSettings { get; private set; }
+        public CultureInfo SysCulture { get; private set; }
+        public TabInfoData TabInfomation { get; set; }
+        public List<IpValue> RegTargetIpAddr { get; set; }
+        public List<IpValue> RegMasterIpAddr { get; set; }
+        public UnmanagedMemoryStream[] CallSoundList { get; private set; }
+        public bool ContinueWaitCursorTimer { get; set; }
+
+        // 保存する設定 (レジストリ)
+        public string InstallKey { get; set; }
+        public CnsConnectionSetting ReserveCnsMode { get; set; }
+        public CnsConnectionSetting ReserveCnsMasterClientMode { get; set; }
+        public string ReserveCnsTargetIpAddr { get; set; }
+        public string ReserveCnsMasterIpAddr { get; set; }
+        public string CnsTargetIpCmt { get; set; }
+        public string CnsMasterIpCmt { get; set; }
+        public int ReserveCnsMsuNo { get; set; }
+        public int ReserveCameraCount { get; set; }
+        public int ReservePanelCount { get; set; }
+        public bool ReserveInterfaceAddressAll { get; set; }
+        public string ReserveInterfaceAddressIp { get; set; }
+        public bool SendActiveOff { get; set; }
+        public ButtonExecType ButtonTrigger { get; set; }
+        public bool RcpaAutoModeOn { get; set; }
+        public int RcpaAutoModeRcpNo { get; set; }
+        public bool CallSoundOn { get; set; }
+        public int CallSoundSelect { get; set; }
+        public bool AllDialogShowing { get; set; }
+        public bool StandardDialogShowing { get; set; }
+        public bool AutoSetupDialogShowing { get; set; }
+        public int ScanInterval { get; set; }
+        public bool EnablePermission { get; set; }
+        public string StartPageSelect { get; set; }
+        public CableConditionNumberDisplayType CableConditionNumberDisplay { get; set; }
+        public CableConditionNumberSortType CableConditionNumberSort { get; set; }
+        public bool OverviewSelect { get; set; }
+        public bool OverviewCompare { get; set; }
+        public bool OverviewAbsoluteSelect { get; set; }
+        public bool OverviewAbsoluteCompare { get; set; }
+        public string SnapFileFolder { get; set; }
+        public string ReferenceFileFolder { get; set; }
+        public string PresetMatrixFileFolder { get; set; }
+        public string ConverterFileFolder { get; set; }
+        public string SrLiveMetadataFileFolder { get; set; }
+        public string UserGammaFileFolder { get; set; }
+        public string HdrUserGammaFileFolder { get; set; }
+        public double OperationScale { get; set; }
+        public double PaintScale { get; set; }
+        public double MaintenanceScale { get; set; }
+        public double ConfigScale { get; set; }
+        public double SceneFileScale { get; set; }
+        public double SnapFileScale { get; set; }
+        public double OtherFilesScale { get; set; }
+        public double OverviewScale { get; set; }
+        public double OverviewAbsoluteScale { get; set; }
+        public double OpticalLevelScale { get; set; }
+        public double RcpaScale { get; set; }
+        public double CcuaScale { get; set; }
+        public double DiagnosisScale { get; set; }
+        public double SystemConfigScale { get; set; }
+        public int ConfigWindowSizeW { get; set; }
+        public int ConfigWindowSizeH { get; set; }
+        public WindowState WindowState { get; set; }
+        public int WindowPosX { get; set; }
+        public int WindowPosY { get; set; }
+        public int WindowSizeW { get; set; }
+        public int WindowSizeH { get; set; }
+        public int CameraNo { get; set; }
+        public bool PanelActive { get; set; }
+        public bool IrisMbActive { get; set; }
+        public bool CameraPanelExpandStatus { get; set; }
+        public bool ScenePanelExpandStatus { get; set; }
+        public int MainTabSelectIndex { get; set; }
+        public int ControlPanelTabSelectIndex { get; set; }
+        public int FileManageTabSelectIndex { get; set; }
+        public int SystemManageTabSelectIndex { get; set; }
+        public VisibleCommandlPanelData[] CommandPanelVisiblity { get; set; }
+        public VisibleOverviewData[] OverviewVisiblity { get; set; }
+        public VisibleConfigData[] SnapFileVisiblity { get; set; }
+        public VisibleConfigData[] OverviewCameraVisiblity { get; set; }
+        public VisibleConfigData[] HdrSdrRelationItemsCameraVisiblity { get; set; }
+        public VisibleConfigData[] AllTargetVisiblity { get; set; }
+
+        private readonly Dictionary<int, SoundPlayer> m_soundPlayers = new Dictionary<int, SoundPlayer>();
+        private DispatcherTimer m_waitCursorTimer;
+
+        public App()
+        {
+            SysCulture = CultureInfo.CurrentUICulture;
+            ReserveCnsMode = CnsConnectionSetting.CNS_MCS;
+            ReserveCnsMasterClientMode = CnsConnectionSetting.CNS_MASTER;
+            ReserveCnsTargetIpAddr = ReserveCnsMasterIpAddr = ReserveInterfaceAddressIp = string.Empty;
+            CnsTargetIpCmt = CnsMasterIpCmt = InstallKey = string.Empty;
+            ReserveCnsMsuNo = 1;
+            ReserveCameraCount = 12;
+            ReservePanelCount = 12;
+            ReserveInterfaceAddressAll = true;
+            ButtonTrigger = ButtonExecType.Click;
+            RcpaAutoModeRcpNo = 1;
+            CallSoundSelect = 1;
+            AllDialogShowing = StandardDialogShowing = AutoSetupDialogShowing = true;
+            ScanInterval = 10;
+            StartPageSelect = "tabDefault";
+            string docs = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            SnapFileFolder = ReferenceFileFolder = PresetMatrixFileFolder = ConverterFileFolder = docs;
+            SrLiveMetadataFileFolder = UserGammaFileFolder = HdrUserGammaFileFolder = docs;
+            OperationScale = PaintScale = MaintenanceScale = ConfigScale = SceneFileScale = SnapFileScale = 1.0;
+            OtherFilesScale = OverviewScale = OverviewAbsoluteScale = OpticalLevelScale = 1.0;
+            RcpaScale = CcuaScale = DiagnosisScale = SystemConfigScale = 1.0;
+            ConfigWindowSizeW = 640;
+            ConfigWindowSizeH = 480;
+            WindowState = WindowState.Normal;
+            WindowSizeW = 1280;
+            WindowSizeH = 1024;
+            CameraPanelExpandStatus = ScenePanelExpandStatus = true;
+            RegTargetIpAddr = new List<IpValue>();
+            RegMasterIpAddr = new List<IpValue>();
+            CallSoundList = new UnmanagedMemoryStream[]
+            {
+                Properties.Resources._01, Properties.Resources._02, Properties.Resources._03, Properties.Resources._04,
+                Properties.Resources._05, Properties.Resources._06, Properties.Resources._07, Properties.Resources._08,
+                Properties.Resources._09, Properties.Resources._10, Properties.Resources._11, Properties.Resources._12,
+                Properties.Resources._13, Properties.Resources._14, Properties.Resources._15,
+            };
+            TabInfomation = new TabInfoData(null, true, false, "msuTabControl", new TabInfoData[]
+            {
+                new TabInfoData("tabControlPanel", true, false, "ControlPanelTabControl", new TabInfoData[]
+                {
+                    new TabInfoData("tabOperation", true, false, null, null),
+                    new TabInfoData("tabPaint", true, false, null, null),
+                    new TabInfoData("tabMaintenance", true, false, null, null),
+                    new TabInfoData("tabConfig", true, false, null, null),
+                }),
+                new TabInfoData("tabFileManage", true, false, "FileManageTabControl", new TabInfoData[]
+                {
+                    new TabInfoData("tabSceneFile", true, false, null, null),
+                    new TabInfoData("tabSnapFile", true, false, null, null),
+                    new TabInfoData("tabOtherFiles", true, false, null, null),
+                }),
+                new TabInfoData("tabSystemManage", true, false, "SystemManageTabControl", new TabInfoData[]
+                {
+                    new TabInfoData("tabOverview", true, false, null, null),
+                    new TabInfoData("tabOverviewAbsolute", true, false, null, null),
+                    new TabInfoData("tabOpticalLevel", true, false, null, null),
+                    new TabInfoData("tabRCPAssignment", true, true, null, null),
+                    new TabInfoData("tabCCUAssignment", true, true, null, null),
+                    new TabInfoData("tabDiagnosis", true, false, null, null),
+                    new TabInfoData("tabSystemConfig", true, false, null, null),
+                }),
+            });
+        }
+
+        // 設定として保存するプロパティ
+        private static readonly string[] s_settingNames =
+        {
+            "InstallKey", "ReserveCnsMode", "ReserveCnsMasterClientMode", "ReserveCnsTargetIpAddr", "ReserveCnsMasterIpAddr",
+            "CnsTargetIpCmt", "CnsMasterIpCmt", "ReserveCnsMsuNo", "ReserveCameraCount", "ReservePanelCount",
+            "ReserveInterfaceAddressAll", "ReserveInterfaceAddressIp", "SendActiveOff", "ButtonTrigger", "RcpaAutoModeOn",
+            "RcpaAutoModeRcpNo", "CallSoundOn", "CallSoundSelect", "AllDialogShowing", "StandardDialogShowing",
+            "AutoSetupDialogShowing", "ScanInterval", "EnablePermission", "StartPageSelect", "CableConditionNumberDisplay",
+            "CableConditionNumberSort", "SnapFileFolder", "ReferenceFileFolder", "PresetMatrixFileFolder", "ConverterFileFolder",
+            "SrLiveMetadataFileFolder", "UserGammaFileFolder", "HdrUserGammaFileFolder", "OperationScale", "PaintScale",
+            "MaintenanceScale", "ConfigScale", "SceneFileScale", "SnapFileScale", "OtherFilesScale", "OverviewScale",
+            "OverviewAbsoluteScale", "OpticalLevelScale", "RcpaScale", "CcuaScale", "DiagnosisScale", "SystemConfigScale",
+            "ConfigWindowSizeW", "ConfigWindowSizeH", "WindowState", "WindowPosX", "WindowPosY", "WindowSizeW", "WindowSizeH",
+            "CameraNo", "PanelActive", "IrisMbActive", "CameraPanelExpandStatus", "ScenePanelExpandStatus",
+            "MainTabSelectIndex", "ControlPanelTabSelectIndex", "FileManageTabSelectIndex", "SystemManageTabSelectIndex",
+        };
+
+        /// <summary>
+        /// 設定をレジストリから読み込む
+        /// </summary>
+        public void ReadSettings(RegistryKey key)
+        {
+            foreach (string name in s_settingNames)
+            {
+                object value = key.GetValue(name);
+                if (value == null)
+                {
+                    continue;
+                }
+                PropertyInfo pi = GetType().GetProperty(name);
+                Type t = pi.PropertyType;
+                pi.SetValue(this, t.IsEnum ? Enum.Parse(t, value.ToString()) : Convert.ChangeType(value, t, CultureInfo.InvariantCulture));
+            }
+            RegTargetIpAddr = ((key.GetValue("RegTargetIpAddr") as string[]) ?? new string[0]).Select(s => new IpValue(s)).ToList();
+            RegMasterIpAddr = ((key.GetValue("RegMasterIpAddr") as string[]) ?? new string[0]).Select(s => new IpValue(s)).ToList();
+            using (RegistryKey tabs = key.CreateSubKey("TabVisible"))
+            {
+                TabInfomation.ReadConfig(tabs);
+            }
+        }
+
+        /// <summary>
+        /// 設定をレジストリに書き込む
+        /// </summary>
+        public void WriteSettings(RegistryKey key)
+        {
+            foreach (string name in s_settingNames)
+            {
+                object value = GetType().GetProperty(name).GetValue(this);
+                key.SetValue(name, Convert.ToString(value ?? string.Empty, CultureInfo.InvariantCulture));
+            }
+            key.SetValue("RegTargetIpAddr", RegTargetIpAddr.Select(ip => ip.Entry).ToArray(), RegistryValueKind.MultiString);
+            key.SetValue("RegMasterIpAddr", RegMasterIpAddr.Select(ip => ip.Entry).ToArray(), RegistryValueKind.MultiString);
+            using (RegistryKey tabs = key.CreateSubKey("TabVisible"))
+            {
+                TabInfomation.WriteConfig(tabs);
+            }
+        }
+
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
+            {
+                ReadSettings(key);
+            }
+            RunAdmin = new System.Security.Principal.WindowsPrincipal(System.Security.Principal.WindowsIdentity.GetCurrent())
+                .IsInRole(System.Security.Principal.WindowsBuiltInRole.Administrator);
+            string productSettings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProductSettings.xml");
+            if (File.Exists(productSettings))
+            {
+                Csm10ProductSettings = ProductSettings.Deserialize(productSettings);
+            }
+
+            // ライセンス(インストールキー)の確認
+            if (!Cnalib.check_install_key(Environment.MachineName, InstallKey))
+            {
+                MessageBox.Show("The install key is not valid. The program cannot start.", "Telririx", MessageBoxButton.OK, MessageBoxImage.Error);
+                Shutdown(1);
+                return;
+            }
+
+            // 予約された接続設定で通信を開始する
+            CnsMode = ReserveCnsMode;
+            CameraCount = ReserveCameraCount;
+            PanelCount = ReservePanelCount;
+            CommandPanelVisiblity = Enum.GetValues(typeof(PanelId)).Cast<PanelId>().Select(id => new VisibleCommandlPanelData(true, string.Empty, id)).ToArray();
+            OverviewVisiblity = Enum.GetValues(typeof(OverviewId)).Cast<OverviewId>().Select(id => new VisibleOverviewData(id, true, string.Empty)).ToArray();
+            SnapFileVisiblity = Enum.GetValues(typeof(MiniSnapId)).Cast<MiniSnapId>().Select(id => new VisibleConfigData(true, string.Empty)).ToArray();
+            OverviewCameraVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            HdrSdrRelationItemsCameraVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            AllTargetVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            Cna = new Cnalib(CameraCount);
+            CnsConnectionSetting bridgeMode = CnsMode == CnsConnectionSetting.CNS_BRIDGE ? ReserveCnsMasterClientMode : CnsConnectionSetting.CNS_PASSIVE;
+            if (!Cna.InitCna((uint)ReserveCnsMsuNo, CnsMode, bridgeMode, ReserveCnsMasterClientMode,
+                ReserveCnsTargetIpAddr, ReserveCnsMasterIpAddr, ReserveCnsMsuNo, ReserveInterfaceAddressAll ? string.Empty : ReserveInterfaceAddressIp))
+            {
+                MessageBox.Show("The camera network could not be started.", "Telririx", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+
+            m_waitCursorTimer = new DispatcherTimer() { Interval = TimeSpan.FromMilliseconds(500) };
+            m_waitCursorTimer.Tick += WaitCursorTimer_Tick;
+
+            MsuWindow window = new MsuWindow();
+            MainWindow = window;
+            window.Show();
+        }
+
+        private void Application_Exit(object sender, ExitEventArgs e)
+        {
+            if (Cna == null)
+            {
+                return;
+            }
+            AppExiting = true;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
+            {
+                WriteSettings(key);
+            }
+            Cna.TermCna();
+            if (AppRestart)
+            {
+                Process.Start(Assembly.GetEntryAssembly().Location);
+            }
+        }
+
+        /// <summary>
+        /// アプリケーションを終了する
+        /// </summary>
+        public void Quit()
+        {
+            if (MainWindow != null)
+            {
+                MainWindow.Close();
+            }
+            else
+            {
+                Shutdown();
+            }
+        }
+
+        public void PlaySound(int target, UnmanagedMemoryStream sound)
+        {
+            StopSound(target);
+            sound.Position = 0;
+            SoundPlayer player = new SoundPlayer(sound);
+            m_soundPlayers[target] = player;
+            player.Play();
+        }
+
+        public void StopSound(int target)
+        {
+            SoundPlayer player;
+            if (m_soundPlayers.TryGetValue(target, out player))
+            {
+                player.Stop();
+                m_soundPlayers.Remove(target);
+            }
+        }
+
+        /// <summary>
+        /// 処理が続く間、待ちカーソルを表示する
+        /// </summary>
+        public void ShowWaitCursor()
+        {
+            Mouse.OverrideCursor = Cursors.Wait;
+            ContinueWaitCursorTimer = true;
+            m_waitCursorTimer.Start();
+        }
+
+        private void WaitCursorTimer_Tick(object sender, EventArgs e)
+        {
+            if (ContinueWaitCursorTimer)
+            {
+                ContinueWaitCursorTimer = false;
+                return;
+            }
+            m_waitCursorTimer.Stop();
+            Mouse.OverrideCursor = null;
+        }
+
+        /// <summary>
+        /// 他のウインドウのシーン同期を解除する
+        /// </summary>
+        public void ClearSceneSync(MsuWindow sender, int cam_no)
+        {
+            foreach (Window w in Windows)
+            {
+                MsuWindow msu = w as MsuWindow;
+                if (msu != null && msu != sender && msu.MsuSceneSyncCamNo == cam_no)
+                {
+                    msu.MsuSceneSyncCamNo = -1;
+                }
+            }
+        }
+    }
+}
