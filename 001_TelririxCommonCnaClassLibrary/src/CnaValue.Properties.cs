@@ -751,5 +751,23 @@ namespace Telririx.Common.CnaClassLibrary
         private bool m_panel_active;
         [XmlIgnore]
         public bool PanelActive { get { return m_panel_active; } set { m_panel_active = value; NotifyChanged("PanelActive"); } }
+        private bool m_reserve_panel_active;
+        [XmlIgnore]
+        public bool ReservePanelActive { get { return m_reserve_panel_active; } set { m_reserve_panel_active = value; NotifyChanged("ReservePanelActive"); } }
+        private bool m_reserve_iris_mb_active;
+        [XmlIgnore]
+        public bool ReserveIrisMbActive { get { return m_reserve_iris_mb_active; } set { m_reserve_iris_mb_active = value; NotifyChanged("ReserveIrisMbActive"); } }
+        private bool m_reserve_parallel;
+        [XmlIgnore]
+        public bool ReserveParallel { get { return m_reserve_parallel; } set { m_reserve_parallel = value; NotifyChanged("ReserveParallel"); } }
+        private bool m_sent_reserve_panel_active;
+        [XmlIgnore]
+        public bool SentReservePanelActive { get { return m_sent_reserve_panel_active; } set { m_sent_reserve_panel_active = value; NotifyChanged("SentReservePanelActive"); } }
+        private bool m_sent_reserve_iris_mb_active;
+        [XmlIgnore]
+        public bool SentReserveIrisMbActive { get { return m_sent_reserve_iris_mb_active; } set { m_sent_reserve_iris_mb_active = value; NotifyChanged("SentReserveIrisMbActive"); } }
+        private bool m_sent_reserve_parallel;
+        [XmlIgnore]
+        public bool SentReserveParallel { get { return m_sent_reserve_parallel; } set { m_sent_reserve_parallel = value; NotifyChanged("SentReserveParallel"); } }
     }
 }

@@ -109,6 +109,143 @@ namespace Telririx.Common.CnaClassLibrary
         public CnaBoolArrayValue CcuaEnableCcu { get { return m_ccuaEnableCcu; } set { m_ccuaEnableCcu = value; NotifyPropertyChanged("CcuaEnableCcu"); } }
         public CnaByteArrayValue CcuaAssign { get { return m_ccuaAssign; } set { m_ccuaAssign = value; NotifyPropertyChanged("CcuaAssign"); } }
 
+        private double m_zoomScale = 1.0;
+        private bool m_ccua_all_on;
+        private bool m_sysaCameraAllListRecved;
+        private bool m_sysaPanelAllListRecved;
+        private bool m_sysaCcuAllListRecved;
+        private CHU_BloadCastFormatType m_fileBroadcastFormatType;
+        private short m_fileCode;
+        private int m_cameraScanIndex;
+
+        public double ZoomScale { get { return m_zoomScale; } set { m_zoomScale = value; NotifyPropertyChanged("ZoomScale"); } }
+        public bool RcpaAllOn { get { return m_rcpa_all_on; } set { m_rcpa_all_on = value; NotifyPropertyChanged("RcpaAllOn"); } }
+        public bool CcuaAllOn { get { return m_ccua_all_on; } set { m_ccua_all_on = value; NotifyPropertyChanged("CcuaAllOn"); } }
+        public bool SysaCameraAllListRecved { get { return m_sysaCameraAllListRecved; } set { m_sysaCameraAllListRecved = value; NotifyPropertyChanged("SysaCameraAllListRecved"); } }
+        public bool SysaPanelAllListRecved { get { return m_sysaPanelAllListRecved; } set { m_sysaPanelAllListRecved = value; NotifyPropertyChanged("SysaPanelAllListRecved"); } }
+        public bool SysaCcuAllListRecved { get { return m_sysaCcuAllListRecved; } set { m_sysaCcuAllListRecved = value; NotifyPropertyChanged("SysaCcuAllListRecved"); } }
+        /// <summary>ファイルの放送フォーマット</summary>
+        public CHU_BloadCastFormatType FileBroadcastFormatType { get { return m_fileBroadcastFormatType; } set { m_fileBroadcastFormatType = value; NotifyPropertyChanged("FileBroadcastFormatType"); } }
+        /// <summary>ファイルの拡張機種コード</summary>
+        public short FileCode { get { return m_fileCode; } set { m_fileCode = value; NotifyPropertyChanged("FileCode"); } }
+
+        /// <summary>
+        /// 全カメラ対象リストを設定する
+        /// </summary>
+        public bool SetAllList(AllList pattern, int[] list)
+        {
+            return set_all_list((byte)pattern, (byte)m_cameraCount, list);
+        }
+
+        /// <summary>
+        /// 全カメラ対象リストを適用する
+        /// </summary>
+        public void ApplyAllList(AllList pattern)
+        {
+            apply_all_list((byte)pattern);
+        }
+
+        // CommandId の値を送信するメソッド Send{プロパティ名}Com(AddressModifier, CommandModifier, 値, byte[] ...)
+        private static Dictionary<int, MethodInfo> s_scanMethods;
+
+        private static MethodInfo ScanMethod(CommandId id)
+        {
+            if (s_scanMethods == null)
+            {
+                var map = new Dictionary<int, MethodInfo>();
+                foreach (MethodInfo mi in typeof(Cnalib).GetMethods())
+                {
+                    ParameterInfo[] ps = mi.GetParameters();
+                    if (mi.Name.StartsWith("Send") && mi.Name.EndsWith("Com") && ps.Length >= 4
+                        && ps[0].ParameterType == typeof(AddressModifier) && ps[1].ParameterType == typeof(CommandModifier)
+                        && ps[2].ParameterType.IsValueType && ps[3].ParameterType == typeof(byte[]))
+                    {
+                        PropertyInfo pi;
+                        string name = mi.Name.Substring(4, mi.Name.Length - 7);
+                        foreach (CommandId cid in Enum.GetValues(typeof(CommandId)))
+                        {
+                            if (cid.ToString().Substring("CMDID_".Length).Replace("_", "") == name.ToUpperInvariant()
+                                && (pi = UpdateProperty((int)cid)) != null)
+                            {
+                                map[(int)cid] = mi;
+                            }
+                        }
+                    }
+                }
+                s_scanMethods = map;
+            }
+            MethodInfo result;
+            s_scanMethods.TryGetValue((int)id, out result);
+            return result;
+        }
+
+        /// <summary>
+        /// commands[index] の値をカメラに照合する (増減 0 の送信に、カメラは現在値を返す)
+        /// </summary>
+        /// <param name="index">次に照合するコマンドの位置 (照合ごとに進む)</param>
+        /// <param name="ignoreCameraChecked">true: 全カメラ / false: 選択中のカメラ</param>
+        /// <returns>全コマンドを照合し終えた場合 true</returns>
+        public bool CameraScan(ref int index, CommandId[] commands, byte[] com, bool ignoreCameraChecked)
+        {
+            if (commands == null || index >= commands.Length)
+            {
+                return true;
+            }
+            SendInquiry(commands[index], ignoreCameraChecked ? AddressModifier.ADR_BROADCAST : AddressModifier.ADR_SEL_BROADCAST, com);
+            index++;
+            return index >= commands.Length;
+        }
+
+        private void SendInquiry(CommandId id, AddressModifier amod, byte[] com)
+        {
+            MethodInfo mi = ScanMethod(id);
+            if (mi == null)
+            {
+                return;
+            }
+            ParameterInfo[] ps = mi.GetParameters();
+            object[] args = new object[ps.Length];
+            args[0] = amod;
+            args[1] = CommandModifier.CM_REL;
+            args[2] = Activator.CreateInstance(ps[2].ParameterType);
+            args[3] = com;
+            for (int i = 4; i < ps.Length; i++)
+            {
+                args[i] = ps[i].DefaultValue;
+            }
+            mi.Invoke(this, args);
+        }
+
+        public bool IsEnableCameraScanTimer { get { return m_cameraScanTimer != null && m_cameraScanTimer.IsEnabled; } }
+
+        /// <summary>
+        /// 選択中のカメラの値を定期的に照合する (キャッシュスキャン)
+        /// </summary>
+        public void StartCameraScanTimer()
+        {
+            if (m_cameraScanTimer == null)
+            {
+                m_cameraScanTimer = new DispatcherTimer() { Interval = TimeSpan.FromMilliseconds(SCAN_INTERVAL_TIME) };
+                m_cameraScanTimer.Tick += (sender, e) =>
+                {
+                    CommandId[] all = (CommandId[])Enum.GetValues(typeof(CommandId));
+                    if (CameraScan(ref m_cameraScanIndex, all, null, false) && m_cameraScanIndex >= all.Length)
+                    {
+                        m_cameraScanIndex = 0;
+                    }
+                };
+            }
+            m_cameraScanTimer.Start();
+        }
+
+        public void StopCameraScanTimer()
+        {
+            if (m_cameraScanTimer != null)
+            {
+                m_cameraScanTimer.Stop();
+            }
+        }
+
         public bool SendCcuMultiFormatSlotStatusReqCom(MultiFormatNewStatusType type) { return send_ccu_multi_format_slot_status_req_com((int)type); }
         public bool SendBpuMultiFormatSlotStatusReqCom(MultiFormat2StatusType type) { return send_bpu_multi_format_slot_status_req_com((int)type); }
 
