@@ -31,5 +31,35 @@ namespace Telririx.Tests
             Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_REL, -5));
             Assert.Equal(20, cna.CnaValueArray[2].BlackMaster.m_value);
         }
+
+        [Fact]
+        public void BroadcastReachesEverySelectedCamera()
+        {
+            Cnalib cna = StartCna();
+            cna.SendCamselCom(1);
+            cna.SendCamselCom(3);
+            Assert.True(cna.SendWhiteRCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, 40));
+            Assert.Equal(40, cna.CnaValueArray[1].WhiteR.m_value);
+            Assert.Equal(40, cna.CnaValueArray[3].WhiteR.m_value);
+            Assert.False(cna.CnaValueArray[4].WhiteR.m_valid);   // 一度も選択されていないカメラ
+        }
+
+        [Fact]
+        public void CameraScanRefreshesInvalidatedValuesAndEnds()
+        {
+            Cnalib cna = StartCna();
+            cna.SendCamselCom(1);
+            cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, 12);
+            cna.CnaValueArray[1].Connect = false;   // 切断で値は無効になる
+            Assert.False(cna.CnaValueArray[1].BlackMaster.m_valid);
+
+            int index = 0;
+            CommandId[] commands = { CommandId.CMDID_BLACKMASTER, CommandId.CMDID_WHITER };
+            Assert.False(cna.CameraScan(ref index, commands, null, true));
+            Assert.True(cna.CnaValueArray[1].BlackMaster.m_valid);
+            Assert.Equal(12, cna.CnaValueArray[1].BlackMaster.m_value);
+            Assert.True(cna.CameraScan(ref index, commands, null, true));
+            Assert.True(cna.CameraScan(ref index, commands, null, true));
+        }
     }
 }

@@ -30,6 +30,16 @@ namespace Telririx.Common.CnaClassLibrary
             m_tallyGTimer = NewTimer(dispatcher, Cnalib.TALLY_INTERVAL_TIME, TallyG_Tick);
             m_tallyYTimer = NewTimer(dispatcher, Cnalib.TALLY_INTERVAL_TIME, TallyY_Tick);
             m_standardTimer = NewTimer(dispatcher, Cnalib.CALL_INTERVAL_TIME, StandardfileRecalledNo_Tick);
+            m_bars_character = new CnaStringValue[Cnalib.BARS_CHAR_MAX_ROW];
+            m_converter_file_name = new CnaStringValue[Cnalib.CONVERTER_FILE_MAX_COUNT];
+            m_converter_file_status = new CnaBoolValue[Cnalib.CONVERTER_FILE_MAX_COUNT];
+            m_hdr_user_gamma_d_range_name = new CnaStringValue[Cnalib.HDR_UESR_GAMMA_FILE_MAX_COUNT];
+            m_hdr_user_gamma_file_name = new CnaStringValue[Cnalib.HDR_UESR_GAMMA_FILE_MAX_COUNT];
+            m_hdr_user_gamma_oetf_name = new CnaStringValue[Cnalib.HDR_UESR_GAMMA_FILE_MAX_COUNT];
+            m_lens_file_name = new CnaStringValue[Cnalib.LENS_FILE_MAX_COUNT];
+            m_sr_live_metadata_file_name = new CnaStringValue[Cnalib.SR_LIVE_METADATA_FILE_MAX_COUNT];
+            m_sr_live_metadata_file_status = new CnaBoolValue[Cnalib.SR_LIVE_METADATA_FILE_MAX_COUNT];
+            m_user_gamma_file_name = new CnaStringValue[Cnalib.UESR_GAMMA_FILE_MAX_COUNT];
         }
 
         private static DispatcherTimer NewTimer(Dispatcher dispatcher, int msec, EventHandler tick)
