@@ -114,6 +114,7 @@ static CaptCallBackCnaProc capt_proc;
 static int32_t cur_cam;
 static u8 seen[MAX_CAM + 1];
 static int32_t val[MAX_CAM + 1][N_SLOTS];
+static u8 has[MAX_CAM + 1][N_SLOTS];	/* a value was kept */
 
 static int cam_slot(int32_t c) { return c >= 1 && c <= MAX_CAM ? c : 0; }
 
@@ -159,6 +160,7 @@ static int32_t decode(int s, const u8 *p, int32_t old)
 static void keep(int s, int c, int32_t v, struct note *n)
 {
 	val[c][s] = v;
+	has[c][s] = 1;
 	n->hint = cmds[s].id == NOID ? -1 : cmds[s].id + (s - cmds[s].base);
 	n->cam = c;
 	n->value = v;
@@ -374,11 +376,77 @@ API BOOL is_ccu_exist_syscam(int32_t cam_no) { return is_chu_exist_syscam(cam_no
 API BOOL is_chu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
 API BOOL is_ccu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
 
+/* commands of the camera protocol that the scene, snap and preset-matrix files carry (group,
+ * address as SnapFile.ReadFromTable writes them): analog = Int16 value high byte first, mask =
+ * value then mask. send_com and a file sent apply them like the stand-in's own commands. */
+static const struct real { u8 group, address; int16_t id; u8 mask; } reals[] = {
+	{ 0x23, 0x40, CMDID_AUTOIRISAPLRATIO, 0 }, { 0x23, 0x4D, CMDID_AUTOIRISGAINP, 0 }, { 0x23, 0x50, CMDID_AUTOIRISLEVEL, 0 },
+	{ 0x29, 0x0A, CMDID_AUTOIRISWINDOWPATTERN, 1 }, { 0x23, 0xC4, CMDID_AUTOKNEEPOINTLIMIT, 0 }, { 0x23, 0xC5, CMDID_AUTOKNEESLOPE, 0 },
+	{ 0x23, 0xFB, CMDID_SOFTKNEERADIUS, 0 }, { 0x23, 0xAA, CMDID_BLACKR, 0 }, { 0x23, 0xAB, CMDID_BLACKG, 0 },
+	{ 0x23, 0xAC, CMDID_BLACKB, 0 }, { 0x23, 0xA9, CMDID_BLACKMASTER, 0 }, { 0x23, 0x11, CMDID_BLACKGAMMAR, 0 },
+	{ 0x23, 0x12, CMDID_BLACKGAMMAG, 0 }, { 0x23, 0x13, CMDID_BLACKGAMMAB, 0 }, { 0x23, 0x10, CMDID_BLACKGAMMAMASTER, 0 },
+	{ 0x29, 0x18, CMDID_BLACKGAMMARGBRANGE, 1 }, { 0x23, 0x0E, CMDID_DETAILBLIMITER, 0 }, { 0x23, 0x9C, CMDID_DETAILCRISPENING, 0 },
+	{ 0x23, 0x9F, CMDID_DETAILFREQUENCY, 0 }, { 0x23, 0x9E, CMDID_DETAILHVRATIO, 0 }, { 0x23, 0xAF, CMDID_DETAILKNEEAPERTURE, 0 },
+	{ 0x23, 0x9B, CMDID_DETAILLEVEL, 0 }, { 0x23, 0xA0, CMDID_DETAILLEVELDEP, 0 }, { 0x23, 0x0C, CMDID_DETAILLIMITER, 0 },
+	{ 0x23, 0x9D, CMDID_DETAILMIXRATIO, 0 }, { 0x23, 0x0D, CMDID_DETAILWLIMITER, 0 }, { 0x29, 0x04, CMDID_FILTERCC, 1 },
+	{ 0x29, 0x03, CMDID_FILTERND, 1 }, { 0x23, 0x09, CMDID_FLARER, 0 }, { 0x23, 0x0A, CMDID_FLAREG, 0 },
+	{ 0x23, 0x0B, CMDID_FLAREB, 0 }, { 0x23, 0x08, CMDID_FLAREMASTER, 0 }, { 0x29, 0x28, CMDID_FLICKERREDUCTIONAREA, 1 },
+	{ 0x29, 0x2D, CMDID_FLICKERREDUCTIONAVERAGEMODE, 1 }, { 0x23, 0x24, CMDID_FLICKERREDUCTIONGAINMASTER, 0 }, { 0x23, 0x28, CMDID_FLICKERREDUCTIONOFFSETMASTER, 0 },
+	{ 0x29, 0x36, CMDID_FLICKERREDUCTIONACM, 1 }, { 0x29, 0x35, CMDID_FLICKERREDUCTIONLIGHT, 1 }, { 0x29, 0x01, CMDID_GAINMASTER, 1 },
+	{ 0x23, 0xF2, CMDID_GAINMASTERDB, 0 }, { 0x23, 0x1D, CMDID_GAMMAR, 0 }, { 0x23, 0x1E, CMDID_GAMMAG, 0 },
+	{ 0x23, 0x1F, CMDID_GAMMAB, 0 }, { 0x23, 0x1C, CMDID_GAMMAMASTER, 0 }, { 0x29, 0x06, CMDID_GAMMASTEP, 1 },
+	{ 0x29, 0x16, CMDID_GAMMATABLEHYPER, 1 }, { 0x29, 0x15, CMDID_GAMMATABLESPECIAL, 1 }, { 0x29, 0x14, CMDID_GAMMATABLESTANDARD, 1 },
+	{ 0x29, 0x13, CMDID_GAMMATABLETYPE, 1 }, { 0x29, 0x17, CMDID_GAMMATABLEUSER, 1 }, { 0x23, 0x60, CMDID_IRIS, 0 },
+	{ 0x23, 0x15, CMDID_KNEEPOINTR, 0 }, { 0x23, 0x16, CMDID_KNEEPOINTG, 0 }, { 0x23, 0x17, CMDID_KNEEPOINTB, 0 },
+	{ 0x23, 0x14, CMDID_KNEEPOINTMASTER, 0 }, { 0x23, 0xAE, CMDID_KNEESAT, 0 }, { 0x23, 0x19, CMDID_KNEESLOPER, 0 },
+	{ 0x23, 0x1A, CMDID_KNEESLOPEG, 0 }, { 0x23, 0x1B, CMDID_KNEESLOPEB, 0 }, { 0x23, 0x18, CMDID_KNEESLOPEMASTER, 0 },
+	{ 0x23, 0xB7, CMDID_LOWKEYSATLEVEL, 0 }, { 0x29, 0x1D, CMDID_LOWKEYSATRANGE, 1 }, { 0x29, 0x0D, CMDID_MATRIXPRESETMATRIX, 1 },
+	{ 0x23, 0xA6, CMDID_MATRIXBG, 0 }, { 0x23, 0xA4, CMDID_MATRIXBR, 0 }, { 0x23, 0xA8, CMDID_MATRIXGB, 0 },
+	{ 0x23, 0xA3, CMDID_MATRIXGR, 0 }, { 0x23, 0xA7, CMDID_MATRIXRB, 0 }, { 0x23, 0xA5, CMDID_MATRIXRG, 0 },
+	{ 0x43, 0x08, CMDID_MONOCOLORHUE, 0 }, { 0x43, 0x8C, CMDID_SDDETAILLIMITER, 0 }, { 0x43, 0xB0, CMDID_SDDETAILCOMB, 0 },
+	{ 0x43, 0xDC, CMDID_SDDETAILCRISPENING, 0 }, { 0x43, 0xDE, CMDID_SDDETAILHVRATIO, 0 }, { 0x43, 0xDB, CMDID_SDDETAILLEVEL, 0 },
+	{ 0x43, 0xE0, CMDID_SDDETAILLEVELDEPEND, 0 }, { 0x43, 0x9C, CMDID_SDGAMMAMASTER, 0 }, { 0x43, 0xA6, CMDID_SDMATRIXBG, 0 },
+	{ 0x43, 0xA4, CMDID_SDMATRIXBR, 0 }, { 0x43, 0xA8, CMDID_SDMATRIXGB, 0 }, { 0x43, 0xA3, CMDID_SDMATRIXGR, 0 },
+	{ 0x43, 0xA7, CMDID_SDMATRIXRB, 0 }, { 0x43, 0xA5, CMDID_SDMATRIXRG, 0 }, { 0x23, 0xA1, CMDID_SKINDETAIL1LEVEL, 0 },
+	{ 0x23, 0x43, CMDID_SKINDETAIL1PHASE, 0 }, { 0x23, 0xA2, CMDID_SKINDETAIL1SATURATION, 0 }, { 0x23, 0x44, CMDID_SKINDETAIL1WIDTH, 0 },
+	{ 0x23, 0xC7, CMDID_SKINDETAIL2LEVEL, 0 }, { 0x23, 0x54, CMDID_SKINDETAIL2PHASE, 0 }, { 0x23, 0xC8, CMDID_SKINDETAIL2SATURATION, 0 },
+	{ 0x23, 0x55, CMDID_SKINDETAIL2WIDTH, 0 }, { 0x23, 0xC9, CMDID_SKINDETAIL3LEVEL, 0 }, { 0x23, 0x56, CMDID_SKINDETAIL3PHASE, 0 },
+	{ 0x23, 0xCA, CMDID_SKINDETAIL3SATURATION, 0 }, { 0x23, 0x57, CMDID_SKINDETAIL3WIDTH, 0 }, { 0x23, 0x01, CMDID_WHITER, 0 },
+	{ 0x23, 0x02, CMDID_WHITEG, 0 }, { 0x23, 0x03, CMDID_WHITEB, 0 }, { 0x23, 0x21, CMDID_WHITECLIPR, 0 },
+	{ 0x23, 0x22, CMDID_WHITECLIPG, 0 }, { 0x23, 0x23, CMDID_WHITECLIPB, 0 }, { 0x23, 0x20, CMDID_WHITECLIPMASTER, 0 },
+};
+#define N_REALS (int)(sizeof reals / sizeof reals[0])
+
+static int id_slot(int id)
+{
+	int s;
+	for (s = 0; s < N_SLOTS; s++)
+		if (cmds[s].id == id && cmds[s].base == s)
+			return s;
+	return -1;
+}
+
+/* applies one 4-byte command to camera c (stand-in slot or real command); 0 when unknown */
+static int apply(int c, const u8 *p, struct note *n)
+{
+	int s = p[0] >= GROUP_BASE && p[0] != GROUP_SELECT ? (p[0] - GROUP_BASE) * 256 + p[1] : -1, i;
+	if (s >= 0 && s < N_SLOTS) {
+		keep(s, c, decode(s, p, val[c][s]), n);
+		return 1;
+	}
+	for (i = 0; i < N_REALS; i++)
+		if (reals[i].group == p[0] && reals[i].address == p[1] && (s = id_slot(reals[i].id)) >= 0) {
+			keep(s, c, fit(cmds[s].kind, reals[i].mask ? (val[c][s] & ~p[3]) | (p[2] & p[3]) : (int16_t)(p[2] << 8 | p[3])), n);
+			return 1;
+		}
+	return 0;
+}
+
 /* free command send: applies each command of the buffer to the current camera */
 API BOOL send_com(u8 *com)
 {
 	struct note n[COM_BUF / 4 + 1];
-	int cnt = 0, c, len, s;
+	int cnt = 0, c, len;
 	const u8 *p, *end;
 	if (!com)
 		return 0;
@@ -386,9 +454,8 @@ API BOOL send_com(u8 *com)
 	c = cam_slot(cur_cam);
 	len = com[0] > COM_BUF ? COM_BUF : com[0];
 	for (p = com + 1, end = p + len; p < end; p += 4) {
-		s = p + 4 <= end && p[0] >= GROUP_BASE && p[0] != GROUP_SELECT ? (p[0] - GROUP_BASE) * 256 + p[1] : -1;
-		if (s >= 0 && s < N_SLOTS)
-			keep(s, c, decode(s, p, val[c][s]), &n[cnt++]);
+		if (p + 4 <= end && apply(c, p, &n[cnt]))
+			cnt++;
 		else if (p + 4 <= end && p[0] == GROUP_SELECT && p[1] < N_FAM && p[2] < SEL_TYPES)
 			sel[p[1]][p[2]] = p[3];
 		else {	/* a command of another group: answered as it is */
@@ -396,7 +463,10 @@ API BOOL send_com(u8 *com)
 			memcpy(n[cnt].b, p, end - p < 4 ? end - p : 4);
 			n[cnt].hint = -1;
 			n[cnt++].cam = c;
-			break;
+			/* the protocol's analog, trim, ext and mask-switch groups are 4 bytes long, the
+			 * plain switch groups (0x21, 0x41, 0x61) 3: those end the buffer */
+			if (p + 4 > end || (p[0] & 0x0F) == 0x01)
+				break;
 		}
 	}
 	answer(n, cnt);
@@ -506,7 +576,9 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
 }
 
 /* ---- file transfer: finishes at once. A file sent is kept per (kind, no, obj_no); a receive
- * of the same (kind, no, obj_no) gets the data of the last send. Status = Cnalib.FileTransStatus:
+ * of the same (kind, no, obj_no) gets the data of the last send. A camera (obj_no 1..96) takes the
+ * 4-byte commands of a file sent to it as sent commands; a receive from a camera that holds no such
+ * file gets its kept values of the real commands (reals[]). Status = Cnalib.FileTransStatus:
  * FTS_IDLE 0 (no transfer), FTS_SUCCEEDED_SEND 5, FTS_RECEIVED 11, FTS_FAILED_RECEIVE 12 (nothing
  * was sent under that name), FTS_SUCCEEDED_CNU 17 / FTS_FAILED_CNU 18 when cnu_trans. ---- */
 enum { FTS_IDLE = 0, FTS_SUCCEEDED_SEND = 5, FTS_RECEIVED = 11, FTS_FAILED_RECEIVE = 12, FTS_SUCCEEDED_CNU = 17, FTS_FAILED_CNU = 18 };
@@ -547,6 +619,24 @@ static int32_t new_transfer(int32_t status, uint32_t size, uint16_t ext, const u
 	return i;
 }
 
+/* a file read from a camera that holds none under that name: the camera's kept values of the
+ * real commands, 4 bytes each; -1 when it keeps none */
+static int32_t camera_file(int c)
+{
+	u8 buf[N_REALS * 4];
+	uint32_t size = 0;
+	int i, s;
+	for (i = 0; i < N_REALS; i++)
+		if ((s = id_slot(reals[i].id)) >= 0 && has[c][s]) {
+			buf[size] = reals[i].group;
+			buf[size + 1] = reals[i].address;
+			buf[size + 2] = reals[i].mask ? val[c][s] & 0xFF : (val[c][s] >> 8) & 0xFF;
+			buf[size + 3] = reals[i].mask ? 0xFF : val[c][s] & 0xFF;
+			size += 4;
+		}
+	return size ? new_transfer(FTS_RECEIVED, size, 0, buf) : -1;
+}
+
 API int32_t request_file_send(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, uint32_t size, uint32_t cksum, uint16_t ext_target, u8 *p, BOOL cnu_trans)
 {
 	struct file *f;
@@ -572,6 +662,18 @@ API int32_t request_file_send(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, uint
 			f->ext = ext_target;
 		}
 	}
+	/* the camera takes the commands of the file as it would take them sent */
+	if (i >= 0 && !cnu_trans && cam_slot(obj_no)) {
+		struct note *n = malloc((size / 4 + 1) * sizeof *n);
+		int cnt = 0;
+		uint32_t k;
+		for (k = 0; n && k + 4 <= size; k += 4)
+			if (apply(obj_no, ft[i].data + k, &n[cnt]))
+				cnt++;
+		answer(n, cnt);
+		free(n);
+		return i;
+	}
 	pthread_mutex_unlock(&mu);
 	return i;
 }
@@ -585,6 +687,8 @@ API int32_t request_file_receive(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, u
 	f = find_file(kind, no, obj_no);
 	if (f)
 		i = new_transfer(cnu_trans ? FTS_SUCCEEDED_CNU : FTS_RECEIVED, f->size, f->ext, f->data);
+	else if (!cnu_trans && cam_slot(obj_no) && (i = camera_file(obj_no)) >= 0)
+		;
 	else
 		i = new_transfer(cnu_trans ? FTS_FAILED_CNU : FTS_FAILED_RECEIVE, 0, 0, NULL);
 	pthread_mutex_unlock(&mu);

@@ -19,7 +19,7 @@ namespace Telririx.CommonControls
 		/// The initializer bypasses the setter, so no radio button is checked until BCFormat is
 		/// assigned.
 		/// </summary>
-		private CHU_BloadCastFormatType m_Format = CHU_BloadCastFormatType.FORMAT_1080_59I;
+		private CHU_BloadCastFormatType m_Format = CHU_BloadCastFormatType.BCF_1080_59I;
 
 		public CHU_BloadCastFormatType BCFormat
 		{
@@ -31,28 +31,28 @@ namespace Telririx.CommonControls
 				// listed fall to 1080/59.94i.
 				switch (m_Format)
 				{
-					case CHU_BloadCastFormatType.FORMAT_1080_50I:
+					case CHU_BloadCastFormatType.BCF_1080_50I:
 						rdo1080_50i.IsChecked = true;
 						break;
-					case CHU_BloadCastFormatType.FORMAT_1080_29P:
+					case CHU_BloadCastFormatType.BCF_1080_29P:
 						rdo1080_29p.IsChecked = true;
 						break;
-					case CHU_BloadCastFormatType.FORMAT_1080_25P:
+					case CHU_BloadCastFormatType.BCF_1080_25P:
 						rdo1080_25p.IsChecked = true;
 						break;
-					case CHU_BloadCastFormatType.FORMAT_1080_23P:
+					case CHU_BloadCastFormatType.BCF_1080_23P:
 						rdo1080_23p.IsChecked = true;
 						break;
-					case CHU_BloadCastFormatType.FORMAT_1080_59P:
+					case CHU_BloadCastFormatType.BCF_1080_59P:
 						rdo1080_59p.IsChecked = true;
 						break;
-					case CHU_BloadCastFormatType.FORMAT_1080_50P:
+					case CHU_BloadCastFormatType.BCF_1080_50P:
 						rdo1080_50p.IsChecked = true;
 						break;
-					case CHU_BloadCastFormatType.FORMAT_NTSC_59I:
+					case CHU_BloadCastFormatType.BCF_NTSC_59I:
 						rdoNTSC_59i.IsChecked = true;
 						break;
-					case CHU_BloadCastFormatType.FORMAT_PAL_50I:
+					case CHU_BloadCastFormatType.BCF_PAL_50I:
 						rdoPAL_50i.IsChecked = true;
 						break;
 					default:
@@ -75,40 +75,40 @@ namespace Telririx.CommonControls
 			{
 				// Assigning through the property also re-checks the same button, which leaves the
 				// display unchanged.
-				BCFormat = CHU_BloadCastFormatType.FORMAT_1080_50I;
+				BCFormat = CHU_BloadCastFormatType.BCF_1080_50I;
 			}
 			else if (rdo1080_25p.IsChecked.Value == true)
 			{
-				BCFormat = CHU_BloadCastFormatType.FORMAT_1080_25P;
+				BCFormat = CHU_BloadCastFormatType.BCF_1080_25P;
 			}
 			else if (rdo1080_23p.IsChecked.Value == true)
 			{
-				BCFormat = CHU_BloadCastFormatType.FORMAT_1080_23P;
+				BCFormat = CHU_BloadCastFormatType.BCF_1080_23P;
 			}
 			else if (rdo1080_29p.IsChecked.Value == true)
 			{
-				BCFormat = CHU_BloadCastFormatType.FORMAT_1080_29P;
+				BCFormat = CHU_BloadCastFormatType.BCF_1080_29P;
 			}
 			else if (rdo1080_59p.IsChecked.Value == true)
 			{
-				BCFormat = CHU_BloadCastFormatType.FORMAT_1080_59P;
+				BCFormat = CHU_BloadCastFormatType.BCF_1080_59P;
 			}
 			else if (rdo1080_50p.IsChecked.Value == true)
 			{
-				BCFormat = CHU_BloadCastFormatType.FORMAT_1080_50P;
+				BCFormat = CHU_BloadCastFormatType.BCF_1080_50P;
 			}
 			else if (rdoNTSC_59i.IsChecked.Value == true)
 			{
-				BCFormat = CHU_BloadCastFormatType.FORMAT_NTSC_59I;
+				BCFormat = CHU_BloadCastFormatType.BCF_NTSC_59I;
 			}
 			else if (rdoPAL_50i.IsChecked.Value == true)
 			{
-				BCFormat = CHU_BloadCastFormatType.FORMAT_PAL_50I;
+				BCFormat = CHU_BloadCastFormatType.BCF_PAL_50I;
 			}
 			else
 			{
 				// With nothing checked, as when BCFormat was never set, the result is 1080/59.94i.
-				BCFormat = CHU_BloadCastFormatType.FORMAT_1080_59I;
+				BCFormat = CHU_BloadCastFormatType.BCF_1080_59I;
 			}
 			//画面を閉じる
 			this.DialogResult = true;

@@ -56,7 +56,7 @@ namespace Telririx.Msupc1
         }
         private void btnTabSelect_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if ((App.Current as App).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if ((App.Current as App).ButtonTrigger == App.ButtonExecType.Down)
             {
                 Telririx.Common.MsuResources.CustomButton btn = sender as Telririx.Common.MsuResources.CustomButton;
                 if (btn != null)

@@ -500,7 +500,7 @@ namespace Telririx.Msupc1
             cbEnablePermission.IsEnabled = app.RunAdmin;
             // In Mcs connection mode the thumbnail, camera, HDR/SDR, all-target and
             // cable-condition tabs are collapsed, leaving Snap File and Permission visible.
-            if (app.CnsMode == CnsConnectionSetting.Mcs)
+            if (app.CnsMode == CnsConnectionSetting.CNS_MCS)
             {
                 this.tabOverview.Visibility = Visibility.Collapsed;
                 this.tabOverviewCamera.Visibility = Visibility.Collapsed;

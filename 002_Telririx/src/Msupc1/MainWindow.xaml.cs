@@ -10,15 +10,10 @@
  * The two expand-status properties swap the header panels and resize the scene file view, caching
  * the original sizes on first use so that repeated toggles stay consistent.
  */
-using Telririx.Common.CameraOpticalInformation;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CommandPanelIF;
-using Telririx.Common.LensCommandPanel.LensCommands;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MsuResources;
-using Telririx.Common.MsuUtilities;
-using Telririx.Common.MsuUtilities.CustomSetting;
-using Telririx.Common.MsuUtilities.Utilities;
 using Telririx.Common.OverviewIF;
 using Telririx.Controls.MsuCameraPanel;
 using Telririx.Controls.MsuDiagnosis;
@@ -27,9 +22,6 @@ using Telririx.Controls.MsuMiniCameraPanel;
 using Telririx.Controls.MsuOpticalLevelCcuNoPanel;
 using Telririx.Controls.MsuOpticalLevelPanel;
 using Telririx.Controls.MsuOverview;
-using Telririx.Msupc1.Utilities;
-using Telririx.Msupc1.Utilities.CCUAssignment;
-using Telririx.Msupc1.Utilities.RCPAssignment;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -43,7 +35,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Telririx.Common.MiniSceneIF;
 using Telririx.Common.MiniSnapIF;
-using Telririx.Common.BackFocusIF;
 
 
 namespace Telririx.Msupc1

@@ -80,7 +80,7 @@ namespace Telririx.Msupc1
 
         private void btnSnapSaveAs_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Press)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 btnSnapSaveAs.Focus();
                 if (SaveAsSnapFileCommand.CanExecute(null, null))
@@ -236,7 +236,7 @@ namespace Telririx.Msupc1
 
         private void btnSnapTransfer_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Press)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 btnSnapTransfer.Focus();
                 if (SaveToCameraSnapFileCommand.CanExecute(null, null))
@@ -372,7 +372,7 @@ namespace Telririx.Msupc1
 
         private void btnSnapCamToPc_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Press)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 btnSnapCamToPc.Focus();
                 if (LoadFromCameraSnapFileCommand.CanExecute(null, null))

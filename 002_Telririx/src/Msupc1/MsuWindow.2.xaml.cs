@@ -11,8 +11,6 @@ using Telririx.Common;
 using Telririx.Common.CnaClassLibrary;
 using System.Windows.Media.Animation;
 using Telririx.Common.MsuResources;
-using Telririx.Common.Panel3dClassLibrary;
-using Telririx.CamAssign1;
 using System.Collections.ObjectModel;
 
 namespace Telririx.Msupc1
@@ -494,7 +492,7 @@ namespace Telririx.Msupc1
         private void btnPanelActive_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 SetActive(MsuCameraNo, !app.Cna.CnaValueArray[MsuCameraNo].ReservePanelActive);
             }
@@ -596,7 +594,7 @@ namespace Telririx.Msupc1
         private void btnParallel_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 SetParallel(!app.Cna.CnaValueArray[MsuCameraNo].ReserveParallel);
             }

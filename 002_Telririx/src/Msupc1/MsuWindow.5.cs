@@ -106,6 +106,8 @@ namespace Telririx.Msupc1
         public static RoutedCommand ExportDiagnosisCommand =new RoutedCommand();
         public static RoutedCommand ExpandAllDiagnosisCommand =new RoutedCommand();
         public static RoutedCommand CollapseAllDiagnosisCommand =new RoutedCommand();
+        public static RoutedCommand ExpandAllSystemConfigCommand = new RoutedCommand();
+        public static RoutedCommand CollapseAllSystemConfigCommand = new RoutedCommand();
 
         // Dependency Property
         public static readonly DependencyProperty CameraNoProperty

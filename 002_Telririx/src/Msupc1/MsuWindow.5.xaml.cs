@@ -16,16 +16,10 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices.ComTypes;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.MsuDataProcessor;
-using Telririx.Common.MsuFile;
 using Telririx.Common.MsuResources;
 using Telririx.Common.OverviewIF;
 using Telririx.CommonControls;
 using Telririx.Controls.MsuOverviewAbsolute;
-using Telririx.Controls.MsuShared;
-using Telririx.Controls.MsuShared.Control;
-using Telririx.Msupc1.Background;
-using Telririx.Msupc1.view.DataSetting;
 
 namespace Telririx.Msupc1
 {

@@ -10,7 +10,6 @@ using System.Windows.Threading;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MsuDispatcher;
 using Telririx.Common.MsuResources;
-using Telririx.Common.MsuType;
 using Telririx.CommonControls;
 using MessageBox = System.Windows.MessageBox;
 
@@ -616,7 +615,7 @@ namespace Telririx.Msupc1
 		{
 			App app = (App)Application.Current;
 
-			if (app.ButtonTrigger == App.ButtonExecType.MouseLeftDown)
+			if (app.ButtonTrigger == App.ButtonExecType.Down)
 			{
 				btnCcuaReset.Focus();
 				if (CcuaResetCommand.CanExecute(null, null))

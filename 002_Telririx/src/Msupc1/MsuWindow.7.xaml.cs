@@ -10,11 +10,8 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MiniSceneIF;
-using Telririx.Common.MrvJsonConnector;
-using Telririx.Common.MrvJsonIF;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MsuDispatcher;
-using Telririx.Common.MsuLog;
 using Telririx.Common.MsuResources;
 using Telririx.CommonControls;
 using Telririx.Controls.MsuScenePanel;
@@ -484,7 +481,7 @@ namespace Telririx.Msupc1 {
         private void rdoRcpaAll_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
             App app = Application.Current as App;
 
-            if (app.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (app.ButtonTrigger == App.ButtonExecType.Down) {
                 app.Cna.RcpaAllOn = !app.Cna.RcpaAllOn;
             }
         }
@@ -525,7 +522,7 @@ namespace Telririx.Msupc1 {
         private void btnRcpaReset_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
             App app = Application.Current as App;
 
-            if (app.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (app.ButtonTrigger == App.ButtonExecType.Down) {
                 btnRcpaReset.Focus();
 
                 if (RcpaResetCommand.CanExecute(null, null)) {

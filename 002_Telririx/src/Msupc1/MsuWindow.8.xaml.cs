@@ -5,7 +5,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Win32Types;
-using FileDialogEx.FileDialogControlEx;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -17,14 +16,11 @@ using System.Runtime.CompilerServices;
 using Telririx.Common;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CameraFile;
-using Telririx.Common.MacroFile;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuResources;
-using Telririx.Common.MsuDrawingTool;
 using Telririx.Common.MsuDispatcher;
 using Telririx.CommonControls;
 using Telririx.Controls.MsuSnapFile;
-using Telririx.Controls.MsuMacroFile;
 using Cna = Telririx.Common.CnaClassLibrary.Cnalib;
 
 namespace Telririx.Msupc1
@@ -591,7 +587,7 @@ namespace Telririx.Msupc1
         private void btnSnapOpenFile_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.Touch)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 btnSnapOpenFile.Focus();
                 if (LoadSnapFileCommand.CanExecute(null, null))
@@ -697,7 +693,7 @@ namespace Telririx.Msupc1
         private void btnSnapClose_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.Touch)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 btnSnapClose.Focus();
                 if (CloseSnapFileCommand.CanExecute(null, null))
@@ -781,7 +777,7 @@ namespace Telririx.Msupc1
         private void btnSnapSaveFile_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.Touch)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 btnSnapSaveFile.Focus();
                 if (SaveSnapFileCommand.CanExecute(null, null))

@@ -475,8 +475,8 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, null, this.ExpandAllOperationCommand, this.CollapseAllOperationCommand,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, null, ExpandAllOperationCommand, CollapseAllOperationCommand,
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsPaintMode)    //ペイントの場合
             {
@@ -500,8 +500,8 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, null, this.ExpandAllPaintCommand, this.CollapseAllPaintCommand,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, null, ExpandAllPaintCommand, CollapseAllPaintCommand,
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsMaintenanceMode)    //メンテナンスの場合
             {
@@ -525,8 +525,8 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, null, this.ExpandAllMaintenanceCommand, this.CollapseAllMaintenanceCommand,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, null, ExpandAllMaintenanceCommand, CollapseAllMaintenanceCommand,
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsConfigMode)    //コンフィグの場合
             {
@@ -550,8 +550,8 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, null, this.ExpandAllConfigCommand, this.CollapseAllConfigCommand,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, null, ExpandAllConfigCommand, CollapseAllConfigCommand,
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsSceneFileMode)      //シーンファイルの場合
             {
@@ -574,9 +574,9 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(this.CopySceneFileCommand, this.PasteSceneFileCommand, this.UndoSceneFileCommand,
-                    this.SelectAllSceneFileCommand, this.ExportSceneFileCommand, this.ExpandAllSceneFileCommand,
-                    this.CollapseAllSceneFileCommand, this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(CopySceneFileCommand, PasteSceneFileCommand, UndoSceneFileCommand,
+                    SelectAllSceneFileCommand, ExportSceneFileCommand, ExpandAllSceneFileCommand,
+                    CollapseAllSceneFileCommand, ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsSnapFileMode)    //静止画ファイルの場合
             {
@@ -599,9 +599,9 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(this.CopySnapFileCommand, this.PasteSnapFileCommand, this.UndoSnapFileCommand,
-                    this.SelectAllSnapFileCommand, this.ExportSnapFileCommand, this.ExpandAllSnapFileCommand,
-                    this.CollapseAllSnapFileCommand, this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(CopySnapFileCommand, PasteSnapFileCommand, UndoSnapFileCommand,
+                    SelectAllSnapFileCommand, ExportSnapFileCommand, ExpandAllSnapFileCommand,
+                    CollapseAllSnapFileCommand, ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsOtherFilesMode)    //その他ファイルの場合
             {
@@ -624,8 +624,8 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, null, this.ExpandAllOtherFileCommand, this.CollapseAllOtherFileCommand,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, null, ExpandAllOtherFileCommand, CollapseAllOtherFileCommand,
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsOverviewMode)    //概略モードの場合
             {
@@ -648,8 +648,8 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, this.ExportOverviewCommand, this.ExpandAllOverviewCommand, this.CollapseAllOverviewCommand,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, ExportOverviewCommand, ExpandAllOverviewCommand, CollapseAllOverviewCommand,
+                    ShowPropertyCommand, ShowConfigCommand);
                 if (app.OverviewSelect)  //Overviewが終了時選択していたらOverviewにする
                 {
                     app.Cna.ApplyAllList(AllList.AllListOverviewStatus);//Overview画面用
@@ -676,8 +676,8 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, this.ExportOverviewAbsoluteCommand, this.ExpandAllOverviewAbsoluteCommand, this.CollapseAllOverviewAbsoluteCommand,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, ExportOverviewAbsoluteCommand, ExpandAllOverviewAbsoluteCommand, CollapseAllOverviewAbsoluteCommand,
+                    ShowPropertyCommand, ShowConfigCommand);
                 if (app.OverviewAbsoluteSelect)  //Overviewが終了時選択していたらOverviewにする
                 {
                     app.Cna.ApplyAllList(AllList.AllListOverviewAbsoluteStatus);//Overview画面用
@@ -705,7 +705,7 @@ namespace Telririx.Msupc1
                     EventDispatcher.DoEvents();
                 }
                 this.SetCommonCommand(null, null, null, null, null, null, null,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsRcpAssignMode)    //RCP割り当ての場合
             {
@@ -729,7 +729,7 @@ namespace Telririx.Msupc1
                     EventDispatcher.DoEvents();
                 }
                 this.SetCommonCommand(null, null, null, null, null, null, null,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsCcuAssignMode)    //CCU割り当ての場合
             {
@@ -753,7 +753,7 @@ namespace Telririx.Msupc1
                     EventDispatcher.DoEvents();
                 }
                 this.SetCommonCommand(null, null, null, null, null, null, null,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsDiagnosisMode)    //診断の場合
             {
@@ -776,8 +776,8 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, this.ExportDiagnosisCommand, this.ExpandAllDiagnosisCommand,
-                    this.CollapseAllDiagnosisCommand, this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, ExportDiagnosisCommand, ExpandAllDiagnosisCommand,
+                    CollapseAllDiagnosisCommand, ShowPropertyCommand, ShowConfigCommand);
             }
             else if (this.IsSystemConfigMode)    //システム設定の場合
             {
@@ -800,14 +800,14 @@ namespace Telririx.Msupc1
                     Mouse.OverrideCursor = null;
                     EventDispatcher.DoEvents();
                 }
-                this.SetCommonCommand(null, null, null, null, null, this.ExpandAllDiagnosisCommand, this.CollapseAllDiagnosisCommand,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                this.SetCommonCommand(null, null, null, null, null, ExpandAllSystemConfigCommand, CollapseAllSystemConfigCommand,
+                    ShowPropertyCommand, ShowConfigCommand);
             }
             else      //それ以外の場合
             {
                 //「オペレーション」ウインドウのみのメニューを使用不可とする
                 this.SetCommonCommand(null, null, null, null, null, null, null,
-                    this.ShowPropertyCommand, this.ShowConfigCommand);
+                    ShowPropertyCommand, ShowConfigCommand);
             }
 
             this.EnableScanTimers(true);
@@ -817,21 +817,21 @@ namespace Telririx.Msupc1
         {
             App app = (App)(Application.Current);
             TabItem item = null;
-            if (app.MainTabSelectIndex == (int)App.TabControlId.ControlPanelControl)
+            if (app.MainTabSelectIndex == (int)App.TabControlId.CONTROL_PANEL)
             {
                 if (this.ControlPanelTabControl != null)
                 {
                     item = (TabItem)(this.ControlPanelTabControl.SelectedItem);
                 }
             }
-            else if (app.MainTabSelectIndex == (int)App.TabControlId.FileManageControl)
+            else if (app.MainTabSelectIndex == (int)App.TabControlId.FILE_MANAGE)
             {
                 if (this.FileManageTabControl != null)
                 {
                     item = (TabItem)(this.FileManageTabControl.SelectedItem);
                 }
             }
-            else if (app.MainTabSelectIndex == (int)App.TabControlId.SystemManageControl)
+            else if (app.MainTabSelectIndex == (int)App.TabControlId.SYSTEM_MANAGE)
             {
                 if (this.SystemManageTabControl != null)
                 {

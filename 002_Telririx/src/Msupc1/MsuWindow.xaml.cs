@@ -16,9 +16,7 @@ namespace Telririx.Msupc1
     using System.Xml.Serialization;
     using Telririx.Common;
     using Telririx.Common.CameraFile;
-    using Telririx.Common.CCUSettingFile;
     using Telririx.Common.CnaClassLibrary;
-    using Telririx.Common.Dll;
     using Telririx.Common.MsuResources;
     using Telririx.Controls.MsuMiniSceneAutoIrisPanel;
     using Telririx.Controls.MsuMiniSceneBlackGammaPanel;
@@ -46,15 +44,9 @@ namespace Telririx.Msupc1
     using Telririx.Controls.MsuMiniSceneWhitePanel;
     using Telririx.Controls.MsuOverview;
     using Telririx.Controls.MsuOverviewAbsolute;
-    using Telririx.Controls.MsuSaveFolder;
     using Telririx.Controls.MsuSceneLabel;
     using Telririx.Controls.MsuSnapFile;
     using Telririx.Controls.MsuStepItem;
-    using Telririx.Util;
-    using Telririx.Util.RegistryProxy;
-    using Telririx.Util.VERSIONINFO;
-    using Telririx.VersionChecker;
-    using SSM.PKG;
 
     /// <summary>
     /// MsuWindow クラスです。
@@ -87,27 +79,27 @@ namespace Telririx.Msupc1
         /// </summary>
         /// 
         /// タイマーの定義
-        private DispatcherTimer m_CallTimer = new DispatcherTimer();
+        private DispatcherTimer m_CallTimer = null;
 
         /// <summary>  
         /// カメラ側からのCall
         /// </summary>
-        private DispatcherTimer m_AutoCallTimer = new DispatcherTimer();
+        private DispatcherTimer m_AutoCallTimer = null;
 
         /// <summary>
         /// 接続状態を調べる為のタイマー
         /// </summary>
-        private DispatcherTimer m_TabSelectionTimer = new DispatcherTimer();
+        private DispatcherTimer m_TabSelectionTimer = null;
 
         /// <summary>
         /// 診断監視タイマー(HealthChecker使用)
         /// </summary>
-        private DispatcherTimer m_diagnosisScanTimer = new DispatcherTimer();
+        private DispatcherTimer m_diagnosisScanTimer = null;
 
         /// <summary>
         /// インジケータスキャンタイマー
         /// </summary>
-        private DispatcherTimer m_indicatorScanTimer = new DispatcherTimer();
+        private DispatcherTimer m_indicatorScanTimer = null;
 
         /// <summary>
         /// Cancelボタン　
@@ -122,35 +114,35 @@ namespace Telririx.Msupc1
         /// Operationタブ
         /// Operationタブセレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtOperationBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtOperationBringIntoView = null;
 
         /// <summary>
         /// Paintタブ
         /// Paintタブセレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtPaintBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtPaintBringIntoView = null;
 
         /// <summary>
         /// Maintenanceタブ
         /// Maintenanceタブセレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtMaintenanceBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtMaintenanceBringIntoView = null;
 
         /// <summary>
         /// Configタブ
         /// Configタブセレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtConfigBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtConfigBringIntoView = null;
 
         /// <summary>
         /// Configタブのスキャンタイマー
         /// </summary>
-        private DispatcherTimer m_controlPanelConfigScanTimer = new DispatcherTimer();
+        private DispatcherTimer m_controlPanelConfigScanTimer = null;
 
         /// <summary>
         /// OpLevelタブのスキャンタイマー
         /// </summary>
-        protected DispatcherTimer m_optLevelScanTimer = new DispatcherTimer();
+        protected DispatcherTimer m_optLevelScanTimer = null;
 
         #endregion タブ4 Operationタブ関係の変数宣言
 
@@ -160,7 +152,7 @@ namespace Telririx.Msupc1
         /// Other Filesタブ
         /// セレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtOtherFilesBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtOtherFilesBringIntoView = null;
 
         /// <summary>
         /// シーンデータのXMLファイルの拡張子
@@ -176,7 +168,7 @@ namespace Telririx.Msupc1
         /// Other Filesタブ
         /// 接続状態の監視するためのタイマー
         /// </summary>
-        private DispatcherTimer m_otherFilesScanTimer = new DispatcherTimer();
+        private DispatcherTimer m_otherFilesScanTimer = null;
 
         #endregion タブ3 ファイル管理関係の変数宣言
 
@@ -192,12 +184,12 @@ namespace Telririx.Msupc1
 
         /// 接続状態を調べる為のタイマー
         /// </summary>
-        private DispatcherTimer m_overviewCsvExportScanTimer = new DispatcherTimer();
+        private DispatcherTimer m_overviewCsvExportScanTimer = null;
 
         /// <summary>
         /// OverViewタブセレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtOverviewBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtOverviewBringIntoView = null;
 
         /// <summary>
         /// OverView Bulk Control Lockボタン制御用のバックグラウンド
@@ -235,7 +227,7 @@ namespace Telririx.Msupc1
         /// OverViewAbsolute Tab
         /// 接続状態を調べる為のタイマー
         /// </summary>
-        private DispatcherTimer m_overviewAbsoluteCsvExportScanTimer = new DispatcherTimer();
+        private DispatcherTimer m_overviewAbsoluteCsvExportScanTimer = null;
 
         /// <summary>
         /// バックグラウンドワーカー
@@ -245,7 +237,7 @@ namespace Telririx.Msupc1
         /// <summary>
         /// OverViewAbsoluteタブセレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtOverviewAbsoluteBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtOverviewAbsoluteBringIntoView = null;
 
         /// <summary>
         /// OverViewAbsolute Absoluteボタン制御用のバックグラウンド
@@ -279,7 +271,7 @@ namespace Telririx.Msupc1
         /// RCP Assignment
         /// RCP/Camera Channel Assignmentポーリング用のタイマー
         /// </summary>
-        private DispatcherTimer m_rcpAssingScanTimer = new DispatcherTimer();
+        private DispatcherTimer m_rcpAssingScanTimer = null;
 
         #endregion RCP Assignmentタブ関係の変数宣言
 
@@ -289,7 +281,7 @@ namespace Telririx.Msupc1
         /// CcuA Assignment
         /// CCU Assignmentポーリング用のタイマー
         /// </summary>
-        private DispatcherTimer m_ccuAssingScanTimer = new DispatcherTimer();
+        private DispatcherTimer m_ccuAssingScanTimer = null;
 
         /// <summary>
         /// Camera情報表示・Diagnosis（HealthChecker使用）タブ
@@ -343,7 +335,7 @@ namespace Telririx.Msupc1
         /// <summary>
         /// スクロールボタン連続動作のためのタイマー
         /// </summary>
-        private DispatcherTimer m_snapScrollTimer = new DispatcherTimer();
+        private DispatcherTimer m_snapScrollTimer = null;
 
         /// <summary>
         /// カメラパネル系のポーリングタイマー
@@ -370,7 +362,7 @@ namespace Telririx.Msupc1
         ///  SnapFileタブ
         ///  セレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtSnapFileBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtSnapFileBringIntoView = null;
 
         /// <summary>
         ///  SnapFileボタン制御用のバックグラウンド
@@ -403,7 +395,7 @@ namespace Telririx.Msupc1
         /// システム構成タブ
         /// システム構成タブセレクト時に処理を走らせるためのタイマー
         /// </summary>
-        private DispatcherTimer m_dtSystemConfigBringIntoView = new DispatcherTimer();
+        private DispatcherTimer m_dtSystemConfigBringIntoView = null;
 
         #endregion System Configタブ関連の変数宣言
     }

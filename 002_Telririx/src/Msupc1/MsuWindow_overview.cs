@@ -18,33 +18,6 @@ namespace Telririx.Msupc1
 {
 	public partial class MsuWindow
 	{
-		#region member
-		/// <summary>カメラ選択ボタン</summary>
-		MsuOverviewCameraPanelControl[] m_cameraControls;
-
-		#region Overview Start/Stop Timer
-		private DispatcherTimer m_overviewCsvExportScanTimer = null;
-		#endregion
-
-		#region Bring ToView制御用
-		/// <summary>Overviewの各EventのDispatherTimer</summary>
-		private DispatcherTimer m_dtOverviewBringIntoView = null;
-		#endregion
-
-		#region Overview Background Worker
-		private BackgroundWorker m_bwOverviewCtrl = null;
-		private BackgroundWorker m_bwOverviewScan = null;
-		private bool m_isEnableOverviewCtrlBt = false;
-		private bool m_isEnableOverviewScanBt = false;
-		#endregion
-		#endregion
-
-		#region properties
-		private bool OverviewCsvExportScanning { get; set; }
-		private string OverviewCsvExportPath { get; set; }
-		private int BasisCameraNo { get; set; }
-		#endregion
-
 		private void ExpandCollapseAllOverview(bool expand)
 		{
 			m_blEventstp = true;

@@ -17,9 +17,7 @@ using System.Windows.Media;
 using System.Windows.Controls.Primitives;
 
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.MsuGlobal;
 using Telririx.Common.MsuResources;
-using Telririx.Common.MsuLog;
 using Telririx.Common.MsuConverter;
 
 using Microsoft.Win32;
@@ -27,7 +25,7 @@ using Microsoft.Win32;
 namespace Telririx.Msupc1
 {
     /// <summary>
-    /// Interaction logic for copytowindow.xaml
+    /// Interaction logic for OverviewCopyToWindow.xaml
     /// </summary>
     public partial class OverviewCopyToWindow : Window
     {
@@ -195,6 +193,25 @@ namespace Telririx.Msupc1
 
             // Setting DialogResult on a window shown with ShowDialog also closes it.
             DialogResult = true;
+        }
+    }
+}
+
+namespace Telririx.Common.MsuConverter
+{
+    /// <summary>
+    /// コピー先カメラのチェックボックスの有効/無効 (接続中かつコピー元カメラ以外のみ有効)
+    /// </summary>
+    public class OverviewCopyToCameraEnableConverter : System.Windows.Data.IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return (value is bool) && (bool)value && !((parameter is bool) && (bool)parameter);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new NotSupportedException();
         }
     }
 }

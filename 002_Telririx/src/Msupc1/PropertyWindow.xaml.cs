@@ -13,7 +13,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Collections.Generic;
-using Telririx.Common.MsuLocalizer;
 using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Msupc1
@@ -63,11 +62,11 @@ namespace Telririx.Msupc1
             set
             {
                 m_MasterClientMode = value;
-                if (m_MasterClientMode == CnsConnectionSetting.CNS_MASTER_MODE)
+                if (m_MasterClientMode == CnsConnectionSetting.CNS_MASTER)
                 {
                     radioMaster.IsChecked = true;
                 }
-                else if (m_MasterClientMode == CnsConnectionSetting.CNS_CLIENT_MODE)
+                else if (m_MasterClientMode == CnsConnectionSetting.CNS_CLIENT)
                 {
                     radioClient.IsChecked = true;
                 }
@@ -1181,11 +1180,11 @@ namespace Telririx.Msupc1
             // previous value.
             if (radioMaster.IsChecked == true)
             {
-                MasterClientMode = CnsConnectionSetting.CNS_MASTER_MODE;
+                MasterClientMode = CnsConnectionSetting.CNS_MASTER;
             }
             else if (radioClient.IsChecked == true)
             {
-                MasterClientMode = CnsConnectionSetting.CNS_CLIENT_MODE;
+                MasterClientMode = CnsConnectionSetting.CNS_CLIENT;
             }
             // SendActiveOff and ButtonTrigger are the only options with backing fields, so they
             // are refreshed here; the other options are read straight from their controls.

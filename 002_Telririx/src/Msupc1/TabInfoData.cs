@@ -165,7 +165,7 @@ namespace Telririx.Msupc1
 				return false;
 			}
 
-			if( ( app.CnsMode == CnsConnectionSetting.SimulationMode ) && McsOnly ) {
+			if( ( app.CnsMode == CnsConnectionSetting.CNS_BRIDGE ) && McsOnly ) {
 				return false;
 			}
 

@@ -1,16 +1,13 @@
-using CCUSVideo;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MsuCursorInfo;
 using Telririx.Common.MsuDispatcher;
 using Telririx.Common.MsuResources;
-using Telririx.Common.MsuSetting;
 using Telririx.CommonControls;
 using Telririx.Controls.MsuControls;
 using Telririx.Controls.MsuOpticalLevelCcuNoPanel;
 using Telririx.Controls.MsuOpticalLevelPanel;
 using Telririx.Controls.MsuStepItem;
-using Telririx.Model.MsuFile;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,7 +21,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Microsoft.Win32;
-using Telririx.Common.MsuFileUtil;
 
 namespace Telririx.Msupc1
 {
@@ -155,7 +151,7 @@ namespace Telririx.Msupc1
         private void btnControlPanelAll_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.MouseLeftButtonDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 ControlPanelAllOnOff();
             }
@@ -173,7 +169,7 @@ namespace Telririx.Msupc1
         private void btnAll_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.MouseLeftButtonDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 AllOnOff();
             }

@@ -80,3 +80,48 @@ namespace Win32Types
 		}
 	}
 }
+
+namespace Win32Types
+{
+	/// <summary>
+	/// ファイル選択ダイアログの種類
+	/// </summary>
+	public enum FileDialogType
+	{
+		OpenFileDlg,
+		SaveFileDlg,
+	}
+
+	/// <summary>
+	/// ファイル一覧の表示形式 (SHELLDLL_DefView への WM_COMMAND の ID)
+	/// </summary>
+	public enum FolderViewMode
+	{
+		Default = 0x7028,
+		Icons = 0x7029,
+		SmallIcons = 0x702A,
+		List = 0x702B,
+		Details = 0x702C,
+		Thumbnails = 0x702D,
+		Tiles = 0x702E,
+	}
+
+	/// <summary>
+	/// SetWindowPos のフラグ
+	/// </summary>
+	[System.Flags]
+	internal enum SWP_Flags : uint
+	{
+		SWP_NOSIZE = 0x0001,
+		SWP_NOMOVE = 0x0002,
+		SWP_NOZORDER = 0x0004,
+		SWP_NOREDRAW = 0x0008,
+		SWP_NOACTIVATE = 0x0010,
+		SWP_FRAMECHANGED = 0x0020,
+		SWP_SHOWWINDOW = 0x0040,
+		SWP_HIDEWINDOW = 0x0080,
+		SWP_NOCOPYBITS = 0x0100,
+		SWP_NOOWNERZORDER = 0x0200,
+		SWP_NOSENDCHANGING = 0x0400,
+	}
+}

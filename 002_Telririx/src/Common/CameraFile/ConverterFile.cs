@@ -123,7 +123,7 @@ namespace Telririx.Common.CameraFile
             IsDirty = false;
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.Idle;
+            FtStatus = FtStat.FTSTAT_IDLE;
 		}
 
         /// <summary>
@@ -271,7 +271,7 @@ namespace Telririx.Common.CameraFile
             // Resets progress so observers see every transfer start from zero and Idle.
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.Idle;
+            FtStatus = FtStat.FTSTAT_IDLE;
 
             // ファイルを送信する
             handle = cna.RequestFileSend(m_header.m_fileType, (uint)file_no,
@@ -291,47 +291,46 @@ namespace Telririx.Common.CameraFile
                 if (IsInterrupt == true)
                 {
                     cna.ReleaseFileTrans(handle);
-                    FtStatus = FtStat.Interrupted;
+                    FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
 
                 // ファイルの転送ステータスを取得する
                 ftStatus = cna.CheckFileTrans(handle);
-                // Final results release the handle. Send and receive phases, including CRC
-                // retries, keep the loop running. FT_STATUS_NONE ends the loop as Idle without a
+                // Final results release the handle. Send phases keep the loop
+                // running. FTS_IDLE ends the loop as Idle without a
                 // release, and any other status releases and also ends as Idle.
                 switch (ftStatus)
                 {
-                    case Cnalib.FileTransStatus.FT_RESULT_COMP:
+                    case Cnalib.FileTransStatus.FTS_SUCCEEDED_SEND:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Succeeded;
+                        FtStatus = FtStat.FTSTAT_SUCCESS;
                         // The rate is forced to 100 because the loop exits before the percentage
                         // would be read again.
                         FtRate = 100;
                         break;
-                    case Cnalib.FileTransStatus.FT_RESULT_ERR:
+                    case Cnalib.FileTransStatus.FTS_FAILED_SEND:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Failed;
+                        FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
-                    case Cnalib.FileTransStatus.FT_STATUS_SEND_INIT:
-                    case Cnalib.FileTransStatus.FT_STATUS_SEND:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_INIT:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV:
-                    case Cnalib.FileTransStatus.FT_STATUS_CRC_RETRY:
-                        FtStatus = FtStat.Running;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_SEND:
+                    case Cnalib.FileTransStatus.FTS_SENDING:
+                    case Cnalib.FileTransStatus.FTS_SENT:
+                    case Cnalib.FileTransStatus.FTS_WAIT_ANSWER:
+                        FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
-                    case Cnalib.FileTransStatus.FT_STATUS_NONE:
-                        FtStatus = FtStat.Idle;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Idle;
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
 
                 // Every state other than Running is an exit state: Idle, Succeeded, Failed and
                 // Interrupted.
-                if (FtStatus != FtStat.Running)
+                if (FtStatus != FtStat.FTSTAT_EXECUTING)
                 {
                     break;
                 }
@@ -351,7 +350,7 @@ namespace Telririx.Common.CameraFile
                 Thread.Sleep(18);
             }
             // Only Succeeded counts as success; Interrupted, Failed and Idle all return false.
-            if (FtStatus != FtStat.Succeeded)
+            if (FtStatus != FtStat.FTSTAT_SUCCESS)
             { 
                 return false;
             }
@@ -379,7 +378,7 @@ namespace Telririx.Common.CameraFile
 
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.Idle;
+            FtStatus = FtStat.FTSTAT_IDLE;
 
             // ファイルを受信する
             handle = cna.RequestFileReceive(0x1B, (uint)file_no, 
@@ -396,41 +395,40 @@ namespace Telririx.Common.CameraFile
                 if (IsInterrupt == true)
                 {
                     cna.ReleaseFileTrans(handle);
-                    FtStatus = FtStat.Interrupted;
+                    FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
                 ftStatus = cna.CheckFileTrans(handle);
-                // Receiving has its own status set, and FT_STATUS_RECV_RETRY maps to Idle, so a
+                // Receiving has its own status set, and FTS_WAIT_RE_RECEIVE maps to Idle, so a
                 // retry state ends the wait and the call returns false.
                 switch (ftStatus)
                 {
-                    case Cnalib.FileTransStatus.FT_RESULT_RECV_COMP:
+                    case Cnalib.FileTransStatus.FTS_RECEIVED:
                         // The handle is not released in this case, because the received size and
                         // bytes are still read from it below.
                         FtRate = 100;
-                        FtStatus = FtStat.Succeeded;
+                        FtStatus = FtStat.FTSTAT_SUCCESS;
                         break;
-                    case Cnalib.FileTransStatus.FT_RESULT_RECV_ERR:
+                    case Cnalib.FileTransStatus.FTS_FAILED_RECEIVE:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Failed;
+                        FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_REQ:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_WAIT:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_DATA:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_END:
-                        FtStatus = FtStat.Running;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_RECEIVING:
+                        FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
-                    case Cnalib.FileTransStatus.FT_STATUS_NONE:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_RETRY:
-                        FtStatus = FtStat.Idle;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Idle;
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
 
-                if (FtStatus != FtStat.Running)
+                if (FtStatus != FtStat.FTSTAT_EXECUTING)
                 {
                     break;
                 }
@@ -448,7 +446,7 @@ namespace Telririx.Common.CameraFile
             // The header is not received but rebuilt locally: InitHeader sets the fixed values and
             // current time, and the name, size and extended model code are then filled in from the
             // arguments and the transfer.
-            if (FtStatus == FtStat.Succeeded)
+            if (FtStatus == FtStat.FTSTAT_SUCCESS)
             {
                 // カメラファイルヘッダの生成
                 m_header = new CameraFileHeader();
@@ -471,14 +469,14 @@ namespace Telririx.Common.CameraFile
                     // When the bytes cannot be copied out, the handle is released, FtStatus
                     // becomes Failed, and the new header and empty data object remain in place.
                     cna.ReleaseFileTrans(handle);
-                    FtStatus = FtStat.Failed;
+                    FtStatus = FtStat.FTSTAT_FAILURE;
                     return false;
                 }
                 // The extended model code is taken from the received bytes, replacing the zero set
                 // by InitHeader.
                 m_header.m_extModelCode = cna.GetExtTargetCode(handle, m_data.m_command);
             }
-            if (FtStatus != FtStat.Succeeded)
+            if (FtStatus != FtStat.FTSTAT_SUCCESS)
             {
                 return false;
             }

@@ -116,7 +116,7 @@ namespace Telririx.Common.CameraFile
             IsDirty = false;
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.Idle;
+            FtStatus = FtStat.FTSTAT_IDLE;
         }
 
         /// <summary>

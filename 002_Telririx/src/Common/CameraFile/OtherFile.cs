@@ -122,7 +122,7 @@ namespace Telririx.Common.CameraFile
             IsDirty = false;
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.Idle;
+            FtStatus = FtStat.FTSTAT_IDLE;
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace Telririx.Common.CameraFile
             // Resets progress so each transfer starts from zero and Idle.
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.Idle;
+            FtStatus = FtStat.FTSTAT_IDLE;
             // ファイル番号を取得する
             uint fileno = 0;
             // Types whose low five bits are 0x11 or 0x1C, such as 0xB1 or 0xBC, build a 32-bit
@@ -346,44 +346,43 @@ namespace Telririx.Common.CameraFile
                 if (IsInterrupt == true)
                 {
                     cna.ReleaseFileTrans(handle);
-                    FtStatus = FtStat.Interrupted;
+                    FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
                 ftStatus = cna.CheckFileTrans(handle);
-                // Final results release the handle; send, receive and CRC-retry phases keep
-                // polling. FT_STATUS_NONE ends as Idle without a release, and unknown states
+                // Final results release the handle; send phases keep
+                // polling. FTS_IDLE ends as Idle without a release, and unknown states
                 // release and end as Idle.
                 switch (ftStatus)
                 {
-                    case Cnalib.FileTransStatus.FT_RESULT_COMP:
+                    case Cnalib.FileTransStatus.FTS_SUCCEEDED_SEND:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Succeeded;
+                        FtStatus = FtStat.FTSTAT_SUCCESS;
                         // Set to 100 here because no further percentage is read once the loop
                         // exits.
                         FtRate = 100;
                         break;
-                    case Cnalib.FileTransStatus.FT_RESULT_ERR:
+                    case Cnalib.FileTransStatus.FTS_FAILED_SEND:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Failed;
+                        FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
-                    case Cnalib.FileTransStatus.FT_STATUS_SEND_INIT:
-                    case Cnalib.FileTransStatus.FT_STATUS_SEND:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_INIT:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV:
-                    case Cnalib.FileTransStatus.FT_STATUS_CRC_RETRY:
-                        FtStatus = FtStat.Running;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_SEND:
+                    case Cnalib.FileTransStatus.FTS_SENDING:
+                    case Cnalib.FileTransStatus.FTS_SENT:
+                    case Cnalib.FileTransStatus.FTS_WAIT_ANSWER:
+                        FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
-                    case Cnalib.FileTransStatus.FT_STATUS_NONE:
-                        FtStatus = FtStat.Idle;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Idle;
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
 
                 // Idle, Succeeded, Failed and Interrupted all end the wait.
-                if (FtStatus != FtStat.Running)
+                if (FtStatus != FtStat.FTSTAT_EXECUTING)
                 {
                     break;
                 }
@@ -401,7 +400,7 @@ namespace Telririx.Common.CameraFile
                 Thread.Sleep(18);
             }
             // Anything but Succeeded, including an interrupt, returns false.
-            if (FtStatus != FtStat.Succeeded)
+            if (FtStatus != FtStat.FTSTAT_SUCCESS)
             {
                 return false;
             }
@@ -428,7 +427,7 @@ namespace Telririx.Common.CameraFile
 
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.Idle;
+            FtStatus = FtStat.FTSTAT_IDLE;
 
             // ファイルを受信する
             handle = cna.RequestFileReceive((byte)kind, 1,
@@ -447,41 +446,40 @@ namespace Telririx.Common.CameraFile
                 if (IsInterrupt == true)
                 {
                     cna.ReleaseFileTrans(handle);
-                    FtStatus = FtStat.Interrupted;
+                    FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
                 ftStatus = cna.CheckFileTrans(handle);
-                // FT_STATUS_RECV_RETRY maps to Idle, so a retry state ends the wait and the call
+                // FTS_WAIT_RE_RECEIVE maps to Idle, so a retry state ends the wait and the call
                 // returns false.
                 switch (ftStatus)
                 {
-                    case Cnalib.FileTransStatus.FT_RESULT_RECV_COMP:
+                    case Cnalib.FileTransStatus.FTS_RECEIVED:
                         // The handle stays open here because the size and bytes are read from it
                         // below.
                         FtRate = 100;
-                        FtStatus = FtStat.Succeeded;
+                        FtStatus = FtStat.FTSTAT_SUCCESS;
                         break;
-                    case Cnalib.FileTransStatus.FT_RESULT_RECV_ERR:
+                    case Cnalib.FileTransStatus.FTS_FAILED_RECEIVE:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Failed;
+                        FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_REQ:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_WAIT:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_DATA:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_END:
-                        FtStatus = FtStat.Running;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_RECEIVING:
+                        FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
-                    case Cnalib.FileTransStatus.FT_STATUS_NONE:
-                    case Cnalib.FileTransStatus.FT_STATUS_RECV_RETRY:
-                        FtStatus = FtStat.Idle;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(handle);
-                        FtStatus = FtStat.Idle;
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
 
-                if (FtStatus != FtStat.Running)
+                if (FtStatus != FtStat.FTSTAT_EXECUTING)
                 {
                     break;
                 }
@@ -499,7 +497,7 @@ namespace Telririx.Common.CameraFile
 
             // The header is rebuilt locally from the kind and camera number, not received from the
             // camera.
-            if (FtStatus == FtStat.Succeeded)
+            if (FtStatus == FtStat.FTSTAT_SUCCESS)
             {
                 // カメラファイルヘッダの生成
                 m_header = new CameraFileHeader();
@@ -521,14 +519,14 @@ namespace Telririx.Common.CameraFile
                     // If the bytes cannot be copied out, the handle is released, and the new
                     // header and empty data object remain with FtStatus Failed.
                     cna.ReleaseFileTrans(handle);
-                    FtStatus = FtStat.Failed;
+                    FtStatus = FtStat.FTSTAT_FAILURE;
                     return false;
                 }
                 // The extended model code is taken from the received bytes, replacing the zero set
                 // by InitHeader.
                 m_header.m_extModelCode = cna.GetExtTargetCode(handle, m_data.m_command);
             }
-            if (FtStatus != FtStat.Succeeded)
+            if (FtStatus != FtStat.FTSTAT_SUCCESS)
             {
                 return false;
             }

@@ -82,7 +82,7 @@ namespace Telririx.Common.CameraFile
             IsInterrupt = false;
 
             FtRate = 0;
-            FtStatus = FtStat.OTHER;
+            FtStatus = FtStat.FTSTAT_IDLE;
         }
 
         /// <summary>
@@ -191,11 +191,11 @@ namespace Telririx.Common.CameraFile
 
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.OTHER;
+            FtStatus = FtStat.FTSTAT_IDLE;
 
             // The mask keeps the low five bits, so the 186 stored by InitHeader is sent as 26, the
             // same type LoadFromCamera requests. A negative descriptor returns false with FtStatus
-            // left at OTHER.
+            // left at FTSTAT_IDLE.
             int fd = cna.RequestFileSend(
                 (byte)((int)m_header.m_fileType & 0x1f),
                 m_header.m_fileNo,
@@ -218,40 +218,39 @@ namespace Telririx.Common.CameraFile
                 if (IsInterrupt)
                 {
                     cna.ReleaseFileTrans(fd);
-                    // CANCEL marks a local interrupt, while NG_BY_CANCEL marks a cancel reported
+                    // FTSTAT_INTERRUPT marks a local interrupt, while FTSTAT_FAILURE marks a cancel reported
                     // by the library.
-                    FtStatus = FtStat.CANCEL;
+                    FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
 
                 switch (cna.CheckFileTrans(fd))
                 {
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_COMPLETE:
+                    case Cnalib.FileTransStatus.FTS_SUCCEEDED_SEND:
                         cna.ReleaseFileTrans(fd);
-                        FtStatus = FtStat.OK;
+                        FtStatus = FtStat.FTSTAT_SUCCESS;
                         FtRate = 100;
                         break;
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_CANCELED:
+                    case Cnalib.FileTransStatus.FTS_FAILED_SEND:
                         cna.ReleaseFileTrans(fd);
-                        FtStatus = FtStat.NG_BY_CANCEL;
+                        FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_REQ_SEND:
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_WAIT_ACK:
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_SENDING:
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_REQ_SEND_END:
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_RETRY:
-                        FtStatus = FtStat.EXECUTING;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_SEND:
+                    case Cnalib.FileTransStatus.FTS_WAIT_ANSWER:
+                    case Cnalib.FileTransStatus.FTS_SENDING:
+                    case Cnalib.FileTransStatus.FTS_SENT:
+                        FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_IDLE:
-                        FtStatus = FtStat.OTHER;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(fd);
-                        FtStatus = FtStat.OTHER;
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
 
-                if (FtStatus != FtStat.EXECUTING)
+                if (FtStatus != FtStat.FTSTAT_EXECUTING)
                     break;
 
                 // Negative percentages are ignored, so FtRate keeps its last value.
@@ -265,7 +264,7 @@ namespace Telririx.Common.CameraFile
 
             // Only a completed send returns true; an interrupt, a cancel or an idle status all
             // return false.
-            if (FtStatus != FtStat.OK)
+            if (FtStatus != FtStat.FTSTAT_SUCCESS)
                 return false;
 
             return true;
@@ -278,7 +277,7 @@ namespace Telririx.Common.CameraFile
         {
             IsInterrupt = false;
             FtRate = 0;
-            FtStatus = FtStat.OTHER;
+            FtStatus = FtStat.FTSTAT_IDLE;
 
             // Requests the given file and camera number with no outgoing data. The type 26 and
             // model 32 match the values InitHeader produces once the type is masked.
@@ -301,7 +300,7 @@ namespace Telririx.Common.CameraFile
                 if (IsInterrupt)
                 {
                     cna.ReleaseFileTrans(fd);
-                    FtStatus = FtStat.CANCEL;
+                    FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
 
@@ -309,34 +308,30 @@ namespace Telririx.Common.CameraFile
                 {
                     // The descriptor stays open here because the received data is read from it
                     // after the loop.
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_REC_COMPLETE:
-                        FtStatus = FtStat.OK;
+                    case Cnalib.FileTransStatus.FTS_RECEIVED:
+                        FtStatus = FtStat.FTSTAT_SUCCESS;
                         FtRate = 100;
                         EventDispatcher.DoEvents();
                         Thread.Sleep(18);
                         break;
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_REC_CANCELED:
+                    case Cnalib.FileTransStatus.FTS_FAILED_RECEIVE:
                         cna.ReleaseFileTrans(fd);
-                        FtStatus = FtStat.NG_BY_CANCEL;
+                        FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_REQ_REC:
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_WAIT_REC:
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_RECEIVING:
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_REQ_REC_END:
-                        FtStatus = FtStat.EXECUTING;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_RECEIVING:
+                        FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_IDLE:
-                    // A serial mismatch is treated like idle, which ends the loop and returns
-                    // false.
-                    case Cnalib.FileTransStatus.CNA_REQFILETRANS_ST_SNO_MISMATCH:
-                        FtStatus = FtStat.OTHER;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(fd);
-                        FtStatus = FtStat.OTHER;
+                        FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
-                if (FtStatus != FtStat.EXECUTING)
+                if (FtStatus != FtStat.FTSTAT_EXECUTING)
                     break;
 
                 int rtc = cna.GetFtPercentage(fd);
@@ -348,7 +343,7 @@ namespace Telririx.Common.CameraFile
             }
 
 
-            if (FtStatus == FtStat.OK)
+            if (FtStatus == FtStat.FTSTAT_SUCCESS)
             {
                 // The header is rebuilt locally, with the current time and a new comment. Only the
                 // data length and the extended model code come from the transfer.
@@ -357,11 +352,11 @@ namespace Telririx.Common.CameraFile
                 m_header.m_dataLen = cna.GetFtDataSize(fd);
 
                 byte[] buff = new byte[m_header.m_dataLen];
-                // A failed fetch is reported as NG_BY_CANCEL.
+                // A failed fetch is reported as FTSTAT_FAILURE.
                 if (!cna.GetFtReceiveData(fd, buff))
                 {
                     cna.ReleaseFileTrans(fd);
-                    FtStatus = FtStat.NG_BY_CANCEL;
+                    FtStatus = FtStat.FTSTAT_FAILURE;
                     return false;
                 }
                 m_header.m_extModelCode = cna.GetExtTargetCode(fd, buff);
@@ -385,7 +380,7 @@ namespace Telririx.Common.CameraFile
                 }
             }
 
-            if (FtStatus != FtStat.OK)
+            if (FtStatus != FtStat.FTSTAT_SUCCESS)
                 return false;
 
             // Cleared only when every entry has parsed.

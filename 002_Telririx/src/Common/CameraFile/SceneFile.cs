@@ -124,7 +124,7 @@ namespace Telririx.Common.CameraFile
             this.IsDirty = false;
             this.IsInterrupt = false;
             this.FtRate = 0;
-            this.FtStatus = FtStat.OneMomentPlease;
+            this.FtStatus = FtStat.FTSTAT_IDLE;
         }
 
         /// <summary>
@@ -140,12 +140,12 @@ namespace Telririx.Common.CameraFile
             this.m_header.m_fileCode = "CAM";
             this.m_header.m_fileVer = "1.0";
             this.m_header.m_headerLen = 128;
-            this.m_header.m_fileType = (byte)(Cnalib.FileType.SCENEDEF | Cnalib.FileType.CEXT);
+            this.m_header.m_fileType = (byte)((int)CameraFileHeader.KindOfFile.SCENE_FILE | (int)CameraFileHeader.KindOfTarget.EXT_UNIT_FILE);
             this.m_header.m_fileNo = scn_no;
             this.m_header.m_fileAttr = 0;
             this.m_header.m_fileCount = 1;
             /* Type毎に異なる機種名の設定 */
-            this.m_header.m_modelName = (byte)Cnalib.ModelName.CCU;
+            this.m_header.m_modelName = (byte)Cnalib.DEFAULT_CCU;
             // The camera number fills both m_camNo and m_ccuNo, while m_chuNo is always zero.
             this.m_header.m_camNo = cam_no;
             this.m_header.m_chuNo = 0x00;
@@ -288,7 +288,7 @@ namespace Telririx.Common.CameraFile
             /* FileTransの初期化 */
             this.IsInterrupt = false;
             this.FtRate = 0;
-            this.FtStatus = FtStat.OneMomentPlease;
+            this.FtStatus = FtStat.FTSTAT_IDLE;
 
             /* Specified camera file request */
             int fileTrans = cna.RequestFileSend(
@@ -316,45 +316,44 @@ namespace Telririx.Common.CameraFile
                 if (this.IsInterrupt)
                 {
                     cna.ReleaseFileTrans(fileTrans);
-                    this.FtStatus = FtStat.Interrupted;
+                    this.FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
 
                 var status = cna.CheckFileTrans(fileTrans);
                 // Only the in-progress states map to Working and keep the loop going; complete,
                 // interrupted, waiting and unknown states all end it, and of those only
-                // TRANS_COMPLETE yields success.
+                // FTS_SUCCEEDED_SEND yields success.
                 switch (status)
                 {
                     /* Completed */
-                    case Cnalib.FileTransStatus.TRANS_COMPLETE:
+                    case Cnalib.FileTransStatus.FTS_SUCCEEDED_SEND:
                         cna.ReleaseFileTrans(fileTrans);
-                        this.FtStatus = FtStat.Success;
+                        this.FtStatus = FtStat.FTSTAT_SUCCESS;
                         this.FtRate = 100;
                         break;
                     /* Error */
-                    case Cnalib.FileTransStatus.TRANS_INTERRUPTED:
+                    case Cnalib.FileTransStatus.FTS_FAILED_SEND:
                         cna.ReleaseFileTrans(fileTrans);
-                        this.FtStatus = FtStat.Error;
+                        this.FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
                     /* File transfer in progress */
-                    case Cnalib.FileTransStatus.TRANS_REQUEST:
-                    case Cnalib.FileTransStatus.TRANS_SEND:
-                    case Cnalib.FileTransStatus.TRANS_RECV:
-                    case Cnalib.FileTransStatus.TRANS_RESEND:
-                    case Cnalib.FileTransStatus.TRANS_CHECKING:
-                        this.FtStatus = FtStat.Working;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_SEND:
+                    case Cnalib.FileTransStatus.FTS_SENDING:
+                    case Cnalib.FileTransStatus.FTS_SENT:
+                    case Cnalib.FileTransStatus.FTS_WAIT_ANSWER:
+                        this.FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
                     /* In the status of file transfer accept wait. */
-                    case Cnalib.FileTransStatus.CAM_CTRL_NONE:
-                        this.FtStatus = FtStat.OneMomentPlease;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                        this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(fileTrans);
-                        this.FtStatus = FtStat.OneMomentPlease;
+                        this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
-                if (this.FtStatus != FtStat.Working)
+                if (this.FtStatus != FtStat.FTSTAT_EXECUTING)
                 {
                     break;
                 }
@@ -373,7 +372,7 @@ namespace Telririx.Common.CameraFile
 
             // Interrupted, Error and OneMomentPlease all return false; callers can tell them apart
             // through FtStatus.
-            if (this.FtStatus != FtStat.Success)
+            if (this.FtStatus != FtStat.FTSTAT_SUCCESS)
             {
                 return false;
             }
@@ -389,13 +388,13 @@ namespace Telririx.Common.CameraFile
             /* FileTransの初期化 */
             this.IsInterrupt = false;
             this.FtRate = 0;
-            this.FtStatus = FtStat.OneMomentPlease;
+            this.FtStatus = FtStat.FTSTAT_IDLE;
 
             /* Specified camera file request */
             int fileTrans = cna.RequestFileReceive(
-                (byte)Cnalib.FileType.SCENEDEF,
+                (byte)CameraFileHeader.KindOfFile.SCENE_FILE,
                 (uint)scn_no,
-                (byte)Cnalib.ModelName.CCU,
+                (byte)Cnalib.DEFAULT_CCU,
                 (byte)cam_no,
                 0,
                 0,
@@ -416,46 +415,45 @@ namespace Telririx.Common.CameraFile
                 if (this.IsInterrupt)
                 {
                     cna.ReleaseFileTrans(fileTrans);
-                    this.FtStatus = FtStat.Interrupted;
+                    this.FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
 
                 var status = cna.CheckFileTrans(fileTrans);
-                // This mapping uses the CAM_CTRL states instead: CAM_CTRL_COMPLETE ends the loop
+                // This mapping uses the receive states instead: FTS_RECEIVED ends the loop
                 // with success but leaves the transfer open so its data can be read below, while
-                // CAM_CTRL_RESPONSE is treated as an error.
+                // FTS_FAILED_RECEIVE is treated as an error.
                 switch (status)
                 {
                     /* データ取得完了 */
-                    case Cnalib.FileTransStatus.CAM_CTRL_COMPLETE:
-                        this.FtStatus = FtStat.Success;
+                    case Cnalib.FileTransStatus.FTS_RECEIVED:
+                        this.FtStatus = FtStat.FTSTAT_SUCCESS;
                         this.FtRate = 100;
                         EventDispatcher.DoEvents();
                         Thread.Sleep(18);
                         break;
                     /* データ送信完了(?) */
-                    case Cnalib.FileTransStatus.CAM_CTRL_RESPONSE:
+                    case Cnalib.FileTransStatus.FTS_FAILED_RECEIVE:
                         cna.ReleaseFileTrans(fileTrans);
-                        this.FtStatus = FtStat.Error;
+                        this.FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
                     /* uploadが緩いので、ここのステータスでパスする */
-                    case Cnalib.FileTransStatus.CAM_CTRL_ANALYZE:
-                    case Cnalib.FileTransStatus.CAM_CTRL_RUNNING:
-                    case Cnalib.FileTransStatus.CAM_CTRL_READY:
-                    case Cnalib.FileTransStatus.CAM_CTRL_WAITING:
-                        this.FtStatus = FtStat.Working;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_RECEIVING:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
+                        this.FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
                     /* Operation in selected camera is not running */
-                    case Cnalib.FileTransStatus.CAM_CTRL_NONE:
-                    case Cnalib.FileTransStatus.CAM_CTRL_WAIT_REQUEST:
-                        this.FtStatus = FtStat.OneMomentPlease;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
+                        this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(fileTrans);
-                        this.FtStatus = FtStat.OneMomentPlease;
+                        this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
-                if (this.FtStatus != FtStat.Working)
+                if (this.FtStatus != FtStat.FTSTAT_EXECUTING)
                 {
                     break;
                 }
@@ -470,7 +468,7 @@ namespace Telririx.Common.CameraFile
                 Thread.Sleep(18);
             }
 
-            if (this.FtStatus == FtStat.Success)
+            if (this.FtStatus == FtStat.FTSTAT_SUCCESS)
             {
                 // A new header is built from the camera and scene numbers, which also regenerates
                 // the comment, and then its data length and ext model code are replaced by values
@@ -483,7 +481,7 @@ namespace Telririx.Common.CameraFile
                 if (!cna.GetFtReceiveData(fileTrans, data))
                 {
                     cna.ReleaseFileTrans(fileTrans);
-                    this.FtStatus = FtStat.Error;
+                    this.FtStatus = FtStat.FTSTAT_FAILURE;
                     return false;
                 }
                 this.m_header.m_extModelCode = cna.GetExtTargetCode(fileTrans, data);
@@ -535,7 +533,7 @@ namespace Telririx.Common.CameraFile
                 this.m_header.m_dataLen = (uint)total;
             }
 
-            if (this.FtStatus != FtStat.Success)
+            if (this.FtStatus != FtStat.FTSTAT_SUCCESS)
             {
                 return false;
             }

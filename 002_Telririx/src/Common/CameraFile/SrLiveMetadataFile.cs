@@ -1,5 +1,5 @@
 /*
- * Holds one live-metadata settings file as a SrLiveMetadataFileData payload and moves it between a
+ * Holds one live-metadata settings file as a OtherFileData payload and moves it between a
  * local binary stream and a camera's flash bank. ReadFromFile replaces m_data, and WriteToFile
  * writes m_data out. SaveToCamera sends m_data.m_command, and LoadFromCamera replaces m_data with
  * the received bytes. Both transfers start a request on the Cnalib object, then poll its status on
@@ -11,7 +11,6 @@ using System;
 using System.Xml.Serialization;
 using Telririx.Common;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.CameraCommunication;
 using System.IO;
 using System.Xml.Schema;
 using System.Windows;
@@ -27,7 +26,7 @@ namespace Telririx.Common.CameraFile
         /// <summary>
         /// データ構造体
         /// </summary>
-        public SrLiveMetadataFileData m_data;
+        public OtherFileData m_data;
         /// <summary>
         /// フラッシュファイル容量
         /// </summary>
@@ -90,7 +89,7 @@ namespace Telririx.Common.CameraFile
             // These go through the property setters, but no handler can be attached yet, so
             // nothing is raised here.
             FtRate = 0;
-            FtStatus = FtStat.IDLE;
+            FtStatus = FtStat.FTSTAT_IDLE;
         }
         /// <summary>
         /// バイナリから構造体に読み込む
@@ -102,7 +101,7 @@ namespace Telririx.Common.CameraFile
         {
             // m_data is replaced before parsing, so a failed read leaves a new, partly filled
             // object instead of the previous contents, and IsDirty keeps its old value.
-            m_data = new SrLiveMetadataFileData();
+            m_data = new OtherFileData();
             if (!m_data.ReadFromFile(br, len))
             {
                 return false;
@@ -143,7 +142,7 @@ namespace Telririx.Common.CameraFile
             // Resetting here stops a COMPLETE or INTERRUPT left from an earlier transfer from
             // ending the new loop at once. Because IsInterrupt is also cleared, a cancel requested
             // before this call is ignored.
-            FtStatus = FtStat.IDLE;
+            FtStatus = FtStat.FTSTAT_IDLE;
 
             System.Console.WriteLine("SaveToCamera() IsCcuExist:{0}", cna.IsCcuExist());
 
@@ -177,7 +176,7 @@ namespace Telririx.Common.CameraFile
                 if (this.IsInterrupt == true)
                 {
                     cna.ReleaseFileTrans(ret);
-                    this.FtStatus = FtStat.INTERRUPT;
+                    this.FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
 
@@ -186,41 +185,40 @@ namespace Telririx.Common.CameraFile
                 {
                     // The handle is released in each case that ends the loop, so it is not left
                     // open after the method returns.
-                    case Cnalib.FileTransStatus.send_complete:
+                    case Cnalib.FileTransStatus.FTS_SUCCEEDED_SEND:
                         cna.ReleaseFileTrans(ret);
-                        this.FtStatus = FtStat.COMPLETE;
+                        this.FtStatus = FtStat.FTSTAT_SUCCESS;
                         this.FtRate = 100;
                         break;
 
-                    case Cnalib.FileTransStatus.send_error:
+                    case Cnalib.FileTransStatus.FTS_FAILED_SEND:
                         cna.ReleaseFileTrans(ret);
-                        this.FtStatus = FtStat.ERROR;
+                        this.FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
 
                     // Each of these states means the exchange is still running and keeps the loop
                     // going.
-                    case Cnalib.FileTransStatus.to_dat1_req:
-                    case Cnalib.FileTransStatus.to_dat2_req:
-                    case Cnalib.FileTransStatus.to_dat8_req:
-                    case Cnalib.FileTransStatus.wait_ccu_rsp:
-                    case Cnalib.FileTransStatus.wait_ccu_tp:
-                        this.FtStatus = FtStat.ING;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_SEND:
+                    case Cnalib.FileTransStatus.FTS_SENDING:
+                    case Cnalib.FileTransStatus.FTS_SENT:
+                    case Cnalib.FileTransStatus.FTS_WAIT_ANSWER:
+                        this.FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
 
                     // none ends the loop as IDLE without a release, while any unlisted status
                     // releases the handle and also ends as IDLE; either way the method returns
                     // false.
-                    case Cnalib.FileTransStatus.none:
-                        this.FtStatus = FtStat.IDLE;
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                        this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(ret);
-                        this.FtStatus = FtStat.IDLE;
+                        this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
 
                 // 通信中ならループ継続
-                if (this.FtStatus != FtStat.ING)
+                if (this.FtStatus != FtStat.FTSTAT_EXECUTING)
                 {
                     break;
                 }
@@ -238,7 +236,7 @@ namespace Telririx.Common.CameraFile
 
             // Only COMPLETE counts as success; ERROR, INTERRUPT and IDLE all return false, and a
             // send never changes IsDirty.
-            if (this.FtStatus != FtStat.COMPLETE)
+            if (this.FtStatus != FtStat.FTSTAT_SUCCESS)
             {
                 return false;
             }
@@ -262,7 +260,7 @@ namespace Telririx.Common.CameraFile
             FtRate = 0;
             // The same setup as SaveToCamera. The request passes no buffer and a zero size,
             // because the size is read from the transfer after completion.
-            FtStatus = FtStat.IDLE;
+            FtStatus = FtStat.FTSTAT_IDLE;
 
             System.Console.WriteLine("LoadFromCamera() IsCcuExist:{0}", cna.IsCcuExist());
 
@@ -290,7 +288,7 @@ namespace Telririx.Common.CameraFile
                 if (this.IsInterrupt == true)
                 {
                     cna.ReleaseFileTrans(ret);
-                    this.FtStatus = FtStat.INTERRUPT;
+                    this.FtStatus = FtStat.FTSTAT_INTERRUPT;
                     break;
                 }
 
@@ -299,37 +297,36 @@ namespace Telririx.Common.CameraFile
                 {
                     // The handle is not released here, because the size and the received data are
                     // read from it after the loop.
-                    case Cnalib.FileTransStatus.receive_complete:
+                    case Cnalib.FileTransStatus.FTS_RECEIVED:
                         this.FtRate = 100;
-                        this.FtStatus = FtStat.COMPLETE;
+                        this.FtStatus = FtStat.FTSTAT_SUCCESS;
                         break;
 
-                    case Cnalib.FileTransStatus.receive_error:
+                    case Cnalib.FileTransStatus.FTS_FAILED_RECEIVE:
                         cna.ReleaseFileTrans(ret);
-                        this.FtStatus = FtStat.ERROR;
+                        this.FtStatus = FtStat.FTSTAT_FAILURE;
                         break;
 
-                    case Cnalib.FileTransStatus.from_dat1_req:
-                    case Cnalib.FileTransStatus.from_dat2_req:
-                    case Cnalib.FileTransStatus.from_dat8_req:
-                    case Cnalib.FileTransStatus.wait_ccu_receive_rsp:
-                        this.FtStatus = FtStat.ING;
+                    case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_RECEIVING:
+                        this.FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
 
-                    case Cnalib.FileTransStatus.none:
-                    // wait_ccu_receive_tp ends the loop as IDLE rather than ING, so if it is
+                    case Cnalib.FileTransStatus.FTS_IDLE:
+                    // FTS_WAIT_RE_RECEIVE ends the loop as FTSTAT_IDLE rather than FTSTAT_EXECUTING, so if it is
                     // reported the load returns false.
-                    case Cnalib.FileTransStatus.wait_ccu_receive_tp:
-                        this.FtStatus = FtStat.IDLE;
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
+                        this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
                         cna.ReleaseFileTrans(ret);
-                        this.FtStatus = FtStat.IDLE;
+                        this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                 }
 
                 // 通信中ならループ継続
-                if (this.FtStatus != FtStat.ING)
+                if (this.FtStatus != FtStat.FTSTAT_EXECUTING)
                 {
                     break;
                 }
@@ -347,12 +344,12 @@ namespace Telririx.Common.CameraFile
             // The buffer is sized from GetFtDataSize; for example, a reported size of 512 gives a
             // 512-byte m_command. m_data is replaced only at this point, so a failed or
             // interrupted load keeps the previous data.
-            if (this.FtStatus == FtStat.COMPLETE)
+            if (this.FtStatus == FtStat.FTSTAT_SUCCESS)
             {
                 // カメラから読み出して得たパラメータ
                 this.FileSize = cna.GetFtDataSize(ret);
                 // ファイルデータ格納領域を準備
-                m_data = new SrLiveMetadataFileData();
+                m_data = new OtherFileData();
                 m_data.m_command = new byte[(int)this.FileSize];
                 // メモリにカメラ状態パラメータを格納
                 bool ok = cna.GetFtReceiveData(ret, m_data.m_command);
@@ -361,14 +358,14 @@ namespace Telririx.Common.CameraFile
                 if (!ok)
                 {
                     cna.ReleaseFileTrans(ret);
-                    this.FtStatus = FtStat.ERROR;
+                    this.FtStatus = FtStat.FTSTAT_FAILURE;
                     return false;
                 }
             }
 
             // COMPLETE reaches this point only after a successful copy; every other status returns
             // false without touching m_data.
-            if (this.FtStatus != FtStat.COMPLETE)
+            if (this.FtStatus != FtStat.FTSTAT_SUCCESS)
             {
                 return false;
             }

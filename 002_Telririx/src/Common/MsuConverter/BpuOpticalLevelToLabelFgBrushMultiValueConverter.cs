@@ -1,9 +1,9 @@
 /*
  * Picks an optical level label's foreground brush like the four-value version, but from five bound
  * values: two levels, a diagnosis status, a per-item diagnosis array and an enable flag. The array
- * is reduced and merged with the status in the same order, ERROR before POW_OFF before BELOW_NORM.
+ * is reduced and merged with the status in the same order, DIAG_NG before DIAG_UNKNOWN before DIAG_CARE.
  * Gray is returned only when both levels are invalid or the display is disabled, black for a
- * merged BELOW_NORM, and brushForeground otherwise.
+ * merged DIAG_CARE, and brushForeground otherwise.
  */
 namespace Telririx.Common.MsuConverter {
 
@@ -37,48 +37,48 @@ namespace Telririx.Common.MsuConverter {
                 // 電源断＞正常以下＞異常
                 DiagnosisStatus resultItems = (DiagnosisStatus)(-1);
                 if (res.m_valid) {
-                    resultItems = DiagnosisStatus.NORMAL;
-                    // POWER_STABLE gates the rest: when it is NORMAL, the array yields NORMAL
+                    resultItems = DiagnosisStatus.DIAG_OK;
+                    // POWER_STABLE gates the rest: when it is DIAG_OK, the array yields DIAG_OK
                     // whatever the other items hold.
-                    if (res.m_value[(int)DiagnosisItemsType.POWER_STABLE].m_status != DiagnosisStatus.NORMAL) {
-                        DiagnosisStatus STS_MSU_IN = res.m_value[(int)DiagnosisItemsType.STS_MSU_IN].m_status;
-                        DiagnosisStatus BG_MODE = res.m_value[(int)DiagnosisItemsType.BG_MODE].m_status;
+                    if (res.m_value[(int)CCU_DiagBoards.CCU_POWER_BOARD].m_status != DiagnosisStatus.DIAG_OK) {
+                        DiagnosisStatus STS_MSU_IN = res.m_value[(int)CCU_DiagBoards.CCU_RC_BOARD].m_status;
+                        DiagnosisStatus BG_MODE = res.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_status;
                         // BG_MODE only counts when one of the two lowest bits of its m_detail is
                         // set; STS_MSU_IN needs no such check.
-                        bool isSpace = (0 != (res.m_value[(int)DiagnosisItemsType.BG_MODE].m_detail & (uint)(0x01 | 0x02)));
-                        // Example: STS_MSU_IN NORMAL, and BG_MODE POW_OFF with m_detail 0x01. The
-                        // ERROR test fails and the POW_OFF test matches through BG_MODE, so
-                        // resultItems is POW_OFF. With m_detail 0x04 instead, isSpace is false and
-                        // resultItems stays NORMAL.
-                        if ((STS_MSU_IN == DiagnosisStatus.ERROR) || ((BG_MODE == DiagnosisStatus.ERROR) && (isSpace == true))) {
-                            resultItems = DiagnosisStatus.ERROR;
+                        bool isSpace = (0 != (res.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_detail & (uint)(0x01 | 0x02)));
+                        // Example: STS_MSU_IN DIAG_OK, and BG_MODE DIAG_UNKNOWN with m_detail 0x01. The
+                        // DIAG_NG test fails and the DIAG_UNKNOWN test matches through BG_MODE, so
+                        // resultItems is DIAG_UNKNOWN. With m_detail 0x04 instead, isSpace is false and
+                        // resultItems stays DIAG_OK.
+                        if ((STS_MSU_IN == DiagnosisStatus.DIAG_NG) || ((BG_MODE == DiagnosisStatus.DIAG_NG) && (isSpace == true))) {
+                            resultItems = DiagnosisStatus.DIAG_NG;
                         }
-                        else if ((STS_MSU_IN == DiagnosisStatus.POW_OFF) || ((BG_MODE == DiagnosisStatus.POW_OFF) && (isSpace == true))) {
-                            resultItems = DiagnosisStatus.POW_OFF;
+                        else if ((STS_MSU_IN == DiagnosisStatus.DIAG_UNKNOWN) || ((BG_MODE == DiagnosisStatus.DIAG_UNKNOWN) && (isSpace == true))) {
+                            resultItems = DiagnosisStatus.DIAG_UNKNOWN;
                         }
-                        else if ((STS_MSU_IN == DiagnosisStatus.BELOW_NORM) || ((BG_MODE == DiagnosisStatus.BELOW_NORM) && (isSpace == true))) {
-                            resultItems = DiagnosisStatus.BELOW_NORM;
+                        else if ((STS_MSU_IN == DiagnosisStatus.DIAG_CARE) || ((BG_MODE == DiagnosisStatus.DIAG_CARE) && (isSpace == true))) {
+                            resultItems = DiagnosisStatus.DIAG_CARE;
                         }
                     }
                 }
 
-                // Example: resultItems POW_OFF with a valid sts of ERROR gives ERROR. An invalid
+                // Example: resultItems DIAG_UNKNOWN with a valid sts of DIAG_NG gives DIAG_NG. An invalid
                 // sts is ignored, so resultItems alone then decides.
                 DiagnosisStatus resultMulti = (DiagnosisStatus)(-1);
-                if (((resultItems == DiagnosisStatus.ERROR) || ((sts.m_valid == true) && (sts.m_value == DiagnosisStatus.ERROR))) ||
-                    (resultItems == DiagnosisStatus.ERROR)) {
-                    resultMulti = DiagnosisStatus.ERROR;
+                if (((resultItems == DiagnosisStatus.DIAG_NG) || ((sts.m_valid == true) && (sts.m_value == DiagnosisStatus.DIAG_NG))) ||
+                    (resultItems == DiagnosisStatus.DIAG_NG)) {
+                    resultMulti = DiagnosisStatus.DIAG_NG;
                 }
-                else if (((resultItems == DiagnosisStatus.POW_OFF) || ((sts.m_valid == true) && (sts.m_value == DiagnosisStatus.POW_OFF))) ||
-                         (resultItems == DiagnosisStatus.POW_OFF)) {
-                    resultMulti = DiagnosisStatus.POW_OFF;
+                else if (((resultItems == DiagnosisStatus.DIAG_UNKNOWN) || ((sts.m_valid == true) && (sts.m_value == DiagnosisStatus.DIAG_UNKNOWN))) ||
+                         (resultItems == DiagnosisStatus.DIAG_UNKNOWN)) {
+                    resultMulti = DiagnosisStatus.DIAG_UNKNOWN;
                 }
-                else if (((resultItems == DiagnosisStatus.BELOW_NORM) || ((sts.m_valid == true) && (sts.m_value == DiagnosisStatus.BELOW_NORM))) ||
-                         (resultItems == DiagnosisStatus.BELOW_NORM)) {
-                    resultMulti = DiagnosisStatus.BELOW_NORM;
+                else if (((resultItems == DiagnosisStatus.DIAG_CARE) || ((sts.m_valid == true) && (sts.m_value == DiagnosisStatus.DIAG_CARE))) ||
+                         (resultItems == DiagnosisStatus.DIAG_CARE)) {
+                    resultMulti = DiagnosisStatus.DIAG_CARE;
                 }
                 else {
-                    resultMulti = DiagnosisStatus.NORMAL;
+                    resultMulti = DiagnosisStatus.DIAG_OK;
                 }
 
                 // One valid level of the two is enough to avoid gray, so an invalid dtv_level with
@@ -88,9 +88,9 @@ namespace Telririx.Common.MsuConverter {
                     return Brushes.Gray;
                 }
 
-                // Only a merged BELOW_NORM gives black; ERROR, POW_OFF and NORMAL all fall to
+                // Only a merged DIAG_CARE gives black; DIAG_NG, DIAG_UNKNOWN and DIAG_OK all fall to
                 // brushForeground.
-                if( resultMulti != DiagnosisStatus.BELOW_NORM ) {
+                if( resultMulti != DiagnosisStatus.DIAG_CARE ) {
                     return (Brush)Application.Current.FindResource( "brushForeground" );
                 } else {
                     return (Brush)Brushes.Black;

@@ -23,7 +23,7 @@ namespace Telririx.Common.MsuConverter
 
                 if(acqOn &&
                     powerStatus.m_valid &&
-                    powerStatus.m_value == CameraPowerStatus.ACTIVE &&
+                    powerStatus.m_value == CameraPowerStatus.CAMPW_ON &&
                     (dispOn || stadyCamOn ) &&
                      graphicDispOn.m_valid &&
                      graphicDispOn.m_value &&

@@ -1,7 +1,7 @@
 /*
  * Maps an automatic setup status value to one of three gradient brushes from the application's
- * resources for a button background. A valid FIXING or POINTING_TO_RV gets brushBlueSelectedRest,
- * a valid FIXED or POINTED_TO_RV gets brushRed, and every other value, including an invalid
+ * resources for a button background. A valid AUTO_EXECUTE or AUTO_START gets brushBlueSelectedRest,
+ * a valid AUTO_OK or AUTO_NG gets brushRed, and every other value, including an invalid
  * status, gets brushBlueUnselectedRest.
  */
 namespace Telririx.Common.MsuConverter {
@@ -29,17 +29,17 @@ namespace Telririx.Common.MsuConverter {
             CnaAutoSetupStatusValue status = (CnaAutoSetupStatusValue)value;
             if( status.m_valid ) {
                 switch( status.m_value ) {
-                    case AutoSetupStatus.FIXING:
-                    case AutoSetupStatus.POINTING_TO_RV:
+                    case AutoSetupStatus.AUTO_EXECUTE:
+                    case AutoSetupStatus.AUTO_START:
                         brush = (LinearGradientBrush)Application.Current.FindResource( "brushBlueSelectedRest" );
                         break;
-                    case AutoSetupStatus.FIXED:
-                    case AutoSetupStatus.POINTED_TO_RV:
+                    case AutoSetupStatus.AUTO_OK:
+                    case AutoSetupStatus.AUTO_NG:
                         brush = (LinearGradientBrush)Application.Current.FindResource( "brushRed" );
                         break;
-                    case AutoSetupStatus.STOP:
-                    case AutoSetupStatus.PLAN_MENU_DISP:
-                    // STOP, PLAN_MENU_DISP and any value not listed all share the unselected
+                    case AutoSetupStatus.AUTO_BREAK:
+                    case AutoSetupStatus.AUTO_STATUS_REQUEST:
+                    // AUTO_BREAK, AUTO_STATUS_REQUEST and any value not listed all share the unselected
                     // brush.
                     default:
                         brush = (LinearGradientBrush)Application.Current.FindResource( "brushBlueUnselectedRest" );

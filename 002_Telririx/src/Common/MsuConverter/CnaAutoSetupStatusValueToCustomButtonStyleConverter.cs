@@ -1,7 +1,7 @@
 /*
  * Maps an automatic setup status value to a red button style taken from the application's
- * resources. Only two styles are used: a valid FIXING, POINTING_TO_RV, FIXED or POINTED_TO_RV
- * gives RedCustomButtonSelectedStyle, while STOP, PLAN_MENU_DISP, any other value and an invalid
+ * resources. Only two styles are used: a valid AUTO_EXECUTE, AUTO_START, AUTO_OK or AUTO_NG
+ * gives RedCustomButtonSelectedStyle, while AUTO_BREAK, AUTO_STATUS_REQUEST, any other value and an invalid
  * status give RedCustomButtonUnselectedStyle.
  */
 namespace Telririx.Common.MsuConverter {
@@ -27,18 +27,18 @@ namespace Telririx.Common.MsuConverter {
             CnaAutoSetupStatusValue status = (CnaAutoSetupStatusValue)value;
             if( status.m_valid ) {
                 switch( status.m_value ) {
-                    case AutoSetupStatus.FIXING:
-                    case AutoSetupStatus.POINTING_TO_RV:
+                    case AutoSetupStatus.AUTO_EXECUTE:
+                    case AutoSetupStatus.AUTO_START:
                         // In-progress and finished states both show the selected style, so the
                         // button looks the same for either.
                         style = (Style)Application.Current.FindResource( "RedCustomButtonSelectedStyle" );
                         break;
-                    case AutoSetupStatus.FIXED:
-                    case AutoSetupStatus.POINTED_TO_RV:
+                    case AutoSetupStatus.AUTO_OK:
+                    case AutoSetupStatus.AUTO_NG:
                         style = (Style)Application.Current.FindResource( "RedCustomButtonSelectedStyle" );
                         break;
-                    case AutoSetupStatus.STOP:
-                    case AutoSetupStatus.PLAN_MENU_DISP:
+                    case AutoSetupStatus.AUTO_BREAK:
+                    case AutoSetupStatus.AUTO_STATUS_REQUEST:
                     default:
                         style = (Style)Application.Current.FindResource( "RedCustomButtonUnselectedStyle" );
                         break;

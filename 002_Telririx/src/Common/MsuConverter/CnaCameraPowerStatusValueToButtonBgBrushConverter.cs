@@ -1,7 +1,7 @@
 /*
  * Chooses a gradient background brush for a button from a camera power status value. Only a valid
- * status is inspected: TELEMETRY_POWER_UP_SW gives brushGreen, POWER_UP_SW gives
- * brushBlueSelectedRest, and any other value, including POWER_UP_HW, gives
+ * status is inspected: CAMPW_ON gives brushGreen, SOFT_STAND_BY gives
+ * brushBlueSelectedRest, and any other value, including HARD_STAND_BY, gives
  * brushGreenUnselectedRest, as does an invalid status.
  */
 namespace Telririx.Common.MsuConverter {
@@ -28,15 +28,15 @@ namespace Telririx.Common.MsuConverter {
 
             if (powerStatusValue.m_valid) {
                 switch(powerStatusValue.m_value) {
-                    case CameraPowerStatus.TELEMETRY_POWER_UP_SW:
+                    case CameraPowerStatus.CAMPW_ON:
                         brush = (LinearGradientBrush)Application.Current.FindResource("brushGreen");
                         break;
 
-                    case CameraPowerStatus.POWER_UP_SW:
+                    case CameraPowerStatus.SOFT_STAND_BY:
                         brush = (LinearGradientBrush)Application.Current.FindResource("brushBlueSelectedRest");
                         break;
 
-                    // POWER_UP_HW and every other state land here, so they look the same as an
+                    // HARD_STAND_BY and every other state land here, so they look the same as an
                     // invalid status.
                     default:
                         brush = (LinearGradientBrush)Application.Current.FindResource("brushGreenUnselectedRest");

@@ -1,6 +1,6 @@
 /*
  * Picks the green selected or unselected button style from a camera power status value. A valid
- * POWER_UP_HW, POWER_UP_SW or TELEMETRY_POWER_UP_SW selects the button; other values and invalid
+ * HARD_STAND_BY, SOFT_STAND_BY or CAMPW_ON selects the button; other values and invalid
  * statuses keep the unselected style.
  */
 namespace Telririx.Common.MsuConverter {
@@ -26,9 +26,9 @@ namespace Telririx.Common.MsuConverter {
 
             if (powerStatusValue.m_valid) {
                 switch (powerStatusValue.m_value) {
-                    case CameraPowerStatus.POWER_UP_HW:
-                        case CameraPowerStatus.POWER_UP_SW:
-                        case CameraPowerStatus.TELEMETRY_POWER_UP_SW:
+                    case CameraPowerStatus.HARD_STAND_BY:
+                        case CameraPowerStatus.SOFT_STAND_BY:
+                        case CameraPowerStatus.CAMPW_ON:
                         style = (Style)Application.Current.FindResource("GreenCustomButtonSelectedStyle");
                         break;
 

@@ -1,6 +1,6 @@
 /*
  * Returns the brushPanelIndicator brush when the camera power status is valid and is either
- * POWER_UP_SW or POWER_UP_HW, and null in every other case.
+ * SOFT_STAND_BY or HARD_STAND_BY, and null in every other case.
  */
 namespace Telririx.Common.MsuConverter {
     using System;
@@ -18,12 +18,12 @@ namespace Telririx.Common.MsuConverter {
         // 値変換メソッド（XAMLへの変換）
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
             CnaCameraPowerStatusValue powerStatusValue = (CnaCameraPowerStatusValue)value;
-            // The brush stays null for TELEMETRY_POWER_UP_SW, other values and invalid statuses,
+            // The brush stays null for CAMPW_ON, other values and invalid statuses,
             // so the bound property receives null rather than a brush.
             Brush brush = null;
 
             if (powerStatusValue.m_valid) {
-                if (powerStatusValue.m_value == CameraPowerStatus.POWER_UP_SW || powerStatusValue.m_value == CameraPowerStatus.POWER_UP_HW) {
+                if (powerStatusValue.m_value == CameraPowerStatus.SOFT_STAND_BY || powerStatusValue.m_value == CameraPowerStatus.HARD_STAND_BY) {
                     // The resource is cast to Brush, so any brush type works here.
                     brush = (Brush)Application.Current.FindResource("brushPanelIndicator");
                 }

@@ -410,8 +410,8 @@ namespace Telririx.Common.MsuConverter
     public class FtStatToButtonBgBrushConverter : IValueConverter
     {
         /// <summary>
-        /// Groups states into three looks: Off and Solid share the unselected brush, Set gets the
-        /// selected brush, and SetBusy and Error share red. Any other FtStat value falls to
+        /// Groups states into three looks: FTSTAT_IDLE and FTSTAT_SUCCESS share the unselected brush, FTSTAT_EXECUTING gets the
+        /// selected brush, and FTSTAT_INTERRUPT and FTSTAT_FAILURE share red. Any other FtStat value falls to
         /// default, which also uses the unselected brush.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -420,19 +420,19 @@ namespace Telririx.Common.MsuConverter
 
             switch ((CnaClassLibrary.FtStat)value)
             {
-                case CnaClassLibrary.FtStat.Off:
-                case CnaClassLibrary.FtStat.Solid:
+                case CnaClassLibrary.FtStat.FTSTAT_IDLE:
+                case CnaClassLibrary.FtStat.FTSTAT_SUCCESS:
                     // Each key must hold a LinearGradientBrush. A resource of another brush type
                     // under the same key makes this cast throw InvalidCastException.
                     brush = (System.Windows.Media.LinearGradientBrush)System.Windows.Application.Current.FindResource("brushBlueUnselectedRest");
                     break;
 
-                case CnaClassLibrary.FtStat.Set:
+                case CnaClassLibrary.FtStat.FTSTAT_EXECUTING:
                     brush = (System.Windows.Media.LinearGradientBrush)System.Windows.Application.Current.FindResource("brushBlueSelectedRest");
                     break;
 
-                case CnaClassLibrary.FtStat.SetBusy:
-                case CnaClassLibrary.FtStat.Error:
+                case CnaClassLibrary.FtStat.FTSTAT_INTERRUPT:
+                case CnaClassLibrary.FtStat.FTSTAT_FAILURE:
                     brush = (System.Windows.Media.LinearGradientBrush)System.Windows.Application.Current.FindResource("brushRed");
                     break;
 
@@ -462,17 +462,17 @@ namespace Telririx.Common.MsuConverter
             System.Windows.Style style = (System.Windows.Style)System.Windows.Application.Current.FindResource("BlueCustomButtonUnselectedStyle");
             switch ((CnaClassLibrary.FtStat)value)
             {
-                case CnaClassLibrary.FtStat.Off:
-                case CnaClassLibrary.FtStat.Solid:
+                case CnaClassLibrary.FtStat.FTSTAT_IDLE:
+                case CnaClassLibrary.FtStat.FTSTAT_SUCCESS:
                     style = (System.Windows.Style)System.Windows.Application.Current.FindResource("BlueCustomButtonUnselectedStyle");
                     break;
 
-                case CnaClassLibrary.FtStat.Set:
+                case CnaClassLibrary.FtStat.FTSTAT_EXECUTING:
                     style = (System.Windows.Style)System.Windows.Application.Current.FindResource("BlueCustomButtonSelectedStyle");
                     break;
 
-                case CnaClassLibrary.FtStat.SetBusy:
-                case CnaClassLibrary.FtStat.Error:
+                case CnaClassLibrary.FtStat.FTSTAT_INTERRUPT:
+                case CnaClassLibrary.FtStat.FTSTAT_FAILURE:
                     // Busy and error states share the red selected style, so the two cannot be
                     // told apart by style alone.
                     style = (System.Windows.Style)System.Windows.Application.Current.FindResource("RedCustomButtonSelectedStyle");

@@ -127,22 +127,22 @@ namespace Telririx.Common.MsuConverter
                     }
                     else if (isSS.m_valid && isSS.m_value)
                     {
-                        type = ShutterModeType.SlowShutter;
+                        type = ShutterModeType.SLS;
                     }
                     else if (isManual.m_valid && isManual.m_value)
                     {
-                        type = ShutterModeType.Shutter2;
+                        type = ShutterModeType.SHUTTER;
                     }
                     else
                     {
-                        type = ShutterModeType.Shutter1;
+                        type = ShutterModeType.OFF;
                     }
                 }
 
                 switch (type)
                 {
-                    case ShutterModeType.Shutter1:
-                    case ShutterModeType.Shutter2:
+                    case ShutterModeType.OFF:
+                    case ShutterModeType.SHUTTER:
                         {
                             txt = "Shutter   ";
                             if (manualShutter.m_valid)
@@ -160,7 +160,7 @@ namespace Telririx.Common.MsuConverter
                             }
                         }
                         break;
-                    case ShutterModeType.SlowShutter:
+                    case ShutterModeType.SLS:
                         {
                             txt = "Slow Shutter   ";
                             if (slowShutter.m_valid)

@@ -27,11 +27,11 @@ namespace Telririx.Common.MsuConverter
           {
             switch ( stat.m_status )
             {
-              case DiagnosisStatus.Alert:
-              case DiagnosisStatus.PartsInformation:
+              case DiagnosisStatus.DIAG_NG:
+              case DiagnosisStatus.DIAG_REQ:
                 alert = true;
                 break;
-              case DiagnosisStatus.Warning:
+              case DiagnosisStatus.DIAG_WARNING:
                 warning = true;
                 break;
             }
@@ -44,11 +44,11 @@ namespace Telririx.Common.MsuConverter
           {
             switch ( stat.m_status )
             {
-              case DiagnosisStatus.Alert:
-              case DiagnosisStatus.PartsInformation:
+              case DiagnosisStatus.DIAG_NG:
+              case DiagnosisStatus.DIAG_REQ:
                 alert = true;
                 break;
-              case DiagnosisStatus.Warning:
+              case DiagnosisStatus.DIAG_WARNING:
                 warning = true;
                 break;
             }

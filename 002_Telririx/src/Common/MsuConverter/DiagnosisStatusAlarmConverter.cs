@@ -253,7 +253,7 @@ namespace Telririx.Common.MsuConverter
             // CHUのダイアグ情報チェック
             if (chuDiag.m_valid)
             {
-                if (chuDiag.m_value[0].m_status != DiagnosisStatus.NONE)
+                if (chuDiag.m_value[0].m_status != DiagnosisStatus.DIAG_UNDEF)
                 {
                     for (int i = 0; i < chuDiag.m_value.Count(); i++)
                     {
@@ -304,15 +304,15 @@ namespace Telririx.Common.MsuConverter
 
                         switch(chuDiag.m_value[i].m_status)
                         {
-                            case DiagnosisStatus.NG:
+                            case DiagnosisStatus.DIAG_NG:
                                 ng = true;
                                 break;
 
-                            case DiagnosisStatus.WARNING:
+                            case DiagnosisStatus.DIAG_WARNING:
                                 warn = true;
                                 break;
 
-                            case DiagnosisStatus.CARE:
+                            case DiagnosisStatus.DIAG_CARE:
                                 care = true;
                                 break;
                         }
@@ -323,21 +323,21 @@ namespace Telririx.Common.MsuConverter
             // BPUのダイアグ情報チェック
             if (bpuDiag.m_valid)
             {
-                if (bpuDiag.m_value[0].m_status != DiagnosisStatus.NONE)
+                if (bpuDiag.m_value[0].m_status != DiagnosisStatus.DIAG_UNDEF)
                 {
                     foreach (var v in bpuDiag.m_value)
                     {
                         switch (v.m_status)
                         {
-                            case DiagnosisStatus.NG:
+                            case DiagnosisStatus.DIAG_NG:
                                 ng = true;
                                 break;
 
-                            case DiagnosisStatus.WARNING:
+                            case DiagnosisStatus.DIAG_WARNING:
                                 warn = true;
                                 break;
 
-                            case DiagnosisStatus.CARE:
+                            case DiagnosisStatus.DIAG_CARE:
                                 care = true;
                                 break;
                         }
@@ -348,21 +348,21 @@ namespace Telririx.Common.MsuConverter
             // CCUのダイアグ情報チェック
             if (ccuDiag.m_valid)
             {
-                if (ccuDiag.m_value[0].m_status != DiagnosisStatus.NONE)
+                if (ccuDiag.m_value[0].m_status != DiagnosisStatus.DIAG_UNDEF)
                 {
                     foreach (var v in ccuDiag.m_value)
                     {
                         switch (v.m_status)
                         {
-                            case DiagnosisStatus.NG:
+                            case DiagnosisStatus.DIAG_NG:
                                 ng = true;
                                 break;
 
-                            case DiagnosisStatus.WARNING:
+                            case DiagnosisStatus.DIAG_WARNING:
                                 warn = true;
                                 break;
 
-                            case DiagnosisStatus.CARE:
+                            case DiagnosisStatus.DIAG_CARE:
                                 care = true;
                                 break;
                         }
@@ -603,24 +603,24 @@ namespace Telririx.Common.MsuConverter
                 CnaBoolValue oisExecMode = (CnaBoolValue)values[2];
                 ShutterModeType pshutterMode = (ShutterModeType)parameter;
 
-                ShutterModeType shutterMode = ShutterModeType.Unknown;
+                ShutterModeType shutterMode = ShutterModeType.NONE;
                 if (semiMotorExecMode.m_valid && semiMotorExecMode.m_value &&
                     motorExecMode.m_valid && motorExecMode.m_value)
                 {
-                    shutterMode = ShutterModeType.SemiMotor;
+                    shutterMode = ShutterModeType.ECS;
                 }
                 else if (oisExecMode.m_valid && oisExecMode.m_value &&
                         motorExecMode.m_valid && motorExecMode.m_value)
                 {
-                    shutterMode = ShutterModeType.Ois;
+                    shutterMode = ShutterModeType.SLS;
                 }
                 else if (motorExecMode.m_valid && motorExecMode.m_value)
                 {
-                    shutterMode = ShutterModeType.Motor;
+                    shutterMode = ShutterModeType.SHUTTER;
                 }
                 else
 	            {
-                    shutterMode = ShutterModeType.Off;
+                    shutterMode = ShutterModeType.OFF;
 	            }
 
                 if (shutterMode == pshutterMode)
@@ -655,13 +655,13 @@ namespace Telririx.Common.MsuConverter
             {
                 switch (cnaCameraPowerStatusValue.m_value)
                 {
-                    case CameraPowerStatus.Off:
+                    case CameraPowerStatus.CAMPW_OFF:
                         result = false;
                         break;
 
-                    case CameraPowerStatus.PerformingPowerUp:
-                    case CameraPowerStatus.On:
-                    case CameraPowerStatus.PowerUpFailed:
+                    case CameraPowerStatus.HARD_STAND_BY:
+                    case CameraPowerStatus.CAMPW_ON:
+                    case CameraPowerStatus.SOFT_STAND_BY:
                         result = true;
                         break;
 
@@ -690,7 +690,7 @@ namespace Telririx.Common.MsuConverter
             Telririx.Common.MsuResources.CustomButton.CheckMarkColor color = Telririx.Common.MsuResources.CustomButton.CheckMarkColor.Red;
             if (cnaCameraPowerStatusValue.m_valid)
             {
-                if (cnaCameraPowerStatusValue.m_value == CameraPowerStatus.PowerUpFailed || cnaCameraPowerStatusValue.m_value == CameraPowerStatus.PerformingPowerUp)
+                if (cnaCameraPowerStatusValue.m_value == CameraPowerStatus.SOFT_STAND_BY || cnaCameraPowerStatusValue.m_value == CameraPowerStatus.HARD_STAND_BY)
                 {
                     color = Telririx.Common.MsuResources.CustomButton.CheckMarkColor.Yellow;
                 }
@@ -716,16 +716,16 @@ namespace Telririx.Common.MsuConverter
             {
                 switch (cnaCameraPowerStatusValue.m_value)
                 {
-                    case CameraPowerStatus.Off:
+                    case CameraPowerStatus.CAMPW_OFF:
                         result = "OFF";
                         break;
 
-                    case CameraPowerStatus.PerformingPowerUp:
-                    case CameraPowerStatus.PowerUpFailed:
+                    case CameraPowerStatus.HARD_STAND_BY:
+                    case CameraPowerStatus.SOFT_STAND_BY:
                         result = "Power Up";
                         break;
 
-                    case CameraPowerStatus.On:
+                    case CameraPowerStatus.CAMPW_ON:
                         result = "ON";
                         break;
 

@@ -895,24 +895,24 @@ namespace Telririx.Common.MsuConverter
             // m_valid gates all output. m_value is not read unless it is set.
             if (ecs_value.m_valid) 
             { 
-                // NULL and UNKNOWN give marker text, CUSTOM1 to CUSTOM3 use the string tables, and
-                // every other value, including CUSTOM4, goes to the computed path in default.
+                // BCF_UNDEFINITION and BCF_UNKNOWN give marker text, BCF_NTSC, BCF_PAL and BCF_1080_59I
+                // use the string tables, and every other value goes to the computed path in default.
                 switch (ecs_format_type)
                 {
                     // ECSのNULL
-                    case CHU_BloadCastFormatType.CHU_UBC_NULL:
+                    case CHU_BloadCastFormatType.BCF_UNDEFINITION:
                         res_str = (string)ecs_null_str;
                         break;
 
                     // UNKNOWN/収束しない
-                    case CHU_BloadCastFormatType.CHU_UBC_UNKNOWN:
+                    case CHU_BloadCastFormatType.BCF_UNKNOWN:
                         res_str = (string)ecs_unknown_str;
                         break;
 
                     // ECS値からの 周波数算出:NTSC
-                    case CHU_BloadCastFormatType.CHU_UBC_CUSTOM1:
-                    // CUSTOM1 and CUSTOM3 share the NTSC table; CUSTOM2 uses the PAL table below.
-                    case CHU_BloadCastFormatType.CHU_UBC_CUSTOM3:
+                    case CHU_BloadCastFormatType.BCF_NTSC:
+                    // BCF_NTSC and BCF_1080_59I share the NTSC table; BCF_PAL uses the PAL table below.
+                    case CHU_BloadCastFormatType.BCF_1080_59I:
                         // The range test must come first, because a negative or too large m_value
                         // would index outside the array. For example, m_value 7 gives " 30.4", and
                         // both -1 and 1024 give "******".
@@ -930,7 +930,7 @@ namespace Telririx.Common.MsuConverter
                         break;
 
                     // ECS値からの 周波数算出:PAL
-                    case CHU_BloadCastFormatType.CHU_UBC_CUSTOM2:
+                    case CHU_BloadCastFormatType.BCF_PAL:
                         // Same bounds check as the NTSC case, using the PAL constants, which also
                         // span 0..1023.
                         if ((ecs_value.m_value >= (int)ECS_RANGE.ECS_PAL_MIN)

@@ -602,9 +602,9 @@ namespace Telririx.Common.MsuConverter
                 MainResolutionType type = (MainResolutionType)data.m_value;
                 switch (type)
                 {
-                    case MainResolutionType.RESO_HD:
-                    case MainResolutionType.RESO_4K:
-                    case MainResolutionType.RESO_8K:
+                    case MainResolutionType.MAIN_RESOLUTION_HD:
+                    case MainResolutionType.MAIN_RESOLUTION_4K:
+                    case MainResolutionType.MAIN_RESOLUTION_8K:
                         cr = (SolidColorBrush)Application.Current.FindResource("brushPanelIndicator");
                         break;
                 }

@@ -521,16 +521,16 @@ namespace Telririx.Common.MsuConverter
 			var ret = "";
             switch (status)
             {
-				case DiagnosisStatus.OK:
+				case DiagnosisStatus.DIAG_OK:
 					ret = "OK";
 					break;
-				case DiagnosisStatus.NG:
+				case DiagnosisStatus.DIAG_NG:
 					ret = "NG";
 					break;
-				case DiagnosisStatus.CARE:
+				case DiagnosisStatus.DIAG_CARE:
 					ret = "CARE";
 					break;
-				case DiagnosisStatus.WARN:
+				case DiagnosisStatus.DIAG_WARNING:
 					ret = "WARN";
 					break;
             }
@@ -563,12 +563,12 @@ namespace Telririx.Common.MsuConverter
             {
                 foreach(DiagnosisStatusValue status in statuses.m_value)
                 {
-                    if(status.m_status == DiagnosisStatus.NG || status.m_status == DiagnosisStatus.WARN)
+                    if(status.m_status == DiagnosisStatus.DIAG_NG || status.m_status == DiagnosisStatus.DIAG_WARNING)
                     {
                         ret = Brushes.Red;
                         break;
                     }
-                    else if(status.m_status == DiagnosisStatus.CARE)
+                    else if(status.m_status == DiagnosisStatus.DIAG_CARE)
                     {
                         ret = Brushes.Yellow;
                     }
@@ -611,11 +611,11 @@ namespace Telririx.Common.MsuConverter
                     {
                         switch(rsl.m_status)
                         {
-                        case DiagnosisStatus.NG:
-                        case DiagnosisStatus.WARN:
+                        case DiagnosisStatus.DIAG_NG:
+                        case DiagnosisStatus.DIAG_WARNING:
                             isError = true;
                             break;
-                        case DiagnosisStatus.CARE:
+                        case DiagnosisStatus.DIAG_CARE:
                             isCare = true;
                             break;
                         }
@@ -627,11 +627,11 @@ namespace Telririx.Common.MsuConverter
                     {
                         switch(rsl.m_status)
                         {
-                        case DiagnosisStatus.NG:
-                        case DiagnosisStatus.WARN:
+                        case DiagnosisStatus.DIAG_NG:
+                        case DiagnosisStatus.DIAG_WARNING:
                             isError = true;
                             break;
-                        case DiagnosisStatus.CARE:
+                        case DiagnosisStatus.DIAG_CARE:
                             isCare = true;
                             break;
                         }

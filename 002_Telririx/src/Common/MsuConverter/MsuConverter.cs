@@ -32,7 +32,7 @@ namespace Telririx.Common.MsuConverter
                 m_connect = (bool)values[0],
                 m_valid = false,
                 m_label = "",
-                m_stat = AutoSetupStatus.ASSTAT_NORUN
+                m_stat = AutoSetupStatus.AUTO_STATUS_REQUEST
             };
 
             for (int i = 1; i < values.Count(); i++)
@@ -43,26 +43,16 @@ namespace Telririx.Common.MsuConverter
 
                 switch (temp.m_value)
                 {
-                    case AutoSetupStatus.ASSTAT_NORUN:
-                    case AutoSetupStatus.ASSTAT_INIT:
-                    case AutoSetupStatus.ASSTAT_RETRY:
+                    case AutoSetupStatus.AUTO_STATUS_REQUEST:
+                    case AutoSetupStatus.AUTO_RESET_STATUS:
+                    case AutoSetupStatus.AUTO_BREAK:
                         break;
 
-                    case AutoSetupStatus.ASSTAT_NG:
-                    case AutoSetupStatus.ASSTAT_WARN:
-                    case AutoSetupStatus.ASSTAT_OK:
-                    case AutoSetupStatus.ASSTAT_NG_C1:
+                    case AutoSetupStatus.AUTO_NG:
+                    case AutoSetupStatus.AUTO_OK:
                         status.m_valid = true;
                         status.m_label = label_str[i - 1];
                         status.m_stat = temp.m_value;
-                        break;
-
-                    case AutoSetupStatus.ASSTAT_NG_C2:
-                    case AutoSetupStatus.ASSTAT_NG_WC:
-                    case AutoSetupStatus.ASSTAT_NG_DQ:
-                    case AutoSetupStatus.ASSTAT_WARN_DQ:
-                    case AutoSetupStatus.ASSTAT_NG_RGB:
-                    case AutoSetupStatus.ASSTAT_WARN_RGB:
                         break;
 
                     default:
@@ -87,7 +77,7 @@ namespace Telririx.Common.MsuConverter
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            DiagnosisStatus status = DiagnosisStatus.DIAGSTAT_NONE;
+            DiagnosisStatus status = DiagnosisStatus.DIAG_UNDEF;
 
             if (values.Count() < 3) return status;
 
@@ -95,58 +85,58 @@ namespace Telririx.Common.MsuConverter
             CnaDiagnosisStatusArrayValue diagstat = (CnaDiagnosisStatusArrayValue)values[1];
             CnaDiagnosisStatusValue diagopt = (CnaDiagnosisStatusValue)values[2];
 
-            DiagnosisStatus diagCamera = DiagnosisStatus.DIAGSTAT_NONE;
+            DiagnosisStatus diagCamera = DiagnosisStatus.DIAG_UNDEF;
 
             if (diagstat.m_valid == true)
             {
-                diagCamera = DiagnosisStatus.DIAGSTAT_OK;
-                if (diagstat.m_value[(int)HostCommand.HOSTCMD_DIAGSTAT].m_status != DiagnosisStatus.DIAGSTAT_OK)
+                diagCamera = DiagnosisStatus.DIAG_OK;
+                if (diagstat.m_value[(int)CCU_DiagBoards.CCU_ALL_BOARD].m_status != DiagnosisStatus.DIAG_OK)
                 {
-                    DiagnosisStatus osd = diagstat.m_value[(int)HostCommand.HOSTCMD_OSDERR].m_status;
-                    DiagnosisStatus multi = diagstat.m_value[(int)HostCommand.HOSTCMD_AL_ERROR].m_status;
+                    DiagnosisStatus osd = diagstat.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_status;
+                    DiagnosisStatus multi = diagstat.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_status;
                     bool multi_ng_detail =
-                        (diagstat.m_value[(int)HostCommand.HOSTCMD_AL_ERROR].m_detail & (int)DiagCableError.DIAGCABLE_OPEN) != 0 ||
-                         (diagstat.m_value[(int)HostCommand.HOSTCMD_AL_ERROR].m_detail & (int)DiagCableError.DIAGCABLE_SHORT) != 0;
+                        (diagstat.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_detail & (int)DiagCableError.DIAGCABLE_OPEN) != 0 ||
+                         (diagstat.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_detail & (int)DiagCableError.DIAGCABLE_SHORT) != 0;
 
-                    if (osd == DiagnosisStatus.DIAGSTAT_NG ||
-                        multi == DiagnosisStatus.DIAGSTAT_NG && multi_ng_detail == true)
+                    if (osd == DiagnosisStatus.DIAG_NG ||
+                        multi == DiagnosisStatus.DIAG_NG && multi_ng_detail == true)
                     {
-                        diagCamera = DiagnosisStatus.DIAGSTAT_NG;
+                        diagCamera = DiagnosisStatus.DIAG_NG;
                     }
-                    else if (osd == DiagnosisStatus.DIAGSTAT_UNCOMPATIBLE ||
-                        multi == DiagnosisStatus.DIAGSTAT_UNCOMPATIBLE && multi_ng_detail == true)
+                    else if (osd == DiagnosisStatus.DIAG_UNKNOWN ||
+                        multi == DiagnosisStatus.DIAG_UNKNOWN && multi_ng_detail == true)
                     {
-                        diagCamera = DiagnosisStatus.DIAGSTAT_UNCOMPATIBLE;
+                        diagCamera = DiagnosisStatus.DIAG_UNKNOWN;
                     }
-                    else if (osd == DiagnosisStatus.DIAGSTAT_INFO ||
-                        multi == DiagnosisStatus.DIAGSTAT_INFO && multi_ng_detail == true)
+                    else if (osd == DiagnosisStatus.DIAG_REQ ||
+                        multi == DiagnosisStatus.DIAG_REQ && multi_ng_detail == true)
                     {
-                        diagCamera = DiagnosisStatus.DIAGSTAT_INFO;
+                        diagCamera = DiagnosisStatus.DIAG_REQ;
                     }
                 }
             }
 
             if (connected == true)
             {
-                if (diagCamera == DiagnosisStatus.DIAGSTAT_NG || (diagopt.m_valid && diagopt.m_value == DiagnosisStatus.DIAGSTAT_NG))
+                if (diagCamera == DiagnosisStatus.DIAG_NG || (diagopt.m_valid && diagopt.m_value == DiagnosisStatus.DIAG_NG))
                 {
-                    status = DiagnosisStatus.DIAGSTAT_NG;
+                    status = DiagnosisStatus.DIAG_NG;
                 }
-                else if (diagCamera == DiagnosisStatus.DIAGSTAT_UNCOMPATIBLE || (diagopt.m_valid && diagopt.m_value == DiagnosisStatus.DIAGSTAT_UNCOMPATIBLE))
+                else if (diagCamera == DiagnosisStatus.DIAG_UNKNOWN || (diagopt.m_valid && diagopt.m_value == DiagnosisStatus.DIAG_UNKNOWN))
                 {
-                    status = DiagnosisStatus.DIAGSTAT_UNCOMPATIBLE;
+                    status = DiagnosisStatus.DIAG_UNKNOWN;
                 }
-                else if (diagCamera == DiagnosisStatus.DIAGSTAT_INFO || (diagopt.m_valid && diagopt.m_value == DiagnosisStatus.DIAGSTAT_INFO))
+                else if (diagCamera == DiagnosisStatus.DIAG_REQ || (diagopt.m_valid && diagopt.m_value == DiagnosisStatus.DIAG_REQ))
                 {
-                    status = DiagnosisStatus.DIAGSTAT_INFO;
+                    status = DiagnosisStatus.DIAG_REQ;
                 }
-                else if (diagCamera == DiagnosisStatus.DIAGSTAT_OK && diagopt.m_valid && diagopt.m_value == DiagnosisStatus.DIAGSTAT_OK)
+                else if (diagCamera == DiagnosisStatus.DIAG_OK && diagopt.m_valid && diagopt.m_value == DiagnosisStatus.DIAG_OK)
                 {
-                    status = DiagnosisStatus.DIAGSTAT_OK;
+                    status = DiagnosisStatus.DIAG_OK;
                 }
                 else
                 {
-                    status = DiagnosisStatus.DIAGSTAT_NOT_FETCHED;
+                    status = DiagnosisStatus.DIAG_UNDEF;
                 }
             }
 
@@ -173,14 +163,14 @@ namespace Telririx.Common.MsuConverter
             String errtext = string.Empty;
             if (diagstat.m_valid == true)
             {
-                if (diagstat.m_value[(int)HostCommand.HOSTCMD_DIAGSTAT].m_status != DiagnosisStatus.DIAGSTAT_OK &&
-                    diagstat.m_value[(int)HostCommand.HOSTCMD_AL_ERROR].m_status == DiagnosisStatus.DIAGSTAT_NG)
+                if (diagstat.m_value[(int)CCU_DiagBoards.CCU_ALL_BOARD].m_status != DiagnosisStatus.DIAG_OK &&
+                    diagstat.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_status == DiagnosisStatus.DIAG_NG)
                 {
-                    if ((diagstat.m_value[(int)HostCommand.HOSTCMD_AL_ERROR].m_detail & (int)DiagCableError.DIAGCABLE_OPEN) != 0)
+                    if ((diagstat.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_detail & (int)DiagCableError.DIAGCABLE_OPEN) != 0)
                     {
                         errtext = "Cable Open";
                     }
-                    else if ((diagstat.m_value[(int)HostCommand.HOSTCMD_AL_ERROR].m_detail & (int)DiagCableError.DIAGCABLE_SHORT) != 0)
+                    else if ((diagstat.m_value[(int)CCU_DiagBoards.CCU_OPT_BOARD].m_detail & (int)DiagCableError.DIAGCABLE_SHORT) != 0)
                     {
                         errtext = "Cable Short";
                     }
@@ -217,7 +207,7 @@ namespace Telririx.Common.MsuConverter
                 bool usereg_valid = false;
                 if (connected == true)
                 {
-                    if (campw.m_valid == true && campw.m_value == CameraPowerStatus.CAMSTAT_POWER_ON && is_auto.m_valid == true && is_auto.m_value == true)
+                    if (campw.m_valid == true && campw.m_value == CameraPowerStatus.CAMPW_ON && is_auto.m_valid == true && is_auto.m_value == true)
                     {
                         // APR680+ 対応 
                         if (values[6].GetType() == typeof(CnaShortValue))
@@ -303,7 +293,7 @@ namespace Telririx.Common.MsuConverter
             if (campw == true)
             {
                 CnaCameraPowerStatusValue val1 = (CnaCameraPowerStatusValue)values[1];
-                campw_chk_result = (val1.m_valid == true && val1.m_value == CameraPowerStatus.CAMSTAT_POWER_ON);
+                campw_chk_result = (val1.m_valid == true && val1.m_value == CameraPowerStatus.CAMPW_ON);
             }
 
             bool valid_chk_result = false;
@@ -354,7 +344,7 @@ namespace Telririx.Common.MsuConverter
                         valid_chk_result = autosets.m_valid;
                         if (autosets.m_valid == true)
                         {
-                            if ((autosets.m_value == AutoSetupStatus.ASSTAT_OK) || (autosets.m_value == AutoSetupStatus.ASSTAT_WARN))
+                            if (autosets.m_value == AutoSetupStatus.AUTO_OK)
                             {
                                 paneldet = false;
                                 irismb = false;
@@ -365,7 +355,7 @@ namespace Telririx.Common.MsuConverter
                     {
                         FtStat stat = (FtStat)values[5];
                         valid_chk_result = true;
-                        if ((stat == FtStat.FTSTAT_OK) || (stat == FtStat.FTSTAT_WARN))
+                        if (stat == FtStat.FTSTAT_SUCCESS)
                         {
                             paneldet = false;
                             irismb = false;
@@ -415,8 +405,8 @@ namespace Telririx.Common.MsuConverter
                 bool paneldet2 = (bool)values[3];
                 CnaAutoSetupStatusValue code = (CnaAutoSetupStatusValue)values[4];
 
-                if (((connected == true && campw.m_valid == true && campw.m_value == CameraPowerStatus.CAMSTAT_POWER_ON && (paneldet1 | paneldet2)) ||
-                    (code.m_valid == true && (code.m_value == AutoSetupStatus.ASSTAT_WARN || code.m_value == AutoSetupStatus.ASSTAT_OK))))
+                if (((connected == true && campw.m_valid == true && campw.m_value == CameraPowerStatus.CAMPW_ON && (paneldet1 | paneldet2)) ||
+                    (code.m_valid == true && code.m_value == AutoSetupStatus.AUTO_OK)))
                 {
                     enabled = true;
                 }
@@ -485,9 +475,9 @@ namespace Telririx.Common.MsuConverter
         {
             bool connected = (bool)values[0];
             CnaCameraPowerStatusValue campw = (CnaCameraPowerStatusValue)values[1];
-            bool campw_on = (campw.m_valid == true && campw.m_value == CameraPowerStatus.CAMSTAT_POWER_ON);
+            bool campw_on = (campw.m_valid == true && campw.m_value == CameraPowerStatus.CAMPW_ON);
             FtStat status = (FtStat)values[2];
-            bool ninstatus = (status == FtStat.FTSTAT_WARN || status == FtStat.FTSTAT_OK);
+            bool ninstatus = (status == FtStat.FTSTAT_SUCCESS);
 
             //CNADEFINE_STAINFODSIZE
             bool chkvalue1 = true;
@@ -599,7 +589,7 @@ namespace Telririx.Common.MsuConverter
             ShutterFormat retValue = new ShutterFormat()
             {
                 m_angle = false,
-                m_bcformat = Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType.BLD_AUTO
+                m_bcformat = Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType.BCF_UNDEFINITION
             };
 
             if (values.Count() >= 3)

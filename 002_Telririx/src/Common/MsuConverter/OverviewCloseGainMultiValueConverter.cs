@@ -22,7 +22,7 @@ namespace Telririx.Common.MsuConverter
         CnaByteValue masterGainValue = (CnaByteValue)values[1];
         CnaShortValue whiteGainValue = (CnaShortValue)values[2];
 
-        if ( powerValue.m_valid && powerValue.m_value == CameraPowerStatus.Running )
+        if ( powerValue.m_valid && powerValue.m_value == CameraPowerStatus.CAMPW_ON )
         {
           if ( masterGainValue.m_valid )
           {

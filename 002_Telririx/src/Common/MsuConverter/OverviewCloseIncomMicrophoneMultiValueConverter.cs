@@ -17,7 +17,7 @@ namespace Telririx.Common.MsuConverter
         CnaBoolValue inputLeftValue = (CnaBoolValue)values[1];
         CnaBoolValue inputRightValue = (CnaBoolValue)values[2];
 
-        if ( powerValue.m_valid && powerValue.m_value == CameraPowerStatus.Running )
+        if ( powerValue.m_valid && powerValue.m_value == CameraPowerStatus.CAMPW_ON )
         {
           if ( inputLeftValue.m_valid )
           {

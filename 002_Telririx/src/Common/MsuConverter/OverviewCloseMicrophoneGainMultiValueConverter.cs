@@ -19,7 +19,7 @@ namespace Telririx.Common.MsuConverter
         CnaByteValue micLeftValue = (CnaByteValue)values[1];
         CnaByteValue micRightValue = (CnaByteValue)values[2];
 
-        if ( powerValue.m_valid && powerValue.m_value == CameraPowerStatus.Running )
+        if ( powerValue.m_valid && powerValue.m_value == CameraPowerStatus.CAMPW_ON )
         {
           if ( micLeftValue.m_valid )
           {

@@ -18,7 +18,7 @@ namespace Telririx.Common.MsuConverter
         CnaByteValue ndValue = (CnaByteValue)values[1];
         CnaByteValue ccValue = (CnaByteValue)values[2];
 
-        if ( powerValue.m_valid && powerValue.m_value == CameraPowerStatus.Running )
+        if ( powerValue.m_valid && powerValue.m_value == CameraPowerStatus.CAMPW_ON )
         {
           if ( ndValue.m_valid )
           {

@@ -52,18 +52,18 @@ namespace Telririx.Common.MsuConverter
                 SEVS_Information sevs_info;
                 switch (codec)
                 {
-                    case CHU_BloadCastFormatType.CHU_BroadcastFormatTypeNtsc:                       // 1
-                    case CHU_BloadCastFormatType.CHU_BroadcastFormatTypeHd59_94:                    // 3
-                    case CHU_BloadCastFormatType.CHU_BroadcastFormatTypeHd59_94Quad:                // 17
+                    case CHU_BloadCastFormatType.BCF_NTSC:                       // 1
+                    case CHU_BloadCastFormatType.BCF_OLD_HD:                    // 3
+                    case CHU_BloadCastFormatType.BCF_NTSC_59I:                // 17
                         sevs_info = NTSC_evs_info;
                         break;
-                    case CHU_BloadCastFormatType.CHU_BroadcastFormatTypePal:                        // 2
-                    case CHU_BloadCastFormatType.CHU_BroadcastFormatTypeHd50Quad:                   // 18
+                    case CHU_BloadCastFormatType.BCF_PAL:                        // 2
+                    case CHU_BloadCastFormatType.BCF_PAL_50I:                   // 18
                         sevs_info = PAL_evs_info;
                         break;
-                    case CHU_BloadCastFormatType.CHU_BroadcastFormatTypeHd59_94HdrHlg:              // 4
-                    case CHU_BloadCastFormatType.CHU_BroadcastFormatTypeHd59_94HdrPq:               // 5
-                    case CHU_BloadCastFormatType.CHU_BroadcastFormatTypeHd59_94HdrQuadHdrSeiHlg:    // 6
+                    case CHU_BloadCastFormatType.BCF_1080_60I:              // 4
+                    case CHU_BloadCastFormatType.BCF_1080_59I:               // 5
+                    case CHU_BloadCastFormatType.BCF_1080_50I:    // 6
                         sevs_info = new_HD_evs_info;
                         break;
                     default:

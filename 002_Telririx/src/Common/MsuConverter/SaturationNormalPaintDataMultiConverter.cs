@@ -27,7 +27,7 @@ namespace Telririx.Common.MsuConverter
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
 
                     if( powerStatus.m_valid &&
-                        powerStatus.m_value == CameraPowerStatus.ACTIVE &&
+                        powerStatus.m_value == CameraPowerStatus.CAMPW_ON &&
                         graphicDispOn.m_valid &&
                         graphicDispOn.m_value
                        )

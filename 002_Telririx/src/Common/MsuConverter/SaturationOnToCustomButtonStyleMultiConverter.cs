@@ -31,7 +31,7 @@ namespace Telririx.Common.MsuConverter
                 if (optionMenuStyle)
                 {
                     if (powerStatus.m_valid &&
-                        powerStatus.m_value == CameraPowerStatus.STANDBY &&
+                        powerStatus.m_value == CameraPowerStatus.SOFT_STAND_BY &&
                         powerSave.m_valid && powerSave.m_value)
                     {
                         if (powerSaveStatus.m_valid && powerSaveStatus.m_value)

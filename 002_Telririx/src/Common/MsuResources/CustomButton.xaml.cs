@@ -108,7 +108,7 @@ namespace Telririx.Common.MsuResources
 		/// <summary>
 		/// Nested inside the class, so callers write CustomButton.CheckMarkColor.Green.
 		/// </summary>
-		public enum CheckMarkColor { Blue, Green, Orange }
+		public enum CheckMarkColor { Blue, Green, Orange, Red, Yellow }
 
 		/// <summary>
 		/// Blue is the default and also the enum's first member, with value 0.

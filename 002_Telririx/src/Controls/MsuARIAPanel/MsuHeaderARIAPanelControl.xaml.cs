@@ -245,7 +245,7 @@ namespace Telririx.Controls.MsuARIAPanel
             // PushButtonModeの取得
             App app = System.Windows.Application.Current as App;
 
-            if (app.ButtonTrigger == App.ButtonExecType.PreviewLeftMouse)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendAria();
             }

@@ -230,7 +230,7 @@ namespace Telririx.Controls.MsuATWPanel
 
         private void btnATW_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App) Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((App) Application.Current).ButtonTrigger == App.ButtonExecType.Down) {
                 SendAtw();
             }
         }

@@ -332,7 +332,7 @@ namespace Telririx.Controls.MsuAspectRatioPanel
 
         private void btnCenterLock_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App) Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((App) Application.Current).ButtonTrigger == App.ButtonExecType.Down) {
                 SendCenterLock();
             }
         }

@@ -386,7 +386,7 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
 
         private void btnAutoIris_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Press)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
                 SendAutoIris();
         }
 

@@ -298,7 +298,7 @@ namespace Telririx.Controls.MsuAutoSetupPanel
         private void buttonAwb_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendAwb();
             }
@@ -399,7 +399,7 @@ namespace Telririx.Controls.MsuAutoSetupPanel
         private void buttonAbb_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendAbb();
             }
@@ -484,7 +484,7 @@ namespace Telririx.Controls.MsuAutoSetupPanel
         private void buttonLevel_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendAutoLevel();
             }

@@ -259,7 +259,7 @@ namespace Telririx.Controls.MsuBlackGammaPanel
         // Black GammaのON/OFFボタン処理
         private void btnBlackGammaOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendBlackGamma();
             }

@@ -560,7 +560,7 @@ namespace Telririx.Controls.MsuBlackPanel
             var app = (App)Application.Current;
             // Preview event fires on press before Click, so in MouseDown mode the command goes out
             // as soon as the button is pressed.
-            if (app.ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendAbb();
             }

@@ -525,7 +525,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
             Telririx.Msupc1.App app = (Telririx.Msupc1.App)(Application.Current);
             // PreviewMouseLeftButtonDown is raised on the press, before Click is raised on
             // release, so this setting starts ABB as soon as the button goes down.
-            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 SendAbb();
             }

@@ -709,7 +709,7 @@ namespace Telririx.Controls.MsuBlackShadingPanel
         {
             // The preview event arrives when the button is pressed, before Click. It acts only
             // when the app is set to mouse-down mode.
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             { 
                 // オートブラックシェーディング
                 this.SendAutoBlackShading();

@@ -38,7 +38,7 @@ namespace Telririx.Controls.MsuCameraPanel
         /// ケーブル状態 プロパティ用DependencyProperty
         /// </summary>
         public static readonly DependencyProperty CableProperty =
-            DependencyProperty.Register("Cable", typeof(DiagnosisStatus), typeof(MsuBridgeCameraControl), new PropertyMetadata(DiagnosisStatus.Unchecked, OnCableChanged));
+            DependencyProperty.Register("Cable", typeof(DiagnosisStatus), typeof(MsuBridgeCameraControl), new PropertyMetadata(DiagnosisStatus.DIAG_UNDEF, OnCableChanged));
 
         #endregion
 
@@ -247,19 +247,19 @@ namespace Telririx.Controls.MsuCameraPanel
                 {
                     switch (auto.m_stat)
                     {
-                        case AutoSetupStatus.BusyBlackAbb:      // 動作中
-                        case AutoSetupStatus.BusyWhiteAwb:      // 動作中
-                        case AutoSetupStatus.BusyWhiteShading:  // 動作中
+                        case AutoSetupStatus.AUTO_START:        // 動作中
+                        case AutoSetupStatus.AUTO_EXECUTE:      // 動作中
+                        case AutoSetupStatus.AUTO_BUSY:  // 動作中
                             control.lblMultiContent.Content = auto.m_label;
                             control.lblMulti.Background = (Brush)Application.Current.FindResource("brushIndicatorRed");
                             break;
-                        case AutoSetupStatus.Invalid:           // 終了(NG)
+                        case AutoSetupStatus.AUTO_NG:           // 終了(NG)
                             control.lblMultiContent.Content = auto.m_label + " NG";
                             control.lblMulti.Background = (Brush)Application.Current.FindResource("brushIndicatorRed");
                             break;
-                        case AutoSetupStatus.Success:           // 終了
-                        case AutoSetupStatus.Initial:           // 初期値
-                        case AutoSetupStatus.Unchecked:         // 結果未確認
+                        case AutoSetupStatus.AUTO_OK:           // 終了
+                        case AutoSetupStatus.AUTO_RESET_STATUS:           // 初期値
+                        case AutoSetupStatus.AUTO_STATUS_REQUEST:         // 結果未確認
                         default:
                             control.lblMultiContent.Content = string.Empty;
                             control.lblMulti.Background = (Brush)Application.Current.FindResource("brushIndicatorNormal");
@@ -287,24 +287,24 @@ namespace Telririx.Controls.MsuCameraPanel
 
             switch (diagnosis)
             {
-                case DiagnosisStatus.Unchecked: // 結果未確認
+                case DiagnosisStatus.DIAG_UNDEF: // 結果未確認
                     control.bdrCable.BorderBrush = (Brush)Application.Current.FindResource("brushIndicatorOffShadow");
                     control.lblCable.Background = (Brush)Application.Current.FindResource("brushIndicatorOff");
                     break;
-                case DiagnosisStatus.Ok: // 正常
+                case DiagnosisStatus.DIAG_OK: // 正常
                     control.bdrCable.BorderBrush = (Brush)Application.Current.FindResource("brushIndicatorShadow");
                     control.lblCable.Background = (Brush)Application.Current.FindResource("brushIndicatorGreen");
                     break;
-                case DiagnosisStatus.Warn: // 異常
-                case DiagnosisStatus.Error: // エラー
+                case DiagnosisStatus.DIAG_WARNING: // 異常
+                case DiagnosisStatus.DIAG_NG: // エラー
                     control.bdrCable.BorderBrush = (Brush)Application.Current.FindResource("brushIndicatorShadow");
                     control.lblCable.Background = (Brush)Application.Current.FindResource("brushIndicatorRed");
                     break;
-                case DiagnosisStatus.Prepare: // 準備中
+                case DiagnosisStatus.DIAG_UNKNOWN: // 準備中
                     control.bdrCable.BorderBrush = (Brush)Application.Current.FindResource("brushIndicatorShadow");
                     control.lblCable.Background = (Brush)Application.Current.FindResource("brushIndicatorNormal");
                     break;
-                case DiagnosisStatus.Rx: // 受光
+                case DiagnosisStatus.DIAG_CARE: // 受光
                     control.bdrCable.BorderBrush = (Brush)Application.Current.FindResource("brushIndicatorShadow");
                     control.lblCable.Background = (Brush)Application.Current.FindResource("brushIndicatorYellow");
                     break;

@@ -461,7 +461,7 @@ namespace Telririx.Controls.MsuCameraPanel
 			// trigger, so each press raises a single event either way.
 			App curApp = (App)App.Current;
 			// 左クリック、カメラ切替トリガーが「mousedown」の時のみカメラ切替処理を実行
-			if (e.ChangedButton == MouseButton.Left && curApp.ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (e.ChangedButton == MouseButton.Left && curApp.ButtonTrigger == App.ButtonExecType.Down)
 				this.FireCameraSelected(m_cameraButtonNo);
 			// Focus moves to the button on every press, whichever mouse button was used and
 			// whatever the trigger.
@@ -728,23 +728,23 @@ namespace Telririx.Controls.MsuCameraPanel
 					switch (status.m_stat)
 					{
 						// 実行中/一時停止中
-						case AutoSetupStatus._ASST_EXECUTING:
-						case AutoSetupStatus._ASST_PAUSE:
-						case AutoSetupStatus._ASST_MOVING:
+						case AutoSetupStatus.AUTO_EXECUTE:
+						case AutoSetupStatus.AUTO_STANDBY:
+						case AutoSetupStatus.AUTO_BUSY:
 							thisInstance.lblMultiContent.Content = status.m_label;
 							thisInstance.lblMulti.Background = (Brush)Application.Current.FindResource("brushIndicatorRed");
 							break;
 
 						// エラー
-						case AutoSetupStatus._ASST_ERROR:
+						case AutoSetupStatus.AUTO_NG:
 							thisInstance.lblMultiContent.Content = status.m_label + " NG";
 							thisInstance.lblMulti.Background = (Brush)Application.Current.FindResource("brushIndicatorRed");
 							break;
 
 						// ロック中/未実行/完了
-						case AutoSetupStatus._ASST_ENABLE:
-						case AutoSetupStatus._ASST_SUCCESS:
-						case AutoSetupStatus._ASST_LOCK:
+						case AutoSetupStatus.AUTO_STATUS_REQUEST:
+						case AutoSetupStatus.AUTO_OK:
+						case AutoSetupStatus.AUTO_BREAK:
 						// default catches any status not listed, so an unexpected value shows as
 						// idle instead of keeping the last label.
 						default:

@@ -896,7 +896,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         private void rdoWhiteSetupAwb_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
             // Mouse-down version for AWB. It acts only when ButtonTrigger selects
             // PreviewMouseLeftButtonDown, so the send happens on mouse down.
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendWhiteSetupMode(false);
             }
         }
@@ -917,7 +917,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// </summary>
         private void rdoWhiteSetupLvlAuto_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
             // Mouse-down version of the LVL AUTO click handler, with the same true argument.
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendWhiteSetupMode(true);
             }
         }
@@ -929,11 +929,11 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         private void SendWhiteSetupMode(bool on_off) {
             // Without a camera number there is no state to check, so nothing is sent.
             if (this.m_cameraNo >= 0) {
-                // When AllOn is set, the requested value is sent with RadioShtOn whenever
+                // When AllOn is set, the requested value is sent with CM_ABS whenever
                 // WhiteSetupMode is valid, even if it already holds that value.
                 if (m_cna.AllOn) {
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteSetupMode.m_valid) {
-                        this.m_cna.SendWhiteSetupModeCom(true, Common.CnaClassLibrary.CommandModifier.RadioShtOn, on_off);
+                        this.m_cna.SendWhiteSetupModeCom(true, Common.CnaClassLibrary.CommandModifier.CM_ABS, on_off);
                     }
                 } else {
                     // Without AllOn, a send happens only if the cached value differs from the
@@ -942,10 +942,10 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
                     // true == !true and sends nothing.
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteSetupMode.m_valid) {
                         if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteSetupMode.m_value == !on_off) {
-                            // In this branch the modifier is always ValueOnly and the value
+                            // In this branch the modifier is always CM_REL and the value
                             // argument always false, whichever button was pressed; on_off only
                             // decides whether the call is made.
-                            this.m_cna.SendWhiteSetupModeCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, false); // Value only
+                            this.m_cna.SendWhiteSetupModeCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, false); // Value only
                         }
                     }
                 }
@@ -971,7 +971,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
 
             // Mouse-down version of the White Gamma toggle, active only when ButtonTrigger selects
             // it.
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendWhiteGammaRGB();
             }
         }
@@ -988,11 +988,11 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
                     // GammaRgbMode true and WhiteRgbMode false sends true.
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].GammaRgbMode.m_value && this.m_cna.CnaValueArray[this.m_cameraNo].WhiteRgbMode.m_value) {
                         // Unlike the two-button senders, this passes AllOn straight through as the
-                        // first argument and uses RadioShtOn in both cases.
-                        this.m_cna.SendWhiteGammaRgbModeCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.RadioShtOn, false);
+                        // first argument and uses CM_ABS in both cases.
+                        this.m_cna.SendWhiteGammaRgbModeCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_ABS, false);
                     }
                     else {
-                        this.m_cna.SendWhiteGammaRgbModeCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.RadioShtOn, true);
+                        this.m_cna.SendWhiteGammaRgbModeCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_ABS, true);
                     }
                 }
             }
@@ -1013,7 +1013,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Auto White Shading ボタン押下(マウスダウン)
         /// </summary>
         private void rdoAutoWhiteShdRgb_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.AutoWhiteShadingMode(false);
             }
         }
@@ -1032,7 +1032,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Auto White Shading ボタン押下(マウスダウン)
         /// </summary>
         private void rdoAutoWhiteShdRBOnly_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.AutoWhiteShadingMode(true);
             }
         }
@@ -1046,7 +1046,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
             if (this.m_cameraNo >= 0) {
                 if (m_cna.AllOn) {
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].AwsMode.m_valid) {
-                        this.m_cna.SendAwsModeCom(true, Common.CnaClassLibrary.CommandModifier.RadioShtOn, on_off);
+                        this.m_cna.SendAwsModeCom(true, Common.CnaClassLibrary.CommandModifier.CM_ABS, on_off);
                     }
                 } 
                 else {
@@ -1054,7 +1054,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
                         // Example: with AwsMode true, pressing RGB (false) tests true == !false
                         // and sends; pressing R/B ONLY tests true == !true and sends nothing.
                         if (this.m_cna.CnaValueArray[this.m_cameraNo].AwsMode.m_value == !on_off) {
-                            this.m_cna.SendAwsModeCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, false); // Value only
+                            this.m_cna.SendAwsModeCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, false); // Value only
                         }
                     }
                 }
@@ -1075,7 +1075,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// camera fan ボタン押下(マウスダウン)
         /// </summary>
         private void rdoCamFanMax_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendCameraFanMode((byte)Common.MsuResources.CameraFanMode.fanMax);
             }
         }
@@ -1094,7 +1094,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// camera fan ボタン押下(マウスダウン)
         /// </summary>
         private void rdoCamFanNormal_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendCameraFanMode((byte)Common.MsuResources.CameraFanMode.fanNormal);
             }
         }
@@ -1113,7 +1113,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// camera fan ボタン押下(マウスダウン)
         /// </summary>
         private void rdoCamFanSlow_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendCameraFanMode((byte)Common.MsuResources.CameraFanMode.fanSlow);
             }
         }
@@ -1132,7 +1132,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// camera fan ボタン押下(マウスダウン)
         /// </summary>
         private void rdoCamFanMin_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendCameraFanMode((byte)Common.MsuResources.CameraFanMode.fanMin);
             }
         }
@@ -1142,10 +1142,10 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// </summary>
         /// <param name="data">データ値</param>
         private void SendCameraFanMode(byte data) {
-            // Passes AllOn, RadioShtOn, the byte and null straight to Cnalib. Unlike the bool
+            // Passes AllOn, CM_ABS, the byte and null straight to Cnalib. Unlike the bool
             // senders, it reads neither cached state nor m_cameraNo, so every press makes a call,
             // even when the pressed value is already selected.
-            this.m_cna.SendCameraFanModeCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.RadioShtOn, data, null);
+            this.m_cna.SendCameraFanModeCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_ABS, data, null);
         }
 
         /// <summary>
@@ -1163,7 +1163,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// VDetail Creation ボタン押下(マウスダウン)
         /// </summary>
         private void rdoVDtlCreatRgb_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendVDetailCreationMode((byte)Common.MsuResources.VDetailCreationMode.VDetailRgb);
             }
         }
@@ -1181,7 +1181,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// VDetail Creation ボタン押下(マウスダウン)
         /// </summary>
         private void rdoVDtlCreatG_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendVDetailCreationMode((byte)Common.MsuResources.VDetailCreationMode.VDetailG);
             }
         }
@@ -1199,7 +1199,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// VDetail Creation ボタン押下(マウスダウン)
         /// </summary>
         private void rdoVDtlCreatRg_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendVDetailCreationMode((byte)Common.MsuResources.VDetailCreationMode.VDetailRg);
             }
         }
@@ -1217,7 +1217,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// VDetail Creation ボタン押下(マウスダウン)
         /// </summary>
         private void rdoVDtlCreatY_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendVDetailCreationMode((byte)Common.MsuResources.VDetailCreationMode.VDetailY);
             }
         }
@@ -1227,9 +1227,9 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// </summary>
         /// <param name="data">データ値</param>
         private void SendVDetailCreationMode(byte data) {
-            // Same shape as SendCameraFanMode: AllOn, RadioShtOn, the byte and null, with no
+            // Same shape as SendCameraFanMode: AllOn, CM_ABS, the byte and null, with no
             // cached-state check.
-            this.m_cna.SendVDetailCreationModeCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.RadioShtOn, data, null);
+            this.m_cna.SendVDetailCreationModeCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_ABS, data, null);
         }
 
         /// <summary>
@@ -1246,7 +1246,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// VDetail Control ボタン押下(マウスダウン)
         /// </summary>
         private void rdoVDtlCtrlHv_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendVDetailControlMode(false);
             }
         }
@@ -1265,7 +1265,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// VDetail Control ボタン押下(マウスダウン)
         /// </summary>
         private void rdoVDtlCtrlVOnly_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendVDetailControlMode(true);
             }
         }
@@ -1276,18 +1276,18 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// <param name="on_off">ブール値</param>
         private void SendVDetailControlMode(bool on_off) {
             // Same rules as SendWhiteSetupMode, applied to VDetailControlMode. With AllOn, the
-            // requested value is sent when the state is valid; otherwise a ValueOnly call with
+            // requested value is sent when the state is valid; otherwise a CM_REL call with
             // false is made only when the cached value differs from the request.
             if (this.m_cameraNo >= 0) {
                 if (m_cna.AllOn) {
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].VDetailControlMode.m_valid) {
-                        this.m_cna.SendVDetailCtrlModeCom(true, Common.CnaClassLibrary.CommandModifier.RadioShtOn, on_off);
+                        this.m_cna.SendVDetailCtrlModeCom(true, Common.CnaClassLibrary.CommandModifier.CM_ABS, on_off);
                     }
                 }
                 else {
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].VDetailControlMode.m_valid) {
                         if (this.m_cna.CnaValueArray[this.m_cameraNo].VDetailControlMode.m_value == !on_off) {
-                            this.m_cna.SendVDetailCtrlModeCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, false); // Value only
+                            this.m_cna.SendVDetailCtrlModeCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, false); // Value only
                         }
                     }
                 }
@@ -1308,7 +1308,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Test 2mode ボタン押下(マウスダウン)
         /// </summary>
         private void rdoTest2mode3step_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendTest2Mode(false);
             }
         }
@@ -1327,7 +1327,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Test 2mode ボタン押下(マウスダウン)
         /// </summary>
         private void rdoTest2mode10step_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendTest2Mode(true);
             }
         }
@@ -1338,18 +1338,18 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// <param name="on_off">ブール値</param>
         private void SendTest2Mode(bool on_off) {
             // Test2Mode follows the same two-branch rules. Example without AllOn: with Test2Mode
-            // false, pressing 10 STEP (true) tests false == !true, which holds, so the ValueOnly
+            // false, pressing 10 STEP (true) tests false == !true, which holds, so the CM_REL
             // call is made.
             if (this.m_cameraNo >= 0) {
                 if (m_cna.AllOn) {
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].Test2Mode.m_valid) {
-                        this.m_cna.SendTest2ModeCom(true, Common.CnaClassLibrary.CommandModifier.RadioShtOn, on_off);
+                        this.m_cna.SendTest2ModeCom(true, Common.CnaClassLibrary.CommandModifier.CM_ABS, on_off);
                     }
                 }
                 else {
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].Test2Mode.m_valid) {
                         if (this.m_cna.CnaValueArray[this.m_cameraNo].Test2Mode.m_value == !on_off) {
-                            this.m_cna.SendTest2ModeCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, false); // Value only
+                            this.m_cna.SendTest2ModeCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, false); // Value only
                         }
                     }
                 }
@@ -1370,7 +1370,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Chroma Filter ボタン押下(マウスダウン)
         /// </summary>
         private void rdoChromaFull_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendChromaFilter((byte)Common.MsuResources.ChromaMode.chromaOff);
             }
         }
@@ -1389,7 +1389,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Chroma Filter ボタン押下(マウスダウン)
         /// </summary>
         private void rdoChromaSemiWide_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendChromaFilter((byte)Common.MsuResources.ChromaMode.chromaSemi_Wide);
             }
         }
@@ -1408,7 +1408,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Chroma Filter ボタン押下(マウスダウン)
         /// </summary>
         private void rdoChromaMedium_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendChromaFilter((byte)Common.MsuResources.ChromaMode.chromaMedium);
             }
         }
@@ -1427,7 +1427,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Chroma Filter ボタン押下(マウスダウン)
         /// </summary>
         private void rdoChromaSemiNarrow_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendChromaFilter((byte)Common.MsuResources.ChromaMode.chromaSemi_Narrow);
             }
         }
@@ -1446,7 +1446,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// Chroma Filter ボタン押下(マウスダウン)
         /// </summary>
         private void rdoChromaNarrow_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.SendChromaFilter((byte)Common.MsuResources.ChromaMode.chromaNarrow);
             }
         }
@@ -1457,9 +1457,9 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// <param name="data">データ値</param>
         private void SendChromaFilter(byte data) {
             // Chroma filter presses go to SendChromaBwMngCom. Like the fan and VDetail Creation
-            // senders, it forwards AllOn, RadioShtOn, the byte and null without checking cached
+            // senders, it forwards AllOn, CM_ABS, the byte and null without checking cached
             // state.
-            this.m_cna.SendChromaBwMngCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.RadioShtOn, data, null);
+            this.m_cna.SendChromaBwMngCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_ABS, data, null);
         }
 
         /// <summary>
@@ -1477,7 +1477,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// 720P Acquisition ボタン押下(マウスダウン)
         /// </summary>
         private void rdo720pSuperSampling_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.Send720PAcquisition(false); //Super Sampling
             }
         }
@@ -1496,7 +1496,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
         /// 720P Acquisition ボタン押下(マウスダウン)
         /// </summary>
         private void rdo720pVsop_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.Send720PAcquisition(true); //VSOP
             }
         }
@@ -1510,11 +1510,11 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
             // false, neither 720p button sends anything.
             if (this.m_cameraNo >= 0) {
                 // With AllOn, only VsoModeDisplayOn is checked before the requested value is sent
-                // with RadioShtOn; Vso720pMode is not consulted in this branch.
+                // with CM_ABS; Vso720pMode is not consulted in this branch.
                 if (m_cna.AllOn) {
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].VsoModeDisplayOn.m_valid) {
                         if (this.m_cna.CnaValueArray[this.m_cameraNo].VsoModeDisplayOn.m_value) {
-                            this.m_cna.SendVso720pModeCom(true, Common.CnaClassLibrary.CommandModifier.RadioShtOn, on_off);
+                            this.m_cna.SendVso720pModeCom(true, Common.CnaClassLibrary.CommandModifier.CM_ABS, on_off);
                         }
                     }
                 }
@@ -1527,7 +1527,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
                             // == !false and sends.
                             if (this.m_cna.CnaValueArray[this.m_cameraNo].Vso720pMode.m_valid) {
                                 if (this.m_cna.CnaValueArray[this.m_cameraNo].Vso720pMode.m_value == !on_off) {
-                                    this.m_cna.SendVso720pModeCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, false); // Value only
+                                    this.m_cna.SendVso720pModeCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, false); // Value only
                                 }
                             }
                         }
@@ -1551,14 +1551,14 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
             // marks it empty. The queries go through the application's Cnalib, app.Cna, rather
             // than m_cna.
             var app = (Telririx.Msupc1.App)Application.Current;
-            int CameraNo = app.Cna.CameraNo;
+            int CameraNo = app.Cna.CameraNo.m_value;
 
             // Each loop calls one query builder with the current buffer and true as the last
             // argument. A true return ends that loop and keeps com, so the next query is written
             // into the same buffer. A false return with a non-empty buffer moves the buffer into
             // coms, makes a fresh one and calls the same builder again.
             for (;;) {
-                if (app.Cna.SendChuMode00Com(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, 0, 0, com, true)) { break; }
+                if (app.Cna.SendChuMode00Com(false, Common.CnaClassLibrary.CommandModifier.CM_REL, 0, 0, com, true)) { break; }
                 // A false return while com[0] is 0 also ends the loop, so an empty buffer is never
                 // added and the builder is not retried. com[0] is a byte, so <= 0 matches only 0.
                 if (com[0] <= 0) { break; }
@@ -1571,27 +1571,27 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
             for (;;) {
                 // These builders take two zero arguments before the buffer; the three fan, VDetail
                 // and chroma builders below take one.
-                if (app.Cna.SendChuMode02Com(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, 0, 0, com, true)) { break; }
+                if (app.Cna.SendChuMode02Com(false, Common.CnaClassLibrary.CommandModifier.CM_REL, 0, 0, com, true)) { break; }
                 if (com[0] <= 0) { break; }
                 this.AddComsAndNewCom(coms, ref com);
             }
 
             for (;;) {
-                if (app.Cna.SendChuAssignableCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, 0, 0, com, true)) { break; }
+                if (app.Cna.SendChuAssignableCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, 0, 0, com, true)) { break; }
                 if (com[0] <= 0) { break; }
                 this.AddComsAndNewCom(coms, ref com);
             }
 
             for (;;) {
-                // The same method the fan buttons use, called here with false, ValueOnly, a value
+                // The same method the fan buttons use, called here with false, CM_REL, a value
                 // of 0 and the scan buffer in place of null.
-                if (app.Cna.SendCameraFanModeCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, 0, com, true)) { break; }
+                if (app.Cna.SendCameraFanModeCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, 0, com, true)) { break; }
                 if (com[0] <= 0) { break; }
                 this.AddComsAndNewCom(coms, ref com);
             }
 
             for (;;) {
-                if (app.Cna.SendVDetailCreationModeCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, 0, com, true)) { break; }
+                if (app.Cna.SendVDetailCreationModeCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, 0, com, true)) { break; }
                 if (com[0] <= 0) { break; }
                 this.AddComsAndNewCom(coms, ref com);
             }
@@ -1599,7 +1599,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
             for (;;) {
                 // Chroma filter is the last query. When this loop ends, com may still hold bytes
                 // that have not been added to coms.
-                if (app.Cna.SendChromaBwMngCom(false, Common.CnaClassLibrary.CommandModifier.ValueOnly, 0, com, true)) { break; }
+                if (app.Cna.SendChromaBwMngCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, 0, com, true)) { break; }
                 if (com[0] <= 0) { break; }
                 this.AddComsAndNewCom(coms, ref com);
             }

@@ -279,7 +279,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
         /// <param name="e"></param>
         private void btnBarsCharOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PressedDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendBarsCharacter();
             }
@@ -291,7 +291,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
         private void SendBarsCharacter()
         {
             // No camera number is passed; the call goes through the Cnalib given to Initialize.
-            m_cna.SendBarsCharacterOnCom(false, CommandModifier.NONE, false, false);
+            m_cna.SendBarsCharacterOnCom(false, CommandModifier.CM_REL, false, false);
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
             // For example, two false results with data and then true leave two entries in coms and
             // the third buffer in com for the caller. A false result with first byte 0 ends the
             // loop.
-            while (app.Cna.SendCharacterCtrlCom(false, CommandModifier.NONE, 0, 0, com, true) == false)
+            while (app.Cna.SendCharacterCtrlCom(false, CommandModifier.CM_REL, 0, 0, com, true) == false)
             {
                 if(com[0] == 0) break;
 

@@ -540,7 +540,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
 
         private void btnCancel_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
                 ResetBarsCharacter();
 			}
@@ -556,7 +556,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
 
         private void btnEnter_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
                 SendBarsCharacter();
 			}
@@ -572,7 +572,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
 
         private void btnBarsOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
                 SendBars();
 			}
@@ -591,12 +591,12 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
                 // valid, because its current state is unknown.
                 if ((this.m_cameraNo >= 0) && (this.m_cna.CnaValueArray[this.m_cameraNo].ModeBarsOn.m_valid))
                 {
-                    this.m_cna.SendModeBarsOnCom(true, CommandModifier.MODIFIER_SET, !this.m_cna.CnaValueArray[this.m_cameraNo].ModeBarsOn.m_value, false);
+                    this.m_cna.SendModeBarsOnCom(true, CommandModifier.CM_ABS, !this.m_cna.CnaValueArray[this.m_cameraNo].ModeBarsOn.m_value, false);
                 }
             }
             else
             {
-                this.m_cna.SendModeBarsOnCom(false);
+                this.m_cna.SendModeBarsOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -607,7 +607,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
         public void CreateScanCommand(List<Byte[]> coms, ref Byte[] com)
         {
             App app = (App)App.Current;
-            int cameraNo = app.Cna.CameraNo;
+            int cameraNo = app.Cna.CameraNo.m_value;
             for (byte barsNo = 1; barsNo <= 20; barsNo ++)
             {
                 // A false result with com[0] above 0 moves the buffer into coms and retries the

@@ -365,7 +365,7 @@ namespace Telririx.Controls.MsuConfigCcuModePanel
         /// </summary>
         private void rdoGenLockHd_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendGenLockMode(5);
             }
@@ -382,7 +382,7 @@ namespace Telririx.Controls.MsuConfigCcuModePanel
 
         private void rdoGenLockSd_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendGenLockMode(4);
             }
@@ -399,7 +399,7 @@ namespace Telririx.Controls.MsuConfigCcuModePanel
 
         private void rdoGenLockNetwork_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendGenLockMode(6);
             }
@@ -411,9 +411,9 @@ namespace Telririx.Controls.MsuConfigCcuModePanel
         /// <param name="data">GenLock mode data.</param>
 	    private void SendGenLockMode(byte data)
 	    {
-		    // Passes AllOn as the first argument and RCU_CAM_DATA with the mode byte, with a null
+		    // Passes AllOn as the first argument and CM_ABS with the mode byte, with a null
 		    // buffer and false at the end, unlike the buffer and true used in CreateScanCommand.
-		    m_cna.SendGenLockModeCom(m_cna.AllOn, CommandModifier.RCU_CAM_DATA, data, null, false);
+		    m_cna.SendGenLockModeCom(m_cna.AllOn, CommandModifier.CM_ABS, data, null, false);
 	    }
 
         private void rdoChromaOff_Click(object sender, RoutedEventArgs e)
@@ -428,7 +428,7 @@ namespace Telririx.Controls.MsuConfigCcuModePanel
 
         private void rdoChromaOff_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendChroma();
             }
@@ -447,13 +447,13 @@ namespace Telririx.Controls.MsuConfigCcuModePanel
                 {
                     // Sends the negation of the stored ChromaOn value, so each press flips chroma;
                     // for example, a stored true sends false.
-                    m_cna.SendChromaOnCom(true, CommandModifier.RCU_CAM_DATA, !m_cna.CnaValueArray[m_cameraNo].ChromaOn.m_value, false);
+                    m_cna.SendChromaOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].ChromaOn.m_value, false);
                 }
             }
             else
             {
                 // multi cscu
-                m_cna.SendChromaOnCom(false, CommandModifier.NONE, false, false);
+                m_cna.SendChromaOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -467,18 +467,18 @@ namespace Telririx.Controls.MsuConfigCcuModePanel
 		    // The CNA object is taken from the App here rather than from m_cna, so this method
 		    // does not depend on Initialize having stored it.
 		    App app = (App)Application.Current;
-		    int cameraNo = app.Cna.CameraNo;
+		    int cameraNo = app.Cna.CameraNo.m_value;
 
 		    // A false return while com[0] is above zero moves the current buffer into coms and
 		    // retries with a new one; the loop ends when the call returns true, or when it returns
 		    // false with com[0] at zero, so it cannot spin on an empty buffer.
-		    while (!app.Cna.SendGenLockModeCom(false, CommandModifier.NONE, 0, com, true) && com[0] > 0)
+		    while (!app.Cna.SendGenLockModeCom(false, CommandModifier.CM_REL, 0, com, true) && com[0] > 0)
 		    {
 			    this.AddComsAndNewCom(coms, ref com);
 		    }
 		    // The same buffer carries over from the GenLock loop, so both commands can share one
 		    // buffer when they fit in it.
-		    while (!app.Cna.SendCcuFunc00Com(false, CommandModifier.NONE, 0, 0, com, true) && com[0] > 0)
+		    while (!app.Cna.SendCcuFunc00Com(false, CommandModifier.CM_REL, 0, 0, com, true) && com[0] > 0)
 		    {
 			    this.AddComsAndNewCom(coms, ref com);
 		    }

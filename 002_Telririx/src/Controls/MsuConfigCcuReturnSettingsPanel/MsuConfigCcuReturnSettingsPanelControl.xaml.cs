@@ -98,9 +98,9 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
             }
 
             // マトリクス選択情報－Aspect マーカー設定情報コマンド0x9F
-            while (!app.Cna.SendMatrixAspectCom(false, CommandModifier.CM_0, ReturnSettingStatusType.Return1, 0, com, true))
+            while (!app.Cna.SendMatrixAspectCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN1, 0, com, true))
             {
-                // Aspect queries cover only Return1 through Return4, each sent with CM_0 and a
+                // Aspect queries cover only Return1 through Return4, each sent with CM_REL and a
                 // value of 0.
                 if (com[0] <= 0)
                 {
@@ -109,7 +109,7 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            while (!app.Cna.SendMatrixAspectCom(false, CommandModifier.CM_0, ReturnSettingStatusType.Return2, 0, com, true))
+            while (!app.Cna.SendMatrixAspectCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN2, 0, com, true))
             {
                 if (com[0] <= 0)
                 {
@@ -118,7 +118,7 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            while (!app.Cna.SendMatrixAspectCom(false, CommandModifier.CM_0, ReturnSettingStatusType.Return3, 0, com, true))
+            while (!app.Cna.SendMatrixAspectCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN3, 0, com, true))
             {
                 if (com[0] <= 0)
                 {
@@ -127,7 +127,7 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            while (!app.Cna.SendMatrixAspectCom(false, CommandModifier.CM_0, ReturnSettingStatusType.Return4, 0, com, true))
+            while (!app.Cna.SendMatrixAspectCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN4, 0, com, true))
             {
                 if (com[0] <= 0)
                 {
@@ -137,10 +137,10 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
             }
 
             // マトリクス選択情報－Letter Box マーカー設定情報コマンド0xA0
-            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_1, ReturnSettingStatusType.Return1, 192, com, true))
+            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN1, 192, com, true))
             {
-                // Letter box is queried twice for each return. These four use CM_1 with 192 for
-                // Return1 to Return4, and the four below repeat the same returns with CM_0 and 0.
+                // Letter box is queried twice for each return. These four use CM_ABS with 192 for
+                // Return1 to Return4, and the four below repeat the same returns with CM_REL and 0.
                 if (com[0] <= 0)
                 {
                     break;
@@ -148,16 +148,7 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_1, ReturnSettingStatusType.Return2, 192, com, true))
-            {
-                if (com[0] <= 0)
-                {
-                    break;
-                }
-                AddComsAndNewCom(coms, ref com);
-            }
-
-            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_1, ReturnSettingStatusType.Return3, 192, com, true))
+            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN2, 192, com, true))
             {
                 if (com[0] <= 0)
                 {
@@ -166,7 +157,7 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_1, ReturnSettingStatusType.Return4, 192, com, true))
+            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN3, 192, com, true))
             {
                 if (com[0] <= 0)
                 {
@@ -175,8 +166,7 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            // Second letter-box pass: the same four returns, now with CM_0 and 0.
-            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_0, ReturnSettingStatusType.Return1, 0, com, true))
+            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN4, 192, com, true))
             {
                 if (com[0] <= 0)
                 {
@@ -185,7 +175,8 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_0, ReturnSettingStatusType.Return2, 0, com, true))
+            // Second letter-box pass: the same four returns, now with CM_REL and 0.
+            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN1, 0, com, true))
             {
                 if (com[0] <= 0)
                 {
@@ -194,7 +185,7 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_0, ReturnSettingStatusType.Return3, 0, com, true))
+            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN2, 0, com, true))
             {
                 if (com[0] <= 0)
                 {
@@ -203,7 +194,16 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
                 AddComsAndNewCom(coms, ref com);
             }
 
-            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_0, ReturnSettingStatusType.Return4, 0, com, true))
+            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN3, 0, com, true))
+            {
+                if (com[0] <= 0)
+                {
+                    break;
+                }
+                AddComsAndNewCom(coms, ref com);
+            }
+
+            while (!app.Cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN4, 0, com, true))
             {
                 if (com[0] <= 0)
                 {

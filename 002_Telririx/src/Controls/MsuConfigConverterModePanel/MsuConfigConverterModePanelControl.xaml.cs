@@ -408,18 +408,18 @@ namespace Telririx.Controls.MsuConfigConverterModePanel
                 {
                     m_cna.SendAirMatchingOnCom(
                         true,
-                        CommandModifier.CM_1,
+                        CommandModifier.CM_ABS,
                         !m_cna.CnaValueArray[m_cameraNo].AirMatchingOn.m_value,
                         false);   // MSUでは無応答
                 }
             }
             else
             {
-                // Outside AllOn the command goes out with false as the first argument, CM_0 and
+                // Outside AllOn the command goes out with false as the first argument, CM_REL and
                 // fixed false values, whatever the camera selection or its state.
                 m_cna.SendAirMatchingOnCom(
                     false,
-                    CommandModifier.CM_0,
+                    CommandModifier.CM_REL,
                     false,   // MSUでは無応答
                     false);
             }
@@ -478,7 +478,7 @@ namespace Telririx.Controls.MsuConfigConverterModePanel
                 {
                     m_cna.SendThroughModeCom(
                         true,
-                        CommandModifier.CM_1,
+                        CommandModifier.CM_ABS,
                         !m_cna.CnaValueArray[m_cameraNo].ThroughModeOn.m_value,
                         false);   // MSUでは無応答
                 }
@@ -488,7 +488,7 @@ namespace Telririx.Controls.MsuConfigConverterModePanel
                 // As in SendAirMatching, this branch ignores the selected camera and its state.
                 m_cna.SendThroughModeCom(
                     false,
-                    CommandModifier.CM_0,
+                    CommandModifier.CM_REL,
                     false,   // MSUでは無応答
                     false);
             }
@@ -547,7 +547,7 @@ namespace Telririx.Controls.MsuConfigConverterModePanel
                 {
                     m_cna.SendHdrBlackCompressionCom(
                         true,
-                        CommandModifier.CM_1,
+                        CommandModifier.CM_ABS,
                         !m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_value,
                         false);   // MSUでは無応答
                 }
@@ -556,7 +556,7 @@ namespace Telririx.Controls.MsuConfigConverterModePanel
             {
                 m_cna.SendHdrBlackCompressionCom(
                     false,
-                    CommandModifier.CM_0,
+                    CommandModifier.CM_REL,
                     false,   // MSUでは無応答
                     false);
             }
@@ -575,7 +575,7 @@ namespace Telririx.Controls.MsuConfigConverterModePanel
             App app = (App)Application.Current;
 
             // ＣＨＵ設定情報－Flicker Reduce ［ＣＨＵ設定情報－Flicker Reduce］
-            while (!app.Cna.SendChuFlickerReduceCom(false, CommandModifier.CM_0, 0, 0, com, true))
+            while (!app.Cna.SendChuFlickerReduceCom(false, CommandModifier.CM_REL, 0, 0, com, true))
             {
                 // Uses app.Cna rather than m_cna, so this works without Initialize. While a Send
                 // call returns false the loop inspects com[0]. A byte is never negative, so the
@@ -592,7 +592,7 @@ namespace Telririx.Controls.MsuConfigConverterModePanel
             }
 
             // CHU SWITCH(9D)コマンド0xA9
-            while (!app.Cna.SendChuSwitch9dCom(false, CommandModifier.CM_0, 0, 0, com, true))
+            while (!app.Cna.SendChuSwitch9dCom(false, CommandModifier.CM_REL, 0, 0, com, true))
             {
                 // The CHU switch query starts in whatever buffer the flicker-reduce loop left in
                 // com. After this loop com still holds its last buffer, which returns to the

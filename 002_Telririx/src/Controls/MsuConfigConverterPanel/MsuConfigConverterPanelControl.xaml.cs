@@ -203,7 +203,7 @@ namespace Telririx.Controls.MsuConfigConverterPanel
         private void btnAirMatching_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.MouseLeftButtonDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendAirMatching();
             }
@@ -239,7 +239,7 @@ namespace Telririx.Controls.MsuConfigConverterPanel
         private void btnThroughMode_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.MouseLeftButtonDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendThroughMode();
             }
@@ -275,7 +275,7 @@ namespace Telririx.Controls.MsuConfigConverterPanel
         private void btnHDRBlackCompression_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == App.ButtonExecType.MouseLeftButtonDown)
+            if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendHdrBlackCompression();
             }

@@ -306,14 +306,14 @@ namespace Telririx.Controls.MsuConfigConverterSRLiveMetadataPanel
                 {
                     // Sends the opposite of the current value, so a value of true sends false and
                     // the button acts as a toggle.
-                    m_cna.SendSRLiveMetadataOnceOnCom(true, CommandModifier.CM_DOUBLE_CLICK, !m_cna.CnaValueArray[m_cameraNo].SRLiveMetadataOnceOn.m_value, false);
+                    m_cna.SendSRLiveMetadataOnceOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SRLiveMetadataOnceOn.m_value, false);
                 }
             }
             else
             {
                 // Sends fixed arguments with the normal-click modifier, whatever state the
                 // camera's value is in.
-                m_cna.SendSRLiveMetadataOnceOnCom(false, CommandModifier.CM_NORMAL_CLICK, false, false);
+                m_cna.SendSRLiveMetadataOnceOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -341,12 +341,12 @@ namespace Telririx.Controls.MsuConfigConverterSRLiveMetadataPanel
                 {
                     // Same toggle rule as the once button: the inverse of the valid current value
                     // is sent, with the double-click modifier.
-                    m_cna.SendSRLiveMetadataContinuouslyOnCom(true, CommandModifier.CM_DOUBLE_CLICK, !m_cna.CnaValueArray[m_cameraNo].SRLiveMetadataContinuouslyOn.m_value, false);
+                    m_cna.SendSRLiveMetadataContinuouslyOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SRLiveMetadataContinuouslyOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendSRLiveMetadataContinuouslyOnCom(false, CommandModifier.CM_NORMAL_CLICK, false, false);
+                m_cna.SendSRLiveMetadataContinuouslyOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 

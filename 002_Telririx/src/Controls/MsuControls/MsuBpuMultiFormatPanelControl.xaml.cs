@@ -67,7 +67,7 @@ namespace Telririx.Controls.MsuControls
         /// Cached multi-format version from the version binding. It starts at MFV3, so the
         /// item-format handler can send before the first version value arrives.
         /// </summary>
-        private MultiFormatVersionType m_version = MultiFormatVersionType.MFV3;
+        private MultiFormatVersionType m_version = MultiFormatVersionType.MFN_NEW_VER2;
 
         /// <summary>
         /// Defers camera-number changes. The pending number rides in Tag, so a burst of changes
@@ -919,13 +919,13 @@ namespace Telririx.Controls.MsuControls
         private void BpuMFitem_ChangeStep(MsuStepItem.MsuStepItemControl sender, byte value)
         {
             // m_version starts at MFV3, so this check passes before any version value has arrived.
-            if (MultiFormatVersionType.MFV3 <= m_version)
+            if (MultiFormatVersionType.MFN_NEW_VER2 <= m_version)
             {
                 // The mapping uses the same m_index that chose the bound property names, so the
                 // selection goes to the output this panel shows.
                 MultiFormat2StatusType mfv2Type = Cnalib.IndexToMfV2Type(m_index);
 
-                if (mfv2Type != MultiFormat2StatusType.MFV2UnKnown)
+                if (mfv2Type != MultiFormat2StatusType.MF2_NO_STATUS)
                 {
                     m_cna.SelectBpuMfItemFormat(mfv2Type, value, null);
                 }
@@ -940,7 +940,7 @@ namespace Telririx.Controls.MsuControls
         {
             MultiFormatNewStatusType mfnType = Cnalib.IndexToMfnType(m_index);
 
-            if (mfnType != MultiFormatNewStatusType.MFVnUnKnown)
+            if (mfnType != MultiFormatNewStatusType.MFN_NO_STATUS)
             {
                 m_cna.SelectBpuOetfItemFormat(mfnType, value, null);
             }
@@ -955,7 +955,7 @@ namespace Telririx.Controls.MsuControls
         {
             MultiFormatNewStatusType mfnType = Cnalib.IndexToMfnType(m_index);
 
-            if (mfnType != MultiFormatNewStatusType.MFVnUnKnown)
+            if (mfnType != MultiFormatNewStatusType.MFN_NO_STATUS)
             {
                 m_cna.SelectBpuLookItemFormat(mfnType, value, null);
             }
@@ -970,7 +970,7 @@ namespace Telririx.Controls.MsuControls
         {
             MultiFormatNewStatusType mfnType = Cnalib.IndexToMfnType(m_index);
 
-            if (mfnType != MultiFormatNewStatusType.MFVnUnKnown)
+            if (mfnType != MultiFormatNewStatusType.MFN_NO_STATUS)
             {
                 m_cna.SelectBpuColorSpaceItemFormat(mfnType, value, null);
             }
@@ -984,7 +984,7 @@ namespace Telririx.Controls.MsuControls
         {
             MultiFormatNewStatusType mfnType = Cnalib.IndexToMfnType(m_index);
 
-            if (mfnType != MultiFormatNewStatusType.MFVnUnKnown)
+            if (mfnType != MultiFormatNewStatusType.MFN_NO_STATUS)
             {
                 m_cna.SelectBpuSignalSourceItemFormat(mfnType, value, null);
             }

@@ -1075,7 +1075,7 @@ namespace Telririx.Controls.MsuControls
         private void btnLoad_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // The mouse-down twin of btnLoad_Click, active only when ButtonTrigger is MouseDown.
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 this.btnLoad.Focus();
                 this.FileLoadFromCamera();
@@ -1095,7 +1095,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnSave_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 this.btnSave.Focus();
                 this.FileSaveToCamera();
@@ -1121,7 +1121,7 @@ namespace Telririx.Controls.MsuControls
         private void btnLocalOpenFile_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Mouse-down twin of btnLocalOpenFile_Click with the same focus-then-query order.
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 this.btnLocalOpenFile.Focus();
                 if (OpenConverterFileCommand.CanExecute(null, null) == true)
@@ -1147,7 +1147,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnLocalSaveFile_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 this.btnLocalSaveFile.Focus();
                 if (SaveConverterFileCommand.CanExecute(null, null) == true)
@@ -1174,7 +1174,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnLocalSaveAs_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 this.btnLocalSaveAs.Focus();
                 if (SaveAsConverterFileCommand.CanExecute(null, null) == true)
@@ -1199,7 +1199,7 @@ namespace Telririx.Controls.MsuControls
         }
         private void btnLocalClose_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 this.btnLocalClose.Focus();
                 if (SaveAsConverterFileCommand.CanExecute(null, null) == true)
@@ -1226,7 +1226,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnStore_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 StoreRecall(StoreRecallType.Store);
             }
@@ -1243,7 +1243,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnRecall_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 StoreRecall(StoreRecallType.Recall);
             }
@@ -1260,7 +1260,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnRecallCancel_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 StoreRecall(StoreRecallType.RecallCancel);
             }
@@ -1404,7 +1404,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnEditComment_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (Telririx.Msupc1.App.ButtonExecType.MouseDown == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
+            if (Telririx.Msupc1.App.ButtonExecType.Down == ((Telririx.Msupc1.App)Application.Current).ButtonTrigger)
             {
                 this.EditName();
             }
@@ -1602,7 +1602,7 @@ namespace Telririx.Controls.MsuControls
                 // Whenever a send returns false while com[0] is above zero, the current buffer
                 // goes onto coms and the call is retried with a fresh one. A false result on a
                 // buffer whose first byte is zero ends the loop, so it cannot spin forever.
-                while (app.Cna.SendConverterFileNoCom(AddressModifier.ADDR_0, com) == false && com[0] > 0)
+                while (app.Cna.SendConverterFileNoCom(AddressModifier.NONE, com) == false && com[0] > 0)
                 {
                     this.AddComsAndNewCom(coms, ref com);
                 }
@@ -1610,7 +1610,7 @@ namespace Telririx.Controls.MsuControls
 
             if (app.Cna.CnaValueArray[cameraNo].ConverterfileNameLen.m_valid == false)
             {
-                while (app.Cna.SendConverterFileNameLenReqCom(AddressModifier.ADDR_0, 0, com) == false && com[0] > 0)
+                while (app.Cna.SendConverterFileNameLenReqCom(AddressModifier.NONE, 0, com) == false && com[0] > 0)
                 {
                     this.AddComsAndNewCom(coms, ref com);
                 }
@@ -1625,7 +1625,7 @@ namespace Telririx.Controls.MsuControls
 
                 if (app.Cna.CnaValueArray[cameraNo].ConverterFileStatus[i].m_valid == false)
                 {
-                    while (app.Cna.SendConverterFileRequestCom(AddressModifier.ADDR_0, no, com) == false && com[0] > 0)
+                    while (app.Cna.SendConverterFileRequestCom(AddressModifier.NONE, no, com) == false && com[0] > 0)
                     {
                         this.AddComsAndNewCom(coms, ref com);
                     }
@@ -1633,7 +1633,7 @@ namespace Telririx.Controls.MsuControls
 
                 if (app.Cna.CnaValueArray[cameraNo].ConverterfileName[i].m_valid == false)
                 {
-                    while (app.Cna.SendConverterFileNameReqCom(AddressModifier.ADDR_0, no, com) == false && com[0] > 0)
+                    while (app.Cna.SendConverterFileNameReqCom(AddressModifier.NONE, no, com) == false && com[0] > 0)
                     {
                         this.AddComsAndNewCom(coms, ref com);
                     }

@@ -300,7 +300,7 @@ namespace Telririx.Controls.MsuControls
             // This handler runs on preview mouse-down, before any click, when the trigger mode
             // selects it.
             App app = (App)Application.Current;
-            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown) {
+            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
                 this.btnSave.Focus(); // Focus on execution button
 
                 // Fire execute command event
@@ -327,7 +327,7 @@ namespace Telririx.Controls.MsuControls
                 // When the send call returns false with a partly filled buffer (com[0] > 0), that
                 // buffer is moved to coms and the call is retried on an empty one; if it still
                 // fails with com[0] at 0, the loop ends instead of spinning.
-                while (!app.Cna.SendHdrUserGammaFileNoCom(AddressModifier.OwnAddressCurrentCamera, com)) {
+                while (!app.Cna.SendHdrUserGammaFileNoCom(AddressModifier.NONE, com)) {
                     if (com[0] > 0) AddComsAndNewCom(coms, ref com); // Split if already filled
                     else break; // Finish when no item
                 }

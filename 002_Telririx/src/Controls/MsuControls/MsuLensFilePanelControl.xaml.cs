@@ -316,7 +316,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnChangeName_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if ((System.Windows.Application.Current as App).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if ((System.Windows.Application.Current as App).ButtonTrigger == App.ButtonExecType.Down)
             {
                 ChangeLensFileName();
             }
@@ -360,7 +360,7 @@ namespace Telririx.Controls.MsuControls
                         // CAがパワーON状態のときだけ送出する
                         if (m_cna.CnaValueArray[m_cameraNo].Connect &&
                             m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid &&
-                            m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.PowerOn)
+                            m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON)
                         {
                             // The camera state is checked again after the dialog closes, since the
                             // camera may have lost connection or power while the dialog was open.
@@ -384,7 +384,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnStore_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if ((System.Windows.Application.Current as App).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if ((System.Windows.Application.Current as App).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendStore();
             }
@@ -421,7 +421,7 @@ namespace Telririx.Controls.MsuControls
                 // started, then the request is retried. AddComsAndNewCom resets com[0] to 0, so a
                 // failure on a buffer whose first byte is still 0 ends the loop instead of
                 // creating buffers without end.
-                while (!app.Cna.SendLensFileNoCom(AddressModifier.Allocate, com))
+                while (!app.Cna.SendLensFileNoCom(AddressModifier.NONE, com))
                 {
                     if (com[0] <= 0)
                         break;
@@ -433,7 +433,7 @@ namespace Telririx.Controls.MsuControls
             if (!app.Cna.CnaValueArray[cameraNo].LensfileRecalledNo.m_valid)
             {
                 // Same retry pattern for the recalled file number request.
-                while (!app.Cna.SendLensRequestCom(AddressModifier.Allocate, com))
+                while (!app.Cna.SendLensRequestCom(AddressModifier.NONE, com))
                 {
                     if (com[0] <= 0)
                         break;
@@ -445,7 +445,7 @@ namespace Telririx.Controls.MsuControls
             if (!app.Cna.CnaValueArray[cameraNo].LensfileNameLen.m_valid)
             {
                 // The name length request is sent with 0 as its second argument.
-                while (!app.Cna.SendLensNameLenReqCom(AddressModifier.Allocate, 0, com))
+                while (!app.Cna.SendLensNameLenReqCom(AddressModifier.NONE, 0, com))
                 {
                     if (com[0] <= 0)
                         break;
@@ -460,7 +460,7 @@ namespace Telririx.Controls.MsuControls
                 byte index = (byte)(i + 1);
                 if (!app.Cna.CnaValueArray[cameraNo].LensfileName[i].m_valid)
                 {
-                    while (!app.Cna.SendLensNameReqCom(AddressModifier.Allocate, index, com))
+                    while (!app.Cna.SendLensNameReqCom(AddressModifier.NONE, index, com))
                     {
                         if (com[0] <= 0)
                             break;

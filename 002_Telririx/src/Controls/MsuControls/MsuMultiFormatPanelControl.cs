@@ -73,7 +73,7 @@ namespace Telririx.Controls.MsuControls
         /// Starts at V1, so until a version arrives from the camera, MFitem_ChangeStep takes the V1
         /// path for every index other than 0.
         /// </summary>
-        private MultiFormatVersionType m_version = MultiFormatVersionType.V1;
+        private MultiFormatVersionType m_version = MultiFormatVersionType.MFN_OLD_VER;
 
         /// <summary>
         /// InitializeComponent builds the five step items from the markup; Initialize must be
@@ -922,34 +922,34 @@ namespace Telririx.Controls.MsuControls
             // The system item needs no index mapping, so this branch skips the version checks.
             if (m_index == 0)
             {
-                m_cna.SelectMfItemFormat(MultiFormatStatusType.MfSystemItem, value, null);
+                m_cna.SelectMfItemFormat(MultiFormatStatusType.MF_SYSTEM_STATUS, value, null);
             }
-            else if (m_version == MultiFormatVersionType.V1)
+            else if (m_version == MultiFormatVersionType.MFN_OLD_VER)
             {
                 // V1 uses the MultiFormatStatusType mapping, unlike the branches below.
                 var type = Cnalib.IndexToMfType(m_index);
-                if (type != MultiFormatStatusType.InvalidItem)
+                if (type != MultiFormatStatusType.MF_NO_STATUS)
                 {
                     m_cna.SelectMfItemFormat(type, value, null);
                 }
             }
-            else if (m_version == MultiFormatVersionType.V2)
+            else if (m_version == MultiFormatVersionType.MFN_NEW_VER)
             {
                 // V2 uses the MultiFormatNewStatusType mapping, the same one the other four
                 // handlers use.
                 MultiFormatNewStatusType type = Cnalib.IndexToMfnType(m_index);
-                if (type != MultiFormatNewStatusType.InvalidItem)
+                if (type != MultiFormatNewStatusType.MFN_NO_STATUS)
                 {
                     // Sent with SelectMfnItemFormat; the third argument is always null here.
                     m_cna.SelectMfnItemFormat(type, value, null);
                 }
             }
-            else if (m_version >= MultiFormatVersionType.V3)
+            else if (m_version >= MultiFormatVersionType.MFN_NEW_VER2)
             {
                 // The comparison relies on the enum's ordering, so any version at or above V3
                 // takes this branch; it differs from V2 only in the method it calls.
                 MultiFormatNewStatusType type = Cnalib.IndexToMfnType(m_index);
-                if (type != MultiFormatNewStatusType.InvalidItem)
+                if (type != MultiFormatNewStatusType.MFN_NO_STATUS)
                 {
                     m_cna.SelectMf2ItemFormat(type, value, null);
                 }
@@ -964,7 +964,7 @@ namespace Telririx.Controls.MsuControls
         private void MFoetf_ChangeStep(MsuStepItemControl sender, byte value)
         {
             var type = Cnalib.IndexToMfnType(m_index);
-            if (type != MultiFormatNewStatusType.InvalidItem)
+            if (type != MultiFormatNewStatusType.MFN_NO_STATUS)
             {
                 // value is the step byte from the OETF item, passed on unchanged.
                 m_cna.SelectCcuOetfItemFormat(type, value, null);
@@ -977,7 +977,7 @@ namespace Telririx.Controls.MsuControls
         private void MFlook_ChangeStep(MsuStepItemControl sender, byte value)
         {
             var type = Cnalib.IndexToMfnType(m_index);
-            if (type != MultiFormatNewStatusType.InvalidItem)
+            if (type != MultiFormatNewStatusType.MFN_NO_STATUS)
             {
                 // value is passed on unchanged, with a null third argument as in the other
                 // handlers.
@@ -991,7 +991,7 @@ namespace Telririx.Controls.MsuControls
         private void MFcspace_ChangeStep(MsuStepItemControl sender, byte value)
         {
             var type = Cnalib.IndexToMfnType(m_index);
-            if (type != MultiFormatNewStatusType.InvalidItem)
+            if (type != MultiFormatNewStatusType.MFN_NO_STATUS)
             {
                 // The colour space step goes through its own Select method, with a null third
                 // argument.
@@ -1005,7 +1005,7 @@ namespace Telririx.Controls.MsuControls
         private void MFssource_ChangeStep(MsuStepItemControl sender, byte value)
         {
             var type = Cnalib.IndexToMfnType(m_index);
-            if (type != MultiFormatNewStatusType.InvalidItem)
+            if (type != MultiFormatNewStatusType.MFN_NO_STATUS)
             {
                 // The signal source step goes through its own Select method, with a null third
                 // argument.

@@ -125,7 +125,7 @@ namespace Telririx.Controls.MsuControls
             // zero, so a call that still fails on a fresh buffer ends the loop instead of
             // repeating forever. For example, false with com[0]=5 stores the buffer and retries,
             // while false with com[0]=0 stops.
-            while (!app.Cna.SendCcuBcSystemModeCom(false, CommandModifier.MOD_NONE, 0, 0, com, true) && com[0] > 0)
+            while (!app.Cna.SendCcuBcSystemModeCom(false, CommandModifier.CM_REL, 0, 0, com, true) && com[0] > 0)
             {
                 AddComsAndNewCom(coms, ref com);
             }

@@ -19,7 +19,6 @@ using System.Windows.Threading;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CommandPanelIF;
 using Telririx.Common.MsuResources;
-using Telririx.Common.Resources.Language;
 using Telririx.Common.MsuConverter;
 
 namespace Telririx.Controls.MsuControls
@@ -225,7 +224,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnStore_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.Down)
             {
                 this.SendStore();
             }

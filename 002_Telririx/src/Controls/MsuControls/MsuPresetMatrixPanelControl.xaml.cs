@@ -485,7 +485,7 @@ namespace Telririx.Controls.MsuControls
 		private void btnLoad_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			var app = (App)Application.Current;
-			if (app.ButtonTrigger == App.ButtonExecType.MouseDown) {
+			if (app.ButtonTrigger == App.ButtonExecType.Down) {
 				this.btnLoad.Focus();
 				FireLoadFromCamera();
 			}
@@ -503,7 +503,7 @@ namespace Telririx.Controls.MsuControls
 		private void btnSave_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			var app = (App)Application.Current;
-			if (app.ButtonTrigger == App.ButtonExecType.MouseDown) {
+			if (app.ButtonTrigger == App.ButtonExecType.Down) {
 				this.btnSave.Focus();
 				FireSaveToCamera();
 			}
@@ -520,7 +520,7 @@ namespace Telririx.Controls.MsuControls
 		private void buttonMatrixStore_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			var app = (App)Application.Current;
-			if (app.ButtonTrigger == App.ButtonExecType.MouseDown) {
+			if (app.ButtonTrigger == App.ButtonExecType.Down) {
 				SendStore();
 			}
 		}
@@ -544,7 +544,7 @@ namespace Telririx.Controls.MsuControls
 		private void buttonMatrixNo_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			var app = (App)Application.Current;
-			if (app.ButtonTrigger == App.ButtonExecType.MouseDown) {
+			if (app.ButtonTrigger == App.ButtonExecType.Down) {
 				SendPresetMatrix((CustomButton)sender);
 			}
 		}
@@ -582,13 +582,13 @@ namespace Telririx.Controls.MsuControls
 				// While the send returns false and com[0] is above zero, com is moved into coms,
 				// replaced by a fresh buffer, and the send is tried again. A true result, or false
 				// with com[0] at zero, ends the loop, and com is left for the caller.
-				while (!app.Cna.SendPresetMatrixFileNoCom(AddressModifier.AllOff, com) && com[0] > 0) {
+				while (!app.Cna.SendPresetMatrixFileNoCom(AddressModifier.NONE, com) && com[0] > 0) {
 					AddComsAndNewCom(coms, ref com);
 				}
 			}
 			// Same pattern for MatrixPresetMatrix, sent as an Inquiry with a zero byte argument.
 			if (!app.Cna.CnaValueArray[no].MatrixPresetMatrix.m_valid) {
-				while (!app.Cna.SendMatrixPresetMatrixCom(AddressModifier.AllOff, CommandModifier.Inquiry, (byte)0, com) && com[0] > 0) {
+				while (!app.Cna.SendMatrixPresetMatrixCom(AddressModifier.NONE, CommandModifier.CM_REL, (byte)0, com) && com[0] > 0) {
 					AddComsAndNewCom(coms, ref com);
 				}
 			}

@@ -402,7 +402,7 @@ namespace Telririx.Controls.MsuControls {
         /// mode the action fires on press rather than on release.
         /// </summary>
         private void btnLoad_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
-            if (((App)(Application.Current)).ButtonTrigger == App.ButtonExecType.LeftButtonDown) {
+            if (((App)(Application.Current)).ButtonTrigger == App.ButtonExecType.Down) {
                 btnLoad.Focus();
                 this.FireLoadFromCamera();
             }
@@ -416,7 +416,7 @@ namespace Telririx.Controls.MsuControls {
         }
 
         private void btnSave_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
-            if (((App)(Application.Current)).ButtonTrigger == App.ButtonExecType.LeftButtonDown) {
+            if (((App)(Application.Current)).ButtonTrigger == App.ButtonExecType.Down) {
                 btnSave.Focus();
                 this.FireSaveToCamera();
             }
@@ -433,7 +433,7 @@ namespace Telririx.Controls.MsuControls {
         }
 
         private void btnStore_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
-            if (((App)(Application.Current)).ButtonTrigger == App.ButtonExecType.LeftButtonDown) {
+            if (((App)(Application.Current)).ButtonTrigger == App.ButtonExecType.Down) {
                 SendStore();
             }
         }
@@ -448,18 +448,18 @@ namespace Telririx.Controls.MsuControls {
             App msu1 = (App)Application.Current;
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].ReferenceStore.m_valid) {
                 switch (m_cna.CnaValueArray[m_cameraNo].ReferenceStore.m_value) {
-                    case AutoSetupStatus.TRANSMITTING:
-                    case AutoSetupStatus.QUITTING_TRANS:
-                        m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.QUITING_CMD, null, false);
+                    case AutoSetupStatus.AUTO_EXECUTE:
+                    case AutoSetupStatus.AUTO_START:
+                        m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                         break;
-                    case AutoSetupStatus.READY:
-                    case AutoSetupStatus.QUITTING_CMD:
-                        m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.TRANSMITTING, null, false);
+                    case AutoSetupStatus.AUTO_STANDBY:
+                    case AutoSetupStatus.AUTO_BREAK:
+                        m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                         break;
                     default:
                         // QUITING_TRANS is sent before any confirmation, so it goes out even when
                         // the operator later cancels.
-                        m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.QUITING_TRANS, null, false);
+                        m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
                         if (msu1.AutoSetupDialogShowing) {
                             var checkWindow = new CheckWindow();
                             // This cast needs the msu object given to Initialize to be a Window.
@@ -475,17 +475,17 @@ namespace Telririx.Controls.MsuControls {
                             // send READY without asking.
                             if (checkWindow.ShowDialog().GetValueOrDefault()) {
                                 msu1.AutoSetupDialogShowing = !checkWindow.CheckBoxIsChecked;
-                                m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.READY, null, false);
+                                m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
                             else {
                                 // On cancel, QUITING_CMD goes through the application's Cna rather
                                 // than m_cna.
-                                msu1.Cna.SendReferenceStoreCom(msu1.Cna.AllOn, AutoSetupStatus.QUITING_CMD, null, false);
+                                msu1.Cna.SendReferenceStoreCom(msu1.Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             }
                         }
                         else {
                             // With confirmation turned off, READY follows QUITING_TRANS at once.
-                            m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.READY, null, false);
+                            m_cna.SendReferenceStoreCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                         }
                         break;
                 }
@@ -503,7 +503,7 @@ namespace Telririx.Controls.MsuControls {
             App msu1 = (App)(Application.Current);
             int no = msu1.Cna.CameraNo.m_value;
             if (!(msu1.Cna.CnaValueArray[no].ReferenceStore.m_valid)) {
-                while (!(msu1.Cna.SendChuAutoSetupReqCom(AddressModifier.CNA_ADR, com)) && (com[0] > 0)) {
+                while (!(msu1.Cna.SendChuAutoSetupReqCom(AddressModifier.NONE, com)) && (com[0] > 0)) {
                     AddComsAndNewCom(coms, ref com);
                 }
             }

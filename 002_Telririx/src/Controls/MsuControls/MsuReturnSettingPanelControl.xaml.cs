@@ -191,7 +191,7 @@ namespace Telririx.Controls.MsuControls
             CnaReturnSettingVersionValue value = (CnaReturnSettingVersionValue)obj.GetValue(ReturnSettingVersionProperty);
             
             // Only the inner m_value is cached; the step handlers compare it with
-            // FormatControlExtVersionType.First to choose between command paths. Until the first
+            // FormatControlExtVersionType.FCE_VER_1 to choose between command paths. Until the first
             // delivery it holds the enum's default value.
             target.m_version = value.m_value;
         }
@@ -810,7 +810,7 @@ namespace Telririx.Controls.MsuControls
             // The cached version decides the command: for First, the chosen step is sent as an
             // extended item format selection; for any other version, the matrix select status
             // command is used.
-            if (m_version == FormatControlExtVersionType.First)
+            if (m_version == FormatControlExtVersionType.FCE_VER_1)
             {
                 ReturnSettingStatusType returnSettingType = Cnalib.IndexToReturnSettingType(m_index);
                 this.m_cna.SelectCcuRsExtItemFormat(returnSettingType, (int)value, null);
@@ -832,7 +832,7 @@ namespace Telririx.Controls.MsuControls
             // Aspect changes are sent the same way for every version, as a SetValue command
             // carrying the chosen step byte for this output.
             ReturnSettingStatusType type = Cnalib.IndexToReturnSettingType(m_index);
-            this.m_cna.SendMatrixAspectCom(false, CommandModifier.SetValue, type, value, null, false);
+            this.m_cna.SendMatrixAspectCom(false, CommandModifier.CM_ABS, type, value, null, false);
         }
 
         /// <summary>
@@ -843,7 +843,7 @@ namespace Telririx.Controls.MsuControls
             // Letterbox changes are also sent for every version, as a SetValue command for this
             // output.
             ReturnSettingStatusType type = Cnalib.IndexToReturnSettingType(m_index);
-            this.m_cna.SendMatrixLetterBoxCom(false, CommandModifier.SetValue, type, value, null, false);
+            this.m_cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_ABS, type, value, null, false);
         }
 
         private void ROetf_ChangeStep(MsuStepItemControl sender, byte value)
@@ -851,7 +851,7 @@ namespace Telririx.Controls.MsuControls
             // An OETF step change sends a command only when the version is First; for any other
             // version the choice is dropped, and the button text keeps showing the camera's
             // reported value.
-            if (m_version == FormatControlExtVersionType.First)
+            if (m_version == FormatControlExtVersionType.FCE_VER_1)
             {
                 ReturnSettingStatusType returnSettingType = Cnalib.IndexToReturnSettingType(m_index);
                 this.m_cna.SelectCcuReExtSlotOetfItem(returnSettingType, (int)value, null);
@@ -861,7 +861,7 @@ namespace Telririx.Controls.MsuControls
         private void RLook_ChangeStep(MsuStepItemControl sender, byte value)
         {
             // Same rule as OETF: a look choice is only sent when the cached version is First.
-            if (m_version == FormatControlExtVersionType.First)
+            if (m_version == FormatControlExtVersionType.FCE_VER_1)
             {
                 ReturnSettingStatusType returnSettingType = Cnalib.IndexToReturnSettingType(m_index);
                 this.m_cna.SelectCcuReExtSlotLookItem(returnSettingType, (int)value, null);
@@ -871,7 +871,7 @@ namespace Telririx.Controls.MsuControls
         private void RColorspace_ChangeStep(MsuStepItemControl sender, byte value)
         {
             // Same rule for colour space: nothing is sent unless the cached version is First.
-            if (m_version == FormatControlExtVersionType.First)
+            if (m_version == FormatControlExtVersionType.FCE_VER_1)
             {
                 ReturnSettingStatusType returnSettingType = Cnalib.IndexToReturnSettingType(m_index);
                 this.m_cna.SelectCcuReExtSlotColorSpaceItem(returnSettingType, (int)value, null);

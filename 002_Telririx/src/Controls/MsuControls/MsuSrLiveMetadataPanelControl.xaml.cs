@@ -19,15 +19,9 @@ using System.Windows.Data;
 using System.ComponentModel;
 using System.Windows.Threading;
 using Telririx.Msupc1;
-using Telririx.Common.TimerExecution;
-using Telririx.Common.MsuCommand;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CommandPanelIF;
-using Telririx.Common.NotifyChangedHandler;
-using Telririx.Common.AsyncSocket;
 using Telririx.Common.MsuResources;
-using Telririx.Common.LutUtility;
-using Telririx.Common.MsuData;
 using Telririx.CommonControls;
 using Telririx.Controls.MsuStepItem;
 using Telririx.Controls.MsuItem;
@@ -191,7 +185,7 @@ namespace Telririx.Controls.MsuControls
         /// <summary>
         /// Stays READY until something outside the class assigns another state.
         /// </summary>
-        private FtStat m_statLoadFromCamera = FtStat.READY;
+        private FtStat m_statLoadFromCamera = FtStat.FTSTAT_IDLE;
 
         /// <summary>
         /// Save counterpart of LoadFromCameraStatus; it drives the Save button style and its enable
@@ -206,7 +200,7 @@ namespace Telririx.Controls.MsuControls
                 NotifyChanged("SaveToCameraStatus");
             }
         }
-        private FtStat m_statSaveToCamera = FtStat.READY;
+        private FtStat m_statSaveToCamera = FtStat.FTSTAT_IDLE;
 
         /// <summary>
         /// Set true when the camera reports Error for the store/recall slot. It switches the Store
@@ -720,17 +714,17 @@ namespace Telririx.Controls.MsuControls
                 // The entry is picked by the current StoreRecallSelectFileNo, minus one.
                 switch ((FileStoreRecallExecStatus)srLiveMetadataFileStoreExecStatus.m_value[msuMetadataPanelControl.StoreRecallSelectFileNo - 1])
                 {
-                    case FileStoreRecallExecStatus.End:
+                    case FileStoreRecallExecStatus.SUCCESS:
                         // Only stores confirmed with the edit-name result carry a name to send.
                         if (msuMetadataPanelControl.StoreEditNameExec)
                         {
                             // Sends with first argument false, as EditName does, using the slot
                             // and the name saved at the store press.
-                            msuMetadataPanelControl.m_cna.SendSrLiveMetadataFileNameCom(false, msuMetadataPanelControl.StoreRecallSelectFileNo, msuMetadataPanelControl.StoreEditName);
+                            msuMetadataPanelControl.m_cna.SendSrLiveMetadataFileNameCom(false, msuMetadataPanelControl.StoreRecallSelectFileNo, msuMetadataPanelControl.StoreEditName, null);
                         }
                         break;
 
-                    case FileStoreRecallExecStatus.Error:
+                    case FileStoreRecallExecStatus.FAILURE:
                         // Stays set until the next Store press clears it.
                         msuMetadataPanelControl.StoreExecStatusFailure = true;
                         break;
@@ -752,7 +746,7 @@ namespace Telririx.Controls.MsuControls
             if (srLiveMetadataFileRecallExecStatus.m_valid)
             {
                 if (srLiveMetadataFileRecallExecStatus.m_value[msuMetadataPanelControl.StoreRecallSelectFileNo - 1] ==
-                    (byte)FileStoreRecallExecStatus.Error)
+                    (byte)FileStoreRecallExecStatus.FAILURE)
                 {
                     msuMetadataPanelControl.RecallExecStatusFailure = true;
                 }
@@ -783,7 +777,7 @@ namespace Telririx.Controls.MsuControls
         {
             App currentApp = ((App)App.Current);
 
-            if (currentApp.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (currentApp.ButtonTrigger == App.ButtonExecType.Down)
             {
                 btnLoad.Focus();
                 FileLoadFromCamera();
@@ -808,7 +802,7 @@ namespace Telririx.Controls.MsuControls
         {
             App currentApp = ((App)App.Current);
 
-            if (currentApp.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (currentApp.ButtonTrigger == App.ButtonExecType.Down)
             {
                 btnSave.Focus();
                 FileSaveToCamera();
@@ -833,7 +827,7 @@ namespace Telririx.Controls.MsuControls
         {
             App currentApp = ((App)App.Current);
 
-            if (currentApp.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (currentApp.ButtonTrigger == App.ButtonExecType.Down)
             {
                 StoreRecall(StoreRecallType.Store);
             }
@@ -853,7 +847,7 @@ namespace Telririx.Controls.MsuControls
         {
             App currentApp = ((App)App.Current);
 
-            if (currentApp.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (currentApp.ButtonTrigger == App.ButtonExecType.Down)
             {
                 StoreRecall(StoreRecallType.Recall);
             }
@@ -873,7 +867,7 @@ namespace Telririx.Controls.MsuControls
         {
             App currentApp = ((App)App.Current);
 
-            if (currentApp.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (currentApp.ButtonTrigger == App.ButtonExecType.Down)
             {
                 StoreRecall(StoreRecallType.RecallCancel);
             }
@@ -960,9 +954,9 @@ namespace Telririx.Controls.MsuControls
                 MessageBoxFileStoreRecallWindow.Show(GetPanelName(),
                                                      selectedFileNo,
                                                     ref lensName,
-                                                    (type == StoreRecallType.Store) ? MessageBoxFileStoreRecallWindow.StoreRecallType.StoreToCamera :
-                                                        ((type == StoreRecallType.Recall) ? MessageBoxFileStoreRecallWindow.StoreRecallType.RecallToCamera :
-                                                            MessageBoxFileStoreRecallWindow.StoreRecallType.RecallCancelToCamera),
+                                                    (type == StoreRecallType.Store) ? MessageBoxFileStoreRecallWindow.StoreRecallType.Store :
+                                                        ((type == StoreRecallType.Recall) ? MessageBoxFileStoreRecallWindow.StoreRecallType.Recall :
+                                                            MessageBoxFileStoreRecallWindow.StoreRecallType.RecallCancel),
                                                      nameLen,
                                                      btnEditName.Content);
             // Every result except Cancel proceeds, including OkEditName.
@@ -997,7 +991,7 @@ namespace Telririx.Controls.MsuControls
                             // The shared array is written in place and then reassigned, with
                             // m_valid forced true. Start takes the store callback's default
                             // branch, so only the display reacts.
-                            value.m_value[selectedFileNo - 1] = (byte)FileStoreRecallExecStatus.Start;
+                            value.m_value[selectedFileNo - 1] = (byte)FileStoreRecallExecStatus.EXEC;
                             value.m_valid = true;
                             m_cna.CnaValueArray[m_cameraNo].SrLiveMetadataFileStoreExecStatus = value;
                         }
@@ -1014,7 +1008,7 @@ namespace Telririx.Controls.MsuControls
                             CnaByteArrayValue value = m_cna.CnaValueArray[m_cameraNo].SrLiveMetadataFileRecallExecStatus;
                             // Same local progress update for recall; the recall callback reacts
                             // only to Error, so Start triggers nothing there.
-                            value.m_value[selectedFileNo - 1] = (byte)FileStoreRecallExecStatus.Start;
+                            value.m_value[selectedFileNo - 1] = (byte)FileStoreRecallExecStatus.EXEC;
                             value.m_valid = true;
                             m_cna.CnaValueArray[m_cameraNo].SrLiveMetadataFileRecallExecStatus = value;
                         }
@@ -1054,7 +1048,7 @@ namespace Telririx.Controls.MsuControls
         {
             App currentApp = ((App)App.Current);
 
-            if (currentApp.ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (currentApp.ButtonTrigger == App.ButtonExecType.Down)
             {
                 EditName();
             }
@@ -1090,7 +1084,7 @@ namespace Telririx.Controls.MsuControls
                 name = changeNameWindow.LensName;
                 if (btnEditName.IsEnabled)
                 {
-                    m_cna.SendSrLiveMetadataFileNameCom(false, StoreRecallSelectFileNo, name);
+                    m_cna.SendSrLiveMetadataFileNameCom(false, StoreRecallSelectFileNo, name, null);
                 }
             }
         }

@@ -286,7 +286,7 @@ namespace Telririx.Controls.MsuControls
         {
             // Acts on mouse down rather than on release. Keyboard activation raises only Click, so
             // it never reaches this path.
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Mouse)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendStandard();
             }

@@ -314,7 +314,7 @@ namespace Telririx.Controls.MsuControls
 
         private void btnSave_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Mouse)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.btnSave.Focus();
                 FireSaveToCamera();
@@ -335,7 +335,7 @@ namespace Telririx.Controls.MsuControls
             int cameraNo = app.Cna.CameraNo.m_value;
             if (app.Cna.CnaValueArray[cameraNo].UserGammaFileCount.m_valid == false)
             {
-                while (app.Cna.SendUserGammaFileNoCom(AddressModifier.All, com) == false &&
+                while (app.Cna.SendUserGammaFileNoCom(AddressModifier.ADR_BROADCAST, com) == false &&
                        com[0] > 0)
                 {
                     AddComsAndNewCom(coms, ref com);

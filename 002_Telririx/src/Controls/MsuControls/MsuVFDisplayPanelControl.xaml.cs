@@ -827,7 +827,7 @@ namespace Telririx.Controls.MsuControls
         /// </summary>
         private void cbExtender_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendExtender();
             }
@@ -847,7 +847,7 @@ namespace Telririx.Controls.MsuControls
             {
                 // m_cna.AllOn is passed through unchanged as the first argument of every send in
                 // this panel.
-                m_cna.SendVfDispExtenderOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispExtender.m_value));
+                m_cna.SendVfDispExtenderOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispExtender.m_value), null, false);
             }
         }
 
@@ -861,7 +861,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbZoom_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendZoom();
             }
@@ -875,7 +875,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispZoom.m_valid)
             {
-                m_cna.SendVfDispZoomOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispZoom.m_value));
+                m_cna.SendVfDispZoomOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispZoom.m_value), null, false);
             }
         }
 
@@ -893,7 +893,7 @@ namespace Telririx.Controls.MsuControls
 
         private void rdoZoomLeft_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendZoomLR(true);
             }
@@ -909,7 +909,7 @@ namespace Telririx.Controls.MsuControls
 
         private void rdoZoomRight_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendZoomLR(false);
             }
@@ -922,7 +922,7 @@ namespace Telririx.Controls.MsuControls
         /// </summary>
         private void SendZoomLR(bool on_off)
         {
-            m_cna.SendVfDispZoomDispLRCom(m_cna.AllOn, on_off);
+            m_cna.SendVfDispZoomDispLRCom(m_cna.AllOn, on_off, null, false);
         }
 
         private void cbFocus_Click(object sender, RoutedEventArgs e)
@@ -935,7 +935,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbFocus_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFocus();
             }
@@ -948,7 +948,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispFocus.m_valid)
             {
-                m_cna.SendVfDispFocusOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispFocus.m_value));
+                m_cna.SendVfDispFocusOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispFocus.m_value), null, false);
             }
         }
 
@@ -962,7 +962,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbND_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendND();
             }
@@ -975,7 +975,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispND.m_valid)
             {
-                m_cna.SendVfDispNdOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispND.m_value));
+                m_cna.SendVfDispNdOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispND.m_value), null, false);
             }
         }
 
@@ -993,7 +993,7 @@ namespace Telririx.Controls.MsuControls
              
         private void cbCC_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendCC();
             }
@@ -1006,7 +1006,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispCC.m_valid)
             {
-                m_cna.SendVfDispCcOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispCC.m_value));
+                m_cna.SendVfDispCcOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispCC.m_value), null, false);
             }
         }
 
@@ -1020,7 +1020,7 @@ namespace Telririx.Controls.MsuControls
                      
         private void cb5600K_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 Send5600k();
             }
@@ -1033,7 +1033,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDisp5600K.m_valid)
             {
-                m_cna.SendVfDisp5600kOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDisp5600K.m_value));
+                m_cna.SendVfDisp5600kOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDisp5600K.m_value), null, false);
             }
         }
 
@@ -1047,7 +1047,7 @@ namespace Telririx.Controls.MsuControls
                    
         private void cbIris_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendIris();
             }
@@ -1061,7 +1061,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispIris.m_valid)
             {
-                m_cna.SendVfDispIrisOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispIris.m_value));
+                m_cna.SendVfDispIrisOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispIris.m_value), null, false);
             }
         }
 
@@ -1075,7 +1075,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbWhite_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendWhite();
             }
@@ -1088,7 +1088,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispWhite.m_valid)
             {
-                m_cna.SendVfDispWhiteOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispWhite.m_value));
+                m_cna.SendVfDispWhiteOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispWhite.m_value), null, false);
             }
         }
 
@@ -1102,7 +1102,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbDigitalExtender_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendDigitalExtender();
             }
@@ -1116,7 +1116,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispDigitalExtender.m_valid)
             {
-                m_cna.SendVfDispDigitalExtenderOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispDigitalExtender.m_value));
+                m_cna.SendVfDispDigitalExtenderOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispDigitalExtender.m_value), null, false);
             }
         }
 
@@ -1130,7 +1130,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbGain_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendGain();
             }
@@ -1143,7 +1143,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispGain.m_valid)
             {
-                m_cna.SendVfDispGainOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispGain.m_value));
+                m_cna.SendVfDispGainOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispGain.m_value), null, false);
             }
         }
 
@@ -1157,7 +1157,7 @@ namespace Telririx.Controls.MsuControls
                      
         private void cbShutter_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendShutter();
             }
@@ -1170,7 +1170,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispShutter.m_valid)
             {
-                m_cna.SendVfDispShutterOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispShutter.m_value));
+                m_cna.SendVfDispShutterOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispShutter.m_value), null, false);
             }
         }
 
@@ -1184,7 +1184,7 @@ namespace Telririx.Controls.MsuControls
                     
         private void cbBattery_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendBattery();
             }
@@ -1197,7 +1197,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispBattery.m_valid)
             {
-                m_cna.SendVfDispBatteryOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispBattery.m_value));
+                m_cna.SendVfDispBatteryOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispBattery.m_value), null, false);
             }
         }
 
@@ -1211,7 +1211,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbReturn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendReturn();
             }
@@ -1224,7 +1224,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispReturn.m_valid)
             {
-                m_cna.SendVfDispReturnOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispReturn.m_value));
+                m_cna.SendVfDispReturnOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispReturn.m_value), null, false);
             }
         }
 
@@ -1238,7 +1238,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbTalk_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendTalk();
             }
@@ -1252,7 +1252,7 @@ namespace Telririx.Controls.MsuControls
         {
             if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].OpVfDispTalk.m_valid)
             {
-                m_cna.SendVfDispTalkOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispTalk.m_value));
+                m_cna.SendVfDispTalkOnCom(m_cna.AllOn, !(m_cna.CnaValueArray[m_cameraNo].OpVfDispTalk.m_value), null, false);
             }
         }
 
@@ -1266,7 +1266,7 @@ namespace Telririx.Controls.MsuControls
 
         private void cbMessage_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendMessage();
             }
@@ -1285,11 +1285,11 @@ namespace Telririx.Controls.MsuControls
                 // sending 0.
                 if (m_cna.CnaValueArray[m_cameraNo].OpVfDispMessage.m_value == 0)
                 {
-                    m_cna.SendVfDispMessageCom(m_cna.AllOn, 1);
+                    m_cna.SendVfDispMessageCom(m_cna.AllOn, 1, null, false);
                 }
                 else
                 {
-                    m_cna.SendVfDispMessageCom(m_cna.AllOn, 0);
+                    m_cna.SendVfDispMessageCom(m_cna.AllOn, 0, null, false);
                 }
             }
         }
@@ -1307,7 +1307,7 @@ namespace Telririx.Controls.MsuControls
 
         private void rdoMessageAll_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendMessageMode(1);
             }
@@ -1326,7 +1326,7 @@ namespace Telririx.Controls.MsuControls
 
         private void rdoMessageWarning_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendMessageMode(3);
             }
@@ -1345,7 +1345,7 @@ namespace Telririx.Controls.MsuControls
 
         private void rdoMessageAutoSetup_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendMessageMode(2);
             }
@@ -1357,7 +1357,7 @@ namespace Telririx.Controls.MsuControls
         /// </summary>
         private void SendMessageMode(byte data)
         {
-            m_cna.SendVfDispMessageCom(m_cna.AllOn, data);
+            m_cna.SendVfDispMessageCom(m_cna.AllOn, data, null, false);
         }
     }
 }

@@ -17,7 +17,6 @@ namespace Telririx.Controls.MsuControls
     using Telririx.Common.MsuResources;
     using Telririx.Common.CnaClassLibrary;
     using System.Windows.Threading;
-    using Telririx.Common.MsuData;
     using Telririx.Controls.MsuNormalItem;
     using Telririx.Common.CommandPanelIF;
     using System.Windows.Data;

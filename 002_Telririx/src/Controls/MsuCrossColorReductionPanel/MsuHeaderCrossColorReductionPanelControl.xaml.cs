@@ -190,7 +190,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
 
         private void btnCcrOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)(Application.Current)).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)(Application.Current)).ButtonTrigger == App.ButtonExecType.Down)
                 SendCrossColorReducion();
         }
         private void SendCrossColorReducion()

@@ -524,7 +524,7 @@ namespace Telririx.Controls.MsuDetailPanel
 
 		private void buttonLevDepOFF_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseDown) {
+			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down) {
 				SendLevelDep();
 			}
 		}
@@ -561,7 +561,7 @@ namespace Telririx.Controls.MsuDetailPanel
 
 		private void buttonKneeApert_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseDown) {
+			if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down) {
 				SendKneeAperture();
 			}
 		}

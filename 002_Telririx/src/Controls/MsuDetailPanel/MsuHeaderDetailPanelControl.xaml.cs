@@ -186,7 +186,7 @@ namespace Telririx.Controls.MsuDetailPanel
 
         private void btnDetailOff_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendDetail();
             }

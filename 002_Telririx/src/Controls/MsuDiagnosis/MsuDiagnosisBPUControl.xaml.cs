@@ -120,19 +120,19 @@ namespace Telririx.Controls.MsuDiagnosis
             {
                 ByteToBpuBoardNameConverter byte2board = new ByteToBpuBoardNameConverter();
                 DiagnosisStatusToStringConverter conv = new DiagnosisStatusToStringConverter();
-                if (diag.m_value.Count() > 0 && diag.m_value[0].m_status == DiagnosisStatus.Normal)
+                if (diag.m_value.Count() > 0 && diag.m_value[0].m_status == DiagnosisStatus.DIAG_OK)
                 {
                     Label lb = me.GetBoardStatusLabel(stat_i++);
-                    lb.Content = (string)byte2board.Convert((byte)0, null, null, null) + string.Format(" {0}", conv.Convert(DiagnosisStatus.Normal, null, null, null));
-                    lb.Foreground = me.BoardStatusForeground(DiagnosisStatus.Normal);
+                    lb.Content = (string)byte2board.Convert((byte)0, null, null, null) + string.Format(" {0}", conv.Convert(DiagnosisStatus.DIAG_OK, null, null, null));
+                    lb.Foreground = me.BoardStatusForeground(DiagnosisStatus.DIAG_OK);
                 }
                 else
                 {
                     for (int stat = 0; stat < diag.m_value.Count(); stat++)
                     {
-                        if (diag.m_value[stat].m_status == DiagnosisStatus.Error ||
-                            diag.m_value[stat].m_status == DiagnosisStatus.Force ||
-                            diag.m_value[stat].m_status == DiagnosisStatus.Warning)
+                        if (diag.m_value[stat].m_status == DiagnosisStatus.DIAG_NG ||
+                            diag.m_value[stat].m_status == DiagnosisStatus.DIAG_ALL_REQ ||
+                            diag.m_value[stat].m_status == DiagnosisStatus.DIAG_WARNING)
                         {
                             bool force_disp = false;
                             byte special = diag.m_value[stat].m_detail;
@@ -202,11 +202,11 @@ namespace Telririx.Controls.MsuDiagnosis
             Brush brs = null;
             switch (stat)
             {
-                case DiagnosisStatus.Error:
-                case DiagnosisStatus.Force:
+                case DiagnosisStatus.DIAG_NG:
+                case DiagnosisStatus.DIAG_ALL_REQ:
                     brs = Brushes.Red;
                     break;
-                case DiagnosisStatus.Warning:
+                case DiagnosisStatus.DIAG_WARNING:
                     brs = Brushes.Yellow;
                     break;
                 default:

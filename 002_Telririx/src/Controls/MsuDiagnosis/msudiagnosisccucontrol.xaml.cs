@@ -124,24 +124,24 @@ namespace Telririx.Controls.MsuDiagnosis
                 DiagnosisStatusToStringConverter convS = new DiagnosisStatusToStringConverter();
                 if( val.m_value.Count() > 0 )
                 {
-                    if( val.m_value[0].m_status == DiagnosisStatus.Unsupported )
+                    if( val.m_value[0].m_status == DiagnosisStatus.DIAG_OK )
                     {
                         Label l = obj_this.GetBoardStatusLabel(labelNo++);
-                        l.Content = (string)convB2B.Convert((byte)0, null, null, null) + string.Format(" {0}", convS.Convert(DiagnosisStatus.Unsupported,null,null,null)); 
-                        l.Foreground = obj_this.BoardStatusForeground(DiagnosisStatus.Unsupported);
+                        l.Content = (string)convB2B.Convert((byte)0, null, null, null) + string.Format(" {0}", convS.Convert(DiagnosisStatus.DIAG_OK,null,null,null)); 
+                        l.Foreground = obj_this.BoardStatusForeground(DiagnosisStatus.DIAG_OK);
                     }
                     else
                     {
 
                         for( int i = 0; i < val.m_value.Count(); i++ )
                         {
-                            if( val.m_value[i].m_status == DiagnosisStatus.NG ||
-                                val.m_value[i].m_status == DiagnosisStatus.Unknown ||
-                                val.m_value[i].m_status == DiagnosisStatus.WARNING )
+                            if( val.m_value[i].m_status == DiagnosisStatus.DIAG_NG ||
+                                val.m_value[i].m_status == DiagnosisStatus.DIAG_ALL_REQ ||
+                                val.m_value[i].m_status == DiagnosisStatus.DIAG_WARNING )
                             {
-                                bool isCable = (i == 15) && (val.m_value[i].m_status == DiagnosisStatus.NG);
-                                bool isOpen = (i == 15) && (val.m_value[i].m_status == DiagnosisStatus.NG) && ((val.m_value[i].m_detail & 0x01) != 0);
-                                bool isShort = (i == 15) && (val.m_value[i].m_status == DiagnosisStatus.NG) && ((val.m_value[i].m_detail & 0x02) != 0);
+                                bool isCable = (i == 15) && (val.m_value[i].m_status == DiagnosisStatus.DIAG_NG);
+                                bool isOpen = (i == 15) && (val.m_value[i].m_status == DiagnosisStatus.DIAG_NG) && ((val.m_value[i].m_detail & 0x01) != 0);
+                                bool isShort = (i == 15) && (val.m_value[i].m_status == DiagnosisStatus.DIAG_NG) && ((val.m_value[i].m_detail & 0x02) != 0);
 
                                 if(isCable)
                                 {
@@ -254,11 +254,11 @@ namespace Telririx.Controls.MsuDiagnosis
 
             switch( stat )
             {
-                case DiagnosisStatus.NG:
-                case DiagnosisStatus.Unknown:
+                case DiagnosisStatus.DIAG_NG:
+                case DiagnosisStatus.DIAG_ALL_REQ:
                     retVal = Brushes.Red;
                     break;
-                case DiagnosisStatus.WARNING:
+                case DiagnosisStatus.DIAG_WARNING:
                     retVal = Brushes.Yellow;
                     break;
                 default:

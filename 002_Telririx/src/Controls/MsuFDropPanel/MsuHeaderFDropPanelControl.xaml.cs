@@ -155,7 +155,7 @@ namespace Telririx.Controls.MsuFDropPanel
 
         private void btnFDropOn_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFDrop();
             }

@@ -270,7 +270,7 @@ namespace Telririx.Controls.MsuFlarePanel
 
 		private void btnFlareOff_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendFlare();
 			}

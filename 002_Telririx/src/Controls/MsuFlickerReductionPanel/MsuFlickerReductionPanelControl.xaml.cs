@@ -517,7 +517,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
 
         private void rdoPLFreq50_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 // PreviewMouseLeftButtonDown tunnels as the mouse button goes down, ahead of
                 // Click. With this setting the command is therefore sent earlier in the press.
@@ -537,7 +537,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
 
         private void rdoPLFreq60_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendPowerLineFrequency(true);
             }
@@ -567,7 +567,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
 
         private void rdoModeACM_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendMode(true);
             }
@@ -583,7 +583,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
 
         private void rdoModeStandard_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendMode(false);
             }

@@ -209,7 +209,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
 
         private void btnFlickerReductionOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFlickerReduction();
             }

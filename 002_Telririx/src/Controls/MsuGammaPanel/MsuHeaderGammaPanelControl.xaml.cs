@@ -244,7 +244,7 @@ namespace Telririx.Controls.MsuGammaPanel
 
         private void btnGammaOff_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if( ((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown )
+            if( ((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down )
             {
                 SendGamma();
             }

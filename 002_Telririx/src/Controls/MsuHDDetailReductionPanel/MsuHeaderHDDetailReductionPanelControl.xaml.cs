@@ -197,7 +197,7 @@ namespace Telririx.Controls.MsuHDDetailReductionPanel
 
         private void btnHDDetailReduction_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendHDDetailReduction();
             }

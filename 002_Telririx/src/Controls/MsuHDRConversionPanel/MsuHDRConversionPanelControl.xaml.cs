@@ -1117,7 +1117,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void buttonHighlightCreation_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendHighlightCreation();
             }
@@ -1156,7 +1156,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
 
         private void buttonAdditionalPaint_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendAdditionalPaint();
             }
@@ -1192,7 +1192,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
 
         private void buttonAdjustmentMode_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendInputLevelAdjustment();
             }
@@ -1228,7 +1228,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
 
         private void buttonWhiteBalance_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendWhiteBalance();
             }
@@ -1264,7 +1264,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
 
         private void buttonGain_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendMasterWhiteGain();
             }
@@ -1299,7 +1299,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
 
         private void buttonSaturation_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendSaturationOn();
             }

@@ -751,7 +751,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         {
             // A preview event on mouse-down acts as soon as the left button goes down, before the
             // button raises Click.
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 SendHdrKnee();
             }
@@ -801,7 +801,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// </summary>
         private void buttonHDRWhiteClip_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 SendHdrWhiteClip();
             }
@@ -847,7 +847,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// </summary>
         private void buttonHDRBlackCompression_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 SendHdrBlackCompression();
             }
@@ -892,7 +892,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// </summary>
         private void buttonHDRBlackClip_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 SendHdrBlackClip();
             }

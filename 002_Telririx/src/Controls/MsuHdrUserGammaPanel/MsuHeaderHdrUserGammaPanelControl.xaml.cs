@@ -190,7 +190,7 @@ namespace Telririx.Controls.MsuHdrUserGammaPanel
 
 		private void btnHdrUserGamma_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.TouchDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				this.SendHdrUserGamma();
 			}

@@ -210,7 +210,7 @@ namespace Telririx.Controls.MsuKneePanel
 
         private void btnKneeOff_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendKnee();
             }

@@ -823,7 +823,7 @@ namespace Telririx.Controls.MsuKneePanel
 		{
 			// The Preview event fires on mouse-down, before Click. That lets a mouse-down trigger
 			// send without waiting for the button to be released.
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendKneeMax();
 			}
@@ -979,7 +979,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="e">イベント発生時の状態を格納するクラスのインスタンス</param>
 		private void buttonAutoKnee_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendAutoKnee();
 			}
@@ -1081,7 +1081,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="e">イベント発生時の状態を格納するクラスのインスタンス</param>
 		private void buttonSoftKnee_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendSoftKnee();
 			}

@@ -197,7 +197,7 @@ namespace Telririx.Controls.MsuKneeSaturationPanel
 
         private void btnKneeSatOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendKneeSaturation();
             }

@@ -180,13 +180,13 @@ namespace Telririx.Controls.MsuLiveTone
                     // カメラが選択されている場合
                     if (m_cna.CnaValueArray[m_cameraNo].LiveToneControlOn.m_valid == true)
                     {
-                        m_cna.SendLiveToneControlCom(true, CommandModifier.ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].LiveToneControlOn.m_value);
+                        m_cna.SendLiveToneControlCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].LiveToneControlOn.m_value);
                     }
                 }
             }
             else
             {
-                m_cna.SendLiveToneControlCom(false, CommandModifier.RELATIVE, false);
+                m_cna.SendLiveToneControlCom(false, CommandModifier.CM_REL, false);
             }
         }
 

@@ -19,7 +19,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CommandPanelIF;
-using Telririx.Common.CommonDelegate;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MsuResources;
 using Telririx.CommonControls;
@@ -760,7 +759,7 @@ namespace Telririx.Controls.MsuLiveTone
     {
       // Preview mouse-down runs before the button's own handling, so in MouseDown mode the command
       // goes out as soon as the left button is pressed.
-      if (((App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+      if (((App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
       {
         SendFullRange();
       }
@@ -770,7 +769,7 @@ namespace Telririx.Controls.MsuLiveTone
     {
       // The two branches build different commands. When AllOn is true the panel sends an absolute
       // target equal to the opposite of the state it holds for this camera; otherwise it sends a
-      // relative command with no value and false as the first argument.
+      // relative command with a false value and false as the first argument.
       if (m_cna.AllOn)
       {
         if (m_cameraNo >= 0)
@@ -781,7 +780,7 @@ namespace Telririx.Controls.MsuLiveTone
           {
             // Example: if FullRangeOn.m_value is true, this sends Absolute with false; a second
             // press sends true only after the stored value has become false.
-            m_cna.SendFullRangeCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].FullRangeOn.m_value);
+            m_cna.SendFullRangeCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].FullRangeOn.m_value);
           }
         }
       }
@@ -789,7 +788,7 @@ namespace Telririx.Controls.MsuLiveTone
       {
         // No camera or validity check applies on this branch; the relative command is sent
         // whenever m_cna.AllOn is false.
-        m_cna.SendFullRangeCom(false, CommandModifier.Relative);
+        m_cna.SendFullRangeCom(false, CommandModifier.CM_REL, false);
       }
     }
 
@@ -804,7 +803,7 @@ namespace Telririx.Controls.MsuLiveTone
 
     private void buttonMiddleRange_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
     {
-      if (((App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+      if (((App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
       {
         SendMiddleRange();
       }
@@ -820,13 +819,13 @@ namespace Telririx.Controls.MsuLiveTone
         {
           if (m_cna.CnaValueArray[m_cameraNo].MiddleRangeOn.m_valid)
           {
-            m_cna.SendMiddleRangeCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].MiddleRangeOn.m_value);
+            m_cna.SendMiddleRangeCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].MiddleRangeOn.m_value);
           }
         }
       }
       else
       {
-        m_cna.SendMiddleRangeCom(false, CommandModifier.Relative);
+        m_cna.SendMiddleRangeCom(false, CommandModifier.CM_REL, false);
       }
     }
 
@@ -840,7 +839,7 @@ namespace Telririx.Controls.MsuLiveTone
 
     private void buttonLowRange_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
     {
-      if (((App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+      if (((App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
       {
         SendLowRange();
       }
@@ -855,13 +854,13 @@ namespace Telririx.Controls.MsuLiveTone
         {
           if (m_cna.CnaValueArray[m_cameraNo].LowRangeOn.m_valid)
           {
-            m_cna.SendLowRangeCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].LowRangeOn.m_value);
+            m_cna.SendLowRangeCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].LowRangeOn.m_value);
           }
         }
       }
       else
       {
-        m_cna.SendLowRangeCom(false, CommandModifier.Relative);
+        m_cna.SendLowRangeCom(false, CommandModifier.CM_REL, false);
       }
     }
 
@@ -870,251 +869,251 @@ namespace Telririx.Controls.MsuLiveTone
       // The analog item handlers all share one shape: they pass m_cna.AllOn through as the first
       // argument and choose Relative, Absolute or Clear. The short value is forwarded unchanged,
       // with no range check in this panel and no check of m_cameraNo.
-      m_cna.SendFullRangeCurveCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendFullRangeCurveCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void FullCurve_ChangeAbs(short value)
     {
       // Differs from FullCurve_ChangeRel only in the modifier; the value is sent as given under
       // Absolute.
-      m_cna.SendFullRangeCurveCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendFullRangeCurveCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void FullCurve_Clear()
     {
-      // Clear sends only the modifier and no value.
-      m_cna.SendFullRangeCurveCom(m_cna.AllOn, CommandModifier.Clear);
+      // Clear sends the modifier with a zero value.
+      m_cna.SendFullRangeCurveCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void FullRed_ChangeRel(short value)
     {
       // The Full range colour levels use one send method per colour, each with the same three
       // modifiers.
-      m_cna.SendFullRangeLevelRCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendFullRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void FullRed_ChangeAbs(short value)
     {
-      m_cna.SendFullRangeLevelRCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendFullRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void FullRed_Clear()
     {
-      m_cna.SendFullRangeLevelRCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendFullRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void FullGreen_ChangeRel(short value)
     {
-      m_cna.SendFullRangeLevelGCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendFullRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void FullGreen_ChangeAbs(short value)
     {
-      m_cna.SendFullRangeLevelGCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendFullRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void FullGreen_Clear()
     {
-      m_cna.SendFullRangeLevelGCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendFullRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void FullBlue_ChangeRel(short value)
     {
-      m_cna.SendFullRangeLevelBCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendFullRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void FullBlue_ChangeAbs(short value)
     {
-      m_cna.SendFullRangeLevelBCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendFullRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void FullBlue_Clear()
     {
-      m_cna.SendFullRangeLevelBCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendFullRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void FullMaster_ChangeRel(short value)
     {
       // Master has its own send method, separate from the three colour levels.
-      m_cna.SendFullRangeLevelMCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendFullRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void FullMaster_ChangeAbs(short value)
     {
-      m_cna.SendFullRangeLevelMCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendFullRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void FullMaster_Clear()
     {
-      m_cna.SendFullRangeLevelMCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendFullRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void MiddleWidth_ChangeRel(short value)
     {
       // Width has its own send method; the Full range uses a curve command in this place instead.
-      m_cna.SendMiddleRangeWidthCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendMiddleRangeWidthCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void MiddleWidth_ChangeAbs(short value)
     {
-      m_cna.SendMiddleRangeWidthCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendMiddleRangeWidthCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void MiddleWidth_Clear()
     {
-      m_cna.SendMiddleRangeWidthCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendMiddleRangeWidthCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void MiddleCenter_ChangeRel(short value)
     {
       // Center is sent only for the Middle range.
-      m_cna.SendMiddleRangeCenterCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendMiddleRangeCenterCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void MiddleCenter_ChangeAbs(short value)
     {
-      m_cna.SendMiddleRangeCenterCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendMiddleRangeCenterCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void MiddleCenter_Clear()
     {
-      m_cna.SendMiddleRangeCenterCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendMiddleRangeCenterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void MiddleRed_ChangeRel(short value)
     {
-      m_cna.SendMiddleRangeLevelRCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendMiddleRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void MiddleRed_ChangeAbs(short value)
     {
-      m_cna.SendMiddleRangeLevelRCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendMiddleRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void MiddleRed_Clear()
     {
-      m_cna.SendMiddleRangeLevelRCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendMiddleRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void MiddleGreen_ChangeRel(short value)
     {
-      m_cna.SendMiddleRangeLevelGCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendMiddleRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void MiddleGreen_ChangeAbs(short value)
     {
-      m_cna.SendMiddleRangeLevelGCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendMiddleRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void MiddleGreen_Clear()
     {
-      m_cna.SendMiddleRangeLevelGCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendMiddleRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void MiddleBlue_ChangeRel(short value)
     {
-      m_cna.SendMiddleRangeLevelBCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendMiddleRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void MiddleBlue_ChangeAbs(short value)
     {
-      m_cna.SendMiddleRangeLevelBCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendMiddleRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void MiddleBlue_Clear()
     {
-      m_cna.SendMiddleRangeLevelBCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendMiddleRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void MiddleMaster_ChangeRel(short value)
     {
-      m_cna.SendMiddleRangeLevelMCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendMiddleRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void MiddleMaster_ChangeAbs(short value)
     {
-      m_cna.SendMiddleRangeLevelMCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendMiddleRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void MiddleMaster_Clear()
     {
-      m_cna.SendMiddleRangeLevelMCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendMiddleRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void LowWidth_ChangeRel(short value)
     {
       // The Low range handlers mirror the Middle ones without a center.
-      m_cna.SendLowRangeWidthCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendLowRangeWidthCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void LowWidth_ChangeAbs(short value)
     {
-      m_cna.SendLowRangeWidthCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendLowRangeWidthCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void LowWidth_Clear()
     {
-      m_cna.SendLowRangeWidthCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendLowRangeWidthCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void LowRed_ChangeRel(short value)
     {
-      m_cna.SendLowRangeLevelRCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendLowRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void LowRed_ChangeAbs(short value)
     {
-      m_cna.SendLowRangeLevelRCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendLowRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void LowRed_Clear()
     {
-      m_cna.SendLowRangeLevelRCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendLowRangeLevelRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void LowGreen_ChangeRel(short value)
     {
-      m_cna.SendLowRangeLevelGCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendLowRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void LowGreen_ChangeAbs(short value)
     {
-      m_cna.SendLowRangeLevelGCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendLowRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void LowGreen_Clear()
     {
-      m_cna.SendLowRangeLevelGCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendLowRangeLevelGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void LowBlue_ChangeRel(short value)
     {
-      m_cna.SendLowRangeLevelBCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendLowRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void LowBlue_ChangeAbs(short value)
     {
-      m_cna.SendLowRangeLevelBCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendLowRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void LowBlue_Clear()
     {
-      m_cna.SendLowRangeLevelBCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendLowRangeLevelBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     private void LowMaster_ChangeRel(short value)
     {
-      m_cna.SendLowRangeLevelMCom(m_cna.AllOn, CommandModifier.Relative, value);
+      m_cna.SendLowRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_REL, value);
     }
 
     private void LowMaster_ChangeAbs(short value)
     {
-      m_cna.SendLowRangeLevelMCom(m_cna.AllOn, CommandModifier.Absolute, value);
+      m_cna.SendLowRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
     }
 
     private void LowMaster_Clear()
     {
-      m_cna.SendLowRangeLevelMCom(m_cna.AllOn, CommandModifier.Clear);
+      m_cna.SendLowRangeLevelMCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
     }
 
     /// <summary>

@@ -233,7 +233,7 @@ namespace Telririx.Controls.MsuMatrixPanel
         /// <param name="e">e</param>
         private void btnMatrixOff_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Touch)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendMatrix();
             }

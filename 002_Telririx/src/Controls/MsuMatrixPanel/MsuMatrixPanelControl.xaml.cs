@@ -729,7 +729,7 @@ namespace Telririx.Controls.MsuMatrixPanel
         {
 			// This is the mouse-down half of the pair; the same check recurs in every button
 			// handler below.
-			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
 			{
                 this.SendPresetMatrix();
 			}
@@ -780,7 +780,7 @@ namespace Telririx.Controls.MsuMatrixPanel
 
         private void buttonUserMatrix_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
 			{
                 this.SendUserMatrix();
 			}
@@ -814,7 +814,7 @@ namespace Telririx.Controls.MsuMatrixPanel
 
         private void buttonMultiMatrix_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
 			{
                 this.SendMultiMatrix();
 			}
@@ -848,7 +848,7 @@ namespace Telririx.Controls.MsuMatrixPanel
 
         private void buttonMatrixGate_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
 			{
                 this.SendMatrixGate();
 			}
@@ -891,7 +891,7 @@ namespace Telririx.Controls.MsuMatrixPanel
 
         private void buttonAllClear_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
 			{
                 this.SendAllClear();
 			}
@@ -1291,7 +1291,7 @@ namespace Telririx.Controls.MsuMatrixPanel
 
         private void buttonAdaptiveMatrix_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown)
+			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
 			{
                 this.SendAdaptiveMatrix();
 			}

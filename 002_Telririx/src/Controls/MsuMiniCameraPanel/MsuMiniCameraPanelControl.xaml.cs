@@ -242,7 +242,7 @@ namespace Telririx.Controls.MsuMiniCameraPanel
             App app = (App)Application.Current;
             // Only the left button selects, so a right press that opens the context menu never
             // fires a selection on its own.
-            if (e.ChangedButton == MouseButton.Left && app.ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (e.ChangedButton == MouseButton.Left && app.ButtonTrigger == App.ButtonExecType.Down)
             {
                 // マウスダウン
                 FireCameraSelected(m_cameraButtonNo, false, false);

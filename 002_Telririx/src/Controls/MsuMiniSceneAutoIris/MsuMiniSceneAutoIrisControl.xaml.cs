@@ -12,7 +12,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Telririx.Common;
 using Telririx.Common.MsuConverter;
-using Telririx.Common.MsuCommand;
 
 namespace Telririx.Controls.MsuMiniSceneAutoIris
 {

@@ -190,7 +190,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Master Black-Paint.
                 short paintData = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 169, out paintData) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 169, ref paintData) >= 0)
                 {
                     // Normal data.
                     ShortToMasterBlackPaintDataConverter conv = new ShortToMasterBlackPaintDataConverter();
@@ -206,7 +206,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Red Black-Paint.
                 short paintData = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 170, out paintData) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 170, ref paintData) >= 0)
                 {
                     // Normal data.
                     ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
@@ -222,7 +222,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Green Black-Paint.
                 short paintData = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 171, out paintData) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 171, ref paintData) >= 0)
                 {
                     // Normal data.
                     ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
@@ -238,7 +238,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Blue Black-Paint.
                 short paintData = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 172, out paintData) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 172, ref paintData) >= 0)
                 {
                     // Normal data.
                     ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
@@ -290,7 +290,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Master Black-Paint.
                 short data = 0;
-                if (cb_data.GetAnCommandData(35, 169, out data) >= 0)
+                if (cb_data.GetAnCommandData(35, 169, ref data) >= 0)
                 {
                     if (m_scnFile.SetAnCommandData(35, 169, data) >= 0)
                     {
@@ -302,7 +302,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Red Black-Paint
                 short data = 0;
-                if (cb_data.GetAnCommandData(35, 170, out data) >= 0)
+                if (cb_data.GetAnCommandData(35, 170, ref data) >= 0)
                 {
                     if (m_scnFile.SetAnCommandData(35, 170, data) >= 0)
                     {
@@ -314,7 +314,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Green Black-Paint
                 short data = 0;
-                if (cb_data.GetAnCommandData(35, 171, out data) >= 0)
+                if (cb_data.GetAnCommandData(35, 171, ref data) >= 0)
                 {
                     if (m_scnFile.SetAnCommandData(35, 171, data) >= 0)
                     {
@@ -326,7 +326,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Blue Black-Paint
                 short data = 0;
-                if (cb_data.GetAnCommandData(35, 172, out data) >= 0)
+                if (cb_data.GetAnCommandData(35, 172, ref data) >= 0)
                 {
                     if (m_scnFile.SetAnCommandData(35, 172, data) >= 0)
                     {
@@ -470,19 +470,19 @@ namespace Telririx.Controls.MsuMiniSceneBlack
         {
             List<SceneData> cb_list = new List<SceneData>();
             SceneData scn_data = null;
-            if (m_scnFile.GetCommandData(35, 169, out scn_data) >= 0)
+            if (m_scnFile.GetCommandData(35, 169, ref scn_data) >= 0)
             {
                 cb_list.Add(new SceneData(scn_data));
             }
-            if (m_scnFile.GetCommandData(35, 170, out scn_data) >= 0)
+            if (m_scnFile.GetCommandData(35, 170, ref scn_data) >= 0)
             {
                 cb_list.Add(new SceneData(scn_data));
             }
-            if (m_scnFile.GetCommandData(35, 171, out scn_data) >= 0)
+            if (m_scnFile.GetCommandData(35, 171, ref scn_data) >= 0)
             {
                 cb_list.Add(new SceneData(scn_data));
             }
-            if (m_scnFile.GetCommandData(35, 172, out scn_data) >= 0)
+            if (m_scnFile.GetCommandData(35, 172, ref scn_data) >= 0)
             {
                 cb_list.Add(new SceneData(scn_data));
             }

@@ -9,8 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CameraFile;
-using Telririx.Common.ConstantType;
-using Telririx.Common.MsuCommand;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MiniSceneIF;
 
@@ -797,5 +795,40 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             e.Handled = true;
         }
 
+    }
+
+    /// <summary>
+    /// シーンファイルのコマンドグループ（ブラックガンマ）
+    /// </summary>
+    internal static class MsuCommandGroup
+    {
+        public const byte MSU_CMD_GR_PIX_SHIFT = 0x29;
+        public const byte MSU_CMD_GR_EXTENDED_PIXEL = 0x21;
+        public const byte MSU_CMD_GR_BRIGHT = 0x23;
+    }
+
+    internal enum MsuPixShiftChCode
+    {
+        PXS_BLACK_GAMMA = 0x18,
+        PXS_SW_BITS = 0x82,
+    }
+
+    internal enum MsuExdPixelChCode
+    {
+        EXD_PIX_BLACK_GAMMA = 0x18,
+        EXD_PIX_SW_BITS = 0x82,
+    }
+
+    internal enum MsuBitIndexCode
+    {
+        BIT_B_GAMMA = 2,
+    }
+
+    internal enum MsuBrightChCode
+    {
+        BRI_BLACK_GAMMA = 0x10,
+        BRI_R_BLACK_GAMMA = 0x11,
+        BRI_G_BLACK_GAMMA = 0x12,
+        BRI_B_BLACK_GAMMA = 0x13,
     }
 }

@@ -10,7 +10,6 @@ using System.Windows.Media;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MiniSceneIF;
 using Telririx.Common.MsuConverter;
-using Telririx.Common.MsuDefinition;
 
 namespace Telririx.Controls.MsuMiniSceneLowKeySat
 {

@@ -11,6 +11,7 @@ using Telririx.Common.MiniSceneIF;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.CnaClassLibrary;
+using Telririx.Msupc1;
 
 namespace Telririx.Controls.MsuMiniSceneMonoColor
 {
@@ -189,8 +190,8 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
       // モノカラー
       bool mono = false;
       if (m_scnFile != null) {
-        if (m_scnFile.GetBitCommandData((ushort)0x49, (ushort)18, (ushort)2, ref mono) >= 0 ||
-            m_scnFile.GetBitCommandData((ushort)0x41, (ushort)18, (ushort)2, ref mono) >= 0) {
+        if (m_scnFile.GetBitCommandData((byte)0x49, (byte)18, (byte)2, ref mono) >= 0 ||
+            m_scnFile.GetBitCommandData((byte)0x41, (byte)18, (byte)2, ref mono) >= 0) {
           if (mono) {
             MonoColor.Content = "ON";
           } else {
@@ -206,7 +207,7 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
       // 彩度
       paint = 0;
       if (m_scnFile != null &&
-          m_scnFile.GetAnCommandData((ushort)0x43, (ushort)7, ref paint) >= 0) {
+          m_scnFile.GetAnCommandData((byte)0x43, (byte)7, ref paint) >= 0) {
         ShortToNormalPaintDataConverter convertSaturation = new ShortToNormalPaintDataConverter();
         CnaShortValue svSaturation = new CnaShortValue() { m_valid = true, m_value = paint };
         this.Saturation.Content = (string)convertSaturation.Convert(svSaturation, null, null, null);
@@ -217,7 +218,7 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
       // 色相
       paint = 0;
       if (m_scnFile != null &&
-          m_scnFile.GetAnCommandData((ushort)0x43, (ushort)8, ref paint) >= 0) {
+          m_scnFile.GetAnCommandData((byte)0x43, (byte)8, ref paint) >= 0) {
         ShortToAbsPPhasePaintDataConverter convertHue = new ShortToAbsPPhasePaintDataConverter();
         CnaShortValue svHue = new CnaShortValue() { m_valid = true, m_value = paint };
         this.Hue.Content = (string)convertHue.Convert(svHue, null, null, null);
@@ -265,10 +266,10 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
 
       // モノカラー
       bool mono = false;
-      if (cb_data.GetBitCommandData((ushort)0x49, (ushort)18, (ushort)2, ref mono) >= 0 ||
-          cb_data.GetBitCommandData((ushort)0x41, (ushort)18, (ushort)2, ref mono) >= 0) {
-        if (m_scnFile.SetBitCommandData((ushort)0x49, (ushort)18, (ushort)2, mono) >= 0 ||
-            m_scnFile.SetBitCommandData((ushort)0x41, (ushort)18, (ushort)2, mono) >= 0) {
+      if (cb_data.GetBitCommandData((byte)0x49, (byte)18, (byte)2, ref mono) >= 0 ||
+          cb_data.GetBitCommandData((byte)0x41, (byte)18, (byte)2, ref mono) >= 0) {
+        if (m_scnFile.SetBitCommandData((byte)0x49, (byte)18, (byte)2, mono) >= 0 ||
+            m_scnFile.SetBitCommandData((byte)0x41, (byte)18, (byte)2, mono) >= 0) {
           ret = true;
           if (IsDirty) {
             MonoColor.BorderBrush = (SolidColorBrush)App.Current.FindResource("brushSceneComp");
@@ -280,8 +281,8 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
 
       // 彩度
       short sat = 0;
-      if (cb_data.GetAnCommandData((ushort)0x43, (ushort)7, ref sat) >= 0) {
-        if (m_scnFile.SetAnCommandData((ushort)0x43, (ushort)7, sat) >= 0) {
+      if (cb_data.GetAnCommandData((byte)0x43, (byte)7, ref sat) >= 0) {
+        if (m_scnFile.SetAnCommandData((byte)0x43, (byte)7, sat) >= 0) {
           ret = true;
           if (IsDirty) {
             Saturation.BorderBrush = (SolidColorBrush)App.Current.FindResource("brushSceneComp");
@@ -293,8 +294,8 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
 
       // 色相
       short hue = 0;
-      if (cb_data.GetAnCommandData((ushort)0x43, (ushort)8, ref hue) >= 0) {
-        if (m_scnFile.SetAnCommandData((ushort)0x43, (ushort)8, hue) >= 0) {
+      if (cb_data.GetAnCommandData((byte)0x43, (byte)8, ref hue) >= 0) {
+        if (m_scnFile.SetAnCommandData((byte)0x43, (byte)8, hue) >= 0) {
           ret = true;
           if (IsDirty) {
             Hue.BorderBrush = (SolidColorBrush)App.Current.FindResource("brushSceneComp");
@@ -397,18 +398,18 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
       SceneData data = null;
 
       // モノカラー
-      if (m_scnFile.GetCommandData((ushort)0x49, (ushort)18, ref data) >= 0 ||
-          m_scnFile.GetCommandData((ushort)0x41, (ushort)18, ref data) >= 0) {
+      if (m_scnFile.GetCommandData((byte)0x49, (byte)18, ref data) >= 0 ||
+          m_scnFile.GetCommandData((byte)0x41, (byte)18, ref data) >= 0) {
         data_list.Add(new SceneData(data));
       }
 
       // 彩度
-      if (m_scnFile.GetCommandData((ushort)0x43, (ushort)7, ref data) >= 0) {
+      if (m_scnFile.GetCommandData((byte)0x43, (byte)7, ref data) >= 0) {
         data_list.Add(new SceneData(data));
       }
 
       // 色相
-      if (m_scnFile.GetCommandData((ushort)0x43, (ushort)8, ref data) >= 0) {
+      if (m_scnFile.GetCommandData((byte)0x43, (byte)8, ref data) >= 0) {
         data_list.Add(new SceneData(data));
       }
 

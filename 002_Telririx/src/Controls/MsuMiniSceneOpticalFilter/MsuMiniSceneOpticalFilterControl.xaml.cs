@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using Telririx.CCA.Util;
 using Telririx.Common.MiniSceneIF;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MsuConverter;

@@ -12,12 +12,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-using CustomControlLibrary.CustomControl;
 using Telririx.Controls.MsuMiniSceneSDGamma;
 using Telririx.Common.MiniSceneIF;
-using SettingData;
-using LcCommonDataDll.FileIO.Csv;
-using LcCommonDataLib.LcCommonData;
 using System.Windows.Media.Animation;
 
 namespace Telririx.Controls.MsuMiniSceneSDGammaPanel

@@ -11,7 +11,6 @@ using System.Windows.Threading;
 
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CameraFile;
-using Telririx.Common.AttributeConverter;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MiniSceneIF;
 
@@ -33,7 +32,7 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 		private object m_msu = null;
 		private int m_cameraNo = -1;
 		private bool m_angle = true;
-		private CHU_BloadCastFormatType m_BCFormat = CHU_BloadCastFormatType.HD422_50i;
+		private CHU_BloadCastFormatType m_BCFormat = CHU_BloadCastFormatType.BCF_1080_50I;
 		private DispatcherTimer m_cameraChangeTimer = null;
 		private SceneFile m_scnFile = null;
 		private event ClickDelegate m_clicked;

@@ -240,8 +240,8 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			bool valid = false;
 
 			bool awb = false;
-			if (cb_data.GetBitCommandData(41, 132, 6, out awb) >= 0
-			|| cb_data.GetBitCommandData(33, 132, 6, out awb) >= 0)
+			if (cb_data.GetBitCommandData(41, 132, 6, ref awb) >= 0
+			|| cb_data.GetBitCommandData(33, 132, 6, ref awb) >= 0)
 			{
 				if (m_scnFile.SetBitCommandData(41, 132, 6, awb) >= 0
 				|| m_scnFile.SetBitCommandData(33, 132, 6, awb) >= 0)
@@ -254,7 +254,7 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 
 			short red = 0;
-			if (cb_data.GetAnCommandData(35, 1, out red) >= 0
+			if (cb_data.GetAnCommandData(35, 1, ref red) >= 0
 			 && m_scnFile.SetAnCommandData(35, 1, red) >= 0)
 			{
 				valid = true;
@@ -264,7 +264,7 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 
 			short green = 0;
-			if (cb_data.GetAnCommandData(35, 2, out green) >= 0
+			if (cb_data.GetAnCommandData(35, 2, ref green) >= 0
 			 && m_scnFile.SetAnCommandData(35, 2, green) >= 0)
 			{
 				valid = true;
@@ -274,7 +274,7 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 			
 			short blue = 0;
-			if (cb_data.GetAnCommandData(35, 3, out blue) >= 0
+			if (cb_data.GetAnCommandData(35, 3, ref blue) >= 0
 			 && m_scnFile.SetAnCommandData(35, 3, blue) >= 0)
 			{
 				valid = true;
@@ -404,23 +404,23 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 
 			Telririx.Common.CameraFile.SceneData sceneData = null;
 
-			if (m_scnFile.GetCommandData(41, 132, out sceneData) >= 0
-			 || m_scnFile.GetCommandData(33, 132, out sceneData) >= 0)
+			if (m_scnFile.GetCommandData(41, 132, ref sceneData) >= 0
+			 || m_scnFile.GetCommandData(33, 132, ref sceneData) >= 0)
 			{
 				sceneDataList.Add(new Telririx.Common.CameraFile.SceneData(sceneData));
 			}
 
-			if (m_scnFile.GetCommandData(35, 1, out sceneData) >= 0)
+			if (m_scnFile.GetCommandData(35, 1, ref sceneData) >= 0)
 			{
 				sceneDataList.Add(new Telririx.Common.CameraFile.SceneData(sceneData));
 			}
 
-			if (m_scnFile.GetCommandData(35, 2, out sceneData) >= 0)
+			if (m_scnFile.GetCommandData(35, 2, ref sceneData) >= 0)
 			{
 				sceneDataList.Add(new Telririx.Common.CameraFile.SceneData(sceneData));
 			}
 
-			if (m_scnFile.GetCommandData(35, 3, out sceneData) >= 0)
+			if (m_scnFile.GetCommandData(35, 3, ref sceneData) >= 0)
 			{
 				sceneDataList.Add(new Telririx.Common.CameraFile.SceneData(sceneData));
 			}

@@ -401,7 +401,7 @@ namespace Telririx.Controls.MsuModePanel
 		private void buttonCameraPower_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			// コントロールがクリックできればいいので、ViewModel側での判定不要
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendCameraPower();
 			}
@@ -440,7 +440,7 @@ namespace Telririx.Controls.MsuModePanel
 
 		private void buttonVFPower_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendVFPower();
 			}
@@ -475,7 +475,7 @@ namespace Telririx.Controls.MsuModePanel
 
 		private void buttonTest1_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendTest1();
 			}
@@ -507,7 +507,7 @@ namespace Telririx.Controls.MsuModePanel
 
 		private void buttonTest2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendTest2();
 			}
@@ -540,7 +540,7 @@ namespace Telririx.Controls.MsuModePanel
 
 		private void buttonBars_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendBars();
 			}
@@ -573,7 +573,7 @@ namespace Telririx.Controls.MsuModePanel
 
 		private void buttonClose_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendClose();
 			}

@@ -198,7 +198,7 @@ namespace Telririx.Controls.MsuMonitorOutputPanel {
         }
         
         private void btnMarker_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if ((((Telririx.Msupc1.App)(System.Windows.Application.Current)).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Touch)) {
+            if ((((Telririx.Msupc1.App)(System.Windows.Application.Current)).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)) {
                 this.Send43Marker();
             }
         }
@@ -222,7 +222,7 @@ namespace Telririx.Controls.MsuMonitorOutputPanel {
         }
         
         private void btnMod_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            if ((((Telririx.Msupc1.App)(System.Windows.Application.Current)).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Touch)) {
+            if ((((Telririx.Msupc1.App)(System.Windows.Application.Current)).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)) {
                 this.Send43Mod();
             }
         }

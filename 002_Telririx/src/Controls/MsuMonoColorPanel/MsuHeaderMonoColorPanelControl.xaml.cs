@@ -208,7 +208,7 @@ namespace Telririx.Controls.MsuMonoColorPanel
         private void btnMonoColorOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var exectype = ((App)App.Current).ButtonTrigger;
-            if (exectype == App.ButtonExecType.ButtonDown)
+            if (exectype == App.ButtonExecType.Down)
             {
                 SendMonoColor();
             }

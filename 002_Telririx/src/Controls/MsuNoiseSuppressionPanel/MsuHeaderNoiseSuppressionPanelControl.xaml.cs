@@ -209,7 +209,7 @@ namespace Telririx.Controls.MsuNoiseSuppressionPanel
         private void btnNoiseSupOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var exectype = ((App)App.Current).ButtonTrigger;
-            if (exectype == App.ButtonExecType.ButtonDown)
+            if (exectype == App.ButtonExecType.Down)
             {
                 SendNoiseSuppression();
             }

@@ -180,7 +180,7 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
 
 		private void btnOhbMatrixOn_PreviewMouseLeftButtonDown( object sender, MouseButtonEventArgs e )
 		{
-			if ( ((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown )
+			if ( ((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down )
 			{
 				SendOHBMatrix();
 			}

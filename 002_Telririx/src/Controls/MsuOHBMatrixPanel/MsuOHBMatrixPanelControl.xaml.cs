@@ -768,7 +768,7 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
         private void btnAllClear_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Fires on the press itself rather than on release, for the Single trigger mode.
-            if (((Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.Single)
+            if (((Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.Down)
             {
                 SendAllClaer();
             }

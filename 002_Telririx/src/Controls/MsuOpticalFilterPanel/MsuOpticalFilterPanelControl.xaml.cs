@@ -602,7 +602,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
         {
             // The mirror of the Click handler: this one acts only when ButtonTrigger selects the
             // mouse-down moment.
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterControl();
             }
@@ -651,7 +651,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonNDFilter1_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterND(0x00);
             }
@@ -667,7 +667,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonNDFilter2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterND(0x01);
             }
@@ -683,7 +683,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonNDFilter3_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterND(0x02);
             }
@@ -699,7 +699,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonNDFilter4_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterND(0x03);
             }
@@ -715,7 +715,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonNDFilter5_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterND(0x04);
             }
@@ -745,7 +745,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonCCFilter1_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterCC(0x0);
             }
@@ -761,7 +761,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonCCFilter2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterCC(0x1);
             }
@@ -777,7 +777,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonCCFilter3_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterCC(0x2);
             }
@@ -793,7 +793,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonCCFilter4_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterCC(0x3);
             }
@@ -809,7 +809,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void buttonCCFilter5_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendFilterCC(0x4);
             }
@@ -834,7 +834,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
 
         private void btn5600k_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)System.Windows.Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 Send5600k();
             }

@@ -18,7 +18,7 @@ using Telririx.Common.MsuConverter;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Controls.MsuOpticalLevelBar;
 using Telririx.Controls.MsuItem;
-using Telririx.Msupc1.App;
+using static Telririx.Msupc1.App;
 
 namespace Telririx.Controls.MsuOpticalLevelCcuNoPanel
 {
@@ -126,7 +126,7 @@ namespace Telririx.Controls.MsuOpticalLevelCcuNoPanel
 
 			// In camera order, no is the camera number and the CCU number is looked up. Otherwise
 			// no is the 1-based CCU position, and the camera number is read from the table.
-			if (SortType == CableConditionNumberSortType.Camera)
+			if (SortType == CableConditionNumberSortType.CAM)
 			{
 				PanelCameraNo = no;
 
@@ -195,7 +195,7 @@ namespace Telririx.Controls.MsuOpticalLevelCcuNoPanel
 			CnaByteArrayValue ccuno = (CnaByteArrayValue)obj.GetValue(CcuaAssignProperty);
 
 
-			if (ctl.SortType == CableConditionNumberSortType.Camera )
+			if (ctl.SortType == CableConditionNumberSortType.CAM )
 			{
 				// Resetting to 0 first means a camera that is no longer in the table stops showing
 				// its old CCU number.
@@ -1080,34 +1080,34 @@ namespace Telririx.Controls.MsuOpticalLevelCcuNoPanel
 
 			DiagnosisStatus _diagstatus = (DiagnosisStatus)obj.GetValue(DiagnosisStatusProperty);
 
-			// Warning and DeviceError give the warning brush, and Monitoring gives the care brush;
-			// each returns at once. Every other status, including Success, Trialing, None,
-			// OutRange, OutError and Diagnoising, breaks out to the default background.
+			// DIAG_NG and DIAG_ALL_REQ give the warning brush, and DIAG_CARE gives the care brush;
+			// each returns at once. Every other status, including DIAG_OK, DIAG_STILL, DIAG_UNDEF,
+			// DIAG_REQ, DIAG_WARNING and DIAG_UNKNOWN, breaks out to the default background.
 			switch (_diagstatus)
 			{
 
-				case DiagnosisStatus.Success:
-				case DiagnosisStatus.Trialing:
+				case DiagnosisStatus.DIAG_OK:
+				case DiagnosisStatus.DIAG_STILL:
 					// 正常
 					break;
-				case DiagnosisStatus.Warning:
-				case DiagnosisStatus.DeviceError:
+				case DiagnosisStatus.DIAG_NG:
+				case DiagnosisStatus.DIAG_ALL_REQ:
 					// 警告
 					ctl.bdPanel.Background = (SolidColorBrush)Application.Current.FindResource("LevelWarningOnBrush");
 					return;
-				case DiagnosisStatus.None:
+				case DiagnosisStatus.DIAG_UNDEF:
 					// 未実施
 					break;
-				case DiagnosisStatus.OutRange:
+				case DiagnosisStatus.DIAG_REQ:
 					// 範囲外
 					break;
-				case DiagnosisStatus.OutError:
+				case DiagnosisStatus.DIAG_WARNING:
 					// 異常
 					break;
-				case DiagnosisStatus.Monitoring:
+				case DiagnosisStatus.DIAG_CARE:
 					ctl.bdPanel.Background = (SolidColorBrush)Application.Current.FindResource("LevelCareOnBrush");
 					return;
-				case DiagnosisStatus.Diagnoising:
+				case DiagnosisStatus.DIAG_UNKNOWN:
 					// 診断中
 					break;
 

@@ -44,11 +44,10 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_LOCK,
-            CommandId.CMD_AUTO_IRIS_LEVEL,
-            CommandId.CMD_AUTO_IRIS_APL_WEIGHT,
-            CommandId.CMD_AUTO_IRIS_GAIN,
-            CommandId.CMD_AUTO_IRIS_PATTERN,
+            CommandId.CMDID_AUTOIRISLEVEL,
+            CommandId.CMDID_AUTOIRISAPLRATIO,
+            CommandId.CMDID_AUTOIRISGAINP,
+            CommandId.CMDID_AUTOIRISWINDOWPATTERN,
         };
         public CommandId[] ScanCommands
         {

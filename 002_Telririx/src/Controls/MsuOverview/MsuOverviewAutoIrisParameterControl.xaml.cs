@@ -454,7 +454,7 @@ namespace Telririx.Controls.MsuOverview
 
         private void btnMbActive_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 FireIrisMbActived();
             }
@@ -467,28 +467,28 @@ namespace Telririx.Controls.MsuOverview
         {
             // Changes go to the address m_cna.AllOn, not to m_cameraNo. The bound camera is used
             // only for display and as the copy source.
-            m_cna.SendIrisAutoIrisOnCom(m_cna.AllOn, CommandModifier.RP_WRITE, on_off);
+            m_cna.SendIrisAutoIrisOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
         //--------------------------------------------
         // Level
         //--------------------------------------------
         private void Level_ChangeRel(short value)
         {
-            // The relative form sends the value with RP_WRITE_REL, and the absolute form below
-            // sends the same call with RP_WRITE. Level, APL and Gain each have this pair plus a
+            // The relative form sends the value with CM_REL, and the absolute form below
+            // sends the same call with CM_ABS. Level, APL and Gain each have this pair plus a
             // clear.
-            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.RP_WRITE_REL, value);
+            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Level_ChangeAbs(short value)
         {
-            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.RP_WRITE, value);
+            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Level_Clear()
         {
-            // A clear sends TABLE_RESET with a value of 0.
-            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.TABLE_RESET, (short)0);
+            // A clear sends CM_CLEAR with a value of 0.
+            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, (short)0, null);
         }
 
         //--------------------------------------------
@@ -497,17 +497,17 @@ namespace Telririx.Controls.MsuOverview
         private void APL_ChangeRel(short value)
         {
             // Same pattern as Level, using the APL ratio command.
-            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.RP_WRITE_REL, value);
+            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void APL_ChangeAbs(short value)
         {
-            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.RP_WRITE, value);
+            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void APL_Clear()
         {
-            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.TABLE_RESET, (short)0);
+            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_CLEAR, (short)0, null);
         }
 
         //--------------------------------------------
@@ -516,17 +516,17 @@ namespace Telririx.Controls.MsuOverview
         private void Gain_ChangeRel(short value)
         {
             // Same pattern as Level, using the AutoIrisGainP command.
-            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.RP_WRITE_REL, value);
+            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Gain_ChangeAbs(short value)
         {
-            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.RP_WRITE, value);
+            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Gain_Clear()
         {
-            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.TABLE_RESET, (short)0);
+            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_CLEAR, (short)0, null);
         }
 
         //--------------------------------------------
@@ -534,15 +534,15 @@ namespace Telririx.Controls.MsuOverview
         //--------------------------------------------
         private void DetectPattern_ChangeRel(short value)
         {
-            // Only the sign of the step matters, and the result is written with RP_WRITE rather
-            // than RP_WRITE_REL. A step of +1 or +5 sends 128, and a step of 0 or -1 sends 64.
+            // Only the sign of the step matters, and the result is written with CM_ABS rather
+            // than CM_REL. A step of +1 or +5 sends 128, and a step of 0 or -1 sends 64.
             if (value > 0)
             {
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.RP_WRITE, (byte)128);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null);
             }
             else
             {
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.RP_WRITE, (byte)64);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null);
             }
         }
 
@@ -621,7 +621,7 @@ namespace Telririx.Controls.MsuOverview
                         // and repeats the call. A false return on a fresh buffer has com[0] at 0
                         // and ends the loop, so each value is tried at most twice, and a true
                         // first call never enters the loop.
-                        while (!m_cna.SendIrisAutoIrisOnCom((AddressModifier)m_cameraNo, CommandModifier.RP_WRITE, m_cna.CnaValueArray[m_cameraNo].AutoIrisOn.m_value, com) && com[0] > 0)
+                        while (!m_cna.SendIrisAutoIrisOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].AutoIrisOn.m_value, com) && com[0] > 0)
                         {
                             AddComsAndNewCom(coms, ref com);
                         }
@@ -630,7 +630,7 @@ namespace Telririx.Controls.MsuOverview
                     // AutoIris Level
                     if (m_cna.CnaValueArray[m_cameraNo].AutoIrisLevel.m_valid)
                     {
-                        while (!m_cna.SendAutoIrisLevelCom((AddressModifier)m_cameraNo, CommandModifier.RP_WRITE, m_cna.CnaValueArray[m_cameraNo].AutoIrisLevel.m_value, com) && com[0] > 0)
+                        while (!m_cna.SendAutoIrisLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].AutoIrisLevel.m_value, com) && com[0] > 0)
                         {
                             AddComsAndNewCom(coms, ref com);
                         }
@@ -638,7 +638,7 @@ namespace Telririx.Controls.MsuOverview
                     // AutoIris APL
                     if (m_cna.CnaValueArray[m_cameraNo].AutoIrisAplRatio.m_valid)
                     {
-                        while (!m_cna.SendAutoIrisAplRatioCom((AddressModifier)m_cameraNo, CommandModifier.RP_WRITE, m_cna.CnaValueArray[m_cameraNo].AutoIrisAplRatio.m_value, com) && com[0] > 0)
+                        while (!m_cna.SendAutoIrisAplRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].AutoIrisAplRatio.m_value, com) && com[0] > 0)
                         {
                             AddComsAndNewCom(coms, ref com);
                         }
@@ -647,7 +647,7 @@ namespace Telririx.Controls.MsuOverview
                     // AutoIris Gain
                     if (m_cna.CnaValueArray[m_cameraNo].AutoIrisGainP.m_valid)
                     {
-                        while (!m_cna.SendAutoIrisGainPCom((AddressModifier)m_cameraNo, CommandModifier.RP_WRITE, m_cna.CnaValueArray[m_cameraNo].AutoIrisGainP.m_value, com) && com[0] > 0)
+                        while (!m_cna.SendAutoIrisGainPCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].AutoIrisGainP.m_value, com) && com[0] > 0)
                         {
                             AddComsAndNewCom(coms, ref com);
                         }
@@ -656,7 +656,7 @@ namespace Telririx.Controls.MsuOverview
                     // AutoIris Pattern
                     if (m_cna.CnaValueArray[m_cameraNo].AutoIrisWindowPattern.m_valid)
                     {
-                        while (!m_cna.SendAutoIrisWindowPatternCom((AddressModifier)m_cameraNo, CommandModifier.RP_WRITE, m_cna.CnaValueArray[m_cameraNo].AutoIrisWindowPattern.m_value, com) && com[0] > 0)
+                        while (!m_cna.SendAutoIrisWindowPatternCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].AutoIrisWindowPattern.m_value, com) && com[0] > 0)
                         {
                             AddComsAndNewCom(coms, ref com);
                         }

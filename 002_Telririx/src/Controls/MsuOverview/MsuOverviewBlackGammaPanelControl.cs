@@ -30,12 +30,11 @@ namespace Telririx.Controls.MsuOverview
         /// Fixed list that ScanCommands returns as it is.
         /// </summary>
         private CommandId[] m_scan_commands = {
-            CommandId.CMD_CNA_SCAN,
-            CommandId.CMD_3_BUZZER_REQ,
-            CommandId.CMD_3_CYL_3SECT_OUT_REQ,
-            CommandId.CMD_3_CYL_2SECT_OUT_REQ,
-            CommandId.CMD_3_APC_2AXIS_REQ,
-            CommandId.CMD_3_APC_1AXIS_REQ
+            CommandId.CMDID_BLACKGAMMARGBRANGE,
+            CommandId.CMDID_BLACKGAMMAMASTER,
+            CommandId.CMDID_BLACKGAMMAR,
+            CommandId.CMDID_BLACKGAMMAG,
+            CommandId.CMDID_BLACKGAMMAB
         };
         /// <summary>
         /// Slot N-1 holds the block for camera N and stays null while that camera has no block; the

@@ -464,7 +464,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // コマンド送信
             m_cna.SendBlackgammaOnCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Absolute,
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
                     on_off);
         }
 
@@ -476,43 +476,43 @@ namespace Telririx.Controls.MsuOverview
         {
             // コマンド送信
             m_cna.SendBlackgammaRgbRangeCom(m_cna.AllOn,
-                Telririx.Common.CnaClassLibrary.CommandModifier.Absolute,
-                value);
+                Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
+                value, null);
         }
 
 
         /// <summary>
-        /// Relative form: the short is sent with CommandModifier.Relative, as a change to the
+        /// Relative form: the short is sent with CommandModifier.CM_REL, as a change to the
         /// master level rather than a new level.
         /// </summary>
         private void Master_ChangeRel(short value)
         {
             // コマンド送信
             m_cna.SendBlackgammaMasterCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Relative,
-                    value);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL,
+                    value, null);
         }
 
         /// <summary>
-        /// Absolute form: the same command with CommandModifier.Absolute, so the short is sent as
+        /// Absolute form: the same command with CommandModifier.CM_ABS, so the short is sent as
         /// the level itself.
         /// </summary>
         private void Master_ChangeAbs(short value)
         {
             // コマンド送信
             m_cna.SendBlackgammaMasterCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Absolute,
-                    value);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
+                    value, null);
         }
 
         /// <summary>
-        /// Clear form: no value is passed, only CommandModifier.Clear.
+        /// Clear form: 0 is passed with CommandModifier.CM_CLEAR.
         /// </summary>
         private void Master_Clear()
         {
             // コマンド送信
             m_cna.SendBlackgammaMasterCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Clear);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -523,69 +523,69 @@ namespace Telririx.Controls.MsuOverview
         {
             // コマンド送信
             m_cna.SendBlackgammaRCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Relative,
-                    value);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL,
+                    value, null);
         }
 
         private void Red_ChangeAbs(short value)
         {
             // コマンド送信
             m_cna.SendBlackgammaRCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Absolute,
-                    value);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
+                    value, null);
         }
 
         private void Red_Clear()
         {
             // コマンド送信
             m_cna.SendBlackgammaRCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Clear);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void Green_ChangeRel(short value)
         {
             // コマンド送信
             m_cna.SendBlackgammaGCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Relative,
-                    value);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL,
+                    value, null);
         }
 
         private void Green_ChangeAbs(short value)
         {
             // コマンド送信
             m_cna.SendBlackgammaGCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Absolute,
-                    value);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
+                    value, null);
         }
 
         private void Green_Clear()
         {
             // コマンド送信
             m_cna.SendBlackgammaGCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Clear);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void Blue_ChangeRel(short value)
         {
             // コマンド送信
             m_cna.SendBlackgammaBCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Relative,
-                    value);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL,
+                    value, null);
         }
 
         private void Blue_ChangeAbs(short value)
         {
             // コマンド送信
             m_cna.SendBlackgammaBCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Absolute,
-                    value);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
+                    value, null);
         }
 
         private void Blue_Clear()
         {
             // コマンド送信
             m_cna.SendBlackgammaBCom(m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.Clear);
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -668,7 +668,7 @@ namespace Telririx.Controls.MsuOverview
                                 // saved and Master is written again at the start of the second.
                                 while (!this.m_cna.SendBlackgammaOnCom(
                                     (AddressModifier)this.m_cameraNo,
-                                    CommandModifier.Absolute,
+                                    CommandModifier.CM_ABS,
                                     this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaOn.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
@@ -681,7 +681,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 while (!this.m_cna.SendBlackgammaRgbRangeCom(
                                     (AddressModifier)this.m_cameraNo,
-                                    CommandModifier.Absolute,
+                                    CommandModifier.CM_ABS,
                                     this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaRgbRange.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
@@ -692,7 +692,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 while (!this.m_cna.SendBlackgammaMasterCom(
                                     (AddressModifier)this.m_cameraNo,
-                                    CommandModifier.Absolute,
+                                    CommandModifier.CM_ABS,
                                     this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaMaster.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
@@ -703,7 +703,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 while (!this.m_cna.SendBlackgammaRCom(
                                     (AddressModifier)this.m_cameraNo,
-                                    CommandModifier.Absolute,
+                                    CommandModifier.CM_ABS,
                                     this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaR.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
@@ -714,7 +714,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 while (!this.m_cna.SendBlackgammaGCom(
                                 (AddressModifier)this.m_cameraNo,
-                                CommandModifier.Absolute,
+                                CommandModifier.CM_ABS,
                                 this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaG.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
@@ -725,7 +725,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 while (!this.m_cna.SendBlackgammaBCom(
                                     (AddressModifier)this.m_cameraNo,
-                                    CommandModifier.Absolute,
+                                    CommandModifier.CM_ABS,
                                     this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaB.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);

@@ -61,12 +61,7 @@ namespace Telririx.Controls.MsuOverview
         /// ScanCommands returns this same array instance, so a caller that changes its elements
         /// changes this panel's list.
         /// </summary>
-        private CommandId[] m_scan_commands = { CommandId.CMD_TCG_CAM_RD_EC_WHITE_SETUP, // 0x10
-                                                CommandId.CMD_TCG_CAM_RD_EC_WHITE_GAMMA_RGB, // 0x13E
-                                                CommandId.CMD_TCG_CAM_RD_EC_AUTO_WHITE_SHADING_MODE, // 0x13F
-                                                CommandId.CMD_TCG_CAM_RD_EC_BRIGHT, // 0x12
-                                                CommandId.CMD_TCG_CAM_RD_EC_V_DETAIL_CREATION_MODE, // 0x140
-                                                CommandId.CMD_TCG_CAM_RD_EC_TEST2_MODE }; // 0x27
+        private CommandId[] m_scan_commands = { CommandId.CMDID_VDETAILCREATIONMODE };
         #region IOverviewPanel
         public OverviewId PanelId
         {

@@ -23,6 +23,7 @@ using Telririx;
 using Telririx.Common;
 using Telririx.Common.CommandPanelIF;
 using Telririx.Common.CnaClassLibrary;
+using CommandPanelIF = Telririx.Common.CommandPanelIF;
 using Telririx.Common.MsuConverter;
 using Telririx.Controls.MsuRadioItem;
 using Telririx.Controls.MsuNormalItem;
@@ -608,21 +609,21 @@ namespace Telririx.Controls.MsuOverview
             // Sends the negated click state to the address m_cna.AllOn. The last argument is false
             // where CopyPanel passes a buffer, so this call goes through Cnalib's direct send path
             // and not the buffered one.
-            m_cna.SendWhiteSetupModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, !on_off, false);
+            m_cna.SendWhiteSetupModeCom(m_cna.AllOn, CommandModifier.CM_ABS, !on_off, false);
         }
 
         // WhiteGammaRGB
         private void btnWhiteGammaRGB_RadioButtonClick(bool on_off)
         {
             // Unlike the other radio handlers, this one passes on_off unchanged.
-            m_cna.SendWhiteGammaRgbModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, on_off, false);
+            m_cna.SendWhiteGammaRgbModeCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
 
         // AWS
         private void btnAutoWhiteShadingMode_RadioButtonClick(bool on_off)
         {
             // Negates the click state, like the white setup handler, before sending the AWS mode.
-            m_cna.SendAwsModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, !on_off, false);
+            m_cna.SendAwsModeCom(m_cna.AllOn, CommandModifier.CM_ABS, !on_off, false);
         }
 
         // CameraFanMode
@@ -633,11 +634,11 @@ namespace Telririx.Controls.MsuOverview
             // itself is never sent.
             if (value > 0)
             {
-                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, 0x80, null, false);
+                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, 0x40, null, false);
+                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -647,11 +648,11 @@ namespace Telririx.Controls.MsuOverview
             // Uses the same rule as the fan mode: a positive value sends 0x80, otherwise 0x40.
             if (value > 0)
             {
-                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, 0x80, null, false);
+                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, 0x40, null, false);
+                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -659,14 +660,14 @@ namespace Telririx.Controls.MsuOverview
         private void btnVDetailControlMode_RadioButtonClick(bool on_off)
         {
             // Negates the click state before sending, like the other single-value radio items.
-            m_cna.SendVDetailCtrlModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, !on_off, false);
+            m_cna.SendVDetailCtrlModeCom(m_cna.AllOn, CommandModifier.CM_ABS, !on_off, false);
         }
 
         // Test2Mode
         private void btnTest2Mode_RadioButtonClick(bool on_off)
         {
             // Negates the click state before sending the Test2 mode.
-            m_cna.SendTest2ModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, !on_off, false);
+            m_cna.SendTest2ModeCom(m_cna.AllOn, CommandModifier.CM_ABS, !on_off, false);
         }
 
         // ChromaFilter
@@ -675,11 +676,11 @@ namespace Telririx.Controls.MsuOverview
             // Uses the same rule as the fan mode: a positive value sends 0x80, otherwise 0x40.
             if (value > 0)
             {
-                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CGO_SETUP, 0x80, null, false);
+                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CGO_SETUP, 0x40, null, false);
+                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -688,7 +689,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Negates the click state before sending. The enabled state of this item is governed
             // by both Enable and IsEnabled bindings built in SetCameraNo.
-            m_cna.SendVso720pModeCom(m_cna.AllOn, CommandModifier.CGO_SETUP, !on_off, false);
+            m_cna.SendVso720pModeCom(m_cna.AllOn, CommandModifier.CM_ABS, !on_off, false);
         }
 
 
@@ -745,7 +746,7 @@ namespace Telririx.Controls.MsuOverview
                                 // setting. Example: if the buffer already holds several settings
                                 // and the next one returns false, that buffer becomes coms[0] and
                                 // the setting is written into a fresh buffer.
-                                while (!m_cna.SendWhiteSetupModeCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].WhiteSetupMode.m_value, b_com))
+                                while (!m_cna.SendWhiteSetupModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteSetupMode.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {
@@ -761,7 +762,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 // The WhiteGammaRGB copy is gated on, and takes its value from,
                                 // WhiteRgbMode only; GammaRgbMode is not read here.
-                                while (!m_cna.SendWhiteGammaRgbModeCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].WhiteRgbMode.m_value, b_com))
+                                while (!m_cna.SendWhiteGammaRgbModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteRgbMode.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {
@@ -775,7 +776,7 @@ namespace Telririx.Controls.MsuOverview
                             // AutoWhiteShadingMode
                             if (m_cna.CnaValueArray[m_cameraNo].AwsMode.m_valid)
                             {
-                                while (!m_cna.SendAwsModeCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].AwsMode.m_value, b_com))
+                                while (!m_cna.SendAwsModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].AwsMode.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {
@@ -791,7 +792,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 // Copies the stored fan mode byte as it is, not the 0x80 or 0x40
                                 // relative codes that the change handler sends.
-                                while (!m_cna.SendCameraFanModeCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].CameraFanMode.m_value, b_com))
+                                while (!m_cna.SendCameraFanModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].CameraFanMode.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {
@@ -805,7 +806,7 @@ namespace Telririx.Controls.MsuOverview
                             // VDetailCreationMode
                             if (m_cna.CnaValueArray[m_cameraNo].VDetailCreationMode.m_valid)
                             {
-                                while (!m_cna.SendVDetailCreationModeCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].VDetailCreationMode.m_value, b_com))
+                                while (!m_cna.SendVDetailCreationModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].VDetailCreationMode.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {
@@ -819,7 +820,7 @@ namespace Telririx.Controls.MsuOverview
                             // VDetailControlMode
                             if (m_cna.CnaValueArray[m_cameraNo].VDetailControlMode.m_valid)
                             {
-                                while (!m_cna.SendVDetailCtrlModeCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].VDetailControlMode.m_value, b_com))
+                                while (!m_cna.SendVDetailCtrlModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].VDetailControlMode.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {
@@ -833,7 +834,7 @@ namespace Telririx.Controls.MsuOverview
                             // Test2Mode
                             if (m_cna.CnaValueArray[m_cameraNo].Test2Mode.m_valid)
                             {
-                                while (!m_cna.SendTest2ModeCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].Test2Mode.m_value, b_com))
+                                while (!m_cna.SendTest2ModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].Test2Mode.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {
@@ -847,7 +848,7 @@ namespace Telririx.Controls.MsuOverview
                             // ChromaFilter
                             if (m_cna.CnaValueArray[m_cameraNo].ChromaFilter.m_valid)
                             {
-                                while (!m_cna.SendChromaBwMngCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].ChromaFilter.m_value, b_com))
+                                while (!m_cna.SendChromaBwMngCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ChromaFilter.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {
@@ -861,7 +862,7 @@ namespace Telririx.Controls.MsuOverview
                             // 720PAcquisition
                             if (m_cna.CnaValueArray[m_cameraNo].Vso720pMode.m_valid)
                             {
-                                while (!m_cna.SendVso720pModeCom((AddressModifier)m_cameraNo, CommandModifier.CGO_SETUP, m_cna.CnaValueArray[m_cameraNo].Vso720pMode.m_value, b_com))
+                                while (!m_cna.SendVso720pModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].Vso720pMode.m_value, b_com))
                                 {
                                     if (b_com[0] > 0)
                                     {

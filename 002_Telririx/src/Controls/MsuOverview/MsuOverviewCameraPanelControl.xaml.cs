@@ -250,7 +250,7 @@ namespace Telririx.Controls.MsuOverview
             {
             Telririx.Msupc1.App app = Application.Current as Telririx.Msupc1.App;
 
-            if (e.ChangedButton == MouseButton.Left && app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewLeftMouseDown)
+            if (e.ChangedButton == MouseButton.Left && app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
                 {
                 this.FireCameraSelected(this.m_cameraButtonNo, false, false);
                 }

@@ -36,12 +36,11 @@ namespace Telririx.Controls.MsuOverview
          get { return OverviewId.PI_OVERVIEW_CROSS_COLOR_REDUCE; }
       }
       /// <summary>
-      /// One command per displayed value: on/off, level and coring.
+      /// One command per displayed level: level and coring (on/off has no CommandId of its own).
       /// </summary>
       private CommandId[] m_scan_commands = new CommandId[] {
-            CommandId.CMD_CROSS_COLOR_REDUCE_ON,
-            CommandId.CMD_LINE_SD_DETCRSCOLLEVEL, 
-			CommandId.CMD_LINE_SD_DETCRSCOLCORING};
+            CommandId.CMDID_CROSSCOLORREDUCELEVEL, 
+			CommandId.CMDID_CROSSCOLORREDUCECORING};
       public CommandId[] ScanCommands
       {
          get { 

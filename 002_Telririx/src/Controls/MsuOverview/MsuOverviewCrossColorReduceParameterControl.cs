@@ -17,7 +17,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Telririx.CommonControls;
 using Telririx.Controls.MsuAnalogItem;
-using Telririx.Controls.MsuErrorProvider;
 using Telririx.Controls.MsuRadioItem;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MsuConverter;
@@ -263,37 +262,37 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void btnCCReduceOff_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendCrossColorReduceOnCom(m_cna.AllOn, CommandModifier.MOD_CHANGE_ABS, on_off, false);
+			m_cna.SendCrossColorReduceOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
 		}
 
 		private void Level_ChangeRel(short value)
 		{
-			m_cna.SendCrossColorReduceLevelCom(m_cna.AllOn, CommandModifier.MOD_CHANGE_REL, value);
+			m_cna.SendCrossColorReduceLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void Level_ChangeAbs(short value)
 		{
-			m_cna.SendCrossColorReduceLevelCom(m_cna.AllOn, CommandModifier.MOD_CHANGE_ABS, value);
+			m_cna.SendCrossColorReduceLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void Level_Clear()
 		{
-			m_cna.SendCrossColorReduceLevelCom(m_cna.AllOn, CommandModifier.MOD_CHANGE_CLEAR, 0);
+			m_cna.SendCrossColorReduceLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		private void Coring_ChangeRel(short value)
 		{
-			m_cna.SendCrossColorReduceCoringCom(m_cna.AllOn, CommandModifier.MOD_CHANGE_REL, value);
+			m_cna.SendCrossColorReduceCoringCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void Coring_ChangeAbs(short value)
 		{
-			m_cna.SendCrossColorReduceCoringCom(m_cna.AllOn, CommandModifier.MOD_CHANGE_ABS, value);
+			m_cna.SendCrossColorReduceCoringCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void Coring_Clear()
 		{
-			m_cna.SendCrossColorReduceCoringCom(m_cna.AllOn, CommandModifier.MOD_CHANGE_CLEAR, 0);
+			m_cna.SendCrossColorReduceCoringCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 
@@ -357,7 +356,7 @@ namespace Telririx.Controls.MsuOverview
 								// the list and retries the same value into a fresh one. A false
 								// return with an empty buffer ends the loop. The same buffer is
 								// passed on to the next value.
-								while (m_cna.SendCrossColorReduceOnCom((AddressModifier)m_cameraNo, CommandModifier.MOD_CHANGE_ABS, m_cna.CnaValueArray[m_cameraNo].CrossColorReduceOn.m_value, com) == false)
+								while (m_cna.SendCrossColorReduceOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].CrossColorReduceOn.m_value, com) == false)
 								{
 									if (com[0] <= 0) break;
 									AddComsAndNewCom(listCommand, ref com);
@@ -365,7 +364,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_DetailCrsColLevel.m_valid)
 							{
-								while (m_cna.SendCrossColorReduceLevelCom((AddressModifier)m_cameraNo, CommandModifier.MOD_CHANGE_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailCrsColLevel.m_value, com) == false)
+								while (m_cna.SendCrossColorReduceLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailCrsColLevel.m_value, com) == false)
 								{
 									if (com[0] <= 0) break;
 									AddComsAndNewCom(listCommand, ref com);
@@ -373,7 +372,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_DetailCrsColCoring.m_valid)
 							{
-								while (m_cna.SendCrossColorReduceCoringCom((AddressModifier)m_cameraNo, CommandModifier.MOD_CHANGE_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailCrsColCoring.m_value, com) == false)
+								while (m_cna.SendCrossColorReduceCoringCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailCrsColCoring.m_value, com) == false)
 								{
 									if (com[0] <= 0) break;
 									AddComsAndNewCom(listCommand, ref com);

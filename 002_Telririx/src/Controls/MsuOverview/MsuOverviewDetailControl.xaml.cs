@@ -6,7 +6,6 @@ using System.Windows.Input;
 
 using Telririx.Common;
 using Telririx.Common.MsuConverter;
-using Telririx.Common.MsuControl;
 using Telririx.Common.OverviewIF;
 using Telririx.Common.CnaClassLibrary;
 

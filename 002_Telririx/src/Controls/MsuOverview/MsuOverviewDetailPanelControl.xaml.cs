@@ -30,17 +30,13 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         CommandId[] m_scan_commands = new[]
         {
-            CommandId.CMD_PUSH_IRIS,
-	        CommandId.CMD_GET_DTL_ON,
-	        CommandId.CMD_GET_DTL_LV,
-	        CommandId.CMD_GET_DTL_LIM,
-	        CommandId.CMD_GET_DTL_WLIM,
-	        CommandId.CMD_GET_DTL_BLIM,
-	        CommandId.CMD_GET_DTL_CRC,
-	        CommandId.CMD_GET_DTL_LVDP_ON,
-	        CommandId.CMD_GET_DTL_HV,
-	        CommandId.CMD_GET_DTL_FRQ,
-	        CommandId.CMD_GET_DTL_APOS_ON,
+	        CommandId.CMDID_DETAILLEVEL,
+	        CommandId.CMDID_DETAILLIMITER,
+	        CommandId.CMDID_DETAILWLIMITER,
+	        CommandId.CMDID_DETAILBLIMITER,
+	        CommandId.CMDID_DETAILCRISPENING,
+	        CommandId.CMDID_DETAILHVRATIO,
+	        CommandId.CMDID_DETAILFREQUENCY,
         };
         /// <summary>
         /// Holds one slot per camera, where slot i belongs to camera number i + 1; a slot is null

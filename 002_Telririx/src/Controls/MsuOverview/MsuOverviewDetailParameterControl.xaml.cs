@@ -754,7 +754,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void btnDetailOff_RadioButtonClick(bool on_off)
         {
-            m_cna.SendDetailOnCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, on_off);
+            m_cna.SendDetailOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         /// <summary>
@@ -762,7 +762,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void btnLevelDepOff_RadioButtonClick(bool on_off)
         {
-            m_cna.SendDetailLevelDepOnCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, on_off);
+            m_cna.SendDetailLevelDepOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         /// <summary>
@@ -770,33 +770,33 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void btnKneeApt_RadioButtonClick(bool on_off)
         {
-            m_cna.SendDetailKneeApertureOnCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, on_off);
+            m_cna.SendDetailKneeApertureOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         /// <summary>
-        /// Relative variant: value is passed unchanged with CM_RELATIVE_COM. The null last argument
+        /// Relative variant: value is passed unchanged with CM_REL. The null last argument
         /// differs from CopyPanel, which passes a byte buffer it later sends itself with SendCom.
         /// </summary>
         private void Level_ChangeRel(short value)
         {
-            m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         /// <summary>
-        /// Absolute variant: sends value with CM_ABSOLUTE_COM to the AllOn address.
+        /// Absolute variant: sends value with CM_ABS to the AllOn address.
         /// </summary>
         private void Level_ChangeAbs(short value)
         {
-            m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
         /// Reset variant, called by ClearPanel. It passes 0 as the value together with
-        /// CM_RESET_COM.
+        /// CM_CLEAR.
         /// </summary>
         private void Level_Clear()
         {
-            m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -805,17 +805,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Limiter_ChangeRel(short value)
         {
-            m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Limiter_ChangeAbs(short value)
         {
-            m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Limiter_Clear()
         {
-            m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -823,17 +823,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void WLimiter_ChangeRel(short value)
         {
-            m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void WLimiter_ChangeAbs(short value)
         {
-            m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void WLimiter_Clear()
         {
-            m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -841,17 +841,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void BLimiter_ChangeRel(short value)
         {
-            m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void BLimiter_ChangeAbs(short value)
         {
-            m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void BLimiter_Clear()
         {
-            m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -859,17 +859,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Crispening_ChangeRel(short value)
         {
-            m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Crispening_ChangeAbs(short value)
         {
-            m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Crispening_Clear()
         {
-            m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -877,17 +877,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void LevelDep_ChangeRel(short value)
         {
-            m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void LevelDep_ChangeAbs(short value)
         {
-            m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void LevelDep_Clear()
         {
-            m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -895,17 +895,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void HVRatio_ChangeRel(short value)
         {
-            m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void HVRatio_ChangeAbs(short value)
         {
-            m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void HVRatio_Clear()
         {
-            m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -913,17 +913,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Frequency_ChangeRel(short value)
         {
-            m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Frequency_ChangeAbs(short value)
         {
-            m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Frequency_Clear()
         {
-            m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -931,17 +931,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void MixRatio_ChangeRel(short value)
         {
-            m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void MixRatio_ChangeAbs(short value)
         {
-            m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void MixRatio_Clear()
         {
-            m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -950,17 +950,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void KneeAperture_ChangeRel(short value)
         {
-            m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_COM, value, null);
+            m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void KneeAperture_ChangeAbs(short value)
         {
-            m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_COM, value, null);
+            m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void KneeAperture_Clear()
         {
-            m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_RESET_COM, 0, null);
+            m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         #region Buttonイベントハンドラ
@@ -1060,7 +1060,7 @@ namespace Telririx.Controls.MsuOverview
                                 // coms, swapped for an empty one, and the call is retried.
                                 // Example: a false return with com[0] at 12 makes that buffer
                                 // coms[0], and DetailOn is sent again into the fresh buffer.
-                                while (this.m_cna.SendDetailOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailOn.m_value, com) == false)
+                                while (this.m_cna.SendDetailOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailOn.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1079,7 +1079,7 @@ namespace Telririx.Controls.MsuOverview
                             // same buffer before it is stored.
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailLevelDepOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_value, com) == false)
+                                while (this.m_cna.SendDetailLevelDepOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1092,7 +1092,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailKneeApertureOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_value, com) == false)
+                                while (this.m_cna.SendDetailKneeApertureOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1107,7 +1107,7 @@ namespace Telririx.Controls.MsuOverview
                             // order in which the buffers are later sent to each target.
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailLevel.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailLevel.m_value, com) == false)
+                                while (this.m_cna.SendDetailLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailLevel.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1120,7 +1120,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailLimiter.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailLimiter.m_value, com) == false)
+                                while (this.m_cna.SendDetailLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailLimiter.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1133,7 +1133,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailWLimiter.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailWLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailWLimiter.m_value, com) == false)
+                                while (this.m_cna.SendDetailWLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailWLimiter.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1146,7 +1146,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailBLimiter.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailBLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailBLimiter.m_value, com) == false)
+                                while (this.m_cna.SendDetailBLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailBLimiter.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1161,7 +1161,7 @@ namespace Telririx.Controls.MsuOverview
                             // not marked valid.
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailCrispening.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailCrispeningCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailCrispening.m_value, com) == false)
+                                while (this.m_cna.SendDetailCrispeningCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailCrispening.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1174,7 +1174,7 @@ namespace Telririx.Controls.MsuOverview
                             
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDep.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailLevelDepCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDep.m_value, com) == false)
+                                while (this.m_cna.SendDetailLevelDepCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDep.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1187,7 +1187,7 @@ namespace Telririx.Controls.MsuOverview
                             
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailHvRatio.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailHvRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailHvRatio.m_value, com) == false)
+                                while (this.m_cna.SendDetailHvRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailHvRatio.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1200,7 +1200,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailFrequency.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailFrequency.m_value, com) == false)
+                                while (this.m_cna.SendDetailFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailFrequency.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1213,7 +1213,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailMixRatio.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailMixRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailMixRatio.m_value, com) == false)
+                                while (this.m_cna.SendDetailMixRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailMixRatio.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1228,7 +1228,7 @@ namespace Telririx.Controls.MsuOverview
                             // has stored.
                             if (this.m_cna.CnaValueArray[m_cameraNo].DetailKneeAperture.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailKneeApertureCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE_COM, this.m_cna.CnaValueArray[m_cameraNo].DetailKneeAperture.m_value, com) == false)
+                                while (this.m_cna.SendDetailKneeApertureCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailKneeAperture.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {

@@ -263,7 +263,7 @@ namespace Telririx.Controls.MsuOverview
                 Binding bindLens = new Binding("LensExtender");
                 bindLens.Source = m_cna.CnaValueArray[m_cameraNo];
                 bindLens.Mode = BindingMode.OneWay;
-                bindLens.Converter = new CnaByteValueToStringConverter();
+                bindLens.Converter = new CnaByteValueToDecStringConverter();
 
                 BindingOperations.SetBinding(LENS, Label.ContentProperty, bindLens);
 
@@ -271,7 +271,7 @@ namespace Telririx.Controls.MsuOverview
                 Binding bindDigital = new Binding("DigitalExtender");
                 bindDigital.Source = m_cna.CnaValueArray[m_cameraNo];
                 bindDigital.Mode = BindingMode.OneWay;
-                bindDigital.Converter = new CnaByteValueToStringConverter();
+                bindDigital.Converter = new CnaByteValueToDecStringConverter();
 
                 BindingOperations.SetBinding(Digital, Label.ContentProperty, bindDigital);
             }

@@ -39,8 +39,8 @@ namespace Telririx.Controls.MsuOverview {
 		}
 
 		private CommandId[] m_scan_commands = new CommandId[]{
-			CommandId.COM_CNABYTE3_REQ,
-			CommandId.COM_CNABYTE5_REQ,
+			CommandId.CMDID_LENSEXTENDER,
+			CommandId.CMDID_DIGITALEXTENDER,
 		};
 
 		#region // IOverviewPanel property

@@ -83,7 +83,7 @@ namespace Telririx.Controls.MsuOverview {
 						Binding bLENS = new Binding("LensExtender");
 						bLENS.Source = m_cna.CnaValueArray[m_cameraNo];
 						bLENS.Mode = BindingMode.OneWay;
-						bLENS.Converter = new CnaByteValueToStringConverter();
+						bLENS.Converter = new CnaByteValueToDecStringConverter();
 						BindingOperations.SetBinding( lblLENS.ValueControl, ContentControl.ContentProperty, bLENS );
 						MultiBinding mLENS = new MultiBinding();
 						Collection<BindingBase> cLENS = mLENS.Bindings;
@@ -160,7 +160,7 @@ namespace Telririx.Controls.MsuOverview {
 		private void	btnDigital_RadioButtonClick( bool on_off ){
 			m_cna.SendDigitalExtenderCom(
 					m_cna.AllOn,
-					CommandModifier.DigitalExtenderPanel,
+					CommandModifier.CM_ABS,
 					(byte)( on_off ? 2 : 0 ),
 					null,
 					false );
@@ -218,7 +218,7 @@ namespace Telririx.Controls.MsuOverview {
 								// While the call returns false and com already has content, the
 								// full buffer is stored, a fresh one replaces it, and the call is
 								// retried.
-								while ((m_cna.SendDigitalExtenderCom( (AddressModifier)m_cameraNo, CommandModifier.DigitalExtenderPanel, m_cna.CnaValueArray[m_cameraNo].DigitalExtender.m_value,com) == false) && (com[0] > 0))
+								while ((m_cna.SendDigitalExtenderCom( (AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DigitalExtender.m_value,com) == false) && (com[0] > 0))
 								{
 									AddComsAndNewCom(coms, ref com);
 								}

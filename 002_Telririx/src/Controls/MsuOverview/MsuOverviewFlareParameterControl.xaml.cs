@@ -82,8 +82,6 @@ namespace Telririx.Controls.MsuOverview
 
                 //ラベル非表示
                 btnFlareOff.LabelVisibility = System.Windows.Visibility.Collapsed;
-                // The XAML sets LabelVisibility to Visible, but this code runs after
-                // InitializeComponent, so the collapsed value set here is the one that holds.
                 Red.LabelControl.Visibility = System.Windows.Visibility.Collapsed;
                 Blue.LabelControl.Visibility = System.Windows.Visibility.Collapsed;
                 Green.LabelControl.Visibility = System.Windows.Visibility.Collapsed;
@@ -340,7 +338,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void btnFlareOff_RadioButtonClick(bool on_off)
         {
-            m_cna.SendFlareOnCom(m_cna.AllOn, CommandModifier.Absolute, on_off, false);
+            m_cna.SendFlareOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
 
         /// <summary>
@@ -349,12 +347,12 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Master_ChangeRel(short value)
         {
-            m_cna.SendFlareMasterCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendFlareMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Master_ChangeAbs(short value)
         {
-            m_cna.SendFlareMasterCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendFlareMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -363,52 +361,52 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Master_Clear()
         {
-            m_cna.SendFlareMasterCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendFlareMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void Red_ChangeRel(short value)
         {
-            m_cna.SendFlareRCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendFlareRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Red_ChangeAbs(short value)
         {
-            m_cna.SendFlareRCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendFlareRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Red_Clear()
         {
-            m_cna.SendFlareRCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendFlareRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void Green_ChangeRel(short value)
         {
-            m_cna.SendFlareGCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendFlareGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Green_ChangeAbs(short value)
         {
-            m_cna.SendFlareGCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendFlareGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Green_Clear()
         {
-            m_cna.SendFlareGCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendFlareGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void Blue_ChangeRel(short value)
         {
-            m_cna.SendFlareBCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendFlareBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Blue_ChangeAbs(short value)
         {
-            m_cna.SendFlareBCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendFlareBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Blue_Clear()
         {
-            m_cna.SendFlareBCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendFlareBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -491,7 +489,7 @@ namespace Telririx.Controls.MsuOverview
                                 // return with an empty buffer skips the setting. For example, if
                                 // FlareR does not fit after FlareOn and FlareMaster, the first
                                 // buffer is stored and FlareR starts a second one.
-                                while (!m_cna.SendFlareOnCom((AddressModifier)m_cameraNo, CommandModifier.Absolute, m_cna.CnaValueArray[m_cameraNo].FlareOn.m_value, com))
+                                while (!m_cna.SendFlareOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].FlareOn.m_value, com))
                                 {
                                     //コマンド生成に失敗した（バッファサイズ内に収まらなかった等）？
                                     if (com[0] > 0)
@@ -509,7 +507,7 @@ namespace Telririx.Controls.MsuOverview
                             //MASTER 倍率変更
                             if (m_cna.CnaValueArray[m_cameraNo].FlareMaster.m_valid)
                             {
-                                while (!m_cna.SendFlareMasterCom((AddressModifier)m_cameraNo, CommandModifier.Absolute, m_cna.CnaValueArray[m_cameraNo].FlareMaster.m_value, com))
+                                while (!m_cna.SendFlareMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].FlareMaster.m_value, com))
                                 {
                                     //コマンド生成に失敗した（バッファサイズ内に収まらなかった等）？
                                     if (com[0] > 0)
@@ -527,7 +525,7 @@ namespace Telririx.Controls.MsuOverview
                             //R 倍率変更
                             if (m_cna.CnaValueArray[m_cameraNo].FlareR.m_valid)
                             {
-                                while (!m_cna.SendFlareRCom((AddressModifier)m_cameraNo, CommandModifier.Absolute, m_cna.CnaValueArray[m_cameraNo].FlareR.m_value, com))
+                                while (!m_cna.SendFlareRCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].FlareR.m_value, com))
                                 {
                                     //コマンド生成に失敗した（バッファサイズ内に収まらなかった等）？
                                     if (com[0] > 0)
@@ -545,7 +543,7 @@ namespace Telririx.Controls.MsuOverview
                             //G 倍率変更
                             if (m_cna.CnaValueArray[m_cameraNo].FlareG.m_valid)
                             {
-                                while (!m_cna.SendFlareGCom((AddressModifier)m_cameraNo, CommandModifier.Absolute, m_cna.CnaValueArray[m_cameraNo].FlareG.m_value, com))
+                                while (!m_cna.SendFlareGCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].FlareG.m_value, com))
                                 {
                                     //コマンド生成に失敗した（バッファサイズ内に収まらなかった等）？
                                     if (com[0] > 0)
@@ -563,7 +561,7 @@ namespace Telririx.Controls.MsuOverview
                             //B 倍率変更
                             if (m_cna.CnaValueArray[m_cameraNo].FlareB.m_valid)
                             {
-                                while (!m_cna.SendFlareBCom((AddressModifier)m_cameraNo, CommandModifier.Absolute, m_cna.CnaValueArray[m_cameraNo].FlareB.m_value, com))
+                                while (!m_cna.SendFlareBCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].FlareB.m_value, com))
                                 {
                                     //コマンド生成に失敗した（バッファサイズ内に収まらなかった等）？
                                     if (com[0] > 0)

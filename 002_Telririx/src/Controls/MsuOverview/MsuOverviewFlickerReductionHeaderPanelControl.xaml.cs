@@ -13,16 +13,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.CnaCmdIF;
-using Telririx.Common.CnaDataIF;
 using Telririx.Common.OverviewIF;
-using Telririx.Common.ResourceManagerCollection;
 using Telririx.Msupc1;
-using Telririx.Msupc1.CtrlIF;
-using Telririx.Msupc1.MenuIF;
 using CVALUE = System.UInt16;
 using U4VALUE = System.UInt32;
-using COMMAND_BLOCK = Telririx.Common.CnaClassLibrary.CommandBufferIF.Command[];
 using System;
 
 namespace Telririx.Controls.MsuOverview
@@ -54,9 +48,9 @@ namespace Telririx.Controls.MsuOverview
         #endregion
 
         /// <summary>
-        /// The only command this panel lists for scanning is the video status command.
+        /// This panel lists no command for scanning (the on/off state has no CommandId of its own).
         /// </summary>
-        private CommandId[] m_scan_commands = { CommandId.CommandIdMsuVideoStatus };
+        private CommandId[] m_scan_commands = { };
         public CommandId[] ScanCommands { get { return (m_scan_commands); } }
 
         /// <summary>

@@ -28,24 +28,18 @@ namespace Telririx.Controls.MsuOverview
 		// フリッカ低減情報の取得に必要なCommanID
 		CommandId[] m_scan_commands = new CommandId[]
 		{
-			// カメラID
-			CommandId.CMD_CMNGETID,
-			// OVW フリッカ低減機能情報
-			CommandId.CMD_OVW_FLICKER_REDUCTION,
 			// OVW フリッカ低減モード
-			CommandId.CMD_OVW_FLICKER_REDUCTION_MODE,
+			CommandId.CMDID_FLICKERREDUCTIONMODE,
 			// OVW フリッカ低減平均時間
-			CommandId.CMD_OVW_FLICKER_REDUCTION_AVERAGE_TIME,
+			CommandId.CMDID_FLICKERREDUCTIONAVERAGEMODE,
 			// OVW フリッカ低減ゲイン
-			CommandId.CMD_OVW_FLICKER_REDUCTION_GAIN,
+			CommandId.CMDID_FLICKERREDUCTIONGAINMASTER,
 			// OVW フリッカ低減オフセット
-			CommandId.CMD_OVW_FLICKER_REDUCTION_OFFSET,
+			CommandId.CMDID_FLICKERREDUCTIONOFFSETMASTER,
 			// OVW フリッカ低減AEC AWB Lock
-			CommandId.CMD_OVW_FLICKER_REDUCTION_AEC_AWB_LOCK,
-			// OVW フリッカ低減電源周波数
-			CommandId.CMD_OVW_FLICKER_REDUCTION_POWER_LINE_FREQ,
+			CommandId.CMDID_FLICKERREDUCTIONACM,
 			// OVW フリッカ低減光量
-			CommandId.CMD_OVW_FLICKER_REDUCTION_LIGHT,
+			CommandId.CMDID_FLICKERREDUCTIONLIGHT,
 		};
 
 		/// <summary>

@@ -529,9 +529,9 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="on_off"></param>
         private void btnFlicker_RadioButtonClick(bool on_off)
         {
-            // The three radio handlers send CTRL_PUSH to m_cna.AllOn rather than to the selected
+            // The three radio handlers send CM_ABS to m_cna.AllOn rather than to the selected
             // camera. FLICKER passes on_off unchanged.
-            this.m_cna.SendFlickerReductionOnCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, on_off);
+            this.m_cna.SendFlickerReductionOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // The value is inverted before sending, so a click reporting true sends false, and the
             // reverse.
-            this.m_cna.SendFlickerReductionPowerFrequencyCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, !on_off);
+            this.m_cna.SendFlickerReductionPowerFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABS, !on_off);
         }
 
         /// <summary>
@@ -552,7 +552,7 @@ namespace Telririx.Controls.MsuOverview
         private void btnMode_RadioButtonClick(bool on_off)
         {
             // MODE takes a byte, so true becomes 0x01 and false becomes 0x00.
-            this.m_cna.SendFlickerReductionModeCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)(on_off ? 0x01 : 0x00));
+            this.m_cna.SendFlickerReductionModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)(on_off ? 0x01 : 0x00), null);
         }
 
         #endregion
@@ -571,11 +571,11 @@ namespace Telririx.Controls.MsuOverview
             // -1 and 0 both send 0x40.
             if (value > 0)
             {
-                this.m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)0x80);
+                this.m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null);
             }
             else
             {
-                this.m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)0x40);
+                this.m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null);
             }
         }
 
@@ -589,11 +589,11 @@ namespace Telririx.Controls.MsuOverview
             // 0x40.
             if (value > 0)
             {
-                this.m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)0x80);
+                this.m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null);
             }
             else
             {
-                this.m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)0x40);
+                this.m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null);
             }
         }
 
@@ -603,9 +603,9 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value"></param>
         private void Gain_ChangeRel(Int16 value)
         {
-            // Relative change: the step goes out unchanged with CTRL_ADD, so a step of -5 sends -5
+            // Relative change: the step goes out unchanged with CM_REL, so a step of -5 sends -5
             // as an amount to add, not as a target value.
-            this.m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CTRL_ADD, value);
+            this.m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         /// <summary>
@@ -614,9 +614,9 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value"></param>
         private void Gain_ChangeAbs(Int16 value)
         {
-            // Absolute change: the value is sent with CTRL_DIRECT, so 100 sends 100 as the new
+            // Absolute change: the value is sent with CM_ABS, so 100 sends 100 as the new
             // setting.
-            this.m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CTRL_DIRECT, value);
+            this.m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -624,8 +624,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Gain_Clear()
         {
-            // CTRL_CLEAR carries 0 as its value. ClearPanel calls this after the user confirms.
-            this.m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CTRL_CLEAR, 0);
+            // CM_CLEAR carries 0 as its value. ClearPanel calls this after the user confirms.
+            this.m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -634,9 +634,9 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value"></param>
         private void Offset_ChangeRel(Int16 value)
         {
-            // Same pattern as Gain: steps go out with CTRL_ADD, absolute values with CTRL_DIRECT,
-            // and clear with CTRL_CLEAR and 0.
-            this.m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CTRL_ADD, value);
+            // Same pattern as Gain: steps go out with CM_REL, absolute values with CM_ABS,
+            // and clear with CM_CLEAR and 0.
+            this.m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         /// <summary>
@@ -645,7 +645,7 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value"></param>
         private void Offset_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CTRL_DIRECT, value);
+            this.m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -655,7 +655,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Sends the same clear form as Gain_Clear on the offset command; ClearPanel sends it
             // second.
-            this.m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CTRL_CLEAR, 0);
+            this.m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -668,11 +668,11 @@ namespace Telririx.Controls.MsuOverview
             // 0x80, and zero or a negative value sends 0x40.
             if (value > 0)
             {
-                this.m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)0x80);
+                this.m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null);
             }
             else
             {
-                this.m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)0x40);
+                this.m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null);
             }
         }
 
@@ -684,11 +684,11 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                this.m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)0x80);
+                this.m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null);
             }
             else
             {
-                this.m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CTRL_PUSH, (byte)0x40);
+                this.m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null);
             }
         }
 
@@ -768,7 +768,7 @@ namespace Telririx.Controls.MsuOverview
                                 // above zero, the current buffer is stored in coms and the call is
                                 // retried on a fresh buffer from AddComsAndNewCom. A false return
                                 // with byte 0 still zero ends the loop without storing anything.
-                                while (this.m_cna.SendFlickerReductionOnCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                while (this.m_cna.SendFlickerReductionOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionOn.m_value, com) == false
                                     && com[0] > 0)
                                 {
@@ -778,7 +778,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionPowerFrequency.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionPowerFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                while (this.m_cna.SendFlickerReductionPowerFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionPowerFrequency.m_value, com) == false
                                     && com[0] > 0)
                                 {
@@ -790,7 +790,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 // MODE's stored bool is turned into 0x01 or 0x00, the same mapping
                                 // btnMode_RadioButtonClick uses.
-                                while (this.m_cna.SendFlickerReductionModeCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                while (this.m_cna.SendFlickerReductionModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 (byte)(this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionMode.m_value ? 0x01 : 0x00), com) == false
                                     && com[0] > 0)
                                 {
@@ -800,7 +800,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionArea.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionAreaCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                while (this.m_cna.SendFlickerReductionAreaCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionArea.m_value, com) == false
                                     && com[0] > 0)
                                 {
@@ -810,7 +810,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionAverageMode.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionAverageModeCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                while (this.m_cna.SendFlickerReductionAverageModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionAverageMode.m_value, com) == false
                                     && com[0] > 0)
                                 {
@@ -820,9 +820,9 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionGainMaster.m_valid)
                             {
-                                // Gain and Offset are copied with CTRL_PUSH and their stored
-                                // values, unlike the handlers, which use CTRL_ADD or CTRL_DIRECT.
-                                while (this.m_cna.SendFlickerReductionGainMasterCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                // Gain and Offset are copied with CM_ABS and their stored
+                                // values, unlike the handlers, which use CM_REL or CM_ABS.
+                                while (this.m_cna.SendFlickerReductionGainMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionGainMaster.m_value, com) == false
                                     && com[0] > 0)
                                 {
@@ -832,7 +832,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionOffsetMaster.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionOffsetMasterCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                while (this.m_cna.SendFlickerReductionOffsetMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionOffsetMaster.m_value, com) == false
                                     && com[0] > 0)
                                 {
@@ -842,7 +842,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionACM.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionACMCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                while (this.m_cna.SendFlickerReductionACMCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionACM.m_value, com) == false
                                     && com[0] > 0)
                                 {
@@ -852,7 +852,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionLight.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionLightCom((AddressModifier)m_cameraNo, CommandModifier.CTRL_PUSH,
+                                while (this.m_cna.SendFlickerReductionLightCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
                                                                 this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionLight.m_value, com) == false
                                     && com[0] > 0)
                                 {

@@ -22,6 +22,7 @@ using System.Windows.Markup;
 using Telririx.Common.MsuConverter;
 using Telririx.Common;
 using Telririx.Common.CnaClassLibrary;
+using CommandPanelIF = Telririx.Common.CommandPanelIF;
 using Telririx.CommonControls;
 
 
@@ -347,7 +348,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void btnGammaOff_RadioButtonClick(bool on_off)
         {
-            m_cna.SendGammaOnCom(m_cna.AllOn, CommandModifier.CM_SETDATA, on_off);
+            m_cna.SendGammaOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         /// <summary>
@@ -357,80 +358,80 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_SETDATA, 0x80);
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
             }
             else
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_SETDATA, 0x40);
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
             }
         }
 
         /// <summary>
-        /// A relative change sends value as a delta with CM_RELDATA, while the matching _ChangeAbs
-        /// sends it as a new level with CM_SETDATA.
+        /// A relative change sends value as a delta with CM_REL, while the matching _ChangeAbs
+        /// sends it as a new level with CM_ABS.
         /// </summary>
         private void Master_ChangeRel(Int16 value)
         {
-            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_RELDATA, value);
+            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Master_ChangeAbs(Int16 value)
         {
-            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_SETDATA, value);
+            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
-        /// Sends CM_INITIALIZE with data 0. Red, Green and Blue have matching _Clear methods, and
+        /// Sends CM_CLEAR with data 0. Red, Green and Blue have matching _Clear methods, and
         /// ClearPanel calls all four.
         /// </summary>
         private void Master_Clear()
         {
-            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_INITIALIZE, 0);
+            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void Red_ChangeRel(Int16 value)
         {
-            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_RELDATA, value);
+            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Red_ChangeAbs(Int16 value)
         {
-            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_SETDATA, value);
+            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Red_Clear()
         {
-            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_INITIALIZE, 0);
+            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void Green_ChangeRel(Int16 value)
         {
-            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_RELDATA, value);
+            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Green_ChangeAbs(Int16 value)
         {
-            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_SETDATA, value);
+            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Green_Clear()
         {
-            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_INITIALIZE, 0);
+            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void Blue_ChangeRel(Int16 value)
         {
-            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_RELDATA, value);
+            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Blue_ChangeAbs(Int16 value)
         {
-            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_SETDATA, value);
+            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Blue_Clear()
         {
-            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_INITIALIZE, 0);
+            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -496,7 +497,7 @@ namespace Telririx.Controls.MsuOverview
                                 // While the send returns false and com[0] is nonzero, the buffer
                                 // is moved into coms and a fresh one is handed to the next try.
                                 // The loop ends when the send returns true or com[0] is 0.
-                                while (m_cna.SendGammaOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_SETDATA, m_cna.CnaValueArray[m_cameraNo].GammaOn.m_value, com) == false && com[0] > 0x00)
+                                while (m_cna.SendGammaOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammaOn.m_value, com) == false && com[0] > 0x00)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
@@ -504,7 +505,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].GammaStep.m_valid == true)
                             {
-                                while (m_cna.SendGammaStepCom((AddressModifier)m_cameraNo, CommandModifier.CM_SETDATA, m_cna.CnaValueArray[m_cameraNo].GammaStep.m_value, com) == false && com[0] > 0x00)
+                                while (m_cna.SendGammaStepCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammaStep.m_value, com) == false && com[0] > 0x00)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
@@ -512,7 +513,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].GammaMaster.m_valid == true)
                             {
-                                while (m_cna.SendGammaMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_SETDATA, m_cna.CnaValueArray[m_cameraNo].GammaMaster.m_value, com) == false && com[0] > 0x00)
+                                while (m_cna.SendGammaMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammaMaster.m_value, com) == false && com[0] > 0x00)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
@@ -520,7 +521,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].GammaR.m_valid == true)
                             {
-                                while (m_cna.SendGammaRCom((AddressModifier)m_cameraNo, CommandModifier.CM_SETDATA, m_cna.CnaValueArray[m_cameraNo].GammaR.m_value, com) == false && com[0] > 0x00)
+                                while (m_cna.SendGammaRCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammaR.m_value, com) == false && com[0] > 0x00)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
@@ -528,7 +529,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].GammaG.m_valid == true)
                             {
-                                while (m_cna.SendGammaGCom((AddressModifier)m_cameraNo, CommandModifier.CM_SETDATA, m_cna.CnaValueArray[m_cameraNo].GammaG.m_value, com) == false && com[0] > 0x00)
+                                while (m_cna.SendGammaGCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammaG.m_value, com) == false && com[0] > 0x00)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
@@ -536,7 +537,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].GammaB.m_valid == true)
                             {
-                                while (m_cna.SendGammaBCom((AddressModifier)m_cameraNo, CommandModifier.CM_SETDATA, m_cna.CnaValueArray[m_cameraNo].GammaB.m_value, com) == false && com[0] > 0x00)
+                                while (m_cna.SendGammaBCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammaB.m_value, com) == false && com[0] > 0x00)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }

@@ -42,11 +42,11 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_GET_SDR_GAMMA,
-            CommandId.CMD_GET_HDR_ST_GAMMA,
-            CommandId.CMD_GET_HDR_HY_GAMMA,
-            CommandId.CMD_GET_HDR_SPECIAL_GAMMA,
-            CommandId.CMD_GET_HDR_USER_GAMMA,
+            CommandId.CMDID_GAMMATABLETYPE,
+            CommandId.CMDID_GAMMATABLESTANDARD,
+            CommandId.CMDID_GAMMATABLEHYPER,
+            CommandId.CMDID_GAMMATABLESPECIAL,
+            CommandId.CMDID_GAMMATABLEUSER,
         };
 
         /// <summary>

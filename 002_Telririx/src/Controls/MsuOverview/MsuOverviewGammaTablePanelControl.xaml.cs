@@ -51,11 +51,11 @@ namespace Telririx.Controls.MsuOverview
 		/// panel's scan list.
 		/// </summary>
 		private CommandId[] m_scan_commands = new CommandId[] {
-				CommandId.CMD_GET_MSU_ALLTBL_INFO,		// GammaType, カメラごとのガンマテーブル種類
-				CommandId.CMD_GET_MSU_ALLTBL_GAMMASTD,	// ガンマテーブル（標準）
-				CommandId.CMD_GET_MSU_ALLTBL_GAMMAHYP,	// ガンマテーブル（ハイパー）
-				CommandId.CMD_GET_MSU_ALLTBL_GAMMASPC,	// ガンマテーブル（特殊）
-				CommandId.CMD_GET_MSU_ALLTBL_GAMMAUSR	// ガンマテーブル（ユーザー）
+				CommandId.CMDID_GAMMATABLETYPE,		// GammaType, カメラごとのガンマテーブル種類
+				CommandId.CMDID_GAMMATABLESTANDARD,	// ガンマテーブル（標準）
+				CommandId.CMDID_GAMMATABLEHYPER,	// ガンマテーブル（ハイパー）
+				CommandId.CMDID_GAMMATABLESPECIAL,	// ガンマテーブル（特殊）
+				CommandId.CMDID_GAMMATABLEUSER	// ガンマテーブル（ユーザー）
 			};
 		#endregion
 

@@ -10,9 +10,7 @@
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CommandPanelIF;
 using Telririx.Common.MsuConverter;
-using Telririx.Common.MsuValue;
 using Telririx.Controls.MsuNormalItem;
-using Telririx.Controls.MsuOverview.Controls;
 using Telririx.Msupc1;
 using System;
 using System.Collections.Generic;
@@ -352,10 +350,10 @@ namespace Telririx.Controls.MsuOverview
       // Every camera addressed by AllOn gets byte 128 when value is positive and byte 64 when it
       // is zero or negative; the size of value is ignored.
       if (value > 0) {
-        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)128, null, false);
+        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
       }
       else {
-        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)64, null, false);
+        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
       }
     }
     /// <summary>
@@ -365,37 +363,37 @@ namespace Telririx.Controls.MsuOverview
     private void Standard_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)128, null, false);
+        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
       }
       else {
-        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)64, null, false);
+        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
       }
     }
     private void Hyper_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)128, null, false);
+        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
       }
       else {
-        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)64, null, false);
+        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
       }
     }
     private void Special_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)128, null, false);
+        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
       }
       else {
-        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)64, null, false);
+        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
       }
     }
     private void User_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)128, null, false);
+        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
       }
       else {
-        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.SET_COMMAND, (byte)64, null, false);
+        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
       }
     }
 
@@ -439,27 +437,27 @@ namespace Telririx.Controls.MsuOverview
                 // current buffer and retries the same command into a new empty buffer. For
                 // example, if the buffer fills during Hyper, the Type and Standard buffer is
                 // stored and Hyper goes into the next one.
-                while (!m_cna.SendGammatableTypeCom((AddressModifier)m_cameraNo, CommandModifier.SET_COMMAND, m_cna.CnaValueArray[m_cameraNo].GammatableType.m_value, com, false) && com[0] > 0) {
+                while (!m_cna.SendGammatableTypeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammatableType.m_value, com, false) && com[0] > 0) {
                   this.AddComsAndNewCom(coms, ref com);
                 }
               }
               if (m_cna.CnaValueArray[m_cameraNo].GammatableStandard.m_valid) {
-                while (!m_cna.SendGammatableStandardCom((AddressModifier)m_cameraNo, CommandModifier.SET_COMMAND, m_cna.CnaValueArray[m_cameraNo].GammatableStandard.m_value, com, false) && com[0] > 0) {
+                while (!m_cna.SendGammatableStandardCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammatableStandard.m_value, com, false) && com[0] > 0) {
                   this.AddComsAndNewCom(coms, ref com);
                 }
               }
               if (m_cna.CnaValueArray[m_cameraNo].GammatableHyper.m_valid) {
-                while (!m_cna.SendGammatableHyperCom((AddressModifier)m_cameraNo, CommandModifier.SET_COMMAND, m_cna.CnaValueArray[m_cameraNo].GammatableHyper.m_value, com, false) && com[0] > 0) {
+                while (!m_cna.SendGammatableHyperCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammatableHyper.m_value, com, false) && com[0] > 0) {
                   this.AddComsAndNewCom(coms, ref com);
                 }
               }
               if (m_cna.CnaValueArray[m_cameraNo].GammatableSpecial.m_valid) {
-                while (!m_cna.SendGammatableSpecialCom((AddressModifier)m_cameraNo, CommandModifier.SET_COMMAND, m_cna.CnaValueArray[m_cameraNo].GammatableSpecial.m_value, com, false) && com[0] > 0) {
+                while (!m_cna.SendGammatableSpecialCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammatableSpecial.m_value, com, false) && com[0] > 0) {
                   this.AddComsAndNewCom(coms, ref com);
                 }
               }
               if (m_cna.CnaValueArray[m_cameraNo].GammatableUser.m_valid) {
-                while (!m_cna.SendGammatableUserCom((AddressModifier)m_cameraNo, CommandModifier.SET_COMMAND, m_cna.CnaValueArray[m_cameraNo].GammatableUser.m_value, com, false) && com[0] > 0) {
+                while (!m_cna.SendGammatableUserCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].GammatableUser.m_value, com, false) && com[0] > 0) {
                   this.AddComsAndNewCom(coms, ref com);
                 }
               }

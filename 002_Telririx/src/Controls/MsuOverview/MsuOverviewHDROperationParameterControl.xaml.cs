@@ -464,93 +464,93 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void HDRBlackOffset_ChangeRel(short value)
 		{
-			m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.RELATIVE, value);
+			m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void HDRBlackOffset_ChangeAbs(short value)
 		{
-			m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.ABSOLUTE, value);
+			m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void HDRBlackOffset_Clear()
 		{
-			m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CLEAR, 0);
+			m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		private void HDRSDRGain_ChangeRel(short value)
 		{
-			m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.RELATIVE, value);
+			m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void HDRSDRGain_ChangeAbs(short value)
 		{
-			m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.ABSOLUTE, value);
+			m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void HDRSDRGain_Clear()
 		{
-			m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CLEAR, 0);
+			m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		private void HDRTargetWhite_ChangeRel(short value)
 		{
-			m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.RELATIVE, value);
+			m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void HDRTargetWhite_ChangeAbs(short value)
 		{
-			m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.ABSOLUTE, value);
+			m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void HDRTargetWhite_Clear()
 		{
-			m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CLEAR, 0);
+			m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		private void HDRKneePoint_ChangeRel(short value)
 		{
-			m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.RELATIVE, value);
+			m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void HDRKneePoint_ChangeAbs(short value)
 		{
-			m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.ABSOLUTE, value);
+			m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void HDRKneePoint_Clear()
 		{
-			m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CLEAR, 0);
+			m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 
 		private void HDRKneeSlope_ChangeRel(short value)
 		{
-			m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.RELATIVE, value);
+			m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void HDRKneeSlope_ChangeAbs(short value)
 		{
-			m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.ABSOLUTE, value);
+			m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void HDRKneeSlope_Clear()
 		{
-			m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CLEAR, 0);
+			m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		private void HDRWhiteClipLevel_ChangeRel(short value)
 		{
-			m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.RELATIVE, value);
+			m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void HDRWhiteClipLevel_ChangeAbs(short value)
 		{
-			m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.ABSOLUTE, value);
+			m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void HDRWhiteClipLevel_Clear()
 		{
-			m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CLEAR, 0);
+			m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		/// <summary>
@@ -559,22 +559,22 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void btnHDRKnee_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendHdrKneeOnCom(m_cna.AllOn, CommandModifier.ABSOLUTE, on_off);
+			m_cna.SendHdrKneeOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
 		}
 
 		private void btnHDRWhiteClip_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendHdrWhiteClipCom(m_cna.AllOn, CommandModifier.ABSOLUTE, on_off);
+			m_cna.SendHdrWhiteClipCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
 		}
 
 		private void btnHDRBlackCompression_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendHdrBlackCompressionCom(m_cna.AllOn, CommandModifier.ABSOLUTE, on_off);
+			m_cna.SendHdrBlackCompressionCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
 		}
 
 		private void btnHDRBlackClip_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendHdrBlackClipCom(m_cna.AllOn, CommandModifier.ABSOLUTE, on_off);
+			m_cna.SendHdrBlackClipCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
 		}
 
 		/// <summary>
@@ -665,7 +665,7 @@ namespace Telririx.Controls.MsuOverview
 								// false return with an empty buffer gives up on that value. Values
 								// whose m_valid is false are skipped, so only known settings are
 								// copied.
-								while (!this.m_cna.SendHdrBlackOffsetCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrBlackOffset.m_value, com, false))
+								while (!this.m_cna.SendHdrBlackOffsetCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackOffset.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -681,7 +681,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrSdrGain.m_valid)
 							{
-								while (!this.m_cna.SendHdrSdrGainCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrSdrGain.m_value, com, false))
+								while (!this.m_cna.SendHdrSdrGainCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrSdrGain.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -694,7 +694,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrTargetWhite.m_valid)
 							{
-								while (!this.m_cna.SendHdrTargetWhiteCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrTargetWhite.m_value, com))
+								while (!this.m_cna.SendHdrTargetWhiteCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrTargetWhite.m_value, com))
 								{
 									if (com[0] <= 0)
 									{
@@ -707,7 +707,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_valid)
 							{
-								while (!this.m_cna.SendHdrKneeOnCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_value, com, false))
+								while (!this.m_cna.SendHdrKneeOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -720,7 +720,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrKneePoint.m_valid)
 							{
-								while (!this.m_cna.SendHdrKneePointCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrKneePoint.m_value, com, false))
+								while (!this.m_cna.SendHdrKneePointCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneePoint.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -733,7 +733,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrKneeSlope.m_valid)
 							{
-								while (!this.m_cna.SendHdrKneeSlopeCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrKneeSlope.m_value, com, false))
+								while (!this.m_cna.SendHdrKneeSlopeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneeSlope.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -746,7 +746,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_valid)
 							{
-								while (!this.m_cna.SendHdrWhiteClipCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_value, com))
+								while (!this.m_cna.SendHdrWhiteClipCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_value, com))
 								{
 									if (com[0] <= 0)
 									{
@@ -759,7 +759,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipLevel.m_valid)
 							{
-								while (!this.m_cna.SendHdrWhiteClipLevelCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipLevel.m_value, com))
+								while (!this.m_cna.SendHdrWhiteClipLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipLevel.m_value, com))
 								{
 									if (com[0] <= 0)
 									{
@@ -772,7 +772,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_valid)
 							{
-								while (!this.m_cna.SendHdrBlackCompressionCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_value, com, false))
+								while (!this.m_cna.SendHdrBlackCompressionCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -785,7 +785,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_valid)
 							{
-								while (!this.m_cna.SendHdrBlackClipCom((AddressModifier)m_cameraNo, CommandModifier.ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_value, com))
+								while (!this.m_cna.SendHdrBlackClipCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_value, com))
 								{
 									if (com[0] <= 0)
 									{

@@ -5,7 +5,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.CnaClassLibrary.CnaClassBodys;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.OverviewIF;
 

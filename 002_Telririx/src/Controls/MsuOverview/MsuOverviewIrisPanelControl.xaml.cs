@@ -30,8 +30,7 @@ namespace Telririx.Controls.MsuOverview
         /// Returned as is by ScanCommands, so callers get this same array instance.
         /// </summary>
         CommandId[] m_scan_commands = {
-                                          CommandId.CI_IRIS_INFO,  // カメラ情報
-                                          CommandId.CI_HREMOTE,    // ヘッドリモート情報
+                                          CommandId.CMDID_IRIS,
                                       };
 
         /// <summary>

@@ -199,13 +199,13 @@ namespace Telririx.Controls.MsuOverview
 
                         // EnableMultiValueConverter computes the iris item's enable from six
                         // values of the camera: the five common ones from AddBindingCollection
-                        // plus Iris, with ModeSetting.IRIS as the parameter.
+                        // plus Iris, with the IRIS-MB active and valid checks as the parameter.
                         MultiBinding m = new MultiBinding();
                         var bindings = m.Bindings;
                         AddBindingCollection(bindings, "Iris");
                         m.Converter = new Common.MsuConverter.EnableMultiValueConverter();
                         m.Mode = BindingMode.OneWay;
-                        m.ConverterParameter = (byte)ModeSetting.IRIS;
+                        m.ConverterParameter = (byte)(Common.MsuConverter.EnableMultiValueConverter.CheckType.CHECK_IRISMBACTIVE | Common.MsuConverter.EnableMultiValueConverter.CheckType.CHECK_VALID);
                         BindingOperations.SetBinding(Iris, Controls.MsuAnalogItem.MsuAnalogItemControl.EnableProperty, m);
                     }
                 }));
@@ -244,7 +244,7 @@ namespace Telririx.Controls.MsuOverview
                         AddBindingCollection(bindings, "AutoIrisOn");
                         m.Converter = new Common.MsuConverter.EnableMultiValueConverter();
                         m.Mode = BindingMode.OneWay;
-                        m.ConverterParameter = (byte)ModeSetting.IRIS;
+                        m.ConverterParameter = (byte)(Common.MsuConverter.EnableMultiValueConverter.CheckType.CHECK_IRISMBACTIVE | Common.MsuConverter.EnableMultiValueConverter.CheckType.CHECK_VALID);
                         BindingOperations.SetBinding(btnAutoIris, Controls.MsuRadioItem.MsuRadioItemControl.EnableProperty, m);
                     }
                 }));
@@ -328,7 +328,7 @@ namespace Telririx.Controls.MsuOverview
         /// <summary>
         /// Item edits go out through Cnalib addressed with m_cna.AllOn, not m_cameraNo. ChangeRel
         /// sends the item's value with CM_REL, ChangeAbs sends it with CM_ABS, and Clear sends 0
-        /// with CM_CLE.
+        /// with CM_CLEAR.
         /// </summary>
         private void Iris_ChangeRel(short value)
         {
@@ -342,7 +342,7 @@ namespace Telririx.Controls.MsuOverview
 
         private void Iris_Clear()
         {
-            m_cna.SendIrisCom(m_cna.AllOn, CommandModifier.CM_CLE, 0, null, false);
+            m_cna.SendIrisCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>

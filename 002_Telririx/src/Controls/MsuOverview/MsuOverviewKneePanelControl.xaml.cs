@@ -15,7 +15,6 @@ using System.Windows.Controls;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
 using Telririx.Msupc1;
-using Telririx.Common.Env;
 
 namespace Telririx.Controls.MsuOverview
 {
@@ -523,20 +522,15 @@ namespace Telririx.Controls.MsuOverview
 		private CommandId[] m_scan_commands =
 			new CommandId[]
 			{
-				CommandId.CMD_NONE,
-				CommandId.CMD_KNEE,
-				CommandId.CMD_KNEE_POINT_MASTER,
-				CommandId.CMD_KNEE_POINT_R,
-				CommandId.CMD_KNEE_POINT_G,
-				CommandId.CMD_KNEE_POINT_B,
-				CommandId.CMD_KNEE_AUTO_KNEE,
-				CommandId.CMD_KNEE_AUTO_KNEE_POINT_LIMIT,
-				CommandId.CMD_KNEE_AUTO_SLOPE,
-				CommandId.CMD_KNEE_SOFT_KNEE,
-				CommandId.CMD_KNEE_SOFT_KNEE_RADIUS,
-				CommandId.CMD_KNEE_MAX,
-				CommandId.CMD_KNEE_SLOPE_MASTER,
-				CommandId.CMD_KNEE_SLOPE_R,
+				CommandId.CMDID_KNEEPOINTMASTER,
+				CommandId.CMDID_KNEEPOINTR,
+				CommandId.CMDID_KNEEPOINTG,
+				CommandId.CMDID_KNEEPOINTB,
+				CommandId.CMDID_AUTOKNEEPOINTLIMIT,
+				CommandId.CMDID_AUTOKNEESLOPE,
+				CommandId.CMDID_SOFTKNEERADIUS,
+				CommandId.CMDID_KNEESLOPEMASTER,
+				CommandId.CMDID_KNEESLOPER,
 			};
 		/// <summary>
 		/// ユーザーが基準とするカメラ番号.

@@ -25,13 +25,10 @@ namespace Telririx.Controls.MsuOverview
     public partial class MsuOverviewKneeSaturationHeaderPanelControl : UserControl, INotifyPropertyChanged, IOverviewPanel
     {
         /// <summary>
-        /// Only the switch state is requested for scanning here, while the full knee saturation
-        /// panel also requests the level.
+        /// Nothing is requested for scanning here: the switch state has no CommandId of its own,
+        /// while the full knee saturation panel requests the level.
         /// </summary>
-        private CommandId[] m_scan_commands = new CommandId[1]
-        {
-            CommandId.C_KNEESAT_ON_GET
-        };
+        private CommandId[] m_scan_commands = new CommandId[0];
 
         /// <summary>
         /// One slot per camera, indexed by camera number minus one, so slot 0 belongs to camera 1;

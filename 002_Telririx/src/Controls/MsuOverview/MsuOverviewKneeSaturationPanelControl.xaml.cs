@@ -26,13 +26,11 @@ namespace Telririx.Controls.MsuOverview
     public partial class MsuOverviewKneeSaturationPanelControl : UserControl, INotifyPropertyChanged, IOverviewPanel
     {
         /// <summary>
-        /// Both the switch state and the level are requested for scanning, matching the two values
-        /// each row shows and exports.
+        /// The level is requested for scanning (the switch state has no CommandId of its own).
         /// </summary>
-        private CommandId[] m_scan_commands = new CommandId[2]
+        private CommandId[] m_scan_commands = new CommandId[1]
         {
-            CommandId.C_KNEESAT_ON_GET,
-            CommandId.C_KNEESAT_GET
+            CommandId.CMDID_KNEESAT
         };
 
         /// <summary>

@@ -237,17 +237,17 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void btnKneeSat_RadioButtonClick(bool on_off)
         {
-            m_cna.SendKneesatOnCom(m_cna.AllOn, CommandModifier.CM_SET, on_off);
+            m_cna.SendKneesatOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         private void KneeSat_ChangeRel(short value)
         {
-            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.CM_SCAN, value, null);
+            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void KneeSat_ChangeAbs(short value)
         {
-            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.CM_SET, value, null);
+            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void KneeSat_Clear()
@@ -313,7 +313,7 @@ namespace Telririx.Controls.MsuOverview
                                 // While the call returns false and byte 0 is non-zero, the filled
                                 // buffer is stored and a fresh one is passed on the next try; the
                                 // loop ends on true or when byte 0 is still 0.
-                                while (m_cna.SendKneesatOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET, m_cna.CnaValueArray[m_cameraNo].KneeSatOn.m_value, com)
+                                while (m_cna.SendKneesatOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].KneeSatOn.m_value, com)
                                             == false && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
@@ -322,7 +322,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].KneeSat.m_valid == true)
                             {
-                                while (m_cna.SendKneesatCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET, m_cna.CnaValueArray[m_cameraNo].KneeSat.m_value, com)
+                                while (m_cna.SendKneesatCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].KneeSat.m_value, com)
                                             == false && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);

@@ -7,11 +7,9 @@ using System.Windows.Data;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Xml.Serialization;
-using Telririx.Common.CameraTelririx;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.OverviewIF;
-using Telririx.MsuCommon.MsuCommand;
 
 namespace Telririx.Controls.MsuOverview
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Controls;
 
-using Telririx.CnaClass;
 using Telririx.Common.OverviewIF;
 using Telririx.Common.MsuConverter;
 

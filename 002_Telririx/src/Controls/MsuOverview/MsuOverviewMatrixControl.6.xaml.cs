@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using KmUtility;
 using Telririx.Common.OverviewIF;
 
 namespace Telririx.Controls.MsuOverview

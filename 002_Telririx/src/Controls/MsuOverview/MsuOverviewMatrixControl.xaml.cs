@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Telririx.CM3;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
 

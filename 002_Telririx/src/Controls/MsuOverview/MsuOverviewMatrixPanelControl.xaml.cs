@@ -15,7 +15,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
-using Telririx.Common.CommonTools;
 
 namespace Telririx.Controls.MsuOverview
 {
@@ -35,48 +34,41 @@ namespace Telririx.Controls.MsuOverview
 		/// Returned by ScanCommands as this same array instance, not a copy, so a caller that
 		/// writes to an element changes the list for this panel.
 		/// </summary>
-		readonly CommandId[] m_scan_commands = { CommandId.CMD_OVW_FRAME
-											   , CommandId.CMD_OVW_OUTPUT_MODE
-											   , CommandId.CMD_OVW_Y_GAMMA_MODE
-											   , CommandId.CMD_OVW_MATRIX
-											   , CommandId.CMD_OVW_MATRIX_PRESET_MATRIX
-											   , CommandId.CMD_OVW_MATRIX_PRESET_MATRIX_TYPE
-											   , CommandId.CMD_OVW_MATRIX_USER_MATRIX
-											   , CommandId.CMD_OVW_MATRIX_USER_MATRIX_RG
-											   , CommandId.CMD_OVW_MATRIX_USER_MATRIX_GB
-											   , CommandId.CMD_OVW_MATRIX_USER_MATRIX_BR
-											   , CommandId.CMD_OVW_MATRIX_USER_MATRIX_RB
-											   , CommandId.CMD_OVW_MATRIX_USER_MATRIX_GR
-											   , CommandId.CMD_OVW_MATRIX_USER_MATRIX_BG
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_1
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_1
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_2
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_2
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_3
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_3
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_4
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_4
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_5
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_5
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_6
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_6
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_7
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_7
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_8
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_8
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_9
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_9
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_10
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_10
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_11
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_11
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_12
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_12
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_13
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_13
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_HUE_14
-											   , CommandId.CMD_OVW_MATRIX_MULTI_MATRIX_SATURATION_14
+		readonly CommandId[] m_scan_commands = { CommandId.CMDID_MATRIXPRESETMATRIX
+											   , CommandId.CMDID_MATRIXRG
+											   , CommandId.CMDID_MATRIXGB
+											   , CommandId.CMDID_MATRIXBR
+											   , CommandId.CMDID_MATRIXRB
+											   , CommandId.CMDID_MATRIXGR
+											   , CommandId.CMDID_MATRIXBG
+											   , CommandId.CMDID_MATRIXHUE0
+											   , CommandId.CMDID_MATRIXSATURATION0
+											   , CommandId.CMDID_MATRIXHUE1
+											   , CommandId.CMDID_MATRIXSATURATION1
+											   , CommandId.CMDID_MATRIXHUE2
+											   , CommandId.CMDID_MATRIXSATURATION2
+											   , CommandId.CMDID_MATRIXHUE3
+											   , CommandId.CMDID_MATRIXSATURATION3
+											   , CommandId.CMDID_MATRIXHUE4
+											   , CommandId.CMDID_MATRIXSATURATION4
+											   , CommandId.CMDID_MATRIXHUE5
+											   , CommandId.CMDID_MATRIXSATURATION5
+											   , CommandId.CMDID_MATRIXHUE6
+											   , CommandId.CMDID_MATRIXSATURATION6
+											   , CommandId.CMDID_MATRIXHUE7
+											   , CommandId.CMDID_MATRIXSATURATION7
+											   , CommandId.CMDID_MATRIXHUE8
+											   , CommandId.CMDID_MATRIXSATURATION8
+											   , CommandId.CMDID_MATRIXHUE9
+											   , CommandId.CMDID_MATRIXSATURATION9
+											   , CommandId.CMDID_MATRIXHUE10
+											   , CommandId.CMDID_MATRIXSATURATION10
+											   , CommandId.CMDID_MATRIXHUE11
+											   , CommandId.CMDID_MATRIXSATURATION11
+											   , CommandId.CMDID_MATRIXHUE12
+											   , CommandId.CMDID_MATRIXSATURATION12
+											   , CommandId.CMDID_MATRIXHUE13
+											   , CommandId.CMDID_MATRIXSATURATION13
 											   };
 		public CommandId[] ScanCommands { get { return m_scan_commands; } }
 

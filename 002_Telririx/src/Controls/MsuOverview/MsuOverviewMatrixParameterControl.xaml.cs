@@ -803,7 +803,7 @@ namespace Telririx.Controls.MsuOverview
         #region ボタン系の処理
 
         /// <summary>
-        /// Forwards the click as an absolute on/off with CONTROL_D. Like every handler on this
+        /// Forwards the click as an absolute on/off with CM_ABS. Like every handler on this
         /// panel, it addresses m_cna.AllOn, not the camera in m_cameraNo. The button's shown state
         /// comes only from the MatrixMatrixOn binding, not from this handler.
         /// </summary>
@@ -811,7 +811,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixMatrixOnCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 on_off);
         }
 
@@ -822,12 +822,12 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixPresetMatrixOnCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 on_off);
         }
 
         /// <summary>
-        /// A relative step is turned into one of two fixed absolute values with CONTROL_D. Any
+        /// A relative step is turned into one of two fixed absolute values with CM_ABS. Any
         /// positive value sends 128, and zero or a negative value sends 64. So +3 and +1 both send
         /// 128 and -2 sends 64; the step size itself is never forwarded.
         /// </summary>
@@ -837,14 +837,14 @@ namespace Telririx.Controls.MsuOverview
             {
                 m_cna.SendMatrixPresetMatrixCom(
                    m_cna.AllOn,
-                   (CommandModifier)CnaConst.CONTROL_D,
+                   CommandModifier.CM_ABS,
                    128);
             }
             else
             {
                 m_cna.SendMatrixPresetMatrixCom(
                    m_cna.AllOn,
-                   (CommandModifier)CnaConst.CONTROL_D,
+                   CommandModifier.CM_ABS,
                    64);
             }
         }
@@ -856,31 +856,31 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixUserMatrixOnCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 on_off);
         }
 
         /// <summary>
-        /// CONTROL_INCREASE makes value a step, passed through with its sign, so a step of -5 from
+        /// CM_REL makes value a step, passed through with its sign, so a step of -5 from
         /// the item is sent as -5. This control applies no clamping or range check.
         /// </summary>
         private void RG_ChangeRel(short value)
         {
             m_cna.SendMatrixRGCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 value);
         }
 
         /// <summary>
-        /// CONTROL_D makes value the new setting outright. CopyPanel uses the same modifier when it
+        /// CM_ABS makes value the new setting outright. CopyPanel uses the same modifier when it
         /// replays MatrixRG to other cameras.
         /// </summary>
         private void RG_ChangeAbs(short value)
         {
             m_cna.SendMatrixRGCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_D,
+               CommandModifier.CM_ABS,
                value);
         }
 
@@ -892,7 +892,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixRGCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_CLEAR,
+               CommandModifier.CM_CLEAR,
                0);
         }
 
@@ -904,7 +904,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixGBCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_INCREASE,
+               CommandModifier.CM_REL,
                value);
         }
 
@@ -916,7 +916,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixGBCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_D,
+               CommandModifier.CM_ABS,
                value);
         }
 
@@ -927,7 +927,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixGBCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_CLEAR,
+               CommandModifier.CM_CLEAR,
                0);
         }
 
@@ -939,7 +939,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixBRCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_INCREASE,
+               CommandModifier.CM_REL,
                value);
         }
 
@@ -950,7 +950,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixBRCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_D,
+               CommandModifier.CM_ABS,
                value);
         }
 
@@ -961,7 +961,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixBRCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_CLEAR,
+               CommandModifier.CM_CLEAR,
                0);
         }
 
@@ -973,7 +973,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixRBCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_INCREASE,
+               CommandModifier.CM_REL,
                value);
         }
 
@@ -985,7 +985,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixRBCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_D,
+               CommandModifier.CM_ABS,
                value);
         }
 
@@ -996,7 +996,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixRBCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_CLEAR,
+               CommandModifier.CM_CLEAR,
                0);
         }
 
@@ -1008,7 +1008,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixGRCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_INCREASE,
+               CommandModifier.CM_REL,
                value);
         }
 
@@ -1019,7 +1019,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixGRCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_D,
+               CommandModifier.CM_ABS,
                value);
         }
 
@@ -1030,7 +1030,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixGRCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_CLEAR,
+               CommandModifier.CM_CLEAR,
                0);
         }
 
@@ -1042,7 +1042,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixBGCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_INCREASE,
+               CommandModifier.CM_REL,
                value);
         }
 
@@ -1053,7 +1053,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixBGCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_D,
+               CommandModifier.CM_ABS,
                value);
         }
 
@@ -1065,7 +1065,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixBGCom(
                m_cna.AllOn,
-               (CommandModifier)CnaConst.CONTROL_CLEAR,
+               CommandModifier.CM_CLEAR,
                0);
         }
 
@@ -1077,19 +1077,19 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixMultiMatrixOnCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 on_off);
         }
 
         /// <summary>
         /// Hue items pass a zero-based index before the value. Hue1 is index 0, so a step of +2 on
-        /// Hue1 is sent as (CONTROL_INCREASE, 0, 2).
+        /// Hue1 is sent as (CM_REL, 0, 2).
         /// </summary>
         private void Hue1_ChangeRel(short value)
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 0,
                 value);
         }
@@ -1102,7 +1102,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 0,
                 value);
         }
@@ -1115,7 +1115,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 0,
                 0);
         }
@@ -1128,7 +1128,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 1,
                 value);
         }
@@ -1141,7 +1141,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 1,
                 value);
         }
@@ -1153,7 +1153,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 1,
                 0);
         }
@@ -1166,7 +1166,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 2,
                 value);
         }
@@ -1178,7 +1178,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 2,
                 value);
         }
@@ -1190,7 +1190,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 2,
                 0);
         }
@@ -1203,7 +1203,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 3,
                 value);
         }
@@ -1215,7 +1215,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 3,
                 value);
         }
@@ -1227,7 +1227,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 3,
                 0);
         }
@@ -1240,7 +1240,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 4,
                 value);
         }
@@ -1252,7 +1252,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 4,
                 value);
         }
@@ -1264,7 +1264,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 4,
                 0);
         }
@@ -1277,7 +1277,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 5,
                 value);
         }
@@ -1289,7 +1289,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 5,
                 value);
         }
@@ -1301,7 +1301,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 5,
                 0);
         }
@@ -1314,7 +1314,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 6,
                 value);
         }
@@ -1326,7 +1326,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 6,
                 value);
         }
@@ -1338,7 +1338,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 6,
                 0);
         }
@@ -1351,7 +1351,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 7,
                 value);
         }
@@ -1363,7 +1363,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 7,
                 value);
         }
@@ -1375,7 +1375,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 7,
                 0);
         }
@@ -1388,7 +1388,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 8,
                 value);
         }
@@ -1400,7 +1400,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 8,
                 value);
         }
@@ -1412,7 +1412,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 8,
                 0);
         }
@@ -1426,7 +1426,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 9,
                 value);
         }
@@ -1438,7 +1438,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 9,
                 value);
         }
@@ -1450,7 +1450,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 9,
                 0);
         }
@@ -1463,7 +1463,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 10,
                 value);
         }
@@ -1475,7 +1475,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 10,
                 value);
         }
@@ -1487,7 +1487,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 10,
                 0);
         }
@@ -1500,7 +1500,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 11,
                 value);
         }
@@ -1512,7 +1512,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 11,
                 value);
         }
@@ -1524,7 +1524,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 11,
                 0);
         }
@@ -1537,7 +1537,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 12,
                 value);
         }
@@ -1549,7 +1549,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 12,
                 value);
         }
@@ -1561,7 +1561,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 12,
                 0);
         }
@@ -1574,7 +1574,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 13,
                 value);
         }
@@ -1586,7 +1586,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 13,
                 value);
         }
@@ -1598,7 +1598,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 13,
                 0);
         }
@@ -1611,7 +1611,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 14,
                 value);
         }
@@ -1623,7 +1623,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 14,
                 value);
         }
@@ -1635,7 +1635,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 14,
                 0);
         }
@@ -1649,7 +1649,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 15,
                 value);
         }
@@ -1661,7 +1661,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 15,
                 value);
         }
@@ -1674,20 +1674,20 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixHueCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 15,
                 0);
         }
 
         /// <summary>
         /// Saturation uses the same zero-based index scheme through SendMatrixSaturationCom.
-        /// Saturation1 is index 0, so a step of -3 is sent as (CONTROL_INCREASE, 0, -3).
+        /// Saturation1 is index 0, so a step of -3 is sent as (CM_REL, 0, -3).
         /// </summary>
         private void Saturation1_ChangeRel(short value)
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 0,
                 value);
         }
@@ -1700,7 +1700,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 0,
                 value);
         }
@@ -1713,7 +1713,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 0,
                 0);
         }
@@ -1726,7 +1726,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 1,
                 value);
         }
@@ -1738,7 +1738,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 1,
                 value);
         }
@@ -1750,7 +1750,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 1,
                 0);
         }
@@ -1763,7 +1763,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 2,
                 value);
         }
@@ -1775,7 +1775,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 2,
                 value);
         }
@@ -1787,7 +1787,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 2,
                 0);
         }
@@ -1800,7 +1800,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 3,
                 value);
         }
@@ -1812,7 +1812,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 3,
                 value);
         }
@@ -1824,7 +1824,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 3,
                 0);
         }
@@ -1837,7 +1837,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 4,
                 value);
         }
@@ -1849,7 +1849,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 4,
                 value);
         }
@@ -1861,7 +1861,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 4,
                 0);
         }
@@ -1874,7 +1874,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 5,
                 value);
         }
@@ -1886,7 +1886,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 5,
                 value);
         }
@@ -1898,7 +1898,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 5,
                 0);
         }
@@ -1911,7 +1911,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 6,
                 value);
         }
@@ -1923,7 +1923,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 6,
                 value);
         }
@@ -1935,7 +1935,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 6,
                 0);
         }
@@ -1948,7 +1948,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 7,
                 value);
         }
@@ -1960,7 +1960,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 7,
                 value);
         }
@@ -1972,7 +1972,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 7,
                 0);
         }
@@ -1985,7 +1985,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 8,
                 value);
         }
@@ -1997,7 +1997,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 8,
                 value);
         }
@@ -2009,7 +2009,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 8,
                 0);
         }
@@ -2022,7 +2022,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 9,
                 value);
         }
@@ -2034,7 +2034,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 9,
                 value);
         }
@@ -2046,7 +2046,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 9,
                 0);
         }
@@ -2059,7 +2059,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 10,
                 value);
         }
@@ -2071,7 +2071,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 10,
                 value);
         }
@@ -2083,7 +2083,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 10,
                 0);
         }
@@ -2096,7 +2096,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 11,
                 value);
         }
@@ -2108,7 +2108,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 11,
                 value);
         }
@@ -2120,7 +2120,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 11,
                 0);
         }
@@ -2133,7 +2133,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 12,
                 value);
         }
@@ -2145,7 +2145,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 12,
                 value);
         }
@@ -2157,7 +2157,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 12,
                 0);
         }
@@ -2170,7 +2170,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 13,
                 value);
         }
@@ -2182,7 +2182,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 13,
                 value);
         }
@@ -2194,7 +2194,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 13,
                 0);
         }
@@ -2207,7 +2207,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 14,
                 value);
         }
@@ -2219,7 +2219,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 14,
                 value);
         }
@@ -2231,7 +2231,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 14,
                 0);
         }
@@ -2244,7 +2244,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_INCREASE,
+                CommandModifier.CM_REL,
                 15,
                 value);
         }
@@ -2257,7 +2257,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 15,
                 value);
         }
@@ -2270,7 +2270,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixSaturationCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_CLEAR,
+                CommandModifier.CM_CLEAR,
                 15,
                 0);
         }
@@ -2282,7 +2282,7 @@ namespace Telririx.Controls.MsuOverview
         {
             m_cna.SendMatrixAdaptiveMatrixOnCom(
                 m_cna.AllOn,
-                (CommandModifier)CnaConst.CONTROL_D,
+                CommandModifier.CM_ABS,
                 on_off);
         }
 
@@ -2543,7 +2543,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 if (true == m_cna.SendMatrixMatrixOnCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixMatrixOn.m_value,
                                     com
                                     ))
@@ -2553,7 +2553,7 @@ namespace Telririx.Controls.MsuOverview
                                 AddComsAndNewCom(comList, ref com);
                             }
                         }
-                        // Second setting: MatrixPresetMatrixOn, sent with the same CONTROL_D
+                        // Second setting: MatrixPresetMatrixOn, sent with the same CM_ABS
                         // modifier as the live radio click but addressed to the source camera
                         // rather than AllOn.
                         if ((m_cna.CnaValueArray[m_cameraNo].Connect == true)
@@ -2564,7 +2564,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixPresetMatrixOnCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixPresetMatrixOn.m_value,
                                     com
                                     ))
@@ -2575,7 +2575,7 @@ namespace Telririx.Controls.MsuOverview
                             }
                         }
                         // Third setting: the preset type is copied as its stored m_value with
-                        // CONTROL_D. PresetMatrixType_ChangeRel, by contrast, only ever sends 128
+                        // CM_ABS. PresetMatrixType_ChangeRel, by contrast, only ever sends 128
                         // or 64.
                         if ((m_cna.CnaValueArray[m_cameraNo].Connect == true)
                          && (m_cna.CnaValueArray[m_cameraNo].MatrixPresetMatrix.m_valid == true)
@@ -2585,7 +2585,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixPresetMatrixCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixPresetMatrix.m_value,
                                     com
                                     ))
@@ -2605,7 +2605,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixUserMatrixOnCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixUserMatrixOn.m_value,
                                     com
                                     ))
@@ -2617,7 +2617,7 @@ namespace Telririx.Controls.MsuOverview
                         }
                         // Fifth setting. The six analog values follow in the order RG, GB, BR, GR,
                         // BG, RB, which differs from the clear order RG, GB, BR, RB, GR, BG; each
-                        // is sent as an absolute CONTROL_D value.
+                        // is sent as an absolute CM_ABS value.
                         if ((m_cna.CnaValueArray[m_cameraNo].Connect == true)
                          && (m_cna.CnaValueArray[m_cameraNo].MatrixRG.m_valid == true)
                            )
@@ -2626,7 +2626,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixRGCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixRG.m_value,
                                     com
                                     ))
@@ -2646,7 +2646,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixGBCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixGB.m_value,
                                     com
                                     ))
@@ -2665,7 +2665,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixBRCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixBR.m_value,
                                     com
                                     ))
@@ -2685,7 +2685,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixGRCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixGR.m_value,
                                     com
                                     ))
@@ -2704,7 +2704,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixBGCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixBG.m_value,
                                     com
                                     ))
@@ -2723,7 +2723,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixRBCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixRB.m_value,
                                     com
                                     ))
@@ -2743,7 +2743,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixMultiMatrixOnCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixMltMatrixOn.m_value,
                                     com
                                     ))
@@ -2764,7 +2764,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     0,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix1Hue.m_value,
                                     com
@@ -2785,7 +2785,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     0,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix1Saturation.m_value,
                                     com
@@ -2805,7 +2805,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     1,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix2Hue.m_value,
                                     com
@@ -2825,7 +2825,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     1,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix2Saturation.m_value,
                                     com
@@ -2845,7 +2845,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     2,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix3Hue.m_value,
                                     com
@@ -2865,7 +2865,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     2,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix3Saturation.m_value,
                                     com
@@ -2885,7 +2885,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     3,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix4Hue.m_value,
                                     com
@@ -2905,7 +2905,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     3,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix4Saturation.m_value,
                                     com
@@ -2927,7 +2927,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     4,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix5Hue.m_value,
                                     com
@@ -2947,7 +2947,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     4,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix5Saturation.m_value,
                                     com
@@ -2967,7 +2967,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     5,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix6Hue.m_value,
                                     com
@@ -2987,7 +2987,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     5,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix6Saturation.m_value,
                                     com
@@ -3007,7 +3007,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     6,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix7Hue.m_value,
                                     com
@@ -3027,7 +3027,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     6,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix7Saturation.m_value,
                                     com
@@ -3047,7 +3047,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     7,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix8Hue.m_value,
                                     com
@@ -3067,7 +3067,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     7,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix8Saturation.m_value,
                                     com
@@ -3087,7 +3087,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     8,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix9Hue.m_value,
                                     com
@@ -3107,7 +3107,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     8,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix9Saturation.m_value,
                                     com
@@ -3127,7 +3127,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     9,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix10Hue.m_value,
                                     com
@@ -3147,7 +3147,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     9,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix10Saturation.m_value,
                                     com
@@ -3167,7 +3167,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     10,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix11Hue.m_value,
                                     com
@@ -3187,7 +3187,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     10,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix11Saturation.m_value,
                                     com
@@ -3207,7 +3207,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     11,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix12Hue.m_value,
                                     com
@@ -3227,7 +3227,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     11,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix12Saturation.m_value,
                                     com
@@ -3247,7 +3247,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     12,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix13Hue.m_value,
                                     com
@@ -3267,7 +3267,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     12,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix13Saturation.m_value,
                                     com
@@ -3287,7 +3287,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     13,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix14Hue.m_value,
                                     com
@@ -3307,7 +3307,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     13,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix14Saturation.m_value,
                                     com
@@ -3327,7 +3327,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     14,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix15Hue.m_value,
                                     com
@@ -3347,7 +3347,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     14,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix15Saturation.m_value,
                                     com
@@ -3367,7 +3367,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixHueCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     15,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix16Hue.m_value,
                                     com
@@ -3387,7 +3387,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixSaturationCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     15,
                                     m_cna.CnaValueArray[m_cameraNo].Matrix16Saturation.m_value,
                                     com
@@ -3408,7 +3408,7 @@ namespace Telririx.Controls.MsuOverview
                             {/* 接続さらにはValid時のみ */
                                 if (true == m_cna.SendMatrixAdaptiveMatrixOnCom(
                                     (AddressModifier)m_cameraNo,
-                                    (CommandModifier)CnaConst.CONTROL_D,
+                                    CommandModifier.CM_ABS,
                                     m_cna.CnaValueArray[m_cameraNo].MatrixAdaptiveMatrixOn.m_value,
                                     com
                                     ))

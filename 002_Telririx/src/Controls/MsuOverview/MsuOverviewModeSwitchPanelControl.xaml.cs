@@ -40,10 +40,6 @@ namespace Telririx.Controls.MsuOverview
         /// elements affect this panel.
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[] {
-            CommandId.CMD_CAMERA_POWER,
-            CommandId.CMD_POWER_MODE,
-            CommandId.CMD_POWER_VIEW_FINDER,
-            CommandId.CMD_TEST_PATTERN
         };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 

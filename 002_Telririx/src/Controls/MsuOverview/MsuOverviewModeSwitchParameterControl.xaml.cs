@@ -304,23 +304,23 @@ namespace Telririx.Controls.MsuOverview
         {
             // Sends the camera power on/off command addressed with m_cna.AllOn rather than with
             // m_cameraNo; the four handlers below do the same for their modes.
-            m_cna.SendModeCampwOnCom(m_cna.AllOn, CommandModifier.ASStatus, on_off, false);
+            m_cna.SendModeCampwOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
         private void rdoVFPower_RadioButtonClick(bool on_off)
         {
-            m_cna.SendModeVfpwOnCom(m_cna.AllOn, CommandModifier.ASStatus, on_off, false);
+            m_cna.SendModeVfpwOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
         private void rdoBars_RadioButtonClick(bool on_off)
         {
-            m_cna.SendModeBarsOnCom(m_cna.AllOn, CommandModifier.ASStatus, on_off, false);
+            m_cna.SendModeBarsOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
         private void rdoTest1_RadioButtonClick(bool on_off)
         {
-            m_cna.SendModeTest1OnCom(m_cna.AllOn, CommandModifier.ASStatus, on_off, false);
+            m_cna.SendModeTest1OnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
         private void rdoTest2_RadioButtonClick(bool on_off)
         {
-            m_cna.SendModeTest2OnCom(m_cna.AllOn, CommandModifier.ASStatus, on_off, false);
+            m_cna.SendModeTest2OnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
 
         #region セレクトしているカメラのOverViewパネルに表示されている全設定をプロパティページで選択したカメラに表示されているすべての項目にCopyする
@@ -363,7 +363,7 @@ namespace Telririx.Controls.MsuOverview
                                 // A false return on a buffer whose first byte is still zero stops
                                 // the loop, since a fresh buffer would be in the same state and
                                 // the loop would never end.
-                                while (!m_cna.SendModeVfpwOnCom((AddressModifier)m_cameraNo, CommandModifier.ASStatus, m_cna.CnaValueArray[m_cameraNo].ModeVfpwOn.m_value, com))
+                                while (!m_cna.SendModeVfpwOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ModeVfpwOn.m_value, com))
                                 {
                                     if (com[0] <= 0) break;
                                     AddComsAndNewCom(comlist, ref com);
@@ -371,7 +371,7 @@ namespace Telririx.Controls.MsuOverview
                             }
                             if (m_cna.CnaValueArray[m_cameraNo].ModeBarsOn.m_valid)
                             {
-                                while (!m_cna.SendModeBarsOnCom((AddressModifier)m_cameraNo, CommandModifier.ASStatus, m_cna.CnaValueArray[m_cameraNo].ModeBarsOn.m_value, com)) 
+                                while (!m_cna.SendModeBarsOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ModeBarsOn.m_value, com)) 
                                 {
                                     if (com[0] <= 0) break;
                                     AddComsAndNewCom(comlist, ref com);
@@ -379,7 +379,7 @@ namespace Telririx.Controls.MsuOverview
                             }
                             if (m_cna.CnaValueArray[m_cameraNo].ModeTest1On.m_valid)
                             {
-                                while (!m_cna.SendModeTest1OnCom((AddressModifier)m_cameraNo, CommandModifier.ASStatus, m_cna.CnaValueArray[m_cameraNo].ModeTest1On.m_value, com)) 
+                                while (!m_cna.SendModeTest1OnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ModeTest1On.m_value, com)) 
                                 {
                                     if (com[0] <= 0) break;
                                     AddComsAndNewCom(comlist, ref com);
@@ -387,7 +387,7 @@ namespace Telririx.Controls.MsuOverview
                             }
                             if (m_cna.CnaValueArray[m_cameraNo].ModeTest2On.m_valid)
                             {
-                                while (!m_cna.SendModeTest2OnCom((AddressModifier)m_cameraNo, CommandModifier.ASStatus, m_cna.CnaValueArray[m_cameraNo].ModeTest2On.m_value, com))
+                                while (!m_cna.SendModeTest2OnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ModeTest2On.m_value, com))
                                 {
                                     if (com[0] <= 0) break;
                                     AddComsAndNewCom(comlist, ref com);

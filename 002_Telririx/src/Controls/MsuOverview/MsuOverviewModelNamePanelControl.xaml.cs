@@ -17,7 +17,6 @@ using System.Runtime.CompilerServices;
 using Telririx.Common.OverviewIF;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Msupc1;
-using Telririx.Common.Utilities;
 
 namespace Telririx.Controls.MsuOverview
 {
@@ -56,7 +55,6 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         CommandId[] m_scan_commands = 
 		{
-			CommandId.CNA_STAT_PLAYMODE,
 		};
 
         /// <summary>

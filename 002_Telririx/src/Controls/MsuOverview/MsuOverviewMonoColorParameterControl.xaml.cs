@@ -300,7 +300,7 @@ namespace Telririx.Controls.MsuOverview
 		{
 			// The write goes to the AllOn address, not to m_cameraNo. The bound State changes only
 			// when the CNA value itself updates.
-			this.m_cna.SendMonocolorOnCom(m_cna.AllOn, CommandModifier.WRITE, on_off);
+			this.m_cna.SendMonocolorOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
 		}
 
 		/// <summary>
@@ -311,7 +311,7 @@ namespace Telririx.Controls.MsuOverview
 		{
 			// PLUS sends value as a relative step, while the ChangeAbs handlers use WRITE to send
 			// an absolute value.
-			this.m_cna.SendMonocolorSaturationCom(m_cna.AllOn, CommandModifier.PLUS, value);
+			this.m_cna.SendMonocolorSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		/// <summary>
@@ -320,7 +320,7 @@ namespace Telririx.Controls.MsuOverview
 		/// <param name="value">値。</param>
 		private void Saturation_ChangeAbs(short value)
 		{
-			this.m_cna.SendMonocolorSaturationCom(m_cna.AllOn, CommandModifier.WRITE, value);
+			this.m_cna.SendMonocolorSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		/// <summary>
@@ -329,7 +329,7 @@ namespace Telririx.Controls.MsuOverview
 		private void Saturation_Clear()
 		{
 			// CLR is sent with a value of 0. The hue handler below follows the same pattern.
-			this.m_cna.SendMonocolorSaturationCom(m_cna.AllOn, CommandModifier.CLR, 0);
+			this.m_cna.SendMonocolorSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		/// <summary>
@@ -338,7 +338,7 @@ namespace Telririx.Controls.MsuOverview
 		/// <param name="value">値。</param>
 		private void Hue_ChangeRel(short value)
 		{
-			this.m_cna.SendMonocolorHueCom(m_cna.AllOn, CommandModifier.PLUS, value);
+			this.m_cna.SendMonocolorHueCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		/// <summary>
@@ -347,7 +347,7 @@ namespace Telririx.Controls.MsuOverview
 		/// <param name="value">値。</param>
 		private void Hue_ChangeAbs(short value)
 		{
-			this.m_cna.SendMonocolorHueCom(m_cna.AllOn, CommandModifier.WRITE, value);
+			this.m_cna.SendMonocolorHueCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		/// <summary>
@@ -355,7 +355,7 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void Hue_Clear()
 		{
-			this.m_cna.SendMonocolorHueCom(m_cna.AllOn, CommandModifier.CLR, 0);
+			this.m_cna.SendMonocolorHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 
@@ -421,7 +421,7 @@ namespace Telririx.Controls.MsuOverview
 								// the source camera through an AddressModifier cast.
 								if (this.m_cna.CnaValueArray[m_cameraNo].MonocolorOn.m_valid)
 								{
-									while (this.m_cna.SendMonocolorOnCom((AddressModifier)m_cameraNo, CommandModifier.WRITE, m_cna.CnaValueArray[this.m_cameraNo].MonocolorOn.m_value, com) == false && com[0] > 0)
+									while (this.m_cna.SendMonocolorOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[this.m_cameraNo].MonocolorOn.m_value, com) == false && com[0] > 0)
 									{
 										AddComsAndNewCom(coms, ref com);
 									}
@@ -429,7 +429,7 @@ namespace Telririx.Controls.MsuOverview
 
 								if (this.m_cna.CnaValueArray[m_cameraNo].MonocolorSat.m_valid)
 								{
-									while (this.m_cna.SendMonocolorSaturationCom((AddressModifier)m_cameraNo, CommandModifier.WRITE, m_cna.CnaValueArray[this.m_cameraNo].MonocolorSat.m_value, com) == false && com[0] > 0)
+									while (this.m_cna.SendMonocolorSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[this.m_cameraNo].MonocolorSat.m_value, com) == false && com[0] > 0)
 									{
 										AddComsAndNewCom(coms, ref com);
 									}
@@ -437,7 +437,7 @@ namespace Telririx.Controls.MsuOverview
 
 								if (this.m_cna.CnaValueArray[m_cameraNo].MonocolorHue.m_valid)
 								{
-									while (this.m_cna.SendMonocolorHueCom((AddressModifier)m_cameraNo, CommandModifier.WRITE, m_cna.CnaValueArray[this.m_cameraNo].MonocolorHue.m_value, com) == false && com[0] > 0)
+									while (this.m_cna.SendMonocolorHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[this.m_cameraNo].MonocolorHue.m_value, com) == false && com[0] > 0)
 									{
 										AddComsAndNewCom(coms, ref com);
 									}

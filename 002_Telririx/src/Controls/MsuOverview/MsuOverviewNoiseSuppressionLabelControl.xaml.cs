@@ -5,7 +5,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Telririx.Common.OverviewIF;
-using Telririx.Common.Gui;
 
 namespace Telririx.Controls.MsuOverview
 {

@@ -14,7 +14,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Telririx.Common.OverviewIF;
-using Telririx.Common.Gui;
 
 namespace Telririx.Controls.MsuOverview
 {
@@ -66,8 +65,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private Common.CnaClassLibrary.CommandId[] m_scan_commands = 
         { 
-            Common.CnaClassLibrary.CommandId.CMD_GET_NOISE_SUPPRESSION,
-            Common.CnaClassLibrary.CommandId.CMD_GET_PARAMETER_DATA,
+            Common.CnaClassLibrary.CommandId.CMDID_NSLEVELMODE,
         };
         public Common.CnaClassLibrary.CommandId[] ScanCommands
         {

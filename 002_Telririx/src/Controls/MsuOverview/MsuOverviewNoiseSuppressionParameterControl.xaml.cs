@@ -209,25 +209,25 @@ namespace Telririx.Controls.MsuOverview
         private void btnNoiseSup_ClickOnOff(object sender, RoutedEventArgs e)
         {
             // With AllOn set, the click toggles the camera's current NsOn value, and it does
-            // nothing while that value is invalid or no camera is chosen; otherwise an indicate
-            // command is sent instead of a set.
+            // nothing while that value is invalid or no camera is chosen; otherwise a relative
+            // (toggle) command is sent instead of a set.
             if (m_cna.AllOn)
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].NsOn.m_valid)
                 {
-                    m_cna.SendNsOnCom(true, CommandModifier.CM_SET, !m_cna.CnaValueArray[m_cameraNo].NsOn.m_value, false);
+                    m_cna.SendNsOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].NsOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendNsOnCom(false, CommandModifier.CM_INDICATE, false, false);
+                m_cna.SendNsOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
         private void btnNoiseSup_RadioButtonClick(bool on_off)
         {
             // The radio item supplies the wanted state directly, so no current value is read.
-            m_cna.SendNsOnCom(m_cna.AllOn, CommandModifier.CM_SET, on_off, false);
+            m_cna.SendNsOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
 
         private void NoiseSup_ChangeRel(short value)
@@ -236,11 +236,11 @@ namespace Telririx.Controls.MsuOverview
             // negative value sends 0x40. For example, +3 and +1 send the same command.
             if(value > 0)
             {
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_SET, 0x80, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_SET, 0x40, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -279,7 +279,7 @@ namespace Telririx.Controls.MsuOverview
                                     // buffer is saved to coms and a fresh one is passed to retry
                                     // the same command. A false return with com[0] at zero ends
                                     // the loop without saving anything.
-                                    while (!m_cna.SendNsOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET, m_cna.CnaValueArray[m_cameraNo].NsOn.m_value, com))
+                                    while (!m_cna.SendNsOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].NsOn.m_value, com))
                                     {
                                         if (com[0] <= 0)
                                             break;
@@ -288,7 +288,7 @@ namespace Telririx.Controls.MsuOverview
                                 }
                                 if (m_cna.CnaValueArray[m_cameraNo].NsLevel.m_valid)
                                 {
-                                    while (!m_cna.SendNsLevelModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET, m_cna.CnaValueArray[m_cameraNo].NsLevel.m_value, com))
+                                    while (!m_cna.SendNsLevelModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].NsLevel.m_value, com))
                                     {
                                         if (com[0] <= 0)
                                             break;

@@ -10,7 +10,6 @@ using System.Windows.Shapes;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
 using Telririx.Common.MsuConverter;
-using Telririx.Common.MsuUtility;
 
 namespace Telririx.Controls.MsuOverview
 {

@@ -68,8 +68,6 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private CommandId[] m_scan_commands =
         {
-            CommandId.PC_TCS_OVERVIEW_INDICATE_FILTER_REQ,
-            CommandId.PC_TCS_OVERVIEW_INDICATE_FILTER_POSITION_REQ,
         };
 
         /// <summary>

@@ -82,9 +82,8 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private CommandId[] m_scan_commands = new CommandId[]
 		{
-			CommandId.CMD_FILTERND_SET,
-			CommandId.CMD_FILTERCC_SET,
-			CommandId.CMD_LOCALFILTER_TOGGLE_ON,
+			CommandId.CMDID_FILTERND,
+			CommandId.CMDID_FILTERCC,
 		};
 
 
@@ -780,11 +779,11 @@ namespace Telririx.Controls.MsuOverview
 			// negative sends the other. Both go to m_cna.AllOn, not only to the shown camera.
 			if (value > 0)
 			{
-				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CMD_CLICK, 0x80);
+				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
 			}
 			else
 			{
-				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CMD_CLICK, 0x40);
+				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
 			}
 		}
 
@@ -797,11 +796,11 @@ namespace Telririx.Controls.MsuOverview
 			// Same sign rule as ND, sent as a CC command to m_cna.AllOn.
 			if (value > 0)
 			{
-				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CMD_CLICK, 0x80);
+				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
 			}
 			else
 			{
-				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CMD_CLICK, 0x40);
+				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
 			}
 		}
 
@@ -812,7 +811,7 @@ namespace Telririx.Controls.MsuOverview
 		private void btn5600k_RadioButtonClick(bool on_off)
 		{
 			// The clicked state is sent unchanged to m_cna.AllOn.
-			m_cna.SendFilter5600kOnCom(m_cna.AllOn, CommandModifier.CMD_CLICK, on_off);
+			m_cna.SendFilter5600kOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
 		}
 
 		/// <summary>
@@ -833,7 +832,7 @@ namespace Telririx.Controls.MsuOverview
 					// フィルター制御ON状態またはフィルタートグル状態であれば
 					if ( m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_value == true || m_cna.CnaValueArray[m_cameraNo].FilterToggleOn == true)
 					{
-						m_cna.SendFilterCtrlOnCom(m_cna.AllOn, CommandModifier.CMD_CLICK, !m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_value);
+						m_cna.SendFilterCtrlOnCom(m_cna.AllOn, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_value);
 					}
 				}
 			}
@@ -879,28 +878,28 @@ namespace Telririx.Controls.MsuOverview
 
 							if(m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_valid == true)
 							{
-								while (!m_cna.SendFilterCtrlOnCom((AddressModifier)m_cameraNo, CommandModifier.CMD_CLICK, m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_value, com) && com[0] > 0)
+								while (!m_cna.SendFilterCtrlOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_value, com) && com[0] > 0)
 								{
 									AddComsAndNewCom(coms, ref com);
 								}
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].FilterND.m_valid == true)
 							{
-								while (!m_cna.SendFilterNdCom((AddressModifier)m_cameraNo, CommandModifier.CMD_CLICK, m_cna.CnaValueArray[m_cameraNo].FilterND.m_value, com) && com[0] > 0)
+								while (!m_cna.SendFilterNdCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].FilterND.m_value, com) && com[0] > 0)
 								{
 									AddComsAndNewCom(coms, ref com);
 								}
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].FilterCC.m_valid == true)
 							{
-								while (!m_cna.SendFilterCcCom((AddressModifier)m_cameraNo, CommandModifier.CMD_CLICK, m_cna.CnaValueArray[m_cameraNo].FilterCC.m_value, com) && com[0] > 0)
+								while (!m_cna.SendFilterCcCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].FilterCC.m_value, com) && com[0] > 0)
 								{
 									AddComsAndNewCom(coms, ref com);
 								}
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].Filter5600KOn.m_valid == true)
 							{
-								while (!m_cna.SendFilter5600kOnCom((AddressModifier)m_cameraNo, CommandModifier.CMD_CLICK, m_cna.CnaValueArray[m_cameraNo].Filter5600KOn.m_value, com) && com[0] > 0)
+								while (!m_cna.SendFilter5600kOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].Filter5600KOn.m_value, com) && com[0] > 0)
 								{
 									AddComsAndNewCom(coms, ref com);
 								}

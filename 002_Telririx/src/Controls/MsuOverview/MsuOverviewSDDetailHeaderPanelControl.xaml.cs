@@ -76,7 +76,7 @@ namespace Telririx.Controls.MsuOverview
         /// <summary>
         /// スキャンコマンド
         /// </summary>
-        private CommandId[] m_scan_commands = { CommandId.CI_CNA_VALUE };
+        private CommandId[] m_scan_commands = { };
 
         /// <summary>
         /// スキャンコマンド取得

@@ -87,16 +87,15 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_SD_DETAIL_ONOFF,
-            CommandId.CMD_SD_DETAIL_LEVEL,
-            CommandId.CMD_SD_DETAIL_LIMITER,
-            CommandId.CMD_SD_DETAIL_WLIMITER,
-            CommandId.CMD_SD_DETAIL_BLIMITER,
-            CommandId.CMD_SD_DETAIL_CRISPENING,
-            CommandId.CMD_SD_DETAIL_LEVELDEP,
-            CommandId.CMD_SD_DETAIL_H_V_RATIO,
-            CommandId.CMD_SD_DETAIL_FREQUENCY,
-            CommandId.CMD_SD_DETAIL_COMB
+            CommandId.CMDID_SDDETAILLEVEL,
+            CommandId.CMDID_SDDETAILLIMITER,
+            CommandId.CMDID_SDDETAILWLIMITER,
+            CommandId.CMDID_SDDETAILBLIMITER,
+            CommandId.CMDID_SDDETAILCRISPENING,
+            CommandId.CMDID_SDDETAILLEVELDEPEND,
+            CommandId.CMDID_SDDETAILHVRATIO,
+            CommandId.CMDID_SDDETAILHFREQUENCY,
+            CommandId.CMDID_SDDETAILCOMB
         };
 
         /// <summary>

@@ -583,7 +583,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // A relative edit sends CM_INC with the control's short delta. For example, a step of
             // -2 sends CM_INC with value -2, and the text updates when the camera value changes.
-            m_cna.SendSDDetailLevelCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -603,7 +603,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // A clear sends CM_DELETE with a value of 0. ClearPanel reuses this method, so changes
             // here affect both paths.
-            m_cna.SendSDDetailLevelCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -614,7 +614,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Limiter follows the same INC, ABS and DELETE pattern as Level, through
             // SendSDDetailLimiterCom.
-            m_cna.SendSDDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -633,7 +633,7 @@ namespace Telririx.Controls.MsuOverview
         private void Limiter_Clear()
         {
             // Limiter delete, also called from ClearPanel.
-            m_cna.SendSDDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -643,7 +643,7 @@ namespace Telririx.Controls.MsuOverview
         private void WLimiter_ChangeRel(short value)
         {
             // White limiter delta sent with CM_INC.
-            m_cna.SendSDDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -662,7 +662,7 @@ namespace Telririx.Controls.MsuOverview
         private void WLimiter_Clear()
         {
             // White limiter delete, also called from ClearPanel.
-            m_cna.SendSDDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -672,7 +672,7 @@ namespace Telririx.Controls.MsuOverview
         private void BLimiter_ChangeRel(short value)
         {
             // Black limiter delta sent with CM_INC.
-            m_cna.SendSDDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -691,7 +691,7 @@ namespace Telririx.Controls.MsuOverview
         private void BLimiter_Clear()
         {
             // Black limiter delete, also called from ClearPanel.
-            m_cna.SendSDDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -701,7 +701,7 @@ namespace Telririx.Controls.MsuOverview
         private void Crispening_ChangeRel(short value)
         {
             // Crispening delta sent with CM_INC.
-            m_cna.SendSDDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -720,7 +720,7 @@ namespace Telririx.Controls.MsuOverview
         private void Crispening_Clear()
         {
             // Crispening delete, also called from ClearPanel.
-            m_cna.SendSDDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -731,7 +731,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // HFrequency delta goes through SendSDDetailHFrequencyCom, whose value the panel
             // displays as SD_DetailFrequency.
-            m_cna.SendSDDetailHFrequencyCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailHFrequencyCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -750,7 +750,7 @@ namespace Telririx.Controls.MsuOverview
         private void HFrequency_Clear()
         {
             // HFrequency delete, also called from ClearPanel.
-            m_cna.SendSDDetailHFrequencyCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailHFrequencyCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -760,7 +760,7 @@ namespace Telririx.Controls.MsuOverview
         private void HVRatio_ChangeRel(short value)
         {
             // HVRatio delta sent with CM_INC.
-            m_cna.SendSDDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -779,7 +779,7 @@ namespace Telririx.Controls.MsuOverview
         private void HVRatio_Clear()
         {
             // HVRatio delete, also called from ClearPanel.
-            m_cna.SendSDDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -789,7 +789,7 @@ namespace Telririx.Controls.MsuOverview
         private void LevelDep_ChangeRel(short value)
         {
             // Level dependence delta sent with CM_INC.
-            m_cna.SendSDDetailLevelDependCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailLevelDependCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -808,7 +808,7 @@ namespace Telririx.Controls.MsuOverview
         private void LevelDep_Clear()
         {
             // Level dependence delete, also called from ClearPanel.
-            m_cna.SendSDDetailLevelDependCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailLevelDependCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -818,7 +818,7 @@ namespace Telririx.Controls.MsuOverview
         private void Comb_ChangeRel(short value)
         {
             // Comb delta sent with CM_INC.
-            m_cna.SendSDDetailCombCom(m_cna.AllOn, CommandModifier.CM_INC, value, null, false);
+            m_cna.SendSDDetailCombCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -837,7 +837,7 @@ namespace Telririx.Controls.MsuOverview
         private void Comb_Clear()
         {
             // Comb delete, the last step of ClearPanel.
-            m_cna.SendSDDetailCombCom(m_cna.AllOn, CommandModifier.CM_DELETE, 0, null, false);
+            m_cna.SendSDDetailCombCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>

@@ -235,7 +235,6 @@ namespace Telririx.Controls.MsuOverview
 
         private CommandId[] m_scan_commands =
         {
-            CommandId.CNA_CONNECT
         };
 
         private int m_basisCameraNo = -1;

@@ -261,9 +261,9 @@ namespace Telririx.Controls.MsuOverview
         private MsuOverviewSDGammaParameterControl m_ctrl = null;
 
         /// <summary>
-        /// CNA_CAMERA_POWER is listed besides CNA_CONNECT, so power changes also cause a rescan.
+        /// Connection and power states have no CommandId of their own, so nothing is listed.
         /// </summary>
-        private CommandId[] m_scan_commands = { CommandId.CNA_CONNECT, CommandId.CNA_CAMERA_POWER };
+        private CommandId[] m_scan_commands = { };
 
         private int m_basisCameraNo = -1;
         private int m_selectCameraNo = -1;

@@ -233,7 +233,7 @@ namespace Telririx.Controls.MsuOverview
         private void btnSDGammaOff_RadioButtonClick(bool on_off)
         {
             bool result;
-            result = this.m_cna.SendSDGammaOnCom(m_cna.AllOn, CommandModifier.MODIFIER_ABSOLUTE, on_off);
+            result = this.m_cna.SendSDGammaOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
         #endregion
 
@@ -245,19 +245,19 @@ namespace Telririx.Controls.MsuOverview
         private void Master_ChangeRel(short value)
         {
             bool result;
-            result = this.m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.MODIFIER_RELATIVE, value);
+            result = this.m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Master_ChangeAbs(short value)
         {
             bool result;
-            result = this.m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.MODIFIER_ABSOLUTE, value);
+            result = this.m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void Master_Clear()
         {
             bool result;
-            result = this.m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.MODIFIER_CLEAR, 0);
+            result = this.m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
         #endregion
 
@@ -314,7 +314,7 @@ namespace Telririx.Controls.MsuOverview
                             com[0] = 0;
                             if (m_cna.CnaValueArray[this.m_cameraNo].SD_GammaOn.m_valid)
                             {
-                                while (!m_cna.SendSDGammaOnCom((AddressModifier)m_cameraNo, CommandModifier.MODIFIER_ABSOLUTE, this.m_cna.CnaValueArray[this.m_cameraNo].SD_GammaOn.m_value, com))
+                                while (!m_cna.SendSDGammaOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SD_GammaOn.m_value, com))
                                 {
                                     if (com[0] <= 0) break;
                                     AddComsAndNewCom(comlist, ref com);
@@ -322,7 +322,7 @@ namespace Telririx.Controls.MsuOverview
                             }
                             if (m_cna.CnaValueArray[this.m_cameraNo].SD_GammaMaster.m_valid)
                             {
-                                while (!this.m_cna.SendSDGammaMasterCom((AddressModifier)m_cameraNo, CommandModifier.MODIFIER_ABSOLUTE, m_cna.CnaValueArray[this.m_cameraNo].SD_GammaMaster.m_value, com))
+                                while (!this.m_cna.SendSDGammaMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[this.m_cameraNo].SD_GammaMaster.m_value, com))
                                 {
                                     if (com[0] <= 0) break;
                                     AddComsAndNewCom(comlist, ref com);

@@ -669,7 +669,7 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void btnSDMatrixOff_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendSDMatrixOnCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, on_off, false);
+			m_cna.SendSDMatrixOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
 		}
 
 		/// <summary>
@@ -677,7 +677,7 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void btnPresetMatrix_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendSDMatrixPresetMatrixOnCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, on_off, false);
+			m_cna.SendSDMatrixPresetMatrixOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
 		}
 
 		/// <summary>
@@ -685,7 +685,7 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void btnUserMatrix_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendSDMatrixUserMatrixOnCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, on_off, false);
+			m_cna.SendSDMatrixUserMatrixOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
 		}
 
 		/// <summary>
@@ -695,12 +695,12 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void RG_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixRGCom(m_cna.AllOn, CommandModifier.CM_SET_REL, value);
+			m_cna.SendSDMatrixRGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void RG_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixRGCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, value);
+			m_cna.SendSDMatrixRGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		/// <summary>
@@ -709,7 +709,7 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void RG_Clear()
 		{
-			m_cna.SendSDMatrixRGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+			m_cna.SendSDMatrixRGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		/// <summary>
@@ -717,83 +717,83 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void GB_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixGBCom(m_cna.AllOn, CommandModifier.CM_SET_REL, value);
+			m_cna.SendSDMatrixGBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void GB_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixGBCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, value);
+			m_cna.SendSDMatrixGBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void GB_Clear()
 		{
-			m_cna.SendSDMatrixGBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+			m_cna.SendSDMatrixGBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		private void BR_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixBRCom(m_cna.AllOn, CommandModifier.CM_SET_REL, value);
+			m_cna.SendSDMatrixBRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void BR_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixBRCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, value);
+			m_cna.SendSDMatrixBRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void BR_Clear()
 		{
-			m_cna.SendSDMatrixBRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+			m_cna.SendSDMatrixBRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		private void RB_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixRBCom(m_cna.AllOn, CommandModifier.CM_SET_REL, value);
+			m_cna.SendSDMatrixRBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void RB_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixRBCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, value);
+			m_cna.SendSDMatrixRBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void RB_Clear()
 		{
-			m_cna.SendSDMatrixRBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+			m_cna.SendSDMatrixRBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 		private void GR_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixGRCom(m_cna.AllOn, CommandModifier.CM_SET_REL, value);
+			m_cna.SendSDMatrixGRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void GR_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixGRCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, value);
+			m_cna.SendSDMatrixGRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void GR_Clear()
 		{
-			m_cna.SendSDMatrixGRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+			m_cna.SendSDMatrixGRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		private void BG_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixBGCom(m_cna.AllOn, CommandModifier.CM_SET_REL, value);
+			m_cna.SendSDMatrixBGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 
 		private void BG_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixBGCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, value);
+			m_cna.SendSDMatrixBGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 
 		private void BG_Clear()
 		{
-			m_cna.SendSDMatrixBGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+			m_cna.SendSDMatrixBGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 		/// <summary>
 		/// Same absolute on/off command as the other radio items, for the multi-matrix switch.
 		/// </summary>
 		private void btnMultiMatrix_RadioButtonClick(bool on_off)
 		{
-			m_cna.SendSDMatrixMultiMatrixOnCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, on_off, false);
+			m_cna.SendSDMatrixMultiMatrixOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
 		}
 
 		/// <summary>
@@ -803,12 +803,12 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void Hue1_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 0, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 0, value, null);
 		}
 
 		private void Hue1_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 0, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 0, value, null);
 		}
 
 		/// <summary>
@@ -817,134 +817,134 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void Hue1_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, 0, null);
 		}
 
 		private void Hue2_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 1, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 1, value, null);
 		}
 
 		private void Hue2_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 1, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 1, value, null);
 		}
 
 		private void Hue2_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 1, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 1, 0, null);
 		}
 
 
 		private void Hue3_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 2, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 2, value, null);
 		}
 
 		private void Hue3_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 2, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 2, value, null);
 		}
 
 		private void Hue3_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 2, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 2, 0, null);
 		}
 
 
 		private void Hue4_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 3, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 3, value, null);
 		}
 
 		private void Hue4_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 3, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 3, value, null);
 		}
 
 		private void Hue4_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 3, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 3, 0, null);
 		}
 
 
 		private void Hue5_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 4, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 4, value, null);
 		}
 
 		private void Hue5_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 4, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 4, value, null);
 		}
 
 		private void Hue5_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 4, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 4, 0, null);
 		}
 
 
 		private void Hue6_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 5, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 5, value, null);
 		}
 
 		private void Hue6_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 5, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 5, value, null);
 		}
 
 		private void Hue6_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 5, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 5, 0, null);
 		}
 
 
 		private void Hue7_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 6, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 6, value, null);
 		}
 
 		private void Hue7_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 6, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 6, value, null);
 		}
 
 		private void Hue7_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 6, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 6, 0, null);
 		}
 
 
 		private void Hue8_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 7, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 7, value, null);
 		}
 
 		private void Hue8_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 7, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 7, value, null);
 		}
 
 		private void Hue8_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 7, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 7, 0, null);
 		}
 
 
 		private void Hue9_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 8, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 8, value, null);
 		}
 
 		private void Hue9_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 8, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 8, value, null);
 		}
 
 		private void Hue9_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 8, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 8, 0, null);
 		}
 
 
@@ -953,96 +953,96 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void Hue10_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 9, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 9, value, null);
 		}
 
 		private void Hue10_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 9, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 9, value, null);
 		}
 
 		private void Hue10_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 9, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 9, 0, null);
 		}
 
 		private void Hue11_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 10, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 10, value, null);
 		}
 
 		private void Hue11_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 10, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 10, value, null);
 		}
 
 		private void Hue11_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 10, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 10, 0, null);
 		}
 
 
 		private void Hue12_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 11, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 11, value, null);
 		}
 
 		private void Hue12_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 11, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 11, value, null);
 		}
 
 		private void Hue12_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 11, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 11, 0, null);
 		}
 
 
 		private void Hue13_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 12, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 12, value, null);
 		}
 
 		private void Hue13_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 12, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 12, value, null);
 		}
 
 		private void Hue13_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 12, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 12, 0, null);
 		}
 
 
 		private void Hue14_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 13, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 13, value, null);
 		}
 
 		private void Hue14_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 13, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 13, value, null);
 		}
 
 		private void Hue14_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 13, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 13, 0, null);
 		}
 
 
 		private void Hue15_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 14, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 14, value, null);
 		}
 
 		private void Hue15_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 14, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 14, value, null);
 		}
 
 		private void Hue15_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 14, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 14, 0, null);
 		}
 
 
@@ -1051,17 +1051,17 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void Hue16_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 15, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, 15, value, null);
 		}
 
 		private void Hue16_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 15, value);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, 15, value, null);
 		}
 
 		private void Hue16_Clear()
 		{
-			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 15, 0);
+			m_cna.SendSDMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 15, 0, null);
 		}
 
 		/// <summary>
@@ -1070,239 +1070,239 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void Saturation1_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 0, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 0, value, null);
 		}
 
 		private void Saturation1_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 0, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 0, value, null);
 		}
 
 		private void Saturation1_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, 0, null);
 		}
 
 		private void Saturation2_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 1, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 1, value, null);
 		}
 
 		private void Saturation2_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 1, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 1, value, null);
 		}
 
 		private void Saturation2_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 1, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 1, 0, null);
 		}
 
 
 		private void Saturation3_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 2, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 2, value, null);
 		}
 
 		private void Saturation3_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 2, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 2, value, null);
 		}
 
 		private void Saturation3_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 2, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 2, 0, null);
 		}
 
 
 		private void Saturation4_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 3, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 3, value, null);
 		}
 
 		private void Saturation4_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 3, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 3, value, null);
 		}
 
 		private void Saturation4_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 3, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 3, 0, null);
 		}
 
 
 		private void Saturation5_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 4, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 4, value, null);
 		}
 
 		private void Saturation5_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 4, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 4, value, null);
 		}
 
 		private void Saturation5_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 4, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 4, 0, null);
 		}
 
 
 		private void Saturation6_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 5, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 5, value, null);
 		}
 
 		private void Saturation6_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 5, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 5, value, null);
 		}
 
 		private void Saturation6_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 5, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 5, 0, null);
 		}
 
 
 		private void Saturation7_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 6, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 6, value, null);
 		}
 
 		private void Saturation7_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 6, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 6, value, null);
 		}
 
 		private void Saturation7_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 6, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 6, 0, null);
 		}
 
 
 		private void Saturation8_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 7, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 7, value, null);
 		}
 
 		private void Saturation8_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 7, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 7, value, null);
 		}
 
 		private void Saturation8_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 7, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 7, 0, null);
 		}
 
 
 		private void Saturation9_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 8, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 8, value, null);
 		}
 
 		private void Saturation9_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 8, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 8, value, null);
 		}
 
 		private void Saturation9_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 8, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 8, 0, null);
 		}
 
 
 		private void Saturation10_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 9, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 9, value, null);
 		}
 
 		private void Saturation10_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 9, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 9, value, null);
 		}
 
 		private void Saturation10_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 9, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 9, 0, null);
 		}
 
 		private void Saturation11_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 10, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 10, value, null);
 		}
 
 		private void Saturation11_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 10, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 10, value, null);
 		}
 
 		private void Saturation11_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 10, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 10, 0, null);
 		}
 
 
 		private void Saturation12_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 11, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 11, value, null);
 		}
 
 		private void Saturation12_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 11, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 11, value, null);
 		}
 
 		private void Saturation12_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 11, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 11, 0, null);
 		}
 
 
 		private void Saturation13_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 12, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 12, value, null);
 		}
 
 		private void Saturation13_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 12, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 12, value, null);
 		}
 
 		private void Saturation13_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 12, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 12, 0, null);
 		}
 
 
 		private void Saturation14_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 13, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 13, value, null);
 		}
 
 		private void Saturation14_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 13, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 13, value, null);
 		}
 
 		private void Saturation14_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 13, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 13, 0, null);
 		}
 
 
 		private void Saturation15_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 14, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 14, value, null);
 		}
 
 		private void Saturation15_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 14, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 14, value, null);
 		}
 
 		private void Saturation15_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 14, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 14, 0, null);
 		}
 
 
@@ -1311,17 +1311,17 @@ namespace Telririx.Controls.MsuOverview
 		/// </summary>
 		private void Saturation16_ChangeRel(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_REL, 15, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, 15, value, null);
 		}
 
 		private void Saturation16_ChangeAbs(short value)
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_SET_ABS, 15, value);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, 15, value, null);
 		}
 
 		private void Saturation16_Clear()
 		{
-			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 15, 0);
+			m_cna.SendSDMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 15, 0, null);
 		}
 
 		/// <summary>
@@ -1562,7 +1562,7 @@ namespace Telririx.Controls.MsuOverview
 								// and a true result ends the loop. On false, an empty buffer drops
 								// the item; otherwise the filled buffer moves to coms, a fresh one
 								// replaces it, and the same item is tried again.
-								while (!m_cna.SendSDMatrixOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixOn.m_value, com))
+								while (!m_cna.SendSDMatrixOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixOn.m_value, com))
 								{
 									// Stops the retry when even an empty buffer is refused, so the
 									// loop cannot spin forever.
@@ -1578,7 +1578,7 @@ namespace Telririx.Controls.MsuOverview
 							// Preset-matrix switch, packed with the same loop.
 							if (m_cna.CnaValueArray[m_cameraNo].SD_PresetMatrixOn.m_valid)
 							{
-								while (!m_cna.SendSDMatrixPresetMatrixOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_PresetMatrixOn.m_value, com))
+								while (!m_cna.SendSDMatrixPresetMatrixOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_PresetMatrixOn.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1590,7 +1590,7 @@ namespace Telririx.Controls.MsuOverview
 							// User-matrix switch, packed with the same loop.
 							if (m_cna.CnaValueArray[m_cameraNo].SD_UserMatrixOn.m_valid)
 							{
-								while (!m_cna.SendSDMatrixUserMatrixOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_UserMatrixOn.m_value, com))
+								while (!m_cna.SendSDMatrixUserMatrixOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_UserMatrixOn.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1603,7 +1603,7 @@ namespace Telririx.Controls.MsuOverview
 							// each with its cached m_value.
 							if (m_cna.CnaValueArray[m_cameraNo].SD_MatrixRG.m_valid)
 							{
-								while (!m_cna.SendSDMatrixRGCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixRG.m_value, com))
+								while (!m_cna.SendSDMatrixRGCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixRG.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1614,7 +1614,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_MatrixGB.m_valid)
 							{
-								while (!m_cna.SendSDMatrixGBCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixGB.m_value, com))
+								while (!m_cna.SendSDMatrixGBCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixGB.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1625,7 +1625,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_MatrixBR.m_valid)
 							{
-								while (!m_cna.SendSDMatrixBRCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixBR.m_value, com))
+								while (!m_cna.SendSDMatrixBRCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixBR.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1636,7 +1636,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_MatrixRB.m_valid)
 							{
-								while (!m_cna.SendSDMatrixRBCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixRB.m_value, com))
+								while (!m_cna.SendSDMatrixRBCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixRB.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1647,7 +1647,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_MatrixGR.m_valid)
 							{
-								while (!m_cna.SendSDMatrixGRCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixGR.m_value, com))
+								while (!m_cna.SendSDMatrixGRCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixGR.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1658,7 +1658,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_MatrixBG.m_valid)
 							{
-								while (!m_cna.SendSDMatrixBGCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixBG.m_value, com))
+								while (!m_cna.SendSDMatrixBGCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MatrixBG.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1671,7 +1671,7 @@ namespace Telririx.Controls.MsuOverview
 							// the channels.
 							if (m_cna.CnaValueArray[m_cameraNo].SD_MultiMatrixOn.m_valid)
 							{
-								while (!m_cna.SendSDMatrixMultiMatrixOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MultiMatrixOn.m_value, com))
+								while (!m_cna.SendSDMatrixMultiMatrixOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_MultiMatrixOn.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1685,7 +1685,7 @@ namespace Telririx.Controls.MsuOverview
 							// property read, for example SD_Matrix1Hue with 0.
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix1Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 0, m_cna.CnaValueArray[m_cameraNo].SD_Matrix1Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 0, m_cna.CnaValueArray[m_cameraNo].SD_Matrix1Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1696,7 +1696,7 @@ namespace Telririx.Controls.MsuOverview
 							// The saturation of the same channel follows its hue.
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix1Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 0, m_cna.CnaValueArray[m_cameraNo].SD_Matrix1Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 0, m_cna.CnaValueArray[m_cameraNo].SD_Matrix1Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1707,7 +1707,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix2Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 1, m_cna.CnaValueArray[m_cameraNo].SD_Matrix2Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 1, m_cna.CnaValueArray[m_cameraNo].SD_Matrix2Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1717,7 +1717,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix2Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 1, m_cna.CnaValueArray[m_cameraNo].SD_Matrix2Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 1, m_cna.CnaValueArray[m_cameraNo].SD_Matrix2Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1728,7 +1728,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix3Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 2, m_cna.CnaValueArray[m_cameraNo].SD_Matrix3Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 2, m_cna.CnaValueArray[m_cameraNo].SD_Matrix3Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1738,7 +1738,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix3Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 2, m_cna.CnaValueArray[m_cameraNo].SD_Matrix3Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 2, m_cna.CnaValueArray[m_cameraNo].SD_Matrix3Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1749,7 +1749,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix4Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 3, m_cna.CnaValueArray[m_cameraNo].SD_Matrix4Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 3, m_cna.CnaValueArray[m_cameraNo].SD_Matrix4Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1759,7 +1759,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix4Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 3, m_cna.CnaValueArray[m_cameraNo].SD_Matrix4Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 3, m_cna.CnaValueArray[m_cameraNo].SD_Matrix4Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1770,7 +1770,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix5Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 4, m_cna.CnaValueArray[m_cameraNo].SD_Matrix5Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 4, m_cna.CnaValueArray[m_cameraNo].SD_Matrix5Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1780,7 +1780,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix5Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 4, m_cna.CnaValueArray[m_cameraNo].SD_Matrix5Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 4, m_cna.CnaValueArray[m_cameraNo].SD_Matrix5Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1791,7 +1791,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix6Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 5, m_cna.CnaValueArray[m_cameraNo].SD_Matrix6Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 5, m_cna.CnaValueArray[m_cameraNo].SD_Matrix6Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1801,7 +1801,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix6Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 5, m_cna.CnaValueArray[m_cameraNo].SD_Matrix6Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 5, m_cna.CnaValueArray[m_cameraNo].SD_Matrix6Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1812,7 +1812,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix7Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 6, m_cna.CnaValueArray[m_cameraNo].SD_Matrix7Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 6, m_cna.CnaValueArray[m_cameraNo].SD_Matrix7Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1822,7 +1822,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix7Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 6, m_cna.CnaValueArray[m_cameraNo].SD_Matrix7Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 6, m_cna.CnaValueArray[m_cameraNo].SD_Matrix7Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1833,7 +1833,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix8Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 7, m_cna.CnaValueArray[m_cameraNo].SD_Matrix8Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 7, m_cna.CnaValueArray[m_cameraNo].SD_Matrix8Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1843,7 +1843,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix8Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 7, m_cna.CnaValueArray[m_cameraNo].SD_Matrix8Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 7, m_cna.CnaValueArray[m_cameraNo].SD_Matrix8Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1854,7 +1854,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix9Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 8, m_cna.CnaValueArray[m_cameraNo].SD_Matrix9Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 8, m_cna.CnaValueArray[m_cameraNo].SD_Matrix9Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1864,7 +1864,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix9Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 8, m_cna.CnaValueArray[m_cameraNo].SD_Matrix9Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 8, m_cna.CnaValueArray[m_cameraNo].SD_Matrix9Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1875,7 +1875,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix10Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 9, m_cna.CnaValueArray[m_cameraNo].SD_Matrix10Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 9, m_cna.CnaValueArray[m_cameraNo].SD_Matrix10Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1885,7 +1885,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix10Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 9, m_cna.CnaValueArray[m_cameraNo].SD_Matrix10Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 9, m_cna.CnaValueArray[m_cameraNo].SD_Matrix10Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1896,7 +1896,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix11Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 10, m_cna.CnaValueArray[m_cameraNo].SD_Matrix11Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 10, m_cna.CnaValueArray[m_cameraNo].SD_Matrix11Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1906,7 +1906,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix11Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 10, m_cna.CnaValueArray[m_cameraNo].SD_Matrix11Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 10, m_cna.CnaValueArray[m_cameraNo].SD_Matrix11Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1917,7 +1917,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix12Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 11, m_cna.CnaValueArray[m_cameraNo].SD_Matrix12Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 11, m_cna.CnaValueArray[m_cameraNo].SD_Matrix12Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1927,7 +1927,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix12Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 11, m_cna.CnaValueArray[m_cameraNo].SD_Matrix12Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 11, m_cna.CnaValueArray[m_cameraNo].SD_Matrix12Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1938,7 +1938,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix13Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 12, m_cna.CnaValueArray[m_cameraNo].SD_Matrix13Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 12, m_cna.CnaValueArray[m_cameraNo].SD_Matrix13Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1948,7 +1948,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix13Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 12, m_cna.CnaValueArray[m_cameraNo].SD_Matrix13Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 12, m_cna.CnaValueArray[m_cameraNo].SD_Matrix13Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1959,7 +1959,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix14Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 13, m_cna.CnaValueArray[m_cameraNo].SD_Matrix14Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 13, m_cna.CnaValueArray[m_cameraNo].SD_Matrix14Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1969,7 +1969,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix14Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 13, m_cna.CnaValueArray[m_cameraNo].SD_Matrix14Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 13, m_cna.CnaValueArray[m_cameraNo].SD_Matrix14Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1980,7 +1980,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix15Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 14, m_cna.CnaValueArray[m_cameraNo].SD_Matrix15Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 14, m_cna.CnaValueArray[m_cameraNo].SD_Matrix15Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -1990,7 +1990,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix15Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 14, m_cna.CnaValueArray[m_cameraNo].SD_Matrix15Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 14, m_cna.CnaValueArray[m_cameraNo].SD_Matrix15Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -2002,7 +2002,7 @@ namespace Telririx.Controls.MsuOverview
 							// Last pair, index 15.
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix16Hue.m_valid)
 							{
-								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 15, m_cna.CnaValueArray[m_cameraNo].SD_Matrix16Hue.m_value, com))
+								while (!m_cna.SendSDMatrixHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 15, m_cna.CnaValueArray[m_cameraNo].SD_Matrix16Hue.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;
@@ -2012,7 +2012,7 @@ namespace Telririx.Controls.MsuOverview
 							}
 							if (m_cna.CnaValueArray[m_cameraNo].SD_Matrix16Saturation.m_valid)
 							{
-								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_SET_ABS, 15, m_cna.CnaValueArray[m_cameraNo].SD_Matrix16Saturation.m_value, com))
+								while (!m_cna.SendSDMatrixSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, 15, m_cna.CnaValueArray[m_cameraNo].SD_Matrix16Saturation.m_value, com))
 								{
 									if (com[0] <= 0)
 										break;

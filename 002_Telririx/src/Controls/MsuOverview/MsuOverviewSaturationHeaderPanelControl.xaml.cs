@@ -53,9 +53,6 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private CommandId[] m_scan_commands =
         {
-            CommandId.CMD_GET_SATURATION_ON_OFF,//22
-            CommandId.CMD_GET_TEMP_CHECK_STATE,//9
-            CommandId.CMD_GET_CAMERA_CONNECT,//7
         };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 

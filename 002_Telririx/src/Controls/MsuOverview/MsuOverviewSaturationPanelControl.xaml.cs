@@ -51,11 +51,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private CommandId[] m_scan_commands =
         {
-            CommandId.CMD_GET_SATURATION_ON_OFF,//22
-            CommandId.CMD_GET_TEMP_CHECK_STATE,//9
-            CommandId.CMD_GET_CAMERA_CONNECT,//7
-            CommandId.CMD_GET_SATURATION,//149
-            CommandId.CMD_GET_SATURATION_ONOFF_ALL,//150
+            CommandId.CMDID_CHU_SATURATION,//149
         };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 

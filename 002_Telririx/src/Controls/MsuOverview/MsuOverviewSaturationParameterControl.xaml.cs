@@ -416,18 +416,18 @@ namespace Telririx.Controls.MsuOverview
             if (this.m_cameraNo >= 0 && this.m_cna.CnaValueArray[this.m_cameraNo].Connect)
             {
                 // The CHU command is used only if CameraPower is valid and equals
-                // RESET_NORMAL_PAINT and ChuSaturationEnable is valid and true; any invalid value
+                // CAMPW_ON and ChuSaturationEnable is valid and true; any invalid value
                 // falls through to the CCU command.
                 if (this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_valid &&
-                    this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_value == CameraPowerStatus.RESET_NORMAL_PAINT &&
+                    this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
                     this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_valid &&
                     this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_value)
                 {
-                    this.m_cna.SendChuSaturationOnCom(this.m_cna.AllOn, CommandModifier.DIRECT, on_off);
+                    this.m_cna.SendChuSaturationOnCom(this.m_cna.AllOn, CommandModifier.CM_ABS, on_off);
                 }
                 else
                 {
-                    this.m_cna.SendCcuSaturationOnCom(this.m_cna.AllOn, CommandModifier.DIRECT, on_off);
+                    this.m_cna.SendCcuSaturationOnCom(this.m_cna.AllOn, CommandModifier.CM_ABS, on_off);
                 }
             }
         }
@@ -442,15 +442,15 @@ namespace Telririx.Controls.MsuOverview
             if (this.m_cameraNo >= 0 && this.m_cna.CnaValueArray[this.m_cameraNo].Connect)
             {
                 if (this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_valid &&
-                    this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_value == CameraPowerStatus.RESET_NORMAL_PAINT &&
+                    this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
                     this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_valid &&
                     this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_value)
                 {
-                    this.m_cna.SendChuSaturationCom(this.m_cna.AllOn, CommandModifier.RELATIVE, value);
+                    this.m_cna.SendChuSaturationCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
                 }
                 else
                 {
-                    this.m_cna.SendCcuSaturationCom(this.m_cna.AllOn, CommandModifier.RELATIVE, value);
+                    this.m_cna.SendCcuSaturationCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
                 }
             }
         }
@@ -475,15 +475,15 @@ namespace Telririx.Controls.MsuOverview
                     if (this.m_cna.CnaValueArray[this.m_cameraNo].Connect)
                     {
                         if (this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_valid &&
-                            this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_value == CameraPowerStatus.RESET_NORMAL_PAINT &&
+                            this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
                             this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_valid &&
                             this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_value)
                         {
-                            this.m_cna.SendChuSaturationCom(this.m_cna.AllOn, CommandModifier.DIRECT, cnaShort.m_value);
+                            this.m_cna.SendChuSaturationCom(this.m_cna.AllOn, CommandModifier.CM_ABS, cnaShort.m_value, null);
                         }
                         else
                         {
-                            this.m_cna.SendCcuSaturationCom(this.m_cna.AllOn, CommandModifier.DIRECT, cnaShort.m_value);
+                            this.m_cna.SendCcuSaturationCom(this.m_cna.AllOn, CommandModifier.CM_ABS, cnaShort.m_value, null);
                         }
                     }
 
@@ -495,7 +495,7 @@ namespace Telririx.Controls.MsuOverview
         }
 
         /// <summary>
-        /// Resets the level with the INITIAL modifier; the 0 is passed only as the value argument,
+        /// Resets the level with the clear modifier; the 0 is passed only as the value argument,
         /// and the CHU or CCU target follows the same rule as the other handlers.
         /// </summary>
         private void Saturation_Clear()
@@ -503,15 +503,15 @@ namespace Telririx.Controls.MsuOverview
             if (this.m_cameraNo >= 0 && this.m_cna.CnaValueArray[this.m_cameraNo].Connect)
             {
                 if (this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_valid &&
-                    this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_value == CameraPowerStatus.RESET_NORMAL_PAINT &&
+                    this.m_cna.CnaValueArray[this.m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
                     this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_valid &&
                     this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_value)
                 {
-                    this.m_cna.SendChuSaturationCom(this.m_cna.AllOn, CommandModifier.INITIAL, 0);
+                    this.m_cna.SendChuSaturationCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
                 }
                 else
                 {
-                    this.m_cna.SendCcuSaturationCom(this.m_cna.AllOn, CommandModifier.INITIAL, 0);
+                    this.m_cna.SendCcuSaturationCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
                 }
             }
         }
@@ -585,7 +585,7 @@ namespace Telririx.Controls.MsuOverview
                                     // stored and a fresh one is tried; if it fails on a buffer
                                     // with com[0] equal to 0, the loop ends and this item is left
                                     // out.
-                                    while (!this.m_cna.SendChuSaturationOnCom((AddressModifier)this.m_cameraNo, CommandModifier.DIRECT, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationChuSatOn.m_value, com) && com[0] > 0)
+                                    while (!this.m_cna.SendChuSaturationOnCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationChuSatOn.m_value, com) && com[0] > 0)
                                         AddComsAndNewCom(coms, ref com);
                                 }
                             }
@@ -594,7 +594,7 @@ namespace Telririx.Controls.MsuOverview
                                 // CCU Saturation ON/OFF
                                 if (this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSatOn.m_valid)
                                 {
-                                    while (!this.m_cna.SendCcuSaturationOnCom((AddressModifier)this.m_cameraNo, CommandModifier.DIRECT, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSatOn.m_value, com) && com[0] > 0)
+                                    while (!this.m_cna.SendCcuSaturationOnCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSatOn.m_value, com) && com[0] > 0)
                                         AddComsAndNewCom(coms, ref com);
                                 }
                             }
@@ -607,7 +607,7 @@ namespace Telririx.Controls.MsuOverview
                                 {
                                     // Values whose m_valid is false are skipped, so a target
                                     // camera keeps its own setting for them.
-                                    while (!this.m_cna.SendChuSaturationCom((AddressModifier)this.m_cameraNo, CommandModifier.DIRECT, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationChuSat.m_value, com) && com[0] > 0)
+                                    while (!this.m_cna.SendChuSaturationCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationChuSat.m_value, com) && com[0] > 0)
                                         AddComsAndNewCom(coms, ref com);
                                 }
                             }
@@ -616,7 +616,7 @@ namespace Telririx.Controls.MsuOverview
                                 // CCU Saturation
                                 if (this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSat.m_valid)
                                 {
-                                    while (!this.m_cna.SendCcuSaturationCom((AddressModifier)this.m_cameraNo, CommandModifier.DIRECT, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSat.m_value, com) && com[0] > 0)
+                                    while (!this.m_cna.SendCcuSaturationCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSat.m_value, com) && com[0] > 0)
                                         AddComsAndNewCom(coms, ref com);
                                 }
                             }

@@ -461,18 +461,15 @@ namespace Telririx.Controls.MsuOverview
     private string m_basisValueHDRBlackClipOn;
 
     /// <summary>
-    /// The order matches the rows of GetExportOverviewData: entry 0 is black compression and entry
-    /// 8 is black clip.
+    /// The values in the order of the rows of GetExportOverviewData; the on/off rows have no
+    /// CommandId of their own.
     /// </summary>
-    private CommandId[] m_scan_commands = {   CommandId.CMD_ID_HDR_BLACK_COMPRESSION,
-                                              CommandId.CMD_ID_HDR_SETUP_HDR_BLACK_OFFSET,
-                                              CommandId.CMD_ID_HDR_SETUP_SDR_GAIN,
-                                              CommandId.CMD_ID_HDR_KNEE_ON,
-                                              CommandId.CMD_ID_HDR_KNEE_KNEE_POINT,
-                                              CommandId.CMD_ID_HDR_KNEE_KNEE_SLOPE,
-                                              CommandId.CMD_ID_HDR_WHITE_CLIP_ON,
-                                              CommandId.CMD_ID_HDR_WHITE_CLIP_LEVEL,
-                                              CommandId.CMD_ID_HDR_BLACK_CLIP_ON
+    private CommandId[] m_scan_commands = {   
+                                              CommandId.CMDID_HDRBLACKOFFSET,
+                                              CommandId.CMDID_HDRSDRGAIN,
+                                              CommandId.CMDID_HDRKNEEPOINT,
+                                              CommandId.CMDID_HDRKNEESLOPE,
+                                              CommandId.CMDID_HDRWHITECLIPLEVEL,
   };
 
     /// <summary>

@@ -61,7 +61,7 @@ namespace Telririx.Controls.MsuOverview
         }
 
         // スキャン待機状態で送信するコマンド配列
-        CommandId[] m_scan_commands = {CommandId.CMD_NULL, CommandId.CMD_RAW_SCAN};
+        CommandId[] m_scan_commands = {};
         /// <summary>
         /// スキャン待機状態で送信するコマンド配列を返す。
         /// </summary>

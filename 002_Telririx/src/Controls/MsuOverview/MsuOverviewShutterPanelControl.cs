@@ -386,14 +386,9 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_NONE,
-            CommandId.CMD_SHUTTER_OV_CHANGED,
-            CommandId.CMD_SHUTTER_SPEED_OV_CHANGED,
-            CommandId.CMD_ECS_OV_CHANGED,
-            CommandId.CMD_ECS_FREQ_OV_CHANGED,
-            CommandId.CMD_SLOW_SHUTTER_OV_CHANGED,
-            CommandId.CMD_SLOW_SHUTTER_FLAME_OV_CHANGED,
-            CommandId.CMD_SLOW_SHUTTER_MODE_OV_CHANGED
+            CommandId.CMDID_SHUTTERSELECT,
+            CommandId.CMDID_SHUTTERECSFREQUENCY,
+            CommandId.CMDID_SHUTTERSLSSELECT,
         };
 
         /// <summary>

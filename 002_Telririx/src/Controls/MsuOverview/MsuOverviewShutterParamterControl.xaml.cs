@@ -504,14 +504,14 @@ namespace Telririx.Controls.MsuOverview
         {
             if (on_off == true)
             {
-                m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ST_ON, false);
+                m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.SHUTTER, false);
             }
             else
             {
                 // シャッター速度の場合、OFFすることができないため
-                if (m_cna.CnaValueArray[m_cameraNo].ShutterMode == ShutterModeType.ST_ON)
+                if (m_cna.CnaValueArray[m_cameraNo].ShutterMode == ShutterModeType.SHUTTER)
                 {
-                    m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ST_AUTO, false);
+                    m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.OFF, false);
                 }
                 else
                 {
@@ -529,11 +529,11 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, 0x80, null, false);
+                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, 0x40, null, false);
+                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -545,14 +545,14 @@ namespace Telririx.Controls.MsuOverview
         {
             if (on_off == true)
             {
-                m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ST_ECS, false);
+                m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ECS, false);
             }
             else
             {
                 // ECSの場合、OFFすることができないため
-                if (m_cna.CnaValueArray[m_cameraNo].ShutterMode == ShutterModeType.ST_ECS)
+                if (m_cna.CnaValueArray[m_cameraNo].ShutterMode == ShutterModeType.ECS)
                 {
-                    m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ST_AUTO, false);
+                    m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.OFF, false);
                 }
                 else
                 {
@@ -567,7 +567,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void EcsFreq_ChangeRel(short value)
         {
-            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -575,7 +575,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void EcsFreq_ChangeAbs(short value)
         {
-            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -593,14 +593,14 @@ namespace Telririx.Controls.MsuOverview
         {
             if (on_off == true)
             {
-                m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ST_SLS, false);
+                m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.SLS, false);
             }
             else
             {
                 // 低速の場合、OFFすることができないため
-                if (m_cna.CnaValueArray[m_cameraNo].ShutterMode == ShutterModeType.ST_SLS)
+                if (m_cna.CnaValueArray[m_cameraNo].ShutterMode == ShutterModeType.SLS)
                 {
-                    m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ST_AUTO, false);
+                    m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.OFF, false);
                 }
                 else
                 {
@@ -617,11 +617,11 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, 0x80, null, false);
+                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, 0x40, null, false);
+                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -687,7 +687,7 @@ namespace Telririx.Controls.MsuOverview
                                     // nonzero, AddComsAndNewCom stores the buffer and starts a new
                                     // one, and the same value is tried again. A false return with
                                     // a first byte of 0 ends the loop without another try.
-                                    while (!m_cna.SendShutterOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].ShutterOn.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendShutterOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ShutterOn.m_value, com) && com[0] > 0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }
@@ -700,7 +700,7 @@ namespace Telririx.Controls.MsuOverview
                                     // same loop repeats for speed, ECS and slow-shutter values,
                                     // always with CM_ABSOLUTE and the source camera number as the
                                     // address modifier.
-                                    while (!m_cna.SendShutterSelectCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].Shutter.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendShutterSelectCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].Shutter.m_value, com) && com[0] > 0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }
@@ -709,7 +709,7 @@ namespace Telririx.Controls.MsuOverview
                                 // ECS
                                 if (m_cna.CnaValueArray[m_cameraNo].ShutterEcsOn.m_valid)
                                 {
-                                    while (!m_cna.SendShutterEcsOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].ShutterEcsOn.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendShutterEcsOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ShutterEcsOn.m_value, com) && com[0] > 0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }
@@ -718,7 +718,7 @@ namespace Telririx.Controls.MsuOverview
                                 // ECS
                                 if (m_cna.CnaValueArray[m_cameraNo].ShutterEcs.m_valid)
                                 {
-                                    while (!m_cna.SendShutterEcsFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].ShutterEcs.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendShutterEcsFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ShutterEcs.m_value, com) && com[0] > 0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }
@@ -727,7 +727,7 @@ namespace Telririx.Controls.MsuOverview
                                 // SLS
                                 if (m_cna.CnaValueArray[m_cameraNo].ShutterSlsOn.m_valid)
                                 {
-                                    while (!m_cna.SendShutterSlsOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].ShutterSlsOn.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendShutterSlsOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ShutterSlsOn.m_value, com) && com[0] > 0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }
@@ -736,7 +736,7 @@ namespace Telririx.Controls.MsuOverview
                                 // SLS
                                 if (m_cna.CnaValueArray[m_cameraNo].ShutterSls.m_valid)
                                 {
-                                    while (!m_cna.SendShutterSlsSelectCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABSOLUTE, m_cna.CnaValueArray[m_cameraNo].ShutterSls.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendShutterSlsSelectCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ShutterSls.m_value, com) && com[0] > 0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }

@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using Telririx.Msupc1;
-using Telririx.Msupc1.CommonDefines;
 using Telririx.Common.OverviewIF;
 using Telririx.Common.CnaClassLibrary;
 using System.Collections.Generic;
@@ -280,7 +279,6 @@ namespace Telririx.Controls.MsuOverview
         /// This panel asks for a single scan command, the skin-detail one.
         /// </summary>
         CommandId[] m_scan_commands = {
-            CommandId.CMD_SKINDETAIL
         };
         Cnalib m_cna;
         /// <summary>

@@ -88,23 +88,19 @@ namespace Telririx.Controls.MsuOverview
         /// element changes the panel's list.
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[] {
-            CommandId.CMD_TAKE,
-            CommandId.CMD_IRIS_GRP,
-            CommandId.CMD_SKIN_SW,
-            CommandId.CMD_SKIN_LEVEL_N,
-            CommandId.CMD_SKIN_PHASE_N,
-            CommandId.CMD_SKIN_WIDTH_N,
-            CommandId.CMD_SKIN_SATURATION_N,
-            CommandId.CMD_SKIN_LEVEL_1,
-            CommandId.CMD_SKIN_PHASE_1,
-            CommandId.CMD_SKIN_WIDTH_1,
-            CommandId.CMD_SKIN_SATURATION_1,
-            CommandId.CMD_SKIN_LEVEL_2,
-            CommandId.CMD_SKIN_PHASE_2,
-            CommandId.CMD_SKIN_WIDTH_2,
-            CommandId.CMD_SKIN_SATURATION_2,
-            CommandId.CMD_SKIN_AREA_LINK,
-            CommandId.CMD_SKIN_AREA_TELE
+            CommandId.CMDID_SKINDETAIL3LEVEL,
+            CommandId.CMDID_SKINDETAIL3PHASE,
+            CommandId.CMDID_SKINDETAIL3WIDTH,
+            CommandId.CMDID_SKINDETAIL3SATURATION,
+            CommandId.CMDID_SKINDETAIL1LEVEL,
+            CommandId.CMDID_SKINDETAIL1PHASE,
+            CommandId.CMDID_SKINDETAIL1WIDTH,
+            CommandId.CMDID_SKINDETAIL1SATURATION,
+            CommandId.CMDID_SKINDETAIL2LEVEL,
+            CommandId.CMDID_SKINDETAIL2PHASE,
+            CommandId.CMDID_SKINDETAIL2WIDTH,
+            CommandId.CMDID_SKINDETAIL2SATURATION,
+            CommandId.CMDID_SKINDETAIL_ZOOMLINK_TELE
         };
 
         /// <summary>

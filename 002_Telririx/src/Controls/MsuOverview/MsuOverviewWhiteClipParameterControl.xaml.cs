@@ -320,25 +320,25 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void btnWhiteClipOff_RadioButtonClick(bool on_off)
         {
-            this.m_cna.SendWhiteclipOnCom(this.m_cna.AllOn, CommandModifier.Absolute, on_off, false);
+            this.m_cna.SendWhiteclipOnCom(this.m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
         }
 
         /// <summary>
         /// A relative change sends the step value as given. The absolute handler below sends the
-        /// target value, and the clear handler sends 0 with CommandModifier.Clear. All three pass
+        /// target value, and the clear handler sends 0 with CommandModifier.CM_CLEAR. All three pass
         /// null where CopyPanel passes a buffer.
         /// </summary>
         private void Master_ChangeRel(short value)
         {
-            this.m_cna.SendWhiteclipMasterCom(this.m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            this.m_cna.SendWhiteclipMasterCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Master_ChangeAbs(short value)
         {
-            this.m_cna.SendWhiteclipMasterCom(this.m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            this.m_cna.SendWhiteclipMasterCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Master_Clear()
         {
-            this.m_cna.SendWhiteclipMasterCom(this.m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            this.m_cna.SendWhiteclipMasterCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         /// <summary>
         /// The Red, Green and Blue handlers match the Master ones. Only the command method differs,
@@ -346,42 +346,42 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Red_ChangeRel(short value)
         {
-            this.m_cna.SendWhiteclipRCom(this.m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            this.m_cna.SendWhiteclipRCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Red_ChangeAbs(short value)
         {
-            this.m_cna.SendWhiteclipRCom(this.m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            this.m_cna.SendWhiteclipRCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Red_Clear()
         {
-            this.m_cna.SendWhiteclipRCom(this.m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            this.m_cna.SendWhiteclipRCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         private void Green_ChangeRel(short value)
         {
-            this.m_cna.SendWhiteclipGCom(this.m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            this.m_cna.SendWhiteclipGCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Green_ChangeAbs(short value)
         {
-            this.m_cna.SendWhiteclipGCom(this.m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            this.m_cna.SendWhiteclipGCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Green_Clear()
         {
-            this.m_cna.SendWhiteclipGCom(this.m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            this.m_cna.SendWhiteclipGCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         private void Blue_ChangeRel(short value)
         {
-            this.m_cna.SendWhiteclipBCom(this.m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            this.m_cna.SendWhiteclipBCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Blue_ChangeAbs(short value)
         {
-            this.m_cna.SendWhiteclipBCom(this.m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            this.m_cna.SendWhiteclipBCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Blue_Clear()
         {
-            this.m_cna.SendWhiteclipBCom(this.m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            this.m_cna.SendWhiteclipBCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -453,7 +453,7 @@ namespace Telririx.Controls.MsuOverview
                                 // buffer is stored, a new one replaces it, and the same call is
                                 // tried again. If it returns false and com[0] is zero, the loop
                                 // ends without adding that parameter.
-                                while (!this.m_cna.SendWhiteclipOnCom((AddressModifier)this.m_cameraNo, CommandModifier.Absolute, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipOn.m_value, com, false))
+                                while (!this.m_cna.SendWhiteclipOnCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipOn.m_value, com, false))
                                 {
                                     if (com[0] <= 0)
                                         break;
@@ -464,7 +464,7 @@ namespace Telririx.Controls.MsuOverview
                             // G, B. Each uses its stored m_value as an absolute value.
                             if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipMaster.m_valid)
                             {
-                                while (!this.m_cna.SendWhiteclipMasterCom((AddressModifier)this.m_cameraNo, CommandModifier.Absolute, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipMaster.m_value, com, false))
+                                while (!this.m_cna.SendWhiteclipMasterCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipMaster.m_value, com, false))
                                 {
                                     if (com[0] <= 0)
                                         break;
@@ -473,7 +473,7 @@ namespace Telririx.Controls.MsuOverview
                             }
                             if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipR.m_valid)
                             {
-                                while (!this.m_cna.SendWhiteclipRCom((AddressModifier)this.m_cameraNo, CommandModifier.Absolute, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipR.m_value, com))
+                                while (!this.m_cna.SendWhiteclipRCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipR.m_value, com))
                                 {
                                     if (com[0] <= 0)
                                         break;
@@ -482,7 +482,7 @@ namespace Telririx.Controls.MsuOverview
                             }
                             if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipG.m_valid)
                             {
-                                while (!this.m_cna.SendWhiteclipGCom((AddressModifier)this.m_cameraNo, CommandModifier.Absolute, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipG.m_value, com))
+                                while (!this.m_cna.SendWhiteclipGCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipG.m_value, com))
                                 {
                                     if (com[0] <= 0)
                                         break;
@@ -491,7 +491,7 @@ namespace Telririx.Controls.MsuOverview
                             }
                             if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipB.m_valid)
                             {
-                                while (!this.m_cna.SendWhiteclipBCom((AddressModifier)this.m_cameraNo, CommandModifier.Absolute, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipB.m_value, com))
+                                while (!this.m_cna.SendWhiteclipBCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipB.m_value, com))
                                 {
                                     if (com[0] <= 0)
                                         break;

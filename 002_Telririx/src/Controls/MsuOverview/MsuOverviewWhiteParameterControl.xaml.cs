@@ -432,7 +432,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void btnAtw_RadioButtonClick(bool on_off)
         {
-            m_cna.SendWhiteATWOnCom(m_cna.AllOn, CommandModifier.CM_CHANGE_ABS, on_off);
+            m_cna.SendWhiteATWOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         /// <summary>
@@ -441,73 +441,73 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Red_ChangeRel(short value)
         {
-            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_CHANGE_REL, value);
+            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
             System.Console.WriteLine("########## Red_ChangeRel WhiteR");
         }
         private void Red_ChangeAbs(short value)
         {
-            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_CHANGE_ABS, value);
+            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
         /// <summary>
         /// CM_CLEAR always carries 0 as its value, here and in every other Clear handler.
         /// </summary>
         private void Red_Clear()
         {
-            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void Green_ChangeRel(short value)
         {
-            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_CHANGE_REL, value);
+            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
         private void Green_ChangeAbs(short value)
         {
-            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_CHANGE_ABS, value);
+            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
         private void Green_Clear()
         {
-            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void Blue_ChangeRel(short value)
         {
-            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_CHANGE_REL, value);
+            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
         private void Blue_ChangeAbs(short value)
         {
 
-            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_CHANGE_ABS, value);
+            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
         private void Blue_Clear()
         {
 
-            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void ColorTemp_ChangeRel(short value)
         {
-            m_cna.SendWhiteColortempCTempCom(m_cna.AllOn, CommandModifier.CM_CHANGE_REL, value);
+            m_cna.SendWhiteColortempCTempCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
         private void ColorTemp_ChangeAbs(short value)
         {
-            m_cna.SendWhiteColortempCTempCom(m_cna.AllOn, CommandModifier.CM_CHANGE_ABS, value);
+            m_cna.SendWhiteColortempCTempCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
         private void ColorTemp_Clear()
         {
-            m_cna.SendWhiteColortempCTempCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendWhiteColortempCTempCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         private void TempBalance_ChangeRel(short value)
         {
-            m_cna.SendWhiteColortempBalanceCom(m_cna.AllOn, CommandModifier.CM_CHANGE_REL, value);
+            m_cna.SendWhiteColortempBalanceCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
         private void TempBalance_ChangeAbs(short value)
         {
-            m_cna.SendWhiteColortempBalanceCom(m_cna.AllOn, CommandModifier.CM_CHANGE_ABS, value);
+            m_cna.SendWhiteColortempBalanceCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
         private void TempBalance_Clear()
         {
-            m_cna.SendWhiteColortempBalanceCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendWhiteColortempBalanceCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -590,7 +590,7 @@ namespace Telririx.Controls.MsuOverview
                                 // same command is tried again. Example: ATW and R fit but G does
                                 // not, so buffer 1 (ATW, R) goes to coms, G and B land in buffer
                                 // 2, and buffer 2 is added after the last value.
-                                while (!m_cna.SendWhiteATWOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_CHANGE_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteATWOn.m_value, com))
+                                while (!m_cna.SendWhiteATWOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteATWOn.m_value, com))
                                 {
                                     // Buffer Full
                                     if (com[0] <= 0)
@@ -605,7 +605,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].WhiteR.m_valid)
                             {
-                                while (!m_cna.SendWhiteRCom((AddressModifier)m_cameraNo, CommandModifier.CM_CHANGE_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteR.m_value, com))
+                                while (!m_cna.SendWhiteRCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteR.m_value, com))
                                 {
                                     // Buffer Full
                                     if (com[0] <= 0)
@@ -620,7 +620,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].WhiteG.m_valid)
                             {
-                                while (!m_cna.SendWhiteGCom((AddressModifier)m_cameraNo, CommandModifier.CM_CHANGE_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteG.m_value, com))
+                                while (!m_cna.SendWhiteGCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteG.m_value, com))
                                 {
                                     // Buffer Full
                                     if (com[0] <= 0)
@@ -635,7 +635,7 @@ namespace Telririx.Controls.MsuOverview
 
                             if (m_cna.CnaValueArray[m_cameraNo].WhiteB.m_valid)
                             {
-                                while (!m_cna.SendWhiteBCom((AddressModifier)m_cameraNo, CommandModifier.CM_CHANGE_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteB.m_value, com))
+                                while (!m_cna.SendWhiteBCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteB.m_value, com))
                                 {
                                     // Buffer Full
                                     if (com[0] <= 0)

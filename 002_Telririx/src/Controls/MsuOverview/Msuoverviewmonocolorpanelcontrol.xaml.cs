@@ -42,12 +42,11 @@ namespace Telririx.Controls.MsuOverview
         private MsuOverviewMonoColorParameterControl m_ctrl = null;
 
         /// <summary>
-        /// Besides the mono-color scan, this panel requests saturation and hue, matching the three
-        /// rows it shows and exports.
+        /// This panel requests saturation and hue; the mono-color on/off row has no CommandId of its
+        /// own.
         /// </summary>
-        private CommandId[] m_scan_commands = { CommandId.COMID_SCAN_MULTI_COLOR
-                                              , CommandId.COMID_GET_SCAN_MULTI_COLOR_SAT
-                                              , CommandId.COMID_GET_SCAN_MULTI_COLOR_HUE
+        private CommandId[] m_scan_commands = { CommandId.CMDID_MONOCOLORSATURATION
+                                              , CommandId.CMDID_MONOCOLORHUE
                                               };
 
         /// <summary>

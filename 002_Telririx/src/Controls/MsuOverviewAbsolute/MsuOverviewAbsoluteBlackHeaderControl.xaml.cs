@@ -7,7 +7,6 @@ using System.Windows.Media;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
-using Telririx.Common.ValueIF.IKeyValue;
 
 namespace Telririx.Controls.MsuOverviewAbsolute
 {

@@ -56,7 +56,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         }
 
         // ECCommand
-        private CommandId[] m_scan_commands = { CommandId.BK_STSRT };
+        private CommandId[] m_scan_commands = { };
         public CommandId[] ScanCommands
         {
             get { return m_scan_commands; }

@@ -28,10 +28,10 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
         // コマンドID 
         private CommandId[] m_scan_commands = new CommandId[] {
-            CommandId.ID_GET_BLACK_MASTER,
-            CommandId.ID_GET_BLACK_R,
-            CommandId.ID_GET_BLACK_G,
-            CommandId.ID_GET_BLACK_B
+            CommandId.CMDID_ABS_BLACKMASTER,
+            CommandId.CMDID_ABS_BLACKR,
+            CommandId.CMDID_ABS_BLACKG,
+            CommandId.CMDID_ABS_BLACKB
         };
         /// <summary>
         /// The four get-command IDs, in the same master, red, green, blue order as the export rows.
@@ -459,7 +459,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
             if (app.Cna.CnaValueArray[cam_no].BlackMaster.m_valid)
             {
-                while (!app.Cna.SendBlackMasterCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CMD_MOD_SET, app.Cna.CnaValueArray[cam_no].BlackMaster.m_value, com, true))
+                while (!app.Cna.SendBlackMasterCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].BlackMaster.m_value, com, true))
                 {
                     if (0 < com[0])
                     {
@@ -474,7 +474,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
             if (app.Cna.CnaValueArray[cam_no].BlackR.m_valid)
             {
-                while (!app.Cna.SendBlackRCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CMD_MOD_SET, app.Cna.CnaValueArray[cam_no].BlackR.m_value, com, true))
+                while (!app.Cna.SendBlackRCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].BlackR.m_value, com, true))
                 {
                     if (0 < com[0])
                     {
@@ -489,7 +489,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
             if (app.Cna.CnaValueArray[cam_no].BlackG.m_valid)
             {
-                while (!app.Cna.SendBlackGCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CMD_MOD_SET, app.Cna.CnaValueArray[cam_no].BlackG.m_value, com, true))
+                while (!app.Cna.SendBlackGCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].BlackG.m_value, com, true))
                 {
                     if (0 < com[0])
                     {
@@ -505,7 +505,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
             if (app.Cna.CnaValueArray[cam_no].BlackB.m_valid)
             {
-                while (!app.Cna.SendBlackBCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CMD_MOD_SET, app.Cna.CnaValueArray[cam_no].BlackB.m_value, com, true))
+                while (!app.Cna.SendBlackBCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].BlackB.m_value, com, true))
                 {
                     if (0 < com[0])
                     {

@@ -402,7 +402,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void btnMbActive_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger != Telririx.Msupc1.App.ButtonExecType.PreviewLeftDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger != Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 return;
             }
@@ -419,8 +419,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             // The step value goes out first with the black master command, and the absolute black
             // master command follows with a relative change of 0; both are addressed to
             // m_cna.AllOn. For a step of +3, the first command carries 3 and the second carries 0.
-            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.HexRel, value, null, false);
-            m_cna.SendAbsoluteBlackMasterCom(m_cna.AllOn, CommandModifier.HexRel, 0, null, false);
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
+            m_cna.SendAbsoluteBlackMasterCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false);
         }
         /// <summary>
         /// Blk値変更（絶対）イベント
@@ -436,7 +436,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Uses the Clear modifier with value 0, also addressed to m_cna.AllOn; ClearPanel
             // calls this only while Master is enabled.
-            m_cna.SendAbsoluteBlackMasterCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendAbsoluteBlackMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         /// <summary>
         /// R値変更（相対）イベント
@@ -446,8 +446,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Same two-command order as the master step: the step goes with the black R command,
             // then absolute black R follows with 0.
-            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.HexRel, value, null, false);
-            m_cna.SendAbsoluteBlackRCom(m_cna.AllOn, CommandModifier.HexRel, 0, null, false);
+            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
+            m_cna.SendAbsoluteBlackRCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false);
 
         }
         /// <summary>
@@ -464,7 +464,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Clears absolute black R for m_cna.AllOn; ClearPanel always calls it after a
             // confirmed clear.
-            m_cna.SendAbsoluteBlackRCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendAbsoluteBlackRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         /// <summary>
         /// G値変更（相対）イベント
@@ -474,8 +474,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Same two-command order for green: the step goes with black G, then absolute black G
             // follows with 0.
-            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.HexRel, value, null, false);
-            m_cna.SendAbsoluteBlackGCom(m_cna.AllOn, CommandModifier.HexRel, 0, null, false);
+            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
+            m_cna.SendAbsoluteBlackGCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false);
         }
         /// <summary>
         /// G値変更（絶対）イベント
@@ -489,7 +489,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void Green_Clear()
         {
-            m_cna.SendAbsoluteBlackGCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendAbsoluteBlackGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         /// <summary>
         /// B値変更（相対）イベント
@@ -499,8 +499,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Same two-command order for blue: the step goes with black B, then absolute black B
             // follows with 0.
-            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.HexRel, value, null, false);
-            m_cna.SendAbsoluteBlackBCom(m_cna.AllOn, CommandModifier.HexRel, 0, null, false);
+            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
+            m_cna.SendAbsoluteBlackBCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false);
         }
         /// <summary>
         /// B値変更（絶対）イベント
@@ -514,7 +514,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void Blue_Clear()
         {
-            m_cna.SendAbsoluteBlackBCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendAbsoluteBlackBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>

@@ -221,7 +221,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
       // 左ボタン押下かつボタン押下指定
       if ((e.ChangedButton == MouseButton.Left)
-        && l_app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Trigger)
+        && l_app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
       {
         FireCameraSelected(m_cameraButtonNo, false, false);
       }

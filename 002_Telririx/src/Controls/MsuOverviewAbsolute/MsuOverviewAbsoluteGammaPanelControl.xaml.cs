@@ -30,12 +30,10 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// </summary>
 		private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.ABSLT_GRAD_ON_GET,
-            CommandId.ABSLT_GAMMA_ON_GET,
-            CommandId.ABSLT_GAMMA_STEP_GET,
-            CommandId.ABSLT_GAMMA_MST_GET,
-            CommandId.ABSLT_GAMMA_R_GET,
-            CommandId.ABSLT_GAMMA_G_GET
+            CommandId.CMDID_GAMMASTEP,
+            CommandId.CMDID_GAMMAMASTER,
+            CommandId.CMDID_ABS_GAMMAR,
+            CommandId.CMDID_ABS_GAMMAG
         };
         /// <summary>
         /// Both numbers start at -1; cameras are numbered from 1, so -1 matches no camera until a
@@ -454,7 +452,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 // A false result with a non-zero first byte makes the loop store the current
                 // buffer, start a new one and retry the same value. A false result on a buffer
                 // whose first byte is zero ends the loop without writing that value.
-                while (app.Cna.SendGammaOnCom(AddressModifier.XYZ, CommandModifier.WRITE, app.Cna.CnaValueArray[cam_no].GammaOn.m_value, com, true) == false && com[0] > 0)
+                while (app.Cna.SendGammaOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammaOn.m_value, com, true) == false && com[0] > 0)
                 {
                     //バッファサイズ区切りで格納し、残りは次に使う
                     AddComsAndNewCom(coms, ref com);
@@ -464,7 +462,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             if (app.Cna.CnaValueArray[cam_no].GammaStep.m_valid == true)
             {
                 // The same store-and-retry rule applies to each of the remaining values.
-                while (app.Cna.SendGammaStepCom(AddressModifier.XYZ, CommandModifier.WRITE, app.Cna.CnaValueArray[cam_no].GammaStep.m_value, com, true) == false && com[0] > 0)
+                while (app.Cna.SendGammaStepCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammaStep.m_value, com, true) == false && com[0] > 0)
                 {
                     //バッファサイズ区切りで格納し、残りは次に使う
                     AddComsAndNewCom(coms, ref com);
@@ -473,7 +471,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             //Master
             if (app.Cna.CnaValueArray[cam_no].GammaMaster.m_valid == true)
             {
-                while (app.Cna.SendGammaMasterCom(AddressModifier.XYZ, CommandModifier.WRITE, app.Cna.CnaValueArray[cam_no].GammaMaster.m_value, com, true) == false && com[0] > 0)
+                while (app.Cna.SendGammaMasterCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammaMaster.m_value, com, true) == false && com[0] > 0)
                 {
                     //バッファサイズ区切りで格納し、残りは次に使う
                     AddComsAndNewCom(coms, ref com);
@@ -482,7 +480,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             //R
             if (app.Cna.CnaValueArray[cam_no].GammaR.m_valid == true)
             {
-                while (app.Cna.SendGammaRCom(AddressModifier.XYZ, CommandModifier.WRITE, app.Cna.CnaValueArray[cam_no].GammaR.m_value, com, true) == false && com[0] > 0)
+                while (app.Cna.SendGammaRCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammaR.m_value, com, true) == false && com[0] > 0)
                 {
                     //バッファサイズ区切りで格納し、残りは次に使う
                     AddComsAndNewCom(coms, ref com);
@@ -491,7 +489,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             //G
             if (app.Cna.CnaValueArray[cam_no].GammaG.m_valid == true)
             {
-                while (app.Cna.SendGammaGCom(AddressModifier.XYZ, CommandModifier.WRITE, app.Cna.CnaValueArray[cam_no].GammaG.m_value, com, true) == false && com[0] > 0)
+                while (app.Cna.SendGammaGCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammaG.m_value, com, true) == false && com[0] > 0)
                 {
                     //バッファサイズ区切りで格納し、残りは次に使う
                     AddComsAndNewCom(coms, ref com);
@@ -500,7 +498,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             //B
             if (app.Cna.CnaValueArray[cam_no].GammaB.m_valid == true)
             {
-                while (app.Cna.SendGammaBCom(AddressModifier.XYZ, CommandModifier.WRITE, app.Cna.CnaValueArray[cam_no].GammaB.m_value, com, true) == false && com[0] > 0)
+                while (app.Cna.SendGammaBCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammaB.m_value, com, true) == false && com[0] > 0)
                 {
                     //バッファサイズ区切りで格納し、残りは次に使う
                     AddComsAndNewCom(coms, ref com);

@@ -453,8 +453,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		private void btnGammaOff_RadioButtonClick(bool on_off)
 		{
 			// on_off is passed through unchanged as the new gamma on state, with
-			// CommandModifier.Set, to m_cna.AllOn.
-			m_cna.SendGammaOnCom(m_cna.AllOn, CommandModifier.Set, on_off, false);
+			// CommandModifier.CM_ABS, to m_cna.AllOn.
+			m_cna.SendGammaOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
 		}
 		#endregion
 
@@ -473,11 +473,11 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// zero goes the same way as a negative value.
 			if ( 0 < value )
 			{
-				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.Set, (byte)128, null, false);
+				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
 			}
 			else
 			{
-				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.Set, (byte)64, null, false);
+				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
 			}
 		}
 		#endregion
@@ -489,9 +489,9 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// <param name="value">増減値</param>
 		private void Master_ChangeRel(short value)
 		{
-			// value is sent unchanged with CommandModifier.Delta, so -3 asks for a change of -3
+			// value is sent unchanged with CommandModifier.CM_REL, so -3 asks for a change of -3
 			// rather than setting master to -3.
-			m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.Delta, value, null, false);
+			m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 		#endregion
 
@@ -503,7 +503,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		{
 			// The value argument is 0; it is the Clear modifier that separates this call from
 			// Master_ChangeRel.
-			m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+			m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 		#endregion
 
@@ -516,8 +516,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		{
 			// Two commands in order: the step as a Delta on gamma R, then a zero Delta on absolute
 			// gamma R, the property that the Red control displays.
-			m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.Delta, value, null, false);
-			m_cna.SendAbsoluteGammaRCom(m_cna.AllOn, CommandModifier.Delta, 0, null, false);
+			m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
+			m_cna.SendAbsoluteGammaRCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false);
 		}
 		#endregion
 
@@ -537,7 +537,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// </summary>
 		private void Red_Clear()
 		{
-			m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+			m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 		#endregion
 
@@ -550,8 +550,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		{
 			// Same two-command pattern as Red_ChangeRel: the step as a Delta on gamma G, then a
 			// zero Delta on absolute gamma G, which the Green control displays.
-			m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.Delta, value, null, false);
-			m_cna.SendAbsoluteGammaGCom(m_cna.AllOn, CommandModifier.Delta, 0, null, false);
+			m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
+			m_cna.SendAbsoluteGammaGCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false);
 		}
 		#endregion
 
@@ -571,7 +571,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// </summary>
 		private void Green_Clear()
 		{
-			m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+			m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 		#endregion
 
@@ -584,8 +584,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		{
 			// Same two-command pattern for blue: the step as a Delta on gamma B, then a zero Delta
 			// on absolute gamma B, the property the Blue control displays.
-			m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.Delta, value, null, false);
-			m_cna.SendAbsoluteGammaBCom(m_cna.AllOn, CommandModifier.Delta, 0, null, false);
+			m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
+			m_cna.SendAbsoluteGammaBCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false);
 		}
 		#endregion
 
@@ -596,9 +596,9 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// <param name="value">設定値</param>
 		private void Blue_ChangeAbs(short value)
 		{
-			// Unlike Blue_ChangeRel, this sets gamma B directly with CommandModifier.Set and sends
+			// Unlike Blue_ChangeRel, this sets gamma B directly with CommandModifier.CM_ABS and sends
 			// no absolute gamma B command.
-			m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+			m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 		#endregion
 
@@ -608,7 +608,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// </summary>
 		private void Blue_Clear()
 		{
-			m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+			m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 		#endregion
 

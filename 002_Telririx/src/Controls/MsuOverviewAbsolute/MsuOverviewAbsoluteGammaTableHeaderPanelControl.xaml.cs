@@ -30,11 +30,6 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// Returned as this same array instance by ScanCommands.
         /// </summary>
         private CommandId[] m_scan_commands = {
-            CommandId.CMD_GET_OTP02_1_PS2,       //蟆丈ｻ主ｯｾ蠢・
-            CommandId.CMD_GET_OTP02_256_PS2,     //蟆丈ｻ主ｯｾ蠢・
-            CommandId.CMD_GET_OTP02_512_PS2,     //蟆丈ｻ主ｯｾ蠢・
-            CommandId.CMD_GET_OTP02_768_PS2,     //蟆丈ｻ主ｯｾ蠢・
-            CommandId.CMD_GET_OTP02_1024_PS2,    //蟆丈ｻ主ｯｾ蠢・
         };
 
         private ClickDelegate m_clicked;

@@ -391,11 +391,11 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_GAMMATABLE_TYPE,
-            CommandId.CMD_GAMMATABLE_STANDARD,
-            CommandId.CMD_GAMMATABLE_HYPER,
-            CommandId.CMD_GAMMATABLE_SPECIAL,
-            CommandId.CMD_GAMMATABLE_USER
+            CommandId.CMDID_GAMMATABLETYPE,
+            CommandId.CMDID_GAMMATABLESTANDARD,
+            CommandId.CMDID_GAMMATABLEHYPER,
+            CommandId.CMDID_GAMMATABLESPECIAL,
+            CommandId.CMDID_GAMMATABLEUSER
         };
 
         int m_basisCameraNo = -1;
@@ -498,7 +498,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 // moves into coms, a fresh buffer replaces it and the same value is retried. A
                 // false return with com[0] at zero or below abandons this item. The four blocks
                 // below follow the same pattern.
-                while (!app.Cna.SendGammatableTypeCom(AddressModifier.ADR_BROADCAST, CommandModifier.CMD_ONLY, app.Cna.CnaValueArray[cam_no].GammatableType.m_value, com, true))
+                while (!app.Cna.SendGammatableTypeCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammatableType.m_value, com, true))
                 {
                     if (com[0] <= 0)
                     {
@@ -510,7 +510,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
             if (app.Cna.CnaValueArray[cam_no].GammatableStandard.m_valid)
             {
-                while (!app.Cna.SendGammatableStandardCom(AddressModifier.ADR_BROADCAST, CommandModifier.CMD_ONLY, app.Cna.CnaValueArray[cam_no].GammatableStandard.m_value, com, true))
+                while (!app.Cna.SendGammatableStandardCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammatableStandard.m_value, com, true))
                 {
                     if (com[0] <= 0)
                     {
@@ -522,7 +522,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
             if (app.Cna.CnaValueArray[cam_no].GammatableHyper.m_valid)
             {
-                while (!app.Cna.SendGammatableHyperCom(AddressModifier.ADR_BROADCAST, CommandModifier.CMD_ONLY, app.Cna.CnaValueArray[cam_no].GammatableHyper.m_value, com, true))
+                while (!app.Cna.SendGammatableHyperCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammatableHyper.m_value, com, true))
                 {
                     if (com[0] <= 0)
                     {
@@ -534,7 +534,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
             if (app.Cna.CnaValueArray[cam_no].GammatableSpecial.m_valid)
             {
-                while (!app.Cna.SendGammatableSpecialCom(AddressModifier.ADR_BROADCAST, CommandModifier.CMD_ONLY, app.Cna.CnaValueArray[cam_no].GammatableSpecial.m_value, com, true))
+                while (!app.Cna.SendGammatableSpecialCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammatableSpecial.m_value, com, true))
                 {
                     if (com[0] <= 0)
                     {
@@ -546,7 +546,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
             if (app.Cna.CnaValueArray[cam_no].GammatableUser.m_valid)
             {
-                while (!app.Cna.SendGammatableUserCom(AddressModifier.ADR_BROADCAST, CommandModifier.CMD_ONLY, app.Cna.CnaValueArray[cam_no].GammatableUser.m_value, com, true))
+                while (!app.Cna.SendGammatableUserCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, app.Cna.CnaValueArray[cam_no].GammatableUser.m_value, com, true))
                 {
                     if (com[0] <= 0)
                     {

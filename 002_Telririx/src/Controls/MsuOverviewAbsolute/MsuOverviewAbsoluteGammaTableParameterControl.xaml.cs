@@ -412,13 +412,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 // The command is sent with m_cna.AllOn and the INCREMENT modifier, not with
                 // m_cameraNo; the last two arguments are always null and false.
                 m_cna.SendGammatableTypeCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableTypeCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)64, null, false);
             }
         }
@@ -432,13 +432,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             if (value > 0)
             {
                 m_cna.SendGammatableStandardCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableStandardCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)64, null, false);
             }
         }
@@ -452,13 +452,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             if (value > 0)
             {
                 m_cna.SendGammatableHyperCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableHyperCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)64, null, false);
             }
         }
@@ -472,13 +472,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             if (value > 0)
             {
                 m_cna.SendGammatableSpecialCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableSpecialCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)64, null, false);
             }
         }
@@ -492,13 +492,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             if (value > 0)
             {
                 m_cna.SendGammatableUserCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableUserCom(m_cna.AllOn,
-                            CommandModifier.INCREMENT,
+                            CommandModifier.CM_REL,
                             (byte)64, null, false);
             }
         }

@@ -54,13 +54,10 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// instance on every call.
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[] {
-            CommandId.CI_HDR_ADJUST_MODE_AB,
-            CommandId.CI_HDR_BLACK_COMPRESSION_ON,
-            CommandId.CI_HDR_BLACK_OFFSET,
-            CommandId.CI_HDR_SDR_GAIN,
-            CommandId.CI_HDR_KNEE_ON,
-            CommandId.CI_HDR_KNEE_POINT,
-            CommandId.CI_HDR_KNEE_SLOPE };
+            CommandId.CMDID_HDRBLACKOFFSET,
+            CommandId.CMDID_HDRSDRGAIN,
+            CommandId.CMDID_HDRKNEEPOINT,
+            CommandId.CMDID_HDRKNEESLOPE };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
         public bool IsInitializedPanel {get; internal set;}
 
@@ -414,7 +411,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
                 if (app_cur.Cna.CnaValueArray[cam_no].HdrBlackCompressionOn.m_valid)
                 {
-                    while (!app_cur.Cna.SendHdrBlackCompressionCom(AddressModifier.AM_MSU, CommandModifier.CM_RAM, app_cur.Cna.CnaValueArray[cam_no].HdrBlackCompressionOn.m_value, com, true))
+                    while (!app_cur.Cna.SendHdrBlackCompressionCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app_cur.Cna.CnaValueArray[cam_no].HdrBlackCompressionOn.m_value, com, true))
                     {
                         // A fresh buffer from AddComsAndNewCom starts with com[0] at 0. If a send
                         // fails while com[0] is still 0, the value is dropped instead of looping
@@ -426,7 +423,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 }
                 if (app_cur.Cna.CnaValueArray[cam_no].HdrBlackOffset.m_valid)
                 {
-                    while (!app_cur.Cna.SendHdrBlackOffsetCom(AddressModifier.AM_MSU, CommandModifier.CM_RAM, app_cur.Cna.CnaValueArray[cam_no].HdrBlackOffset.m_value, com, true))
+                    while (!app_cur.Cna.SendHdrBlackOffsetCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app_cur.Cna.CnaValueArray[cam_no].HdrBlackOffset.m_value, com, true))
                     {
                         if (com[0] <= 0)
                             break;
@@ -435,7 +432,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 }
                 if (app_cur.Cna.CnaValueArray[cam_no].HdrSdrGain.m_valid)
                 {
-                    while (!app_cur.Cna.SendHdrSdrGainCom(AddressModifier.AM_MSU, CommandModifier.CM_RAM, app_cur.Cna.CnaValueArray[cam_no].HdrSdrGain.m_value, com, true))
+                    while (!app_cur.Cna.SendHdrSdrGainCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app_cur.Cna.CnaValueArray[cam_no].HdrSdrGain.m_value, com, true))
                     {
                         if (com[0] <= 0)
                             break;
@@ -444,7 +441,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 }
                 if (app_cur.Cna.CnaValueArray[cam_no].HdrKneeOn.m_valid)
                 {
-                    while (!app_cur.Cna.SendHdrKneeOnCom(AddressModifier.AM_MSU, CommandModifier.CM_RAM, app_cur.Cna.CnaValueArray[cam_no].HdrKneeOn.m_value, com, true))
+                    while (!app_cur.Cna.SendHdrKneeOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app_cur.Cna.CnaValueArray[cam_no].HdrKneeOn.m_value, com, true))
                     {
                         if (com[0] <= 0)
                             break;
@@ -453,7 +450,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 }
                 if (app_cur.Cna.CnaValueArray[cam_no].HdrKneePoint.m_valid)
                 {
-                    while (!app_cur.Cna.SendHdrKneePointCom(AddressModifier.AM_MSU, CommandModifier.CM_RAM, app_cur.Cna.CnaValueArray[cam_no].HdrKneePoint.m_value, com, true))
+                    while (!app_cur.Cna.SendHdrKneePointCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app_cur.Cna.CnaValueArray[cam_no].HdrKneePoint.m_value, com, true))
                     {
                         if (com[0] <= 0)
                             break;
@@ -462,7 +459,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 }
                 if (app_cur.Cna.CnaValueArray[cam_no].HdrKneeSlope.m_valid)
                 {
-                    while (!app_cur.Cna.SendHdrKneeSlopeCom(AddressModifier.AM_MSU, CommandModifier.CM_RAM, app_cur.Cna.CnaValueArray[cam_no].HdrKneeSlope.m_value, com, true))
+                    while (!app_cur.Cna.SendHdrKneeSlopeCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS, app_cur.Cna.CnaValueArray[cam_no].HdrKneeSlope.m_value, com, true))
                     {
                         if (com[0] <= 0)
                             break;

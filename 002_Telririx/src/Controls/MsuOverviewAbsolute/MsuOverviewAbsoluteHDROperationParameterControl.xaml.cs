@@ -434,10 +434,10 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void HDRBlackOffset_ChangeRel(short value)
         {
-            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, value);
+            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
             
             // 可変リングと連動している可能性があるので0を送っておく
-            m_cna.SendAbsoluteHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, 0);
+            m_cna.SendAbsoluteHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null);
         }
 
          /// <summary>
@@ -445,7 +445,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
          /// </summary>
          private void HDRBlackOffset_Clear()
         {
-            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_CLEAR, 0);
+            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -453,15 +453,15 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void HDRSDRGain_ChangeRel(short value)
         {
-            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, value);
+            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
             
             // 可変リングと連動している可能性があるので0を送っておく
-            m_cna.SendAbsoluteHdrSdrGainCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, 0);
+            m_cna.SendAbsoluteHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null);
         }
 
         private void HDRSDRGain_Clear()
         {
-            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_CLEAR, 0);
+            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -469,15 +469,15 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void HDRTargetWhite_ChangeRel(short value)
         {
-            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, value);
+            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 
             // 可変リングと連動している可能性があるので0を送っておく
-            m_cna.SendAbsoluteHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, 0);
+            m_cna.SendAbsoluteHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null);
         }
 
         private void HDRTargetWhite_Clear()
         {
-            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_CLEAR, 0);
+            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -485,15 +485,15 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void HDRKneePoint_ChangeRel(short value)
         {
-            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, value);
+            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 
             // 可変リングと連動している可能性があるので0を送っておく
-            m_cna.SendAbsoluteHdrKneePointCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, 0);
+            m_cna.SendAbsoluteHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null);
         }
 
         private void HDRKneePoint_Clear()
         {
-            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_CLEAR, 0);
+            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -501,15 +501,15 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void HDRKneeSlope_ChangeRel(short value)
         {
-            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, value);
+            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
 
             // 可変リングと連動している可能性があるので0を送っておく
-            m_cna.SendAbsoluteHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_INC_DEC, 0);
+            m_cna.SendAbsoluteHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null);
         }
 
         private void HDRKneeSlope_Clear()
         {
-            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_CLEAR, 0);
+            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -518,7 +518,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void btnHDRKnee_RadioButtonClick(bool on_off)
         {
-            m_cna.SendHdrKneeOnCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_ON_OFF, on_off);
+            m_cna.SendHdrKneeOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         /// <summary>
@@ -526,7 +526,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private void btnHDRBlackCompression_RadioButtonClick(bool on_off)
         {
-            m_cna.SendHdrBlackCompressionCom(m_cna.AllOn, CommandModifier.COMMAND_MODIFIER_ON_OFF, on_off);
+            m_cna.SendHdrBlackCompressionCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off);
         }
 
         /// <summary>
@@ -538,8 +538,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // FindResource throws if either key is missing, which happens before any command is
             // sent.
-            string secCaption = (string)App.Current.FindResource("AllClearCaption");
-            if (MessageBoxBlackWindow.Show((string)App.Current.FindResource("AnalogClearPanelInquireMessage"), secCaption, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+            string secCaption = (string)Application.Current.FindResource("AllClearCaption");
+            if (MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), secCaption, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
                 HDRBlackOffset_Clear();
                 // The four 18 ms pauses block the calling thread for 4 × 18 = 72 ms in total. They

@@ -313,20 +313,15 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// <summary>Scan コマンドリスト</summary>
 		private CommandId[] m_scan_commands =
 		{
-		/* 00 */	CommandId.No,
-		/* 01 */	CommandId.KNEEON,
-		/* 02 */	CommandId.KNEEMAXON,
-		/* 03 */	CommandId.AUTOKNEE_ON,
-		/* 04 */	CommandId.KNEEPOINT_MASTER,
-		/* 05 */	CommandId.KNEEPOINT_R,
-		/* 06 */	CommandId.KNEEPOINT_G,
-		/* 07 */	CommandId.KNEEPOINT_B,
-		/* 08 */	CommandId.KNEESLOPE_MASTER,
-		/* 09 */	CommandId.KNEESLOPE_R,
-		/* 10 */	CommandId.KNEESLOPE_G,
-		/* 11 */	CommandId.KNEESLOPE_B,
-		/* 12 */	CommandId.SOFTKNEE_ON,
-		/* 13 */	CommandId.SOFTKNEE_RADIUS,
+		/* 00 */	CommandId.CMDID_KNEEPOINTMASTER,
+		/* 01 */	CommandId.CMDID_KNEEPOINTR,
+		/* 02 */	CommandId.CMDID_KNEEPOINTG,
+		/* 03 */	CommandId.CMDID_KNEEPOINTB,
+		/* 04 */	CommandId.CMDID_KNEESLOPEMASTER,
+		/* 05 */	CommandId.CMDID_KNEESLOPER,
+		/* 06 */	CommandId.CMDID_KNEESLOPEG,
+		/* 07 */	CommandId.CMDID_KNEESLOPEB,
+		/* 08 */	CommandId.CMDID_SOFTKNEERADIUS,
 		};
 		/// <summary>Scan コマンドリストを取得</summary>
 		public CommandId[] ScanCommands { get { return m_scan_commands; } }
@@ -401,7 +396,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 				// when the item did not fit. The full buffer is then queued in coms, and the call
 				// is retried on a fresh one. The last, partly filled buffer is never queued here;
 				// it stays in com for the caller.
-				while (mcna.SendKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeOn.m_value, com, true) == false)
 				{
 					// A zero first byte is the state AddComsAndNewCom leaves a new buffer in. If
@@ -416,7 +411,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// address and modifier, so items spill across as many buffers as needed.
 			if (mcna.CnaValueArray[cam_no].KneepointMaster.m_valid)
 			{
-				while (mcna.SendKneepointMasterCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneepointMasterCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointMaster.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -426,7 +421,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointR.m_valid)
 			{
-				while (mcna.SendKneepointRCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneepointRCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointR.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -436,7 +431,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointG.m_valid)
 			{
-				while (mcna.SendKneepointGCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneepointGCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointG.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -446,7 +441,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointB.m_valid)
 			{
-				while (mcna.SendKneepointBCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneepointBCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointB.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -458,7 +453,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// never receives a later item.
 			if (mcna.CnaValueArray[cam_no].KneeMaxOn.m_valid)
 			{
-				while (mcna.SendKneeMaxOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneeMaxOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeMaxOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -468,7 +463,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeMaster.m_valid)
 			{
-				while (mcna.SendKneeslopeMasterCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneeslopeMasterCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeMaster.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -478,7 +473,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeR.m_valid)
 			{
-				while (mcna.SendKneeslopeRCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneeslopeRCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeR.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -488,7 +483,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeG.m_valid)
 			{
-				while (mcna.SendKneeslopeGCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneeslopeGCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeG.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -498,7 +493,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeB.m_valid)
 			{
-				while (mcna.SendKneeslopeBCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendKneeslopeBCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeB.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -510,7 +505,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// manual point and slope items above.
 			if (mcna.CnaValueArray[cam_no].AutoKneeOn.m_valid)
 			{
-				while (mcna.SendAutoKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendAutoKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneeOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -520,7 +515,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].AutoKneePointLimit.m_valid)
 			{
-				while (mcna.SendAutokneePointLimitCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendAutokneePointLimitCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneePointLimit.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -530,7 +525,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].AutoKneeSlope.m_valid)
 			{
-				while (mcna.SendAutokneeSlopeCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendAutokneeSlopeCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneeSlope.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -540,7 +535,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].SoftKneeOn.m_valid)
 			{
-				while (mcna.SendSoftKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendSoftKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].SoftKneeOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -551,7 +546,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// This is the last item, and its buffer may be left partly filled in com.
 			if (mcna.CnaValueArray[cam_no].SoftKneeRadius.m_valid)
 			{
-				while (mcna.SendSoftKneeRadiusCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CHANGE_1F,
+				while (mcna.SendSoftKneeRadiusCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].SoftKneeRadius.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;

@@ -6,10 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using Telririx.Common.CommandIF;
 using Telririx.Common.OverviewIF;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.XmlLibrary;
 using Telririx.Common.MsuConverter;
 
 namespace Telririx.Controls.MsuOverviewAbsolute

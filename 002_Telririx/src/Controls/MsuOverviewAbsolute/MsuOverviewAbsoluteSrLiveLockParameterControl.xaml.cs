@@ -14,16 +14,10 @@ using System.Windows.Data;
 using System.Windows.Controls.Primitives;
 using System.Threading;
 
-using Telririx.Common.CommandIF;
-using Telririx.Common.Operation;
 using Telririx.Common.CommandPanelIF;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.XmlLibrary;
 using Telririx.Common.MsuConverter;
 using Telririx.Controls.MsuRadioItem;
-using Telririx.Controls.MsuLinealMenuControl;
-using Telririx.Controls.MsuMenu;
-using Telririx.Controls.MsuMessageBox;
 
 namespace Telririx.Controls.MsuOverviewAbsolute
 {
@@ -233,7 +227,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         private void btnSrLiveLockOn_RadioButtonClick(bool on_off)
         {
             //Live Lockコモンを全カメラ送信
-            m_cna.SendSrLiveLockOnCom(m_cna.AllOn, CommandModifier.TYPE_CHANGE_VALUE, on_off, false);
+            m_cna.SendSrLiveLockOnCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, null, false);
         }
     }
 }

@@ -14,10 +14,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel;
 
-using Telririx.Common.CommandIF;
 using Telririx.Common.OverviewIF;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.XmlLibrary;
 using Telririx.Msupc1;
 
 namespace Telririx.Controls.MsuOverviewAbsolute
@@ -33,7 +31,6 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private CommandId[] m_scan_commands =
         {
-            CommandId.CMD_ID_SR_LIVE_LOCK_ON
         };
 
         /// <summary>

@@ -299,7 +299,7 @@ namespace Telririx.Controls.MsuPresetMatrixFilePanel
         }
         private void buttonMatrixStore_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendStore();
             }
@@ -323,7 +323,7 @@ namespace Telririx.Controls.MsuPresetMatrixFilePanel
 
         private void buttonMatrixNo_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendPresetMatrix((CustomButton)sender);
             }

@@ -439,7 +439,7 @@ namespace Telririx.Controls.MsuRadioItem
 		private void btnOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
 			// In Preview mode the request is sent on mouse-down, before the button's own Click
 			// handling.
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Preview) {
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down) {
 				if (ButtonNum == 1) {
 					bool onoff = State.HasValue && State.Value;
 					RaiseRadioButtonClickEvent(!onoff);
@@ -451,7 +451,7 @@ namespace Telririx.Controls.MsuRadioItem
 		
 		// ボタン押下-通常はPreview
 		private void btnOff_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Preview) {
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down) {
 				if (ButtonNum == 1) {
 					bool onoff = State.HasValue && State.Value;
 					RaiseRadioButtonClickEvent(!onoff);

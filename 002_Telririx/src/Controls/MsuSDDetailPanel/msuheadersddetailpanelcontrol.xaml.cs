@@ -262,7 +262,7 @@ namespace Telririx.Controls.MsuSDDetailPanel {
         /// </summary>
         private void btnSdDetailOff_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
 
-            if (((App.Current as App).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)) {
+            if (((App.Current as App).ButtonTrigger == App.ButtonExecType.Down)) {
                 SendSDDetail();
             }
 

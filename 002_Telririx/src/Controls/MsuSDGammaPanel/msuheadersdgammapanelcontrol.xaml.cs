@@ -260,7 +260,7 @@ namespace Telririx.Controls.MsuSDGammaPanel {
         /// </summary>
         private void btnSdGammaOff_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
 
-            if (((App.Current as App).ButtonTrigger == App.ButtonExecType.PreviewMouseLeftButtonDown)) {
+            if (((App.Current as App).ButtonTrigger == App.ButtonExecType.Down)) {
                 SendSDGamma();
             }
 

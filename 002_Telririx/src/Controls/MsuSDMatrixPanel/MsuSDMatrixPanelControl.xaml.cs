@@ -715,7 +715,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         private void btnSdPresetMatrix_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             //クリック押下時起動設定の場合、PreviewMouseLeftButtonDownで処理する
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.ClickDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.Down)
             {
                 // The preview event fires on press, before Click, which fires on release over the
                 // button.
@@ -776,7 +776,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         private void btnSdUserMatrix_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             //クリック押下時起動設定の場合、PreviewMouseLeftButtonDownで処理する
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.ClickDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.Down)
             {
                 SendUserMatrix();
             }
@@ -829,7 +829,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         private void btnSdMultiMatrix_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             //クリック押下時起動設定の場合、PreviewMouseLeftButtonDownで処理する
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.ClickDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.Down)
             {
                 SendMultiMatrix();
             }
@@ -880,7 +880,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         private void btnAllClear_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             //クリック押下時起動設定の場合、PreviewMouseLeftButtonDownで処理する
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.ClickDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.Down)
             {
                 SendAllClear();
             }

@@ -292,7 +292,7 @@ namespace Telririx.Controls.MsuSceneFilePanel
 
 		private void buttonStore_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendStore();
 			}
@@ -316,7 +316,7 @@ namespace Telririx.Controls.MsuSceneFilePanel
 
 		private void buttonSceneNo_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendScene((CustomButton)sender);
 			}

@@ -75,7 +75,7 @@ namespace Telririx.Controls.MsuSceneLabel {
       }
     }
     private void btnProperty_PreviewMouseLeftButtonDown ( object sender, MouseButtonEventArgs e ) {
-      if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseDown ) {
+      if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down ) {
         btnProperty.Focus();
         if ( ShowFilePropertyCommand.CanExecute(null,null) == true ) {
           _ShowFilePropertyCommandExecuted();

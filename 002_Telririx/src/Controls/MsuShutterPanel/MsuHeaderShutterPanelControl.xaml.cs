@@ -259,7 +259,7 @@ namespace Telririx.Controls.MsuShutterPanel
         private void btnShutterOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // 動作モード[ボタン配置の管理考理人-パネルボタン動作-ボタンタッチ]はシャッターボタンのPreviewMouseLeftButtonDownイベントで処理する
-            if ((Application.Current as App).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Touch)
+            if ((Application.Current as App).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 SendShutter();
             }

@@ -391,7 +391,7 @@ namespace Telririx.Controls.MsuShutterPanel
 
         private void buttonSlowShutter_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendSlowShutter();
             }
@@ -421,7 +421,7 @@ namespace Telririx.Controls.MsuShutterPanel
 
         private void buttonShutter_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendShutter();
             }
@@ -451,7 +451,7 @@ namespace Telririx.Controls.MsuShutterPanel
 
         private void buttonECS_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.MouseDown)
+            if (((App)App.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 this.SendECS();
             }

@@ -275,7 +275,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="e"></param>
         private void btnSkinDetailOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if ((Application.Current as Telririx.Msupc1.App).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseDown)
+            if ((Application.Current as Telririx.Msupc1.App).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 SendSkinDetail();
             }

@@ -1164,7 +1164,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         {
             // The preview event arrives as the left button goes down, before the Click event, and
             // is used only when App.ButtonTrigger is ButtonDown.
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendNaturalSkinDetail();
             }
@@ -1215,7 +1215,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonSkinDetail1_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendSkinDetail1();
             }
@@ -1263,7 +1263,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonGate1_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendGate1();
             }
@@ -1309,7 +1309,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonAutoHue1_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendAutoHue1();
             }
@@ -1405,7 +1405,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonSkinDetail2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendSkinDetail2();
             }
@@ -1450,7 +1450,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonGate2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendGate2();
             }
@@ -1493,7 +1493,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonAutoHue2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendAutoHue2();
             }
@@ -1575,7 +1575,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonSkinDetail3_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendSkinDetail3();
             }
@@ -1620,7 +1620,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonGate3_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendGate3();
             }
@@ -1663,7 +1663,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonAutoHue3_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendAutoHue3();
             }
@@ -1747,7 +1747,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void buttonSkinDetailZoomLink_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.ButtonDown)
+            if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
             {
                 SendZoomLinkOn();
             }

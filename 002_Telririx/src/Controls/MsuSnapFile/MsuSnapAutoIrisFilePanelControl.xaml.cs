@@ -34,11 +34,10 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.AUTO_IRIS,
-            CommandId.AUTO_IRIS_LEVEL,
-            CommandId.AUTO_IRIS_APL,
-            CommandId.AUTO_IRIS_GAIN,
-            CommandId.AUTO_IRIS_DETECT_PATTERN
+            CommandId.CMDID_AUTOIRISLEVEL,
+            CommandId.CMDID_AUTOIRISAPLRATIO,
+            CommandId.CMDID_AUTOIRISGAINP,
+            CommandId.CMDID_AUTOIRISWINDOWPATTERN
         };
 
         /// <summary>スナップ比較基準位置。</summary>
@@ -199,7 +198,7 @@ namespace Telririx.Controls.MsuSnapFile
             // Online mode walks the seats with i and the snap files with a second cursor j. j
             // advances only when its file's camera number equals the current seat (i+1), so files
             // are matched in ascending camera-number order.
-            if (this.m_cns_mode == CnsConnectionSetting.CNS_MODE_ONLINE)
+            if (this.m_cns_mode == CnsConnectionSetting.CNS_MCS)
             {
                 // 座席番号は配列の添え字に等しい
                 this.m_controls = new IMiniSnap[this.m_cam_count];

@@ -9,8 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Shapes;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.CameraControl;
-using Telririx.Common.CameraData;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuConverter;
@@ -23,11 +21,11 @@ namespace Telririx.Controls.MsuSnapFile
     /// </summary>
     public partial class MsuSnapBlackFileControl : UserControl, IMiniSnap
     {
-        private const ushort DRK_NOFS_COLOR_ID = 35;
-        private const ushort SI_PN10_INF_DRK_NOFS_M = 169;
-        private const ushort SI_PN10_INF_DRK_NOFS_R = 170;
-        private const ushort SI_PN10_INF_DRK_NOFS_G = 171;
-        private const ushort SI_PN10_INF_DRK_NOFS_B = 172;
+        private const byte DRK_NOFS_COLOR_ID = 35;
+        private const byte SI_PN10_INF_DRK_NOFS_M = 169;
+        private const byte SI_PN10_INF_DRK_NOFS_R = 170;
+        private const byte SI_PN10_INF_DRK_NOFS_G = 171;
+        private const byte SI_PN10_INF_DRK_NOFS_B = 172;
 
         /// <summary>
         /// ミニスナップ

@@ -39,7 +39,7 @@ namespace Telririx.Controls.MsuSnapFile
         /// Black offset commands for master, R, G and B, exposed as ScanCommands.
         /// </summary>
         private readonly CommandId[] m_scan_commands =
-                        { CommandId.Black_OfsMaster, CommandId.Black_OfsR, CommandId.Black_OfsG, CommandId.Black_OfsB };
+                        { CommandId.CMDID_BLACKMASTER, CommandId.CMDID_BLACKR, CommandId.CMDID_BLACKG, CommandId.CMDID_BLACKB };
         /// <summary>
         /// Slot of the current reference camera; -1 means no camera is highlighted.
         /// </summary>
@@ -139,7 +139,7 @@ namespace Telririx.Controls.MsuSnapFile
 				// In 4CNA mode one slot is allocated per camera, and files are matched to slots by
 				// camera number; files must come in ascending camera order, because index only
 				// advances after a match.
-				if (m_cns_mode == CnsConnectionSetting.TYPE_4CNA)
+				if (m_cns_mode == CnsConnectionSetting.CNS_MCS)
 				{
 					//MSUがある時
 					m_controls = new IMiniSnap[m_cam_count];

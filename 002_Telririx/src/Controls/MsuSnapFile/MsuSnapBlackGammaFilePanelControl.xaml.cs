@@ -48,12 +48,8 @@ namespace Telririx.Controls.MsuSnapFile
         /// Scan の CommandDefinition 群
         /// </summary>
         private CommandId[] m_scan_commands = {
-                                               CommandId.CMD_SETUP_START,                   // C10001: IMIAGE_SETUP を開始します
-                                               CommandId.CMD_IMAGE_ADJUST_BLACK_GAMMA_CMD,  // Black Gamma 調整
-                                               CommandId.CMD_IMAGE_ADJUST_BLACK_GAMMA_RGB,  // Black Gamma RGB調整
-                                               CommandId.CMD_IMAGE_ADJUST_BLACK_GAMMA_OFFSET, // Black Gammaのオフセット値
-                                               CommandId.CMD_IMAGE_ADJUST_PEDESTAL_CTRL,    // Pedestalを制御する
-                                               CommandId.CMD_IMAGE_ADJUST_BLACK_GAMMA_BASE_ADJ,
+                                               CommandId.CMDID_BLACKGAMMAMASTER,  // Black Gamma 調整
+                                               CommandId.CMDID_BLACKGAMMARGBRANGE,  // Black Gamma RGB調整
                                            };
 
         /// <summary>
@@ -218,7 +214,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // In CORPORATE mode there is one slot per camera, so m_cam_count from Initialize sets
             // the array length.
-            if (m_cns_mode == CnsConnectionSetting.CORPORATE) // CORPORATE の時は配列で管理する
+            if (m_cns_mode == CnsConnectionSetting.CNS_MCS) // CORPORATE の時は配列で管理する
             {
                 m_controls = new IMiniSnap[m_cam_count];
 

@@ -15,7 +15,6 @@ using System.Threading;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.CameraFile;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.MsuFile;
 
 namespace Telririx.Controls.MsuSnapFile
 {
@@ -54,17 +53,12 @@ namespace Telririx.Controls.MsuSnapFile
         /// 制御対象コマンドの縦列
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[] {
-            CommandId.SET_UP,                 
-			CommandId.SET_DETAIL,             
-            CommandId.SET_LEVEL_DEPEND,     
-            CommandId.SET_LEVEL_DEPEND_SLOPE, 
-            CommandId.SET_HV_RATIO,          
-            CommandId.SET_FREQUENCY,         
-            CommandId.SET_MIX_RATIO,       
-            CommandId.SET_DETAIL_KNEEAPT,   
-            CommandId.SET_DETAIL_KNEEAPT_SLOPE, 
-            CommandId.SET_HORIZONTAL_AD_FREQ,   
-            CommandId.SET_TU_SIGNAL,		   
+			CommandId.CMDID_DETAILLEVEL,             
+            CommandId.CMDID_DETAILLEVELDEP,     
+            CommandId.CMDID_DETAILHVRATIO,          
+            CommandId.CMDID_DETAILFREQUENCY,         
+            CommandId.CMDID_DETAILMIXRATIO,       
+            CommandId.CMDID_DETAILKNEEAPERTURE,   
         };
 
         /// <summary>
@@ -178,7 +172,7 @@ namespace Telririx.Controls.MsuSnapFile
                 // column, keeping each column at its camera's position. Example: 4 cameras with
                 // files for cameras 1, 3 and 4 fill slots 0, 2 and 3, and the column for camera 3
                 // gets Left = Width × 1.
-                if (this.m_cns_mode == CnsConnectionSetting.Series3)
+                if (this.m_cns_mode == CnsConnectionSetting.CNS_MCS)
                 {
                     this.m_controls = new IMiniSnap[this.m_cam_count];
                     int j = 0;

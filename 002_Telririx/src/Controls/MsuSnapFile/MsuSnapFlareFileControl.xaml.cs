@@ -10,16 +10,9 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 
 
-using Telririx.Common.DebugLib;
 using Telririx.Common.CameraFile;
-using Telririx.Common.SettingFile;
 using Telririx.Common.MsuConverter;
-using Telririx.Common.CameraLib;
-using Telririx.Common.MsuViewModel;
 using Telririx.Common.MiniSnapIF;
-using Telririx.Common.MsuControl;
-using Telririx.Common.CameraFrame;
-using Telririx.Common.MsuLib;
 using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuSnapFile

@@ -16,7 +16,6 @@ using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MiniSnapIF;
 
-using Util = Telririx.Common.CnaClassLibrary.Utility;
 
 namespace Telririx.Controls.MsuSnapFile
 {
@@ -31,7 +30,7 @@ namespace Telririx.Controls.MsuSnapFile
 		}
 
 		readonly CommandId[] m_scan_commands
-			= { CommandId.Unknown, CommandId.MODE_FLARE, CommandId.MODE_FLARE_X, CommandId.MODE_FLARE_Y, CommandId.MODE_FLARE_Z };
+			= { CommandId.CMDID_FLAREMASTER, CommandId.CMDID_FLARER, CommandId.CMDID_FLAREG, CommandId.CMDID_FLAREB };
 
 		#region プロパティ
 
@@ -135,7 +134,7 @@ namespace Telririx.Controls.MsuSnapFile
 				return;
 			}
 
-			if (m_cns_mode == CnsConnectionSetting.SerialMulti)
+			if (m_cns_mode == CnsConnectionSetting.CNS_MCS)
 			{
 				m_controls = new IMiniSnap[m_cam_count];
 				int s_idx = 0;	//SNIファイル配列用インデックス(返却しない)

@@ -115,7 +115,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             // 設定Panel
-            if (m_cns_mode == CnsConnectionSetting.cns_dekitate)
+            if (m_cns_mode == CnsConnectionSetting.CNS_MCS)
             {
                 // CPS指定.
                 m_controls = new IMiniSnap[m_cam_count];
@@ -333,15 +333,13 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMNCMD_FLICKER_REDUCTION,
-            CommandId.CMNCMD_POWER_LINE_FREQ,
-            CommandId.CMNCMD_FLICKER_REDUCTION_MODE,
-            CommandId.CMNCMD_FLICKER_REDUCTION_AREA,
-            CommandId.CMNCMD_FLICKER_REDUCTION_AVERAGE_TIME,
-            CommandId.CMNCMD_FLICKER_REDUCTION_GAIN,
-            CommandId.CMNCMD_FLICKER_REDUCTION_OFFSET,
-            CommandId.CMNCMD_FLICKER_REDUCTION_ACM,
-            CommandId.CMNCMD_FLICKER_REDUCTION_LIGHT,
+            CommandId.CMDID_FLICKERREDUCTIONMODE,
+            CommandId.CMDID_FLICKERREDUCTIONAREA,
+            CommandId.CMDID_FLICKERREDUCTIONAVERAGEMODE,
+            CommandId.CMDID_FLICKERREDUCTIONGAINMASTER,
+            CommandId.CMDID_FLICKERREDUCTIONOFFSETMASTER,
+            CommandId.CMDID_FLICKERREDUCTIONACM,
+            CommandId.CMDID_FLICKERREDUCTIONLIGHT,
         };
 
         CnsConnectionSetting m_cns_mode;

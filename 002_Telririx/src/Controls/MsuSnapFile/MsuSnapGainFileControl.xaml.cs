@@ -386,3 +386,23 @@ namespace Telririx.Controls.MsuSnapFile
         }
     }
 }
+
+namespace Telririx.Common.CameraFile
+{
+    /// <summary>
+    /// スナップファイルのコマンドグループ（ゲイン）：マスク付きスイッチ(0x29)、スイッチ(0x21)、アナログ(0x23)
+    /// </summary>
+    internal static class MsuBase
+    {
+        internal enum SwItemKind
+        {
+            IK_MCE_GRAPHICS_ITEM = 0x21,
+            IK_MONITOR_GAIN_MASTER_SELECT_BY_SW = 0x29,
+        }
+
+        internal enum AnItemKind
+        {
+            IK_MONITOR_GAIN_MASTER_WHITE_AN = 0x23,
+        }
+    }
+}

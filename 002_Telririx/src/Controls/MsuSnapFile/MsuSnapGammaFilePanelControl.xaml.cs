@@ -36,12 +36,7 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_NULL,                     // Master
-            CommandId.CMD_RESET_SNAP_GROUP_FILE_1,  // Cam 1
-            CommandId.CMD_RESET_SNAP_GROUP_FILE_2,  // Cam 2
-            CommandId.CMD_RESET_SNAP_GROUP_FILE_3,  // Cam 3
-            CommandId.CMD_RESET_SNAP_GROUP_FILE_4,  // Cam 4
-            CommandId.CMD_RESET_SNAP_GROUP_FILE_5,  // Cam 5
+            CommandId.CMDID_GAMMAMASTER,                     // Master
         };
         public MiniSnapId PanelId
         {
@@ -130,7 +125,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // Separate mode gives one slot per camera. SnapFiles are matched in order by m_camNo
             // == i + 1, so they must be sorted by ascending camera number.
-            if (this.m_cns_mode == CnsConnectionSetting.CNS_CONNECT_SEPARATE)
+            if (this.m_cns_mode == CnsConnectionSetting.CNS_MCS)
             {
                 this.m_controls = new IMiniSnap[this.m_cam_count];
                 // GetSnfCnt moves forward only on a match. videoNGCnt counts the consecutive slots

@@ -606,4 +606,31 @@ namespace Telririx.Controls.MsuSnapFile
       e.Handled = true;
     }
   }
+
+  /// <summary>
+  /// スナップファイルのコマンドグループ（ガンマテーブル）：SU_MOTION はマスク付き(0x29)、SNAP_MOTION はスイッチ(0x21)
+  /// </summary>
+  internal enum CmdCodeB
+  {
+    CMD_CODE_SNAP_MOTION = 0x21,
+    CMD_CODE_SU_MOTION = 0x29,
+  }
+
+  internal enum SuMotionSwCategory
+  {
+    SMSC_GammaTableRangeType = 0x13,
+    SMSC_GammaTableRangeStandardValue = 0x14,
+    SMSC_GammaTableRangeSpecialValue = 0x15,
+    SMSC_GammaTableRangeHyperValue = 0x16,
+    SMSC_GammaTableRangeUserValue = 0x17,
+  }
+
+  internal enum SnapMotionSwCategory
+  {
+    GTRC_GammaTableRangeType = 0x13,
+    GTRC_GammaTableRangeStandardValue = 0x14,
+    GTRC_GammaTableRangeSpecialValue = 0x15,
+    GTRC_GammaTableRangeHyperValue = 0x16,
+    GTRC_GammaTableRangeUserValue = 0x17,
+  }
 }

@@ -29,11 +29,10 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_CNS_GAMMA_TABLE,
-            CommandId.CMD_GAMMA_TABLE,
-            CommandId.CMD_GAMMA_TABLE_STANDARD,
-            CommandId.CMD_GAMMA_TABLE_HYPER,
-            CommandId.CMD_GAMMA_TABLE_SPECIAL,
+            CommandId.CMDID_GAMMATABLETYPE,
+            CommandId.CMDID_GAMMATABLESTANDARD,
+            CommandId.CMDID_GAMMATABLEHYPER,
+            CommandId.CMDID_GAMMATABLESPECIAL,
         };
 
         /// <summary>
@@ -149,7 +148,7 @@ namespace Telririx.Controls.MsuSnapFile
             // gets camera 3 with a left margin of one control width, so the empty position stays
             // visible. A file that arrives out of order never matches, and neither do the files
             // after it.
-            if (m_cns_mode == CnsConnectionSetting.MULTI)
+            if (m_cns_mode == CnsConnectionSetting.CNS_MCS)
             {
                 m_controls = new IMiniSnap[m_cam_count];
                 int i = 0;

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Shapes;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MiniSnapIF;
-using Telririx.Common.SnapFile;
 using Telririx.Common.MsuConverter;
 
 namespace Telririx.Controls.MsuSnapFile
@@ -35,21 +34,21 @@ namespace Telririx.Controls.MsuSnapFile
             SnapData data = null;
 
             //絞り位置
-            if (SnfValue.GetCommandData((UInt32)AnCategory.CAT_IRIS, (UInt32)PI_IRIS.IRIS_RETURN, out data) >= 0)
+            if (SnfValue.GetCommandData((byte)AnCategory.CAT_IRIS, (byte)PI_IRIS.IRIS_RETURN, ref data) >= 0)
             {
                 list.Add(new SnapData(data));
             }
 
             // 押切り
-            if (SnfValue.GetCommandData((UInt32)AnCategory.CAT_PSR, (UInt32)BI_PSR.BIT_IRIS, out data) >= 0 ||
-                SnfValue.GetCommandData((UInt32)AnCategory.CAT_AXZOOM, (UInt32)BI_AXZOOM.BIT_IRIS, out data) >= 0)
+            if (SnfValue.GetCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ref data) >= 0 ||
+                SnfValue.GetCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ref data) >= 0)
             {
                 list.Add(new SnapData(data));
             }
 
             // 自動絞り
-            if (SnfValue.GetCommandData((UInt32)AnCategory.CAT_PSR, (UInt32)BI_PSR.BIT_IRIS, out data) >= 0 ||
-                SnfValue.GetCommandData((UInt32)AnCategory.CAT_AXZOOM, (UInt32)BI_AXZOOM.BIT_IRIS, out data) >= 0)
+            if (SnfValue.GetCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ref data) >= 0 ||
+                SnfValue.GetCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ref data) >= 0)
             {
                 list.Add(new SnapData(data));
             }
@@ -203,7 +202,7 @@ namespace Telririx.Controls.MsuSnapFile
             //絞り位置
             {
                 Int16 value = 0;
-                if (SnfValue != null && SnfValue.GetAnCommandData((UInt32)AnCategory.CAT_IRIS, (UInt32)PI_IRIS.IRIS_RETURN, out value) >= 0)
+                if (SnfValue != null && SnfValue.GetAnCommandData((byte)AnCategory.CAT_IRIS, (byte)PI_IRIS.IRIS_RETURN, ref value) >= 0)
                 {
                     ShortToIrisFPaintDataConverter converter = new ShortToIrisFPaintDataConverter();
                     Iris.Content = (string)converter.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = value }, null, null, null);
@@ -217,8 +216,8 @@ namespace Telririx.Controls.MsuSnapFile
             //押切り
             {
                 bool value = false;
-                if (SnfValue != null && (SnfValue.GetBitCommandData((UInt32)AnCategory.CAT_PSR, (UInt32)BI_PSR.BIT_IRIS, ROR_BIT.ON, out value) >= 0 ||
-                                         SnfValue.GetBitCommandData((UInt32)AnCategory.CAT_AXZOOM, (UInt32)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, out value) >= 0))
+                if (SnfValue != null && (SnfValue.GetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.ON, ref value) >= 0 ||
+                                         SnfValue.GetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, ref value) >= 0))
                 {
                     if (value)
                     {
@@ -238,8 +237,8 @@ namespace Telririx.Controls.MsuSnapFile
             //自動絞り
             {
                 bool value = false;
-                if (SnfValue != null && (SnfValue.GetBitCommandData((UInt32)AnCategory.CAT_PSR, (UInt32)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, out value) >= 0 ||
-                                         SnfValue.GetBitCommandData((UInt32)AnCategory.CAT_AXZOOM, (UInt32)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, out value) >= 0))
+                if (SnfValue != null && (SnfValue.GetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, ref value) >= 0 ||
+                                         SnfValue.GetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, ref value) >= 0))
                 {
                     if (value)
                     {
@@ -291,8 +290,8 @@ namespace Telririx.Controls.MsuSnapFile
             // 絞り位置
             {
                 Int16 data = 0;
-                if (cb_data.GetAnCommandData((UInt32)AnCategory.CAT_IRIS, (UInt32)PI_IRIS.IRIS_RETURN, out data) >= 0 &&
-                    SnfValue.SetAnCommandData((UInt32)AnCategory.CAT_IRIS, (UInt32)PI_IRIS.IRIS_RETURN, data) >= 0)
+                if (cb_data.GetAnCommandData((byte)AnCategory.CAT_IRIS, (byte)PI_IRIS.IRIS_RETURN, ref data) >= 0 &&
+                    SnfValue.SetAnCommandData((byte)AnCategory.CAT_IRIS, (byte)PI_IRIS.IRIS_RETURN, data) >= 0)
                 {
                     result = true;
                     SetBasis(Basis, 0);
@@ -302,10 +301,10 @@ namespace Telririx.Controls.MsuSnapFile
             // 押切り
             {
                 bool data = false;
-                if ((cb_data.GetBitCommandData((UInt32)AnCategory.CAT_PSR, (UInt32)BI_PSR.BIT_IRIS, ROR_BIT.ON, out data) >= 0 ||
-                     cb_data.GetBitCommandData((UInt32)AnCategory.CAT_AXZOOM, (UInt32)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, out data) >= 0) &&
-                      (SnfValue.SetBitCommandData((UInt32)AnCategory.CAT_PSR, (UInt32)BI_PSR.BIT_IRIS, ROR_BIT.ON, data) >= 0 ||
-                       SnfValue.SetBitCommandData((UInt32)AnCategory.CAT_AXZOOM, (UInt32)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, data) >= 0))
+                if ((cb_data.GetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.ON, ref data) >= 0 ||
+                     cb_data.GetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, ref data) >= 0) &&
+                      (SnfValue.SetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.ON, data) >= 0 ||
+                       SnfValue.SetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, data) >= 0))
                 {
                     result = true;
                     SetBasis(Basis, 1);
@@ -315,10 +314,10 @@ namespace Telririx.Controls.MsuSnapFile
             // 自動絞り
             {
                 bool data = false;
-                if ((cb_data.GetBitCommandData((UInt32)AnCategory.CAT_PSR, (UInt32)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, out data) >= 0 ||
-                     cb_data.GetBitCommandData((UInt32)AnCategory.CAT_AXZOOM, (UInt32)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, out data) >= 0) &&
-                      (SnfValue.SetBitCommandData((UInt32)AnCategory.CAT_PSR, (UInt32)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, data) >= 0 ||
-                       SnfValue.SetBitCommandData((UInt32)AnCategory.CAT_AXZOOM, (UInt32)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, data) >= 0))
+                if ((cb_data.GetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, ref data) >= 0 ||
+                     cb_data.GetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, ref data) >= 0) &&
+                      (SnfValue.SetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, data) >= 0 ||
+                       SnfValue.SetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, data) >= 0))
                 {
                     result = true;
                     SetBasis(Basis, 2);
@@ -498,5 +497,39 @@ namespace Telririx.Controls.MsuSnapFile
             FireDroped(data);
             e.Handled = true;
         }
+	}
+
+	/// <summary>
+	/// スナップファイルのコマンドグループ（アイリス）：PSR はマスク付き(0x29)、AXZOOM はスイッチ(0x21)、IRIS はアナログ(0x23)
+	/// </summary>
+	internal enum AnCategory
+	{
+		CAT_AXZOOM = 0x21,
+		CAT_IRIS = 0x23,
+		CAT_PSR = 0x29,
+	}
+
+	internal enum PI_IRIS
+	{
+		IRIS_RETURN = 0x60,
+	}
+
+	internal enum BI_PSR
+	{
+		BIT_IRIS = 0x83,
+	}
+
+	internal enum BI_AXZOOM
+	{
+		BIT_IRIS = 0x83,
+	}
+
+	/// <summary>
+	/// アイリスのビット位置：ON は押切り（クローズ）、AUTO_IRIS は自動絞り
+	/// </summary>
+	internal static class ROR_BIT
+	{
+		public const int ON = 0;
+		public const int AUTO_IRIS = 3;
 	}
 }

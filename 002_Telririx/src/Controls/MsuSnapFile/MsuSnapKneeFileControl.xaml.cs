@@ -195,7 +195,7 @@ namespace Telririx.Controls.MsuSnapFile
         public bool Show()
         {
             bool bValue = false;
-            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0081, 5, out bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0081, 5, out bValue) < 0)))
+            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0081, 5, ref bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0081, 5, ref bValue) < 0)))
             {
                 this.Knee.Content = "";
             }
@@ -204,7 +204,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (bValue == true) this.Knee.Content = "ON";
                 else this.Knee.Content = "OFF";
             }
-            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0087, 4, out bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0087, 4, out bValue) < 0)))
+            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0087, 4, ref bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0087, 4, ref bValue) < 0)))
             {
                 this.KneeMax.Content = "";
             }
@@ -213,7 +213,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (bValue == true) this.KneeMax.Content = "ON";
                 else this.KneeMax.Content = "OFF";
             }
-            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0081, 6, out bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0081, 6, out bValue) < 0)))
+            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0081, 6, ref bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0081, 6, ref bValue) < 0)))
             {
                 this.AutoKnee.Content = "";
             }
@@ -222,7 +222,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (bValue == true) this.AutoKnee.Content = "ON";
                 else this.AutoKnee.Content = "OFF";
             }
-            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0090, 7, out bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0090, 7, out bValue) < 0)))
+            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0090, 7, ref bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0090, 7, ref bValue) < 0)))
             {
                 this.SoftKnee.Content = "";
             }
@@ -233,7 +233,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short value = 0;
-            if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0014, out value) < 0))
+            if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0014, ref value) < 0))
             {
                 this.PointMaster.Content = "";
             }
@@ -247,7 +247,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0015, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0015, ref wvalue) < 0))
                 {
                     this.PointR.Content = "";
                 }
@@ -262,7 +262,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0016, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0016, ref wvalue) < 0))
                 {
                     this.PointG.Content = "";
                 }
@@ -277,7 +277,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0017, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0017, ref wvalue) < 0))
                 {
                     this.PointB.Content = "";
                 }
@@ -292,7 +292,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0018, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0018, ref wvalue) < 0))
                 {
                     this.SlopeMaster.Content = "";
                 }
@@ -307,7 +307,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0019, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0019, ref wvalue) < 0))
                 {
                     this.SlopeR.Content = "";
                 }
@@ -322,7 +322,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x001A, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x001A, ref wvalue) < 0))
                 {
                     this.SlopeG.Content = "";
                 }
@@ -337,7 +337,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x001B, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x001B, ref wvalue) < 0))
                 {
                     this.SlopeB.Content = "";
                 }
@@ -352,7 +352,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00C4, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00C4, ref wvalue) < 0))
                 {
                     this.PointLimit.Content = "";
                 }
@@ -367,7 +367,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00C5, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00C5, ref wvalue) < 0))
                 {
                     this.AutoSlope.Content = "";
                 }
@@ -382,7 +382,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00FB, out wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00FB, ref wvalue) < 0))
                 {
                     this.SoftKneeRadius.Content = "";
                 }
@@ -421,7 +421,7 @@ namespace Telririx.Controls.MsuSnapFile
                 bool res = false;
                 bool value = false;
 
-                if(((cb_data.GetBitCommandData(41, 0x0081, 5, out value) >= 0) || (cb_data.GetBitCommandData(33, 0x0081, 5, out value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0081, 5, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0081, 5, value) >= 0)))
+                if(((cb_data.GetBitCommandData(41, 0x0081, 5, ref value) >= 0) || (cb_data.GetBitCommandData(33, 0x0081, 5, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0081, 5, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0081, 5, value) >= 0)))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)0);
@@ -429,85 +429,85 @@ namespace Telririx.Controls.MsuSnapFile
 
                 short wValue = 0;
 
-                if ((cb_data.GetAnCommandData(35, 0x0014, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0014, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x0014, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0014, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)1);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0015, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0015, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x0015, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0015, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)2);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0016, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0016, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x0016, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0016, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)3);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0017, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0017, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x0017, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0017, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)4);
                 }
 
-                if(((cb_data.GetBitCommandData(41, 0x0087, 4, out value) >= 0) || (cb_data.GetBitCommandData(33, 0x0087, 4, out value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0087, 4, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0087, 4, value) >= 0)))
+                if(((cb_data.GetBitCommandData(41, 0x0087, 4, ref value) >= 0) || (cb_data.GetBitCommandData(33, 0x0087, 4, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0087, 4, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0087, 4, value) >= 0)))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)5);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0018, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0018, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x0018, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0018, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)6);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0019, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0019, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x0019, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0019, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)7);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x001A, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x001A, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x001A, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x001A, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)8);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x001B, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x001B, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x001B, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x001B, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)9);
                 }
 
-                if(((cb_data.GetBitCommandData(41, 0x0081, 6, out value) >= 0) || (cb_data.GetBitCommandData(33, 0x0081, 6, out value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0081, 6, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0081, 6, value) >= 0)))
+                if(((cb_data.GetBitCommandData(41, 0x0081, 6, ref value) >= 0) || (cb_data.GetBitCommandData(33, 0x0081, 6, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0081, 6, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0081, 6, value) >= 0)))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)10);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x00C4, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00C4, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x00C4, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00C4, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)11);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x00C5, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00C5, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x00C5, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00C5, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)12);
                 }
 
-                if(((cb_data.GetBitCommandData(41, 0x0090, 7, out value) >= 0) || (cb_data.GetBitCommandData(33, 0x0090, 7, out value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0090, 7, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0090, 7, value) >= 0)))
+                if(((cb_data.GetBitCommandData(41, 0x0090, 7, ref value) >= 0) || (cb_data.GetBitCommandData(33, 0x0090, 7, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0090, 7, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0090, 7, value) >= 0)))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)13);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x00FB, out wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00FB, wValue) >= 0))
+                if ((cb_data.GetAnCommandData(35, 0x00FB, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00FB, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)14);
@@ -754,77 +754,77 @@ namespace Telririx.Controls.MsuSnapFile
 
             SnapData data = null;
 
-            if (this.SnfValue.GetCommandData(41, 0x0081, out data) >= 0 || this.SnfValue.GetCommandData(33, 0x0081, out data) >= 0)
+            if (this.SnfValue.GetCommandData(41, 0x0081, ref data) >= 0 || this.SnfValue.GetCommandData(33, 0x0081, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(41, 0x0087, out data) >= 0 || this.SnfValue.GetCommandData(33, 0x0087, out data) >= 0)
+            if (this.SnfValue.GetCommandData(41, 0x0087, ref data) >= 0 || this.SnfValue.GetCommandData(33, 0x0087, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(41, 0x0081, out data) >= 0 || this.SnfValue.GetCommandData(33, 0x0081, out data) >= 0)
+            if (this.SnfValue.GetCommandData(41, 0x0081, ref data) >= 0 || this.SnfValue.GetCommandData(33, 0x0081, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(41, 0x0090, out data) >= 0 || this.SnfValue.GetCommandData(33, 0x0090, out data) >= 0)
+            if (this.SnfValue.GetCommandData(41, 0x0090, ref data) >= 0 || this.SnfValue.GetCommandData(33, 0x0090, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0014, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x0014, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0015, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x0015, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0016, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x0016, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0017, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x0017, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0018, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x0018, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0019, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x0019, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x001A, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x001A, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x001B, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x001B, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x00C4, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x00C4, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x00C5, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x00C5, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x00FB, out data) >= 0)
+            if (this.SnfValue.GetCommandData(35, 0x00FB, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }

@@ -129,8 +129,8 @@ namespace Telririx.Controls.MsuSnapFile
         {
             bool bdata = false;
             if (SnfValue != null &&
-                (SnfValue.GetBitCommandData(41, 129, 7, out bdata) >= 0 ||
-                 SnfValue.GetBitCommandData(33, 129, 7, out bdata) >= 0))
+                (SnfValue.GetBitCommandData(41, 129, 7, ref bdata) >= 0 ||
+                 SnfValue.GetBitCommandData(33, 129, 7, ref bdata) >= 0))
             {
                 if (bdata)
                     KneeSatOn.Content = "ON";
@@ -143,7 +143,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short sdata = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 174, out sdata) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData(35, 174, ref sdata) >= 0)
             {
                 ShortToNormalPaintDataConverter cvt = new ShortToNormalPaintDataConverter();
                 KneeSat.Content = (string)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue()
@@ -188,8 +188,8 @@ namespace Telririx.Controls.MsuSnapFile
             IsDirty = IsDirty ? cb_data.IsDirty : true;
             bool bUpdate = false;
             bool bdata = false;
-            if (cb_data.GetBitCommandData(41, 129, 7, out bdata) >= 0 ||
-                cb_data.GetBitCommandData(33, 129, 7, out bdata) >= 0)
+            if (cb_data.GetBitCommandData(41, 129, 7, ref bdata) >= 0 ||
+                cb_data.GetBitCommandData(33, 129, 7, ref bdata) >= 0)
             {
                 if (SnfValue.SetBitCommandData(41, 129, 7, bdata) >= 0 ||
                     SnfValue.SetBitCommandData(33, 129, 7, bdata) >= 0)
@@ -200,7 +200,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short sdata = 0;
-            if (cb_data.GetAnCommandData(35, 174, out sdata) >= 0)
+            if (cb_data.GetAnCommandData(35, 174, ref sdata) >= 0)
             {
                 if (SnfValue.SetAnCommandData(35, 174, sdata) >= 0)
                 {
@@ -317,12 +317,12 @@ namespace Telririx.Controls.MsuSnapFile
             // スナップデータの作成と登録
             List<SnapData> l_data = new List<SnapData>();
             SnapData val = null;
-            if (SnfValue.GetCommandData(41, 129, out val) >= 0 ||
-                SnfValue.GetCommandData(33, 129, out val) >= 0)
+            if (SnfValue.GetCommandData(41, 129, ref val) >= 0 ||
+                SnfValue.GetCommandData(33, 129, ref val) >= 0)
             {
                 l_data.Add(new SnapData(val));
             }
-            if (SnfValue.GetCommandData(35, 174, out val) >= 0)
+            if (SnfValue.GetCommandData(35, 174, ref val) >= 0)
             {
                 l_data.Add(new SnapData(val));
             }

@@ -448,4 +448,19 @@ namespace Telririx.Controls.MsuSnapFile
         }
         #endregion
     }
+
+    /// <summary>
+    /// スナップファイルのコマンドグループ（マイクゲイン）：SwCmd はマスク付き(0x29)、SwCam はスイッチ(0x21)
+    /// </summary>
+    internal enum ScCmdKind
+    {
+        SwCamMicSensCtrl = 0x21,
+        SwCmdMicSensCtrl = 0x29,
+    }
+
+    internal enum ChId
+    {
+        ChIdMicSens1 = 0x08,
+        ChIdMicSens2 = 0x09,
+    }
 }

@@ -13,8 +13,6 @@ using Telririx.Common;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.CameraFile;
-using Telririx.Common.XmlPacket.MethodDefine;
-using Telririx.Common.XmlPacket.MethodImplement;
 
 namespace Telririx.Controls.MsuSnapFile
 {

@@ -23,16 +23,15 @@ namespace Telririx.Controls.MsuSnapFile {
 
         // 各項目のコマンドID
         private CommandId[] m_scan_commands = {
-            CommandId.SC_SN_GET_SD_DETAIL,
-            CommandId.SC_SN_GET_SD_DETAIL_LEVEL,
-            CommandId.SC_SN_GET_SD_DETAIL_LIMITER,
-            CommandId.SC_SN_GET_SD_DETAIL_W_LIMITER,
-            CommandId.SC_SN_GET_SD_DETAIL_B_LIMITER,
-            CommandId.SC_SN_GET_SD_DETAIL_CRISP,
-            CommandId.SC_SN_GET_SD_DETAIL_LEVEL_DEPEND,
-            CommandId.SC_SN_GET_SD_DETAIL_HV_RATIO,
-            CommandId.SC_SN_GET_SD_DETAIL_FREQ,
-            CommandId.SC_SN_GET_SD_DETAIL_DETAIL_COMB
+            CommandId.CMDID_SDDETAILLEVEL,
+            CommandId.CMDID_SDDETAILLIMITER,
+            CommandId.CMDID_SDDETAILWLIMITER,
+            CommandId.CMDID_SDDETAILBLIMITER,
+            CommandId.CMDID_SDDETAILCRISPENING,
+            CommandId.CMDID_SDDETAILLEVELDEPEND,
+            CommandId.CMDID_SDDETAILHVRATIO,
+            CommandId.CMDID_SDDETAILHFREQUENCY,
+            CommandId.CMDID_SDDETAILCOMB
         };
 
         /// <summary>
@@ -187,7 +186,7 @@ namespace Telririx.Controls.MsuSnapFile {
             }
 
             // CNS接続の機種であれば、動的にControlを生成
-            if (m_cns_mode == CnsConnectionSetting.CnsWithMiniSnap) {
+            if (m_cns_mode == CnsConnectionSetting.CNS_MCS) {
                 // コントロール再作成
                 m_controls = new IMiniSnap[m_cam_count];
 

@@ -51,46 +51,12 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CommandId[] m_scan_commands =
         {
-            CommandId.CMMD_ID_CHANGE_CAMERA_LEVEL,
-            CommandId.CMMD_ID_SHOW_LEVEL_UNBIND,
-            CommandId.CMMD_ID_SET_SD_MATRIX,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_00,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_01,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_02,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_10,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_11,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_12,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_20,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_21,
-            CommandId.CMMD_ID_SD_MATRIX_GAIN_MATRIX_22,
-            CommandId.CMMD_ID_SD_MATRIX_SELECT,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_00_0,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_00_1,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_00_2,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_01_0,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_01_1,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_01_2,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_02_0,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_02_1,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_02_2,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_03_0,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_03_1,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_03_2,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_04_0,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_04_1,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_04_2,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_05_0,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_05_1,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_05_2,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_06_0,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_06_1,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_06_2,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_07_0,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_07_1,
-            CommandId.CMMD_ID_SD_MATRIX_MLT_GAIN_MATRIX_07_2,
-            CommandId.CMMD_ID_SD_MATRIX_PRESET_MATRIX,
-            CommandId.CMMD_ID_SD_MATRIX_USER_MATRIX,
-            CommandId.CMMD_ID_SD_MATRIX_MULTI_MATRIX,
+            CommandId.CMDID_SDMATRIXRG,
+            CommandId.CMDID_SDMATRIXRB,
+            CommandId.CMDID_SDMATRIXGR,
+            CommandId.CMDID_SDMATRIXGB,
+            CommandId.CMDID_SDMATRIXBR,
+            CommandId.CMDID_SDMATRIXBG,
         };
 
         public SnapGroupFile SniValue
@@ -173,7 +139,7 @@ namespace Telririx.Controls.MsuSnapFile
         {
             if (sni != null)
             {
-                if (m_cns_mode == CnsConnectionSetting.CNS_CONNECTION_MULTI) {
+                if (m_cns_mode == CnsConnectionSetting.CNS_MCS) {
                     // One slot is made per configured camera, whether or not a snapshot exists for
                     // it.
                     m_controls = new IMiniSnap[m_cam_count];

@@ -3,8 +3,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using CnaClassLibrary;
-using CnaClassLibrary.SnapFile;
 
 namespace Telririx.Controls.MsuSnapFile
 {

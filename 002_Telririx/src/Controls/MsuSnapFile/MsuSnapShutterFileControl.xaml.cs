@@ -10,11 +10,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Shapes;
-using Telririx.App;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuConverter;
-using Telririx.Common.MsuCommandIf;
 namespace Telririx.Controls.MsuSnapFile
 {
 	/// <summary>
@@ -588,12 +586,12 @@ namespace Telririx.Controls.MsuSnapFile
 		);
         public static readonly DependencyProperty BroadcastFormatProperty = DependencyProperty.Register(
             "BroadcastFormat", typeof(Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType), typeof(MsuSnapShutterFileControl),
-			new PropertyMetadata(Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType.None, new PropertyChangedCallback(MsuSnapShutterFileControl.OnBroadcastFormatChanged))
+			new PropertyMetadata(Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType.BCF_UNKNOWN, new PropertyChangedCallback(MsuSnapShutterFileControl.OnBroadcastFormatChanged))
 		);
         #endregion
 
 		private bool m_shutterAngleOn = false;
-		private Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType m_broadcastFormat = Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType.None;
+		private Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType m_broadcastFormat = Telririx.Common.CnaClassLibrary.CHU_BloadCastFormatType.BCF_UNKNOWN;
 
         public MsuSnapShutterFileControl(Telririx.Common.CnaClassLibrary.Cnalib cna)
         {

@@ -30,14 +30,9 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_MCS_STATE, 
-            CommandId.CMD_SET_SLOW_SHUTTER, 
-            CommandId.CMD_SET_ECS, 
-            CommandId.CMD_SET_ECS_FREQUENCY, 
-            CommandId.CMD_SET_MECHA_SHUTTER_TIME, 
-            CommandId.CMD_GET_SLOW_SHUTTER, 
-            CommandId.CMD_GET_ECS, 
-            CommandId.CMD_GET_ECS_FREQUENCY, 
+            CommandId.CMDID_SHUTTERSLSSELECT, 
+            CommandId.CMDID_SHUTTERSELECT, 
+            CommandId.CMDID_SHUTTERECSFREQUENCY, 
         };
 
         /// <summary>
@@ -148,7 +143,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             // コントロールの作成
-            if (this.m_cns_mode == CnsConnectionSetting.Connect_Multi)
+            if (this.m_cns_mode == CnsConnectionSetting.CNS_MCS)
             {
                 this.m_controls = new IMiniSnap[this.m_cam_count];
                 // Files must be ordered by ascending camera number starting at 1. Example with 4

@@ -15,7 +15,6 @@ using System.Windows.Controls;
 
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MiniSnapIF;
-using Telririx.Common.NA2000Cmd;
 using Telririx.Common.CameraFile;
 
 namespace Telririx.Controls.MsuSnapFile
@@ -51,20 +50,14 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CommandId[] m_scan_commands = 
             {
-                CommandId.CMD_SKIN_DETAIL,
-                CommandId.CMD_READ_SNAP, 
-                CommandId.CMD_READ_SDTL, 
-                CommandId.CMD_READ_SDTL_SDTL1, 
-                CommandId.CMD_READ_SDTL_LEVEL1, 
-                CommandId.CMD_READ_SDTL_PHASE1, 
-                CommandId.CMD_READ_SDTL_WIDTH1, 
-                CommandId.CMD_READ_SDTL_SATURATION1, 
-                CommandId.CMD_READ_SDTL_SDTL2, 
-                CommandId.CMD_READ_SDTL_LEVEL2, 
-                CommandId.CMD_READ_SDTL_PHASE2, 
-                CommandId.CMD_READ_SDTL_WIDTH2, 
-                CommandId.CMD_READ_SDTL_SATURATION2, 
-                CommandId.CMD_READ_SDTL_SDTL3
+                CommandId.CMDID_SKINDETAIL1LEVEL, 
+                CommandId.CMDID_SKINDETAIL1PHASE, 
+                CommandId.CMDID_SKINDETAIL1WIDTH, 
+                CommandId.CMDID_SKINDETAIL1SATURATION, 
+                CommandId.CMDID_SKINDETAIL2LEVEL, 
+                CommandId.CMDID_SKINDETAIL2PHASE, 
+                CommandId.CMDID_SKINDETAIL2WIDTH, 
+                CommandId.CMDID_SKINDETAIL2SATURATION, 
             };
 
         /// <summary>
@@ -144,7 +137,7 @@ namespace Telririx.Controls.MsuSnapFile
                 // Dual mode walks camera numbers 1 to m_cam_count and consumes SnapFiles in order;
                 // j advances only on a match, so files must be sorted by camera number or later
                 // ones are never shown.
-                if (m_cns_mode == CnsConnectionSetting.ConnectDual)
+                if (m_cns_mode == CnsConnectionSetting.CNS_MCS)
                 {
                     m_controls = new IMiniSnap[m_cam_count];
 

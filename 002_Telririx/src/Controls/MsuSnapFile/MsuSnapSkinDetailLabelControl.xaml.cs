@@ -5,7 +5,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Telririx.Common.NA2000Cmd;
 
 namespace Telririx.Controls.MsuSnapFile
 {

@@ -42,11 +42,9 @@ namespace Telririx.Controls.MsuSnapFile
 
         private CommandId[] m_scan_commands = new CommandId[]
         {
-            CommandId.CMD_COM_CAMERA,
-            CommandId.CMD_FILE_SNAP_WB_WHITE_CLIP,
-            CommandId.CMD_FILE_SNAP_WB_WHITE_CLIP_MASTER,
-            CommandId.CMD_FILE_SNAP_WB_WHITE_CLIP_R,
-            CommandId.CMD_FILE_SNAP_WB_WHITE_CLIP_G,
+            CommandId.CMDID_WHITECLIPMASTER,
+            CommandId.CMDID_WHITECLIPR,
+            CommandId.CMDID_WHITECLIPG,
         };
 
         /// <summary>
@@ -149,7 +147,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             // CA410マルチ接続の場合（カメラの台数分のインスタンスを準備する）
-            if (this.m_cns_mode == CnsConnectionSetting.PROTOCOL_CA410_MULTI)
+            if (this.m_cns_mode == CnsConnectionSetting.CNS_MCS)
             {
                 this.m_controls = new IMiniSnap[this.m_cam_count];
 

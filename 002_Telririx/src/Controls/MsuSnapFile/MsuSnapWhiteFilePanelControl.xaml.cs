@@ -37,7 +37,7 @@ namespace Telririx.Controls.MsuSnapFile
         public MiniSnapId PanelId { get { return MiniSnapId.PI_SNAP_WHITE; } }
 
         /// <summary>スキャンコマンド</summary>
-        private CommandId[] m_scan_commands = { CommandId.CMD_ESC, CommandId.CMD_ENTER, CommandId.CMD_UP, CommandId.CMD_DOWN };
+        private CommandId[] m_scan_commands = { CommandId.CMDID_WHITER, CommandId.CMDID_WHITEG, CommandId.CMDID_WHITEB };
         /// <summary>スキャンコマンド</summary>
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 
@@ -127,7 +127,7 @@ namespace Telririx.Controls.MsuSnapFile
                 return;
             }   
 
-            if(m_cns_mode == CnsConnectionSetting.TARGET_2_1_CAMERA_2nd_MODE)
+            if(m_cns_mode == CnsConnectionSetting.CNS_MCS)
             {
                 m_controls = new IMiniSnap[m_cam_count];
                 int snfCount = 0;

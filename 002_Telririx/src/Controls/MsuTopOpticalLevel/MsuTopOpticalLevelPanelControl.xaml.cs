@@ -169,17 +169,17 @@ namespace Telririx.Controls.MsuTopOpticalLevel
 			// own bindings.
 			switch (diagnosisStatus)
 			{
-				// Error falls through to the next case, so both it and ErrorCableLineWithoutBpu
+				// DIAG_NG falls through to the next case, so both it and DIAG_ALL_REQ
 				// use the warning brush.
-				case DiagnosisStatus.Error:
+				case DiagnosisStatus.DIAG_NG:
 				//CCU単独の場合ケーブル判定の骨組みは表現する
-				case DiagnosisStatus.ErrorCableLineWithoutBpu:
+				case DiagnosisStatus.DIAG_ALL_REQ:
 					opticalLevelPanel.bdPanel.Background =
 						(SolidColorBrush)Application.Current.FindResource("LevelWarningOnBrush");
 					break;
 				//CCU単独の場合の警告レベル3の判定の骨組みは表示する
-				case DiagnosisStatus.WarningA3WithoutBpu:
-					// WarningA3WithoutBpu alone gets the care brush.
+				case DiagnosisStatus.DIAG_CARE:
+					// DIAG_CARE alone gets the care brush.
 					opticalLevelPanel.bdPanel.Background =
 						(SolidColorBrush)Application.Current.FindResource("LevelCareOnBrush");
 					break;

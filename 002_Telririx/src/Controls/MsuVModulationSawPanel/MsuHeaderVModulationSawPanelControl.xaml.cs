@@ -164,7 +164,7 @@ namespace Telririx.Controls.MsuVModulationSawPanel
 		private void btnVModSawOff_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			App app = (App)Application.Current;
-			if (app.ButtonTrigger == App.ButtonExecType.Press)
+			if (app.ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendVModulationSaw();
 			}

@@ -256,7 +256,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 		/// <param name="e"></param>
 		private void btnVirtualIrisOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseClickA)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendVirtualIris();
 			}

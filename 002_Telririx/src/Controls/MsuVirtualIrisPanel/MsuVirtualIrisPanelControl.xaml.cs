@@ -327,7 +327,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 		/// <param name="e"></param>
 		private void btnExtenderComp_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.MouseClickA)
+			if (((App)Application.Current).ButtonTrigger == App.ButtonExecType.Down)
 			{
 				SendnExtenderComp();
 			}

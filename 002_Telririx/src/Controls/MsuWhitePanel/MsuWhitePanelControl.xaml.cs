@@ -489,7 +489,7 @@ namespace Telririx.Controls.MsuWhitePanel
 		private void buttonATW_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
 		{
 			App app = (App)System.Windows.Application.Current;
-			if (Telririx.Msupc1.App.ButtonExecType.MouseDown == app.ButtonTrigger)
+			if (Telririx.Msupc1.App.ButtonExecType.Down == app.ButtonTrigger)
 			{
                 SendAtw();
             }
@@ -524,7 +524,7 @@ namespace Telririx.Controls.MsuWhitePanel
 		private void buttonAWB_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
 		{
 			App app = (App)System.Windows.Application.Current;
-			if (Telririx.Msupc1.App.ButtonExecType.MouseDown == app.ButtonTrigger)
+			if (Telririx.Msupc1.App.ButtonExecType.Down == app.ButtonTrigger)
 			{
 				this.SendAwb();
 			}

@@ -614,7 +614,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         {
             // Acting on the preview mouse-down sends the request as the button is pressed, ahead
             // of any Click that press may raise.
-            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseDown)
+            if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 SendAutoWhiteShading();
             }

@@ -100,7 +100,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel {
 			}
 		}
 		private void btnZoomFocusActive_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
-			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.MouseDown) {
+			if (((Telririx.Msupc1.App)Application.Current).ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down) {
 				SendZoomFocusActive();
 			}
 		}

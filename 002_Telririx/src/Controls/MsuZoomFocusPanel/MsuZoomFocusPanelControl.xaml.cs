@@ -447,7 +447,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
             Telririx.Msupc1.App app = (Telririx.Msupc1.App)Application.Current;
             // This PreviewMouseLeftButtonDown handler repeats the Click handler above and acts
             // only when the trigger is PreviewMouseDown.
-            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseDown)
+            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 if (this.ZoomSelect == true)
                 {
@@ -475,7 +475,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
         private void rdoZoomPercent_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Telririx.Msupc1.App app = (Telririx.Msupc1.App)Application.Current;
-            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseDown)
+            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 if (this.ZoomSelect == false)
                 {
@@ -504,7 +504,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
         private void rdoFocusDistance_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Telririx.Msupc1.App app = (Telririx.Msupc1.App)Application.Current;
-            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseDown)
+            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 if (this.FocusSelect == true)
                 {
@@ -530,7 +530,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
         private void rdoFocusPercent_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Telririx.Msupc1.App app = (Telririx.Msupc1.App)Application.Current;
-            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.PreviewMouseDown)
+            if (app.ButtonTrigger == Telririx.Msupc1.App.ButtonExecType.Down)
             {
                 if (this.FocusSelect == false)
                 {

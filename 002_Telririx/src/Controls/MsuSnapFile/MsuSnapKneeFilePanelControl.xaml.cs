@@ -67,20 +67,11 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CnaClassLibrary.CommandId[] m_scan_commands =
         {
-            CnaClassLibrary.CommandId.CONFIG_KNEE,
-            CnaClassLibrary.CommandId.CONFIG_KNEE_POINT,
-            CnaClassLibrary.CommandId.CONFIG_KNEE_SLOPE,
-            CnaClassLibrary.CommandId.CONFIG_KNEE_AUTOKNEE,
-            CnaClassLibrary.CommandId.CONFIG_KNEE_AUTOKNEE_POINT,
-            CnaClassLibrary.CommandId.CONFIG_KNEE_AUTOKNEE_SLOPE,
-            CnaClassLibrary.CommandId.AG_KNEE,
-            CnaClassLibrary.CommandId.AG_KNEE_POINT,
-            CnaClassLibrary.CommandId.AG_KNEE_SLOPE,
-            CnaClassLibrary.CommandId.AG_KNEE_AUTOKNEE,
-            CnaClassLibrary.CommandId.AG_KNEE_POINT_LIMIT,
-            CnaClassLibrary.CommandId.AG_KNEE_AUTOMATIC_SLOPE,
-            CnaClassLibrary.CommandId.AG_KNEE_SOFTKNEE,
-            CnaClassLibrary.CommandId.AG_KNEE_SOFTKNEE_RADIUS
+            CnaClassLibrary.CommandId.CMDID_KNEEPOINTMASTER,
+            CnaClassLibrary.CommandId.CMDID_KNEESLOPEMASTER,
+            CnaClassLibrary.CommandId.CMDID_AUTOKNEEPOINTLIMIT,
+            CnaClassLibrary.CommandId.CMDID_AUTOKNEESLOPE,
+            CnaClassLibrary.CommandId.CMDID_SOFTKNEERADIUS
         };
 
         /// <summary>
@@ -192,7 +183,7 @@ namespace Telririx.Controls.MsuSnapFile
                 // Removing the children clears the display as well as the index.
                 spSnapFile.Children.Clear();
             }
-            else if (m_cns_mode == CnaClassLibrary.CnsConnectionSetting.MultiCam)
+            else if (m_cns_mode == CnaClassLibrary.CnsConnectionSetting.CNS_MCS)
             {
                 MsuSnapKneeFileControl control;
                 int count = 0;
