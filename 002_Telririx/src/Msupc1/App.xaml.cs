@@ -136,7 +136,7 @@ namespace Telririx.Msupc1
             if (IsDiagnosisInitialized == false)
             {
                 App app = App.Current as App;
-                if (app.CnsMode == CnsConnectionSetting.ChuBridgeCcu)
+                if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
                 {
                     //カメラ番号
                     m_listDiagnosisCameraNoControl.Add(new MsuDiagnosisCameraNoControl(app.Cna, 0));
@@ -304,7 +304,7 @@ namespace Telririx.Msupc1
 
             csvlines[0] = string.Format("\"{0}\"", "Camera No");
 
-            if (app.CnsMode == CnsConnectionSetting.ChuBridgeCcu)
+            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 Telririx.Common.MsuConverter.BridgeCameraNoStringMultiValueConverter c = new Telririx.Common.MsuConverter.BridgeCameraNoStringMultiValueConverter();
                 string camerano = c.Convert(new object[] { cna.CnaValueArray[0].CcuCameraNo, cna.CnaValueArray[0].ChuCameraNo }, null, null, null) as string;
@@ -340,7 +340,7 @@ namespace Telririx.Msupc1
 
             //基板
             csvlines[7] = string.Format("\"{0}\"", "Camera Head Board Status");
-            if (app.CnsMode == CnsConnectionSetting.ChuBridgeCcu)
+            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 csvlines[7] += GetBoardStatusString(DiagType.Chu_Diag, cna.CnaValueArray[0].ChuDiagnosisStatus);
             }
@@ -370,7 +370,7 @@ namespace Telririx.Msupc1
             }
             //基板
             csvlines[12] = string.Format("\"{0}\"", "BPU Board Status");
-            if (app.CnsMode == CnsConnectionSetting.ChuBridgeCcu)
+            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 csvlines[12] += GetBoardStatusString(DiagType.Bpu_Diag, cna.CnaValueArray[0].BpuDiagnosisStatus);
             }
@@ -398,7 +398,7 @@ namespace Telririx.Msupc1
             }
             //基板
             csvlines[17] = string.Format("\"{0}\"", "CCU Board Status");
-            if (app.CnsMode == CnsConnectionSetting.ChuBridgeCcu)
+            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 csvlines[17] += GetBoardStatusString(DiagType.Ccu_Diag, cna.CnaValueArray[0].CcuDiagnosisStatus);
             }
@@ -429,20 +429,20 @@ namespace Telririx.Msupc1
                     bool bCableShort = false;
                     if (type == DiagType.Chu_Diag)
                     {
-                        bOK = (j == 0 && val.m_value[j].m_status == DiagnosisStatus.Diag_NG_OK);
+                        bOK = (j == 0 && val.m_value[j].m_status == DiagnosisStatus.DIAG_OK);
                     }
                     else
                     {
-                        bOK = (j == 0 && val.m_value[j].m_status == DiagnosisStatus.Diag_NG_OK);
-                        bCableStat = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.Diag_NG_CHU);
-                        bCableOpen = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.Diag_NG_CHU && (val.m_value[j].m_detail & 0x01) != 0);
-                        bCableShort = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.Diag_NG_CHU && (val.m_value[j].m_detail & 0x02) != 0);
+                        bOK = (j == 0 && val.m_value[j].m_status == DiagnosisStatus.DIAG_OK);
+                        bCableStat = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.DIAG_NG);
+                        bCableOpen = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.DIAG_NG && (val.m_value[j].m_detail & 0x01) != 0);
+                        bCableShort = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.DIAG_NG && (val.m_value[j].m_detail & 0x02) != 0);
                     }
 
                     if (bOK
-                        || val.m_value[j].m_status == DiagnosisStatus.Diag_NG_CHU
-                        || val.m_value[j].m_status == DiagnosisStatus.Diag_NG_BPU
-                        || val.m_value[j].m_status == DiagnosisStatus.Diag_NG_MAT)
+                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_NG
+                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_NG
+                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_NG)
                     {
                         if (!string.IsNullOrEmpty(ret))
                         {
@@ -648,12 +648,12 @@ namespace Telririx.Msupc1
             }
 
             App app = App.Current as App;
-            bool bUse0xFF = (app.CnsMode == CnsConnectionSetting.CcuLocal) ? true : false;
+            bool bUse0xFF = (app.CnsMode == CnsConnectionSetting.CNS_LEGACY) ? true : false;
 
-            app.Cna.SendCamPwCtrlCom(bUse0xFF, CommandModifier.Request, 0x00, 0x00, null, true);
+            app.Cna.SendCamPwCtrlCom(bUse0xFF, CommandModifier.CM_REL, 0x00, 0x00, null, true);
             System.Threading.Thread.Sleep(300);
 
-            if (app.CnsMode == CnsConnectionSetting.ChuBridgeCcu)
+            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 app.Cna.SendCcuCameraNumberReqCom(false, null, true);
                 System.Threading.Thread.Sleep(18);
@@ -674,7 +674,7 @@ namespace Telririx.Msupc1
                 }
             }
 
-            app.Cna.SendCcuMode00Com(true, CommandModifier.Request, (byte)0, (byte)0, null, true);
+            app.Cna.SendCcuMode00Com(true, CommandModifier.CM_REL, (byte)0, (byte)0, null, true);
             System.Threading.Thread.Sleep(18);
             app.Cna.SendSystemSerNoReqCom(true, (byte)0, null, true);
             System.Threading.Thread.Sleep(18);
@@ -698,7 +698,7 @@ namespace Telririx.Msupc1
                 System.Threading.Thread.Sleep(18);
             }
 
-            app.Cna.SendCcuIncomCtrlCom(bUse0xFF, CommandModifier.Request, 0x00, 0x00, null, true);
+            app.Cna.SendCcuIncomCtrlCom(bUse0xFF, CommandModifier.CM_REL, 0x00, 0x00, null, true);
             System.Threading.Thread.Sleep(18);
 
             if (DiagnosisScanning == false)

@@ -101,7 +101,7 @@ namespace Telririx.Msupc1
                 {
                     isChanged = true;
                 }
-                if (app.CnsMode == CncsCore.CnsConnectionSetting.MASTER)
+                if (app.CnsMode == CncsCore.CnsConnectionSetting.CNS_MCS)
                 {
                     if (window.RcpaAutoModeOn)
                     {
@@ -372,10 +372,10 @@ namespace Telririx.Msupc1
                     if (msuWindow.IsSnapFileMode)
                     {
                         // CAMERA MSUの場合 ＋ SCS-710E/800シリーズ カメラの場合
-                        if (app.CnsMode == CncsCore.CnsConnectionSetting.CAMERA)
+                        if (app.CnsMode == CncsCore.CnsConnectionSetting.CNS_BRIDGE)
 			            {
                             // HybridCam(SCS-710E/800シリーズ カメラ) 有効に変更
-                            app.Cna.SendCamPwCtrlCom(false, CncsCore.CommandModifier.HANDLE_AND_GET, 0, 0, null, true);
+                            app.Cna.SendCamPwCtrlCom(false, CncsCore.CommandModifier.CM_REL, 0, 0, null, true);
                             Thread.Sleep(18);
                             // CCU カメラ番号要求
                             app.Cna.SendCcuCameraNumberReqCom(false, null, true);

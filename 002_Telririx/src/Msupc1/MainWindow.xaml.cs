@@ -178,7 +178,7 @@ namespace Telririx.Msupc1
                 App app = (App)Application.Current;
                 // In MCSLiteMini mode the bridge header is always shown whatever the value is, but
                 // the value is still stored so that the getter reports what the caller set.
-                if (app.CnsMode == CnsConnectionSetting.MCSLiteMini)
+                if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
                 {   // 折りたたみ状態を変更
                     // Unlike the other branch, an unchanged value does not return early here, so
                     // the bridge layout is applied again on every set.
@@ -598,7 +598,7 @@ namespace Telririx.Msupc1
             // In MCSLiteMini mode only array entry 0 feeds the alarm, with six values in this
             // order: Connect, Ccu, Chu and Bpu diagnosis status, CcuCameraNo, ChuCameraNo. The
             // converter takes them by position.
-            if (app.CnsMode == CnsConnectionSetting.MCSLiteMini)
+            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 MultiBinding bindingExample3Mini = new MultiBinding();
                 Collection<BindingBase> bindingCollectionMini = bindingExample3Mini.Bindings;
@@ -653,7 +653,7 @@ namespace Telririx.Msupc1
             // Only in MCSLite mode (not MCSLiteMini) are the overview labels copied. Left child i
             // is paired with centre child i + 1, and the left expander's header becomes the label
             // of the overview entry whose id equals the centre panel's PanelId.
-            if (app.CnsMode == CnsConnectionSetting.MCSLite)
+            if (app.CnsMode == CnsConnectionSetting.CNS_MCS)
             {
                 for (int i = 0; i < spOverviewLeft.Children.Count; ++i)
                 {

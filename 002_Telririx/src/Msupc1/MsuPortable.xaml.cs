@@ -158,7 +158,7 @@ namespace Telririx.Msupc1
                 return;
             }
 
-            _app.Cna.SendCamPwCtrlCom(true, CommandModifier.None, 0, 0, null, true);
+            _app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null, true);
             Thread.Sleep(300);
             _app.Cna.SendExtModelCodeReqCom(true, null, true);
             Thread.Sleep(300);
@@ -212,7 +212,7 @@ namespace Telririx.Msupc1
 
         public void EndSnapSendTimer()
         {
-            if (((App)Application.Current).CnsMode == CnsConnectionSetting.McsConnection && PrevSnapCameraNumber > 0)
+            if (((App)Application.Current).CnsMode == CnsConnectionSetting.CNS_MCS && PrevSnapCameraNumber > 0)
             {
                 CameraSelect(PrevSnapCameraNumber);
                 PrevSnapCameraNumber = -1;
@@ -253,7 +253,7 @@ namespace Telririx.Msupc1
 
             if (IsSnapFileMode && IsSnapFileInitialized)
             {
-                if (_app.CnsMode == CnsConnectionSetting.McsConnection)
+                if (_app.CnsMode == CnsConnectionSetting.CNS_MCS)
                 {
                     for (int i = 0; i < _app.CameraCount; i++)
                     {
@@ -299,7 +299,7 @@ namespace Telririx.Msupc1
             App _app = (App)Application.Current;
             List<SnapFile> files = new List<SnapFile>();
 
-            if (_app.CnsMode == CnsConnectionSetting.McsConnection)
+            if (_app.CnsMode == CnsConnectionSetting.CNS_MCS)
             {
                 int fileNo = 1;
                 for (int i = 0; i < _app.CameraCount; i++)
@@ -804,7 +804,7 @@ namespace Telririx.Msupc1
             sw.WriteLine(line);
 
             string header = "\"Camera No\"";
-            if (_app.CnsMode == CnsConnectionSetting.BridgeConnection)
+            if (_app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 BridgeCameraNoStringMultiValueConverter converter = new BridgeCameraNoStringMultiValueConverter();
                 string cameraNo = (string)converter.Convert(new object[] { data.SnapFiles[0].m_header.m_ccuNo, data.SnapFiles[0].m_header.m_chuNo }, null, null, null);

@@ -75,7 +75,7 @@ namespace Telririx.Msupc1
             {
                 App app = (App)App.Current;
 
-                if (app.CnsMode == CnsConnectionSetting.DirectCnsBridgeCCU)
+                if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
                 {
                     // BRIDGE
                     gdCamera.Children.Add(new MsuBridgeCameraControl(app.Cna, 0));

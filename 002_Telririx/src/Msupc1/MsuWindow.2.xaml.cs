@@ -185,7 +185,7 @@ namespace Telririx.Msupc1
             CnaCameraPowerStatusValue value = (CnaCameraPowerStatusValue)obj.GetValue(CameraPowerProperty);
 
             App app = (App)Application.Current;
-            if (value.m_valid && value.m_value == CameraPowerStatus.CpsNormal)
+            if (value.m_valid && value.m_value == CameraPowerStatus.CAMPW_ON)
             {
                 if (msu.IsOtherFilesMode)
                 {
@@ -363,7 +363,7 @@ namespace Telririx.Msupc1
         protected void OnCameraSelected(int cam_no, bool with_active, bool with_parallel)
         {
             App app = (App)Application.Current;
-            if (app.CnsMode == CnsConnectionSetting.ECS
+            if (app.CnsMode == CnsConnectionSetting.CNS_MCS
              && app.RcpaAutoModeOn == true
              ) // 割り当てモードがECSで、自動割り当てモードON、
             {
@@ -384,7 +384,7 @@ namespace Telririx.Msupc1
         private void OnCameraSelectWithCall(int cam_no)
         {
             App app = (App)Application.Current;
-            if (app.CnsMode == CnsConnectionSetting.ECS
+            if (app.CnsMode == CnsConnectionSetting.CNS_MCS
              && app.RcpaAutoModeOn == true
              ) // 割り当てモードがECSで、自動割り当てモードON、
             {

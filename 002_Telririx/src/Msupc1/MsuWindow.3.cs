@@ -136,7 +136,7 @@ namespace Telririx.Msupc1
             // 絶対角度モニタのカメラコントロールを解放
             ClearAbsoluteCameraControl();
             app.OverviewAbsoluteSelect = !app.OverviewAbsoluteSelect;
-            app.Cna.ApplyAllList(app.OverviewAbsoluteSelect ? AllList.LEFT : AllList.ALL);
+            app.Cna.ApplyAllList(app.OverviewAbsoluteSelect ? AllList.SDR_HDR_RELATION_ITEMS_CAMERA_LIST : AllList.ALL_TARGET_LIST);
         }
 
         private void ClearAbsoluteCameraControl()
@@ -640,7 +640,7 @@ namespace Telririx.Msupc1
             App app = (App)App.Current;
             if (app.ButtonTrigger == App.ButtonExecType.Click)
             {
-                app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ALL_OVERVIEW_SCREEN, true);
+                app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ABS, true);
             }
         }
 
@@ -649,7 +649,7 @@ namespace Telririx.Msupc1
             App app = (App)App.Current;
             if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
-                app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ALL_OVERVIEW_SCREEN, true);
+                app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ABS, true);
             }
         }
 
@@ -658,7 +658,7 @@ namespace Telririx.Msupc1
             App app = (App)App.Current;
             if (app.ButtonTrigger == App.ButtonExecType.Click)
             {
-                app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ALL_OVERVIEW_SCREEN, false);
+                app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ABS, false);
             }
         }
 
@@ -667,7 +667,7 @@ namespace Telririx.Msupc1
             App app = (App)App.Current;
             if (app.ButtonTrigger == App.ButtonExecType.Down)
             {
-                app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ALL_OVERVIEW_SCREEN, false);
+                app.Cna.SendSrLiveLockOnCom(true, CommandModifier.CM_ABS, false);
             }
         }
 

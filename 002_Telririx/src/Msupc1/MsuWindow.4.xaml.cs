@@ -42,23 +42,23 @@ namespace Telririx.Msupc1
       App app = (App)Application.Current;
 
       if ((pnlOtherFilesConverterFile.SaveToCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_SAVING)
+        == CnaClassLibrary.FtStat.FTSTAT_EXECUTING)
         || (pnlOtherFilesConverterFile.LoadFromCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_SAVING))
+        == CnaClassLibrary.FtStat.FTSTAT_EXECUTING))
       {
         return;
       }
 
       if (pnlOtherFilesConverterFile.SaveToCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_ERROR)
+        == CnaClassLibrary.FtStat.FTSTAT_FAILURE)
       {
         pnlOtherFilesConverterFile.SaveToCameraStatus
-          = CnaClassLibrary.FtStat.FT_STAT_IDLE;
+          = CnaClassLibrary.FtStat.FTSTAT_IDLE;
         CommandManager.InvalidateRequerySuggested();
         return;
       }
       pnlOtherFilesConverterFile.SaveToCameraStatus
-        = CnaClassLibrary.FtStat.FT_STAT_IDLE;
+        = CnaClassLibrary.FtStat.FTSTAT_IDLE;
 
       if ((0 <= MsuCameraNo) &&
         (MsuCameraNo <= app.Cna.CameraCount))
@@ -91,7 +91,7 @@ namespace Telririx.Msupc1
 
           // 処理中:true
           pnlOtherFilesConverterFile.SaveToCameraStatus
-            = CnaClassLibrary.FtStat.FT_STAT_SAVING;
+            = CnaClassLibrary.FtStat.FTSTAT_EXECUTING;
           CommandManager.InvalidateRequerySuggested();
 
           var file = new ConverterFile();
@@ -115,7 +115,7 @@ namespace Telririx.Msupc1
               MessageBoxButton.OK);
 
             pnlOtherFilesConverterFile.SaveToCameraStatus
-              = CnaClassLibrary.FtStat.FT_STAT_ERROR;
+              = CnaClassLibrary.FtStat.FTSTAT_FAILURE;
             CommandManager.InvalidateRequerySuggested();
 
             return;
@@ -128,7 +128,7 @@ namespace Telririx.Msupc1
             pnlOtherFilesConverterFile.TransferSelectFileNo))
           {
             pnlOtherFilesConverterFile.SaveToCameraStatus
-              = CnaClassLibrary.FtStat.FT_STAT_ERROR;
+              = CnaClassLibrary.FtStat.FTSTAT_FAILURE;
             CommandManager.InvalidateRequerySuggested();
             return;
           }
@@ -372,18 +372,18 @@ namespace Telririx.Msupc1
       App app = (App)Application.Current;
 
       if ((pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_SAVING)
+        == CnaClassLibrary.FtStat.FTSTAT_EXECUTING)
         || (pnlOtherFilesSrLiveMetadataFile.LoadFromCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_SAVING))
+        == CnaClassLibrary.FtStat.FTSTAT_EXECUTING))
       {
         return;
       }
 
       if (pnlOtherFilesSrLiveMetadataFile.LoadFromCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_ERROR)
+        == CnaClassLibrary.FtStat.FTSTAT_FAILURE)
       {
         pnlOtherFilesSrLiveMetadataFile.LoadFromCameraStatus
-          = CnaClassLibrary.FtStat.FT_STAT_IDLE;
+          = CnaClassLibrary.FtStat.FTSTAT_IDLE;
         CommandManager.InvalidateRequerySuggested();
         return;
       }
@@ -391,7 +391,7 @@ namespace Telririx.Msupc1
       // SrLiveMetadata系Fileは、
       // 処理中状態にしていない
       pnlOtherFilesSrLiveMetadataFile.LoadFromCameraStatus
-        = CnaClassLibrary.FtStat.FT_STAT_IDLE;
+        = CnaClassLibrary.FtStat.FTSTAT_IDLE;
 
       if ((0 <= MsuCameraNo) &&
         (MsuCameraNo <= app.Cna.CameraCount))
@@ -437,7 +437,7 @@ namespace Telririx.Msupc1
 
           // カメラからの読み込み中:1
           pnlOtherFilesSrLiveMetadataFile.LoadFromCameraStatus
-            = CnaClassLibrary.FtStat.FT_STAT_SAVING;
+            = CnaClassLibrary.FtStat.FTSTAT_EXECUTING;
           CommandManager.InvalidateRequerySuggested();
 
           // カメラからファイル取得
@@ -445,7 +445,7 @@ namespace Telririx.Msupc1
           if (!file.LoadFromCamera(app.Cna, MsuCameraNo, file_no))
           {
             pnlOtherFilesSrLiveMetadataFile.LoadFromCameraStatus
-              = CnaClassLibrary.FtStat.FT_STAT_ERROR;
+              = CnaClassLibrary.FtStat.FTSTAT_FAILURE;
             CommandManager.InvalidateRequerySuggested();
 
             file = null;
@@ -563,18 +563,18 @@ namespace Telririx.Msupc1
       #endregion
 
       if ((pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_SAVING)
+        == CnaClassLibrary.FtStat.FTSTAT_EXECUTING)
         || (pnlOtherFilesSrLiveMetadataFile.LoadFromCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_SAVING))
+        == CnaClassLibrary.FtStat.FTSTAT_EXECUTING))
       {
         return;
       }
 
       if (pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-        == CnaClassLibrary.FtStat.FT_STAT_ERROR)
+        == CnaClassLibrary.FtStat.FTSTAT_FAILURE)
       {
         pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-          = CnaClassLibrary.FtStat.FT_STAT_IDLE;
+          = CnaClassLibrary.FtStat.FTSTAT_IDLE;
         CommandManager.InvalidateRequerySuggested();
         return;
       }
@@ -582,7 +582,7 @@ namespace Telririx.Msupc1
       // SrLiveMetadata系Fileは、
       // 処理中状態にしていない
       pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-        = CnaClassLibrary.FtStat.FT_STAT_IDLE;
+        = CnaClassLibrary.FtStat.FTSTAT_IDLE;
 
       if (
         (0 <= MsuCameraNo) && (MsuCameraNo <= app.Cna.CameraCount))
@@ -631,14 +631,14 @@ namespace Telririx.Msupc1
               MessageBoxButton.OK);
 
             pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-              = CnaClassLibrary.FtStat.FT_STAT_ERROR;
+              = CnaClassLibrary.FtStat.FTSTAT_FAILURE;
             CommandManager.InvalidateRequerySuggested();
             return;
           }
 
           // 処理中:true
           pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-            = CnaClassLibrary.FtStat.FT_STAT_SAVING;
+            = CnaClassLibrary.FtStat.FTSTAT_EXECUTING;
           CommandManager.InvalidateRequerySuggested();
 
           // ファイル取得
@@ -668,7 +668,7 @@ namespace Telririx.Msupc1
               MessageBoxButton.OK);
 
             pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-              = CnaClassLibrary.FtStat.FT_STAT_ERROR;
+              = CnaClassLibrary.FtStat.FTSTAT_FAILURE;
             CommandManager.InvalidateRequerySuggested();
 
             return;
@@ -680,7 +680,7 @@ namespace Telririx.Msupc1
           {
             // カメラへの保存失敗
             pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-              = CnaClassLibrary.FtStat.FT_STAT_ERROR;
+              = CnaClassLibrary.FtStat.FTSTAT_FAILURE;
             CommandManager.InvalidateRequerySuggested();
             return;
           }
@@ -757,14 +757,14 @@ namespace Telririx.Msupc1
 
         // CAMERA_POWER取得
         app.Cna.SendCamPwCtrlCom(
-          AddressModifier.TO_CAMERA,
-          CommandModifier.REQUEST_DATA, 0, 0, null);
+          AddressModifier.NONE,
+          CommandModifier.CM_REL, 0, 0, null);
         Thread.Sleep(18);
 
         // FirmModel
         // (CAMERA Ex Model Code)取得
         app.Cna.SendExtModelCodeReqCom(
-          AddressModifier.TO_CAMERA, null);
+          AddressModifier.NONE, null);
         Thread.Sleep(18);
 
         List<byte[]> comlist = new List<byte[]>();
@@ -778,7 +778,7 @@ namespace Telririx.Msupc1
         if ((app.Cna.CnaValueArray[app.Cna.CameraNo.m_value]
           .CameraPower.m_valid) &&
           (app.Cna.CnaValueArray[app.Cna.CameraNo.m_value]
-          .CameraPower.m_value == CameraPowerStatus.ON))
+          .CameraPower.m_value == CameraPowerStatus.CAMPW_ON))
         {
           // LensFile情報取得
           pnlOtherFilesLensFile.CreateScanCommand(comlist, ref file_com);
@@ -941,7 +941,7 @@ namespace Telririx.Msupc1
         #endregion
 
         if (app.CnsMode
-          == CnaClassLibrary.CnsConnectionSetting.SR_LIVE)
+          == CnaClassLibrary.CnsConnectionSetting.CNS_MCS)
         {
           this.m_cameraControls
             = new MsuOverviewCameraPanelControl[app.Cna.CameraCount];

@@ -228,7 +228,7 @@ namespace Telririx.Msupc1
                             }
 
                             // 前処理
-                            app.Cna.SendCamPwCtrlCom(true, CommandModifier.Normal, 0, 0, null, true);
+                            app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null, true);
                             System.Threading.Thread.Sleep(300);
 
                             // 走査
@@ -315,7 +315,7 @@ namespace Telririx.Msupc1
             if (this.IsOverviewAbsoluteInitialized == false)
             {
                 App app = (App)System.Windows.Application.Current;
-                if (app.CnsMode == CnsConnectionSetting.DpsBox_HDR_SDR_Relation)
+                if (app.CnsMode == CnsConnectionSetting.CNS_MCS)
                 {
                     m_cameraControlsAbsolute = new MsuOverviewAbsoluteCameraPanelControl[app.Cna.CameraCount];
 
@@ -718,7 +718,7 @@ namespace Telririx.Msupc1
                 0, scanCommands.Length, 0);
 
             // 前処理
-            app.Cna.SendCamPwCtrlCom(true, CommandModifier.Normal, 0, 0, null, true);
+            app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null, true);
             System.Threading.Thread.Sleep(300);
 
             /* タイマーイベント初期化 */

@@ -26,7 +26,7 @@ namespace Telririx.Msupc1
             {
                 App app = (App)Application.Current;
 
-                if (app.CnsMode == Telririx.Common.CnaClassLibrary.CnsConnectionSetting.Master)
+                if (app.CnsMode == Telririx.Common.CnaClassLibrary.CnsConnectionSetting.CNS_MCS)
                 {
                     for (int i = 0; i < app.CameraCount; i++)
                     {

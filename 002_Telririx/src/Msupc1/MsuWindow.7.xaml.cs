@@ -23,7 +23,7 @@ namespace Telririx.Msupc1 {
             if (IsRcpAssignInitialized == false) {
                 App app = Application.Current as App;
 
-                if (app.CnsMode == CnsConnectionSetting.CCU_MSU_CNS) {
+                if (app.CnsMode == CnsConnectionSetting.CNS_MCS) {
                     for (int p = 0; p < app.PanelCount; p++) {
                         EventDispatcher.DoEvents();
 

@@ -148,7 +148,7 @@ namespace Telririx.Msupc1
             {
                 return;
             }
-            app.Cna.SendCamPwCtrlCom(true, CommandModifier.PowerOnAll, 0, 0x00, null, true);
+            app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0x00, null, true);
             System.Threading.Thread.Sleep(300);
             int c_index = 0;
             while (true)
@@ -160,7 +160,7 @@ namespace Telririx.Msupc1
                 }
 
                 var fin = app.Cna.CameraScan(ref c_index, cmds, null,
-                    (app.CnsMode == CnsConnectionSetting.AutoModeRelayStation));
+                    (app.CnsMode == CnsConnectionSetting.CNS_MCS));
                 if (fin)
                 {
                     break;
@@ -291,7 +291,7 @@ namespace Telririx.Msupc1
                                 ShowStatusMessage(String.Format((string)Application.Current.FindResource("SnapFileNowSaveToCameraMessage2"), camno));
                             });
                         }
-                        if (app.CnsMode == CnsConnectionSetting.AutoModeRelayStation)
+                        if (app.CnsMode == CnsConnectionSetting.CNS_MCS)
                         {
                             if (!app.Cna.CameraNo.m_valid || (app.Cna.CameraNo.m_valid && app.Cna.CameraNo.m_value != snf.m_header.m_camNo))
                             {
@@ -337,7 +337,7 @@ namespace Telririx.Msupc1
             IsEnableSendSnapFilesBt = false;
             var app = (App)Application.Current;
 
-            if (app.CnsMode == CnsConnectionSetting.AutoModeRelayStation)
+            if (app.CnsMode == CnsConnectionSetting.CNS_MCS)
             {
                 if (PrevSnapCameraNumber > 0)
                 {
@@ -410,7 +410,7 @@ namespace Telririx.Msupc1
                         {
                             if (cmdList.Count == 0)
                             {
-                                cmdList.Add(CommandId.CamPwCtl);	// CAM PW連動ｺﾝﾄﾛｰﾙ
+                                cmdList.Add(CommandId.CMDID_CAMPWCTRL);	// CAM PW連動ｺﾝﾄﾛｰﾙ
                             }
                             cmdList.AddRange(sP.ScanCommands);
                         }
@@ -524,10 +524,10 @@ namespace Telririx.Msupc1
                         }
                     }
 
-                    if ((app.CnsMode != CnsConnectionSetting.AutoModeRelayStation ||
+                    if ((app.CnsMode != CnsConnectionSetting.CNS_MCS ||
                         1 > maxCamNo || 
                         maxCamNo > app.CameraCount) &&
-                        (app.CnsMode != CnsConnectionSetting.AutoModeCcuSeries ||
+                        (app.CnsMode != CnsConnectionSetting.CNS_BRIDGE ||
                         maxCamNo != 0))
                     {
                         var cp = (string)Application.Current.FindResource("ErrorCaption");

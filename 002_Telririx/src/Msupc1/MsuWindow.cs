@@ -431,7 +431,7 @@ namespace Telririx.Msupc1
                 app.Cna.SetAllOn();
             }
 
-            app.Cna.ApplyAllList(AllList.AllListOperation);
+            app.Cna.ApplyAllList(AllList.ALL_TARGET_LIST);
 
             //タブ表示切り替え時は必ず初期化を行う（前回表示時の内容が表示状態に依存するかもしれないため）
             if (m_TabSelectionTimer == null)
@@ -652,7 +652,7 @@ namespace Telririx.Msupc1
                     ShowPropertyCommand, ShowConfigCommand);
                 if (app.OverviewSelect)  //Overviewが終了時選択していたらOverviewにする
                 {
-                    app.Cna.ApplyAllList(AllList.AllListOverviewStatus);//Overview画面用
+                    app.Cna.ApplyAllList(AllList.OVERVIEW_CAMERA_LIST);//Overview画面用
                 }
             }
             else if (this.IsOverviewAbsoluteMode)    //概略絶対値モードの場合
@@ -680,7 +680,7 @@ namespace Telririx.Msupc1
                     ShowPropertyCommand, ShowConfigCommand);
                 if (app.OverviewAbsoluteSelect)  //Overviewが終了時選択していたらOverviewにする
                 {
-                    app.Cna.ApplyAllList(AllList.AllListOverviewAbsoluteStatus);//Overview画面用
+                    app.Cna.ApplyAllList(AllList.SDR_HDR_RELATION_ITEMS_CAMERA_LIST);//Overview画面用
                 }
             }
             else if (this.IsOpticalLevelMode)    //光量調整の場合

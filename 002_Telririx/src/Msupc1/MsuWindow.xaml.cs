@@ -301,12 +301,12 @@ namespace Telririx.Msupc1
         /// <summary>
         /// カメラからPCシーンファイル書込みの状態
         /// </summary>
-        private FtStat m_statSaveToCameraSceneFile = FtStat.ftsNone;
+        private FtStat m_statSaveToCameraSceneFile = FtStat.FTSTAT_IDLE;
 
         /// <summary>
         /// PCからカメラシーンファイル読出しの状態
         /// </summary>
-        private FtStat m_statLoadFromCameraSceneFile = FtStat.ftsNone;
+        private FtStat m_statLoadFromCameraSceneFile = FtStat.FTSTAT_IDLE;
 
         /// <summary>
         /// SceneFileセレクト時に処理を走らせるためのタイマー

@@ -267,7 +267,7 @@ namespace Telririx.Msupc1
 				(string)Application.Current.FindResource("OverviewExportNowSavingMessage"),
 				ExportOverview_btnSbCancel_Click,
 				0d, scanCmd.Length, 0d);
-			app.Cna.SendCamPwCtrlCom(true, CommandModifier.CMOD_NORMAL, 0x00, 0x00, null, true);
+			app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0x00, 0x00, null, true);
 			Thread.Sleep(300);
 			if (null == m_overviewCsvExportScanTimer)
 			{
@@ -744,7 +744,7 @@ namespace Telririx.Msupc1
 			ClearCameraControl();
 			app.OverviewSelect = !app.OverviewSelect;
 			// Apply
-			app.Cna.ApplyAllList(app.OverviewSelect ? AllList.ALL_OVERVIEW : AllList.ALL);
+			app.Cna.ApplyAllList(app.OverviewSelect ? AllList.OVERVIEW_CAMERA_LIST : AllList.ALL_TARGET_LIST);
 		}
 
 		private void ClearCameraControl()

@@ -51,7 +51,7 @@ namespace Telririx.Msupc1
                 if (MsuCameraNo > 0 && cApp.Cna.AllOn && !cApp.AllTargetVisiblity[MsuCameraNo - 1].m_visible)
                 {
                     cApp.Cna.SetAllOn();
-                    cApp.Cna.ApplyAllList(AllList.Full);
+                    cApp.Cna.ApplyAllList(AllList.ALL_LIST_NON);
                 }
             }
 
@@ -332,7 +332,7 @@ namespace Telririx.Msupc1
             }
 
             // Allボタン変更
-            if (cApp.CnsMode != CnsConnectionSetting.Counter)
+            if (cApp.CnsMode != CnsConnectionSetting.CNS_BRIDGE)
             {
                 if (BindingOperations.IsDataBound(bdOperation, Border.BorderBrushProperty))
                 {
@@ -380,7 +380,7 @@ namespace Telririx.Msupc1
                 }
             }
 
-            if (cApp.CnsMode != CnsConnectionSetting.Counter)
+            if (cApp.CnsMode != CnsConnectionSetting.CNS_BRIDGE)
             {
                 if (BindingOperations.IsDataBound(btnAll, CustomButton.CheckmarkIsVisibleProperty))
                 {
@@ -469,7 +469,7 @@ namespace Telririx.Msupc1
                 }
             }
             // Overview Compare1/2
-            if (cApp.CnsMode != CnsConnectionSetting.Counter)
+            if (cApp.CnsMode != CnsConnectionSetting.CNS_BRIDGE)
             {
                 if (BindingOperations.IsDataBound(btnOverviewCompare, CustomButton.CheckmarkIsVisibleProperty))
                 {
@@ -496,7 +496,7 @@ namespace Telririx.Msupc1
                 }
             }
             // OverviewAbsoluteMem Select1/2
-            if (cApp.CnsMode != CnsConnectionSetting.Counter)
+            if (cApp.CnsMode != CnsConnectionSetting.CNS_BRIDGE)
             {
                 if (BindingOperations.IsDataBound(btnOverviewSelect, CustomButton.CheckmarkIsVisibleProperty))
                 {

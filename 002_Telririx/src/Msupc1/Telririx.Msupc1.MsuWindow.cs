@@ -73,19 +73,19 @@ namespace Telririx.Msupc1
         {
             App app = (App)Application.Current;
 
-            if (pnlOtherFilesReferenceFile.SaveToCameraStatus == FtStat.FTSTAT_NOW_SAVING || pnlOtherFilesReferenceFile.LoadFromCameraStatus == FtStat.FTSTAT_NOW_LOADING)
+            if (pnlOtherFilesReferenceFile.SaveToCameraStatus == FtStat.FTSTAT_EXECUTING || pnlOtherFilesReferenceFile.LoadFromCameraStatus == FtStat.FTSTAT_EXECUTING)
             {
                 return;
             }
 
-            if (pnlOtherFilesReferenceFile.LoadFromCameraStatus == FtStat.FTSTAT_ERROR)
+            if (pnlOtherFilesReferenceFile.LoadFromCameraStatus == FtStat.FTSTAT_FAILURE)
             {
-                pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_NONE;
+                pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_IDLE;
                 CommandManager.InvalidateRequerySuggested();
                 return;
             }
 
-            pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_NONE;
+            pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_IDLE;
 
             if ((0 <= MsuCameraNo) && (MsuCameraNo <= app.Cna.CameraCount))
             {
@@ -109,12 +109,12 @@ namespace Telririx.Msupc1
                 {
                     app.ReferenceFileFolder = Path.GetDirectoryName(filePath);
 
-                    pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_NOW_LOADING;
+                    pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_EXECUTING;
                     CommandManager.InvalidateRequerySuggested();
                     OtherFile otherFile = new OtherFile();
                     if (otherFile.LoadFromCamera(app.Cna, MsuCameraNo, CameraFileHeader.KindOfFile.REFERENCE_FILE) == true)
                     {
-                        pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_COMPLETED;
+                        pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_SUCCESS;
                         CommandManager.InvalidateRequerySuggested();
                         try
                         {
@@ -133,7 +133,7 @@ namespace Telririx.Msupc1
                     else // OtherFile.LoadFromCamera has failed.
                     {
                         // Causes Access Camera error in download. To be on the safe side, reinitialize OtherFile object.
-                        pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_ERROR;
+                        pnlOtherFilesReferenceFile.LoadFromCameraStatus = FtStat.FTSTAT_FAILURE;
                         otherFile = null;
                         CommandManager.InvalidateRequerySuggested();
                         return;
@@ -190,19 +190,19 @@ namespace Telririx.Msupc1
         {
             App app = (App)Application.Current;
 
-            if (pnlOtherFilesReferenceFile.SaveToCameraStatus == FtStat.FTSTAT_NOW_SAVING || pnlOtherFilesReferenceFile.LoadFromCameraStatus == FtStat.FTSTAT_NOW_LOADING)
+            if (pnlOtherFilesReferenceFile.SaveToCameraStatus == FtStat.FTSTAT_EXECUTING || pnlOtherFilesReferenceFile.LoadFromCameraStatus == FtStat.FTSTAT_EXECUTING)
             {
                 return;
             }
 
-            if (pnlOtherFilesReferenceFile.SaveToCameraStatus == FtStat.FTSTAT_ERROR)
+            if (pnlOtherFilesReferenceFile.SaveToCameraStatus == FtStat.FTSTAT_FAILURE)
             {
-                pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+                pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
                 CommandManager.InvalidateRequerySuggested();
                 return;
             }
 
-            pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+            pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
 
             if ((0 <= MsuCameraNo) && (MsuCameraNo <= app.Cna.CameraCount))
             {
@@ -224,7 +224,7 @@ namespace Telririx.Msupc1
                 {
                     app.ReferenceFileFolder = Path.GetDirectoryName(filePath);
 
-                    pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_NOW_SAVING;
+                    pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_EXECUTING;
                     CommandManager.InvalidateRequerySuggested();
                     OtherFile otherFile = new OtherFile();
                     try
@@ -238,7 +238,7 @@ namespace Telririx.Msupc1
                         string caption = (string)Application.Current.FindResource("ErrorCaption");
                         MessageBoxBlackWindow.Show(string.Format(((string)Application.Current.FindResource("RefFileReadErrorMessage")),
                             filePath), caption, MessageBoxButton.OK);
-                        pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_ERROR;
+                        pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_FAILURE;
                         CommandManager.InvalidateRequerySuggested();
                         return;
                     }
@@ -251,7 +251,7 @@ namespace Telririx.Msupc1
                         if (MessageBoxBlackWindow.Show(((string)Application.Current.FindResource("RefFileModelCodeMismatchInquireMessage")),
                             caption, MessageBoxButton.OKCancel) != MessageBoxResult.OK)
                         {
-                            pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+                            pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
                             CommandManager.InvalidateRequerySuggested();
                             return;
                         }
@@ -260,13 +260,13 @@ namespace Telririx.Msupc1
                     if (otherFile.SaveToCamera(app.Cna, MsuCameraNo) == false)
                     {
                         // Received error response.
-                        pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_ERROR;
+                        pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_FAILURE;
                         CommandManager.InvalidateRequerySuggested();
                         return;
                     }
                     else
                     {
-                        pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_COMPLETED;
+                        pnlOtherFilesReferenceFile.SaveToCameraStatus = FtStat.FTSTAT_SUCCESS;
                         CommandManager.InvalidateRequerySuggested();
                     }
                 }
@@ -287,18 +287,18 @@ namespace Telririx.Msupc1
         {
             App app = (App)Application.Current;
 
-            if (pnlOtherFilesUserGamma.SaveToCameraStatus == FtStat.FTSTAT_NOW_SAVING)
+            if (pnlOtherFilesUserGamma.SaveToCameraStatus == FtStat.FTSTAT_EXECUTING)
             {
                 return;
             }
 
-            if (pnlOtherFilesUserGamma.SaveToCameraStatus == FtStat.FTSTAT_ERROR)
+            if (pnlOtherFilesUserGamma.SaveToCameraStatus == FtStat.FTSTAT_FAILURE)
             {
-                pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+                pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
                 return;
             }
 
-            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
 
             new FileDialogEx.FileDialogControlEx.WindowWrapper((new System.Windows.Interop.WindowInteropHelper(this)).Handle);
             CnaCamFileDialogControl MappingEditorResource_FileDialog = new CnaCamFileDialogControl
@@ -334,16 +334,16 @@ namespace Telririx.Msupc1
 
                 if (msuUserGammaGroup != null)
                 {
-                    pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_NOW_SAVING;
+                    pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_EXECUTING;
                     CommandStatus comStat = msuUserGammaGroup.LoadGg2(MsuCameraNo);
                     switch (comStat)
                     {
                         case CommandStatus.CS_OK:
-                            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_COMPLETED;
+                            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_SUCCESS;
                             break;
 
                         case CommandStatus.CS_OK_RESET:
-                            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_COMPLETED;
+                            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_SUCCESS;
                             // Reflect the reset status of CMU receiving data in the instance of file.
                             msuUserGammaGroup.FilePath = string.Empty;
                             msuUserGammaGroup.m_gg2File.m_header.m_fileCount = app.Cna.CnaValueArray[MsuCameraNo].UserGammaFileCount.m_value;
@@ -357,11 +357,11 @@ namespace Telririx.Msupc1
                             break;
 
                         case CommandStatus.CS_NG:
-                            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_ERROR;
+                            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_FAILURE;
                             return;
 
                         default:
-                            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+                            pnlOtherFilesUserGamma.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
                             return;
                     }
                 }
@@ -383,18 +383,18 @@ namespace Telririx.Msupc1
         {
             App app = (App)Application.Current;
 
-            if (pnlOtherFilesHdrUserGamma.SaveToCameraStatus == FtStat.FTSTAT_NOW_SAVING)
+            if (pnlOtherFilesHdrUserGamma.SaveToCameraStatus == FtStat.FTSTAT_EXECUTING)
             {
                 return;
             }
 
-            if (pnlOtherFilesHdrUserGamma.SaveToCameraStatus == FtStat.FTSTAT_ERROR)
+            if (pnlOtherFilesHdrUserGamma.SaveToCameraStatus == FtStat.FTSTAT_FAILURE)
             {
-                pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+                pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
                 return;
             }
 
-            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
 
             new FileDialogEx.FileDialogControlEx.WindowWrapper((new System.Windows.Interop.WindowInteropHelper(this)).Handle);
             CnaCamFileDialogControl MappingEditorResource_FileDialog = new CnaCamFileDialogControl
@@ -430,16 +430,16 @@ namespace Telririx.Msupc1
 
                 if (msuHdrUserGammaGroup != null)
                 {
-                    pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_NOW_SAVING;
+                    pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_EXECUTING;
                     CommandStatus comStat = msuHdrUserGammaGroup.LoadHgg(MsuCameraNo);
                     switch (comStat)
                     {
                         case CommandStatus.CS_OK:
-                            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_COMPLETED;
+                            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_SUCCESS;
                             break;
 
                         case CommandStatus.CS_OK_RESET:
-                            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_COMPLETED;
+                            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_SUCCESS;
                             // Reflect the reset status of TMU receiving data in the instance of file.
                             msuHdrUserGammaGroup.FilePath = string.Empty;
                             msuHdrUserGammaGroup.m_hggFile.m_header.m_fileCount = app.Cna.CnaValueArray[MsuCameraNo].HdrUserGammaFileCount.m_value;
@@ -453,11 +453,11 @@ namespace Telririx.Msupc1
                             break;
 
                         case CommandStatus.CS_NG:
-                            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_ERROR;
+                            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_FAILURE;
                             return;
 
                         default:
-                            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+                            pnlOtherFilesHdrUserGamma.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
                             return;
                     }
                 }
@@ -479,18 +479,18 @@ namespace Telririx.Msupc1
         {
             App app = (App)Application.Current;
 
-            if (pnlOtherFilesPresetMatrixFile.SaveToCameraStatus == FtStat.FTSTAT_NOW_SAVING)
+            if (pnlOtherFilesPresetMatrixFile.SaveToCameraStatus == FtStat.FTSTAT_EXECUTING)
             {
                 return;
             }
 
-            if (pnlOtherFilesPresetMatrixFile.SaveToCameraStatus == FtStat.FTSTAT_ERROR)
+            if (pnlOtherFilesPresetMatrixFile.SaveToCameraStatus == FtStat.FTSTAT_FAILURE)
             {
-                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
                 return;
             }
 
-            pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+            pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
 
             if ((0 <= MsuCameraNo) && (MsuCameraNo <= app.Cna.CameraCount))
             {
@@ -529,16 +529,16 @@ namespace Telririx.Msupc1
 
                     if (msuPresetMatrixGroup != null)
                     {
-                        pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_NOW_SAVING;
+                        pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_EXECUTING;
                         CommandStatus comStat = msuPresetMatrixGroup.LoadPmg(MsuCameraNo);
                         switch (comStat)
                         {
                             case CommandStatus.CS_OK:
-                                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_COMPLETED;
+                                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_SUCCESS;
                                 break;
 
                             case CommandStatus.CS_OK_RESET:
-                                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_COMPLETED;
+                                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_SUCCESS;
                                 // Reflect the reset status of CMU receiving data in the instance of file.
                                 msuPresetMatrixGroup.FilePath = string.Empty;
                                 msuPresetMatrixGroup.m_pmgFile.m_header.m_fileCount = app.Cna.CnaValueArray[MsuCameraNo].PresetMatrixfileCount.m_value;
@@ -552,11 +552,11 @@ namespace Telririx.Msupc1
                                 break;
 
                             case CommandStatus.CS_NG:
-                                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_ERROR;
+                                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_FAILURE;
                                 return;
 
                             default:
-                                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_NONE;
+                                pnlOtherFilesPresetMatrixFile.SaveToCameraStatus = FtStat.FTSTAT_IDLE;
                                 return;
                         }
                     }
@@ -575,19 +575,19 @@ namespace Telririx.Msupc1
         {
             App app = (App)Application.Current;
 
-            if (pnlOtherFilesPresetMatrixFile.SaveToCameraStatus == FtStat.FTSTAT_NOW_SAVING || pnlOtherFilesPresetMatrixFile.LoadFromCameraStatus == FtStat.FTSTAT_NOW_LOADING)
+            if (pnlOtherFilesPresetMatrixFile.SaveToCameraStatus == FtStat.FTSTAT_EXECUTING || pnlOtherFilesPresetMatrixFile.LoadFromCameraStatus == FtStat.FTSTAT_EXECUTING)
             {
                 return;
             }
 
-            if (pnlOtherFilesPresetMatrixFile.LoadFromCameraStatus == FtStat.FTSTAT_ERROR)
+            if (pnlOtherFilesPresetMatrixFile.LoadFromCameraStatus == FtStat.FTSTAT_FAILURE)
             {
-                pnlOtherFilesPresetMatrixFile.LoadFromCameraStatus = FtStat.FTSTAT_NONE;
+                pnlOtherFilesPresetMatrixFile.LoadFromCameraStatus = FtStat.FTSTAT_IDLE;
                 CommandManager.InvalidateRequerySuggested();
                 return;
             }
 
-            pnlOtherFilesPresetMatrixFile.LoadFromCameraStatus = FtStat.FTSTAT_NONE;
+            pnlOtherFilesPresetMatrixFile.LoadFromCameraStatus = FtStat.FTSTAT_IDLE;
 
             if ((0 <= MsuCameraNo) && (MsuCameraNo <= app.Cna.CameraCount))
             {
@@ -676,19 +676,19 @@ namespace Telririx.Msupc1
         {
             App app = (App)Application.Current;
 
-            if (pnlOtherFilesConverterFile.SaveToCameraStatus == FtStat.FTSTAT_NOW_SAVING || pnlOtherFilesConverterFile.LoadFromCameraStatus == FtStat.FTSTAT_NOW_LOADING)
+            if (pnlOtherFilesConverterFile.SaveToCameraStatus == FtStat.FTSTAT_EXECUTING || pnlOtherFilesConverterFile.LoadFromCameraStatus == FtStat.FTSTAT_EXECUTING)
             {
                 return;
             }
 
-            if (pnlOtherFilesConverterFile.LoadFromCameraStatus == FtStat.FTSTAT_ERROR)
+            if (pnlOtherFilesConverterFile.LoadFromCameraStatus == FtStat.FTSTAT_FAILURE)
             {
-                pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_NONE;
+                pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_IDLE;
                 CommandManager.InvalidateRequerySuggested();
                 return;
             }
 
-            pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_NONE;
+            pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_IDLE;
 
             if ((0 <= MsuCameraNo) && (MsuCameraNo <= app.Cna.CameraCount))
             {
@@ -712,13 +712,13 @@ namespace Telririx.Msupc1
                 {
                     app.ConverterFileFolder = Path.GetDirectoryName(filePath);
 
-                    pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_NOW_LOADING;
+                    pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_EXECUTING;
                     CommandManager.InvalidateRequerySuggested();
                     ConverterFile converterFile = new ConverterFile();
                     int ci = pnlOtherFilesConverterFile.TransferSelectFileNo;
                     if (converterFile.LoadFromCamera(app.Cna, MsuCameraNo, ci, app.Cna.CnaValueArray[MsuCameraNo].ConverterfileName[ci - 1].m_value) == true)
                     {
-                        pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_COMPLETED;
+                        pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_SUCCESS;
                         CommandManager.InvalidateRequerySuggested();
                         try
                         {
@@ -737,7 +737,7 @@ namespace Telririx.Msupc1
                     else // ConverterFile.LoadFromCamera has failed.
                     {
                         // Causes Access Camera error in download. To be on the safe side, reinitialize ConverterFile object.
-                        pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_ERROR;
+                        pnlOtherFilesConverterFile.LoadFromCameraStatus = FtStat.FTSTAT_FAILURE;
                         converterFile = null;
                         CommandManager.InvalidateRequerySuggested();
                         return;

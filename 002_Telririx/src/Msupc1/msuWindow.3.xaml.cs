@@ -216,7 +216,7 @@ namespace Telririx.Msupc1
             App app = (App)Application.Current;
 
             AllOnOff();
-            app.Cna.ApplyAllList(app.Cna.AllOn ? AllList.All : AllList.Off);
+            app.Cna.ApplyAllList(app.Cna.AllOn ? AllList.ALL_TARGET_LIST : AllList.ALL_LIST_NON);
         }
 
         public bool IsEnableIndicatorScanTimer
@@ -276,7 +276,7 @@ namespace Telririx.Msupc1
 
             if (!IsDiagnosisMode)
             {
-                bool bpuLanConnected = (app.CnsMode == CnsConnectionSetting.BpuLan);
+                bool bpuLanConnected = (app.CnsMode == CnsConnectionSetting.CNS_MCS);
 
                 app.Cna.SendCcuMode00Com(bpuLanConnected);
                 Thread.Sleep(18);
@@ -312,21 +312,21 @@ namespace Telririx.Msupc1
             {
                 intList[i + 1] = app.AllTargetVisiblity[i].m_visible ? 1 : 0;
             }
-            app.Cna.SetAllList(AllList.All, intList);
+            app.Cna.SetAllList(AllList.ALL_TARGET_LIST, intList);
 
             int[] overviewList = new int[app.OverviewCameraVisiblity.Count() + 1];
             for (int i = 0; i < app.OverviewCameraVisiblity.Count(); ++i)
             {
                 overviewList[i + 1] = app.OverviewCameraVisiblity[i].m_visible ? 1 : 0;
             }
-            app.Cna.SetAllList(AllList.OverviewCameraVisiblity, overviewList);
+            app.Cna.SetAllList(AllList.OVERVIEW_CAMERA_LIST, overviewList);
 
             int[] hdrSdrList = new int[app.HdrSdrRelationItemsCameraVisiblity.Count() + 1];
             for (int i = 0; i < app.HdrSdrRelationItemsCameraVisiblity.Count(); ++i)
             {
                 hdrSdrList[i + 1] = app.HdrSdrRelationItemsCameraVisiblity[i].m_visible ? 1 : 0;
             }
-            app.Cna.SetAllList(AllList.AbsoluteCorrectionTargetCamera, hdrSdrList);
+            app.Cna.SetAllList(AllList.SDR_HDR_RELATION_ITEMS_CAMERA_LIST, hdrSdrList);
         }
 
         #region Control Panel Configuration Scan の追加
@@ -367,7 +367,7 @@ namespace Telririx.Msupc1
             {
                 ControlPanelConfigScanning = true;
 
-                if (app.CnsMode == CnsConnectionSetting.Bridge)
+                if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
                 {
                     #region Ccu/Chu 現在のCamera Noを取得して以降のコマンドに適切なnoを使用する
                     app.Cna.SendCcuCameraNumberReqCom();
@@ -379,7 +379,7 @@ namespace Telririx.Msupc1
                 }
 
                 #region Control Panel Configuration Scan 追加 全カメラ共通コマンドの送信
-                app.Cna.SendCamPwCtrlCom(AddressModifier.Offset, CommandModifier.ADD_1, 0, 0);
+                app.Cna.SendCamPwCtrlCom(AddressModifier.NONE, CommandModifier.CM_REL, 0, 0);
                 Thread.Sleep(18);
 
                 app.Cna.SendBarsCharacterSizeReqCom();
@@ -395,7 +395,7 @@ namespace Telririx.Msupc1
 
                 #region 全カメラ共通コマンドリストに追加
                 if (app.Cna.CnaValueArray[app.Cna.CameraNo.m_value].CameraPower.m_valid &&
-                    app.Cna.CnaValueArray[app.Cna.CameraNo.m_value].CameraPower.m_value == CameraPowerStatus.CAMERA_ON)
+                    app.Cna.CnaValueArray[app.Cna.CameraNo.m_value].CameraPower.m_value == CameraPowerStatus.CAMPW_ON)
                 {
                     pnlConfigCamera.CreateScanCommand(commandList, ref packedCommands);
                     pnlConfigConverterMode.CreateScanCommand(commandList, ref packedCommands);
@@ -487,7 +487,7 @@ namespace Telririx.Msupc1
             {
                 App app = (App)Application.Current;
 
-                if (app.CnsMode == CnsConnectionSetting.Bridge)
+                if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
                 {
                     m_listOptLevelPanel.Add(new Telririx.Controls.MsuOpticalLevelPanel.MsuOpticalLevelPanelControl(app.Cna, 0));
                     foreach (var optLevelPanel in m_listOptLevelPanel)
@@ -510,7 +510,7 @@ namespace Telririx.Msupc1
             App app = (App)Application.Current;
 
             // LANモードの場合はライブラリ内でCAMERA-NO.の応答が返っていない場合がある
-            if (app.CnsMode != CnsConnectionSetting.Bridge)
+            if (app.CnsMode != CnsConnectionSetting.CNS_BRIDGE)
             {
                 this.wpOpt.Children.Clear();
                 this.m_listOptLevelPanel.Clear();
@@ -608,7 +608,7 @@ namespace Telririx.Msupc1
             if (curIdx == 0)
             {
                 // LANモードの場合はシリーズ情報を取得していない=AEを含めたコマンドを送信しない
-                if (app.CnsMode != CnsConnectionSetting.Bridge)
+                if (app.CnsMode != CnsConnectionSetting.CNS_BRIDGE)
                 {
                     // Camera特性要求不具合対応
                     if (app.Cna.SysaCcuAllListRecved == false)
@@ -622,7 +622,7 @@ namespace Telririx.Msupc1
 
             const int NormalInterval   = 22;
             TimeSpan interval = TimeSpan.FromMilliseconds(NormalInterval);
-            if (app.Cna.CameraScan(ref curIdx, m_optLevelScanTargets, ignoreCameraChecked: (app.CnsMode == CnsConnectionSetting.Bridge) ? false : true))
+            if (app.Cna.CameraScan(ref curIdx, m_optLevelScanTargets, ignoreCameraChecked: (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE) ? false : true))
             {
                 curIdx = 0;
                 interval = TimeSpan.FromMilliseconds(app.ScanInterval * 1000);
@@ -696,7 +696,7 @@ namespace Telririx.Msupc1
 
                 this.stepOtherFilesCameraNo.LabelControl.Visibility = System.Windows.Visibility.Hidden;
 
-                if (app.CnsMode == CnsConnectionSetting.Bridge)
+                if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
                 {
                     this.stepOtherFilesCameraNo.Enable = false;
                     if (BindingOperations.IsDataBound(this.stepOtherFilesCameraNo, MsuStepItemControl.ButtonContentProperty))

@@ -1031,7 +1031,7 @@ namespace Telririx.Controls.MsuControls
                 switch ((FileStoreRecallExecStatus)(_converterFileStoreStatus.m_value[_allSettingPanel.StoreRecallSelectFileNo - 1]))
                 {    
                     // ストア完了
-                    case FileStoreRecallExecStatus.BoardStoreRecallFinish:      // ストア完了
+                    case FileStoreRecallExecStatus.SUCCESS:      // ストア完了
                         if (_allSettingPanel.StoreEditCommentExec == true)
                         {
                             // Sends the name chosen in the store dialog for the selected file
@@ -1043,7 +1043,7 @@ namespace Telririx.Controls.MsuControls
                         }
                         break;
 
-                    case FileStoreRecallExecStatus.BoardStoreRecallFailure:     // ストア失敗
+                    case FileStoreRecallExecStatus.FAILURE:     // ストア失敗
                         // Setting this switches btnStore's style through its binding, and the next
                         // store press acknowledges the failure instead of storing.
                         _allSettingPanel.StoreStatusFailure = true;
@@ -1367,7 +1367,7 @@ namespace Telririx.Controls.MsuControls
                             // then assigns the value back through the property, so the callback
                             // has a known state to move from.
                             CnaByteArrayValue val = m_cna.CnaValueArray[m_cameraNo].ConverterFileStoreStatus;
-                            val.m_value[fileNo - 1] = (byte)FileStoreRecallExecStatus.BoardStoreRecallExecuting;
+                            val.m_value[fileNo - 1] = (byte)FileStoreRecallExecStatus.EXEC;
                             val.m_valid = true;
                             m_cna.CnaValueArray[m_cameraNo].ConverterFileStoreStatus = val;
                         }
