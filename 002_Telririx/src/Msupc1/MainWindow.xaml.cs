@@ -453,23 +453,14 @@ namespace Telririx.Msupc1
         /// </summary>
         CommandId[] m_optLevelScanTargets =
         {
-            CommandId.IN_ALL_DATA_DL,
-            CommandId.IN_PRESET_NUMBER,
-            CommandId.IN_BACK_FOCUS,
-            CommandId.IN_CAMERA_ASSIGN,
-            CommandId.IN_ND,
-            CommandId.IN_IRIS,
-            CommandId.IN_GAIN,
-            CommandId.IN_DETAIL,
-            CommandId.IN_WHITE_BALANCE,
-            CommandId.IN_PEDESTAL_MASTER,
-            CommandId.IN_PEDESTAL_RED,
-            CommandId.IN_PEDESTAL_BLUE,
-            CommandId.BY_IRIS,
-            CommandId.BY_ND,
-            CommandId.BY_DRS,
-            CommandId.BY_ACS,
-            CommandId.BY_FBACK
+            CommandId.CMDID_CHUOPTICALLEVELREQ,
+            CommandId.CMDID_CCUOPTICALLEVELREQ,
+            CommandId.CMDID_BPUSENTOPTICALLEVELREQ,
+            CommandId.CMDID_BPURCVOPTICALLEVELREQ,
+            CommandId.CMDID_CHUREFLECTIONLEVEL,
+            CommandId.CMDID_CCUREFLECTIONLEVEL,
+            CommandId.CMDID_BPUCHUREFLECTIONLEVEL,
+            CommandId.CMDID_BPUCCUREFLECTIONLEVEL
         };
 
         /// <summary>

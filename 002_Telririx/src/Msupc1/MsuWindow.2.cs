@@ -13,6 +13,7 @@ using Telririx.Controls.MsuItem;
 using Telririx.Controls.MsuMiniCameraPanel;
 using Telririx.Controls.MsuShutterPanel;
 using System;
+using CommandPanelIF = Telririx.Common.CommandPanelIF;
 using System.Linq;
 using System.Threading;
 using System.Windows;

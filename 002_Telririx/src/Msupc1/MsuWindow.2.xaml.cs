@@ -174,6 +174,18 @@ namespace Telririx.Msupc1
             }
         }
 
+        private static void OnScenefileStoredCamNoChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+        {
+            MsuWindow msu = (MsuWindow)obj;
+            CnaIntValue value = (CnaIntValue)obj.GetValue(ScenefileStoredCamNoProperty);
+
+            // シーン同調中のカメラでシーンファイルが保存されたら同調表示を解除する
+            if (value.m_valid && value.m_value >= 0 && value.m_value == msu.MsuSceneSyncCamNo)
+            {
+                msu.MsuSceneSyncCamNo = -1;
+            }
+        }
+
         private static void OnAnyoneConnectChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
             CommandManager.InvalidateRequerySuggested();

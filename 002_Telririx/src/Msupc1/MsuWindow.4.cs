@@ -106,13 +106,13 @@ namespace Telririx.Msupc1
             // restore and timer for each section changed here. It is cleared afterwards so
             // single-section toggles are handled again.
             IsSystemConfigExpandCollapseAllRunning = true;
-            for (int i = 0; i < spOtherFiles.Children.Count; i++)
+            for (int i = 0; i < spSystemConfig.Children.Count; i++)
             {
                 // The exact type comparison leaves other children, including classes derived from
                 // CustomExpander, as they are.
-                if (spOtherFiles.Children[i].GetType() == typeof(CustomExpander)) // not MsuCamHeadNumInterlockingPanelControl
+                if (spSystemConfig.Children[i].GetType() == typeof(CustomExpander)) // not MsuCamHeadNumInterlockingPanelControl
                 {
-                    ((CustomExpander)spOtherFiles.Children[i]).IsExpanded = expand;
+                    ((CustomExpander)spSystemConfig.Children[i]).IsExpanded = expand;
                 }
             }
             IsSystemConfigExpandCollapseAllRunning = false;

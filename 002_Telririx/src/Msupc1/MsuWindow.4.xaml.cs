@@ -24,7 +24,9 @@ using Telririx.Common.MsuDispatcher;
 using Telririx.Common.MsuResources;
 using Telririx.Controls.MsuControls;
 using Telririx.Controls.MsuOverview;
-using TelririxMessage = Telririx.Common.CnaClassLibrary.TelririxMessage;
+using static FileDialogEx.FileDialogControlEx;
+using CnaClassLibrary = Telririx.Common.CnaClassLibrary;
+using OverviewIF = Telririx.Common.OverviewIF;
 using Application = System.Windows.Application;
 using UserControl = System.Windows.Controls.UserControl;
 using Path = System.IO.Path;
@@ -133,7 +135,7 @@ namespace Telririx.Msupc1
             return;
           }
           pnlOtherFilesConverterFile.SaveToCameraStatus
-            = CnaClassLibrary.FtStat.FT_STAT_COMPLETE;
+            = CnaClassLibrary.FtStat.FTSTAT_SUCCESS;
           CommandManager.InvalidateRequerySuggested();
 
           app.Cna.SendConverterFileNameCom(false,
@@ -453,7 +455,7 @@ namespace Telririx.Msupc1
           }
           // カメラからファイル取得成功
           pnlOtherFilesSrLiveMetadataFile.LoadFromCameraStatus
-            = CnaClassLibrary.FtStat.FT_STAT_COMPLETE;
+            = CnaClassLibrary.FtStat.FTSTAT_SUCCESS;
           CommandManager.InvalidateRequerySuggested();
 
           // ファイルに保存
@@ -686,7 +688,7 @@ namespace Telririx.Msupc1
           }
           // カメラへの保存成功
           pnlOtherFilesSrLiveMetadataFile.SaveToCameraStatus
-            = CnaClassLibrary.FtStat.FT_STAT_COMPLETE;
+            = CnaClassLibrary.FtStat.FTSTAT_SUCCESS;
           CommandManager.InvalidateRequerySuggested();
 
           // カメラのファイル名を更新する
@@ -746,7 +748,7 @@ namespace Telririx.Msupc1
       {
         OtherFilesScanning = true;
 
-        if (app.CnsMode == CnaClassLibrary.CnsConnectionSetting.C2_NEXT_COMPAT)
+        if (app.CnsMode == CnaClassLibrary.CnsConnectionSetting.CNS_BRIDGE)
         {
           // CCU/CHU Camera Number情報取得
           app.Cna.SendCcuCameraNumberReqCom(false, null, true);

@@ -614,5 +614,61 @@ namespace Telririx.Msupc1 {
         }
 
         private bool IsSceneFileInitialized { get; set; }
+
+        /// <summary>
+        /// シーンファイルパネル初期化
+        /// </summary>
+        private void InitializeSceneFile() {
+            App app = Application.Current as App;
+
+            pnlScn.Initialize(app.Cna, this);
+            scnlblShutter.Initialize(app.Cna, this);
+
+            foreach (var child in spSceneFileCenter.Children) {
+                CustomExpander expander = child as CustomExpander;
+                IMiniScenePanel panel = (expander != null) ? expander.Content as IMiniScenePanel : null;
+                if (panel != null) {
+                    m_aryMiniScenePanel[(int)panel.PanelId] = panel;
+                }
+            }
+            EventDispatcher.DoEvents();
+
+            IsSceneFileInitialized = true;
+        }
+
+        /// <summary>
+        /// シーンファイルを閉じる（未保存なら保存を問い合わせる）
+        /// </summary>
+        private bool _CloseSceneFileCommandExecuted() {
+            if (MsuSceneGroup != null) {
+                if (MsuSceneGroup.IsDirty()) {
+                    string cp = (string)Application.Current.FindResource("InquireCaption");
+                    string msg = string.IsNullOrEmpty(MsuSceneGroup.m_scgPath) ? string.Empty : MsuSceneGroup.m_scgPath + "\r\n\r\n";
+                    msg += (string)Application.Current.FindResource("SceneFileUnsavedInquireMessage");
+                    switch (MessageBoxBlackWindow.Show(msg, cp, MessageBoxButton.YesNoCancel)) {
+                        case MessageBoxResult.Yes:
+                            if (string.IsNullOrEmpty(MsuSceneGroup.m_scgPath) || !MsuSceneGroup.WriteScg(MsuSceneGroup.m_scgPath)) {
+                                return false;
+                            }
+                            break;
+
+                        case MessageBoxResult.Cancel:
+                            return false;
+                    }
+                }
+                MsuSceneGroup.UnsetScgControl();
+                MsuSceneGroup = null;
+            }
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// MsuStepItemControl.CheckItem の戻り値ビット
+    /// </summary>
+    public enum CheckItemResultValue : byte {
+        SET = 0x01,         // 表示
+        ON = 0x02,          // 選択可
+        SELECTED = 0x10,    // チェック
     }
 }

@@ -22,6 +22,8 @@ using Telririx.Common.MsuDispatcher;
 using Telririx.CommonControls;
 using Telririx.Controls.MsuSnapFile;
 using Cna = Telririx.Common.CnaClassLibrary.Cnalib;
+using static FileDialogEx.FileDialogControlEx;
+using MsuCursorInfo = Telririx.Common.MsuCursorInfo;
 
 namespace Telririx.Msupc1
 {

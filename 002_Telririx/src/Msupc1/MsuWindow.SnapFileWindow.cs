@@ -19,6 +19,8 @@ using Telririx.Common.MsuResources;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuDispatcher;
 using Telririx.CommonControls;
+using Telririx.Common.CnaClassLibrary;
+using Telririx.Controls.MsuSnapFile;
 
 namespace Telririx.Msupc1
 {
@@ -27,6 +29,184 @@ namespace Telririx.Msupc1
     /// </summary>
     public partial class MsuWindow : Window, INotifyPropertyChanged
     {
+        #region スナップファイル状態
+        /// <summary>
+        /// SnapFile選択されているか
+        /// </summary>
+        private bool IsSnapFileMode
+        {
+            get
+            {
+                return (msuTabControl != null && tabFileManage != null
+                    && msuTabControl.SelectedItem == tabFileManage && tabFileManage.Visibility == Visibility.Visible
+                    && FileManageTabControl != null && tabSnapFile != null
+                    && FileManageTabControl.Visibility == Visibility.Visible
+                    && FileManageTabControl.SelectedItem == tabSnapFile
+                    && tabSnapFile.Visibility == Visibility.Visible);
+            }
+        }
+
+        private bool IsSnapFileInitialized { get; set; }
+
+        /// <summary>
+        /// スナップファイルパネル初期化
+        /// </summary>
+        private void InitializeSnapFile()
+        {
+            App app = (App)Application.Current;
+
+            // カメラ番号パネル（ブリッジ接続はカメラ0のみ）
+            int count = (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE) ? 1 : app.CameraCount;
+            m_arySnapCameraPanel = new MsuSnapCameraNoControl[count];
+            for (int i = 0; i < count; i++)
+            {
+                m_arySnapCameraPanel[i] = new MsuSnapCameraNoControl();
+                m_arySnapCameraPanel[i].CameraNumber = (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE) ? 0 : i + 1;
+                m_arySnapCameraPanel[i].Cna = app.Cna;
+                spSnapFileTop.Children.Add(m_arySnapCameraPanel[i]);
+            }
+
+            // スナップパネル
+            foreach (var child in spSnapFileCenter.Children)
+            {
+                CustomExpander expander = child as CustomExpander;
+                IMiniSnapPanel panel = (expander != null) ? expander.Content as IMiniSnapPanel : null;
+                if (panel != null)
+                {
+                    panel.Initialize(app.CameraCount, app.CnsMode);
+                    m_aryMiniSnapPanel[(int)panel.PanelId] = panel;
+                }
+            }
+
+            UpdateSnapFilePanelVisiblity();
+            EventDispatcher.DoEvents();
+
+            IsSnapFileInitialized = true;
+        }
+
+        /// <summary>
+        /// 開いているスナップグループファイル（各スナップパネルに渡す）
+        /// </summary>
+        private SnapGroupFile MsuSnapGroupFile
+        {
+            get
+            {
+                return m_sni;
+            }
+            set
+            {
+                m_sni = value;
+                foreach (IMiniSnapPanel panel in m_aryMiniSnapPanel)
+                {
+                    if (panel != null)
+                    {
+                        panel.SniValue = value;
+                        for (int t = 0; t < 96; t++)
+                        {
+                            IMiniSnap snap = panel.GetControl(t);
+                            if (snap != null)
+                            {
+                                snap.SetClickCallback(SelectSnap);
+                                snap.SetDragCallback(OnSnapDataDraged);
+                                snap.SetDropCallback(OnSnapDataDroped);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public IMiniSnapPanel[] MiniSnapPanel
+        {
+            get
+            {
+                return m_aryMiniSnapPanel;
+            }
+        }
+
+        private int SnapAncherIndex { get; set; } = -1;
+        private MiniSnapId SnapAncherId { get; set; }
+        private int SnapBasisIndex { get; set; } = -1;
+        private List<SnapDataCB> SnapUndoBuffer { get; set; }
+        private int SnapUndoIndex { get; set; } = -1;
+        private bool SnapUndoDirty { get; set; }
+
+        /// <summary>
+        /// スナップ送信前に選択していたカメラ番号
+        /// </summary>
+        private int PrevSnapCameraNumber { get; set; } = -1;
+
+        /// <summary>
+        /// スナップの選択（shift：アンカーからの範囲、ctrl：追加選択）
+        /// </summary>
+        private void SelectSnap(IMiniSnap snap, bool shift, bool ctrl)
+        {
+            int from = (shift && SnapAncherIndex >= 0) ? SnapAncherIndex : snap.Index;
+            if (!ctrl)
+            {
+                ClearSnapSelect();
+            }
+            foreach (IMiniSnapPanel panel in m_aryMiniSnapPanel)
+            {
+                if (panel != null && panel.PanelId == snap.PanelId)
+                {
+                    for (int i = Math.Min(from, snap.Index); i <= Math.Max(from, snap.Index); i++)
+                    {
+                        IMiniSnap s = panel.GetControl(i);
+                        if (s != null && s.Visible)
+                        {
+                            s.Select = true;
+                        }
+                    }
+                }
+            }
+            SetSnapAncher(snap.Index, snap.PanelId);
+        }
+
+        private void ClearSnapSelect()
+        {
+            foreach (IMiniSnapPanel panel in m_aryMiniSnapPanel)
+            {
+                for (int t = 0; panel != null && t < 96; t++)
+                {
+                    IMiniSnap snap = panel.GetControl(t);
+                    if (snap != null && snap.Select)
+                    {
+                        snap.Select = false;
+                    }
+                }
+            }
+            SnapAncherIndex = -1;
+        }
+
+        private void ClearSnapDirty()
+        {
+            foreach (IMiniSnapPanel panel in m_aryMiniSnapPanel)
+            {
+                for (int t = 0; panel != null && t < 96; t++)
+                {
+                    IMiniSnap snap = panel.GetControl(t);
+                    if (snap != null)
+                    {
+                        snap.IsDirty = false;
+                    }
+                }
+            }
+        }
+
+        private void ClearSnapBasis()
+        {
+            SnapBasisIndex = -1;
+            foreach (IMiniSnapPanel panel in m_aryMiniSnapPanel)
+            {
+                if (panel != null)
+                {
+                    panel.BasisIndex = -1;
+                }
+            }
+        }
+        #endregion
+
         #region イベント処理
         private void SnapFileCenterExpander_IsExpandedChanged(object sender, RoutedEventArgs e)
         {

@@ -278,17 +278,17 @@ namespace Telririx.Msupc1
             {
                 bool bpuLanConnected = (app.CnsMode == CnsConnectionSetting.CNS_MCS);
 
-                app.Cna.SendCcuMode00Com(bpuLanConnected);
+                app.Cna.SendCcuMode00Com(bpuLanConnected, CommandModifier.CM_REL, 0, 0, null);
                 Thread.Sleep(18);
 
                 if (app.Cna.CcuDiagRequestJudge() == true)
                 {
-                    app.Cna.SendCcuDiagnosisPlusReqCom(bpuLanConnected);
+                    app.Cna.SendCcuDiagnosisPlusReqCom(bpuLanConnected, null);
                 }
 
                 if (app.Cna.ChuDiagRequestJudge() == true)
                 {
-                    app.Cna.SendChuDiagnosisPlusReqCom(bpuLanConnected);
+                    app.Cna.SendChuDiagnosisPlusReqCom(bpuLanConnected, null);
                 }
                 
                 if (app.Cna.BpuDiagRequestJudge() == true)
@@ -298,7 +298,7 @@ namespace Telririx.Msupc1
 
                 if (app.Cna.AutoSetupRequestJudge() == true)
                 {
-                    app.Cna.SendChuAutoSetupReqCom(bpuLanConnected);
+                    app.Cna.SendChuAutoSetupReqCom(bpuLanConnected, null);
                 }
             }
         }
@@ -370,19 +370,19 @@ namespace Telririx.Msupc1
                 if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
                 {
                     #region Ccu/Chu 現在のCamera Noを取得して以降のコマンドに適切なnoを使用する
-                    app.Cna.SendCcuCameraNumberReqCom();
+                    app.Cna.SendCcuCameraNumberReqCom(false, null, true);
                     Thread.Sleep(18);
 
-                    app.Cna.SendChuCameraNumberReqCom();
+                    app.Cna.SendChuCameraNumberReqCom(false, null, true);
                     Thread.Sleep(18);
                     #endregion  // Ccu/Chu 現在のCamera Noを取得して以降のコマンドに適切なnoを使用する
                 }
 
                 #region Control Panel Configuration Scan 追加 全カメラ共通コマンドの送信
-                app.Cna.SendCamPwCtrlCom(AddressModifier.NONE, CommandModifier.CM_REL, 0, 0);
+                app.Cna.SendCamPwCtrlCom(AddressModifier.NONE, CommandModifier.CM_REL, 0, 0, null);
                 Thread.Sleep(18);
 
-                app.Cna.SendBarsCharacterSizeReqCom();
+                app.Cna.SendBarsCharacterSizeReqCom(false, null);
                 Thread.Sleep(18);
                 #endregion  // Control Panel Configuration Scan 追加 全カメラ共通コマンドの送信
 
@@ -450,7 +450,7 @@ namespace Telririx.Msupc1
 
             if (n == commandList.Count)
             {
-                app.Cna.BpuMultiFormat();
+                app.Cna.StartBpuMultiFormatSlotScanTimer();
                 ControlPanelConfigScanning = false;
             }
 
@@ -520,7 +520,7 @@ namespace Telririx.Msupc1
                 {
                     EventDispatcher.DoEvents();
 
-                    if ((CableConditionDisplay)app.CableConditionNumberDisplay == CableConditionDisplay.Camera)
+                    if (app.CableConditionNumberDisplay == App.CableConditionNumberDisplayType.CAM)
                     {
                         m_listOptLevelPanel.Add(new
                             Telririx.Controls.MsuOpticalLevelPanel.MsuOpticalLevelPanelControl(app.Cna, n + 1));
@@ -533,7 +533,7 @@ namespace Telririx.Msupc1
                     }
                 }
 
-                if ((CableConditionDisplay)app.CableConditionNumberDisplay == CableConditionDisplay.Camera)
+                if (app.CableConditionNumberDisplay == App.CableConditionNumberDisplayType.CAM)
                 {
                     // カメラ番号順で登録
                     foreach (var optLevelPanel in m_listOptLevelPanel)
@@ -622,7 +622,7 @@ namespace Telririx.Msupc1
 
             const int NormalInterval   = 22;
             TimeSpan interval = TimeSpan.FromMilliseconds(NormalInterval);
-            if (app.Cna.CameraScan(ref curIdx, m_optLevelScanTargets, ignoreCameraChecked: (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE) ? false : true))
+            if (app.Cna.CameraScan(ref curIdx, m_optLevelScanTargets, null, ignoreCameraChecked: (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE) ? false : true))
             {
                 curIdx = 0;
                 interval = TimeSpan.FromMilliseconds(app.ScanInterval * 1000);

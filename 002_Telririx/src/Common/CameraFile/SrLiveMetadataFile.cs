@@ -1,5 +1,5 @@
 /*
- * Holds one live-metadata settings file as a OtherFileData payload and moves it between a
+ * Holds one live-metadata settings file as an OtherFileData payload and moves it between a
  * local binary stream and a camera's flash bank. ReadFromFile replaces m_data, and WriteToFile
  * writes m_data out. SaveToCamera sends m_data.m_command, and LoadFromCamera replaces m_data with
  * the received bytes. Both transfers start a request on the Cnalib object, then poll its status on

@@ -73,12 +73,12 @@ namespace Telririx.Common.MsuConverter
         }
 
         /// <summary>
-        /// Returned for CHU_UBC_NULL: four spaces, so the field looks blank rather than showing a
+        /// Returned for BCF_UNDEFINITION: four spaces, so the field looks blank rather than showing a
         /// marker.
         /// </summary>
         public static string ecs_null_str = "    ";
         /// <summary>
-        /// Returned for CHU_UBC_UNKNOWN, and also for any format whose numeric value falls outside
+        /// Returned for BCF_UNKNOWN, and also for any format whose numeric value falls outside
         /// 0..21 and so has no ecs_info_table entry.
         /// </summary>
         public static string ecs_unknown_str = "----";

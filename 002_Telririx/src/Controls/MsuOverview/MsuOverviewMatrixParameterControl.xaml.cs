@@ -838,14 +838,14 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.SendMatrixPresetMatrixCom(
                    m_cna.AllOn,
                    CommandModifier.CM_ABS,
-                   128);
+                   128, null);
             }
             else
             {
                 m_cna.SendMatrixPresetMatrixCom(
                    m_cna.AllOn,
                    CommandModifier.CM_ABS,
-                   64);
+                   64, null);
             }
         }
 
@@ -869,7 +869,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixRGCom(
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -881,7 +881,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixRGCom(
                m_cna.AllOn,
                CommandModifier.CM_ABS,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -893,7 +893,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixRGCom(
                m_cna.AllOn,
                CommandModifier.CM_CLEAR,
-               0);
+               0, null);
         }
 
         /// <summary>
@@ -905,7 +905,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixGBCom(
                m_cna.AllOn,
                CommandModifier.CM_REL,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -917,7 +917,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixGBCom(
                m_cna.AllOn,
                CommandModifier.CM_ABS,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -928,7 +928,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixGBCom(
                m_cna.AllOn,
                CommandModifier.CM_CLEAR,
-               0);
+               0, null);
         }
 
         /// <summary>
@@ -940,7 +940,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixBRCom(
                m_cna.AllOn,
                CommandModifier.CM_REL,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -951,7 +951,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixBRCom(
                m_cna.AllOn,
                CommandModifier.CM_ABS,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -962,7 +962,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixBRCom(
                m_cna.AllOn,
                CommandModifier.CM_CLEAR,
-               0);
+               0, null);
         }
 
         /// <summary>
@@ -974,7 +974,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixRBCom(
                m_cna.AllOn,
                CommandModifier.CM_REL,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -986,7 +986,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixRBCom(
                m_cna.AllOn,
                CommandModifier.CM_ABS,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -997,7 +997,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixRBCom(
                m_cna.AllOn,
                CommandModifier.CM_CLEAR,
-               0);
+               0, null);
         }
 
         /// <summary>
@@ -1009,7 +1009,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixGRCom(
                m_cna.AllOn,
                CommandModifier.CM_REL,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -1020,7 +1020,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixGRCom(
                m_cna.AllOn,
                CommandModifier.CM_ABS,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -1031,7 +1031,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixGRCom(
                m_cna.AllOn,
                CommandModifier.CM_CLEAR,
-               0);
+               0, null);
         }
 
         /// <summary>
@@ -1043,7 +1043,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixBGCom(
                m_cna.AllOn,
                CommandModifier.CM_REL,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -1054,7 +1054,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixBGCom(
                m_cna.AllOn,
                CommandModifier.CM_ABS,
-               value);
+               value, null);
         }
 
         /// <summary>
@@ -1066,7 +1066,7 @@ namespace Telririx.Controls.MsuOverview
             m_cna.SendMatrixBGCom(
                m_cna.AllOn,
                CommandModifier.CM_CLEAR,
-               0);
+               0, null);
         }
 
         /// <summary>
@@ -1091,7 +1091,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 0,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1104,7 +1104,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 0,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1117,7 +1117,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 0,
-                0);
+                0, null);
         }
 
         /// <summary>
@@ -1130,7 +1130,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 1,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1143,7 +1143,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 1,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1155,7 +1155,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 1,
-                0);
+                0, null);
         }
 
 
@@ -1168,7 +1168,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 2,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1180,7 +1180,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 2,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1192,7 +1192,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 2,
-                0);
+                0, null);
         }
 
 
@@ -1205,7 +1205,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 3,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1217,7 +1217,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 3,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1229,7 +1229,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 3,
-                0);
+                0, null);
         }
 
 
@@ -1242,7 +1242,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 4,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1254,7 +1254,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 4,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1266,7 +1266,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 4,
-                0);
+                0, null);
         }
 
 
@@ -1279,7 +1279,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 5,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1291,7 +1291,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 5,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1303,7 +1303,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 5,
-                0);
+                0, null);
         }
 
 
@@ -1316,7 +1316,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 6,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1328,7 +1328,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 6,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1340,7 +1340,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 6,
-                0);
+                0, null);
         }
 
 
@@ -1353,7 +1353,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 7,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1365,7 +1365,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 7,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1377,7 +1377,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 7,
-                0);
+                0, null);
         }
 
 
@@ -1390,7 +1390,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 8,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1402,7 +1402,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 8,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1414,7 +1414,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 8,
-                0);
+                0, null);
         }
 
 
@@ -1428,7 +1428,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 9,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1440,7 +1440,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 9,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1452,7 +1452,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 9,
-                0);
+                0, null);
         }
 
 
@@ -1465,7 +1465,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 10,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1477,7 +1477,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 10,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1489,7 +1489,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 10,
-                0);
+                0, null);
         }
 
 
@@ -1502,7 +1502,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 11,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1514,7 +1514,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 11,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1526,7 +1526,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 11,
-                0);
+                0, null);
         }
 
 
@@ -1539,7 +1539,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 12,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1551,7 +1551,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 12,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1563,7 +1563,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 12,
-                0);
+                0, null);
         }
 
 
@@ -1576,7 +1576,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 13,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1588,7 +1588,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 13,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1600,7 +1600,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 13,
-                0);
+                0, null);
         }
 
 
@@ -1613,7 +1613,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 14,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1625,7 +1625,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 14,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1637,7 +1637,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 14,
-                0);
+                0, null);
         }
 
 
@@ -1651,7 +1651,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 15,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1663,7 +1663,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 15,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1676,7 +1676,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 15,
-                0);
+                0, null);
         }
 
         /// <summary>
@@ -1689,7 +1689,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 0,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1702,7 +1702,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 0,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1715,7 +1715,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 0,
-                0);
+                0, null);
         }
 
 
@@ -1728,7 +1728,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 1,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1740,7 +1740,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 1,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1752,7 +1752,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 1,
-                0);
+                0, null);
         }
 
 
@@ -1765,7 +1765,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 2,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1777,7 +1777,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 2,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1789,7 +1789,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 2,
-                0);
+                0, null);
         }
 
 
@@ -1802,7 +1802,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 3,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1814,7 +1814,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 3,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1826,7 +1826,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 3,
-                0);
+                0, null);
         }
 
 
@@ -1839,7 +1839,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 4,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1851,7 +1851,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 4,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1863,7 +1863,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 4,
-                0);
+                0, null);
         }
 
 
@@ -1876,7 +1876,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 5,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1888,7 +1888,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 5,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1900,7 +1900,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 5,
-                0);
+                0, null);
         }
 
 
@@ -1913,7 +1913,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 6,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1925,7 +1925,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 6,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1937,7 +1937,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 6,
-                0);
+                0, null);
         }
 
 
@@ -1950,7 +1950,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 7,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1962,7 +1962,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 7,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1974,7 +1974,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 7,
-                0);
+                0, null);
         }
 
 
@@ -1987,7 +1987,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 8,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -1999,7 +1999,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 8,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2011,7 +2011,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 8,
-                0);
+                0, null);
         }
 
 
@@ -2024,7 +2024,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 9,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2036,7 +2036,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 9,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2048,7 +2048,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 9,
-                0);
+                0, null);
         }
 
 
@@ -2061,7 +2061,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 10,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2073,7 +2073,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 10,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2085,7 +2085,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 10,
-                0);
+                0, null);
         }
 
 
@@ -2098,7 +2098,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 11,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2110,7 +2110,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 11,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2122,7 +2122,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 11,
-                0);
+                0, null);
         }
 
 
@@ -2135,7 +2135,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 12,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2147,7 +2147,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 12,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2159,7 +2159,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 12,
-                0);
+                0, null);
         }
 
 
@@ -2172,7 +2172,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 13,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2184,7 +2184,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 13,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2196,7 +2196,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 13,
-                0);
+                0, null);
         }
 
 
@@ -2209,7 +2209,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 14,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2221,7 +2221,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 14,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2233,7 +2233,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 14,
-                0);
+                0, null);
         }
 
 
@@ -2246,7 +2246,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_REL,
                 15,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2259,7 +2259,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_ABS,
                 15,
-                value);
+                value, null);
         }
 
         /// <summary>
@@ -2272,7 +2272,7 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.AllOn,
                 CommandModifier.CM_CLEAR,
                 15,
-                0);
+                0, null);
         }
 
         /// <summary>
