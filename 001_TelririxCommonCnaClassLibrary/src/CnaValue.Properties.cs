@@ -415,9 +415,9 @@ namespace Telririx.Common.CnaClassLibrary
         private CnaShortValue m_ccu_camera_no;
         [XmlIgnore]
         public CnaShortValue CcuCameraNo { get { return m_ccu_camera_no; } set { bool f = !m_ccu_camera_no.m_fource; m_ccu_camera_no = value; m_ccu_camera_no.m_fource = f; NotifyChanged("CcuCameraNo"); } }
-        private CnaDiagnosisStatusValue m_ccu_diagnosis_status;
+        private CnaDiagnosisStatusArrayValue m_ccu_diagnosis_status;
         [XmlIgnore]
-        public CnaDiagnosisStatusValue CcuDiagnosisStatus { get { return m_ccu_diagnosis_status; } set { bool f = !m_ccu_diagnosis_status.m_fource; m_ccu_diagnosis_status = value; m_ccu_diagnosis_status.m_fource = f; NotifyChanged("CcuDiagnosisStatus"); } }
+        public CnaDiagnosisStatusArrayValue CcuDiagnosisStatus { get { return m_ccu_diagnosis_status; } set { bool f = !m_ccu_diagnosis_status.m_fource; m_ccu_diagnosis_status = value; m_ccu_diagnosis_status.m_fource = f; NotifyChanged("CcuDiagnosisStatus"); } }
         private CnaUShortValue m_ccu_name;
         [XmlIgnore]
         public CnaUShortValue CcuName { get { return m_ccu_name; } set { bool f = !m_ccu_name.m_fource; m_ccu_name = value; m_ccu_name.m_fource = f; NotifyChanged("CcuName"); } }
@@ -442,9 +442,9 @@ namespace Telririx.Common.CnaClassLibrary
         private CnaShortValue m_chu_camera_no;
         [XmlIgnore]
         public CnaShortValue ChuCameraNo { get { return m_chu_camera_no; } set { bool f = !m_chu_camera_no.m_fource; m_chu_camera_no = value; m_chu_camera_no.m_fource = f; NotifyChanged("ChuCameraNo"); } }
-        private CnaDiagnosisStatusValue m_chu_diagnosis_status;
+        private CnaDiagnosisStatusArrayValue m_chu_diagnosis_status;
         [XmlIgnore]
-        public CnaDiagnosisStatusValue ChuDiagnosisStatus { get { return m_chu_diagnosis_status; } set { bool f = !m_chu_diagnosis_status.m_fource; m_chu_diagnosis_status = value; m_chu_diagnosis_status.m_fource = f; NotifyChanged("ChuDiagnosisStatus"); } }
+        public CnaDiagnosisStatusArrayValue ChuDiagnosisStatus { get { return m_chu_diagnosis_status; } set { bool f = !m_chu_diagnosis_status.m_fource; m_chu_diagnosis_status = value; m_chu_diagnosis_status.m_fource = f; NotifyChanged("ChuDiagnosisStatus"); } }
         private CnaStringValue m_chu_name;
         [XmlIgnore]
         public CnaStringValue ChuName { get { return m_chu_name; } set { bool f = !m_chu_name.m_fource; m_chu_name = value; m_chu_name.m_fource = f; NotifyChanged("ChuName"); } }

@@ -117,6 +117,10 @@ namespace Telririx.Common.CnaClassLibrary
         private CHU_BloadCastFormatType m_fileBroadcastFormatType;
         private short m_fileCode;
         private int m_cameraScanIndex;
+        private CnaIntValue m_scenefileStoredCamNo;
+
+        /// <summary>シーンファイルを保存したカメラ番号</summary>
+        public CnaIntValue ScenefileStoredCamNo { get { return m_scenefileStoredCamNo; } set { m_scenefileStoredCamNo = value; NotifyPropertyChanged("ScenefileStoredCamNo"); } }
 
         public double ZoomScale { get { return m_zoomScale; } set { m_zoomScale = value; NotifyPropertyChanged("ZoomScale"); } }
         public bool RcpaAllOn { get { return m_rcpa_all_on; } set { m_rcpa_all_on = value; NotifyPropertyChanged("RcpaAllOn"); } }
@@ -156,16 +160,17 @@ namespace Telririx.Common.CnaClassLibrary
                 foreach (MethodInfo mi in typeof(Cnalib).GetMethods())
                 {
                     ParameterInfo[] ps = mi.GetParameters();
-                    if (mi.Name.StartsWith("Send") && mi.Name.EndsWith("Com") && ps.Length >= 4
-                        && ps[0].ParameterType == typeof(AddressModifier) && ps[1].ParameterType == typeof(CommandModifier)
-                        && ps[2].ParameterType.IsValueType && ps[3].ParameterType == typeof(byte[]))
+                    bool request = ps.Length >= 2 && ps[1].ParameterType == typeof(byte[]);
+                    if (mi.Name.StartsWith("Send") && mi.Name.EndsWith("Com") && ps.Length >= 2 && ps[0].ParameterType == typeof(AddressModifier)
+                        && (request || (ps.Length >= 4 && ps[1].ParameterType == typeof(CommandModifier)
+                        && ps[2].ParameterType.IsValueType && ps[3].ParameterType == typeof(byte[]))))
                     {
-                        PropertyInfo pi;
                         string name = mi.Name.Substring(4, mi.Name.Length - 7);
                         foreach (CommandId cid in Enum.GetValues(typeof(CommandId)))
                         {
+                            // 値のコマンドは受信先のプロパティがあるものだけ、照合要求(...Req)はそのまま
                             if (cid.ToString().Substring("CMDID_".Length).Replace("_", "") == name.ToUpperInvariant()
-                                && (pi = UpdateProperty((int)cid)) != null)
+                                && (request || UpdateProperty((int)cid) != null))
                             {
                                 map[(int)cid] = mi;
                             }
@@ -205,11 +210,20 @@ namespace Telririx.Common.CnaClassLibrary
             }
             ParameterInfo[] ps = mi.GetParameters();
             object[] args = new object[ps.Length];
+            int next = 2;
             args[0] = amod;
-            args[1] = CommandModifier.CM_REL;
-            args[2] = Activator.CreateInstance(ps[2].ParameterType);
-            args[3] = com;
-            for (int i = 4; i < ps.Length; i++)
+            if (ps[1].ParameterType == typeof(byte[]))
+            {
+                args[1] = com;
+            }
+            else
+            {
+                args[1] = CommandModifier.CM_REL;
+                args[2] = Activator.CreateInstance(ps[2].ParameterType);
+                args[3] = com;
+                next = 4;
+            }
+            for (int i = next; i < ps.Length; i++)
             {
                 args[i] = ps[i].DefaultValue;
             }

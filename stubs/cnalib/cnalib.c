@@ -590,7 +590,7 @@ static struct file *find_file(u8 kind, uint32_t no, u8 obj_no)
 {
 	struct file *f;
 	for (f = files; f; f = f->next)
-		if (f->kind == kind && f->no == no && f->obj_no == obj_no)
+		if ((f->kind & 0x1F) == (kind & 0x1F) && f->no == no && f->obj_no == obj_no)	/* the kind less its 0xA0 flags */
 			return f;
 	return NULL;
 }

@@ -20,10 +20,8 @@ using Telririx.Common.MsuConverter;
 using Telririx.Msupc1;
 using Telririx.Controls.MsuStepItem;
 using Telririx.Controls.MsuAnalogItem;
-using Telririx.Controls.MsuButtonItem;
 using Telririx.Common.CommandPanelIF;
 using Telririx.Common.MsuResources;
-using Telririx.Common.MsuDataAccess;
 using Telririx.Common.CnaClassLibrary;
 
 #endregion

@@ -16,12 +16,9 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Telririx.Common.CameraIF;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CommandPanelIF;
 using Telririx.Common.MsuConverter;
-using Telririx.Common.MsuIF;
-using Telririx.Controls.MsuItemListBox;
 using Telririx.Controls.MsuNormalItem;
 
 namespace Telririx.Controls.MsuMicrophoneGainPanel

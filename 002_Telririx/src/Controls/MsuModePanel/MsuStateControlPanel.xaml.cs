@@ -7,7 +7,6 @@ namespace Telririx.Controls.MsuModePanel
     using System.Windows.Threading;
     using Telririx.Common.CnaClassLibrary;
     using Telririx.Common.MsuConverter;
-    using Telririx.Controls.Base.Attached;
 
     public partial class MsuStateModePanelControl : UserControl
 

@@ -20,7 +20,6 @@ using Telririx.Common.CommandPanelIF;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MsuResources;
-using Telririx.Common.IniControl;
 using Telririx.Controls.MsuNormalItem;
 using Telririx.Controls.MsuAnalogItem;
 
