@@ -412,9 +412,9 @@ namespace Telririx.Common.CnaClassLibrary
         private CnaBoolValue m_ccu_bc_system_freq1000;
         [XmlIgnore]
         public CnaBoolValue CcuBcSystemFreq1000 { get { return m_ccu_bc_system_freq1000; } set { bool f = !m_ccu_bc_system_freq1000.m_fource; m_ccu_bc_system_freq1000 = value; m_ccu_bc_system_freq1000.m_fource = f; NotifyChanged("CcuBcSystemFreq1000"); } }
-        private CnaShortValue m_ccu_camera_no;
+        private CnaIntValue m_ccu_camera_no;
         [XmlIgnore]
-        public CnaShortValue CcuCameraNo { get { return m_ccu_camera_no; } set { bool f = !m_ccu_camera_no.m_fource; m_ccu_camera_no = value; m_ccu_camera_no.m_fource = f; NotifyChanged("CcuCameraNo"); } }
+        public CnaIntValue CcuCameraNo { get { return m_ccu_camera_no; } set { bool f = !m_ccu_camera_no.m_fource; m_ccu_camera_no = value; m_ccu_camera_no.m_fource = f; NotifyChanged("CcuCameraNo"); } }
         private CnaDiagnosisStatusArrayValue m_ccu_diagnosis_status;
         [XmlIgnore]
         public CnaDiagnosisStatusArrayValue CcuDiagnosisStatus { get { return m_ccu_diagnosis_status; } set { bool f = !m_ccu_diagnosis_status.m_fource; m_ccu_diagnosis_status = value; m_ccu_diagnosis_status.m_fource = f; NotifyChanged("CcuDiagnosisStatus"); } }
@@ -439,9 +439,9 @@ namespace Telririx.Common.CnaClassLibrary
         private CnaDiagnosisStatusValue m_chu_cable_diagnosis_status;
         [XmlIgnore]
         public CnaDiagnosisStatusValue ChuCableDiagnosisStatus { get { return m_chu_cable_diagnosis_status; } set { bool f = !m_chu_cable_diagnosis_status.m_fource; m_chu_cable_diagnosis_status = value; m_chu_cable_diagnosis_status.m_fource = f; NotifyChanged("ChuCableDiagnosisStatus"); } }
-        private CnaShortValue m_chu_camera_no;
+        private CnaIntValue m_chu_camera_no;
         [XmlIgnore]
-        public CnaShortValue ChuCameraNo { get { return m_chu_camera_no; } set { bool f = !m_chu_camera_no.m_fource; m_chu_camera_no = value; m_chu_camera_no.m_fource = f; NotifyChanged("ChuCameraNo"); } }
+        public CnaIntValue ChuCameraNo { get { return m_chu_camera_no; } set { bool f = !m_chu_camera_no.m_fource; m_chu_camera_no = value; m_chu_camera_no.m_fource = f; NotifyChanged("ChuCameraNo"); } }
         private CnaDiagnosisStatusArrayValue m_chu_diagnosis_status;
         [XmlIgnore]
         public CnaDiagnosisStatusArrayValue ChuDiagnosisStatus { get { return m_chu_diagnosis_status; } set { bool f = !m_chu_diagnosis_status.m_fource; m_chu_diagnosis_status = value; m_chu_diagnosis_status.m_fource = f; NotifyChanged("ChuDiagnosisStatus"); } }

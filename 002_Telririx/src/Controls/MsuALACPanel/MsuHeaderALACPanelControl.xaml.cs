@@ -206,13 +206,13 @@ namespace Telririx.Controls.MsuALACPanel
 				// ALACModeOn is valid; for example, a valid m_value of true sends false.
 				if(m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].ALACModeOn.m_valid)
 				{
-					m_cna.SendAlacModeCom(true, CommandModifier.CM_ON, !m_cna.CnaValueArray[m_cameraNo].ALACModeOn.m_value, false);
+					m_cna.SendAlacModeCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].ALACModeOn.m_value, false);
 				}
 			}
 			else
 			{
 				// When AllOn is not set, fixed arguments are sent, whatever the camera's state.
-				m_cna.SendAlacModeCom(false, CommandModifier.CM_NONE, false, false);
+				m_cna.SendAlacModeCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 	}

@@ -261,7 +261,7 @@ namespace Telririx.Controls.MsuARIAPanel
                 if (m_cameraNo >= 0 &&
                     m_cna.CnaValueArray[m_cameraNo].ARIAModeOn.m_valid == true)
                 {
-                    m_cna.SendAriaModeCom(true, CommandModifier.CM_BITREV,
+                    m_cna.SendAriaModeCom(true, CommandModifier.CM_ABS,
                                           !m_cna.CnaValueArray[m_cameraNo].ARIAModeOn.m_value, false);
                 }
             }
@@ -269,7 +269,7 @@ namespace Telririx.Controls.MsuARIAPanel
             {
                 // Without AllOn, a fixed command with CM_OFF is sent, whatever the camera number
                 // or the current mode value.
-                m_cna.SendAriaModeCom(false, CommandModifier.CM_OFF, false, false);
+                m_cna.SendAriaModeCom(false, CommandModifier.CM_REL, false, false);
             }
         }
     }

@@ -321,19 +321,19 @@ namespace Telririx.Controls.MsuAutoSetupPanel
                     // Any other valid status starts the confirm-and-run sequence.
                     switch (m_cna.CnaValueArray[m_cameraNo].WhiteAWB.m_value)
                     {
-                        case AutoSetupStatus.AS_NORMAL:
-                        case AutoSetupStatus.AS_NG:
-                            m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AS_CANCEL, null, false);
+                        case AutoSetupStatus.AUTO_EXECUTE:
+                        case AutoSetupStatus.AUTO_START:
+                            m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             break;
-                        case AutoSetupStatus.AS_IN_PROGRESS:
-                        case AutoSetupStatus.AS_IN_PROGRESS_UNDEFINED:
-                            m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AS_NORMAL, null, false);
+                        case AutoSetupStatus.AUTO_STANDBY:
+                        case AutoSetupStatus.AUTO_BREAK:
+                            m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                             break;
                         default:
                             // AS_ATTENTION is sent before the dialog opens or before the run
                             // command, so it always comes before AS_EXE or AS_CANCEL in this
                             // branch.
-                            m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AS_ATTENTION, null, false);
+                            m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
                             // This flag lives on App, so turning it off here also skips the dialog
                             // for the ABB and level buttons.
                             if (app.AutoSetupDialogShowing)
@@ -358,18 +358,18 @@ namespace Telririx.Controls.MsuAutoSetupPanel
                                     // from any of the three buttons go straight to AS_EXE without
                                     // asking.
                                     app.AutoSetupDialogShowing = (confirmWindow.CheckBoxIsChecked == false);
-                                    m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AS_EXE, null, false);
+                                    m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                                 }
                                 else
                                 {
-                                    ((App)Application.Current).Cna.SendWhiteAWBCom(((App)Application.Current).Cna.AllOn, AutoSetupStatus.AS_CANCEL, null, false);
+                                    ((App)Application.Current).Cna.SendWhiteAWBCom(((App)Application.Current).Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                                 }
                             }
                             else
                             {
                                 // With confirmation turned off, the run command follows
                                 // AS_ATTENTION at once.
-                                m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AS_EXE, null, false);
+                                m_cna.SendWhiteAWBCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
                             break;
                     }
@@ -418,18 +418,18 @@ namespace Telririx.Controls.MsuAutoSetupPanel
                 // SendBlackABBCom.
                 switch (m_cna.CnaValueArray[m_cameraNo].BlackABB.m_value)
                 {
-                    case AutoSetupStatus.AS_NORMAL:
-                    case AutoSetupStatus.AS_NG:
-                        m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AS_CANCEL, null, false);
+                    case AutoSetupStatus.AUTO_EXECUTE:
+                    case AutoSetupStatus.AUTO_START:
+                        m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                         break;
-                    case AutoSetupStatus.AS_IN_PROGRESS:
-                    case AutoSetupStatus.AS_IN_PROGRESS_UNDEFINED:
-                        m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AS_NORMAL, null, false);
+                    case AutoSetupStatus.AUTO_STANDBY:
+                    case AutoSetupStatus.AUTO_BREAK:
+                        m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                         break;
                     default:
                         // As with AWB, AS_ATTENTION comes first, then either the dialog or a
                         // direct AS_EXE.
-                        m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AS_ATTENTION, null, false);
+                        m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
                         if (app.AutoSetupDialogShowing)
                         {
                             CheckWindow confirmWindow = new CheckWindow();
@@ -445,17 +445,17 @@ namespace Telririx.Controls.MsuAutoSetupPanel
                                 // Clears the shared App flag when the checkbox is ticked, so AWB
                                 // and level also skip the dialog from then on.
                                 app.AutoSetupDialogShowing = (confirmWindow.CheckBoxIsChecked == false);
-                                m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AS_EXE, null, false);
+                                m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
                             else
                             {
-                                ((App)Application.Current).Cna.SendBlackABBCom(((App)Application.Current).Cna.AllOn, AutoSetupStatus.AS_CANCEL, null, false);
+                                ((App)Application.Current).Cna.SendBlackABBCom(((App)Application.Current).Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             }
                         }
                         else
                         {
                             // Runs without asking once the shared flag has been turned off.
-                            m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AS_EXE, null, false);
+                            m_cna.SendBlackABBCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                         }
                         break;
                 }
@@ -504,18 +504,18 @@ namespace Telririx.Controls.MsuAutoSetupPanel
                 // sends AS_NORMAL, anything else runs the attention, confirm and execute sequence.
                 switch (m_cna.CnaValueArray[m_cameraNo].ModeLevel.m_value)
                 {
-                    case AutoSetupStatus.AS_NORMAL:
-                    case AutoSetupStatus.AS_NG:
-                        m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AS_CANCEL, null, false);
+                    case AutoSetupStatus.AUTO_EXECUTE:
+                    case AutoSetupStatus.AUTO_START:
+                        m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                         break;
-                    case AutoSetupStatus.AS_IN_PROGRESS:
-                    case AutoSetupStatus.AS_IN_PROGRESS_UNDEFINED:
-                        m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AS_NORMAL, null, false);
+                    case AutoSetupStatus.AUTO_STANDBY:
+                    case AutoSetupStatus.AUTO_BREAK:
+                        m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                         break;
                     default:
                         // AS_ATTENTION is sent before the dialog opens, so it reaches
                         // SendModeLevelCom even if the user then cancels.
-                        m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AS_ATTENTION, null, false);
+                        m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
                         if (app.AutoSetupDialogShowing)
                         {
                             CheckWindow confirmWindow = new CheckWindow();
@@ -531,17 +531,17 @@ namespace Telririx.Controls.MsuAutoSetupPanel
                                 // The shared App flag is updated before the run command, as in the
                                 // other two Send methods.
                                 app.AutoSetupDialogShowing = (confirmWindow.CheckBoxIsChecked == false);
-                                m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AS_EXE, null, false);
+                                m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
                             else
                             {
-                                ((App)Application.Current).Cna.SendModeLevelCom(((App)Application.Current).Cna.AllOn, AutoSetupStatus.AS_CANCEL, null, false);
+                                ((App)Application.Current).Cna.SendModeLevelCom(((App)Application.Current).Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             }
                         }
                         else
                         {
                             // Direct run when the confirmation dialog has been turned off.
-                            m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AS_EXE, null, false);
+                            m_cna.SendModeLevelCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                         }
                         break;
                 }

@@ -350,13 +350,13 @@ namespace Telririx.Controls.MsuBackFocusPanel
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].BackFocusActive.m_valid)
                 {
                     // トグル
-                    m_cna.SendBackFocusActiveCom(true, CommandModifier.Temporary, !m_cna.CnaValueArray[m_cameraNo].BackFocusActive.m_value);
+                    m_cna.SendBackFocusActiveCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].BackFocusActive.m_value);
                 }
             }
             else
             {   // All Onでない場合は常にOn
                 // 送信
-                m_cna.SendBackFocusActiveCom(false, CommandModifier.Parmanent, false);
+                m_cna.SendBackFocusActiveCom(false, CommandModifier.CM_REL, false);
             }
         }
 
@@ -426,7 +426,7 @@ namespace Telririx.Controls.MsuBackFocusPanel
                     {   // TeleEndボタンに設定したZoom速度をTele方向（＋）で送信
                         new_value = (short)((App)Application.Current).ZoomSpeed;
                     }
-                    m_cna.SendZoomSpeedControlCom(m_cna.AllOn, CommandModifier.Temporary, new_value);
+                    m_cna.SendZoomSpeedControlCom(m_cna.AllOn, CommandModifier.CM_ABS, new_value);
                 }
                 else
                 {
@@ -441,7 +441,7 @@ namespace Telririx.Controls.MsuBackFocusPanel
                         // which fits in a short.
                         new_value = (short)(-((App)Application.Current).ZoomSpeed);
                     }
-                    m_cna.SendZoomSpeedControlCom(m_cna.AllOn, CommandModifier.Temporary, new_value);
+                    m_cna.SendZoomSpeedControlCom(m_cna.AllOn, CommandModifier.CM_ABS, new_value);
                 }
             }
         }
@@ -452,7 +452,7 @@ namespace Telririx.Controls.MsuBackFocusPanel
         /// </summary>
         private void BackFocus_ChangeRel(short value)
         {
-            m_cna.SendBackFocusCom(m_cna.AllOn, CommandModifier.Parmanent, value);
+            m_cna.SendBackFocusCom(m_cna.AllOn, CommandModifier.CM_REL, value);
         }
 
         private void ZoomSpeed_ChangeRel(short value)
@@ -493,12 +493,12 @@ namespace Telririx.Controls.MsuBackFocusPanel
                 if (current_value > 0)
                 {
                     short new_value = value;
-                    m_cna.SendZoomSpeedControlCom(m_cna.AllOn, CommandModifier.Temporary, new_value);
+                    m_cna.SendZoomSpeedControlCom(m_cna.AllOn, CommandModifier.CM_ABS, new_value);
                 }
                 else if (current_value < 0)
                 {
                     short new_value = (short)(-value);
-                    m_cna.SendZoomSpeedControlCom(m_cna.AllOn, CommandModifier.Temporary, new_value);
+                    m_cna.SendZoomSpeedControlCom(m_cna.AllOn, CommandModifier.CM_ABS, new_value);
                 }
             }
         }

@@ -449,81 +449,81 @@ namespace Telririx.Controls.MsuBlackGammaPanel
             // Range is always sent as an absolute step, using the byte that the step item
             // supplies. None of these commands takes a camera number, and every one passes
             // m_cna.AllOn as its first argument.
-            m_cna.SendBlackgammaRgbRangeCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackgammaRgbRangeCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         // R調整コマンド発信（相対指定 Red）
         private void Red_ChangeRel(short value)
         {
             // Relative change: the signed value is passed to the command unchanged, as an offset.
-            m_cna.SendBlackgammaRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackgammaRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         // R調整コマンド発信（絶対指定 Red）
         private void Red_ChangeAbs(short value)
         {
-            m_cna.SendBlackgammaRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackgammaRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         // R調整クリア(0)コマンド発信 Red
         private void Red_Clear()
         {
             // CLEAR with a zero value; Green, Blue and Master follow the same pattern.
-            m_cna.SendBlackgammaRCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackgammaRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         // G調整コマンド発信（相対指定 Green）
         private void Green_ChangeRel(short value)
         {
-            m_cna.SendBlackgammaGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackgammaGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         // G調整コマンド発信（絶対指定 Green）
         private void Green_ChangeAbs(short value)
         {
-            m_cna.SendBlackgammaGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackgammaGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         // G調整クリア(0)コマンド発信 Green
         private void Green_Clear()
         {
-            m_cna.SendBlackgammaGCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackgammaGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         // B調整コマンド発信（相対指定 Blue）
         private void Blue_ChangeRel(short value)
         {
-            m_cna.SendBlackgammaBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackgammaBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         // B調整コマンド発信（絶対指定 Blue）
         private void Blue_ChangeAbs(short value)
         {
-            m_cna.SendBlackgammaBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackgammaBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         // B調整クリア(0)コマンド発信 Blue
         private void Blue_Clear()
         {
-            m_cna.SendBlackgammaBCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackgammaBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         // Master調整コマンド発信（相対指定 Master）
         private void Master_ChangeRel(short value)
         {
-            m_cna.SendBlackgammaMasterCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackgammaMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         // Master調整コマンド発信（絶対指定 Master）
         private void Master_ChangeAbs(short value)
         {
-            m_cna.SendBlackgammaMasterCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackgammaMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         // Master調整クリア(0)コマンド発信 Master
         private void Master_Clear()
         {
-            m_cna.SendBlackgammaMasterCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackgammaMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         // パネル設定クリアボタン処理

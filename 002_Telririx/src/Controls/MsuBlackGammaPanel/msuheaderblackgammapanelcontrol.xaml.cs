@@ -274,14 +274,14 @@ namespace Telririx.Controls.MsuBlackGammaPanel
             	// 現在値がValidな場合に逆転値を送信する
             	if ((m_cameraNo >= 0) && (m_cna.CnaValueArray[m_cameraNo].BlackgammaOn.m_valid) )
                 {
-                    m_cna.SendBlackgammaOnCom(true, CommandModifier.ABS, !m_cna.CnaValueArray[m_cameraNo].BlackgammaOn.m_value, false);
+                    m_cna.SendBlackgammaOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].BlackgammaOn.m_value, false);
                 }
             }
             else
             {
                 // Without AllOn, a REL command with false is sent instead, and no camera check is
                 // made. In both branches the first argument equals AllOn.
-                m_cna.SendBlackgammaOnCom(false, CommandModifier.REL, false, false);
+                m_cna.SendBlackgammaOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 

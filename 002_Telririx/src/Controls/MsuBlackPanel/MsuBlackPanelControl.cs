@@ -581,21 +581,21 @@ namespace Telririx.Controls.MsuBlackPanel
                     // Working or Stop sends OffInquire, InitValue or NgStop sends On, and any
                     // other status starts a new run with Request followed by Yes, sent either
                     // directly or after the dialog.
-                    case AutoSetupStatus.Working:
-                    case AutoSetupStatus.Stop:
+                    case AutoSetupStatus.AUTO_EXECUTE:
+                    case AutoSetupStatus.AUTO_START:
                         // abbを停止する
-                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.OffInquire);
+                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_BREAK);
                         break;
 
-                    case AutoSetupStatus.InitValue:
-                    case AutoSetupStatus.NgStop:
+                    case AutoSetupStatus.AUTO_STANDBY:
+                    case AutoSetupStatus.AUTO_BREAK:
                         // abbを完了にする
-                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.On);
+                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE);
                         break;
 
                     default:
                         // abb要求コマンドを送信する
-                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.Request);
+                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_START);
                         // AutoSetupDialogShowing is an application-wide setting, not per panel,
                         // and decides whether Yes needs a confirmation.
                         if (app.AutoSetupDialogShowing)
@@ -623,19 +623,19 @@ namespace Telririx.Controls.MsuBlackPanel
                                 app.AutoSetupDialogShowing = !aCheckWindow.CheckBoxIsChecked;
 
                                 // とりあえず、YESを実行する
-                                this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.Yes);
+                                this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY);
                             }
                             else
                             {
                                 // 自動調整を取り消す
-                                app.Cna.SendBlackABBCom(app.Cna.AllOn, AutoSetupStatus.OffInquire);
+                                app.Cna.SendBlackABBCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK);
                             }
                         }
                         else
                         {
                             // With the dialog turned off, Yes follows Request at once with no user
                             // step in between.
-                            this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.Yes);
+                            this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY);
                         }
                         break;
                 }
@@ -651,7 +651,7 @@ namespace Telririx.Controls.MsuBlackPanel
             // Rel sends value as a change to the current R value and Abs as the new value itself;
             // both pass m_cna.AllOn as the first argument, like every command sent from this
             // panel.
-            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.Rel, value);
+            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// <param name="value">増減値</param>
         private void Red_ChangeAbs(short value)
         {
-            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.Abs, value);
+            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
         }
 
         /// <summary>
@@ -670,7 +670,7 @@ namespace Telririx.Controls.MsuBlackPanel
         {
             // Clear uses the Clr modifier with 0 as the value; ClearPanel calls this directly
             // after its confirmation.
-            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.Clr, 0);
+            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
         }
 
         /// <summary>
@@ -680,7 +680,7 @@ namespace Telririx.Controls.MsuBlackPanel
         private void Green_ChangeRel(short value)
         {
             // G follows the same Rel, Abs and Clr pattern as R through SendBlackGCom.
-            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.Rel, value);
+            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
         }
 
         /// <summary>
@@ -689,7 +689,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// <param name="value">増減値</param>
         private void Green_ChangeAbs(short value)
         {
-            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.Abs, value);
+            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
         }
 
         /// <summary>
@@ -697,7 +697,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// </summary>
         private void Green_Clear()
         {
-            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.Clr, 0);
+            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
         }
 
         /// <summary>
@@ -707,7 +707,7 @@ namespace Telririx.Controls.MsuBlackPanel
         private void Blue_ChangeRel(short value)
         {
             // B follows the same pattern through SendBlackBCom.
-            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.Rel, value);
+            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
         }
 
         /// <summary>
@@ -716,7 +716,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// <param name="value">増減値</param>
         private void Blue_ChangeAbs(short value)
         {
-            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.Abs, value);
+            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
         }
 
         /// <summary>
@@ -724,7 +724,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// </summary>
         private void Blue_Clear()
         {
-            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.Clr, 0);
+            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
         }
 
         /// <summary>
@@ -735,7 +735,7 @@ namespace Telririx.Controls.MsuBlackPanel
         {
             // Master follows the same pattern through SendBlackMasterCom; its Clear is sent by
             // ClearPanel only while the Master item is enabled.
-            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.Rel, value);
+            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
         }
 
         /// <summary>
@@ -744,7 +744,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// <param name="value">増減値</param>
         private void Master_ChangeAbs(short value)
         {
-            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.Abs, value);
+            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
         }
 
         /// <summary>
@@ -752,7 +752,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// </summary>
         private void Master_Clear()
         {
-            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.Clr, 0);
+            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
         }
 
         /// <summary>

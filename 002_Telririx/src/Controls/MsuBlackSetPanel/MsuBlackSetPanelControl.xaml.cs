@@ -550,21 +550,21 @@ namespace Telririx.Controls.MsuBlackSetPanel
                     // RUN_REQUEST and then, depending on the dialog setting, READY or CANCEL.
                     switch (m_cna.CnaValueArray[m_cameraNo].BlackABB.m_value)
                     {
-                        case AutoSetupStatus.ASS_RUNNING:
-                        case AutoSetupStatus.ASS_COMPLETE_OK:
+                        case AutoSetupStatus.AUTO_EXECUTE:
+                        case AutoSetupStatus.AUTO_START:
                             {
                                 // The status is read from the selected camera's entry, but the
                                 // command goes to m_cna.AllOn, not to m_cameraNo.
                                 m_cna.SendBlackABBCom(m_cna.AllOn,
-                                    AutoSetupStatus.ASS_COMPLETE_CANCEL, null, false);
+                                    AutoSetupStatus.AUTO_BREAK, null, false);
                                 break;
                             }
 
-                        case AutoSetupStatus.ASS_READY:
-                        case AutoSetupStatus.ASS_COMPLETE_NG:
+                        case AutoSetupStatus.AUTO_STANDBY:
+                        case AutoSetupStatus.AUTO_BREAK:
                             {
                                 m_cna.SendBlackABBCom(m_cna.AllOn,
-                                    AutoSetupStatus.ASS_RUNNING, null, false);
+                                    AutoSetupStatus.AUTO_EXECUTE, null, false);
 
                                 break;
                             }
@@ -573,7 +573,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
                             {
                                 // 実行中をオンしてエッジをリクエスト
                                 m_cna.SendBlackABBCom(m_cna.AllOn,
-                                    AutoSetupStatus.ASS_RUN_REQUEST, null, false);
+                                    AutoSetupStatus.AUTO_START, null, false);
 
                                 // AutoSetupDialogShowing is a flag on the App object, so it
                                 // outlasts this dialog and this click.
@@ -600,20 +600,20 @@ namespace Telririx.Controls.MsuBlackSetPanel
 
                                         // ABBのオートセットアップを実行
                                         m_cna.SendBlackABBCom(m_cna.AllOn,
-                                            AutoSetupStatus.ASS_READY, null, false);
+                                            AutoSetupStatus.AUTO_STANDBY, null, false);
                                     }
                                     else
                                     {
                                         // ABBのオートセットアップを中断
                                         app.Cna.SendBlackABBCom(app.Cna.AllOn,
-                                            AutoSetupStatus.ASS_COMPLETE_CANCEL, null, false);
+                                            AutoSetupStatus.AUTO_BREAK, null, false);
                                     }
                                 }
                                 else
                                 {
                                     // ABBのオートセットアップを実行
                                     m_cna.SendBlackABBCom(m_cna.AllOn,
-                                        AutoSetupStatus.ASS_READY, null, false);
+                                        AutoSetupStatus.AUTO_STANDBY, null, false);
                                 }
                                 break;
                             }
@@ -628,7 +628,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         {
             // REL sends value as a step from the current level: ChangeRel(3) sends REL with 3,
             // while ChangeAbs(3) sends ABS with 3 as the new level.
-            m_cna.SendBlackSetRCom(m_cna.AllOn, CommandModifier.REL,
+            m_cna.SendBlackSetRCom(m_cna.AllOn, CommandModifier.CM_REL,
                 (short)value, null, false);
         }
         /// <summary>
@@ -637,7 +637,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlacksetRed_ChangeAbs(short value)
         {
             // ABS sends value as the target level itself, not as a change.
-            m_cna.SendBlackSetRCom(m_cna.AllOn, CommandModifier.ABS,
+            m_cna.SendBlackSetRCom(m_cna.AllOn, CommandModifier.CM_ABS,
                 (short)value, null, false);
         }
         /// <summary>
@@ -646,7 +646,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlacksetRed_Clear()
         {
             // CLR carries 0 only to fill the value argument; the CLR modifier says what to do.
-            m_cna.SendBlackSetRCom(m_cna.AllOn, CommandModifier.CLR,
+            m_cna.SendBlackSetRCom(m_cna.AllOn, CommandModifier.CM_CLEAR,
                 (short)0, null, false);
         }
         /// <summary>
@@ -656,7 +656,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         {
             // Green Black Set mirrors the Red handlers but uses SendBlackSetGCom. None of these
             // handlers check m_cameraNo, because every command addresses m_cna.AllOn.
-            m_cna.SendBlackSetGCom(m_cna.AllOn, CommandModifier.REL,
+            m_cna.SendBlackSetGCom(m_cna.AllOn, CommandModifier.CM_REL,
                 (short)value, null, false);
         }
         /// <summary>
@@ -664,7 +664,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlacksetGreen_ChangeAbs(short value)
         {
-            m_cna.SendBlackSetGCom(m_cna.AllOn, CommandModifier.ABS,
+            m_cna.SendBlackSetGCom(m_cna.AllOn, CommandModifier.CM_ABS,
                 (short)value, null, false);
         }
         /// <summary>
@@ -672,7 +672,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlacksetGreen_Clear()
         {
-            m_cna.SendBlackSetGCom(m_cna.AllOn, CommandModifier.CLR,
+            m_cna.SendBlackSetGCom(m_cna.AllOn, CommandModifier.CM_CLEAR,
                 (short)0, null, false);
         }
         /// <summary>
@@ -681,7 +681,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlacksetBlue_ChangeRel(short value)
         {
             // Blue Black Set mirrors Red through SendBlackSetBCom.
-            m_cna.SendBlackSetBCom(m_cna.AllOn, CommandModifier.REL,
+            m_cna.SendBlackSetBCom(m_cna.AllOn, CommandModifier.CM_REL,
                 (short)value, null, false);
         }
         /// <summary>
@@ -689,7 +689,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlacksetBlue_ChangeAbs(short value)
         {
-            m_cna.SendBlackSetBCom(m_cna.AllOn, CommandModifier.ABS,
+            m_cna.SendBlackSetBCom(m_cna.AllOn, CommandModifier.CM_ABS,
                 (short)value, null, false);
         }
         /// <summary>
@@ -697,7 +697,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlacksetBlue_Clear()
         {
-            m_cna.SendBlackSetBCom(m_cna.AllOn, CommandModifier.CLR,
+            m_cna.SendBlackSetBCom(m_cna.AllOn, CommandModifier.CM_CLEAR,
                 (short)0, null, false);
         }
         /// <summary>
@@ -707,7 +707,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         {
             // The Black R, G and B handlers use the same REL, ABS and CLR pattern as the Black Set
             // handlers, each with its own send method.
-            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.REL,
+            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_REL,
                 (short)value, null, false);
         }
         /// <summary>
@@ -715,7 +715,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlackRed_ChangeAbs(short value)
         {
-            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.ABS,
+            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_ABS,
                 (short)value, null, false);
         }
         /// <summary>
@@ -723,7 +723,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlackRed_Clear()
         {
-            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CLR,
+            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_CLEAR,
                 (short)0, null, false);
         }
         /// <summary>
@@ -732,7 +732,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlackGreen_ChangeRel(short value)
         {
             // Green Black mirrors Red Black through SendBlackGCom.
-            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.REL,
+            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_REL,
                 (short)value, null, false);
         }
         /// <summary>
@@ -740,7 +740,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlackGreen_ChangeAbs(short value)
         {
-            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.ABS,
+            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_ABS,
                 (short)value, null, false);
         }
         /// <summary>
@@ -748,7 +748,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlackGreen_Clear()
         {
-            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CLR,
+            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_CLEAR,
                 (short)0, null, false);
         }
         /// <summary>
@@ -757,7 +757,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlackBlue_ChangeRel(short value)
         {
             // Blue Black mirrors Red Black through SendBlackBCom.
-            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.REL,
+            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_REL,
                 (short)value, null, false);
         }
         /// <summary>
@@ -765,7 +765,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlackBlue_ChangeAbs(short value)
         {
-            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.ABS,
+            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_ABS,
                 (short)value, null, false);
         }
         /// <summary>
@@ -773,7 +773,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlackBlue_Clear()
         {
-            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CLR,
+            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_CLEAR,
                 (short)0, null, false);
         }
         /// <summary>
@@ -783,7 +783,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         {
             // Master black sends through SendBlackMasterCom with the same REL, ABS and CLR
             // meanings.
-            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.REL,
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_REL,
                 (short)value, null, false);
         }
         /// <summary>
@@ -791,7 +791,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlackMaster_ChangeAbs(short value)
         {
-            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.ABS,
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_ABS,
                 (short)value, null, false);
         }
         /// <summary>
@@ -799,7 +799,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         /// </summary>
         private void BlackMaster_Clear()
         {
-            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CLR,
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR,
                 (short)0, null, false);
         }
         /// <summary>

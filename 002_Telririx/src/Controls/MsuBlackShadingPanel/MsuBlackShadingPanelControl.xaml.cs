@@ -736,18 +736,18 @@ namespace Telririx.Controls.MsuBlackShadingPanel
                 // that state.
                 switch (m_cna.CnaValueArray[m_cameraNo].BlackShadingAutoBlackShading.m_value)
                 {
-                    case AutoSetupStatus.STOP:
-                    case AutoSetupStatus.INACTIVE:
+                    case AutoSetupStatus.AUTO_EXECUTE:
+                    case AutoSetupStatus.AUTO_START:
                         {
                             // A stopped or inactive status sends CANCEL.
-                            m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.CANCEL, null, false);
+                            m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             break;
                         }
-                    case AutoSetupStatus.START:
-                    case AutoSetupStatus.ACTIVE:
+                    case AutoSetupStatus.AUTO_STANDBY:
+                    case AutoSetupStatus.AUTO_BREAK:
                         {
                             // A starting or active status sends STOP, ending the automatic run.
-                            m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.STOP, null, false);
+                            m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                             break;
                         }
                     default:
@@ -755,7 +755,7 @@ namespace Telririx.Controls.MsuBlackShadingPanel
                             // Any other status first sends OTHER_SENDING, before the dialog opens
                             // and before START. This step happens even if the operator then
                             // declines.
-                            m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.OTHER_SENDING, null, false);
+                            m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
 
                             // An app-wide flag decides whether to ask for confirmation before
                             // starting.
@@ -783,20 +783,20 @@ namespace Telririx.Controls.MsuBlackShadingPanel
                                     // App object, not on this panel.
                                     app.AutoSetupDialogShowing = !window.CheckBoxIsChecked;
 
-                                    m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.START, null, false);
+                                    m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                                 }
                                 else
                                 {
                                     // Declining sends CANCEL through the App's Cna rather than
                                     // m_cna, so the sequence becomes OTHER_SENDING then CANCEL.
-                                    app.Cna.SendBlackShdAutoBlackShadingCom(app.Cna.AllOn, AutoSetupStatus.CANCEL, null, false);
+                                    app.Cna.SendBlackShdAutoBlackShadingCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                                 }
                             }
                             else
                             {
                                 // Without a dialog the sequence is OTHER_SENDING immediately
                                 // followed by START.
-                                m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.START, null, false);
+                                m_cna.SendBlackShdAutoBlackShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
 
                             break;
@@ -816,191 +816,191 @@ namespace Telririx.Controls.MsuBlackShadingPanel
         {
             // A relative change: value is sent unchanged as the step, for example -3 goes out as
             // REL -3. Nothing here limits it beyond the range of short.
-            m_cna.SendBlackShdHSawRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdHSawRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HsawR_ChangeAbs(short value)
         {
             // An absolute set: value is sent unchanged as the new level, with the ABS modifier.
-            m_cna.SendBlackShdHSawRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdHSawRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HsawR_Clear()
         {
             // A clear carries 0 as its value. The CLEAR modifier alone names the request.
-            m_cna.SendBlackShdHSawRCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdHSawRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void HparaR_ChangeRel(short value)
         {
             // The horizontal parabola red handlers mirror the saw ones, sending through
             // SendBlackShdHParaRCom.
-            m_cna.SendBlackShdHParaRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdHParaRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HparaR_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdHParaRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdHParaRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HparaR_Clear()
         {
-            m_cna.SendBlackShdHParaRCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdHParaRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void VsawR_ChangeRel(short value)
         {
             // Vertical saw red uses the same three modifiers through its own send method.
-            m_cna.SendBlackShdVSawRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdVSawRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void VsawR_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdVSawRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdVSawRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void VsawR_Clear()
         {
-            m_cna.SendBlackShdVSawRCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdVSawRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void VparaR_ChangeRel(short value)
         {
             // Vertical parabola red: REL and ABS pass value unchanged, and CLEAR passes 0.
-            m_cna.SendBlackShdVParaRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdVParaRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void VparaR_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdVParaRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdVParaRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void VparaR_Clear()
         {
-            m_cna.SendBlackShdVParaRCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdVParaRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void HsawG_ChangeRel(short value)
         {
             // The green handlers repeat the red set; only the send method differs per level.
-            m_cna.SendBlackShdHSawGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdHSawGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HsawG_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdHSawGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdHSawGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HsawG_Clear()
         {
-            m_cna.SendBlackShdHSawGCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdHSawGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void HparaG_ChangeRel(short value)
         {
-            m_cna.SendBlackShdHParaGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdHParaGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HparaG_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdHParaGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdHParaGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HparaG_Clear()
         {
-            m_cna.SendBlackShdHParaGCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdHParaGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void VsawG_ChangeRel(short value)
         {
-            m_cna.SendBlackShdVSawGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdVSawGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void VsawG_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdVSawGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdVSawGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void VsawG_Clear()
         {
-            m_cna.SendBlackShdVSawGCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdVSawGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void VparaG_ChangeRel(short value)
         {
-            m_cna.SendBlackShdVParaGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdVParaGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void VparaG_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdVParaGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdVParaGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void VparaG_Clear()
         {
-            m_cna.SendBlackShdVParaGCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdVParaGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void HsawB_ChangeRel(short value)
         {
             // The blue handlers follow the same layout for their four levels.
-            m_cna.SendBlackShdHSawBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdHSawBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HsawB_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdHSawBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdHSawBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HsawB_Clear()
         {
-            m_cna.SendBlackShdHSawBCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdHSawBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void HparaB_ChangeRel(short value)
         {
-            m_cna.SendBlackShdHParaBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdHParaBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HparaB_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdHParaBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdHParaBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HparaB_Clear()
         {
-            m_cna.SendBlackShdHParaBCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdHParaBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void VsawB_ChangeRel(short value)
         {
-            m_cna.SendBlackShdVSawBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdVSawBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void VsawB_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdVSawBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdVSawBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void VsawB_Clear()
         {
-            m_cna.SendBlackShdVSawBCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdVSawBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void VparaB_ChangeRel(short value)
         {
-            m_cna.SendBlackShdVParaBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendBlackShdVParaBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void VparaB_ChangeAbs(short value)
         {
-            m_cna.SendBlackShdVParaBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendBlackShdVParaBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void VparaB_Clear()
         {
             // The last of the CLEAR senders, and the final call in ClearPanel's sequence.
-            m_cna.SendBlackShdVParaBCom(m_cna.AllOn, CommandModifier.CLEAR, 0, null, false);
+            m_cna.SendBlackShdVParaBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>

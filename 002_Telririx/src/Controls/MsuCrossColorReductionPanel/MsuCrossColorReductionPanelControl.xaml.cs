@@ -228,7 +228,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
             // first argument.
             m_cna.SendCrossColorReduceCoringCom(
                         m_cna.AllOn,
-                        Common.CnaClassLibrary.CommandModifier.RELATIVE,
+                        Common.CnaClassLibrary.CommandModifier.CM_REL,
                         value);
         }
         private void Coring_ChangeAbs(short value)
@@ -236,7 +236,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
 
             m_cna.SendCrossColorReduceCoringCom(
                         m_cna.AllOn,
-                        Common.CnaClassLibrary.CommandModifier.ABSOLUTE,
+                        Common.CnaClassLibrary.CommandModifier.CM_ABS,
                         value);
         }
         private void Coring_Clear()
@@ -244,7 +244,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
 
             m_cna.SendCrossColorReduceCoringCom(
                         m_cna.AllOn,
-                        Common.CnaClassLibrary.CommandModifier.PRESET,
+                        Common.CnaClassLibrary.CommandModifier.CM_CLEAR,
                         0);
         }
 
@@ -256,7 +256,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
             // SendCrossColorReduceLevelCom.
             m_cna.SendCrossColorReduceLevelCom(
                         m_cna.AllOn,
-                        Common.CnaClassLibrary.CommandModifier.RELATIVE,
+                        Common.CnaClassLibrary.CommandModifier.CM_REL,
                         value);
         }
         private void CCReduction_ChangeAbs(short value)
@@ -264,7 +264,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
 
             m_cna.SendCrossColorReduceLevelCom(
                         m_cna.AllOn,
-                        Common.CnaClassLibrary.CommandModifier.ABSOLUTE,
+                        Common.CnaClassLibrary.CommandModifier.CM_ABS,
                         value);
         }
 
@@ -272,7 +272,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
         {
             m_cna.SendCrossColorReduceLevelCom(
                         m_cna.AllOn,
-                        Common.CnaClassLibrary.CommandModifier.PRESET,
+                        Common.CnaClassLibrary.CommandModifier.CM_CLEAR,
                         0);
         }
         private void ClearPanel()

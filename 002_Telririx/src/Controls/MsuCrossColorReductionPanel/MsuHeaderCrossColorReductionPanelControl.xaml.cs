@@ -202,14 +202,14 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
                 {
                     // Sends the inverse of the current state as ABSOLUTE. For example, an m_value
                     // of true sends false.
-                    m_cna.SendCrossColorReduceOnCom(true, Common.CnaClassLibrary.CommandModifier.ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].CrossColorReduceOn.m_value);
+                    m_cna.SendCrossColorReduceOnCom(true, Common.CnaClassLibrary.CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].CrossColorReduceOn.m_value);
                 }
             }
             else
             {
                 // Without AllOn there is no camera or validity check, and a RELATIVE command with
                 // value false is sent even when m_cameraNo is -1.
-                m_cna.SendCrossColorReduceOnCom(false, Common.CnaClassLibrary.CommandModifier.RELATIVE, false);
+                m_cna.SendCrossColorReduceOnCom(false, Common.CnaClassLibrary.CommandModifier.CM_REL, false);
             }
         }
     }

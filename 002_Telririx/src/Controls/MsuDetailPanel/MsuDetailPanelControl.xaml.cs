@@ -543,12 +543,12 @@ namespace Telririx.Controls.MsuDetailPanel
 					if (m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_valid) {
 						// The first argument is true here and false in the else branch, so it
 						// always equals AllOn, as in the analog handlers.
-						m_cna.SendDetailLevelDepOnCom(true, CommandModifier.CM_ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_value, false);
+						m_cna.SendDetailLevelDepOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_value, false);
 					}
 				}
 			}
 			else {
-				m_cna.SendDetailLevelDepOnCom(false, CommandModifier.CM_RELATIVE, false, false);
+				m_cna.SendDetailLevelDepOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -575,12 +575,12 @@ namespace Telririx.Controls.MsuDetailPanel
 			if (m_cna.AllOn) {
 				if (m_cameraNo >= 0) {
 					if (m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_valid) {
-						m_cna.SendDetailKneeApertureOnCom(true, CommandModifier.CM_ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_value, false);
+						m_cna.SendDetailKneeApertureOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_value, false);
 					}
 				}
 			}
 			else {
-				m_cna.SendDetailKneeApertureOnCom(false, CommandModifier.CM_RELATIVE, false, false);
+				m_cna.SendDetailKneeApertureOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -591,7 +591,7 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void Level_ChangeRel(short value)
 		{
-			m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -599,7 +599,7 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void Level_ChangeAbs(short value)
 		{
-			m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -608,7 +608,7 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void Level_Clear()
 		{
-			m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -617,17 +617,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void Limiter_ChangeRel(short value)
 		{
-			m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void Limiter_ChangeAbs(short value)
 		{
-			m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void Limiter_Clear()
 		{
-			m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -635,17 +635,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void Crispening_ChangeRel(short value)
 		{
-			m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void Crispening_ChangeAbs(short value)
 		{
-			m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void Crispening_Clear()
 		{
-			m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -654,17 +654,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void LevelDep_ChangeRel(short value)
 		{
-			m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void LevelDep_ChangeAbs(short value)
 		{
-			m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void LevelDep_Clear()
 		{
-			m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailLevelDepCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -672,17 +672,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void HVRatio_ChangeRel(short value)
 		{
-			m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void HVRatio_ChangeAbs(short value)
 		{
-			m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void HVRatio_Clear()
 		{
-			m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -690,17 +690,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void Frequency_ChangeRel(short value)
 		{
-			m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void Frequency_ChangeAbs(short value)
 		{
-			m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void Frequency_Clear()
 		{
-			m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailFrequencyCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -708,17 +708,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void MixRatio_ChangeRel(short value)
 		{
-			m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void MixRatio_ChangeAbs(short value)
 		{
-			m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void MixRatio_Clear()
 		{
-			m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailMixRatioCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -726,17 +726,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void WLimiter_ChangeRel(short value)
 		{
-			m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void WLimiter_ChangeAbs(short value)
 		{
-			m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void WLimiter_Clear()
 		{
-			m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -744,17 +744,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void BLimiter_ChangeRel(short value)
 		{
-			m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void BLimiter_ChangeAbs(short value)
 		{
-			m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void BLimiter_Clear()
 		{
-			m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -763,17 +763,17 @@ namespace Telririx.Controls.MsuDetailPanel
 		/// </summary>
 		private void KneeAperture_ChangeRel(short value)
 		{
-			m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+			m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void KneeAperture_ChangeAbs(short value)
 		{
-			m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+			m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void KneeAperture_Clear()
 		{
-			m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_NORMAL, 0, null, false);
+			m_cna.SendDetailKneeApertureCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>

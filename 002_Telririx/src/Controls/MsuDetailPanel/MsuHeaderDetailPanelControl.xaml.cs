@@ -202,14 +202,14 @@ namespace Telririx.Controls.MsuDetailPanel
                 {
                     // Sends the inverse of the camera's current DetailOn value, so a true value is
                     // sent as false, and each press toggles the function.
-                    m_cna.SendDetailOnCom(true, CommandModifier.AllCameraLargeView, !m_cna.CnaValueArray[m_cameraNo].DetailOn.m_value, false);
+                    m_cna.SendDetailOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].DetailOn.m_value, false);
                 }
             }
             else
             {
                 // This branch checks neither the camera number nor DetailOn, so it also sends when
                 // no camera is selected.
-                m_cna.SendDetailOnCom(false, CommandModifier.AllTarget, false, false);
+                m_cna.SendDetailOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
     }

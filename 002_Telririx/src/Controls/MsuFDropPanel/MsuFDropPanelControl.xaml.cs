@@ -365,21 +365,21 @@ namespace Telririx.Controls.MsuFDropPanel
 		{
 			// The current AllOn flag is forwarded as the first argument, and the value is sent
 			// unchanged as a relative step, for example 3 or -3.
-			m_cna.SendMaxGainCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_VALUE, value);
+			m_cna.SendMaxGainCom(m_cna.AllOn, CommandModifier.CM_REL, value);
 		}
 
 		// 絶対値
 		private void MaxGain_ChangeAbs(short value)
 		{
 			// Here the value is sent as an absolute setting rather than as a step.
-			m_cna.SendMaxGainCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_VALUE, value);
+			m_cna.SendMaxGainCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
 		}
 
 		// リセット
 		private void MaxGain_Clear()
 		{
 			// All three Clear methods send CM_RESET with 0; ClearPanel calls them in turn.
-			m_cna.SendMaxGainCom(m_cna.AllOn, CommandModifier.CM_RESET, 0);
+			m_cna.SendMaxGainCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
 		}
 
 		#endregion
@@ -390,17 +390,17 @@ namespace Telririx.Controls.MsuFDropPanel
 		{
 			// The drop point methods follow the MaxGain pattern: a relative step, an absolute
 			// value and a reset, each sent with the current AllOn flag.
-			m_cna.SendDropPointCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_VALUE, value);
+			m_cna.SendDropPointCom(m_cna.AllOn, CommandModifier.CM_REL, value);
 		}
 
 		private void DropPoint_ChangeAbs(short value)
 		{
-			m_cna.SendDropPointCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_VALUE, value);
+			m_cna.SendDropPointCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
 		}
 
 		private void DropPoint_Clear()
 		{
-			m_cna.SendDropPointCom(m_cna.AllOn, CommandModifier.CM_RESET, 0);
+			m_cna.SendDropPointCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
 		}
 
 		#endregion
@@ -410,17 +410,17 @@ namespace Telririx.Controls.MsuFDropPanel
 		private void Roundness_ChangeRel(short value)
 		{
 			// Roundness uses the same three modifiers through SendRoundnessCom.
-			m_cna.SendRoundnessCom(m_cna.AllOn, CommandModifier.CM_RELATIVE_VALUE, value);
+			m_cna.SendRoundnessCom(m_cna.AllOn, CommandModifier.CM_REL, value);
 		}
 
 		private void Roundness_ChangeAbs(short value)
 		{
-			m_cna.SendRoundnessCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE_VALUE, value);
+			m_cna.SendRoundnessCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
 		}
 
 		private void Roundness_Clear()
 		{
-			m_cna.SendRoundnessCom(m_cna.AllOn, CommandModifier.CM_RESET, 0);
+			m_cna.SendRoundnessCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
 		}
 
 		#endregion

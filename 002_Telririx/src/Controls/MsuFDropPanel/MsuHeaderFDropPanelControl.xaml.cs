@@ -170,14 +170,14 @@ namespace Telririx.Controls.MsuFDropPanel
                 // m_value true sends false.
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].FDropOn.m_valid)
                 {
-                    m_cna.SendFDropModeCom(true, CommandModifier.ON, !m_cna.CnaValueArray[m_cameraNo].FDropOn.m_value, false);
+                    m_cna.SendFDropModeCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].FDropOn.m_value, false);
                 }
             }
             else
             {
                 // This branch ignores m_cameraNo and FDropOn entirely, so it still sends with no
                 // camera selected.
-                m_cna.SendFDropModeCom(false, CommandModifier.ALL, false, false);
+                m_cna.SendFDropModeCom(false, CommandModifier.CM_REL, false, false);
             }
         }
     }

@@ -290,7 +290,7 @@ namespace Telririx.Controls.MsuFlarePanel
 				if ((m_cameraNo >= 0) && m_cna.CnaValueArray[m_cameraNo].FlareOn.m_valid)
 				{
 					// フレア打ち消し送信
-					m_cna.SendFlareOnCom(true, CommandModifier.CM_ABSOLUTE_VALUE, !m_cna.CnaValueArray[m_cameraNo].FlareOn.m_value);
+					m_cna.SendFlareOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].FlareOn.m_value);
 				}
 			}
 
@@ -298,7 +298,7 @@ namespace Telririx.Controls.MsuFlarePanel
 			else
 			{
 				// 常にフレア打ち消し送信
-				m_cna.SendFlareOnCom(false, CommandModifier.CM_RELATIVE_VALUE, false);
+				m_cna.SendFlareOnCom(false, CommandModifier.CM_REL, false);
 			}
 		}
 

@@ -553,7 +553,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             {
                 // - ON/OFFボタン押下
                 // 送信
-                m_cna.SendFlickerReductionPowerFrequencyCom(m_cna.AllOn, CommandModifier.Designate, on_off, false);
+                m_cna.SendFlickerReductionPowerFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABS, on_off, false);
             }
         }
 
@@ -597,7 +597,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             {
                 // - ACM/Standard
                 // 送信
-                m_cna.SendFlickerReductionModeCom(m_cna.AllOn, CommandModifier.Designate, (Byte)(on_off == true ? 1 : 0), null, false);
+                m_cna.SendFlickerReductionModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)(on_off == true ? 1 : 0), null, false);
             }
         }
 
@@ -608,11 +608,11 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             // step is not passed on.
             if (value > 0)
             {
-                m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.Designate, (Byte)0x80, null, false);
+                m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x80, null, false);
             }
             else
             {
-                m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.Designate, (Byte)0x40, null, false);
+                m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x40, null, false);
             }
         }
 
@@ -621,11 +621,11 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             // Same sign-to-byte rule as Area_ChangeRel, applied to FlickerReductionAverageMode.
             if (value > 0)
             {
-                m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.Designate, (Byte)0x80, null, false);
+                m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x80, null, false);
             }
             else
             {
-                m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.Designate, (Byte)0x40, null, false);
+                m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x40, null, false);
             }
         }
 
@@ -633,37 +633,37 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
         {
             // RelativeChange keeps the full value, so a step of -4 is sent as -4. The byte-valued
             // items, by contrast, keep only the sign.
-            m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.RelativeChange, value, null, false);
+            m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Gain_ChangeAbs(short value)
         {
             // Designate sends value as the new absolute gain.
-            m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.Designate, value, null, false);
+            m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Gain_Clear()
         {
-            // The value argument is 0. CommandModifier.Clear is what sets this call apart from
+            // The value argument is 0. CommandModifier.CM_CLEAR is what sets this call apart from
             // setting the gain to 0 with Designate.
-            m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendFlickerReductionGainMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void Offset_ChangeRel(short value)
         {
             // Offset mirrors the three gain methods with the same modifiers, targeting
             // FlickerReductionOffsetMaster instead.
-            m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.RelativeChange, value, null, false);
+            m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Offset_ChangeAbs(short value)
         {
-            m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.Designate, value, null, false);
+            m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Offset_Clear()
         {
-            m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendFlickerReductionOffsetMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void ACM_ChangeRel(short value)
@@ -672,11 +672,11 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             // 0x40.
             if (value > 0)
             {
-                m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.Designate, (Byte)0x80, null, false);
+                m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x80, null, false);
             }
             else
             {
-                m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.Designate, (Byte)0x40, null, false);
+                m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x40, null, false);
             }
         }
 
@@ -685,11 +685,11 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             // Same sign rule again, applied to FlickerReductionLight.
             if (value > 0)
             {
-                m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.Designate, (Byte)0x80, null, false);
+                m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x80, null, false);
             }
             else
             {
-                m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.Designate, (Byte)0x40, null, false);
+                m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x40, null, false);
             }
         }
 

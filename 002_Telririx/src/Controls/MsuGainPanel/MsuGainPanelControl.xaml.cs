@@ -339,7 +339,7 @@ namespace Telririx.Controls.MsuGainPanel
         {
             m_cna.SendGainMasterDbCom(
                 m_cna.AllOn,
-                Telririx.Common.CnaClassLibrary.CommandModifier.MODIFY_REL,
+                Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL,
                 value,
                 null,
                 false);
@@ -352,7 +352,7 @@ namespace Telririx.Controls.MsuGainPanel
         {
             m_cna.SendGainMasterDbCom(
                 m_cna.AllOn,
-                Telririx.Common.CnaClassLibrary.CommandModifier.MODIFY_ABS,
+                Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
                 value,
                 null,
                 false);
@@ -365,7 +365,7 @@ namespace Telririx.Controls.MsuGainPanel
         {
             m_cna.SendGainMasterDbCom(
                 m_cna.AllOn,
-                Telririx.Common.CnaClassLibrary.CommandModifier.MODIFY_CLR,
+                Telririx.Common.CnaClassLibrary.CommandModifier.CM_CLEAR,
                 0,
                 null,
                 false);
@@ -382,7 +382,7 @@ namespace Telririx.Controls.MsuGainPanel
             {
                 m_cna.SendGainMasterCom(
                     m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.MODIFY_ABS,
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
                     (byte)128,
                     null,
                     false);
@@ -392,7 +392,7 @@ namespace Telririx.Controls.MsuGainPanel
             {
                 m_cna.SendGainMasterCom(
                     m_cna.AllOn,
-                    Telririx.Common.CnaClassLibrary.CommandModifier.MODIFY_ABS,
+                    Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
                     (byte)64,
                     null,
                     false);

@@ -417,11 +417,11 @@ namespace Telririx.Controls.MsuGammaPanel
             {
                 // Only the sign of value matters, and zero counts as Down: 5 sends 0x80, while 0
                 // or -3 sends 0x40, always with the Absolute modifier.
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.Absolute, 0x80, null, false);   // 0x80 = UP
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);   // 0x80 = UP
             }
             else
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.Absolute, 0x40, null, false);   // 0x40 = Down
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);   // 0x40 = Down
             }
         }
 
@@ -434,15 +434,15 @@ namespace Telririx.Controls.MsuGammaPanel
             // The red, green, blue and master handlers pass value unchanged to the library,
             // differing only in the modifier: Relative here, Absolute in ChangeAbs, and Clear with
             // a value of 0 in Clear.
-            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Red_ChangeAbs(short value)
         {
-            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Red_Clear()
         {
-            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendGammaRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         //--------------------------------------------------------------------
@@ -450,15 +450,15 @@ namespace Telririx.Controls.MsuGammaPanel
         //--------------------------------------------------------------------
         private void Green_ChangeRel(short value)
         {
-            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Green_ChangeAbs(short value)
         {
-            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Green_Clear()
         {
-            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendGammaGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         //--------------------------------------------------------------------
@@ -466,15 +466,15 @@ namespace Telririx.Controls.MsuGammaPanel
         //--------------------------------------------------------------------
         private void Blue_ChangeRel(short value)
         {
-            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Blue_ChangeAbs(short value)
         {
-            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Blue_Clear()
         {
-            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendGammaBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         //--------------------------------------------------------------------
@@ -482,15 +482,15 @@ namespace Telririx.Controls.MsuGammaPanel
         //--------------------------------------------------------------------
         private void Master_ChangeRel(short value)
         {
-            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Master_ChangeAbs(short value)
         {
-            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Master_Clear()
         {
-            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendGammaMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         //--------------------------------------------------------------------

@@ -262,7 +262,7 @@ namespace Telririx.Controls.MsuGammaPanel
                     {
                         // Sends the inverse of the camera's current GammaOn value as an absolute
                         // setting: true sends false, and false sends true.
-                        m_cna.SendGammaOnCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].GammaOn.m_value, false);
+                        m_cna.SendGammaOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].GammaOn.m_value, false);
                     }
                 }
             }
@@ -270,7 +270,7 @@ namespace Telririx.Controls.MsuGammaPanel
             {
                 // When AllOn is false, it sends a Relative command with false and checks neither
                 // the camera number nor the validity of GammaOn.
-                m_cna.SendGammaOnCom(false, CommandModifier.Relative, false, false);
+                m_cna.SendGammaOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
     }

@@ -804,7 +804,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void Point_ChangeRel(short value)
         {
-            m_cna.SendHighlightCreationPointCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendHighlightCreationPointCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -812,7 +812,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void Point_ChangeAbs(short value)
         {
-            m_cna.SendHighlightCreationPointCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendHighlightCreationPointCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -821,7 +821,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void Point_Clear()
         {
-            m_cna.SendHighlightCreationPointCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendHighlightCreationPointCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -829,17 +829,17 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void Slope_ChangeRel(short value)
         {
-            m_cna.SendHighlightCreationSlopeCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendHighlightCreationSlopeCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Slope_ChangeAbs(short value)
         {
-            m_cna.SendHighlightCreationSlopeCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendHighlightCreationSlopeCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
          
         private void Slope_Clear()
         {
-            m_cna.SendHighlightCreationSlopeCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendHighlightCreationSlopeCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -848,47 +848,47 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void InputBlack_ChangeRel(short value)
         {
-            m_cna.SendInputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendInputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void InputBlack_ChangeAbs(short value)
         {
-            m_cna.SendInputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendInputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void InputBlack_Clear()
         {
-            m_cna.SendInputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendInputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void SDROutputBlack_ChangeRel(short value)
         {
-            m_cna.SendSdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendSdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void SDROutputBlack_ChangeAbs(short value)
         {
-            m_cna.SendSdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendSdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void SDROutputBlack_Clear()
         {
-            m_cna.SendSdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendSdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void HDROutputBlack_ChangeRel(short value)
         {
-            m_cna.SendHdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendHdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HDROutputBlack_ChangeAbs(short value)
         {
-            m_cna.SendHdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendHdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HDROutputBlack_Clear()
         {
-            m_cna.SendHdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendHdrOutputBlackLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -897,47 +897,47 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void BalanceR_ChangeRel(short value)
         {
-            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void BalanceR_ChangeAbs(short value)
         {
-            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void BalanceR_Clear()
         {
-            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendWhiteRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void BalanceG_ChangeRel(short value)
         {
-            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void BalanceG_ChangeAbs(short value)
         {
-            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void BalanceG_Clear()
         {
-            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendWhiteGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void BalanceB_ChangeRel(short value)
         {
-            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void BalanceB_ChangeAbs(short value)
         {
-            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void BalanceB_Clear()
         {
-            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendWhiteBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -946,17 +946,17 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void MasterWhiteGain_ChangeRel(short value)
         {
-            m_cna.SendGainMasterDbCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendGainMasterDbCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void MasterWhiteGain_ChangeAbs(short value)
         {
-            m_cna.SendGainMasterDbCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendGainMasterDbCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void MasterWhiteGain_Clear()
         {
-            m_cna.SendGainMasterDbCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendGainMasterDbCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -964,17 +964,17 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void MasterBlack_ChangeRel(short value)
         {
-            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void MasterBlack_ChangeAbs(short value)
         {
-            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void MasterBlack_Clear()
         {
-            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -982,32 +982,32 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         /// </summary>
         private void HDRBlackOffset_ChangeRel(short value)
         {
-            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HDRBlackOffset_ChangeAbs(short value)
         {
-            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HDRBlackOffset_Clear()
         {
-            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void OutputBlackOffset_ChangeRel(short value)
         {
-            m_cna.SendOutputBlackOffsetCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+            m_cna.SendOutputBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void OutputBlackOffset_ChangeAbs(short value)
         {
-            m_cna.SendOutputBlackOffsetCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, value, null, false);
+            m_cna.SendOutputBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void OutputBlackOffset_Clear()
         {
-            m_cna.SendOutputBlackOffsetCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+            m_cna.SendOutputBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -1027,11 +1027,11 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                 m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                 m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
             {
-                m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+                m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
             }
             else
             {
-                m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.MODIFIER_ADD, value, null, false);
+                m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
             }
         }
 
@@ -1063,11 +1063,11 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                    {
-                       m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, data.m_value, null, false);
+                       m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, data.m_value, null, false);
                    }
                    else
                    {
-                       m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.MODIFIER_SET, data.m_value, null, false);
+                       m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, data.m_value, null, false);
                    }
                }
                return true;
@@ -1091,11 +1091,11 @@ namespace Telririx.Controls.MsuHDRConversionPanel
             if (m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                 m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
             {
-                m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+                m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
             }
             else
             {
-                m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.MODIFIER_RESET, 0, null, false);
+                m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
             }
         }
 
@@ -1135,14 +1135,14 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                 if (m_cameraNo >= 0 &&
                     m_cna.CnaValueArray[m_cameraNo].HighlightCreationOn.m_valid)
                 {
-                    m_cna.SendHighlightCreationOnCom(true, CommandModifier.MODIFIER_SET, !m_cna.CnaValueArray[m_cameraNo].HighlightCreationOn.m_value, false);
+                    m_cna.SendHighlightCreationOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].HighlightCreationOn.m_value, false);
                 }
             }
             else
             {
                 // Without AllOn, sends MODIFIER_ADD with false and does not read the cached state
                 // or the camera number.
-                m_cna.SendHighlightCreationOnCom(false, CommandModifier.MODIFIER_ADD, false, false);
+                m_cna.SendHighlightCreationOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1173,12 +1173,12 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                 if (m_cameraNo >= 0 &&
                     m_cna.CnaValueArray[m_cameraNo].AdditionalPaintOn.m_valid)
                 {
-                    m_cna.SendAdditionalPaintOnCom(true, CommandModifier.MODIFIER_SET, !m_cna.CnaValueArray[m_cameraNo].AdditionalPaintOn.m_value, false);
+                    m_cna.SendAdditionalPaintOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].AdditionalPaintOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendAdditionalPaintOnCom(false, CommandModifier.MODIFIER_ADD, false, false);
+                m_cna.SendAdditionalPaintOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1209,12 +1209,12 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                 if (m_cameraNo >= 0 &&
                     m_cna.CnaValueArray[m_cameraNo].InputLevelAdjustmentOn.m_valid)
                 {
-                    m_cna.SendInputLevelAdjustmentOnCom(true, CommandModifier.MODIFIER_SET, !m_cna.CnaValueArray[m_cameraNo].InputLevelAdjustmentOn.m_value, false);
+                    m_cna.SendInputLevelAdjustmentOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].InputLevelAdjustmentOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendInputLevelAdjustmentOnCom(false, CommandModifier.MODIFIER_ADD, false, false);
+                m_cna.SendInputLevelAdjustmentOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1245,12 +1245,12 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                 if (m_cameraNo >= 0 &&
                     m_cna.CnaValueArray[m_cameraNo].WhiteBalanceOff.m_valid)
                 {
-                    m_cna.SendWhiteBalanceOffCom(true, CommandModifier.MODIFIER_SET, !m_cna.CnaValueArray[m_cameraNo].WhiteBalanceOff.m_value, false);
+                    m_cna.SendWhiteBalanceOffCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].WhiteBalanceOff.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendWhiteBalanceOffCom(false, CommandModifier.MODIFIER_ADD, false, false);
+                m_cna.SendWhiteBalanceOffCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1280,12 +1280,12 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                 if (m_cameraNo >= 0 &&
                     m_cna.CnaValueArray[m_cameraNo].MasterWhiteGainOff.m_valid)
                 {
-                    m_cna.SendMasterWhiteGainOffCom(true, CommandModifier.MODIFIER_SET, !m_cna.CnaValueArray[m_cameraNo].MasterWhiteGainOff.m_value, false);
+                    m_cna.SendMasterWhiteGainOffCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].MasterWhiteGainOff.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendMasterWhiteGainOffCom(false, CommandModifier.MODIFIER_ADD, false, false);
+                m_cna.SendMasterWhiteGainOffCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1326,11 +1326,11 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                             // With AllOn set, sends a MODIFIER_SET with the inverse of the cached
                             // on flag for the chosen unit: SaturationChuSatOn for CHU,
                             // SaturationCcuSatOn for CCU.
-                            m_cna.SendChuSaturationOnCom(true, CommandModifier.MODIFIER_SET, !m_cna.CnaValueArray[m_cameraNo].SaturationChuSatOn.m_value, false);
+                            m_cna.SendChuSaturationOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SaturationChuSatOn.m_value, false);
                         }
                         else
                         {
-                            m_cna.SendCcuSaturationOnCom(true, CommandModifier.MODIFIER_SET, !m_cna.CnaValueArray[m_cameraNo].SaturationCcuSatOn.m_value, false);
+                            m_cna.SendCcuSaturationOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SaturationCcuSatOn.m_value, false);
                         }
                     }
                 }
@@ -1343,11 +1343,11 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                     {
-                        m_cna.SendChuSaturationOnCom(false, CommandModifier.MODIFIER_ADD, false, false);
+                        m_cna.SendChuSaturationOnCom(false, CommandModifier.CM_REL, false, false);
                     }
                     else
                     {
-                        m_cna.SendCcuSaturationOnCom(false, CommandModifier.MODIFIER_ADD, false, false);
+                        m_cna.SendCcuSaturationOnCom(false, CommandModifier.CM_REL, false, false);
                     }
                 }
             }

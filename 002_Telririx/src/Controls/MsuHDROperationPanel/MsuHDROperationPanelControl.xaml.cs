@@ -545,7 +545,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
             // The three black offset handlers differ only in the modifier: REL passes value as
             // given, ABS passes it as the new value, and Clear sends SET with 0. None of them
             // reads m_cameraNo; they all pass m_cna.AllOn as the first argument.
-            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_COM_REL, value, null, false);
+            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -554,7 +554,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// <param name="value">変更値</param>
         private void HDRBlackOffset_ChangeAbs(short value)
         {
-            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_COM_ABS, value, null, false);
+            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -564,7 +564,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         {
             // ClearPanel calls this. It sends SET with a value of 0, whatever the current level
             // is.
-            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_COM_SET, 0, null, false);
+            m_cna.SendHdrBlackOffsetCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         #endregion HDR BLACK OFFSET
@@ -579,7 +579,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         {
             // SDR gain follows the same REL/ABS/SET pattern as black offset, sent through
             // SendHdrSdrGainCom.
-            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_COM_REL, value, null, false);
+            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -588,7 +588,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// <param name="value">変更値</param>
         private void HDRSDRGain_ChangeAbs(short value)
         {
-            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_COM_ABS, value, null, false);
+            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -597,7 +597,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         private void HDRSDRGain_Clear()
         {
             // Sends SET with 0. This is the second step in ClearPanel.
-            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_COM_SET, 0, null, false);
+            m_cna.SendHdrSdrGainCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         #endregion HDR SDR GAIN
@@ -612,7 +612,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         {
             // Knee point follows the same three-modifier pattern, sent through
             // SendHdrKneePointCom.
-            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_COM_REL, value, null, false);
+            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -621,7 +621,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// <param name="value">変更値</param>
         private void HDRKneePoint_ChangeAbs(short value)
         {
-            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_COM_ABS, value, null, false);
+            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -629,7 +629,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// </summary>
         private void HDRKneePoint_Clear()
         {
-            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_COM_SET, 0, null, false);
+            m_cna.SendHdrKneePointCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         #endregion HDR KNEEPOINT
@@ -643,7 +643,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         private void HDRKneeSlope_ChangeRel(short value)
         {
             // Knee slope follows the same pattern, sent through SendHdrKneeSlopeCom.
-            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_COM_REL, value, null, false);
+            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -652,7 +652,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// <param name="value">変更値</param>
         private void HDRKneeSlope_ChangeAbs(short value)
         {
-            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_COM_ABS, value, null, false);
+            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// </summary>
         private void HDRKneeSlope_Clear()
         {
-            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_COM_SET, 0, null, false);
+            m_cna.SendHdrKneeSlopeCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         #endregion HDR KNEESLOPE
@@ -674,7 +674,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         private void HDRWhiteClipLevel_ChangeRel(short value)
         {
             // White clip level follows the same pattern, sent through SendHdrWhiteClipLevelCom.
-            m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_COM_REL, value, null, false);
+            m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -683,7 +683,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// <param name="value">変更値</param>
         private void HDRWhiteClipLevel_ChangeAbs(short value)
         {
-            m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_COM_ABS, value, null, false);
+            m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -692,7 +692,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         private void HDRWhiteClipLevel_Clear()
         {
             // Sends SET with 0. This is the last step in ClearPanel.
-            m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_COM_SET, 0, null, false);
+            m_cna.SendHdrWhiteClipLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         #endregion HDR WHITECLIPLEVEL
@@ -706,7 +706,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         private void HDRTargetWhite_ChangeRel(short value)
         {
             // Target white follows the same pattern, sent through SendHdrTargetWhiteCom.
-            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_COM_REL, value, null, false);
+            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -715,7 +715,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// <param name="value">変更値</param>
         private void HDRTargetWhite_ChangeAbs(short value)
         {
-            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_COM_ABS, value, null, false);
+            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -723,7 +723,7 @@ namespace Telririx.Controls.MsuHDROperationPanel
         /// </summary>
         private void HDRTargetWhite_Clear()
         {
-            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_COM_SET, 0, null, false);
+            m_cna.SendHdrTargetWhiteCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         #endregion HDR TARGET WHITE
@@ -769,14 +769,14 @@ namespace Telririx.Controls.MsuHDROperationPanel
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_valid)
                 {
-                    m_cna.SendHdrKneeOnCom(true, CommandModifier.CM_COM_ABS, !m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_value, false);
+                    m_cna.SendHdrKneeOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_value, false);
                 }
             }
             else
             {
                 // Without AllOn, a REL command with false is sent and the cached state is not
                 // read, so this path works even with no camera number and with an invalid value.
-                m_cna.SendHdrKneeOnCom(false, CommandModifier.CM_COM_REL, false, false);
+                m_cna.SendHdrKneeOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -817,13 +817,13 @@ namespace Telririx.Controls.MsuHDROperationPanel
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_valid)
                 {
-                    m_cna.SendHdrWhiteClipCom(true, CommandModifier.CM_COM_ABS, !m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_value, false);
+                    m_cna.SendHdrWhiteClipCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_value, false);
                 }
             }
             else
             {
                 // Relative path again: no camera index or validity check is needed here.
-                m_cna.SendHdrWhiteClipCom(false, CommandModifier.CM_COM_REL, false, false);
+                m_cna.SendHdrWhiteClipCom(false, CommandModifier.CM_REL, false, false);
             }
         }
         #endregion HDR WHITE CLIP
@@ -863,12 +863,12 @@ namespace Telririx.Controls.MsuHDROperationPanel
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_valid)
                 {
-                    m_cna.SendHdrBlackCompressionCom(true, CommandModifier.CM_COM_ABS, !m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_value, false);
+                    m_cna.SendHdrBlackCompressionCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendHdrBlackCompressionCom(false, CommandModifier.CM_COM_REL, false, false);
+                m_cna.SendHdrBlackCompressionCom(false, CommandModifier.CM_REL, false, false);
             }
         }
         #endregion HDR BLACK COMPRESSION
@@ -909,12 +909,12 @@ namespace Telririx.Controls.MsuHDROperationPanel
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_valid)
                 {
-                    m_cna.SendHdrBlackClipCom(true, CommandModifier.CM_COM_ABS, !m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_value, false);
+                    m_cna.SendHdrBlackClipCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendHdrBlackClipCom(false, CommandModifier.CM_COM_REL, false, false);
+                m_cna.SendHdrBlackClipCom(false, CommandModifier.CM_REL, false, false);
             }
         }
         #endregion HDR BLACKCLIP

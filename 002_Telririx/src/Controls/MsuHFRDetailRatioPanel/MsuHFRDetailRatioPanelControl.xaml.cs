@@ -297,16 +297,16 @@ namespace Telririx.Controls.MsuHFRDetailRatioPanel
         {
             // Relative passes value through unchanged as a step, so -2 is sent as -2;
             // Level_ChangeAbs sends the same kind of number with Change instead.
-            m_cna.SendHFRDetailRatioLevelCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendHFRDetailRatioLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Level_ChangeAbs(short value)
         {
-            m_cna.SendHFRDetailRatioLevelCom(m_cna.AllOn, CommandModifier.Change, value, null, false);
+            m_cna.SendHFRDetailRatioLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Level_Clear()
         {
             // Clear always sends 0 as the value argument, whatever the current level is.
-            m_cna.SendHFRDetailRatioLevelCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendHFRDetailRatioLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         //
@@ -314,16 +314,16 @@ namespace Telririx.Controls.MsuHFRDetailRatioPanel
         //
         private void Crispening_ChangeRel(short value)
         {
-            m_cna.SendHFRDetailRatioCrispeningCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendHFRDetailRatioCrispeningCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Crispening_ChangeAbs(short value)
         {
-            m_cna.SendHFRDetailRatioCrispeningCom(m_cna.AllOn, CommandModifier.Change, value, null, false);
+            m_cna.SendHFRDetailRatioCrispeningCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Crispening_Clear()
         {
             // Same Clear pattern as Level_Clear, sent through SendHFRDetailRatioCrispeningCom.
-            m_cna.SendHFRDetailRatioCrispeningCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendHFRDetailRatioCrispeningCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>

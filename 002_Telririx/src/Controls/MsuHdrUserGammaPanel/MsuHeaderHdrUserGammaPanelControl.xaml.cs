@@ -206,7 +206,7 @@ namespace Telririx.Controls.MsuHdrUserGammaPanel
 			{
 				if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].HdrUserGammaOn.m_valid)
 				{
-					m_cna.SendHdrUserGammaOnCom(true, CommandModifier.MODIFIER_CURRENT,
+					m_cna.SendHdrUserGammaOnCom(true, CommandModifier.CM_ABS,
 						!m_cna.CnaValueArray[m_cameraNo].HdrUserGammaOn.m_value, false);
 				}
 			}
@@ -214,7 +214,7 @@ namespace Telririx.Controls.MsuHdrUserGammaPanel
 			{
 				// Without AllOn, the command is sent with MODIFIER_ALL and false, whatever camera
 				// is selected and whatever its current value.
-				m_cna.SendHdrUserGammaOnCom(false, CommandModifier.MODIFIER_ALL, false, false);
+				m_cna.SendHdrUserGammaOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 	}

@@ -445,7 +445,7 @@ namespace Telririx.Controls.MsuIrisPanel
         /// </summary>
         private void Iris_Clear()
         {
-            m_cna.SendIrisCom(m_cna.AllOn, CommandModifier.CM_CLR, 0, null, false);
+            m_cna.SendIrisCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void MasterBlack_ChangeRel(short value)
@@ -460,7 +460,7 @@ namespace Telririx.Controls.MsuIrisPanel
 
         private void MasterBlack_Clear()
         {
-            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_CLR, 0, null, false);
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
 

@@ -228,7 +228,7 @@ namespace Telririx.Controls.MsuKneePanel
                 {
                     if (m_cna.CnaValueArray[m_cameraNo].KneeOn.m_valid == true)
                     {
-                        m_cna.SendKneeOnCom(true, CommandModifier.ON, !m_cna.CnaValueArray[m_cameraNo].KneeOn.m_value, false);
+                        m_cna.SendKneeOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].KneeOn.m_value, false);
                     }
                 }
             }
@@ -236,7 +236,7 @@ namespace Telririx.Controls.MsuKneePanel
             {
                 // When AllOn is false, the call always passes false, OFF, false, false, without
                 // reading the camera number or KneeOn.
-                m_cna.SendKneeOnCom(false, CommandModifier.OFF, false, false);
+                m_cna.SendKneeOnCom(false, CommandModifier.CM_REL, false, false);
             }
             return;
         }

@@ -698,7 +698,7 @@ namespace Telririx.Controls.MsuKneePanel
 		{
 			// Every analog handler passes m_cna.AllOn as the first argument and sends no extra
 			// data (null, false). A relative change sends the signed step reported by the item.
-			m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -708,7 +708,7 @@ namespace Telririx.Controls.MsuKneePanel
 		private void PointRed_ChangeAbs(short value)
 		{
 			// An absolute change sends the value entered in the item.
-			m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -716,9 +716,9 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void PointRed_Clear()
 		{
-			// A clear sends CommandModifier.Value with 0. ClearPanel reuses this method and its
+			// A clear sends CommandModifier.CM_CLEAR with 0. ClearPanel reuses this method and its
 			// siblings to reset every analog item.
-			m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -727,7 +727,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void PointGreen_ChangeRel(short value)
 		{
-			m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -736,7 +736,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void PointGreen_ChangeAbs(short value)
 		{
-			m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -744,7 +744,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void PointGreen_Clear()
 		{
-			m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -753,7 +753,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void PointBlue_ChangeRel(short value)
 		{
-			m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -762,7 +762,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void PointBlue_ChangeAbs(short value)
 		{
-			m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -770,7 +770,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void PointBlue_Clear()
 		{
-			m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -779,7 +779,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void PointMaster_ChangeRel(short value)
 		{
-			m_cna.SendKneepointMasterCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendKneepointMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -788,7 +788,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void PointMaster_ChangeAbs(short value)
 		{
-			m_cna.SendKneepointMasterCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendKneepointMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -796,7 +796,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void PointMaster_Clear()
 		{
-			m_cna.SendKneepointMasterCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendKneepointMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -843,14 +843,14 @@ namespace Telririx.Controls.MsuKneePanel
 				{
 					// Sends the inverse of the current value as an absolute state. For example, if
 					// KneeMaxOn.m_value is true, false is sent.
-					m_cna.SendKneeMaxOnCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].KneeMaxOn.m_value, false);
+					m_cna.SendKneeMaxOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].KneeMaxOn.m_value, false);
 				}
 			}
 			else
 			{
 				// When AllOn is not set, a relative command with false is sent. It does not depend
 				// on the selected camera or on its current value.
-				m_cna.SendKneeMaxOnCom(false, CommandModifier.Relative, false, false);
+				m_cna.SendKneeMaxOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -860,7 +860,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SlopeRed_ChangeRel(short value)
 		{
-			m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -869,7 +869,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SlopeRed_ChangeAbs(short value)
 		{
-			m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -877,7 +877,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void SlopeRed_Clear()
 		{
-			m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -886,7 +886,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SlopeGreen_ChangeRel(short value)
 		{
-			m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -895,7 +895,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SlopeGreen_ChangeAbs(short value)
 		{
-			m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -903,7 +903,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void SlopeGreen_Clear()
 		{
-			m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -912,7 +912,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SlopeBlue_ChangeRel(short value)
 		{
-			m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -921,7 +921,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SlopeBlue_ChangeAbs(short value)
 		{
-			m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -929,7 +929,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void SlopeBlue_Clear()
 		{
-			m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -938,7 +938,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SlopeMaster_ChangeRel(short value)
 		{
-			m_cna.SendKneeslopeMasterCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendKneeslopeMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -947,7 +947,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SlopeMaster_ChangeAbs(short value)
 		{
-			m_cna.SendKneeslopeMasterCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendKneeslopeMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -955,7 +955,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void SlopeMaster_Clear()
 		{
-			m_cna.SendKneeslopeMasterCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendKneeslopeMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -997,12 +997,12 @@ namespace Telririx.Controls.MsuKneePanel
 			{
 				if ((m_cameraNo >= 0) && m_cna.CnaValueArray[m_cameraNo].AutoKneeOn.m_valid)
 				{
-					m_cna.SendAutoKneeOnCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].AutoKneeOn.m_value, false);
+					m_cna.SendAutoKneeOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].AutoKneeOn.m_value, false);
 				}
 			}
 			else
 			{
-				m_cna.SendAutoKneeOnCom(false, CommandModifier.Relative, false, false);
+				m_cna.SendAutoKneeOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -1014,7 +1014,7 @@ namespace Telririx.Controls.MsuKneePanel
 		{
 			// The auto-knee point limit uses the same relative, absolute and clear-to-0 pattern as
 			// the other analog items.
-			m_cna.SendAutokneePointLimitCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendAutokneePointLimitCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -1023,7 +1023,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void PointLimit_ChangeAbs(short value)
 		{
-			m_cna.SendAutokneePointLimitCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendAutokneePointLimitCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -1031,7 +1031,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void PointLimit_Clear()
 		{
-			m_cna.SendAutokneePointLimitCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendAutokneePointLimitCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -1040,7 +1040,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void AutoSlope_ChangeRel(short value)
 		{
-			m_cna.SendAutokneeSlopeCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendAutokneeSlopeCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -1049,7 +1049,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void AutoSlope_ChangeAbs(short value)
 		{
-			m_cna.SendAutokneeSlopeCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendAutokneeSlopeCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -1057,7 +1057,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void AutoSlope_Clear()
 		{
-			m_cna.SendAutokneeSlopeCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendAutokneeSlopeCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>
@@ -1097,12 +1097,12 @@ namespace Telririx.Controls.MsuKneePanel
 			{
 				if ((m_cameraNo >= 0) && m_cna.CnaValueArray[m_cameraNo].SoftKneeOn.m_valid)
 				{
-					m_cna.SendSoftKneeOnCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].SoftKneeOn.m_value, false);
+					m_cna.SendSoftKneeOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SoftKneeOn.m_value, false);
 				}
 			}
 			else
 			{
-				m_cna.SendSoftKneeOnCom(false, CommandModifier.Relative, false, false);
+				m_cna.SendSoftKneeOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -1113,7 +1113,7 @@ namespace Telririx.Controls.MsuKneePanel
 		private void SoftKneeRadius_ChangeRel(short value)
 		{
 			// The soft-knee radius uses the same relative, absolute and clear-to-0 pattern.
-			m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+			m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		/// <summary>
@@ -1122,7 +1122,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// <param name="value">変更量</param>
 		private void SoftKneeRadius_ChangeAbs(short value)
 		{
-			m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+			m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		/// <summary>
@@ -1130,7 +1130,7 @@ namespace Telririx.Controls.MsuKneePanel
 		/// </summary>
 		private void SoftKneeRadius_Clear()
 		{
-			m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.Value, 0, null, false);
+			m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		/// <summary>

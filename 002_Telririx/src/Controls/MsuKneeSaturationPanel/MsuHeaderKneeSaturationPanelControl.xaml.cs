@@ -215,7 +215,7 @@ namespace Telririx.Controls.MsuKneeSaturationPanel
                 {
                     if (m_cna.CnaValueArray[m_cameraNo].KneeSatOn.m_valid == true)
                     {
-                        m_cna.SendKneesatOnCom(true, CommandModifier.ON, !m_cna.CnaValueArray[m_cameraNo].KneeSatOn.m_value, false);
+                        m_cna.SendKneesatOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].KneeSatOn.m_value, false);
                     }
                 }
             }
@@ -223,7 +223,7 @@ namespace Telririx.Controls.MsuKneeSaturationPanel
             {
                 // When AllOn is false, the command goes out as false, OFF, false, false, whatever
                 // the camera number or its current value.
-                m_cna.SendKneesatOnCom(false, CommandModifier.OFF, false, false);
+                m_cna.SendKneesatOnCom(false, CommandModifier.CM_REL, false, false);
             }
             return;
         }

@@ -194,21 +194,21 @@ namespace Telririx.Controls.MsuKneeSaturationPanel
         {
             // A relative change passes the step value unchanged with modifier OFF; for example, a
             // step of 3 is sent as 3.
-            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.OFF, value, null, false);
+            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
             return;
         }
 
         private void KneeSat_ChangeAbs(short value)
         {
             // An absolute set makes the same call with modifier ON and the value as given.
-            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.ON, value, null, false);
+            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
             return;
         }
 
         private void KneeSat_Clear()
         {
             // A clear makes the same call with modifier CL and a value of 0.
-            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.CL, 0, null, false);
+            m_cna.SendKneesatCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
             return;
         }
     }

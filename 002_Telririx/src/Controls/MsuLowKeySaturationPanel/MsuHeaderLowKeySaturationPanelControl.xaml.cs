@@ -186,13 +186,13 @@ namespace Telririx.Controls.MsuLowKeySaturationPanel
                     // カメラが選択されている場合
                     if (m_cna.CnaValueArray[m_cameraNo].LowkeysatOn.m_valid == true)
                     {
-                        m_cna.SendLowkeysatOnCom(true, CommandModifier.ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].LowkeysatOn.m_value);
+                        m_cna.SendLowkeysatOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].LowkeysatOn.m_value);
                     }
                 }
             }
             else
             {
-                m_cna.SendLowkeysatOnCom(false, CommandModifier.RELATIVE, false);
+                m_cna.SendLowkeysatOnCom(false, CommandModifier.CM_REL, false);
             }
         }
 

@@ -260,7 +260,7 @@ namespace Telririx.Controls.MsuMatrixPanel
                         // true.
                         m_cna.SendMatrixMatrixOnCom(
                             true,
-                            CommandModifier.ABSOLUTE,
+                            CommandModifier.CM_ABS,
                             !m_cna.CnaValueArray[m_cameraNo].MatrixMatrixOn.m_value,
                             false);
                     }
@@ -271,7 +271,7 @@ namespace Telririx.Controls.MsuMatrixPanel
                 // Matrix（あみかけバルーン、GAMMA(IAD))画面リセット
                 m_cna.SendMatrixMatrixOnCom(
                     false,
-                    CommandModifier.RELATIVE,
+                    CommandModifier.CM_REL,
                     false,
                     false);
             }

@@ -744,14 +744,14 @@ namespace Telririx.Controls.MsuMatrixPanel
             {
                 if ((this.m_cameraNo >= 0) && (this.m_cna.CnaValueArray[this.m_cameraNo].MatrixPresetMatrixOn.m_valid))
                 {
-                    this.m_cna.SendMatrixPresetMatrixOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, !this.m_cna.CnaValueArray[this.m_cameraNo].MatrixPresetMatrixOn.m_value, false);
+                    this.m_cna.SendMatrixPresetMatrixOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, !this.m_cna.CnaValueArray[this.m_cameraNo].MatrixPresetMatrixOn.m_value, false);
                 }
             }
             else
             {
                 // Without AllOn, the cached state is not consulted: a relative command with the
                 // value false is sent, with no camera or validity check.
-                this.m_cna.SendMatrixPresetMatrixOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, false, false);
+                this.m_cna.SendMatrixPresetMatrixOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, false, false);
             }
 		}
 
@@ -762,11 +762,11 @@ namespace Telririx.Controls.MsuMatrixPanel
             // same command.
             if (value > 0)
             {
-                this.m_cna.SendMatrixPresetMatrixCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, 0x80, null, false);
+                this.m_cna.SendMatrixPresetMatrixCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                this.m_cna.SendMatrixPresetMatrixCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, 0x40, null, false);
+                this.m_cna.SendMatrixPresetMatrixCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -795,12 +795,12 @@ namespace Telririx.Controls.MsuMatrixPanel
             {
                 if ((this.m_cameraNo >= 0) && (this.m_cna.CnaValueArray[this.m_cameraNo].MatrixUserMatrixOn.m_valid))
                 {
-                    this.m_cna.SendMatrixUserMatrixOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, !this.m_cna.CnaValueArray[this.m_cameraNo].MatrixUserMatrixOn.m_value, false);
+                    this.m_cna.SendMatrixUserMatrixOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, !this.m_cna.CnaValueArray[this.m_cameraNo].MatrixUserMatrixOn.m_value, false);
                 }
             }
             else
             {
-                this.m_cna.SendMatrixUserMatrixOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, false, false);
+                this.m_cna.SendMatrixUserMatrixOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -829,12 +829,12 @@ namespace Telririx.Controls.MsuMatrixPanel
             {
                 if ((this.m_cameraNo >= 0) && (this.m_cna.CnaValueArray[this.m_cameraNo].MatrixMltMatrixOn.m_valid))
                 {
-                    this.m_cna.SendMatrixMultiMatrixOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, !this.m_cna.CnaValueArray[this.m_cameraNo].MatrixMltMatrixOn.m_value, false);
+                    this.m_cna.SendMatrixMultiMatrixOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, !this.m_cna.CnaValueArray[this.m_cameraNo].MatrixMltMatrixOn.m_value, false);
                 }
             }
             else
             {
-                this.m_cna.SendMatrixMultiMatrixOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, false, false);
+                this.m_cna.SendMatrixMultiMatrixOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -915,11 +915,11 @@ namespace Telririx.Controls.MsuMatrixPanel
             // Each user-matrix item has three senders: a relative step, an absolute value, and a
             // clear that sends 0 with CM_CLEAR. GB, BR, GR, BG and RB below repeat this with their
             // own send call.
-            this.m_cna.SendMatrixRGCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, value, null, false);
+            this.m_cna.SendMatrixRGCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         private void RG_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendMatrixRGCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, value, null, false);
+            this.m_cna.SendMatrixRGCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         private void RG_Clear()
         {
@@ -927,11 +927,11 @@ namespace Telririx.Controls.MsuMatrixPanel
         }
         private void GB_ChangeRel(Int16 value)
         {
-            this.m_cna.SendMatrixGBCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, value, null, false);
+            this.m_cna.SendMatrixGBCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         private void GB_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendMatrixGBCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, value, null, false);
+            this.m_cna.SendMatrixGBCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         private void GB_Clear()
         {
@@ -939,11 +939,11 @@ namespace Telririx.Controls.MsuMatrixPanel
         }
         private void BR_ChangeRel(Int16 value)
         {
-            this.m_cna.SendMatrixBRCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, value, null, false);
+            this.m_cna.SendMatrixBRCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         private void BR_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendMatrixBRCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, value, null, false);
+            this.m_cna.SendMatrixBRCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         private void BR_Clear()
         {
@@ -951,11 +951,11 @@ namespace Telririx.Controls.MsuMatrixPanel
         }
         private void GR_ChangeRel(Int16 value)
         {
-            this.m_cna.SendMatrixGRCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, value, null, false);
+            this.m_cna.SendMatrixGRCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         private void GR_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendMatrixGRCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, value, null, false);
+            this.m_cna.SendMatrixGRCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         private void GR_Clear()
         {
@@ -963,11 +963,11 @@ namespace Telririx.Controls.MsuMatrixPanel
         }
         private void BG_ChangeRel(Int16 value)
         {
-            this.m_cna.SendMatrixBGCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, value, null, false);
+            this.m_cna.SendMatrixBGCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         private void BG_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendMatrixBGCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, value, null, false);
+            this.m_cna.SendMatrixBGCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         private void BG_Clear()
         {
@@ -975,11 +975,11 @@ namespace Telririx.Controls.MsuMatrixPanel
         }
         private void RB_ChangeRel(Int16 value)
         {
-            this.m_cna.SendMatrixRBCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, value, null, false);
+            this.m_cna.SendMatrixRBCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         private void RB_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendMatrixRBCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, value, null, false);
+            this.m_cna.SendMatrixRBCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         private void RB_Clear()
         {
@@ -1031,7 +1031,7 @@ namespace Telririx.Controls.MsuMatrixPanel
 
                         // The new phase is always sent as an absolute value, so the panel decides
                         // the next phase itself.
-                        this.m_cna.SendMatrixPhaseCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, valueByte, false);
+                        this.m_cna.SendMatrixPhaseCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, valueByte, false);
 
                         // The gate phase follows the new phase only when both gates are valid and
                         // on, and the camera's panel is active or in parallel; otherwise only the
@@ -1044,7 +1044,7 @@ namespace Telririx.Controls.MsuMatrixPanel
                             if ((this.m_cna.CnaValueArray[this.m_cameraNo].PanelActive == true) ||
                                 (this.m_cna.CnaValueArray[this.m_cameraNo].Parallel == true))
                             {
-                                this.m_cna.SendMatrixGatePhaseCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, valueByte, null, false);
+                                this.m_cna.SendMatrixGatePhaseCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, valueByte, null, false);
                             }
                         }
                     }
@@ -1055,11 +1055,11 @@ namespace Telririx.Controls.MsuMatrixPanel
         {
             // Hue and saturation commands carry the panel-wide phase, the same one the Hue and
             // Saturation boxes are bound to, so an edit reaches the phase shown on screen.
-            this.m_cna.SendMatrixHueCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, this.m_cna.MatrixPhase, value, null, false);
+            this.m_cna.SendMatrixHueCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, this.m_cna.MatrixPhase, value, null, false);
         }
         private void Hue_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendMatrixHueCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, this.m_cna.MatrixPhase, value, null, false);
+            this.m_cna.SendMatrixHueCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, this.m_cna.MatrixPhase, value, null, false);
         }
         private void Hue_Clear()
         {
@@ -1069,11 +1069,11 @@ namespace Telririx.Controls.MsuMatrixPanel
         }
         private void Saturation_ChangeRel(Int16 value)
         {
-            this.m_cna.SendMatrixSaturationCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, this.m_cna.MatrixPhase, value, null, false);
+            this.m_cna.SendMatrixSaturationCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, this.m_cna.MatrixPhase, value, null, false);
         }
         private void Saturation_ChangeAbs(Int16 value)
         {
-            this.m_cna.SendMatrixSaturationCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, this.m_cna.MatrixPhase, value, null, false);
+            this.m_cna.SendMatrixSaturationCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, this.m_cna.MatrixPhase, value, null, false);
         }
         private void Saturation_Clear()
         {
@@ -1173,7 +1173,7 @@ namespace Telririx.Controls.MsuMatrixPanel
                 // command goes out only when the pointer crosses into another sector.
                 if (phase != this.m_cna.MatrixPhase)
                 {
-                    this.m_cna.SendMatrixPhaseCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, phase, false);
+                    this.m_cna.SendMatrixPhaseCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, phase, false);
 
                     // Same gate-phase rule as in Phase_ChangeRel: both gates valid and on, and the
                     // panel active or in parallel.
@@ -1185,7 +1185,7 @@ namespace Telririx.Controls.MsuMatrixPanel
                         if ((this.m_cna.CnaValueArray[this.m_cameraNo].PanelActive == true) ||
                             (this.m_cna.CnaValueArray[this.m_cameraNo].Parallel == true))
                         {
-                            this.m_cna.SendMatrixGatePhaseCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, phase, null, false);
+                            this.m_cna.SendMatrixGatePhaseCom(m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, phase, null, false);
                         }
                     }
                 }
@@ -1304,12 +1304,12 @@ namespace Telririx.Controls.MsuMatrixPanel
             {
                 if ((this.m_cameraNo >= 0) && (this.m_cna.CnaValueArray[this.m_cameraNo].MatrixAdaptiveMatrixOn.m_valid))
                 {
-                    this.m_cna.SendMatrixAdaptiveMatrixOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABSOLUTE, !this.m_cna.CnaValueArray[this.m_cameraNo].MatrixAdaptiveMatrixOn.m_value, false);
+                    this.m_cna.SendMatrixAdaptiveMatrixOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, !this.m_cna.CnaValueArray[this.m_cameraNo].MatrixAdaptiveMatrixOn.m_value, false);
                 }
             }
             else
             {
-                this.m_cna.SendMatrixAdaptiveMatrixOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_RELATIVE, false, false);
+                this.m_cna.SendMatrixAdaptiveMatrixOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, false, false);
             }
         }
     }

@@ -282,15 +282,15 @@ namespace Telririx.Controls.MsuMicrophoneGainPanel
         private void Channel1_ChangeRel(Int16 value)
         {
             // Any positive step sends the command with 0x80, and zero or a negative step takes the
-            // other branch with 0x40. Both use CommandModifier.Decrement and m_cna.AllOn, and the
+            // other branch with 0x40. Both use CommandModifier.CM_ABS and m_cna.AllOn, and the
             // size of the step itself is not sent.
             if (value > 0)
             {
-                m_cna.SendMicrophoneGainChannel1SelectCom(m_cna.AllOn, CommandModifier.Decrement, 0x80);
+                m_cna.SendMicrophoneGainChannel1SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80);
             }
             else
             {
-                m_cna.SendMicrophoneGainChannel1SelectCom(m_cna.AllOn, CommandModifier.Decrement, 0x40);
+                m_cna.SendMicrophoneGainChannel1SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40);
             }
         }
 
@@ -304,11 +304,11 @@ namespace Telririx.Controls.MsuMicrophoneGainPanel
             // 0x40 for zero or negative.
             if (value > 0)
             {
-                m_cna.SendMicrophoneGainChannel2SelectCom(m_cna.AllOn, CommandModifier.Decrement, 0x80);
+                m_cna.SendMicrophoneGainChannel2SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80);
             }
             else
             {
-                m_cna.SendMicrophoneGainChannel2SelectCom(m_cna.AllOn, CommandModifier.Decrement, 0x40);
+                m_cna.SendMicrophoneGainChannel2SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40);
             }
         }
         #endregion

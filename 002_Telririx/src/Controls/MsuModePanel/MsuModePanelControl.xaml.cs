@@ -421,12 +421,12 @@ namespace Telririx.Controls.MsuModePanel
 					// and so turns it off, and any other status gives true.
 					var powerStatus = (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.PowerOn) ? false : true;
 
-					m_cna.SendModeCampwOnCom(true, CommandModifier.CM_ABSOLUTE, powerStatus, false);
+					m_cna.SendModeCampwOnCom(true, CommandModifier.CM_ABS, powerStatus, false);
 				}
 			}
 			else
 			{
-				m_cna.SendModeCampwOnCom(false, CommandModifier.CM_NULL, false, false);
+				m_cna.SendModeCampwOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -456,12 +456,12 @@ namespace Telririx.Controls.MsuModePanel
 				{
 					// Sends the inverse of the cached ModeVfpwOn, so a button showing on sends
 					// off; the result depends on how current the cached value is.
-					m_cna.SendModeVfpwOnCom(true, CommandModifier.CM_ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].ModeVfpwOn.m_value, false);
+					m_cna.SendModeVfpwOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].ModeVfpwOn.m_value, false);
 				}
 			}
 			else
 			{
-				m_cna.SendModeVfpwOnCom(false, CommandModifier.CM_NULL, false, false);
+				m_cna.SendModeVfpwOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -488,12 +488,12 @@ namespace Telririx.Controls.MsuModePanel
 				if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].ModeTest1On.m_valid)
 				{
 					// Inverts the cached ModeTest1On, in the same way as the VF power toggle.
-					m_cna.SendModeTest1OnCom(true, CommandModifier.CM_ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].ModeTest1On.m_value, false);
+					m_cna.SendModeTest1OnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].ModeTest1On.m_value, false);
 				}
 			}
 			else
 			{
-				m_cna.SendModeTest1OnCom(false, CommandModifier.CM_NULL, false, false);
+				m_cna.SendModeTest1OnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -521,12 +521,12 @@ namespace Telririx.Controls.MsuModePanel
 				{
 					// Inverts the cached ModeTest2On; the AllOn and validity checks are the same
 					// as for Test1.
-					m_cna.SendModeTest2OnCom(true, CommandModifier.CM_ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].ModeTest2On.m_value, false);
+					m_cna.SendModeTest2OnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].ModeTest2On.m_value, false);
 				}
 			}
 			else
 			{
-				m_cna.SendModeTest2OnCom(false, CommandModifier.CM_NULL, false, false);
+				m_cna.SendModeTest2OnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -554,12 +554,12 @@ namespace Telririx.Controls.MsuModePanel
 				{
 					// Inverts the cached ModeBarsOn; with AllOn false, the branch below sends
 					// without looking at the camera number.
-					m_cna.SendModeBarsOnCom(true, CommandModifier.CM_ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].ModeBarsOn.m_value, false);
+					m_cna.SendModeBarsOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].ModeBarsOn.m_value, false);
 				}
 			}
 			else
 			{
-				m_cna.SendModeBarsOnCom(false, CommandModifier.CM_NULL, false, false);
+				m_cna.SendModeBarsOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 
@@ -587,12 +587,12 @@ namespace Telririx.Controls.MsuModePanel
 				{
 					// Inverts the cached ModeCloseOn; every send method follows this same shape,
 					// so a change to one usually belongs in all six.
-					m_cna.SendModeCloseOnCom(true, CommandModifier.CM_ABSOLUTE, !m_cna.CnaValueArray[m_cameraNo].ModeCloseOn.m_value, false);
+					m_cna.SendModeCloseOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].ModeCloseOn.m_value, false);
 				}
 			}
 			else
 			{
-				m_cna.SendModeCloseOnCom(false, CommandModifier.CM_NULL, false, false);
+				m_cna.SendModeCloseOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 	}

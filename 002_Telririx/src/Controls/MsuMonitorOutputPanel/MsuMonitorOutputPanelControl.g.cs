@@ -207,11 +207,11 @@ namespace Telririx.Controls.MsuMonitorOutputPanel {
             if (this.m_cna.AllOn) {
                 if (((this.m_cameraNo >= 0) 
                             && this.m_cna.CnaValueArray[this.m_cameraNo].MonitorOutput43MarkerOn.m_valid)) {
-                    this.m_cna.SendMonitorOutput43MarkerOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.Independent, !this.m_cna.CnaValueArray[this.m_cameraNo].MonitorOutput43MarkerOn.m_value, false);
+                    this.m_cna.SendMonitorOutput43MarkerOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, !this.m_cna.CnaValueArray[this.m_cameraNo].MonitorOutput43MarkerOn.m_value, false);
                 }
             }
             else {
-                this.m_cna.SendMonitorOutput43MarkerOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.Relative, false, false);
+                this.m_cna.SendMonitorOutput43MarkerOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, false, false);
             }
         }
         
@@ -231,36 +231,36 @@ namespace Telririx.Controls.MsuMonitorOutputPanel {
             if (this.m_cna.AllOn) {
                 if (((this.m_cameraNo >= 0) 
                             && this.m_cna.CnaValueArray[this.m_cameraNo].MonitorOutput43ModOn.m_valid)) {
-                    this.m_cna.SendMonitorOutput43ModOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.Independent, !this.m_cna.CnaValueArray[this.m_cameraNo].MonitorOutput43ModOn.m_value, false);
+                    this.m_cna.SendMonitorOutput43ModOnCom(true, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, !this.m_cna.CnaValueArray[this.m_cameraNo].MonitorOutput43ModOn.m_value, false);
                 }
             }
             else {
-                this.m_cna.SendMonitorOutput43ModOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.Relative, false, false);
+                this.m_cna.SendMonitorOutput43ModOnCom(false, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, false, false);
             }
         }
         
         private void GateMarker_ChangeRel(short value) {
-            this.m_cna.SendMonitorOutputGateMarkerCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.Relative, value, null, false);
+            this.m_cna.SendMonitorOutputGateMarkerCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         
         private void GateMarker_ChangeAbs(short value) {
-            this.m_cna.SendMonitorOutputGateMarkerCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.Independent, value, null, false);
+            this.m_cna.SendMonitorOutputGateMarkerCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         
         private void GateMarker_Clear() {
-            this.m_cna.SendMonitorOutputGateMarkerCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.Clear, ((short)(0)), null, false);
+            this.m_cna.SendMonitorOutputGateMarkerCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_CLEAR, ((short)(0)), null, false);
         }
         
         private void ModLevel_ChangeRel(short value) {
-            this.m_cna.SendMonitorOutput43ModLevelCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.Relative, value, null, false);
+            this.m_cna.SendMonitorOutput43ModLevelCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         
         private void ModLevel_ChangeAbs(short value) {
-            this.m_cna.SendMonitorOutput43ModLevelCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.Independent, value, null, false);
+            this.m_cna.SendMonitorOutput43ModLevelCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         
         private void ModLevel_Clear() {
-            this.m_cna.SendMonitorOutput43ModLevelCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.Clear, ((short)(0)), null, false);
+            this.m_cna.SendMonitorOutput43ModLevelCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_CLEAR, ((short)(0)), null, false);
         }
         
         private void ClearPanel() {

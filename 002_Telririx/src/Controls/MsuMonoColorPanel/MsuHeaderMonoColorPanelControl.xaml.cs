@@ -224,12 +224,12 @@ namespace Telririx.Controls.MsuMonoColorPanel
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].MonocolorOn.m_valid)
                 {
-                    m_cna.SendMonocolorOnCom(true, CommandModifier.NotVisibleSetRelative, !m_cna.CnaValueArray[m_cameraNo].MonocolorOn.m_value, false);
+                    m_cna.SendMonocolorOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].MonocolorOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendMonocolorOnCom(false, CommandModifier.NotVisibleSetAbsolute, false, false);
+                m_cna.SendMonocolorOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
     }

@@ -287,7 +287,7 @@ namespace Telririx.Controls.MsuMonoColorPanel
             // in every send.
             m_cna.SendMonocolorSaturationCom(
                 m_cna.AllOn,
-                CommandModifier.RELATIVE,
+                CommandModifier.CM_REL,
                 value,
                 null,
                 false);
@@ -301,7 +301,7 @@ namespace Telririx.Controls.MsuMonoColorPanel
         {
             m_cna.SendMonocolorSaturationCom(
                 m_cna.AllOn,
-                CommandModifier.ABSOLUTE,
+                CommandModifier.CM_ABS,
                 value,
                 null,
                 false);
@@ -314,7 +314,7 @@ namespace Telririx.Controls.MsuMonoColorPanel
         {
             m_cna.SendMonocolorSaturationCom(
                 m_cna.AllOn,
-                CommandModifier.CLEAR,
+                CommandModifier.CM_CLEAR,
                 0,
                 null,
                 false);
@@ -330,7 +330,7 @@ namespace Telririx.Controls.MsuMonoColorPanel
             // handlers differ only in the command method.
             m_cna.SendMonocolorHueCom(
                 m_cna.AllOn,
-                CommandModifier.RELATIVE,
+                CommandModifier.CM_REL,
                 value,
                 null,
                 false);
@@ -344,7 +344,7 @@ namespace Telririx.Controls.MsuMonoColorPanel
         {
             m_cna.SendMonocolorHueCom(
                 m_cna.AllOn,
-                CommandModifier.ABSOLUTE,
+                CommandModifier.CM_ABS,
                 value,
                 null,
                 false);
@@ -357,7 +357,7 @@ namespace Telririx.Controls.MsuMonoColorPanel
         {
             m_cna.SendMonocolorHueCom(
                 m_cna.AllOn,
-                CommandModifier.CLEAR,
+                CommandModifier.CM_CLEAR,
                 0,
                 null,
                 false);

@@ -225,12 +225,12 @@ namespace Telririx.Controls.MsuNoiseSuppressionPanel
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].NsOn.m_valid)
                 {
-                    m_cna.SendNsOnCom(true, CommandModifier.NotVisibleSetRelative, !m_cna.CnaValueArray[m_cameraNo].NsOn.m_value, false);
+                    m_cna.SendNsOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].NsOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendNsOnCom(false, CommandModifier.NotVisibleSetAbsolute, false, false);
+                m_cna.SendNsOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
     }

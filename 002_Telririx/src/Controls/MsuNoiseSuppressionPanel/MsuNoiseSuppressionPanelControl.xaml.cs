@@ -216,12 +216,12 @@ namespace Telririx.Controls.MsuNoiseSuppressionPanel
             if (value > 0)
             {
                 // increment value
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.NotVisibleSetRelative, (byte)128, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
             }
             else
             {
                 // decrement value
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.NotVisibleSetRelative, (byte)64, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
             }
         }
     }

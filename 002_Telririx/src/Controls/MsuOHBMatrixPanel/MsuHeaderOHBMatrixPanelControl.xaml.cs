@@ -199,7 +199,7 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
 					if ( this.m_cna.CnaValueArray[this.m_cameraNo].OHB_MatrixOn.m_valid )
 					{
 						// 選択カメラのコマンドを送信
-						this.m_cna.SendOHBMatrixOnCom( true, Common.CnaClassLibrary.CommandModifier.CM_SwitchMode,
+						this.m_cna.SendOHBMatrixOnCom( true, Common.CnaClassLibrary.CommandModifier.CM_ABS,
 														!this.m_cna.CnaValueArray[this.m_cameraNo].OHB_MatrixOn.m_value, false );
 					}
 				}
@@ -207,7 +207,7 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
 			else
 			{
 				// ALLカメラのコマンドを送信
-				this.m_cna.SendOHBMatrixOnCom( false, Common.CnaClassLibrary.CommandModifier.CM_OFF, false, false );
+				this.m_cna.SendOHBMatrixOnCom( false, Common.CnaClassLibrary.CommandModifier.CM_REL, false, false );
 			}
 		}
 	}

@@ -576,17 +576,17 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
         {
             // Passes value unchanged as a relative step to the AllOn target. The Abs form sends it
             // as the new value, and Clear sends the Reset modifier with 0.
-            m_cna.SendOHBMatrixRGCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendOHBMatrixRGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void RG_ChangeAbs(short value)
         {
-            m_cna.SendOHBMatrixRGCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendOHBMatrixRGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void RG_Clear()
         {
-            m_cna.SendOHBMatrixRGCom(m_cna.AllOn, CommandModifier.Reset, 0, null, false);
+            m_cna.SendOHBMatrixRGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         /// <summary>
         /// The GB, BR, RB, GR and BG handlers follow the same three forms, each with its own send
@@ -594,77 +594,77 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
         /// </summary>
         private void GB_ChangeRel(short value)
         {
-            m_cna.SendOHBMatrixGBCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendOHBMatrixGBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void GB_ChangeAbs(short value)
         {
-            m_cna.SendOHBMatrixGBCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendOHBMatrixGBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void GB_Clear()
         {
-            m_cna.SendOHBMatrixGBCom(m_cna.AllOn, CommandModifier.Reset, 0, null, false);
+            m_cna.SendOHBMatrixGBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void BR_ChangeRel(short value)
         {
-            m_cna.SendOHBMatrixBRCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendOHBMatrixBRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void BR_ChangeAbs(short value)
         {
-            m_cna.SendOHBMatrixBRCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendOHBMatrixBRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void BR_Clear()
         {
-            m_cna.SendOHBMatrixBRCom(m_cna.AllOn, CommandModifier.Reset, 0, null, false);
+            m_cna.SendOHBMatrixBRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void RB_ChangeRel(short value)
         {
-            m_cna.SendOHBMatrixRBCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendOHBMatrixRBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void RB_ChangeAbs(short value)
         {
-            m_cna.SendOHBMatrixRBCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendOHBMatrixRBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void RB_Clear()
         {
-            m_cna.SendOHBMatrixRBCom(m_cna.AllOn, CommandModifier.Reset, 0, null, false);
+            m_cna.SendOHBMatrixRBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void GR_ChangeRel(short value)
         {
-            m_cna.SendOHBMatrixGRCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendOHBMatrixGRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void GR_ChangeAbs(short value)
         {
-            m_cna.SendOHBMatrixGRCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendOHBMatrixGRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void GR_Clear()
         {
-            m_cna.SendOHBMatrixGRCom(m_cna.AllOn, CommandModifier.Reset, 0, null, false);
+            m_cna.SendOHBMatrixGRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void BG_ChangeRel(short value)
         {
-            m_cna.SendOHBMatrixBGCom(m_cna.AllOn, CommandModifier.Relative, value, null, false);
+            m_cna.SendOHBMatrixBGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void BG_ChangeAbs(short value)
         {
-            m_cna.SendOHBMatrixBGCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+            m_cna.SendOHBMatrixBGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void BG_Clear()
         {
-            m_cna.SendOHBMatrixBGCom(m_cna.AllOn, CommandModifier.Reset, 0, null, false);
+            m_cna.SendOHBMatrixBGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         private void Phase_ChangeRel(short value)
@@ -717,7 +717,7 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
 
                         // The neighbouring table entry is sent as an absolute phase, not as a
                         // relative step, so phases missing from m_steps are skipped over.
-                        m_cna.SendOHBMatrixPhaseCom(m_cna.AllOn, CommandModifier.Absolute, newValue, false);
+                        m_cna.SendOHBMatrixPhaseCom(m_cna.AllOn, CommandModifier.CM_ABS, newValue, false);
                     }
                 }
             }
@@ -727,32 +727,32 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
         {
             // Hue and Saturation commands carry the live phase, so they act on the phase whose
             // properties the rows were last bound to.
-            m_cna.SendOHBMatrixHueCom(m_cna.AllOn, CommandModifier.Relative, m_cna.OHB_MatrixPhase, value, null, false);
+            m_cna.SendOHBMatrixHueCom(m_cna.AllOn, CommandModifier.CM_REL, m_cna.OHB_MatrixPhase, value, null, false);
         }
 
         private void Hue_ChangeAbs(short value)
         {
-            m_cna.SendOHBMatrixHueCom(m_cna.AllOn, CommandModifier.Absolute, m_cna.OHB_MatrixPhase, value, null, false);
+            m_cna.SendOHBMatrixHueCom(m_cna.AllOn, CommandModifier.CM_ABS, m_cna.OHB_MatrixPhase, value, null, false);
         }
 
         private void Hue_Clear()
         {
-            m_cna.SendOHBMatrixHueCom(m_cna.AllOn, CommandModifier.Reset, m_cna.OHB_MatrixPhase, 0, null, false);
+            m_cna.SendOHBMatrixHueCom(m_cna.AllOn, CommandModifier.CM_CLEAR, m_cna.OHB_MatrixPhase, 0, null, false);
         }
 
         private void Saturation_ChangeRel(short value)
         {
-            m_cna.SendOHBMatrixSaturationCom(m_cna.AllOn, CommandModifier.Relative, m_cna.OHB_MatrixPhase, value, null, false);
+            m_cna.SendOHBMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, m_cna.OHB_MatrixPhase, value, null, false);
         }
 
         private void Saturation_ChangeAbs(short value)
         {
-            m_cna.SendOHBMatrixSaturationCom(m_cna.AllOn, CommandModifier.Absolute, m_cna.OHB_MatrixPhase, value, null, false);
+            m_cna.SendOHBMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, m_cna.OHB_MatrixPhase, value, null, false);
         }
 
         private void Saturation_Clear()
         {
-            m_cna.SendOHBMatrixSaturationCom(m_cna.AllOn, CommandModifier.Reset, m_cna.OHB_MatrixPhase, 0, null, false);
+            m_cna.SendOHBMatrixSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, m_cna.OHB_MatrixPhase, 0, null, false);
         }
 
         private void btnAllClear_Click(object sender, RoutedEventArgs e)
@@ -875,7 +875,7 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
                     // same value again.
                     if (newValue != this.m_cna.OHB_MatrixPhase)
                     {
-                        m_cna.SendOHBMatrixPhaseCom(m_cna.AllOn, CommandModifier.Absolute, newValue, false);
+                        m_cna.SendOHBMatrixPhaseCom(m_cna.AllOn, CommandModifier.CM_ABS, newValue, false);
                     }
                     e.Handled = true;
                 }

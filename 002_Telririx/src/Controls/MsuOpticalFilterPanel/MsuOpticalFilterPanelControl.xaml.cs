@@ -625,13 +625,13 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
                     // and FilterCtrlOn is off, true is sent.
                     if (m_cna.AllOn)
                     {
-                        m_cna.SendFilterCtrlOnCom(true, CommandModifier.CM_WITHOUT_RES, !m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_value, false);
+                        m_cna.SendFilterCtrlOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_value, false);
                     }
                     else
                     {
                         // Without AllOn, false is sent for both the first argument and the value,
                         // with CM_NORMAL, and the camera's current value is not used.
-                        m_cna.SendFilterCtrlOnCom(false, CommandModifier.CM_NORMAL, false, false);
+                        m_cna.SendFilterCtrlOnCom(false, CommandModifier.CM_REL, false, false);
                     }
                 }
             }
@@ -728,7 +728,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
         /// </summary>
         private void SendFilterND(byte data)
         {
-            m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_WITHOUT_RES, data, null, false);
+            m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, data, null, false);
         }
 
         /// <summary>
@@ -818,7 +818,7 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
         private void SendFilterCC(byte data)
         {
             // Mirrors SendFilterND and passes the same arguments, but sends the CC command.
-            m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_WITHOUT_RES, data, null, false);
+            m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, data, null, false);
         }
 
         /// <summary>
@@ -851,12 +851,12 @@ namespace Telririx.Controls.MsuOpticalFilterPanel
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].Filter5600KOn.m_valid)
                 {
-                    m_cna.SendFilter5600kOnCom(true, CommandModifier.CM_WITHOUT_RES, !m_cna.CnaValueArray[m_cameraNo].Filter5600KOn.m_value, false);
+                    m_cna.SendFilter5600kOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].Filter5600KOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendFilter5600kOnCom(false, CommandModifier.CM_NORMAL, false, false);
+                m_cna.SendFilter5600kOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
     }

@@ -512,11 +512,11 @@ namespace Telririx.Controls.MsuOverview {
                 BindingOperations.SetBinding(Offset, ContentProperty, bind_offset);
                 
                 Binding bind_acm = new Binding("FlickerReductionACM") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay };
-                bind_acm.Converter = new CnaByteValueToFlickerReductionACMLightConverter();
+                bind_acm.Converter = new CnaByteValueToDecStringConverter();
                 BindingOperations.SetBinding(ACM, ContentProperty, bind_acm);
                 
                 Binding bind_light = new Binding("FlickerReductionLight") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay };
-                bind_light.Converter = new CnaByteValueToFlickerReductionACMLightConverter();
+                bind_light.Converter = new CnaByteValueToDecStringConverter();
                 BindingOperations.SetBinding(Light, ContentProperty, bind_light);
             }
         }

@@ -435,7 +435,7 @@ namespace Telririx.Controls.MsuOverview
                         Binding binding = new Binding("FlickerReductionACM");
                         binding.Source = this.m_cna.CnaValueArray[m_cameraNo];
                         binding.Mode = BindingMode.OneWay;
-                        binding.Converter = new CnaByteValueToFlickerReductionACMLightConverter();
+                        binding.Converter = new CnaByteValueToDecStringConverter();
                         BindingOperations.SetBinding(this.ACM.TextBoxControl, TextBox.TextProperty, binding);
 
                         MultiBinding multiBinding = new MultiBinding();
@@ -456,7 +456,7 @@ namespace Telririx.Controls.MsuOverview
                         Binding binding = new Binding("FlickerReductionLight");
                         binding.Source = this.m_cna.CnaValueArray[m_cameraNo];
                         binding.Mode = BindingMode.OneWay;
-                        binding.Converter = new CnaByteValueToFlickerReductionACMLightConverter();
+                        binding.Converter = new CnaByteValueToDecStringConverter();
                         BindingOperations.SetBinding(this.Light.TextBoxControl, TextBox.TextProperty, binding);
 
                         MultiBinding multiBinding = new MultiBinding();

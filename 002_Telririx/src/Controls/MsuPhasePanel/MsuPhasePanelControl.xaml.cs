@@ -309,7 +309,7 @@ namespace Telririx.Controls.MsuPhasePanel
         {
             // Every handler below passes AllOn and a modifier to a Send…Com method of the Cnalib
             // instance. Relative and absolute handlers pass the value they receive unchanged.
-            this.m_cna.SendPhaseHStepCom(this.m_cna.AllOn, CommandModifier.ModifierRel, value, null, false);
+            this.m_cna.SendPhaseHStepCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -317,7 +317,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Hstep_ChangeAbs(short value)
         {
-            this.m_cna.SendPhaseHStepCom(this.m_cna.AllOn, CommandModifier.ModifierAbs, value, null, false);
+            this.m_cna.SendPhaseHStepCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -326,7 +326,7 @@ namespace Telririx.Controls.MsuPhasePanel
         private void Hstep_Clear()
         {
             // A clear always sends 0 as the value, with the Clear modifier.
-            this.m_cna.SendPhaseHStepCom(this.m_cna.AllOn, CommandModifier.ModifierClear, 0, null, false);
+            this.m_cna.SendPhaseHStepCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ namespace Telririx.Controls.MsuPhasePanel
         private void Hcoarse_ChangeRel(short value)
         {
             // Sends the H coarse command in the same form as the H step handlers.
-            this.m_cna.SendPhaseHCoarseCom(this.m_cna.AllOn, CommandModifier.ModifierRel, value, null, false);
+            this.m_cna.SendPhaseHCoarseCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -343,7 +343,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Hcoarse_ChangeAbs(short value)
         {
-            this.m_cna.SendPhaseHCoarseCom(this.m_cna.AllOn, CommandModifier.ModifierAbs, value, null, false);
+            this.m_cna.SendPhaseHCoarseCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -351,7 +351,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Hcoarse_Clear()
         {
-            this.m_cna.SendPhaseHCoarseCom(this.m_cna.AllOn, CommandModifier.ModifierClear, 0, null, false);
+            this.m_cna.SendPhaseHCoarseCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -360,7 +360,7 @@ namespace Telririx.Controls.MsuPhasePanel
         private void Hfine_ChangeRel(short value)
         {
             // Sends the H fine command in the same form as the H step handlers.
-            this.m_cna.SendPhaseHFineCom(this.m_cna.AllOn, CommandModifier.ModifierRel, value, null, false);
+            this.m_cna.SendPhaseHFineCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -368,7 +368,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Hfine_ChangeAbs(short value)
         {
-            this.m_cna.SendPhaseHFineCom(this.m_cna.AllOn, CommandModifier.ModifierAbs, value, null, false);
+            this.m_cna.SendPhaseHFineCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Hfine_Clear()
         {
-            this.m_cna.SendPhaseHFineCom(this.m_cna.AllOn, CommandModifier.ModifierClear, 0, null, false);
+            this.m_cna.SendPhaseHFineCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -385,7 +385,7 @@ namespace Telririx.Controls.MsuPhasePanel
         private void Sc_ChangeRel(short value)
         {
             // Sends the subcarrier phase command in the same form as the H step handlers.
-            this.m_cna.SendPhaseSCCom(this.m_cna.AllOn, CommandModifier.ModifierRel, value, null, false);
+            this.m_cna.SendPhaseSCCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -393,7 +393,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Sc_ChangeAbs(short value)
         {
-            this.m_cna.SendPhaseSCCom(this.m_cna.AllOn, CommandModifier.ModifierAbs, value, null, false);
+            this.m_cna.SendPhaseSCCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Sc_Clear()
         {
-            this.m_cna.SendPhaseSCCom(this.m_cna.AllOn, CommandModifier.ModifierClear, 0, null, false);
+            this.m_cna.SendPhaseSCCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -410,7 +410,7 @@ namespace Telririx.Controls.MsuPhasePanel
         private void Bf_ChangeRel(short value)
         {
             // Sends the burst flag command in the same form as the H step handlers.
-            this.m_cna.SendPhaseBurstFlagCom(this.m_cna.AllOn, CommandModifier.ModifierRel, value, null, false);
+            this.m_cna.SendPhaseBurstFlagCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -418,7 +418,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Bf_ChangeAbs(short value)
         {
-            this.m_cna.SendPhaseBurstFlagCom(this.m_cna.AllOn, CommandModifier.ModifierAbs, value, null, false);
+            this.m_cna.SendPhaseBurstFlagCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace Telririx.Controls.MsuPhasePanel
         /// </summary>
         private void Bf_Clear()
         {
-            this.m_cna.SendPhaseBurstFlagCom(this.m_cna.AllOn, CommandModifier.ModifierClear, 0, null, false);
+            this.m_cna.SendPhaseBurstFlagCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>

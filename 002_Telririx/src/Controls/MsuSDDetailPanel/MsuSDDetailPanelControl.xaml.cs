@@ -507,7 +507,7 @@ namespace Telririx.Controls.MsuSDDetailPanel
         /// </summary>
         private void Level_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailLevelCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -516,7 +516,7 @@ namespace Telririx.Controls.MsuSDDetailPanel
         /// </summary>
         private void Level_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailLevelCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -537,12 +537,12 @@ namespace Telririx.Controls.MsuSDDetailPanel
         /// </summary>
         private void Limiter_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Limiter_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Limiter_Clear()
@@ -555,12 +555,12 @@ namespace Telririx.Controls.MsuSDDetailPanel
 
         private void Crispening_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Crispening_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailCrispeningCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Crispening_Clear()
@@ -573,12 +573,12 @@ namespace Telririx.Controls.MsuSDDetailPanel
 
         private void LevelDep_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailLevelDependCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailLevelDependCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void LevelDep_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailLevelDependCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailLevelDependCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void LevelDep_Clear()
@@ -591,12 +591,12 @@ namespace Telririx.Controls.MsuSDDetailPanel
 
         private void HVRatio_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void HVRatio_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailHvRatioCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void HVRatio_Clear()
@@ -612,12 +612,12 @@ namespace Telririx.Controls.MsuSDDetailPanel
         /// </summary>
         private void Frequency_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailHFrequencyCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailHFrequencyCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void Frequency_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailHFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailHFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void Frequency_Clear()
@@ -630,12 +630,12 @@ namespace Telririx.Controls.MsuSDDetailPanel
 
         private void DetailComb_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailCombCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailCombCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void DetailComb_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailCombCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailCombCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void DetailComb_Clear()
@@ -652,12 +652,12 @@ namespace Telririx.Controls.MsuSDDetailPanel
         /// </summary>
         private void WLimiter_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void WLimiter_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailWLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void WLimiter_Clear()
@@ -669,12 +669,12 @@ namespace Telririx.Controls.MsuSDDetailPanel
 
         private void BLimiter_ChangeRel(Int16 value)
         {
-            m_cna.SendSDDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null, false);
+            m_cna.SendSDDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         private void BLimiter_ChangeAbs(Int16 value)
         {
-            m_cna.SendSDDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_ABSOLUTE, value, null, false);
+            m_cna.SendSDDetailBLimiterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         private void BLimiter_Clear()

@@ -279,7 +279,7 @@ namespace Telririx.Controls.MsuSDDetailPanel {
                 //存在するべきカメラNo.の場合
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].SD_DetailOn.m_valid) {
                     //送信
-                    m_cna.SendSDDetailOnCom(true, CommandModifier.CMOD_EQUAL, !m_cna.CnaValueArray[m_cameraNo].SD_DetailOn.m_value, false);
+                    m_cna.SendSDDetailOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SD_DetailOn.m_value, false);
                 }
 
             } else { //カメラ指定送信
@@ -287,7 +287,7 @@ namespace Telririx.Controls.MsuSDDetailPanel {
                 // m_cameraNo. With AllOn, the branch above sends CMOD_EQUAL with the inverse of
                 // this camera's SD_DetailOn value, so a current false sends true. That branch
                 // skips sending when m_cameraNo is negative or the value is not marked valid.
-                m_cna.SendSDDetailOnCom(false, CommandModifier.CMOD_INCREMENT, false, false);
+                m_cna.SendSDDetailOnCom(false, CommandModifier.CM_REL, false, false);
             }
 
 

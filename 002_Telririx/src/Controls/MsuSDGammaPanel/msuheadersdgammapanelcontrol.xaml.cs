@@ -277,7 +277,7 @@ namespace Telririx.Controls.MsuSDGammaPanel {
                 //存在するべきカメラNo.の場合
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].SD_GammaOn.m_valid) {
                     //送信
-                    m_cna.SendSDGammaOnCom(true, CommandModifier.CMOD_EQUAL, !m_cna.CnaValueArray[m_cameraNo].SD_GammaOn.m_value, false);
+                    m_cna.SendSDGammaOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SD_GammaOn.m_value, false);
                 }
 
             } else { //カメラ指定送信
@@ -286,7 +286,7 @@ namespace Telririx.Controls.MsuSDGammaPanel {
                 // the negation of this camera's SD_GammaOn value, so a current true sends false.
                 // That branch sends nothing when m_cameraNo is negative or the value is not marked
                 // valid.
-                m_cna.SendSDGammaOnCom(false, CommandModifier.CMOD_INCREMENT, false, false);
+                m_cna.SendSDGammaOnCom(false, CommandModifier.CM_REL, false, false);
             }
 
 

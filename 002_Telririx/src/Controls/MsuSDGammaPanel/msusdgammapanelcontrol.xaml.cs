@@ -264,7 +264,7 @@ namespace Telririx.Controls.MsuSDGammaPanel {
 
             // value is a signed step sent with CMOD_INCREMENT; for example, -3 asks for the level
             // to move down by 3 from its current setting.
-            m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CMOD_INCREMENT, value, null, false);
+            m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 
         }
 
@@ -275,7 +275,7 @@ namespace Telririx.Controls.MsuSDGammaPanel {
 
             // Sends value as the new absolute level with CMOD_EQUAL, using the same AllOn flag as
             // the other two sends.
-            m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CMOD_EQUAL, value, null, false);
+            m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 
         }
 
@@ -285,7 +285,7 @@ namespace Telririx.Controls.MsuSDGammaPanel {
         private void SdGamma_Clear() {
 
             // CMOD_CLEAR carries 0 in the value slot, so nothing is taken from the item.
-            m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CMOD_CLEAR, 0, null, false);
+            m_cna.SendSDGammaMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 
         }
 

@@ -219,12 +219,12 @@ namespace Telririx.Controls.MsuSDMatrixPanel
                     // Sends the inverse of the current value, so the command reads state from the
                     // same entry that drives the button's style binding. If the value is not
                     // valid, nothing is sent.
-                    this.m_cna.SendSDMatrixOnCom(true, CommandModifier.Away, !this.m_cna.CnaValueArray[this.m_cameraNo].SD_MatrixOn.m_value, false);
+                    this.m_cna.SendSDMatrixOnCom(true, CommandModifier.CM_ABS, !this.m_cna.CnaValueArray[this.m_cameraNo].SD_MatrixOn.m_value, false);
                 }
             }
             else 
             {
-                this.m_cna.SendSDMatrixOnCom(false, CommandModifier.Default, false, false);
+                this.m_cna.SendSDMatrixOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 

@@ -949,7 +949,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         {
             m_cna.SendSDMatrixRGCom(
                 m_cna.AllOn,
-                CommandModifier.CM_CLR,
+                CommandModifier.CM_CLEAR,
                 (short)0,
                 null,
                 false
@@ -986,7 +986,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         {
             m_cna.SendSDMatrixGBCom(
                 m_cna.AllOn,
-                CommandModifier.CM_CLR,
+                CommandModifier.CM_CLEAR,
                 (short)0,
                 null,
                 false
@@ -1023,7 +1023,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         {
             m_cna.SendSDMatrixBRCom(
                 m_cna.AllOn,
-                CommandModifier.CM_CLR,
+                CommandModifier.CM_CLEAR,
                 (short)0,
                 null,
                 false
@@ -1060,7 +1060,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         {
             m_cna.SendSDMatrixGRCom(
                 m_cna.AllOn,
-                CommandModifier.CM_CLR,
+                CommandModifier.CM_CLEAR,
                 (short)0,
                 null,
                 false
@@ -1096,7 +1096,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         private void BG_Clear()
         {
             m_cna.SendSDMatrixBGCom(m_cna.AllOn,
-                CommandModifier.CM_CLR,
+                CommandModifier.CM_CLEAR,
                 (short)0,
                 null,
                 false
@@ -1134,7 +1134,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         {
             m_cna.SendSDMatrixRBCom(
                 m_cna.AllOn,
-                CommandModifier.CM_CLR,
+                CommandModifier.CM_CLEAR,
                 (short)0,
                 null,
                 false
@@ -1250,7 +1250,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         {
             m_cna.SendSDMatrixHueCom(
                 m_cna.AllOn,
-                CommandModifier.CM_CLR,
+                CommandModifier.CM_CLEAR,
                 m_cna.SD_MatrixPhase,
                 (short)0,
                 null,
@@ -1293,7 +1293,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
         private void Saturation_Clear()
         {
             m_cna.SendSDMatrixSaturationCom(m_cna.AllOn,
-                CommandModifier.CM_CLR,
+                CommandModifier.CM_CLEAR,
                 m_cna.SD_MatrixPhase,
                 (short)0,
                 null,

@@ -321,7 +321,7 @@ namespace Telririx.Controls.MsuSaturationPanel
                 // AllOn sets the shape of the command. With AllOn, the first argument is true and
                 // an absolute value is sent that inverts the selected camera's current state; for
                 // example, SaturationCcuSatOn true sends false. Without AllOn, the call sends
-                // false, CommandModifier.None and a false value.
+                // false, CommandModifier.CM_REL and a false value.
                 if (m_cna.AllOn)
                 {
                     if (m_cna.CnaValueArray[m_cameraNo].Connect)
@@ -335,11 +335,11 @@ namespace Telririx.Controls.MsuSaturationPanel
                         {
                             // On the Chu route, SaturationChuSatOn is the value inverted; the Ccu
                             // branch below inverts SaturationCcuSatOn instead.
-                            m_cna.SendChuSaturationOnCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].SaturationChuSatOn.m_value, false);
+                            m_cna.SendChuSaturationOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SaturationChuSatOn.m_value, false);
                         }
                         else
                         {
-                            m_cna.SendCcuSaturationOnCom(true, CommandModifier.Absolute, !m_cna.CnaValueArray[m_cameraNo].SaturationCcuSatOn.m_value, false);
+                            m_cna.SendCcuSaturationOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].SaturationCcuSatOn.m_value, false);
                         }
                     }
                 }
@@ -351,11 +351,11 @@ namespace Telririx.Controls.MsuSaturationPanel
                         if (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid && m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.Chu &&
                             m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid && m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                         {
-                            m_cna.SendChuSaturationOnCom(false, CommandModifier.None, false, false);
+                            m_cna.SendChuSaturationOnCom(false, CommandModifier.CM_REL, false, false);
                         }
                         else
                         {
-                            m_cna.SendCcuSaturationOnCom(false, CommandModifier.None, false, false);
+                            m_cna.SendCcuSaturationOnCom(false, CommandModifier.CM_REL, false, false);
                         }
                     }
                 }

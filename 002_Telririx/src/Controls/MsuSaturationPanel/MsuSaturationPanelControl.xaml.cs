@@ -283,7 +283,7 @@ namespace Telririx.Controls.MsuSaturationPanel
         //----------------------------------------------------------------------
         private void Saturation_ChangeRel(short value)
         {
-            // Relative step: value is passed unchanged with CommandModifier.None. Nothing is sent
+            // Relative step: value is passed unchanged with CommandModifier.CM_REL. Nothing is sent
             // without a selected, connected camera.
             if (m_cameraNo >= 0)
             {
@@ -296,11 +296,11 @@ namespace Telririx.Controls.MsuSaturationPanel
                     {
                         // m_cna.AllOn is passed straight through as an argument. The header
                         // panel's SendSaturation branches on it instead.
-                        m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.None, value, null, false);
+                        m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
                     }
                     else
                     {
-                        m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.None, value, null, false);
+                        m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 
                     }
                 }
@@ -311,7 +311,7 @@ namespace Telririx.Controls.MsuSaturationPanel
         private void Saturation_ChangeAbs(short value)
         {
             // Same checks and route as Saturation_ChangeRel, but the value is sent with
-            // CommandModifier.Absolute.
+            // CommandModifier.CM_ABS.
             if (m_cameraNo >= 0)
             {
                 if (m_cna.CnaValueArray[m_cameraNo].Connect)
@@ -319,13 +319,13 @@ namespace Telririx.Controls.MsuSaturationPanel
                     if (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid && m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.Chu &&
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid && m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                     {
-                        m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+                        m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
                     }
                     else
                     {
                         // The Ccu route also covers an unknown power state, because an invalid
                         // CameraPower fails the test above.
-                        m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.Absolute, value, null, false);
+                        m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
                     }
                 }
             }
@@ -353,13 +353,13 @@ namespace Telririx.Controls.MsuSaturationPanel
                             m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid && m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                         {
                             // Sends the parsed short as an absolute value on the Chu route.
-                            m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.Absolute, val.m_value, null, false);
+                            m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, val.m_value, null, false);
                         }
                         else
                         {
                             // Sends the same absolute value on the Ccu route when the Chu
                             // conditions do not all hold.
-                            m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.Absolute, val.m_value, null, false);
+                            m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, val.m_value, null, false);
                         }
                     }
                     // True tells the caller that the text parsed, whether or not a command was
@@ -373,20 +373,20 @@ namespace Telririx.Controls.MsuSaturationPanel
         //----------------------------------------------------------------------
         private void Saturation_Clear()
         {
-            // Reset sends 0 with CommandModifier.Preset. Here the route check looks only at
+            // Reset sends 0 with CommandModifier.CM_CLEAR. Here the route check looks only at
             // ChuSaturationEnable, with no Connect or CameraPower test, so a camera with that flag
             // valid and set gets the Chu preset whatever its power state.
             if (m_cameraNo >= 0)
             {
                 if (m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid && m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                 {
-                    m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.Preset, (short)0, null, false);
+                    m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, (short)0, null, false);
                 }
                 else
                 {
                     // The Ccu preset is sent whenever ChuSaturationEnable is invalid or false,
                     // including when the camera is not connected.
-                    m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.Preset, (short)0, null, false);
+                    m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, (short)0, null, false);
                 }
             }
         }

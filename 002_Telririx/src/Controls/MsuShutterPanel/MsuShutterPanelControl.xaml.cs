@@ -476,11 +476,11 @@ namespace Telririx.Controls.MsuShutterPanel
         {
             if (value > 0)
             {
-                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.Value, 0x80, null, false);
+                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.Value, 0x40, null, false);
+                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -492,11 +492,11 @@ namespace Telririx.Controls.MsuShutterPanel
         {
             if (value > 0)
             {
-                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.Value, 0x80, null, false);
+                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
             }
             else
             {
-                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.Value, 0x40, null, false);
+                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
             }
         }
 
@@ -506,7 +506,7 @@ namespace Telririx.Controls.MsuShutterPanel
         /// </summary>
         private void ECS_ChangeRel(short value)
         {
-            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.Increment, value, null, false);
+            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -514,7 +514,7 @@ namespace Telririx.Controls.MsuShutterPanel
         /// </summary>
         private void ECS_ChangeAbs(short value)
         {
-            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.Value, value,null,  false);
+            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.CM_ABS, value,null,  false);
         }
 
         /// <summary>
@@ -522,7 +522,7 @@ namespace Telririx.Controls.MsuShutterPanel
         /// </summary>
         private void ECS_Clear()
         {
-            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendShutterEcsFrequencyCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion
     }

@@ -298,7 +298,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].SkindetailSkinDetailOn.m_valid)
                 {
                     // コマンド送信
-                    m_cna.SendSkindetailSkinDetailOnCom(true, CommandModifier.COM_ALL, (m_cna.CnaValueArray[m_cameraNo].SkindetailSkinDetailOn.m_value == false), false);
+                    m_cna.SendSkindetailSkinDetailOnCom(true, CommandModifier.CM_ABS, (m_cna.CnaValueArray[m_cameraNo].SkindetailSkinDetailOn.m_value == false), false);
                 }
 
                 //****** カメラ単体操作 ******
@@ -306,7 +306,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
             else
             {
                 // カメラ単位送信
-                m_cna.SendSkindetailSkinDetailOnCom(false, CommandModifier.COM_NULL, false, false);
+                m_cna.SendSkindetailSkinDetailOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 

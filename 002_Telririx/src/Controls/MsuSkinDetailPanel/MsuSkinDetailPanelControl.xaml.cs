@@ -1182,7 +1182,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
             {
                 if ((m_cameraNo >= 0) && m_cna.CnaValueArray[m_cameraNo].SkindetailNaturalSkinDetailOn.m_valid)
                 {
-                    m_cna.SendSkindetailNaturalSkinDetailOnCom(true, CommandModifier.Set
+                    m_cna.SendSkindetailNaturalSkinDetailOnCom(true, CommandModifier.CM_ABS
                             , !m_cna.CnaValueArray[m_cameraNo].SkindetailNaturalSkinDetailOn.m_value, false);
                 }
             }
@@ -1190,7 +1190,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
             {
                 // Without AllOn a Step is sent, with value false, without checking m_cameraNo or
                 // validity; the Step modifier carries the toggle instead of a computed value.
-                m_cna.SendSkindetailNaturalSkinDetailOnCom(false, CommandModifier.Step, false, false);
+                m_cna.SendSkindetailNaturalSkinDetailOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1233,7 +1233,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                 // Set with true.
                 if ((m_cameraNo >= 0) && m_cna.CnaValueArray[m_cameraNo].Skindetail1SkinDetailChOn.m_valid)
                 {
-                    m_cna.SendSkindetail1SkinDetailChOnCom(true, CommandModifier.Set
+                    m_cna.SendSkindetail1SkinDetailChOnCom(true, CommandModifier.CM_ABS
                             , !m_cna.CnaValueArray[m_cameraNo].Skindetail1SkinDetailChOn.m_value, false);
                 }
             }
@@ -1241,7 +1241,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
             {
                 // Outside AllOn the channel 1 switch sends a Step with no camera check, as the
                 // natural skin detail switch does.
-                m_cna.SendSkindetail1SkinDetailChOnCom(false, CommandModifier.Step, false, false);
+                m_cna.SendSkindetail1SkinDetailChOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1333,21 +1333,21 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                     switch (m_cna.CnaValueArray[m_cameraNo].Skindetail1AutoHueCh.m_value)
                     {
                         //Exec、Executingの場合はCancelを送る
-                        case AutoSetupStatus.Exec:
+                        case AutoSetupStatus.AUTO_EXECUTE:
                         // Exec or Executing: pressing again sends Cancel, which stops the run that
                         // has started.
-                        case AutoSetupStatus.Executing:
+                        case AutoSetupStatus.AUTO_START:
                         {
-                            m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Cancel, null, false);
+                            m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             break;
                         }
                         //Queue、Readyの場合はExecを送る
-                        case AutoSetupStatus.Queue:
+                        case AutoSetupStatus.AUTO_STANDBY:
                         // Queue or Ready: pressing sends Exec, which starts the run without
                         // showing the dialog again.
-                        case AutoSetupStatus.Ready:
+                        case AutoSetupStatus.AUTO_BREAK:
                         {
-                            m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Exec, null, false);
+                            m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                             break;
                         }
                         //上記以外の場合はStandbyを送り確認ダイヤログを出す
@@ -1357,7 +1357,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                             // shown. The dialog result then sends either Queue, for Start, or
                             // Cancel, for any other result, so every path through here that sends
                             // Standby follows it with one of those two.
-                            m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Standby, null, false);
+                            m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
 
                             //Hue調整前に確認メッセージを挿入
                             string caption = (string)Application.Current.FindResource("InquireCaption");
@@ -1368,12 +1368,12 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                                     , caption, "Start", "Cancel", null, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                             {
                                 //Queueを送る
-                                m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Queue, null, false);
+                                m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
                             else
                             {
                                 //CancelをSkindetail1AutoHueChに送りボタンを元に戻す
-                                m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Cancel, null, false);
+                                m_cna.SendSkindetail1AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             }
 
                             // Both dialog outcomes end here, so each press in this state sends
@@ -1422,13 +1422,13 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                 // sends its inverse with Set.
                 if ((m_cameraNo >= 0) && m_cna.CnaValueArray[m_cameraNo].Skindetail2SkinDetailChOn.m_valid)
                 {
-                    m_cna.SendSkindetail2SkinDetailChOnCom(true, CommandModifier.Set
+                    m_cna.SendSkindetail2SkinDetailChOnCom(true, CommandModifier.CM_ABS
                             , !m_cna.CnaValueArray[m_cameraNo].Skindetail2SkinDetailChOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendSkindetail2SkinDetailChOnCom(false, CommandModifier.Step, false, false);
+                m_cna.SendSkindetail2SkinDetailChOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1516,17 +1516,17 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                     switch (m_cna.CnaValueArray[m_cameraNo].Skindetail2AutoHueCh.m_value)
                     {
                         //Exec、Executingの場合はCancelを送る
-                        case AutoSetupStatus.Exec:
-                            case AutoSetupStatus.Executing:
+                        case AutoSetupStatus.AUTO_EXECUTE:
+                            case AutoSetupStatus.AUTO_START:
                             {
-                            m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Cancel, null, false);
+                            m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             break;
                         }
                         //Queue、Readyの場合はExecを送る
-                        case AutoSetupStatus.Queue:
-                            case AutoSetupStatus.Ready:
+                        case AutoSetupStatus.AUTO_STANDBY:
+                            case AutoSetupStatus.AUTO_BREAK:
                             {
-                            m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Exec, null, false);
+                            m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                             break;
                         }
                         //上記以外の場合はStandbyを送り確認ダイヤログを出す
@@ -1534,7 +1534,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                         {
                             // Standby goes out before the dialog opens, as on channel 1; the
                             // dialog's answer sends the second command.
-                            m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Standby, null, false);
+                            m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
 
                             //Hue調整前に確認メッセージを挿入
                             string caption = (string)Application.Current.FindResource("InquireCaption");
@@ -1542,12 +1542,12 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                                     , caption, "Start", "Cancel", null, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                             {
                                 //Queueを送る
-                                m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Queue, null, false);
+                                m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
                             else
                             {
                                 //CancelをSkindetail2AutoHueChに送りボタンを元に戻す
-                                m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Cancel, null, false);
+                                m_cna.SendSkindetail2AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             }
 
                             break;
@@ -1592,13 +1592,13 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                 // on/off switches.
                 if ((m_cameraNo >= 0) && m_cna.CnaValueArray[m_cameraNo].Skindetail3SkinDetailChOn.m_valid)
                 {
-                    m_cna.SendSkindetail3SkinDetailChOnCom(true, CommandModifier.Set
+                    m_cna.SendSkindetail3SkinDetailChOnCom(true, CommandModifier.CM_ABS
                             , !m_cna.CnaValueArray[m_cameraNo].Skindetail3SkinDetailChOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendSkindetail3SkinDetailChOnCom(false, CommandModifier.Step, false, false);
+                m_cna.SendSkindetail3SkinDetailChOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 
@@ -1685,17 +1685,17 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                     switch (m_cna.CnaValueArray[m_cameraNo].Skindetail3AutoHueCh.m_value)
                     {
                         //Exec、Executingの場合はCancelを送る
-                        case AutoSetupStatus.Exec:
-                            case AutoSetupStatus.Executing:
+                        case AutoSetupStatus.AUTO_EXECUTE:
+                            case AutoSetupStatus.AUTO_START:
                             {
-                            m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Cancel, null, false);
+                            m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             break;
                         }
                         //Queue、Readyの場合はExecを送る
-                        case AutoSetupStatus.Queue:
-                            case AutoSetupStatus.Ready:
+                        case AutoSetupStatus.AUTO_STANDBY:
+                            case AutoSetupStatus.AUTO_BREAK:
                             {
-                            m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Exec, null, false);
+                            m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                             break;
                         }
                         //上記以外の場合はStandbyを送り確認ダイヤログを出す
@@ -1703,7 +1703,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                         {
                             // Any status other than Exec, Executing, Queue or Ready, including
                             // states not named here, takes this Standby-and-confirm path.
-                            m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Standby, null, false);
+                            m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
 
                             //Hue調整前に確認メッセージを挿入
                             string caption = (string)Application.Current.FindResource("InquireCaption");
@@ -1711,12 +1711,12 @@ namespace Telririx.Controls.MsuSkinDetailPanel
                                     , caption, "Start", "Cancel", null, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                             {
                                 //Queueを送る
-                                m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Queue, null, false);
+                                m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
                             else
                             {
                                 //CancelをSkindetail3AutoHueChに送りボタンを元に戻す
-                                m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.Cancel, null, false);
+                                m_cna.SendSkindetail3AutoHueChCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             }
 
                             break;
@@ -1765,13 +1765,13 @@ namespace Telririx.Controls.MsuSkinDetailPanel
             {
                 if ((m_cameraNo >= 0) && m_cna.CnaValueArray[m_cameraNo].SkindetailZoomLinkOn.m_valid)
                 {
-                    m_cna.SendSkindetailZoomLinkOnCom(true, CommandModifier.Set
+                    m_cna.SendSkindetailZoomLinkOnCom(true, CommandModifier.CM_ABS
                             , !m_cna.CnaValueArray[m_cameraNo].SkindetailZoomLinkOn.m_value, false);
                 }
             }
             else
             {
-                m_cna.SendSkindetailZoomLinkOnCom(false, CommandModifier.Step, false, false);
+                m_cna.SendSkindetailZoomLinkOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
         #endregion
@@ -1787,7 +1787,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
             // Analog item handlers map directly onto modifiers: ChangeRel sends the item's value
             // as a Step, ChangeAbs as a Set, and Clear sends Clear. None checks m_cameraNo, and
             // AllOn is passed through. Example: a relative change of 3 sends Step 3.
-            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1797,7 +1797,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void Level1_ChangeAbs(short value)
         {
             // The absolute value goes out unchanged as a Set; no range check is done here.
-            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -1806,7 +1806,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void Level1_Clear()
         {
             // Clear ignores any value, so 0 only fills the value parameter.
-            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -1816,7 +1816,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void Phase1_ChangeRel(short value)
         {
             // Phase 1 uses the same Step, Set and Clear mapping, through the phase command.
-            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1825,7 +1825,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Phase1_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -1833,7 +1833,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Phase1_Clear()
         {
-            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -1843,7 +1843,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void Width1_ChangeRel(short value)
         {
             // Width 1 uses the same mapping through the width command.
-            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1852,7 +1852,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Width1_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -1860,7 +1860,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Width1_Clear()
         {
-            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -1871,7 +1871,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         {
             // Saturation 1 completes channel 1; its Clear handler is also one of the fourteen
             // calls made by ClearPanel.
-            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1880,7 +1880,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Saturation1_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -1888,7 +1888,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Saturation1_Clear()
         {
-            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion
 
@@ -1900,7 +1900,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void Level2_ChangeRel(short value)
         {
             // Channel 2 handlers repeat channel 1's mapping with the Skindetail2 commands.
-            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1909,7 +1909,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Level2_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -1917,7 +1917,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Level2_Clear()
         {
-            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -1926,7 +1926,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Phase2_ChangeRel(short value)
         {
-            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1935,7 +1935,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Phase2_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -1943,7 +1943,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Phase2_Clear()
         {
-            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -1952,7 +1952,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Width2_ChangeRel(short value)
         {
-            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1961,7 +1961,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Width2_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -1969,7 +1969,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Width2_Clear()
         {
-            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -1978,7 +1978,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Saturation2_ChangeRel(short value)
         {
-            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1987,7 +1987,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Saturation2_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         /// <summary>
         /// Saturation2のClearPanelイベントハンドラ
@@ -1995,7 +1995,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void Saturation2_Clear()
         {
             // Saturation 2's Clear is the eighth of the fourteen clears sent by ClearPanel.
-            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion
 
@@ -2007,7 +2007,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void Level3_ChangeRel(short value)
         {
             // Channel 3 handlers repeat the same mapping with the Skindetail3 commands.
-            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -2016,7 +2016,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Level3_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -2024,7 +2024,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Level3_Clear()
         {
-            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -2033,7 +2033,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Phase3_ChangeRel(short value)
         {
-            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -2042,7 +2042,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Phase3_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -2050,7 +2050,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Phase3_Clear()
         {
-            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -2059,7 +2059,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Width3_ChangeRel(short value)
         {
-            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -2068,7 +2068,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Width3_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -2076,7 +2076,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void Width3_Clear()
         {
-            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -2085,7 +2085,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Saturation3_ChangeRel(short value)
         {
-            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -2094,7 +2094,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void Saturation3_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         /// <summary>
         /// Saturation3のClearPanelイベントハンドラ
@@ -2103,7 +2103,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         {
             // Saturation 3's Clear is the last channel clear in ClearPanel, before the zoom link
             // values.
-            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion
 
@@ -2116,7 +2116,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         {
             // Tele handlers use the same Step, Set and Clear mapping through the zoom link tele
             // command.
-            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -2125,7 +2125,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void SkinDetailTele_ChangeAbs(short value)
         {
-            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -2133,7 +2133,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// </summary>
         private void SkinDetailTele_Clear()
         {
-            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -2143,7 +2143,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void SkinDetailWide_ChangeRel(short value)
         {
             // Wide handlers mirror Tele through the zoom link wide command.
-            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, CommandModifier.Step, value, null, false);
+            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -2152,7 +2152,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         /// <param name="value">値</param>
         private void SkinDetailWide_ChangeAbs(short value)
         {
-            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -2161,7 +2161,7 @@ namespace Telririx.Controls.MsuSkinDetailPanel
         private void SkinDetailWide_Clear()
         {
             // Wide's Clear is the final command sent by ClearPanel.
-            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, CommandModifier.Clear, 0, null, false);
+            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion
 

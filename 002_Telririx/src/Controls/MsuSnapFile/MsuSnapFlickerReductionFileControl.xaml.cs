@@ -227,7 +227,7 @@ namespace Telririx.Controls.MsuSnapFile
             byte dmy4 = 0;
             if( SnfValue != null && (SnfValue.GetSwCommandData(41, 54, ref acm, ref dmy4) >= 0 || SnfValue.GetSwCommandData(33, 54, ref acm, ref dmy4) >= 0) )
             {
-                CnaByteValueToFlickerReductionACMLightConverter converter = new CnaByteValueToFlickerReductionACMLightConverter();
+                CnaByteValueToDecStringConverter converter = new CnaByteValueToDecStringConverter();
                 ACM.Content = (string)converter.Convert( new CnaByteValue { m_valid = true, m_value = acm }, null, null, null );
             }
             else ACM.Content = "";
@@ -236,7 +236,7 @@ namespace Telririx.Controls.MsuSnapFile
             byte dmy5 = 0;
             if( SnfValue != null && (SnfValue.GetSwCommandData(41, 53, ref light, ref dmy5) >= 0 || SnfValue.GetSwCommandData(33, 53, ref light, ref dmy5) >= 0) )
             {
-                CnaByteValueToFlickerReductionACMLightConverter converter = new CnaByteValueToFlickerReductionACMLightConverter();
+                CnaByteValueToDecStringConverter converter = new CnaByteValueToDecStringConverter();
                 Light.Content = (string)converter.Convert( new CnaByteValue { m_valid = true, m_value = light }, null, null, null );
             }
             else Light.Content = "";

@@ -180,13 +180,13 @@ namespace Telririx.Controls.MsuVModulationSawPanel
 				// the switch.
 				if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].VModSawOn.m_valid)
 				{		
-					m_cna.SendVmodsawOnCom(true, CommandModifier.SETPOINT, !m_cna.CnaValueArray[m_cameraNo].VModSawOn.m_value, false);
+					m_cna.SendVmodsawOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].VModSawOn.m_value, false);
 				}
 			}
 			else
 			{
 				// This branch sends a MUTATE with false and does not check the selected camera.
-				m_cna.SendVmodsawOnCom(false, CommandModifier.MUTATE, false, false);
+				m_cna.SendVmodsawOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 	}

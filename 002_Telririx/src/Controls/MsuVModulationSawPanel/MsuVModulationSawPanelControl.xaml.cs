@@ -240,62 +240,62 @@ namespace Telririx.Controls.MsuVModulationSawPanel
 		/// </summary>
 		private void Red_ChangeRel(short value)
 		{
-            m_cna.SendVmodsawRCom(m_cna.AllOn, CommandModifier.MUTATE, value, null, false);
+            m_cna.SendVmodsawRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void Red_ChangeAbs(short value)
 		{
-            m_cna.SendVmodsawRCom(m_cna.AllOn, CommandModifier.SETPOINT, value, null, false);
+            m_cna.SendVmodsawRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void Red_Clear()
 		{
-            m_cna.SendVmodsawRCom(m_cna.AllOn, CommandModifier.RESET, 0, null, false);
+            m_cna.SendVmodsawRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		private void Green_ChangeRel(short value)
 		{
-            m_cna.SendVmodsawGCom(m_cna.AllOn, CommandModifier.MUTATE, value, null, false);
+            m_cna.SendVmodsawGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void Green_ChangeAbs(short value)
 		{
-            m_cna.SendVmodsawGCom(m_cna.AllOn, CommandModifier.SETPOINT, value, null, false);
+            m_cna.SendVmodsawGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void Green_Clear()
 		{
-            m_cna.SendVmodsawGCom(m_cna.AllOn, CommandModifier.RESET, 0, null, false);
+            m_cna.SendVmodsawGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		private void Blue_ChangeRel(short value)
 		{
-            m_cna.SendVmodsawBCom(m_cna.AllOn, CommandModifier.MUTATE, value, null, false);
+            m_cna.SendVmodsawBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void Blue_ChangeAbs(short value)
 		{
-            m_cna.SendVmodsawBCom(m_cna.AllOn, CommandModifier.SETPOINT, value, null, false);
+            m_cna.SendVmodsawBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void Blue_Clear()
 		{
-            m_cna.SendVmodsawBCom(m_cna.AllOn, CommandModifier.RESET, 0, null, false);
+            m_cna.SendVmodsawBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		private void Master_ChangeRel(short value)
 		{
-            m_cna.SendVmodsawMasterCom(m_cna.AllOn, CommandModifier.MUTATE, value, null, false);
+            m_cna.SendVmodsawMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
 		}
 
 		private void Master_ChangeAbs(short value)
 		{
-			m_cna.SendVmodsawMasterCom(m_cna.AllOn, CommandModifier.SETPOINT, value, null, false);
+			m_cna.SendVmodsawMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
 		}
 
 		private void Master_Clear()
 		{
-			m_cna.SendVmodsawMasterCom(m_cna.AllOn, CommandModifier.RESET, 0, null, false);
+			m_cna.SendVmodsawMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
 		}
 
 		private void ClearPanel()

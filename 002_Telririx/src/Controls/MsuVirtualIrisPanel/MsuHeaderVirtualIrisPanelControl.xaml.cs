@@ -277,7 +277,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 					{
 						m_cna.SendVirtualIrisOnCom(
 							true,
-							CommandModifier.COMMAND_MOD_ABSOLUTE,
+							CommandModifier.CM_ABS,
 							!m_cna.CnaValueArray[m_cameraNo].VirtualIrisOn.m_value,
 							false);
 					}
@@ -289,7 +289,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 				// so neither the camera number nor validity is checked.
 				m_cna.SendVirtualIrisOnCom(
 					false,
-					CommandModifier.COMMAND_MOD_RELATIVE,
+					CommandModifier.CM_REL,
 					false,
 					false);
 			}

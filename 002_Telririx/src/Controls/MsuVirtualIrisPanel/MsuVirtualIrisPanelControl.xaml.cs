@@ -349,7 +349,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 					{
 						m_cna.SendExtenderCompOnCom(
 							true,
-							CommandModifier.COMMAND_MOD_ABSOLUTE,
+							CommandModifier.CM_ABS,
 							!m_cna.CnaValueArray[m_cameraNo].ExtenderCompOn.m_value,
 							false);
 					}
@@ -361,7 +361,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 				// so neither the camera number nor validity is checked.
 				m_cna.SendExtenderCompOnCom(
 					false,
-					CommandModifier.COMMAND_MOD_RELATIVE,
+					CommandModifier.CM_REL,
 					false,
 					false);
 			}
@@ -376,7 +376,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 			// typed entry below passes its value with the absolute modifier.
 			m_cna.SendVirtualIrisUpperLimitCom(
 				m_cna.AllOn,
-				CommandModifier.COMMAND_MOD_RELATIVE,
+				CommandModifier.CM_REL,
 				value,
 				null,
 				false);
@@ -389,7 +389,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 		{
 			m_cna.SendVirtualIrisUpperLimitCom(
 				m_cna.AllOn,
-				CommandModifier.COMMAND_MOD_ABSOLUTE,
+				CommandModifier.CM_ABS,
 				value,
 				null,
 				false);
@@ -402,7 +402,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 			// Clearing sends 0 as the value together with the clear modifier.
 			m_cna.SendVirtualIrisUpperLimitCom(
 				m_cna.AllOn,
-				CommandModifier.COMMAND_MOD_CLEAR,
+				CommandModifier.CM_CLEAR,
 				0,
 				null,
 				false);
@@ -420,7 +420,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 			{
 				m_cna.SendVirtualIrisGainLimitCom(
 					m_cna.AllOn,
-					CommandModifier.COMMAND_MOD_ABSOLUTE,
+					CommandModifier.CM_ABS,
 					128,
 					null,
 					false);
@@ -429,7 +429,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 			{
 				m_cna.SendVirtualIrisGainLimitCom(
 					m_cna.AllOn,
-					CommandModifier.COMMAND_MOD_ABSOLUTE,
+					CommandModifier.CM_ABS,
 					64,
 					null,
 					false);

@@ -182,7 +182,7 @@ namespace Telririx.Controls.MsuWhiteClipPanel
                 // no camera or an invalid value, nothing is sent.
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].WhiteclipOn.m_valid)
                 {
-                    m_cna.SendWhiteclipOnCom(true, CommandModifier.Set, (m_cna.CnaValueArray[m_cameraNo].WhiteclipOn.m_value == false), false);
+                    m_cna.SendWhiteclipOnCom(true, CommandModifier.CM_ABS, (m_cna.CnaValueArray[m_cameraNo].WhiteclipOn.m_value == false), false);
                 }
             }
             // 単体選択時
@@ -190,7 +190,7 @@ namespace Telririx.Controls.MsuWhiteClipPanel
             {
                 // For one camera a relative change is sent, and no current value is read, unlike
                 // the all-cameras branch.
-                m_cna.SendWhiteclipOnCom(false, CommandModifier.ChangeRel, false, false);
+                m_cna.SendWhiteclipOnCom(false, CommandModifier.CM_REL, false, false);
             }
         }
 

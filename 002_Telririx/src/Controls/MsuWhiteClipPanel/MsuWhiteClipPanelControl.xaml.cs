@@ -248,21 +248,21 @@ namespace Telririx.Controls.MsuWhiteClipPanel
         /// </summary>
         private void Red_ChangeRel(short value)
         {
-            m_cna.SendWhiteclipRCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.ChangeRel, value, null, false);
+            m_cna.SendWhiteclipRCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         /// <summary>
         /// Sets red to the given absolute value, again for all cameras when AllOn is set.
         /// </summary>
         private void Red_ChangeAbs(short value)
         {
-            m_cna.SendWhiteclipRCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.Set, value, null, false);
+            m_cna.SendWhiteclipRCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         /// <summary>
         /// Uses the Clear modifier with 0 passed as the value argument.
         /// </summary>
         private void Red_Clear()
         {
-            m_cna.SendWhiteclipRCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.Clear, 0x0000, null, false);
+            m_cna.SendWhiteclipRCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_CLEAR, 0x0000, null, false);
         }
         #endregion
 
@@ -273,15 +273,15 @@ namespace Telririx.Controls.MsuWhiteClipPanel
         /// </summary>
         private void Green_ChangeRel(short value)
         {
-            m_cna.SendWhiteclipGCom(m_cna.AllOn, CommandModifier.ChangeRel, value, null, false);
+            m_cna.SendWhiteclipGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Green_ChangeAbs(short value)
         {
-            m_cna.SendWhiteclipGCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendWhiteclipGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Green_Clear()
         {
-            m_cna.SendWhiteclipGCom(m_cna.AllOn, CommandModifier.Clear, 0x0000, null, false);
+            m_cna.SendWhiteclipGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0x0000, null, false);
         }
         #endregion
 
@@ -291,15 +291,15 @@ namespace Telririx.Controls.MsuWhiteClipPanel
         /// </summary>
         private void Blue_ChangeRel(short value)
         {
-            m_cna.SendWhiteclipBCom(m_cna.AllOn, CommandModifier.ChangeRel, value, null, false);
+            m_cna.SendWhiteclipBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         private void Blue_ChangeAbs(short value)
         {
-            m_cna.SendWhiteclipBCom(m_cna.AllOn, CommandModifier.Set, value, null, false);
+            m_cna.SendWhiteclipBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         private void Blue_Clear()
         {
-            m_cna.SendWhiteclipBCom(m_cna.AllOn, CommandModifier.Clear, 0x0000, null, false);
+            m_cna.SendWhiteclipBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0x0000, null, false);
         }
         #endregion
 
@@ -309,15 +309,15 @@ namespace Telririx.Controls.MsuWhiteClipPanel
         /// </summary>
         private void Master_ChangeRel(short value)
         {
-            m_cna.SendWhiteclipMasterCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.ChangeRel, value, null, false);
+            m_cna.SendWhiteclipMasterCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_REL, value, null, false);
         }
         private void Master_ChangeAbs(short value)
         {
-            m_cna.SendWhiteclipMasterCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.Set, value, null, false);
+            m_cna.SendWhiteclipMasterCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_ABS, value, null, false);
         }
         private void Master_Clear()
         {
-            m_cna.SendWhiteclipMasterCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.Clear, 0x0000, null, false);
+            m_cna.SendWhiteclipMasterCom(m_cna.AllOn, Common.CnaClassLibrary.CommandModifier.CM_CLEAR, 0x0000, null, false);
         }
         #endregion
 

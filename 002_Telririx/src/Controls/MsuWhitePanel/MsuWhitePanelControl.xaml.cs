@@ -505,10 +505,10 @@ namespace Telririx.Controls.MsuWhitePanel
             {
 				if (0 <= this.m_cameraNo && m_cna.CnaValueArray[m_cameraNo].WhiteATWOn.m_valid)
 				{
-					m_cna.SendWhiteATWOnCom(true, (CommandModifier)MsuCommandModifierType.ALL, !m_cna.CnaValueArray[m_cameraNo].WhiteATWOn.m_value);
+					m_cna.SendWhiteATWOnCom(true, CommandModifier.CM_ABS, !m_cna.CnaValueArray[m_cameraNo].WhiteATWOn.m_value);
 				}
 			}else{
-				m_cna.SendWhiteATWOnCom(false, (CommandModifier)MsuCommandModifierType.ONE, false);
+				m_cna.SendWhiteATWOnCom(false, CommandModifier.CM_REL, false);
 			}
         }
 
@@ -543,25 +543,25 @@ namespace Telririx.Controls.MsuWhitePanel
 				{
 					switch (this.m_cna.CnaValueArray[m_cameraNo].WhiteAWB.m_value)
 					{
-					case AutoSetupStatus.STOP:
-					case AutoSetupStatus.ERROR:
+					case AutoSetupStatus.AUTO_EXECUTE:
+					case AutoSetupStatus.AUTO_START:
 						{
                             // AllOn is passed through, so the command reaches all cameras when
                             // that mode is on.
-                            this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, (AutoSetupStatus)MsuCommandModifierType.SOFT_RESET);
+                            this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_BREAK);
 						}
 						break;
-					case AutoSetupStatus.ACTIVE:
-					case AutoSetupStatus.WAIT:
+					case AutoSetupStatus.AUTO_STANDBY:
+					case AutoSetupStatus.AUTO_BREAK:
 						{
-							this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, (AutoSetupStatus)AutoSetupModifierType.STOP);
+							this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE);
 						}
 						break;
 					default:
 						{
 							// The query goes out before any confirmation, so it is sent even when
 							// the operator then cancels.
-							this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, (AutoSetupStatus)AutoSetupModifierType.QUERY);
+							this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_START);
 							// With the confirmation setting on, a modal dialog asks before
 							// starting; with it off, start is sent at once.
 							if (app.AutoSetupDialogShowing)
@@ -584,18 +584,18 @@ namespace Telririx.Controls.MsuWhitePanel
 									// Ticking the box turns the confirmation off for later
 									// presses, as this flag is read on the next AWB press.
 									app.AutoSetupDialogShowing = (!dialog.CheckBoxIsChecked);
-									this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, (AutoSetupStatus)AutoSetupModifierType.START);
+									this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY);
 								}
 								else
 								{
 									// Cancel sends a soft reset through the application's value
 									// source rather than m_cna.
-									app.Cna.SendWhiteAWBCom(app.Cna.AllOn, (AutoSetupStatus)MsuCommandModifierType.SOFT_RESET);
+									app.Cna.SendWhiteAWBCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK);
 								}
 							}
 							else
 							{
-								this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, (AutoSetupStatus)AutoSetupModifierType.START);
+								this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY);
 							}
 						}
 						break;
@@ -610,21 +610,21 @@ namespace Telririx.Controls.MsuWhitePanel
 		/// </summary>
 		private void Red_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.RELATIVE_UPDATE, value);
+			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
 		}
 		/// <summary>
 		/// Absolute change: the value replaces the current red value.
 		/// </summary>
 		private void Red_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.ABSOLUTE_UPDATE, value);
+			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
 		}
 		/// <summary>
 		/// Clear sends only the default modifier with no value.
 		/// </summary>
 		private void Red_Clear()
 		{
-			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.DEFALUT);
+			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
 		}
 		/// <summary>
 		/// The green, blue, colour temperature and balance handlers repeat the red pattern with
@@ -632,27 +632,27 @@ namespace Telririx.Controls.MsuWhitePanel
 		/// </summary>
 		private void Green_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.RELATIVE_UPDATE, value);
+			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
 		}
 		private void Green_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.ABSOLUTE_UPDATE, value);
+			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
 		}
 		private void Green_Clear()
 		{
-			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.DEFALUT);
+			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
 		}
 		private void Blue_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.RELATIVE_UPDATE, value);
+			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
 		}
 		private void Blue_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.ABSOLUTE_UPDATE, value);
+			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
 		}
 		private void Blue_Clear()
 		{
-			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.DEFALUT);
+			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
 		}
 		/// <summary>
 		/// Colour temperature takes the same relative, absolute and default modifiers as the RGB
@@ -660,30 +660,30 @@ namespace Telririx.Controls.MsuWhitePanel
 		/// </summary>
 		private void ColorTemp_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.RELATIVE_UPDATE, value);
+			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
 		}
 		private void ColorTemp_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.ABSOLUTE_UPDATE, value);
+			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
 		}
 		private void ColorTemp_Clear()
 		{
-			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.DEFALUT);
+			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
 		}
 		/// <summary>
 		/// Balance is adjusted with the same three modifiers through its own command.
 		/// </summary>
 		private void TempBalance_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.RELATIVE_UPDATE, value);
+			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
 		}
 		private void TempBalance_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.ABSOLUTE_UPDATE, value);
+			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
 		}
 		private void TempBalance_Clear()
 		{
-			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, (CommandModifier)CalibrationModifierType.DEFALUT);
+			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
 		}
 
 		/// <summary>

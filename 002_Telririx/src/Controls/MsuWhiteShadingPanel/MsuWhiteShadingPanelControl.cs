@@ -634,21 +634,21 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
                 // listed sends UNKNOWN and then START, or ABORTING if the user cancels the dialog.
                 switch (m_cna.CnaValueArray[m_cameraNo].WhiteShadingAutoWhiteShading.m_value)
                 {
-                    case AutoSetupStatus.RESERVE:
-                    case AutoSetupStatus.RUNNING:
+                    case AutoSetupStatus.AUTO_EXECUTE:
+                    case AutoSetupStatus.AUTO_START:
                         // Pressing while a run is reserved or running becomes an abort request.
-                        m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.ABORTING, null, false);
+                        m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                         break;
-                    case AutoSetupStatus.START:
-                    case AutoSetupStatus.END_OK:
+                    case AutoSetupStatus.AUTO_STANDBY:
+                    case AutoSetupStatus.AUTO_BREAK:
                         // From START or END_OK the request is RESERVE, and no dialog is shown on
                         // this path.
-                        m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.RESERVE, null, false);
+                        m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                         break;
                     default:
                         // UNKNOWN is sent before the dialog opens, so it goes out even if the user
                         // then cancels.
-                        m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.UNKNOWN, null, false);
+                        m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
                         // The flag lives on the App object, so a choice made in this dialog stays
                         // in effect for later presses.
                         if (app.AutoSetupDialogShowing)
@@ -670,21 +670,21 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
                                 // the flag stores its inverse. The flag changes only when the user
                                 // confirms.
                                 app.AutoSetupDialogShowing = !dlg.CheckBoxIsChecked;
-                                m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.START, null, false);
+                                m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                             }
                             else
                             {
                                 // ShowDialog returns false or null when the dialog closes without
                                 // confirming, and both cases come here. ABORTING is sent through
                                 // app.Cna, not through m_cna.
-                                app.Cna.SendWhiteShdAutoWhiteShadingCom(app.Cna.AllOn, AutoSetupStatus.ABORTING, null, false);
+                                app.Cna.SendWhiteShdAutoWhiteShadingCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             }
                         }
                         else
                         {
                             // With the confirmation turned off, START follows the UNKNOWN request
                             // immediately.
-                            m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.START, null, false);
+                            m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                         }
                         break;
                 }
@@ -701,7 +701,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
             // All twelve values use the same three methods: REL carries the given value, ABS
             // carries the given value, and INIT carries 0. The first argument is always
             // m_cna.AllOn, and m_cameraNo is never passed to any of these sends.
-            m_cna.SendWhiteShdHSawRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdHSawRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -710,7 +710,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HsawR_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdHSawRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdHSawRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -720,7 +720,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         {
             // The value is fixed at 0 for INIT. ClearPanel calls the twelve Clear methods one
             // after another.
-            m_cna.SendWhiteShdHSawRCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdHSawRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -729,7 +729,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HparaR_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdHParaRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdHParaRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -738,7 +738,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HparaR_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdHParaRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdHParaRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -746,7 +746,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void HparaR_Clear()
         {
-            m_cna.SendWhiteShdHParaRCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdHParaRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -755,7 +755,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VsawR_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdVSawRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdVSawRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -764,7 +764,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VsawR_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdVSawRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdVSawRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -772,7 +772,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void VsawR_Clear()
         {
-            m_cna.SendWhiteShdVSawRCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdVSawRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -781,7 +781,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VparaR_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdVParaRCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdVParaRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -790,7 +790,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VparaR_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdVParaRCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdVParaRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -798,7 +798,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void VparaR_Clear()
         {
-            m_cna.SendWhiteShdVParaRCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdVParaRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -808,7 +808,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         private void HsawG_ChangeRel(short value)
         {
             // The G channel methods match the R ones; only the Send method they call differs.
-            m_cna.SendWhiteShdHSawGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdHSawGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -817,7 +817,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HsawG_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdHSawGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdHSawGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -825,7 +825,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void HsawG_Clear()
         {
-            m_cna.SendWhiteShdHSawGCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdHSawGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -834,7 +834,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HparaG_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdHParaGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdHParaGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -843,7 +843,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HparaG_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdHParaGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdHParaGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -851,7 +851,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void HparaG_Clear()
         {
-            m_cna.SendWhiteShdHParaGCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdHParaGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -860,7 +860,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VsawG_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdVSawGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdVSawGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -869,7 +869,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VsawG_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdVSawGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdVSawGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -877,7 +877,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void VsawG_Clear()
         {
-            m_cna.SendWhiteShdVSawGCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdVSawGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -886,7 +886,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VparaG_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdVParaGCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdVParaGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -895,7 +895,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VparaG_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdVParaGCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdVParaGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -903,7 +903,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void VparaG_Clear()
         {
-            m_cna.SendWhiteShdVParaGCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdVParaGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -913,7 +913,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         private void HsawB_ChangeRel(short value)
         {
             // The B channel methods match as well.
-            m_cna.SendWhiteShdHSawBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdHSawBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -922,7 +922,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HsawB_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdHSawBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdHSawBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -930,7 +930,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void HsawB_Clear()
         {
-            m_cna.SendWhiteShdHSawBCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdHSawBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -939,7 +939,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HparaB_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdHParaBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdHParaBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -948,7 +948,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void HparaB_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdHParaBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdHParaBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -956,7 +956,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void HparaB_Clear()
         {
-            m_cna.SendWhiteShdHParaBCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdHParaBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -965,7 +965,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VsawB_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdVSawBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdVSawBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -974,7 +974,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VsawB_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdVSawBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdVSawBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -982,7 +982,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// </summary>
         private void VsawB_Clear()
         {
-            m_cna.SendWhiteShdVSawBCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdVSawBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
 
         /// <summary>
@@ -991,7 +991,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VparaB_ChangeRel(short value)
         {
-            m_cna.SendWhiteShdVParaBCom(m_cna.AllOn, CommandModifier.REL, value, null, false);
+            m_cna.SendWhiteShdVParaBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
 
         /// <summary>
@@ -1000,7 +1000,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         /// <param name="value">設定値</param>
         private void VparaB_ChangeAbs(short value)
         {
-            m_cna.SendWhiteShdVParaBCom(m_cna.AllOn, CommandModifier.ABS, value, null, false);
+            m_cna.SendWhiteShdVParaBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
 
         /// <summary>
@@ -1010,7 +1010,7 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
         {
             // Last of the twelve Clear methods, and the last one ClearPanel calls, with no pause
             // after it.
-            m_cna.SendWhiteShdVParaBCom(m_cna.AllOn, CommandModifier.INIT, 0, null, false);
+            m_cna.SendWhiteShdVParaBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion
 

@@ -110,12 +110,12 @@ namespace Telririx.Controls.MsuZoomFocusPanel {
 				// is valid. The third argument is the inverse of that value, so true is sent when
 				// the value is false.
 				if ((m_cameraNo >= 0) && (m_cna.CnaValueArray[m_cameraNo].ZoomFocusActive.m_valid)) {
-					m_cna.SendFocusZoomRemoteCom(true, CommandModifier.OFF, !(m_cna.CnaValueArray[m_cameraNo].ZoomFocusActive.m_value), false);
+					m_cna.SendFocusZoomRemoteCom(true, CommandModifier.CM_ABS, !(m_cna.CnaValueArray[m_cameraNo].ZoomFocusActive.m_value), false);
 				}
 			} else {
-				// Without AllOn, a fixed call with CommandModifier.BY_CAM_STATE is made, and the
+				// Without AllOn, a fixed call with CommandModifier.CM_REL is made, and the
 				// selected camera is not checked.
-				m_cna.SendFocusZoomRemoteCom(false, CommandModifier.BY_CAM_STATE, false, false);
+				m_cna.SendFocusZoomRemoteCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}
 	}

@@ -406,7 +406,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
             {
                 m_cna.SendLensRemoteControlCom(
                     m_cna.AllOn,
-                    CommandModifier.CM_ABSOLUTE,
+                    CommandModifier.CM_ABS,
                     128,
                     null,
                     false);
@@ -415,7 +415,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
             {
                 m_cna.SendLensRemoteControlCom(
                     m_cna.AllOn,
-                    CommandModifier.CM_ABSOLUTE,
+                    CommandModifier.CM_ABS,
                     64,
                     null,
                     false);
@@ -552,7 +552,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
                 if (m_cna.CnaValueArray[m_cameraNo].ZoomFocusActive.m_valid == true &&
                     m_cna.CnaValueArray[m_cameraNo].ZoomFocusActive.m_value == true)
                 {
-                    m_cna.SendZoomControlCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null,
+                    m_cna.SendZoomControlCom(m_cna.AllOn, CommandModifier.CM_REL, value, null,
                             true);
                 }
             }
@@ -569,7 +569,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
                 if (m_cna.CnaValueArray[m_cameraNo].ZoomFocusActive.m_valid == true &&
                     m_cna.CnaValueArray[m_cameraNo].ZoomFocusActive.m_value == true)
                 {
-                    m_cna.SendFocusControlCom(m_cna.AllOn, CommandModifier.CM_RELATIVE, value, null,
+                    m_cna.SendFocusControlCom(m_cna.AllOn, CommandModifier.CM_REL, value, null,
                             true);
                 }
             }
