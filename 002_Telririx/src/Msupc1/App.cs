@@ -182,10 +182,10 @@ namespace Telririx.Msupc1
             RegMasterIpAddr = new List<IpValue>();
             CallSoundList = new UnmanagedMemoryStream[]
             {
-                Properties.Resources._01, Properties.Resources._02, Properties.Resources._03, Properties.Resources._04,
-                Properties.Resources._05, Properties.Resources._06, Properties.Resources._07, Properties.Resources._08,
-                Properties.Resources._09, Properties.Resources._10, Properties.Resources._11, Properties.Resources._12,
-                Properties.Resources._13, Properties.Resources._14, Properties.Resources._15,
+                Msupc1.Properties.Resources._01, Msupc1.Properties.Resources._02, Msupc1.Properties.Resources._03, Msupc1.Properties.Resources._04,
+                Msupc1.Properties.Resources._05, Msupc1.Properties.Resources._06, Msupc1.Properties.Resources._07, Msupc1.Properties.Resources._08,
+                Msupc1.Properties.Resources._09, Msupc1.Properties.Resources._10, Msupc1.Properties.Resources._11, Msupc1.Properties.Resources._12,
+                Msupc1.Properties.Resources._13, Msupc1.Properties.Resources._14, Msupc1.Properties.Resources._15,
             };
             TabInfomation = new TabInfoData(null, true, false, "msuTabControl", new TabInfoData[]
             {

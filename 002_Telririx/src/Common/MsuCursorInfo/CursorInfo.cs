@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using System.Windows.Media;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -306,10 +306,10 @@ namespace Telririx.Controls.MsuAspectRatioPanel
             // Only the direction matters: any positive step sends 0x80, and zero or a negative
             // step sends 0x40, always as an absolute command.
             if (value > 0) {
-                m_cna.SendAspectRatioLetterBoxModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80);
+                m_cna.SendAspectRatioLetterBoxModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
             }
             else {
-                m_cna.SendAspectRatioLetterBoxModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40);
+                m_cna.SendAspectRatioLetterBoxModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
             }
         }
 
@@ -350,7 +350,7 @@ namespace Telririx.Controls.MsuAspectRatioPanel
                 }
             }
             else {
-                m_cna.SendAspectRatioCropCenterLockCom(false, CommandModifier.CM_REL);
+                m_cna.SendAspectRatioCropCenterLockCom(false, CommandModifier.CM_REL, false);
             }
         }
 
@@ -365,7 +365,7 @@ namespace Telririx.Controls.MsuAspectRatioPanel
         private void CropPosition_ChangeRel(Int16 value)
         {
             // The control's signed delta is passed through unchanged as a relative move.
-            m_cna.SendAspectRatioCropPositionCom(m_cna.AllOn, CommandModifier.CM_REL, value);
+            m_cna.SendAspectRatioCropPositionCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         /// <summary>
@@ -375,7 +375,7 @@ namespace Telririx.Controls.MsuAspectRatioPanel
         private void CropPosition_ChangeAbs(Int16 value)
         {
             // The control's value is passed through unchanged as an absolute position.
-            m_cna.SendAspectRatioCropPositionCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
+            m_cna.SendAspectRatioCropPositionCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -384,7 +384,7 @@ namespace Telririx.Controls.MsuAspectRatioPanel
         private void CropPosition_Clear()
         {
             // Clear sends CM_CLEAR with a value of 0.
-            m_cna.SendAspectRatioCropPositionCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendAspectRatioCropPositionCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         #endregion

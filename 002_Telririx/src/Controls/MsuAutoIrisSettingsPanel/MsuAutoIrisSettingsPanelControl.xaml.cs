@@ -419,12 +419,12 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
         {
             // Relative sends the value as a step. The Abs handler below sends the same value as
             // the new setting.
-            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value);
+            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void Level_ChangeAbs(short value)
         {
-            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
+            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -433,7 +433,7 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
         private void Level_Clear()
         {
             // Clear ignores the value argument, so 0 is passed.
-            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendAutoIrisLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -443,12 +443,12 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
         private void AplRatio_ChangeRel(short value)
         {
             // Same pattern as Level, aimed at the APL ratio command.
-            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value);
+            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void AplRatio_ChangeAbs(short value)
         {
-            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
+            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -457,7 +457,7 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
         private void AplRatio_Clear()
         {
             // Also called from ClearPanel between the Level and gain clears.
-            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendAutoIrisAplRatioCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -467,12 +467,12 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
         private void IrisGain_ChangeRel(short value)
         {
             // Same pattern as Level, aimed at the AutoIrisGainP command.
-            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_REL, value);
+            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void IrisGain_ChangeAbs(short value)
         {
-            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
+            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -481,7 +481,7 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
         private void IrisGain_Clear()
         {
             // Last of the three clears sent by ClearPanel.
-            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendAutoIrisGainPCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -493,9 +493,9 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
             // Only the sign matters, and the command is always Absolute. A positive value such as
             // 1 sends 0x80, and 0 or any negative value sends 0x40.
             if (value > 0)
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
             else
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
         }
 
         /// <summary>

@@ -246,12 +246,12 @@ namespace Telririx.Controls.MsuBackFocusPanel
                 BindingOperations.SetBinding(btnTeleEnd, Button.IsEnabledProperty, wideZoomEnable);
 
                 // The back-focus text box shows the camera's BackFocus value as formatted by
-                // BackFocusValueConverter. Only its displayed value is bound here; adjustments go
-                // out through BackFocus_ChangeRel.
+                // ShortToNormalPaintDataConverter. Only its displayed value is bound here;
+                // adjustments go out through BackFocus_ChangeRel.
                 Binding backFocus = new Binding("BackFocus");
                 backFocus.Source = m_cna.CnaValueArray[m_cameraNo];
                 backFocus.Mode = BindingMode.OneWay;
-                backFocus.Converter = new BackFocusValueConverter();
+                backFocus.Converter = new ShortToNormalPaintDataConverter();
                 BindingOperations.SetBinding(BackFocus.TextBoxControl, TextBox.TextProperty, backFocus);
                 MultiBinding backFocusEnable = new MultiBinding();
                 Collection<BindingBase> backFocusEnableBindings = backFocusEnable.Bindings;

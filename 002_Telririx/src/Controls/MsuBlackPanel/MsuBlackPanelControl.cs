@@ -584,18 +584,18 @@ namespace Telririx.Controls.MsuBlackPanel
                     case AutoSetupStatus.AUTO_EXECUTE:
                     case AutoSetupStatus.AUTO_START:
                         // abbを停止する
-                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_BREAK);
+                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null);
                         break;
 
                     case AutoSetupStatus.AUTO_STANDBY:
                     case AutoSetupStatus.AUTO_BREAK:
                         // abbを完了にする
-                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE);
+                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null);
                         break;
 
                     default:
                         // abb要求コマンドを送信する
-                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_START);
+                        this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_START, null);
                         // AutoSetupDialogShowing is an application-wide setting, not per panel,
                         // and decides whether Yes needs a confirmation.
                         if (app.AutoSetupDialogShowing)
@@ -623,19 +623,19 @@ namespace Telririx.Controls.MsuBlackPanel
                                 app.AutoSetupDialogShowing = !aCheckWindow.CheckBoxIsChecked;
 
                                 // とりあえず、YESを実行する
-                                this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY);
+                                this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null);
                             }
                             else
                             {
                                 // 自動調整を取り消す
-                                app.Cna.SendBlackABBCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK);
+                                app.Cna.SendBlackABBCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null);
                             }
                         }
                         else
                         {
                             // With the dialog turned off, Yes follows Request at once with no user
                             // step in between.
-                            this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY);
+                            this.m_cna.SendBlackABBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null);
                         }
                         break;
                 }
@@ -651,7 +651,7 @@ namespace Telririx.Controls.MsuBlackPanel
             // Rel sends value as a change to the current R value and Abs as the new value itself;
             // both pass m_cna.AllOn as the first argument, like every command sent from this
             // panel.
-            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// <param name="value">増減値</param>
         private void Red_ChangeAbs(short value)
         {
-            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -670,7 +670,7 @@ namespace Telririx.Controls.MsuBlackPanel
         {
             // Clear uses the Clr modifier with 0 as the value; ClearPanel calls this directly
             // after its confirmation.
-            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            this.m_cna.SendBlackRCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -680,7 +680,7 @@ namespace Telririx.Controls.MsuBlackPanel
         private void Green_ChangeRel(short value)
         {
             // G follows the same Rel, Abs and Clr pattern as R through SendBlackGCom.
-            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         /// <summary>
@@ -689,7 +689,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// <param name="value">増減値</param>
         private void Green_ChangeAbs(short value)
         {
-            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -697,7 +697,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// </summary>
         private void Green_Clear()
         {
-            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            this.m_cna.SendBlackGCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -707,7 +707,7 @@ namespace Telririx.Controls.MsuBlackPanel
         private void Blue_ChangeRel(short value)
         {
             // B follows the same pattern through SendBlackBCom.
-            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         /// <summary>
@@ -716,7 +716,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// <param name="value">増減値</param>
         private void Blue_ChangeAbs(short value)
         {
-            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -724,7 +724,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// </summary>
         private void Blue_Clear()
         {
-            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            this.m_cna.SendBlackBCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>
@@ -735,7 +735,7 @@ namespace Telririx.Controls.MsuBlackPanel
         {
             // Master follows the same pattern through SendBlackMasterCom; its Clear is sent by
             // ClearPanel only while the Master item is enabled.
-            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         /// <summary>
@@ -744,7 +744,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// <param name="value">増減値</param>
         private void Master_ChangeAbs(short value)
         {
-            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         /// <summary>
@@ -752,7 +752,7 @@ namespace Telririx.Controls.MsuBlackPanel
         /// </summary>
         private void Master_Clear()
         {
-            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            this.m_cna.SendBlackMasterCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace Telririx.Controls.MsuCamHeadNumInterlockingPanel
 			// button's Style.
 			bindingCamHeadNumInterlocking.Source = m_cna.CnaValueArray[0];
 			bindingCamHeadNumInterlocking.Mode = System.Windows.Data.BindingMode.OneWay;
-			bindingCamHeadNumInterlocking.Converter = new MsuConverter.CnaBoolValueToBlueCustomButtonStyleConverter();
+			bindingCamHeadNumInterlocking.Converter = new Common.MsuConverter.CnaBoolValueToBlueCustomButtonStyleConverter();
 			BindingOperations.SetBinding(btnCamHeadNumInterlockingOn, Button.StyleProperty, bindingCamHeadNumInterlocking);
 		}
 
@@ -100,7 +100,7 @@ namespace Telririx.Controls.MsuCamHeadNumInterlockingPanel
 		{
 			// Relies on the Cnalib stored by Initialize, so a press before Initialize finds m_cna
 			// null.
-			m_cna.SendCamHeadNumInterlockCom(false);
+			m_cna.SendCamHeadNumInterlockCom(false, CommandModifier.CM_REL, false);
 		}
 	}
 }

@@ -595,7 +595,7 @@ namespace Telririx.Controls.MsuControls
             Binding labelBinding = new Binding(name);
             labelBinding.Source = m_cna.CnaValueArray[m_cameraNo];
             labelBinding.Mode = BindingMode.OneWay;
-            labelBinding.Converter = new ReturnSettingCnaStringValueToStringConverter();
+            labelBinding.Converter = new CnaStringValueToStringConverter();
             labelBinding.ConverterParameter = m_index;
             BindingOperations.SetBinding(this.RInput.LabelControl, ContentProperty, labelBinding);
 
@@ -615,13 +615,13 @@ namespace Telririx.Controls.MsuControls
             BindingOperations.SetBinding(this.RInput, MsuStepItemControl.ButtonContentProperty, buttonBinding);
 
             // Passing null for both property names makes AddBindingCollection add only Connect,
-            // ReservePanelActive and Parallel, so ReturnSettingEnableMultiValueConverter always
+            // ReservePanelActive and Parallel, so ReturnSettingEnableMultiValueConverterOld always
             // receives three values, unlike the five-value converter used by aspect and letterbox.
             MultiBinding mbinding = new MultiBinding();
 
             var bindings = mbinding.Bindings;
             AddBindingCollection(bindings, null, null);
-            mbinding.Converter = new ReturnSettingEnableMultiValueConverter();
+            mbinding.Converter = new ReturnSettingEnableMultiValueConverterOld();
             mbinding.Mode = BindingMode.OneWay;
             BindingOperations.SetBinding(this.RInput, MsuStepItemControl.EnableProperty, mbinding);
 
@@ -725,7 +725,7 @@ namespace Telririx.Controls.MsuControls
 
             var bindings = mbinding.Bindings;
             AddBindingCollection(bindings, null, null);
-            mbinding.Converter = new ReturnSettingEnableMultiValueConverter();
+            mbinding.Converter = new ReturnSettingEnableMultiValueConverterOld();
             mbinding.Mode = BindingMode.OneWay;
             BindingOperations.SetBinding(this.ROetf, MsuStepItemControl.EnableProperty, mbinding);
 
@@ -757,7 +757,7 @@ namespace Telririx.Controls.MsuControls
 
             var bindings = mbinding.Bindings;
             AddBindingCollection(bindings, null, null);
-            mbinding.Converter = new ReturnSettingEnableMultiValueConverter();
+            mbinding.Converter = new ReturnSettingEnableMultiValueConverterOld();
             mbinding.Mode = BindingMode.OneWay;
             BindingOperations.SetBinding(this.RLook, MsuStepItemControl.EnableProperty, mbinding);
 
@@ -789,7 +789,7 @@ namespace Telririx.Controls.MsuControls
 
             var bindings = mbinding.Bindings;
             AddBindingCollection(bindings, null, null);
-            mbinding.Converter = new ReturnSettingEnableMultiValueConverter();
+            mbinding.Converter = new ReturnSettingEnableMultiValueConverterOld();
             mbinding.Mode = BindingMode.OneWay;
             BindingOperations.SetBinding(this.RColorspace, MsuStepItemControl.EnableProperty, mbinding);
 

@@ -229,7 +229,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
             m_cna.SendCrossColorReduceCoringCom(
                         m_cna.AllOn,
                         Common.CnaClassLibrary.CommandModifier.CM_REL,
-                        value);
+                        value, null);
         }
         private void Coring_ChangeAbs(short value)
         {
@@ -237,7 +237,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
             m_cna.SendCrossColorReduceCoringCom(
                         m_cna.AllOn,
                         Common.CnaClassLibrary.CommandModifier.CM_ABS,
-                        value);
+                        value, null);
         }
         private void Coring_Clear()
         {
@@ -245,7 +245,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
             m_cna.SendCrossColorReduceCoringCom(
                         m_cna.AllOn,
                         Common.CnaClassLibrary.CommandModifier.CM_CLEAR,
-                        0);
+                        0, null);
         }
 
 
@@ -257,7 +257,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
             m_cna.SendCrossColorReduceLevelCom(
                         m_cna.AllOn,
                         Common.CnaClassLibrary.CommandModifier.CM_REL,
-                        value);
+                        value, null);
         }
         private void CCReduction_ChangeAbs(short value)
         {
@@ -265,7 +265,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
             m_cna.SendCrossColorReduceLevelCom(
                         m_cna.AllOn,
                         Common.CnaClassLibrary.CommandModifier.CM_ABS,
-                        value);
+                        value, null);
         }
 
         private void CCReduction_Clear()
@@ -273,7 +273,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
             m_cna.SendCrossColorReduceLevelCom(
                         m_cna.AllOn,
                         Common.CnaClassLibrary.CommandModifier.CM_CLEAR,
-                        0);
+                        0, null);
         }
         private void ClearPanel()
         {

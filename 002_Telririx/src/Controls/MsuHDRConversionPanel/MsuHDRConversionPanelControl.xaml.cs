@@ -1019,11 +1019,11 @@ namespace Telririx.Controls.MsuHDRConversionPanel
             if (m_cameraNo < 0 || !m_cna.CnaValueArray[m_cameraNo].Connect)
                 return;
 
-            // CHU is chosen only when CameraPower is valid and OFF and ChuSaturationEnable is
-            // valid and true. For example, power OFF with the flag true sends to CHU, while power
-            // ON or an unknown power state sends to CCU.
+            // CHU is chosen only when CameraPower is valid and ON and ChuSaturationEnable is
+            // valid and true. For example, power ON with the flag true sends to CHU, while power
+            // OFF or an unknown power state sends to CCU.
             if (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid &&
-                m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.OFF &&
+                m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
                 m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                 m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
             {
@@ -1059,7 +1059,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                    // Uses the same CHU or CCU test as Saturation_ChangeRel, evaluated at the
                    // moment of sending.
                    if (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid &&
-                        m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.OFF &&
+                        m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                    {
@@ -1319,7 +1319,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                     if (m_cna.CnaValueArray[m_cameraNo].Connect)
                     {
                         if (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid &&
-                            m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.OFF &&
+                            m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
                             m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                             m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                         {
@@ -1339,7 +1339,7 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                     // Without AllOn, the same test chooses the unit and MODIFIER_ADD with false is
                     // sent to it.
                     if (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid &&
-                        m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.OFF &&
+                        m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                         m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                     {

@@ -228,26 +228,26 @@ namespace Telririx.Controls.MsuLowKeySaturationPanel
         private void Range_ChangeStep(Telririx.Controls.MsuStepItem.MsuStepItemControl sender, byte value)
         {
             // プリセットの適用のためにAll ONかどうかに関係なくsendする必要があるのでここではAllOnのチェックはしない
-            m_cna.SendLowkeysatRangeCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
+            m_cna.SendLowkeysatRangeCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void LowKeySat_ChangeRel(short value)
         {
             // The signed amount is sent unchanged as a relative level command, with AllOn
             // forwarded instead of checked.
-            m_cna.SendLowkeysatLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value);
+            m_cna.SendLowkeysatLevelCom(m_cna.AllOn, CommandModifier.CM_REL, value, null);
         }
 
         private void LowKeySat_ChangeAbs(short value)
         {
             // Same as the relative path, except that the value is sent as an absolute level.
-            m_cna.SendLowkeysatLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value);
+            m_cna.SendLowkeysatLevelCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null);
         }
 
         private void LowKeySat_Clear()
         {
             // Clearing sends a CUSTOMPRESET command with value 0, not an absolute 0.
-            m_cna.SendLowkeysatLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0);
+            m_cna.SendLowkeysatLevelCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
         }
     }
 }

@@ -419,7 +419,7 @@ namespace Telririx.Controls.MsuModePanel
 				{
 					// Power on is requested unless the camera reports PowerOn: PowerOn gives false
 					// and so turns it off, and any other status gives true.
-					var powerStatus = (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.PowerOn) ? false : true;
+					var powerStatus = (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON) ? false : true;
 
 					m_cna.SendModeCampwOnCom(true, CommandModifier.CM_ABS, powerStatus, false);
 				}

@@ -56,14 +56,14 @@ namespace Telririx.Controls.MsuOpticalLevelPanel
             {
                 // PassedInvalid and IncompatibleSpeed fall through to the same case. For example,
                 // a status of IncompatibleSpeed paints bdPanel with LevelWarningOnBrush.
-                case DiagnosisStatus.PassedInvalid:
-                case DiagnosisStatus.IncompatibleSpeed:
+                case DiagnosisStatus.DIAG_NG:
+                case DiagnosisStatus.DIAG_ALL_REQ:
                     // FindResource searches the application resources and throws if the key is
                     // absent. The cast also throws if the resource is not a SolidColorBrush, so
                     // all three keys used here must stay defined as solid brushes.
                     oopl.bdPanel.Background = (SolidColorBrush)Application.Current.FindResource("LevelWarningOnBrush");
                     break;
-                case DiagnosisStatus.Invalid:
+                case DiagnosisStatus.DIAG_CARE:
                     // Invalid alone gets the care brush, which is kept distinct from the warning
                     // brush above.
                     oopl.bdPanel.Background = (SolidColorBrush)Application.Current.FindResource("LevelCareOnBrush");

@@ -235,7 +235,7 @@ namespace Telririx.Controls.MsuShutterPanel
                     multiBinding1.Bindings.Add(new Binding("ShutterEcsOn") {Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay});
                     multiBinding1.Bindings.Add(new Binding("ShutterSlsOn") {Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay});
                     multiBinding1.Converter = new ShutterModeMultiValueConverter() ;
-                    multiBinding1.ConverterParameter = ShutterModeType.Shutter ;
+                    multiBinding1.ConverterParameter = ShutterModeType.SHUTTER ;
                     multiBinding1.Mode = BindingMode.OneWay;
                     BindingOperations.SetBinding(buttonShutter, CustomButton.CheckmarkIsVisibleProperty, multiBinding1);
 
@@ -253,7 +253,7 @@ namespace Telririx.Controls.MsuShutterPanel
                     multiBinding3.Bindings.Add(new Binding("ShutterEcsOn") {Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay});
                     multiBinding3.Bindings.Add(new Binding("ShutterSlsOn") {Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay});
                     multiBinding3.Converter = new ShutterModeMultiValueConverter() ;
-                    multiBinding3.ConverterParameter = ShutterModeType.ShutterEcs ;
+                    multiBinding3.ConverterParameter = ShutterModeType.ECS ;
                     multiBinding3.Mode = BindingMode.OneWay;
                     BindingOperations.SetBinding(buttonECS, CustomButton.CheckmarkIsVisibleProperty, multiBinding3);
 
@@ -271,7 +271,7 @@ namespace Telririx.Controls.MsuShutterPanel
                     multiBinding5.Bindings.Add(new Binding("ShutterEcsOn") {Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay});
                     multiBinding5.Bindings.Add(new Binding("ShutterSlsOn") {Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay});
                     multiBinding5.Converter = new ShutterModeMultiValueConverter() ;
-                    multiBinding5.ConverterParameter = ShutterModeType.ShutterSls ;
+                    multiBinding5.ConverterParameter = ShutterModeType.SLS ;
                     multiBinding5.Mode = BindingMode.OneWay;
                     BindingOperations.SetBinding(buttonSlowShutter, CustomButton.CheckmarkIsVisibleProperty, multiBinding5);
 
@@ -402,7 +402,7 @@ namespace Telririx.Controls.MsuShutterPanel
         /// </summary>
         void SendSlowShutter()
         {
-            m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ShutterSls, true);
+            m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.SLS, true);
         }
         #endregion
 
@@ -432,7 +432,7 @@ namespace Telririx.Controls.MsuShutterPanel
         /// </summary>
         void SendShutter()
         {
-            m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.Shutter, true);
+            m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.SHUTTER, true);
         }
         #endregion
 
@@ -462,7 +462,7 @@ namespace Telririx.Controls.MsuShutterPanel
         /// </summary>
         void SendECS()
         {
-            m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ShutterEcs, true);
+            m_cna.SendShutterModeCom(m_cna.AllOn, ShutterModeType.ECS, true);
         }
         #endregion
 

@@ -548,20 +548,20 @@ namespace Telririx.Controls.MsuWhitePanel
 						{
                             // AllOn is passed through, so the command reaches all cameras when
                             // that mode is on.
-                            this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_BREAK);
+                            this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_BREAK, null);
 						}
 						break;
 					case AutoSetupStatus.AUTO_STANDBY:
 					case AutoSetupStatus.AUTO_BREAK:
 						{
-							this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE);
+							this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null);
 						}
 						break;
 					default:
 						{
 							// The query goes out before any confirmation, so it is sent even when
 							// the operator then cancels.
-							this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_START);
+							this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_START, null);
 							// With the confirmation setting on, a modal dialog asks before
 							// starting; with it off, start is sent at once.
 							if (app.AutoSetupDialogShowing)
@@ -584,18 +584,18 @@ namespace Telririx.Controls.MsuWhitePanel
 									// Ticking the box turns the confirmation off for later
 									// presses, as this flag is read on the next AWB press.
 									app.AutoSetupDialogShowing = (!dialog.CheckBoxIsChecked);
-									this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY);
+									this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null);
 								}
 								else
 								{
 									// Cancel sends a soft reset through the application's value
 									// source rather than m_cna.
-									app.Cna.SendWhiteAWBCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK);
+									app.Cna.SendWhiteAWBCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null);
 								}
 							}
 							else
 							{
-								this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY);
+								this.m_cna.SendWhiteAWBCom(this.m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null);
 							}
 						}
 						break;
@@ -610,21 +610,21 @@ namespace Telririx.Controls.MsuWhitePanel
 		/// </summary>
 		private void Red_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 		/// <summary>
 		/// Absolute change: the value replaces the current red value.
 		/// </summary>
 		private void Red_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 		/// <summary>
 		/// Clear sends only the default modifier with no value.
 		/// </summary>
 		private void Red_Clear()
 		{
-			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
+			this.m_cna.SendWhiteRCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 		/// <summary>
 		/// The green, blue, colour temperature and balance handlers repeat the red pattern with
@@ -632,27 +632,27 @@ namespace Telririx.Controls.MsuWhitePanel
 		/// </summary>
 		private void Green_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 		private void Green_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 		private void Green_Clear()
 		{
-			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
+			this.m_cna.SendWhiteGCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 		private void Blue_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 		private void Blue_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 		private void Blue_Clear()
 		{
-			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
+			this.m_cna.SendWhiteBCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 		/// <summary>
 		/// Colour temperature takes the same relative, absolute and default modifiers as the RGB
@@ -660,30 +660,30 @@ namespace Telririx.Controls.MsuWhitePanel
 		/// </summary>
 		private void ColorTemp_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 		private void ColorTemp_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 		private void ColorTemp_Clear()
 		{
-			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
+			this.m_cna.SendWhiteColortempCTempCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 		/// <summary>
 		/// Balance is adjusted with the same three modifiers through its own command.
 		/// </summary>
 		private void TempBalance_ChangeRel(short value)
 		{
-			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_REL, value);
+			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_REL, value, null);
 		}
 		private void TempBalance_ChangeAbs(short value)
 		{
-			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value);
+			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_ABS, value, null);
 		}
 		private void TempBalance_Clear()
 		{
-			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR);
+			this.m_cna.SendWhiteColortempBalanceCom(this.m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null);
 		}
 
 		/// <summary>
