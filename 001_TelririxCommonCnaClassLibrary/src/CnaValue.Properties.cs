@@ -769,5 +769,8 @@ namespace Telririx.Common.CnaClassLibrary
         private bool m_sent_reserve_parallel;
         [XmlIgnore]
         public bool SentReserveParallel { get { return m_sent_reserve_parallel; } set { m_sent_reserve_parallel = value; NotifyChanged("SentReserveParallel"); } }
+        private CHU_BloadCastFormatType m_broadcast_format;
+        [XmlIgnore]
+        public CHU_BloadCastFormatType BroadcastFormat { get { return m_broadcast_format; } set { m_broadcast_format = value; NotifyChanged("BroadcastFormat"); } }
     }
 }

@@ -20,7 +20,7 @@ namespace Telririx.Msupc1
     /// <summary>
     /// アプリケーションクラス
     /// </summary>
-    public partial class App : Application
+    public partial class App : Application, System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>ボタンの動作タイミング (PropertyWindow で選択)</summary>
         public enum ButtonExecType
@@ -70,6 +70,15 @@ namespace Telririx.Msupc1
         public List<IpValue> RegMasterIpAddr { get; set; }
         public UnmanagedMemoryStream[] CallSoundList { get; private set; }
         public bool ContinueWaitCursorTimer { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        private int m_zoomSpeed = 16384;
+        /// <summary>ズームの速度 (表示にバインドされる)</summary>
+        public int ZoomSpeed
+        {
+            get { return m_zoomSpeed; }
+            set { m_zoomSpeed = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("ZoomSpeed")); }
+        }
 
         // 保存する設定 (レジストリ)
         public string InstallKey { get; set; }
@@ -229,7 +238,7 @@ namespace Telririx.Msupc1
             "OverviewAbsoluteScale", "OpticalLevelScale", "RcpaScale", "CcuaScale", "DiagnosisScale", "SystemConfigScale",
             "ConfigWindowSizeW", "ConfigWindowSizeH", "WindowState", "WindowPosX", "WindowPosY", "WindowSizeW", "WindowSizeH",
             "CameraNo", "PanelActive", "IrisMbActive", "CameraPanelExpandStatus", "ScenePanelExpandStatus",
-            "MainTabSelectIndex", "ControlPanelTabSelectIndex", "FileManageTabSelectIndex", "SystemManageTabSelectIndex",
+            "MainTabSelectIndex", "ControlPanelTabSelectIndex", "FileManageTabSelectIndex", "SystemManageTabSelectIndex", "ZoomSpeed",
         };
 
         /// <summary>

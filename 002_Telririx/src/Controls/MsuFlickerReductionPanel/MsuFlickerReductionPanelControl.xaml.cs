@@ -425,7 +425,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
                     guiBinding.Mode = BindingMode.OneWay;
                     // ACM and Light share one converter, so both byte values are shown the same
                     // way.
-                    guiBinding.Converter = new CnaByteValueToFlickerReductionACMLightConverter();
+                    guiBinding.Converter = new CnaByteValueToDecStringConverter();
                     BindingOperations.SetBinding(ACM.TextBoxControl, TextBox.TextProperty, guiBinding);
 
                     multiBinding = new MultiBinding();
@@ -438,7 +438,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
                     guiBinding = new Binding("FlickerReductionLight");
                     guiBinding.Source = m_cna.CnaValueArray[m_cameraNo];
                     guiBinding.Mode = BindingMode.OneWay;
-                    guiBinding.Converter = new CnaByteValueToFlickerReductionACMLightConverter();
+                    guiBinding.Converter = new CnaByteValueToDecStringConverter();
                     BindingOperations.SetBinding(Light.TextBoxControl, TextBox.TextProperty, guiBinding);
 
                     multiBinding = new MultiBinding();
