@@ -38,6 +38,27 @@ DependencyProperty.Register("HighLightShadowIsVisible", typeof(bool), typeof(Cus
             set { SetValue(HighLightShadowIsVisibleProperty, value); }
         }
 
+        /// <summary>開閉した時に通知する</summary>
+        public static readonly RoutedEvent IsExpandedChangedEvent =
+            EventManager.RegisterRoutedEvent("IsExpandedChanged", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(CustomExpander));
+        public event RoutedEventHandler IsExpandedChanged
+        {
+            add { AddHandler(IsExpandedChangedEvent, value); }
+            remove { RemoveHandler(IsExpandedChangedEvent, value); }
+        }
+
+        protected override void OnExpanded()
+        {
+            base.OnExpanded();
+            RaiseEvent(new RoutedEventArgs(IsExpandedChangedEvent, this));
+        }
+
+        protected override void OnCollapsed()
+        {
+            base.OnCollapsed();
+            RaiseEvent(new RoutedEventArgs(IsExpandedChangedEvent, this));
+        }
+
         public enum ExpanderMode
         {
             Normal = 0,
