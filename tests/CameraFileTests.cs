@@ -1,0 +1,164 @@
+using System.IO;
+using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
+using Xunit;
+
+namespace Telririx.Tests
+{
+    /// <summary>
+    /// カメラファイルの保存と読み出しの決まり (ディスクへ、スタンドインのカメラへ)
+    /// </summary>
+    public class CameraFileTests
+    {
+        private static BinaryReader Reread(MemoryStream ms)
+        {
+            return new BinaryReader(new MemoryStream(ms.ToArray()));
+        }
+
+        private static SnapFile SnapFileOf(params SnapData[] data)
+        {
+            SnapFile snf = new SnapFile();
+            snf.InitHeader(2, 5);
+            snf.m_data = data;
+            snf.m_header.m_dataLen = (uint)(data.Length * 4);
+            return snf;
+        }
+
+        [Fact]
+        public void SnapFileWrittenToDiskReadsBackItsHeaderAndCommands()
+        {
+            SnapFile snf = SnapFileOf(new SnapData(0x23, 0x60, 1234), new SnapData(0x29, 0x03, 2, 0xFF));
+            MemoryStream ms = new MemoryStream();
+            Assert.True(snf.WriteToFile(new BinaryWriter(ms)));
+            Assert.Equal(64 + 128 + 8, ms.Length);
+
+            SnapFile read = new SnapFile();
+            Assert.True(read.ReadFromFile(Reread(ms)));
+            Assert.Equal(185, read.m_header.m_fileType);
+            Assert.Equal(5, read.m_header.m_fileNo);
+            Assert.Equal(2, read.m_header.m_camNo);
+            Assert.Equal(8u, read.m_header.m_dataLen);
+            Assert.Equal(new byte[] { 0x23, 0x60, 0x04, 0xD2 }, read.m_data[0].m_command);
+            Assert.Equal(new byte[] { 0x29, 0x03, 0x02, 0xFF }, read.m_data[1].m_command);
+        }
+
+        [Fact]
+        public void SnapFileReadKeepsTheLastOfARepeatedCommand()
+        {
+            SnapFile snf = SnapFileOf(new SnapData(0x23, 0x60, 100), new SnapData(0x23, 0xA9, 5), new SnapData(0x23, 0x60, 200));
+            MemoryStream ms = new MemoryStream();
+            Assert.True(snf.WriteToFile(new BinaryWriter(ms)));
+
+            SnapFile read = new SnapFile();
+            Assert.True(read.ReadFromFile(Reread(ms)));
+            Assert.Equal(2, read.m_data.Length);
+            Assert.Equal(new byte[] { 0x23, 0x60, 0x00, 200 }, read.m_data[0].m_command);
+            Assert.Equal(8u, read.m_header.m_dataLen);
+        }
+
+        [Fact]
+        public void HeaderLongerThanThisVersionSkipsItsExtraBytes()
+        {
+            CameraFileHeader hdr = new CameraFileHeader();
+            hdr.Clear();
+            hdr.m_fileCode = CameraFileHeader.FILE_CODE;
+            hdr.m_headerLen = 136;
+            hdr.m_dataLen = 2;
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(ms);
+            Assert.True(hdr.WriteToFile(bw));
+            bw.Write(new byte[8]);
+            bw.Write(new byte[] { 0x12, 0x34 });
+
+            BinaryReader br = Reread(ms);
+            CameraFileHeader read = new CameraFileHeader();
+            Assert.True(read.ReadFromFileWithCheck(br));
+            Assert.Equal("CAM", read.m_fileCode);
+            Assert.Equal(new byte[] { 0x12, 0x34 }, br.ReadBytes(2));
+        }
+
+        [Theory]
+        [InlineData(64, 2u)]
+        [InlineData(128, 70000u)]
+        public void HeaderTooShortOrWithTooMuchDataIsRefused(int header_len, uint data_len)
+        {
+            CameraFileHeader hdr = new CameraFileHeader();
+            hdr.Clear();
+            hdr.m_headerLen = (ushort)header_len;
+            hdr.m_dataLen = data_len;
+            MemoryStream ms = new MemoryStream();
+            Assert.True(hdr.WriteToFile(new BinaryWriter(ms)));
+
+            Assert.False(new CameraFileHeader().ReadFromFileWithCheck(Reread(ms)));
+        }
+
+        [Fact]
+        public void ConverterFileWrittenToDiskReadsBackItsCommentHeaderAndData()
+        {
+            ConverterFile cvf = new ConverterFile();
+            cvf.m_header = new CameraFileHeader();
+            cvf.InitHeader(3, 4);
+            cvf.m_data = new ConverterFileData() { m_command = new byte[] { 1, 2, 3, 4, 5 } };
+            cvf.m_header.m_dataLen = 5;
+            MemoryStream ms = new MemoryStream();
+            Assert.True(cvf.WriteToFile(new BinaryWriter(ms)));
+
+            ConverterFile read = new ConverterFile();
+            read.IsDirty = true;
+            Assert.True(read.ReadFromFile(Reread(ms)));
+            Assert.False(read.IsDirty);
+            Assert.Equal(0xBB, read.m_header.m_fileType);
+            Assert.Equal(4, read.m_header.m_fileNo);
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, read.m_data.m_command);
+            Assert.StartsWith("Windows\r\n", read.m_comment);
+        }
+
+        [Fact]
+        public void ConverterFileLoadedFromCameraGetsAHeaderOfItsOwn()
+        {
+            Cnalib cna = CnalibTests.StartCna(8);
+            Assert.True(cna.SendCamselCom(6));
+            Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, 12));
+
+            ConverterFile cvf = new ConverterFile();
+            Assert.True(cvf.LoadFromCamera(cna, 6, 2, "HDR-1"));
+            Assert.Equal(FtStat.FTSTAT_SUCCESS, cvf.FtStatus);
+            Assert.Equal(0xBB, cvf.m_header.m_fileType);
+            Assert.Equal(2, cvf.m_header.m_fileNo);
+            Assert.Equal(6, cvf.m_header.m_camNo);
+            Assert.Equal("HDR-1", cvf.m_header.m_comment);
+            Assert.True(cvf.m_header.m_dataLen > 0);
+            Assert.Equal((int)cvf.m_header.m_dataLen, cvf.m_data.m_command.Length);
+        }
+
+        [Fact]
+        public void SrLiveMetadataFileSavedToCameraLoadsBackTheSameBytes()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            SrLiveMetadataFile file = new SrLiveMetadataFile();
+            file.m_data = new OtherFileData() { m_command = new byte[] { 0x00, 0x11, 0x22, 0x33, 0x44, 0x55 } };
+            Assert.True(file.SaveToCamera(cna, 3, 7));
+            Assert.Equal(100, file.FtRate);
+
+            SrLiveMetadataFile read = new SrLiveMetadataFile();
+            read.IsDirty = true;
+            Assert.True(read.LoadFromCamera(cna, 3, 7));
+            Assert.Equal(6u, read.FileSize);
+            Assert.Equal(file.m_data.m_command, read.m_data.m_command);
+            Assert.False(read.IsDirty);
+        }
+
+        [Fact]
+        public void SrLiveMetadataLoadOfAnEmptyBankFailsAndKeepsTheData()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            SrLiveMetadataFile file = new SrLiveMetadataFile();
+            OtherFileData kept = new OtherFileData() { m_command = new byte[] { 9 } };
+            file.m_data = kept;
+
+            Assert.False(file.LoadFromCamera(cna, 0, 9));
+            Assert.Equal(FtStat.FTSTAT_FAILURE, file.FtStatus);
+            Assert.Same(kept, file.m_data);
+        }
+    }
+}

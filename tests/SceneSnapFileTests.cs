@@ -1,0 +1,88 @@
+using System;
+using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
+using Xunit;
+
+namespace Telririx.Tests
+{
+    /// <summary>
+    /// シーンファイル・スナップファイル・プリセットマトリクスファイルのストアとリコール
+    /// (カメラファイルのクラスと Cnalib を通し、スタンドインのカメラへ)
+    /// </summary>
+    public class SceneSnapFileTests
+    {
+        [Fact]
+        public void SceneFileStoredFromCameraIsRecalledIntoItsCnaValue()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            Assert.True(cna.SendCamselCom(1));
+            Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, 25));
+
+            // ストア (MsuScene.LoadFromCameraScn): カメラのシーン 3 を読む
+            SceneFile scn = new SceneFile();
+            Assert.True(scn.LoadFromCamera(cna, 1, 3));
+            short black = 0;
+            Assert.True(scn.GetAnCommandData(0x23, 0xA9, ref black) >= 0);
+            Assert.Equal(25, black);
+
+            Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, -7));
+            Assert.Equal(-7, cna.CnaValueArray[1].BlackMaster.m_value);
+
+            // リコール (MsuScene.SaveToCameraScn)
+            Assert.True(scn.SaveToCamera(cna, 1));
+            Assert.Equal(25, cna.CnaValueArray[1].BlackMaster.m_value);
+        }
+
+        [Fact]
+        public void SnapFileStoredFromCnaValueIsRecalledIntoTheCamera()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            Assert.True(cna.SendCamselCom(2));
+            Assert.True(cna.SendIrisCom(AddressModifier.NONE, CommandModifier.CM_ABS, 1234));
+
+            // ストア (CopyToSnapData): カメラの値からスナップデータを作る
+            SnapFile snf = new SnapFile();
+            snf.InitHeader(2, 1);
+            snf.ReadFromTable(cna.CnaValueArray[2]);
+
+            Assert.True(cna.SendIrisCom(AddressModifier.NONE, CommandModifier.CM_ABS, 100));
+            Assert.Equal(100, cna.CnaValueArray[2].Iris.m_value);
+
+            // リコール (SendSnapFilesBt_DoWork): 4 バイトのコマンドを連結して送る
+            byte[] com = new byte[0x3D];
+            foreach (SnapData data in snf.m_data)
+            {
+                byte[] command = new byte[0x3D];
+                command[0] = 0x04;
+                Array.Copy(data.m_command, 0, command, 1, 4);
+                if (Cnalib.ComCat(com, command) == null)
+                {
+                    Assert.True(cna.SendCom(com));
+                    com = new byte[0x3D];
+                    Cnalib.ComCat(com, command);
+                }
+            }
+            Assert.True(cna.SendCom(com));
+            Assert.Equal(1234, cna.CnaValueArray[2].Iris.m_value);
+        }
+
+        [Fact]
+        public void PresetMatrixFileStoredFromCameraIsRecalledIntoItsCnaValue()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            Assert.True(cna.SendCamselCom(3));
+            Assert.True(cna.SendMatrixRGCom(AddressModifier.NONE, CommandModifier.CM_ABS, 50));
+
+            // ストア (MsuPresetMatrix.LoadFromCameraPmf)
+            PresetMatrixFile pmf = new PresetMatrixFile();
+            Assert.True(pmf.LoadFromCamera(cna, 3, 1));
+
+            Assert.True(cna.SendMatrixRGCom(AddressModifier.NONE, CommandModifier.CM_ABS, 0));
+            Assert.Equal(0, cna.CnaValueArray[3].MatrixRG.m_value);
+
+            // リコール (MsuPresetMatrix.Loadpmf)
+            Assert.True(pmf.SaveToCamera(cna, 3));
+            Assert.Equal(50, cna.CnaValueArray[3].MatrixRG.m_value);
+        }
+    }
+}
