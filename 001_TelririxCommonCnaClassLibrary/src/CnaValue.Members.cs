@@ -8,7 +8,7 @@ namespace Telririx.Common.CnaClassLibrary
     {
         /// <summary>XML保存時の拡張機種コード</summary>
         [XmlElement]
-        public ushort m_extModelCode;
+        public short m_extModelCode;
         /// <summary>XML保存時のカメラ番号</summary>
         [XmlElement]
         public int m_cameraNumber;

@@ -508,9 +508,9 @@ namespace Telririx.Common.CnaClassLibrary
         private CnaShortValue m_detail_wlimiter;
         [XmlIgnore]
         public CnaShortValue DetailWLimiter { get { return m_detail_wlimiter; } set { bool f = !m_detail_wlimiter.m_fource; m_detail_wlimiter = value; m_detail_wlimiter.m_fource = f; NotifyChanged("DetailWLimiter"); } }
-        private CnaUShortValue m_ext_model_code;
+        private CnaShortValue m_ext_model_code;
         [XmlIgnore]
-        public CnaUShortValue ExtModelCode { get { return m_ext_model_code; } set { bool f = !m_ext_model_code.m_fource; m_ext_model_code = value; m_ext_model_code.m_fource = f; NotifyChanged("ExtModelCode"); } }
+        public CnaShortValue ExtModelCode { get { return m_ext_model_code; } set { bool f = !m_ext_model_code.m_fource; m_ext_model_code = value; m_ext_model_code.m_fource = f; NotifyChanged("ExtModelCode"); } }
         private CnaShortValue m_flare_b;
         [XmlIgnore]
         public CnaShortValue FlareB { get { return m_flare_b; } set { bool f = !m_flare_b.m_fource; m_flare_b = value; m_flare_b.m_fource = f; NotifyChanged("FlareB"); } }

@@ -870,8 +870,8 @@ namespace Telririx.Common.MsuConverter
             int cameraNo = -1;
             if (values.Count() >= 2)
             {
-                CnaShortValue ccuCameraNo = (CnaShortValue)values[0];
-                CnaShortValue chuCameraNo = (CnaShortValue)values[1];
+                CnaIntValue ccuCameraNo = (CnaIntValue)values[0];
+                CnaIntValue chuCameraNo = (CnaIntValue)values[1];
                 if (ccuCameraNo.m_valid)
                 {
                     cameraNo = ccuCameraNo.m_value;
