@@ -445,9 +445,9 @@ namespace Telririx.Common.CnaClassLibrary
         private CnaDiagnosisStatusArrayValue m_chu_diagnosis_status;
         [XmlIgnore]
         public CnaDiagnosisStatusArrayValue ChuDiagnosisStatus { get { return m_chu_diagnosis_status; } set { bool f = !m_chu_diagnosis_status.m_fource; m_chu_diagnosis_status = value; m_chu_diagnosis_status.m_fource = f; NotifyChanged("ChuDiagnosisStatus"); } }
-        private CnaStringValue m_chu_name;
+        private CnaUShortValue m_chu_name;
         [XmlIgnore]
-        public CnaStringValue ChuName { get { return m_chu_name; } set { bool f = !m_chu_name.m_fource; m_chu_name = value; m_chu_name.m_fource = f; NotifyChanged("ChuName"); } }
+        public CnaUShortValue ChuName { get { return m_chu_name; } set { bool f = !m_chu_name.m_fource; m_chu_name = value; m_chu_name.m_fource = f; NotifyChanged("ChuName"); } }
         private CnaIntValue m_chu_operaiton_hours;
         [XmlIgnore]
         public CnaIntValue ChuOperaitonHours { get { return m_chu_operaiton_hours; } set { bool f = !m_chu_operaiton_hours.m_fource; m_chu_operaiton_hours = value; m_chu_operaiton_hours.m_fource = f; NotifyChanged("ChuOperaitonHours"); } }

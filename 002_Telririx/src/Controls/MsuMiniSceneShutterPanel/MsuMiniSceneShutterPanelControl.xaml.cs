@@ -71,7 +71,7 @@ namespace Telririx.Controls.MsuMiniSceneShutterPanel {
             }
         }
 
-        public MiniSceneId PanelId { get { return MiniSceneId.PI_SCENE_GAMMA; } }
+        public MiniSceneId PanelId { get { return MiniSceneId.PI_SCENE_SHUTTER; } }
         private int m_sceneCount = 0;
         public int SceneCount {
             get { return m_sceneCount; }
