@@ -213,8 +213,8 @@ namespace Telririx.Msupc1
                 }),
                 new TabInfoData("tabSystemManage", true, false, "SystemManageTabControl", new TabInfoData[]
                 {
-                    new TabInfoData("tabOverview", true, false, null, null),
-                    new TabInfoData("tabOverviewAbsolute", true, false, null, null),
+                    new TabInfoData("tabOverview", true, true, null, null),
+                    new TabInfoData("tabOverviewAbsolute", true, true, null, null),
                     new TabInfoData("tabOpticalLevel", true, false, null, null),
                     new TabInfoData("tabRCPAssignment", true, true, null, null),
                     new TabInfoData("tabCCUAssignment", true, true, null, null),
