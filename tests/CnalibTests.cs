@@ -61,5 +61,20 @@ namespace Telririx.Tests
             Assert.True(cna.CameraScan(ref index, commands, null, true));
             Assert.True(cna.CameraScan(ref index, commands, null, true));
         }
+
+        [Fact]
+        public void CommandBufferIsAppliedOnlyWhenItIsSent()
+        {
+            Cnalib cna = StartCna();
+            cna.SendCamselCom(2);
+            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
+            Assert.True(cna.SendGammaRCom(AddressModifier.NONE, CommandModifier.CM_ABS, 7, com));
+            Assert.True(com[0] > 0);
+            Assert.NotEqual(7, cna.CnaValueArray[2].GammaR.m_value);   // バッファに書くだけで送信しない
+
+            Assert.True(cna.SendCom(com));
+            Assert.True(cna.CnaValueArray[2].GammaR.m_valid);
+            Assert.Equal(7, cna.CnaValueArray[2].GammaR.m_value);
+        }
     }
 }
