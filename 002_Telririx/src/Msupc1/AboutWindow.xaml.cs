@@ -55,6 +55,7 @@ namespace Telririx.Msupc1 {
             System.Drawing.Bitmap bitmap = System.Drawing.Icon.ExtractAssociatedIcon(Environment.GetCommandLineArgs()[0]).ToBitmap();
             bitmap.MakeTransparent(bitmap.GetPixel(0, 0));
             bitmap.Save(iconFile, ImageFormat.Bmp);
+            iconFile.Seek(0, SeekOrigin.Begin);
 
             BmpBitmapDecoder btmDec = new BmpBitmapDecoder(iconFile, BitmapCreateOptions.None, BitmapCacheOption.None);
 
@@ -62,6 +63,7 @@ namespace Telririx.Msupc1 {
             // InvalidCastException.
             App mcsApp = ((App)System.Windows.Application.Current);
 
+            imgAppIcon.Source = btmDec.Frames[0];
             lblAppProduct.Content = product;
             lblAppVersion.Content = "Version  " + version;
             tbInstallKey.Text = mcsApp.InstallKey;

@@ -173,7 +173,7 @@ namespace Telririx.Msupc1
             RcpaAutoModeRcpNo = 1;
             CallSoundSelect = 1;
             AllDialogShowing = StandardDialogShowing = AutoSetupDialogShowing = true;
-            ScanInterval = 10;
+            ScanInterval = 2;
             StartPageSelect = "tabDefault";
             string docs = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
             SnapFileFolder = ReferenceFileFolder = PresetMatrixFileFolder = ConverterFileFolder = docs;

@@ -498,9 +498,9 @@ namespace Telririx.Msupc1
             // Only admin users can toggle the permission master switch; EnablePermission later
             // also hides it for others.
             cbEnablePermission.IsEnabled = app.RunAdmin;
-            // In Mcs connection mode the thumbnail, camera, HDR/SDR, all-target and
+            // In bridge connection mode (the overview tabs are MCS-only) the thumbnail, camera, HDR/SDR, all-target and
             // cable-condition tabs are collapsed, leaving Snap File and Permission visible.
-            if (app.CnsMode == CnsConnectionSetting.CNS_MCS)
+            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 this.tabOverview.Visibility = Visibility.Collapsed;
                 this.tabOverviewCamera.Visibility = Visibility.Collapsed;
