@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Reflection;
 using System.Windows.Threading;
 
 namespace Telririx.Common.CnaClassLibrary
@@ -149,41 +148,6 @@ namespace Telririx.Common.CnaClassLibrary
             apply_all_list((byte)pattern);
         }
 
-        // CommandId の値を送信するメソッド Send{プロパティ名}Com(AddressModifier, CommandModifier, 値, byte[] ...)
-        private static Dictionary<int, MethodInfo> s_scanMethods;
-
-        private static MethodInfo ScanMethod(CommandId id)
-        {
-            if (s_scanMethods == null)
-            {
-                var map = new Dictionary<int, MethodInfo>();
-                foreach (MethodInfo mi in typeof(Cnalib).GetMethods())
-                {
-                    ParameterInfo[] ps = mi.GetParameters();
-                    bool request = ps.Length >= 2 && ps[1].ParameterType == typeof(byte[]);
-                    if (mi.Name.StartsWith("Send") && mi.Name.EndsWith("Com") && ps.Length >= 2 && ps[0].ParameterType == typeof(AddressModifier)
-                        && (request || (ps.Length >= 4 && ps[1].ParameterType == typeof(CommandModifier)
-                        && ps[2].ParameterType.IsValueType && ps[3].ParameterType == typeof(byte[]))))
-                    {
-                        string name = mi.Name.Substring(4, mi.Name.Length - 7);
-                        foreach (CommandId cid in Enum.GetValues(typeof(CommandId)))
-                        {
-                            // 値のコマンドは受信先のプロパティがあるものだけ、照合要求(...Req)はそのまま
-                            if (cid.ToString().Substring("CMDID_".Length).Replace("_", "") == name.ToUpperInvariant()
-                                && (request || UpdateProperty((int)cid) != null))
-                            {
-                                map[(int)cid] = mi;
-                            }
-                        }
-                    }
-                }
-                s_scanMethods = map;
-            }
-            MethodInfo result;
-            s_scanMethods.TryGetValue((int)id, out result);
-            return result;
-        }
-
         /// <summary>
         /// commands[index] の値をカメラに照合する (増減 0 の送信に、カメラは現在値を返す)
         /// </summary>
@@ -203,31 +167,11 @@ namespace Telririx.Common.CnaClassLibrary
 
         private void SendInquiry(CommandId id, AddressModifier amod, byte[] com)
         {
-            MethodInfo mi = ScanMethod(id);
-            if (mi == null)
+            Answer a = FindAnswer((int)id);
+            if (a != null && a.Ask != null)
             {
-                return;
+                a.Ask(this, amod, com);
             }
-            ParameterInfo[] ps = mi.GetParameters();
-            object[] args = new object[ps.Length];
-            int next = 2;
-            args[0] = amod;
-            if (ps[1].ParameterType == typeof(byte[]))
-            {
-                args[1] = com;
-            }
-            else
-            {
-                args[1] = CommandModifier.CM_REL;
-                args[2] = Activator.CreateInstance(ps[2].ParameterType);
-                args[3] = com;
-                next = 4;
-            }
-            for (int i = next; i < ps.Length; i++)
-            {
-                args[i] = ps[i].DefaultValue;
-            }
-            mi.Invoke(this, args);
         }
 
         public bool IsEnableCameraScanTimer { get { return m_cameraScanTimer != null && m_cameraScanTimer.IsEnabled; } }
@@ -263,37 +207,6 @@ namespace Telririx.Common.CnaClassLibrary
         public bool SendCcuMultiFormatSlotStatusReqCom(MultiFormatNewStatusType type) { return send_ccu_multi_format_slot_status_req_com((int)type); }
         public bool SendBpuMultiFormatSlotStatusReqCom(MultiFormat2StatusType type) { return send_bpu_multi_format_slot_status_req_com((int)type); }
 
-        // CommandId -> その値を持つ CnaValue のプロパティ (名前の一致で対応付ける)
-        private static Dictionary<int, PropertyInfo> s_updateProperties;
-
-        private static PropertyInfo UpdateProperty(int hint)
-        {
-            if (s_updateProperties == null)
-            {
-                var byName = new Dictionary<string, PropertyInfo>();
-                foreach (PropertyInfo pi in typeof(CnaValue).GetProperties())
-                {
-                    if (pi.CanWrite && pi.PropertyType.GetField("m_value") != null)
-                    {
-                        byName[pi.Name.ToUpperInvariant()] = pi;
-                    }
-                }
-                var map = new Dictionary<int, PropertyInfo>();
-                foreach (CommandId id in Enum.GetValues(typeof(CommandId)))
-                {
-                    PropertyInfo pi;
-                    if (byName.TryGetValue(id.ToString().Substring("CMDID_".Length).Replace("_", ""), out pi))
-                    {
-                        map[(int)id] = pi;
-                    }
-                }
-                s_updateProperties = map;
-            }
-            PropertyInfo result;
-            s_updateProperties.TryGetValue(hint, out result);
-            return result;
-        }
-
         /// <summary>
         /// 受信コールバック
         /// </summary>
@@ -313,25 +226,16 @@ namespace Telririx.Common.CnaClassLibrary
                 CameraNo = new CnaIntValue() { m_valid = true, m_value = wparam };
                 return;
             }
-            PropertyInfo pi = UpdateProperty(hint);
-            if (pi == null)
+            Answer a = FindAnswer(hint);
+            if (a == null)
             {
                 return;
             }
-            Type ft = pi.PropertyType.GetField("m_value").FieldType;
-            object data;
-            if (ft.IsEnum) data = Enum.ToObject(ft, lparam);
-            else if (ft == typeof(bool)) data = lparam != 0;
-            else if (ft == typeof(byte)) data = (byte)lparam;
-            else if (ft == typeof(short)) data = (short)lparam;
-            else if (ft == typeof(ushort)) data = (ushort)lparam;
-            else if (ft == typeof(int)) data = lparam;
-            else if (ft == typeof(uint)) data = (uint)lparam;
-            else return;
-            object value = pi.GetValue(cv);
-            pi.PropertyType.GetField("m_value").SetValue(value, data);
-            pi.PropertyType.GetField("m_valid").SetValue(value, true);
-            pi.SetValue(cv, value);
+            foreach (AnswerMember m in a.Members)
+            {
+                SetAnswer(cv, m, lparam);
+            }
+            a.Fill?.Invoke(this, cv, lparam);
         }
     }
 }
