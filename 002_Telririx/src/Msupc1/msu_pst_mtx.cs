@@ -317,7 +317,7 @@ namespace Telririx.Msupc1
             if (!this.m_cna.CnaValueArray[cam_no].Connect) return CommandStatus.CS_NG;
             if (!this.m_cna.CnaValueArray[cam_no].PresetMatrixfileCount.m_valid) return CommandStatus.CS_NG;
 
-            this.m_msu.ShowProgressStatusBar((string)Application.Current.FindResource("PresetMatrixFileNowSaveToCameraPmgMessage"), this.PresetMatrixFileTransfer_btnSbCancel_Click, 0, 100, 0);
+            this.m_msu.ShowProgressStatusBar((string)Application.Current.FindResource("PresetMatrixFileNowLoadingFileFromCamera"), this.PresetMatrixFileTransfer_btnSbCancel_Click, 0, 100, 0);
             int nFile = (int)this.m_cna.CnaValueArray[cam_no].PresetMatrixfileCount.m_value;
             this.m_pmf = new MsuPresetMatrix[nFile];
 
