@@ -625,8 +625,8 @@ namespace Telririx.Controls.MsuOverview
                 if (globalIndex == null || globalIndex == HDRSDRGainValueProperty.GlobalIndex)
                     ((MsuOverviewHDROperationPanelControl)m_panel).BasisValueHDRSDRGain = (string)(HDRSDRGain.Content);
                 // HDRターゲットホワイト(表示値)
-                if (globalIndex == null || globalIndex == HDRSDRGainValueProperty.GlobalIndex)
-                    ((MsuOverviewHDROperationPanelControl)m_panel).BasisValueHDRSDRGain = (string)(HDRTargetWhite.Content);
+                if (globalIndex == null || globalIndex == HDRTargetWhiteValueProperty.GlobalIndex)
+                    ((MsuOverviewHDROperationPanelControl)m_panel).BasisValueHDRTargetWhite = (string)(HDRTargetWhite.Content);
                 // HDRキールオン(表示値)
                 if (globalIndex == null || globalIndex == HDRKneeOnValueProperty.GlobalIndex)
                     ((MsuOverviewHDROperationPanelControl)m_panel).BasisValueHDRKneeOn = (string)(HDRKneeOn.Content);

@@ -554,7 +554,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 {
                     ((MsuOverviewAbsoluteHDROperationPanelControl)m_panel).BasisValueHDRSDRGain = (string)HDRSDRGain.Content;
                 }
-                if (null == index || index == HDRSDRGainValueProperty.GlobalIndex)
+                if (null == index || index == HDRTargetWhiteValueProperty.GlobalIndex)
                 {
                     ((MsuOverviewAbsoluteHDROperationPanelControl)m_panel).BasisValueHDRTargetWhite = (string)HDRTargetWhite.Content;
                 }
