@@ -531,6 +531,8 @@ namespace Telririx.Controls.MsuOverview
 				CommandId.CMDID_SOFTKNEERADIUS,
 				CommandId.CMDID_KNEESLOPEMASTER,
 				CommandId.CMDID_KNEESLOPER,
+				CommandId.CMDID_KNEESLOPEG,
+				CommandId.CMDID_KNEESLOPEB,
 			};
 		/// <summary>
 		/// ユーザーが基準とするカメラ番号.

@@ -45,6 +45,7 @@ namespace Telririx.Controls.MsuSnapFile
             CommandId.CMDID_WHITECLIPMASTER,
             CommandId.CMDID_WHITECLIPR,
             CommandId.CMDID_WHITECLIPG,
+            CommandId.CMDID_WHITECLIPB,
         };
 
         /// <summary>
