@@ -1206,19 +1206,19 @@ namespace Telririx.Controls.MsuMatrixPanel
             // the centre give negative Atan2 results.
             double radian = Math.Atan2(pt.Y - center.Y, pt.X - center.X);
 
-            // Negative and non-negative angles are mapped by separate formulas onto one scale read
-            // by the sector table. Pointer above at (25, 0): Atan2 is about -1.5708, giving about
-            // 94.25, which is phase 4. Pointer right at (50, 25): Atan2 is 0, giving 180 + 3 × 60
-            // = 360, which is phase 0. Pointer below at (25, 50): about 180 + 1.4292 × 60 =
-            // 265.75, which is phase 12. The exact centre also gives 360, which is phase 0.
+            // Negative and non-negative angles are mapped by separate formulas onto one scale of
+            // degrees read by the sector table. Pointer above at (25, 0): Atan2 is -π/2, giving
+            // 90, which is phase 4. Pointer right at (50, 25): Atan2 is 0, giving 180 + 180 = 360,
+            // which is phase 0. Pointer below at (25, 50): 180 + (π - π/2) × 180/π = 270, which is
+            // phase 12. The exact centre also gives 360, which is phase 0.
             double digital = 0;
             if (radian < 0.0)
             {
-                digital = Math.Abs(radian) * (180.0/3.0);
+                digital = Math.Abs(radian) * (180.0/Math.PI);
             }
             else
             {
-                digital = 180.0 + ((3.0 - radian) * (180.0/3.0));
+                digital = 180.0 + ((Math.PI - radian) * (180.0/Math.PI));
             }
 
             byte phase = 0;

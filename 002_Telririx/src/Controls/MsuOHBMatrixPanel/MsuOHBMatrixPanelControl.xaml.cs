@@ -896,23 +896,23 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
             // centre give negative angles.
             double th = Math.Atan2(pt.Y - center.Y, pt.X - center.X);
             double deg = 0.0;
-            // The two signs are scaled by separate formulas into one degree-like value that grows
-            // counter-clockwise on screen. Traced: straight up gives th ≈ -1.571 and deg ≈ 94.25;
-            // straight left gives th ≈ 3.142 and deg ≈ 171.5, or 188.5 just above the axis;
-            // straight down gives th ≈ 1.571 and deg ≈ 265.75; straight right gives th = 0 and deg
+            // The two signs are scaled by separate formulas into one angle in degrees that grows
+            // counter-clockwise on screen. Traced: straight up gives th = -π/2 and deg = 90;
+            // straight left gives th = π and deg = 180, or just under 180 just above the axis;
+            // straight down gives th = π/2 and deg = 270; straight right gives th = 0 and deg
             // = 360.
             if (th < 0.0)
             {
-                deg = Math.Abs(th) * 60.0;
+                deg = Math.Abs(th) * 180.0 / Math.PI;
             }
             else
             {
-                deg = 180.0 + ((3.0 - th) * 60.0);
+                deg = 180.0 + ((Math.PI - th) * 180.0 / Math.PI);
             }
 
             // Sectors 22.5 wide with edges offset by 11.25 give phases 1 to 15. The else branch
             // takes values below 11.25 and from 348.75 up, so the right-hand side gives 0. Traced:
-            // up at 94.25 gives 4, left at 171.5 or 188.5 gives 8, and down at 265.75 gives 12. A
+            // up at 90 gives 4, left at 180 gives 8, and down at 270 gives 12. A
             // pointer exactly at the centre gives Atan2(0, 0) = 0, deg 360, and phase 0.
             byte no = 0;
             if (11.25 <= deg && deg < 33.75)
