@@ -107,10 +107,31 @@ namespace Telririx.Msupc1
         public string StartPageSelect { get; set; }
         public CableConditionNumberDisplayType CableConditionNumberDisplay { get; set; }
         public CableConditionNumberSortType CableConditionNumberSort { get; set; }
-        public bool OverviewSelect { get; set; }
-        public bool OverviewCompare { get; set; }
-        public bool OverviewAbsoluteSelect { get; set; }
-        public bool OverviewAbsoluteCompare { get; set; }
+        // 概略表示の選択・比較 (COMPARE/SELECT ボタンにバインドされる)
+        private bool m_overviewSelect;
+        public bool OverviewSelect
+        {
+            get { return m_overviewSelect; }
+            set { m_overviewSelect = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("OverviewSelect")); }
+        }
+        private bool m_overviewCompare;
+        public bool OverviewCompare
+        {
+            get { return m_overviewCompare; }
+            set { m_overviewCompare = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("OverviewCompare")); }
+        }
+        private bool m_overviewAbsoluteSelect;
+        public bool OverviewAbsoluteSelect
+        {
+            get { return m_overviewAbsoluteSelect; }
+            set { m_overviewAbsoluteSelect = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("OverviewAbsoluteSelect")); }
+        }
+        private bool m_overviewAbsoluteCompare;
+        public bool OverviewAbsoluteCompare
+        {
+            get { return m_overviewAbsoluteCompare; }
+            set { m_overviewAbsoluteCompare = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("OverviewAbsoluteCompare")); }
+        }
         public string SnapFileFolder { get; set; }
         public string ReferenceFileFolder { get; set; }
         public string PresetMatrixFileFolder { get; set; }
@@ -152,8 +173,19 @@ namespace Telririx.Msupc1
         public VisibleOverviewData[] OverviewVisiblity { get; set; }
         public VisibleConfigData[] SnapFileVisiblity { get; set; }
         public VisibleConfigData[] OverviewCameraVisiblity { get; set; }
-        public VisibleConfigData[] HdrSdrRelationItemsCameraVisiblity { get; set; }
-        public VisibleConfigData[] AllTargetVisiblity { get; set; }
+        // 再代入で通知し、バインド先 (ALL ボタン等) を更新する
+        private VisibleConfigData[] m_hdrSdrRelationItemsCameraVisiblity;
+        public VisibleConfigData[] HdrSdrRelationItemsCameraVisiblity
+        {
+            get { return m_hdrSdrRelationItemsCameraVisiblity; }
+            set { m_hdrSdrRelationItemsCameraVisiblity = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("HdrSdrRelationItemsCameraVisiblity")); }
+        }
+        private VisibleConfigData[] m_allTargetVisiblity;
+        public VisibleConfigData[] AllTargetVisiblity
+        {
+            get { return m_allTargetVisiblity; }
+            set { m_allTargetVisiblity = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("AllTargetVisiblity")); }
+        }
 
         private readonly Dictionary<int, SoundPlayer> m_soundPlayers = new Dictionary<int, SoundPlayer>();
         private DispatcherTimer m_waitCursorTimer;
@@ -263,6 +295,14 @@ namespace Telririx.Msupc1
             {
                 TabInfomation.ReadConfig(tabs);
             }
+            // Config ウィンドウの表示設定: 全て表示で作り、保存された選択を読み込む
+            CommandPanelVisiblity = Enum.GetValues(typeof(PanelId)).Cast<PanelId>().Select(id => new VisibleCommandlPanelData(true, string.Empty, id)).ToArray();
+            OverviewVisiblity = Enum.GetValues(typeof(OverviewId)).Cast<OverviewId>().Select(id => new VisibleOverviewData(id, true, string.Empty)).ToArray();
+            SnapFileVisiblity = Enum.GetValues(typeof(MiniSnapId)).Cast<MiniSnapId>().Select(id => new VisibleConfigData(true, string.Empty)).ToArray();
+            OverviewCameraVisiblity = Enumerable.Range(1, ReserveCameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            HdrSdrRelationItemsCameraVisiblity = Enumerable.Range(1, ReserveCameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            AllTargetVisiblity = Enumerable.Range(1, ReserveCameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            VisibleConfig(key, false);
         }
 
         /// <summary>
@@ -281,6 +321,54 @@ namespace Telririx.Msupc1
             {
                 TabInfomation.WriteConfig(tabs);
             }
+            VisibleConfig(key, true);
+        }
+
+        /// <summary>
+        /// Config ウィンドウの表示設定を読み書きする (一覧ごとのサブキーに 項目名 = 1/0、TabVisible と同じ形)
+        /// </summary>
+        private void VisibleConfig(RegistryKey key, bool write)
+        {
+            using (RegistryKey sub = key.CreateSubKey("CommandPanelVisible"))
+            {
+                foreach (VisibleCommandlPanelData item in CommandPanelVisiblity)
+                {
+                    item.m_visible = VisibleValue(sub, item.m_panel_id.ToString(), item.m_visible, write);
+                }
+            }
+            using (RegistryKey sub = key.CreateSubKey("OverviewVisible"))
+            {
+                foreach (VisibleOverviewData item in OverviewVisiblity)
+                {
+                    item.m_visible = VisibleValue(sub, item.m_overview_id.ToString(), item.m_visible, write);
+                }
+            }
+            // スナップファイルは MiniSnapId の順、カメラは 1 からの番号
+            VisibleList(key, "SnapFileVisible", SnapFileVisiblity, i => ((MiniSnapId)i).ToString(), write);
+            VisibleList(key, "OverviewCameraVisible", OverviewCameraVisiblity, i => (i + 1).ToString(), write);
+            VisibleList(key, "HdrSdrRelationItemsCameraVisible", HdrSdrRelationItemsCameraVisiblity, i => (i + 1).ToString(), write);
+            VisibleList(key, "AllTargetVisible", AllTargetVisiblity, i => (i + 1).ToString(), write);
+        }
+
+        private static void VisibleList(RegistryKey key, string subName, VisibleConfigData[] items, Func<int, string> name, bool write)
+        {
+            using (RegistryKey sub = key.CreateSubKey(subName))
+            {
+                for (int i = 0; i < items.Length; i++)
+                {
+                    items[i].m_visible = VisibleValue(sub, name(i), items[i].m_visible, write);
+                }
+            }
+        }
+
+        private static bool VisibleValue(RegistryKey sub, string name, bool visible, bool write)
+        {
+            if (write)
+            {
+                sub.SetValue(name, visible ? 1 : 0, RegistryValueKind.DWord);
+                return visible;
+            }
+            return 0 != (int)sub.GetValue(name, visible ? 1 : 0);
         }
 
         private void Application_Startup(object sender, StartupEventArgs e)
@@ -309,12 +397,6 @@ namespace Telririx.Msupc1
             CnsMode = ReserveCnsMode;
             CameraCount = ReserveCameraCount;
             PanelCount = ReservePanelCount;
-            CommandPanelVisiblity = Enum.GetValues(typeof(PanelId)).Cast<PanelId>().Select(id => new VisibleCommandlPanelData(true, string.Empty, id)).ToArray();
-            OverviewVisiblity = Enum.GetValues(typeof(OverviewId)).Cast<OverviewId>().Select(id => new VisibleOverviewData(id, true, string.Empty)).ToArray();
-            SnapFileVisiblity = Enum.GetValues(typeof(MiniSnapId)).Cast<MiniSnapId>().Select(id => new VisibleConfigData(true, string.Empty)).ToArray();
-            OverviewCameraVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
-            HdrSdrRelationItemsCameraVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
-            AllTargetVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
             Cna = new Cnalib(CameraCount);
             // ブリッジ接続: 接続先の指定があれば能動接続、なければ受動接続
             CnsConnectionSetting bridgeMode = string.IsNullOrEmpty(ReserveCnsTargetIpAddr) ? CnsConnectionSetting.CNS_PASSIVE : CnsConnectionSetting.CNS_ACTIVE;
