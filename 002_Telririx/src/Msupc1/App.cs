@@ -398,6 +398,7 @@ namespace Telririx.Msupc1
             CameraCount = ReserveCameraCount;
             PanelCount = ReservePanelCount;
             Cna = new Cnalib(CameraCount);
+            Cna.SendActiveOff = SendActiveOff;
             // ブリッジ接続: 接続先の指定があれば能動接続、なければ受動接続
             CnsConnectionSetting bridgeMode = string.IsNullOrEmpty(ReserveCnsTargetIpAddr) ? CnsConnectionSetting.CNS_PASSIVE : CnsConnectionSetting.CNS_ACTIVE;
             if (!Cna.InitCna((uint)ReserveCnsMsuNo, CnsMode, bridgeMode, ReserveCnsMasterClientMode,
@@ -411,6 +412,23 @@ namespace Telririx.Msupc1
 
             MsuWindow window = new MsuWindow();
             MainWindow = window;
+            // 終了時に保存したウィンドウの状態を戻す
+            window.WindowPosX = WindowPosX;
+            window.WindowPosY = WindowPosY;
+            window.WindowSizeW = WindowSizeW;
+            window.WindowSizeH = WindowSizeH;
+            window.WindowState = WindowState;
+            window.CameraPanelExpandStatus = CameraPanelExpandStatus;
+            window.ScenePanelExpandStatus = ScenePanelExpandStatus;
+            // 全カメラ対象リストを送る
+            window.SetAllList();
+            // 終了時のカメラを、その動作状態とともに選択する (カメラパネルの ACTIVE 付き選択と同じ順)
+            if (0 <= CameraNo && CameraNo <= CameraCount)
+            {
+                window.SetPanelActive(CameraNo, PanelActive);
+                window.SetIrisMbActive(CameraNo, IrisMbActive);
+                window.CameraSelect(CameraNo);
+            }
             window.Show();
         }
 

@@ -118,6 +118,7 @@ namespace Telririx.Msupc1
                 app.ReserveCameraCount = window.CamCnt;
                 app.ReservePanelCount = window.RcpCnt;
                 app.SendActiveOff = window.SendActiveOff;
+                app.Cna.SendActiveOff = app.SendActiveOff;
                 app.ButtonTrigger = window.ButtonTrigger;
                 app.RegTargetIpAddr = window.ListTargetIp;
                 app.RegMasterIpAddr = window.ListMasterIp;
