@@ -218,6 +218,7 @@ namespace Telririx.Msupc1
             WindowState = WindowState.Normal;
             WindowSizeW = 1280;
             WindowSizeH = 1024;
+            CameraNo = -1;  // 保存されるまでは、ウィンドウと同じく未選択
             CameraPanelExpandStatus = ScenePanelExpandStatus = true;
             RegTargetIpAddr = new List<IpValue>();
             RegMasterIpAddr = new List<IpValue>();
