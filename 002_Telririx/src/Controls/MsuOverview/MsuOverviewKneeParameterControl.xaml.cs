@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading;
 using System.Windows;
@@ -8,6 +10,8 @@ using Telririx.Common.CommandPanelIF;
 using Telririx.Common.MsuConverter;
 using Telririx.Controls.MsuAnalogItem;
 using Telririx.Controls.MsuRadioItem;
+using Telririx.CommonControls;
+using Telririx.Msupc1;
 
 namespace Telririx.Controls.MsuOverview
 {
@@ -191,6 +195,101 @@ namespace Telririx.Controls.MsuOverview
 		private void SoftKneeRadius_ChangeRel(short value) { m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
 		private void SoftKneeRadius_ChangeAbs(short value) { m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false); }
 		private void SoftKneeRadius_Clear() { m_cna.SendSoftKneeRadiusCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
+
+		/// <summary>
+		/// パネルクリア (確認後、調整値項目を 18ms 間隔でクリア)
+		/// </summary>
+		private void ClearPanel()
+		{
+			string title = (string)Application.Current.FindResource("AllClearCaption");
+			if (MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), title, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+			{
+				Action[] clears = { PointMaster_Clear, PointR_Clear, PointG_Clear, PointB_Clear, SlopeMaster_Clear, SlopeR_Clear, SlopeG_Clear, SlopeB_Clear, PointLimit_Clear, AutoSlope_Clear, SoftKneeRadius_Clear };
+				for (int i = 0; i < clears.Length; i++)
+				{
+					if (i > 0)
+						Thread.Sleep(18);
+					clears[i]();
+				}
+			}
+		}
+
+		/// <summary>
+		/// パネルコピー (選択カメラの有効な値を、選ばれた接続中のカメラへ絶対値で送る)
+		/// </summary>
+		private void CopyPanel()
+		{
+			App app = (App)Application.Current;
+			if (m_cameraNo >= 0)
+			{
+				OverviewCopyToWindow wnd = new OverviewCopyToWindow(m_cameraNo, m_cna);
+				wnd.Owner = app.MainWindow;
+				wnd.ShowInTaskbar = false;
+				wnd.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+				if (wnd.ShowDialog() == true)
+				{
+					int[] cams = wnd.OverviewCopyToCheckOn;
+					if (cams != null && cams.Length > 0)
+					{
+						ThreadPool.QueueUserWorkItem(obj =>
+						{
+							CnaValue src = m_cna.CnaValueArray[m_cameraNo];
+							AddressModifier adr = (AddressModifier)m_cameraNo;
+							List<byte[]> coms = new List<byte[]>();
+							if (src.Connect)
+							{
+								byte[] com = new byte[61];
+								AddCom(coms, ref com, src.KneeOn.m_valid, c => m_cna.SendKneeOnCom(adr, CommandModifier.CM_ABS, src.KneeOn.m_value, c));
+								AddCom(coms, ref com, src.KneeMaxOn.m_valid, c => m_cna.SendKneeMaxOnCom(adr, CommandModifier.CM_ABS, src.KneeMaxOn.m_value, c));
+								AddCom(coms, ref com, src.AutoKneeOn.m_valid, c => m_cna.SendAutoKneeOnCom(adr, CommandModifier.CM_ABS, src.AutoKneeOn.m_value, c));
+								AddCom(coms, ref com, src.SoftKneeOn.m_valid, c => m_cna.SendSoftKneeOnCom(adr, CommandModifier.CM_ABS, src.SoftKneeOn.m_value, c));
+								AddCom(coms, ref com, src.KneepointMaster.m_valid, c => m_cna.SendKneepointMasterCom(adr, CommandModifier.CM_ABS, src.KneepointMaster.m_value, c));
+								AddCom(coms, ref com, src.KneepointR.m_valid, c => m_cna.SendKneepointRCom(adr, CommandModifier.CM_ABS, src.KneepointR.m_value, c));
+								AddCom(coms, ref com, src.KneepointG.m_valid, c => m_cna.SendKneepointGCom(adr, CommandModifier.CM_ABS, src.KneepointG.m_value, c));
+								AddCom(coms, ref com, src.KneepointB.m_valid, c => m_cna.SendKneepointBCom(adr, CommandModifier.CM_ABS, src.KneepointB.m_value, c));
+								AddCom(coms, ref com, src.KneeslopeMaster.m_valid, c => m_cna.SendKneeslopeMasterCom(adr, CommandModifier.CM_ABS, src.KneeslopeMaster.m_value, c));
+								AddCom(coms, ref com, src.KneeslopeR.m_valid, c => m_cna.SendKneeslopeRCom(adr, CommandModifier.CM_ABS, src.KneeslopeR.m_value, c));
+								AddCom(coms, ref com, src.KneeslopeG.m_valid, c => m_cna.SendKneeslopeGCom(adr, CommandModifier.CM_ABS, src.KneeslopeG.m_value, c));
+								AddCom(coms, ref com, src.KneeslopeB.m_valid, c => m_cna.SendKneeslopeBCom(adr, CommandModifier.CM_ABS, src.KneeslopeB.m_value, c));
+								AddCom(coms, ref com, src.AutoKneePointLimit.m_valid, c => m_cna.SendAutokneePointLimitCom(adr, CommandModifier.CM_ABS, src.AutoKneePointLimit.m_value, c));
+								AddCom(coms, ref com, src.AutoKneeSlope.m_valid, c => m_cna.SendAutokneeSlopeCom(adr, CommandModifier.CM_ABS, src.AutoKneeSlope.m_value, c));
+								AddCom(coms, ref com, src.SoftKneeRadius.m_valid, c => m_cna.SendSoftKneeRadiusCom(adr, CommandModifier.CM_ABS, src.SoftKneeRadius.m_value, c));
+								if (com[0] > 0)
+									coms.Add(com);
+							}
+							// 送り先 (コピー元以外、かつ接続中) へ送る
+							foreach (int cam in cams)
+							{
+								if (cam != m_cameraNo && src.Connect && m_cna.CnaValueArray[cam].Connect)
+								{
+									foreach (byte[] com in coms)
+									{
+										com[3] = (byte)cam;
+										m_cna.SendCom(com);
+										Thread.Sleep(50);
+									}
+								}
+							}
+						});
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// 有効な値をバッファに詰める (バッファが一杯なら取っておき、新しいバッファに詰め直す)
+		/// </summary>
+		private void AddCom(List<byte[]> coms, ref byte[] com, bool valid, Func<byte[], bool> send)
+		{
+			if (valid)
+			{
+				while (!send(com) && com[0] > 0)
+				{
+					coms.Add(com);
+					com = new byte[61];
+				}
+			}
+		}
 		#endregion
 	}
 }
