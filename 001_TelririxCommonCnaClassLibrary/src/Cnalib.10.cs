@@ -1557,6 +1557,48 @@ namespace Telririx.Common.CnaClassLibrary
         {
             return send_absolute_gamma_master_com((byte)amod, (byte)cmod, data, com);
         }
+        /// <summary>
+        /// HDR/SDR画質調整 ニーポイントRch
+        /// </summary>
+        public bool SendAbsoluteKneepointRCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
+        {
+            return send_absolute_kneepoint_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+        }
+        /// <summary>
+        /// HDR/SDR画質調整 ニーポイントGch
+        /// </summary>
+        public bool SendAbsoluteKneepointGCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
+        {
+            return send_absolute_kneepoint_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+        }
+        /// <summary>
+        /// HDR/SDR画質調整 ニーポイントBch
+        /// </summary>
+        public bool SendAbsoluteKneepointBCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
+        {
+            return send_absolute_kneepoint_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+        }
+        /// <summary>
+        /// HDR/SDR画質調整 ニースロープRch
+        /// </summary>
+        public bool SendAbsoluteKneeslopeRCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
+        {
+            return send_absolute_kneeslope_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+        }
+        /// <summary>
+        /// HDR/SDR画質調整 ニースロープGch
+        /// </summary>
+        public bool SendAbsoluteKneeslopeGCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
+        {
+            return send_absolute_kneeslope_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+        }
+        /// <summary>
+        /// HDR/SDR画質調整 ニースロープBch
+        /// </summary>
+        public bool SendAbsoluteKneeslopeBCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
+        {
+            return send_absolute_kneeslope_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+        }
 #pragma warning restore 1584, 1658
         #endregion
 #pragma warning restore 1591

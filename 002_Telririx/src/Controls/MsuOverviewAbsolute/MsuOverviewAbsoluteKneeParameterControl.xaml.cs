@@ -7,6 +7,7 @@ using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.CommandPanelIF;
 using Telririx.Common.MsuConverter;
 using Telririx.Controls.MsuAnalogItem;
+using Telririx.CommonControls;
 
 namespace Telririx.Controls.MsuOverviewAbsolute
 {
@@ -30,7 +31,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// 各項目の一覧 (Point Master/R/G/B, Slope Master/R/G/B) とバインドするCnaValueのプロパティ名
         /// </summary>
         private MsuAnalogItemControl[] Items { get { return new MsuAnalogItemControl[] { PointMaster, PointR, PointG, PointB, SlopeMaster, SlopeR, SlopeG, SlopeB }; } }
-        private static readonly string[] m_propertyNames = { "KneepointMaster", "KneepointR", "KneepointG", "KneepointB", "KneeslopeMaster", "KneeslopeR", "KneeslopeG", "KneeslopeB" };
+        private static readonly string[] m_propertyNames = { "KneepointMaster", "AbsoluteKneepointR", "AbsoluteKneepointG", "AbsoluteKneepointB", "KneeslopeMaster", "AbsoluteKneeslopeR", "AbsoluteKneeslopeG", "AbsoluteKneeslopeB" };
 
         public void Initialize(Cnalib cna)
         {
@@ -135,20 +136,38 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
         private void PointMaster_ChangeRel(short value) { m_cna.SendKneepointMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
         private void PointMaster_Clear() { m_cna.SendKneepointMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
-        private void PointR_ChangeRel(short value) { m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
+        private void PointR_ChangeRel(short value) { m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); m_cna.SendAbsoluteKneepointRCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false); }
         private void PointR_Clear() { m_cna.SendKneepointRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
-        private void PointG_ChangeRel(short value) { m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
+        private void PointG_ChangeRel(short value) { m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); m_cna.SendAbsoluteKneepointGCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false); }
         private void PointG_Clear() { m_cna.SendKneepointGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
-        private void PointB_ChangeRel(short value) { m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
+        private void PointB_ChangeRel(short value) { m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); m_cna.SendAbsoluteKneepointBCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false); }
         private void PointB_Clear() { m_cna.SendKneepointBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
         private void SlopeMaster_ChangeRel(short value) { m_cna.SendKneeslopeMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
         private void SlopeMaster_Clear() { m_cna.SendKneeslopeMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
-        private void SlopeR_ChangeRel(short value) { m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
+        private void SlopeR_ChangeRel(short value) { m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); m_cna.SendAbsoluteKneeslopeRCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false); }
         private void SlopeR_Clear() { m_cna.SendKneeslopeRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
-        private void SlopeG_ChangeRel(short value) { m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
+        private void SlopeG_ChangeRel(short value) { m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); m_cna.SendAbsoluteKneeslopeGCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false); }
         private void SlopeG_Clear() { m_cna.SendKneeslopeGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
-        private void SlopeB_ChangeRel(short value) { m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); }
+        private void SlopeB_ChangeRel(short value) { m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false); m_cna.SendAbsoluteKneeslopeBCom(m_cna.AllOn, CommandModifier.CM_REL, 0, null, false); }
         private void SlopeB_Clear() { m_cna.SendKneeslopeBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false); }
+
+        /// <summary>
+        /// パネルクリア (確認後、各項目を 18ms 間隔でクリア)
+        /// </summary>
+        private void ClearPanel()
+        {
+            string title = (string)Application.Current.FindResource("AllClearCaption");
+            if (MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), title, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+            {
+                System.Action[] clears = { PointMaster_Clear, PointR_Clear, PointG_Clear, PointB_Clear, SlopeMaster_Clear, SlopeR_Clear, SlopeG_Clear, SlopeB_Clear };
+                for (int i = 0; i < clears.Length; i++)
+                {
+                    if (i > 0)
+                        Thread.Sleep(18);
+                    clears[i]();
+                }
+            }
+        }
 
         #endregion
     }
