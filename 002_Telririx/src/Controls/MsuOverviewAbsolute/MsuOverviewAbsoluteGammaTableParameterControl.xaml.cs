@@ -409,16 +409,16 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             // and send byte 64.
             if (value > 0)
             {
-                // The command is sent with m_cna.AllOn and the INCREMENT modifier, not with
+                // The command is sent with m_cna.AllOn and the CM_ABS modifier, not with
                 // m_cameraNo; the last two arguments are always null and false.
                 m_cna.SendGammatableTypeCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableTypeCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)64, null, false);
             }
         }
@@ -432,33 +432,33 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             if (value > 0)
             {
                 m_cna.SendGammatableStandardCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableStandardCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)64, null, false);
             }
         }
 
         /// <summary>
         /// Same mapping for the hyper row, sent through SendGammatableHyperCom with the same AllOn
-        /// target and INCREMENT modifier.
+        /// target and CM_ABS modifier.
         /// </summary>
         private void Hyper_ChangeRel(short value)
         {
             if (value > 0)
             {
                 m_cna.SendGammatableHyperCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableHyperCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)64, null, false);
             }
         }
@@ -472,13 +472,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             if (value > 0)
             {
                 m_cna.SendGammatableSpecialCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableSpecialCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)64, null, false);
             }
         }
@@ -492,13 +492,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             if (value > 0)
             {
                 m_cna.SendGammatableUserCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)128, null, false);
             }
             else
             {
                 m_cna.SendGammatableUserCom(m_cna.AllOn,
-                            CommandModifier.CM_REL,
+                            CommandModifier.CM_ABS,
                             (byte)64, null, false);
             }
         }
