@@ -18,13 +18,19 @@
  *    (hint = CommandId of the command, wparam = camera number, lparam = new value: bool 0/1,
  *    byte 0..255, Int16 sign-extended) when the command has a CommandId, and the capt callback
  *    gets (group, address, data0, data1, camera number). Returns true.
- *  - com not NULL: nothing is sent; the command is appended to com: com[0] = bytes of commands
- *    that follow (4 for one command), then group, address, data0, data1 for each. data0/data1
- *    carry the value that results from cmod (high byte, low byte), for a mask command the mask
- *    and the resulting byte. A buffer holds 50 bytes of commands (_MAX_COMMAND_LENGTH): when the
- *    command does not fit, false is returned with com untouched (callers store it and retry with a
- *    new buffer). send_com(com) applies every command of a buffer to the current camera and answers
- *    as above; a command of another group is answered through the capt callback as it is.
+ *  - com not NULL: nothing is sent; the command is appended to com: com[0] = bytes that follow,
+ *    then group, address, data0, data1 for each command. data0/data1 carry the value that results
+ *    from cmod (high byte, low byte), for a mask command the mask and the resulting byte. The first
+ *    send into an empty buffer with amod 1..96, 97 or 98 begins it with a camera select
+ *    (CNU_SWITCH_ABS 0x61, CNU_SW_CAMERA_SELECT 2, the camera), so that com[3] is the camera the
+ *    buffer is addressed to (the overview copy writes its target there). After it a buffer holds
+ *    50 bytes of commands (_MAX_COMMAND_LENGTH): when the command does not fit, false is returned
+ *    with com untouched (callers store it and retry with a new buffer).
+ *  - send_com(com) applies the commands of a buffer to the camera in com[3] when the buffer begins
+ *    with a camera select (97 / 98: every camera seen), else to the current camera, and answers as
+ *    above for each camera reached. Each command is read at the length of its group (get_com_len):
+ *    the plain switch groups (0x20, 0x21, 0x40, 0x41, 0x60, 0x61) 3 bytes, the others 4. A command
+ *    of another group is answered through the capt callback as it is.
  *  - Each command has its own (group, address) = (0xE0 + slot / 256, slot % 256); the slot is the
  *    command's place in SENDS (cnalib_sends.h); matrix hue / saturation have 16 slots, one per
  *    phase (hint = CommandId of phase 0 + phase), the sends with an sbyte type 16 (type & 15).
@@ -42,6 +48,7 @@ typedef void (*CaptCallBackCnaProc)(u8 group, u8 address, u8 data0, u8 data1, in
 
 enum { CM_REL = 0, CM_ABS = 1, CM_CLEAR = 2 };
 enum { ADR_SEL_BROADCAST = 97, ADR_BROADCAST = 98 };
+enum { CNU_SWITCH_ABS = 0x61, CNU_SW_CAMERA_SELECT = 2 };	/* CommandGroups, CNU_SW_Address */
 enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define NOID (-1)
 #define MAX_CAM 96			/* SL_MAX_CAMERA_COUNT */
@@ -182,11 +189,18 @@ static void answer(const struct note *n, int count)
 	}
 }
 
+/* bytes of a command of the group: the plain switch groups (CHU / CCU / CNU_SWITCH_REL / ABS:
+ * group, address, data) 3, the others (analog, mask switch, trimming, ext, the stand-in's own) 4 */
+static int com_len(u8 group) { return group >= 0x20 && group < 0x80 && (group & 0x1E) == 0 ? 3 : 4; }
+
+/* 3 when com begins with a camera select (com[3] = the camera), else 0 */
+static int addressed(const u8 *com) { return com[0] >= 3 && com[1] == CNU_SWITCH_ABS && com[2] == CNU_SW_CAMERA_SELECT ? 3 : 0; }
+
 /* appends a 4-byte command to com; 0 when it does not fit */
 static int append(u8 *com, const u8 *p)
 {
 	int len = com[0];
-	if (len + 4 > COM_MAX)
+	if (len - addressed(com) + 4 > COM_MAX)
 		return 0;
 	memcpy(com + 1 + len, p, 4);
 	com[0] = len + 4;
@@ -214,6 +228,12 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 	if (com) {
 		int ok;
 		encode(s, resolve(s, val[c][s], cmod, d, mask), mask, p);
+		if (com[0] == 0 && amod >= 1 && amod <= ADR_BROADCAST) {	/* addressed: begins with the camera select */
+			com[0] = 3;
+			com[1] = CNU_SWITCH_ABS;
+			com[2] = CNU_SW_CAMERA_SELECT;
+			com[3] = amod;
+		}
 		ok = append(com, p);
 		pthread_mutex_unlock(&mu);
 		return ok;
@@ -426,47 +446,52 @@ static int id_slot(int id)
 	return -1;
 }
 
-/* applies one 4-byte command to camera c (stand-in slot or real command); 0 when unknown */
+/* applies one command to camera c (stand-in slot or real command); 0 when unknown. A switch
+ * 0x21 / 0x41 (group, address, data: GetSnapCommand) sets the whole byte of the mask switch
+ * 0x29 / 0x49 at its address. */
 static int apply(int c, const u8 *p, struct note *n)
 {
 	int s = p[0] >= GROUP_BASE && p[0] != GROUP_SELECT ? (p[0] - GROUP_BASE) * 256 + p[1] : -1, i;
+	int sw = p[0] == 0x21 || p[0] == 0x41;
 	if (s >= 0 && s < N_SLOTS) {
 		keep(s, c, decode(s, p, val[c][s]), n);
 		return 1;
 	}
 	for (i = 0; i < N_REALS; i++)
-		if (reals[i].group == p[0] && reals[i].address == p[1] && (s = id_slot(reals[i].id)) >= 0) {
-			keep(s, c, fit(cmds[s].kind, reals[i].mask ? (val[c][s] & ~p[3]) | (p[2] & p[3]) : (int16_t)(p[2] << 8 | p[3])), n);
+		if (reals[i].group == (sw ? p[0] | 0x08 : p[0]) && reals[i].address == p[1] && (s = id_slot(reals[i].id)) >= 0) {
+			keep(s, c, fit(cmds[s].kind, sw ? p[2] : reals[i].mask ? (val[c][s] & ~p[3]) | (p[2] & p[3]) : (int16_t)(p[2] << 8 | p[3])), n);
 			return 1;
 		}
 	return 0;
 }
 
-/* free command send: applies each command of the buffer to the current camera */
+/* free command send: applies each command of the buffer to the camera it is addressed to
+ * (com[3] after a camera select; 97 / 98: every camera seen), else to the current camera */
 API BOOL send_com(u8 *com)
 {
-	struct note n[COM_BUF / 4 + 1];
-	int cnt = 0, c, len;
+	struct note n[(COM_BUF / 3 + 1) * MAX_CAM];
+	int cnt = 0, c, to, len, k;
 	const u8 *p, *end;
 	if (!com)
 		return 0;
 	pthread_mutex_lock(&mu);
-	c = cam_slot(cur_cam);
+	to = addressed(com) ? com[3] : cam_slot(cur_cam);
 	len = com[0] > COM_BUF ? COM_BUF : com[0];
-	for (p = com + 1, end = p + len; p < end; p += 4) {
-		if (p + 4 <= end && apply(c, p, &n[cnt]))
-			cnt++;
-		else if (p + 4 <= end && p[0] == GROUP_SELECT && p[1] < N_FAM && p[2] < SEL_TYPES)
-			sel[p[1]][p[2]] = p[3];
-		else {	/* a command of another group: answered as it is */
-			memset(&n[cnt], 0, sizeof n[cnt]);
-			memcpy(n[cnt].b, p, end - p < 4 ? end - p : 4);
-			n[cnt].hint = -1;
-			n[cnt++].cam = c;
-			/* the protocol's analog, trim, ext and mask-switch groups are 4 bytes long, the
-			 * plain switch groups (0x21, 0x41, 0x61) 3: those end the buffer */
-			if (p + 4 > end || (p[0] & 0x0F) == 0x01)
-				break;
+	end = com + 1 + len;
+	for (c = 0; c <= MAX_CAM; c++) {
+		if (to == ADR_SEL_BROADCAST || to == ADR_BROADCAST ? !c || !seen[c] : c != cam_slot(to))
+			continue;
+		for (p = com + 1 + addressed(com); p < end && p + (k = com_len(p[0])) <= end; p += k) {
+			if (apply(c, p, &n[cnt]))
+				cnt++;
+			else if (p[0] == GROUP_SELECT && p[1] < N_FAM && p[2] < SEL_TYPES)
+				sel[p[1]][p[2]] = p[3];
+			else {	/* a command of another group: answered as it is */
+				memset(&n[cnt], 0, sizeof n[cnt]);
+				memcpy(n[cnt].b, p, k);
+				n[cnt].hint = -1;
+				n[cnt++].cam = c;
+			}
 		}
 	}
 	answer(n, cnt);
@@ -484,7 +509,7 @@ API BOOL set_all_ctrl_com(u8 *com)
 	return 1;
 }
 
-API int32_t get_com_len(u8 group) { return group >= GROUP_BASE && group <= GROUP_BASE + (N_SLOTS - 1) / 256 ? 4 : group == GROUP_SELECT ? 4 : 0; }
+API int32_t get_com_len(u8 group) { return com_len(group); }
 
 /* ---- system: panels, CCUs (kept; the requests have nothing to ask) ---- */
 static uint16_t panel_assign[256], panel_backup[256], ccu_assign[256];
