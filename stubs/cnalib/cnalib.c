@@ -609,7 +609,7 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
 enum { FTS_IDLE = 0, FTS_SUCCEEDED_SEND = 5, FTS_RECEIVED = 11, FTS_FAILED_RECEIVE = 12, FTS_SUCCEEDED_CNU = 17, FTS_FAILED_CNU = 18 };
 struct file { u8 kind, obj_no; uint32_t no, size; uint16_t ext; u8 *data; struct file *next; };
 static struct file *files;
-static struct { int32_t status; uint32_t size; uint16_t ext; u8 *data; } ft[FT_SLOTS];
+static struct { int32_t status; uint32_t size; uint16_t ext; u8 *data; u8 read; } ft[FT_SLOTS];
 
 static struct file *find_file(u8 kind, uint32_t no, u8 obj_no)
 {
@@ -620,7 +620,8 @@ static struct file *find_file(u8 kind, uint32_t no, u8 obj_no)
 	return NULL;
 }
 
-/* takes a free transfer slot holding a copy of size bytes of p (zeros when p is NULL) */
+/* takes a free transfer slot holding a copy of size bytes of p (zeros when p is NULL); a slot whose
+ * data has been read back (get_ft_receive_data) is free, its status and data kept till then */
 static int32_t new_transfer(int32_t status, uint32_t size, uint16_t ext, const u8 *p)
 {
 	int i;
@@ -631,12 +632,14 @@ static int32_t new_transfer(int32_t status, uint32_t size, uint16_t ext, const u
 		memcpy(data, p, size);
 	else
 		memset(data, 0, size);
-	for (i = 0; i < FT_SLOTS && ft[i].status != FTS_IDLE; i++)
+	for (i = 0; i < FT_SLOTS && ft[i].status != FTS_IDLE && !ft[i].read; i++)
 		;
 	if (i == FT_SLOTS) {
 		free(data);
 		return -1;
 	}
+	free(ft[i].data);
+	ft[i].read = 0;
 	ft[i].status = status;
 	ft[i].size = size;
 	ft[i].ext = ext;
@@ -743,8 +746,10 @@ API BOOL get_ft_receive_data(int32_t index, u8 *buf)
 	BOOL r;
 	pthread_mutex_lock(&mu);
 	r = used(index) && buf && ft[index].status != FTS_FAILED_RECEIVE && ft[index].status != FTS_FAILED_CNU;
-	if (r)
+	if (r) {
 		memcpy(buf, ft[index].data, ft[index].size);
+		ft[index].read = 1;
+	}
 	pthread_mutex_unlock(&mu);
 	return r;
 }
