@@ -1,8 +1,12 @@
+using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using Win32Types;
 using Telririx.Common.CnaClassLibrary;
+using Telririx.Common.MiniSceneIF;
+using Telririx.Common.MsuDispatcher;
+using Telririx.Common.MsuResources;
 using Telririx.CommonControls;
 
 namespace Telririx.Msupc1
@@ -264,6 +268,133 @@ namespace Telririx.Msupc1
         private void SelectAllSceneFileCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             MsuSceneGroup.SelectAllScg();
+        }
+
+        #endregion
+
+        #region SceneFile Export
+
+        private void ExportSceneFileCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = (IsSceneFileMode && IsSceneFileInitialized && MsuSceneGroup != null);
+        }
+        private void ExportSceneFileCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
+            dialog.Filter = "CSV file (*.csv)|*.csv";
+            dialog.RestoreDirectory = true;
+            dialog.AddExtension = true;
+            dialog.OverwritePrompt = true;
+            dialog.FileName = "Untitled.csv";
+
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK && !string.IsNullOrEmpty(dialog.FileName))
+            {
+                StreamWriter writer = null;
+                try
+                {
+                    writer = new StreamWriter(dialog.FileName);
+                    SceneFileCsvSerialize(MsuSceneGroup, writer);
+                }
+                catch (Exception ex)
+                {
+                    string caption = (string)Application.Current.FindResource("ErrorCaption");
+                    MessageBoxBlackWindow.Show(ex.Message, caption, MessageBoxButton.OK);
+                }
+                finally
+                {
+                    if (writer != null)
+                    {
+                        writer.Close();
+                    }
+                }
+            }
+            dialog.Dispose();
+        }
+
+        /// <summary>
+        /// シーングループをCSV形式で書き出す（コメント、シーン番号、表示中の各パネルの行）
+        /// </summary>
+        private void SceneFileCsvSerialize(MsuSceneGroup data, StreamWriter sw)
+        {
+            if (data == null || data.m_scgFile == null || data.m_scn == null || sw == null)
+            {
+                return;
+            }
+
+            sw.WriteLine(string.Format("\"Group Comment\",\"{0}\"", data.m_scgFile.m_header.m_comment));
+
+            string header = "\"Scene No\"";
+            foreach (MsuScene scn in data.m_scn)
+            {
+                if (scn != null && scn.m_scnFile != null)
+                {
+                    header += string.Format(",\"{0}\"", scn.m_scnFile.m_header.m_fileNo);
+                }
+            }
+            sw.WriteLine(header);
+
+            foreach (var child in spSceneFileCenter.Children)
+            {
+                CustomExpander expander = child as CustomExpander;
+                IMiniScenePanel panel = (expander != null) ? expander.Content as IMiniScenePanel : null;
+                if (panel != null && expander.Visibility != Visibility.Collapsed)
+                {
+                    string[] rows = panel.GetExportSceneData();
+                    if (rows != null)
+                    {
+                        foreach (string row in rows)
+                        {
+                            sw.WriteLine(row);
+                        }
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region SceneFile Expand/Collapse
+
+        private void ExpandAllSceneFileCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = true;
+        }
+        private void ExpandAllSceneFileCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            ExpandCollapseAllSceneFile(true);
+        }
+
+        private void CollapseAllSceneFileCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = true;
+        }
+        private void CollapseAllSceneFileCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            ExpandCollapseAllSceneFile(false);
+        }
+
+        /// <summary>
+        /// シーンファイルのエクスパンダーを全て展開/折りたたみする
+        /// </summary>
+        private void ExpandCollapseAllSceneFile(bool expand)
+        {
+            foreach (var child in spSceneFileCenter.Children)
+            {
+                CustomExpander expander = child as CustomExpander;
+                if (expander != null)
+                {
+                    if (expand)
+                    {
+                        EventDispatcher.DoEvents();
+                        App _app = (App)Application.Current;
+                        if (_app == null || _app.AppExiting)
+                        {
+                            break;
+                        }
+                    }
+                    expander.IsExpanded = expand;
+                }
+            }
         }
 
         #endregion
