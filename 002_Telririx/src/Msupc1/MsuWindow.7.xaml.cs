@@ -647,7 +647,7 @@ namespace Telririx.Msupc1 {
                     msg += (string)Application.Current.FindResource("SceneFileUnsavedInquireMessage");
                     switch (MessageBoxBlackWindow.Show(msg, cp, MessageBoxButton.YesNoCancel)) {
                         case MessageBoxResult.Yes:
-                            if (string.IsNullOrEmpty(MsuSceneGroup.m_scgPath) || !MsuSceneGroup.WriteScg(MsuSceneGroup.m_scgPath)) {
+                            if (!_SaveSceneFileCommandExecuted()) {
                                 return false;
                             }
                             break;
