@@ -623,6 +623,7 @@ namespace Telririx.Msupc1 {
 
             pnlScn.Initialize(app.Cna, this);
             scnlblShutter.Initialize(app.Cna, this);
+            pnlScnShutter.Initialize(app.Cna, this);
 
             foreach (var child in spSceneFileCenter.Children) {
                 CustomExpander expander = child as CustomExpander;
