@@ -6,6 +6,7 @@ using System.Text;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Input;
@@ -63,6 +64,8 @@ namespace Telririx.Msupc1
                 m_arySnapCameraPanel[i] = new MsuSnapCameraNoControl();
                 m_arySnapCameraPanel[i].CameraNumber = (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE) ? 0 : i + 1;
                 m_arySnapCameraPanel[i].Cna = app.Cna;
+                BindingOperations.SetBinding(m_arySnapCameraPanel[i], MsuSnapCameraNoControl.ConnectProperty,
+                    new Binding("Connect") { Source = app.Cna.CnaValueArray[m_arySnapCameraPanel[i].CameraNumber], Mode = BindingMode.OneWay });
                 spSnapFileTop.Children.Add(m_arySnapCameraPanel[i]);
             }
 
