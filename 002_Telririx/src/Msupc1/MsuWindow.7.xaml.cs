@@ -623,6 +623,7 @@ namespace Telririx.Msupc1 {
 
             pnlScn.Initialize(app.Cna, this);
             scnlblShutter.Initialize(app.Cna, this);
+            pnlScnShutter.Initialize(app.Cna, this);
 
             foreach (var child in spSceneFileCenter.Children) {
                 CustomExpander expander = child as CustomExpander;
@@ -647,7 +648,7 @@ namespace Telririx.Msupc1 {
                     msg += (string)Application.Current.FindResource("SceneFileUnsavedInquireMessage");
                     switch (MessageBoxBlackWindow.Show(msg, cp, MessageBoxButton.YesNoCancel)) {
                         case MessageBoxResult.Yes:
-                            if (string.IsNullOrEmpty(MsuSceneGroup.m_scgPath) || !MsuSceneGroup.WriteScg(MsuSceneGroup.m_scgPath)) {
+                            if (!_SaveSceneFileCommandExecuted()) {
                                 return false;
                             }
                             break;
