@@ -688,5 +688,16 @@ namespace Telririx.Common.CnaClassLibrary
 		CMDID_BPUCCUREFLECTIONLEVEL,		//! 外光反射率レベル（ＭＤＡ→ＣＣＵ）
 
 		CMDID_BPUCHUREFLECTIONLEVEL,		//! 外光反射率レベル（ＭＤＡ→カメラ 読み出し専用）
+
+		//! カメラのファイルの数・現在番号・名前の長さの照合の応答 (上の一覧に応答のコマンドがないもの)
+		CMDID_USERGAMMAFILENO,				//! ユーザーガンマファイル数
+		CMDID_HDRUSERGAMMAFILENO,			//! HDRユーザーガンマファイル数
+		CMDID_LENSFILENO,					//! レンズファイル数
+		CMDID_LENSREQUEST,					//! レンズファイル現在番号
+		CMDID_LENSFILENAMELEN,				//! レンズファイル名の長さ
+		CMDID_CONVERTERFILENO,				//! コンバーターファイル数
+		CMDID_CONVERTERFILENAMELEN,			//! コンバーターファイル名の長さ
+		CMDID_SRLIVEMETADATAFILENO,			//! SR Live メタデータファイル数
+		CMDID_SRLIVEMETADATAFILENAMELEN,	//! SR Live メタデータファイル名の長さ
 	}
 }

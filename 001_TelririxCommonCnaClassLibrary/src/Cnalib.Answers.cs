@@ -32,19 +32,40 @@ namespace Telririx.Common.CnaClassLibrary
             return new Answer() { Id = id, Ask = ask, Members = members };
         }
 
-        private static Answer F(CommandId id, Func<Cnalib, AddressModifier, byte[], bool> ask, Action<Cnalib, CnaValue, int> fill)
+        private static Answer F(CommandId id, Func<Cnalib, AddressModifier, byte[], bool> ask, Action<Cnalib, CnaValue, int> fill, params AnswerMember[] members)
         {
-            return new Answer() { Id = id, Ask = ask, Members = new AnswerMember[0], Fill = fill };
+            return new Answer() { Id = id, Ask = ask, Members = members, Fill = fill };
         }
 
+        /// <param name="name">CnaXxxValue のメンバー、またはスナップファイルが読む bool / byte のメンバー (Bcf...)</param>
         private static AnswerMember M(string name, int mask = 0)
         {
             PropertyInfo pi = typeof(CnaValue).GetProperty(name);
-            if (pi == null || pi.PropertyType.GetField("m_value") == null)
+            if (pi == null || (pi.PropertyType.GetField("m_value") == null && pi.PropertyType != typeof(bool) && pi.PropertyType != typeof(byte)))
             {
                 throw new ArgumentException(name);
             }
             return new AnswerMember() { Property = pi, Mask = mask };
+        }
+
+        // 全カメラ指定 (bool all, gall) の送信だけがある値の照合: ADR_SEL_BROADCAST は all、ADR_BROADCAST は all と gall
+        private static bool All(AddressModifier a) { return a != AddressModifier.NONE; }
+        private static bool Gall(AddressModifier a) { return a == AddressModifier.ADR_BROADCAST; }
+
+        /// <summary>
+        /// 送信のないスイッチバイトの照合: (グループ, アドレス, データ 0, マスク 0) のコマンドを自由コマンドで送る
+        /// </summary>
+        private static bool AskSwitch(Cnalib c, byte group, byte address, byte[] com)
+        {
+            byte[] cmd = new byte[MAX_COMMAND_LENGTH + 1];
+            cmd[0] = 4;
+            cmd[1] = group;
+            cmd[2] = address;
+            if (com != null)
+            {
+                return ComCat(com, cmd) != null;
+            }
+            return c.SendCom(cmd);
         }
 
         // CommandId -> 応答の表の行
@@ -57,6 +78,17 @@ namespace Telririx.Common.CnaClassLibrary
                 var map = new Dictionary<int, Answer>();
                 foreach (Answer a in AnswerTable())
                 {
+                    Answer same;
+                    if (map.TryGetValue((int)a.Id, out same))
+                    {
+                        // 同じスイッチバイトの行 (表の別の節): メンバーを足す
+                        var members = new List<AnswerMember>(same.Members);
+                        members.AddRange(a.Members);
+                        same.Members = members.ToArray();
+                        same.Ask = same.Ask ?? a.Ask;
+                        same.Fill += a.Fill;
+                        continue;
+                    }
                     map.Add((int)a.Id, a);
                 }
                 s_answers = map;
@@ -72,7 +104,8 @@ namespace Telririx.Common.CnaClassLibrary
         private static void SetAnswer(CnaValue cv, AnswerMember m, int lparam)
         {
             PropertyInfo pi = m.Property;
-            Type ft = pi.PropertyType.GetField("m_value").FieldType;
+            FieldInfo fi = pi.PropertyType.GetField("m_value");
+            Type ft = fi != null ? fi.FieldType : pi.PropertyType;
             if (m.Mask != 0)
             {
                 int shift = 0;
@@ -92,6 +125,11 @@ namespace Telririx.Common.CnaClassLibrary
             else if (ft == typeof(int)) data = lparam;
             else if (ft == typeof(uint)) data = (uint)lparam;
             else return;
+            if (fi == null)
+            {
+                pi.SetValue(cv, data);
+                return;
+            }
             object value = pi.GetValue(cv);
             pi.PropertyType.GetField("m_value").SetValue(value, data);
             pi.PropertyType.GetField("m_valid").SetValue(value, true);
@@ -106,13 +144,13 @@ namespace Telririx.Common.CnaClassLibrary
             return new Answer[]
             {
                 // ---- 値 ----
-                A(CommandId.CMDID_EXTMODELCODEREQ, (c, a, com) => c.SendExtModelCodeReqCom(a, com)),
+                A(CommandId.CMDID_EXTMODELCODEREQ, (c, a, com) => c.SendExtModelCodeReqCom(a, com), M(nameof(CnaValue.ExtModelCode))),
                 A(CommandId.CMDID_MODELNAMEREQ, (c, a, com) => c.SendModelNameReqCom(a, com)),
-                A(CommandId.CMDID_CCUOPTICALLEVELREQ, (c, a, com) => c.SendCcuOpticalLevelReqCom(a, com)),
+                A(CommandId.CMDID_CCUOPTICALLEVELREQ, (c, a, com) => c.SendCcuOpticalLevelReqCom(a, com), M(nameof(CnaValue.CcuOpticalLevel))),
                 A(CommandId.CMDID_CHUAUTOSETUPREQ, (c, a, com) => c.SendChuAutoSetupReqCom(a, com)),
                 A(CommandId.CMDID_CCUCAMERANUMBERREQ, (c, a, com) => c.SendCcuCameraNumberReqCom(a, com)),
                 A(CommandId.CMDID_CCUDIAGNOSISREQ, (c, a, com) => c.SendCcuDiagnosisReqCom(a, com)),
-                A(CommandId.CMDID_CHUOPTICALLEVELREQ, (c, a, com) => c.SendChuOpticalLevelReqCom(a, com)),
+                A(CommandId.CMDID_CHUOPTICALLEVELREQ, (c, a, com) => c.SendChuOpticalLevelReqCom(a, com), M(nameof(CnaValue.ChuOpticalLevel))),
                 A(CommandId.CMDID_CHUCAMERANUMBERREQ, (c, a, com) => c.SendChuCameraNumberReqCom(a, com)),
                 A(CommandId.CMDID_CHUDIAGNOSISREQ, (c, a, com) => c.SendChuDiagnosisReqCom(a, com)),
                 A(CommandId.CMDID_CHARACTERDISPLAYPAGE, (c, a, com) => c.SendCharacterDisplayPageCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.CharacterDisplayPage))),
@@ -237,12 +275,12 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_ASPECTRATIOCROPPOSITION, (c, a, com) => c.SendAspectRatioCropPositionCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AspectratioCropPosition))),
                 A(CommandId.CMDID_CAMERAFANMODE, (c, a, com) => c.SendCameraFanModeCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.CameraFanMode))),
                 A(CommandId.CMDID_VDETAILCREATIONMODE, (c, a, com) => c.SendVDetailCreationModeCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.VDetailCreationMode))),
-                A(CommandId.CMDID_SCENEREQUEST, (c, a, com) => c.SendSceneRequestCom(a, com)),
-                A(CommandId.CMDID_SCENEFILENO, (c, a, com) => c.SendSceneFileNoCom(a, com)),
-                A(CommandId.CMDID_PRESETMATRIXFILENO, (c, a, com) => c.SendPresetMatrixFileNoCom(a, com)),
-                A(CommandId.CMDID_SEPARATECAMERAFORMREQ, (c, a, com) => c.SendSeparateCameraFormReqCom(a, com)),
-                A(CommandId.CMDID_BPUSENTOPTICALLEVELREQ, (c, a, com) => c.SendBpuSentOpticalLevelReqCom(a, com)),
-                A(CommandId.CMDID_BPURCVOPTICALLEVELREQ, (c, a, com) => c.SendBpuRcvOpticalLevelReqCom(a, com)),
+                A(CommandId.CMDID_SCENEREQUEST, (c, a, com) => c.SendSceneRequestCom(a, com), M(nameof(CnaValue.ScenefileRecalledNo))),
+                A(CommandId.CMDID_SCENEFILENO, (c, a, com) => c.SendSceneFileNoCom(a, com), M(nameof(CnaValue.ScenefileCount))),
+                A(CommandId.CMDID_PRESETMATRIXFILENO, (c, a, com) => c.SendPresetMatrixFileNoCom(a, com), M(nameof(CnaValue.PresetMatrixfileCount))),
+                A(CommandId.CMDID_SEPARATECAMERAFORMREQ, (c, a, com) => c.SendSeparateCameraFormReqCom(a, com), M(nameof(CnaValue.SeparateCameraForm))),
+                A(CommandId.CMDID_BPUSENTOPTICALLEVELREQ, (c, a, com) => c.SendBpuSentOpticalLevelReqCom(a, com), M(nameof(CnaValue.BpuSentOpticalLevel))),
+                A(CommandId.CMDID_BPURCVOPTICALLEVELREQ, (c, a, com) => c.SendBpuRcvOpticalLevelReqCom(a, com), M(nameof(CnaValue.BpuRcvOpticalLevel))),
                 A(CommandId.CMDID_FOCUSVALUEPERCENT, (c, a, com) => c.SendFocusValuePercentCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.FocusValuePercent))),
                 A(CommandId.CMDID_FOCUSVALUEMETER, (c, a, com) => c.SendFocusValueMeterCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.FocusValueMeter))),
                 A(CommandId.CMDID_ZOOMVALUEPERCENT, (c, a, com) => c.SendZoomValuePercentCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.ZoomValuePercent))),
@@ -255,47 +293,384 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_HDRWHITECLIPLEVEL, (c, a, com) => c.SendHdrWhiteClipLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HdrWhiteClipLevel))),
                 A(CommandId.CMDID_HDRKNEEPOINT, (c, a, com) => c.SendHdrKneePointCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HdrKneePoint))),
                 A(CommandId.CMDID_HDRKNEESLOPE, (c, a, com) => c.SendHdrKneeSlopeCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HdrKneeSlope))),
-                A(CommandId.CMDID_HDDETAILREDUCTION_LEVEL, null, M(nameof(CnaValue.HdDetailReductionLevel))),
-                A(CommandId.CMDID_HDDETAILREDUCTION_FREQUENCY, null, M(nameof(CnaValue.HdDetailReductionFrequency))),
+                A(CommandId.CMDID_HDDETAILREDUCTION_LEVEL, (c, a, com) => c.SendHdReductionLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HdDetailReductionLevel))),
+                A(CommandId.CMDID_HDDETAILREDUCTION_FREQUENCY, (c, a, com) => c.SendHdReductionFrequencyCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HdDetailReductionFrequency))),
                 A(CommandId.CMDID_HIGHLIGHTCREATIONPOINT, (c, a, com) => c.SendHighlightCreationPointCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HighlightCreationPoint))),
                 A(CommandId.CMDID_HIGHLIGHTCREATIONSLOPE, (c, a, com) => c.SendHighlightCreationSlopeCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HighlightCreationSlope))),
                 A(CommandId.CMDID_INPUTBLACKLEVEL, (c, a, com) => c.SendInputBlackLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.InputBlackLevel))),
                 A(CommandId.CMDID_SDROUTPUTBLACKLEVEL, (c, a, com) => c.SendSdrOutputBlackLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SdrOutputBlackLevel))),
                 A(CommandId.CMDID_HDROUTPUTBLACKLEVEL, (c, a, com) => c.SendHdrOutputBlackLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HdrOutputBlackLevel))),
-                A(CommandId.CMDID_LOWRANGEWIDTH, null, M(nameof(CnaValue.LowRangeWidth))),
-                A(CommandId.CMDID_LOWRANGERED, null, M(nameof(CnaValue.LowRangeRed))),
-                A(CommandId.CMDID_LOWRANGEGREEN, null, M(nameof(CnaValue.LowRangeGreen))),
-                A(CommandId.CMDID_LOWRANGEBLUE, null, M(nameof(CnaValue.LowRangeBlue))),
-                A(CommandId.CMDID_LOWRANGEMASTER, null, M(nameof(CnaValue.LowRangeMaster))),
-                A(CommandId.CMDID_MIDDLERANGEWIDTH, null, M(nameof(CnaValue.MiddleRangeWidth))),
-                A(CommandId.CMDID_MIDDLERANGECENTER, null, M(nameof(CnaValue.MiddleRangeCenter))),
-                A(CommandId.CMDID_MIDDLERANGERED, null, M(nameof(CnaValue.MiddleRangeRed))),
-                A(CommandId.CMDID_MIDDLERANGEGREEN, null, M(nameof(CnaValue.MiddleRangeGreen))),
-                A(CommandId.CMDID_MIDDLERANGEBLUE, null, M(nameof(CnaValue.MiddleRangeBlue))),
-                A(CommandId.CMDID_MIDDLERANGEMASTER, null, M(nameof(CnaValue.MiddleRangeMaster))),
-                A(CommandId.CMDID_FULLRANGECURVE, null, M(nameof(CnaValue.FullRangeCurve))),
-                A(CommandId.CMDID_FULLRANGERED, null, M(nameof(CnaValue.FullRangeRed))),
-                A(CommandId.CMDID_FULLRANGEGREEN, null, M(nameof(CnaValue.FullRangeGreen))),
-                A(CommandId.CMDID_FULLRANGEBLUE, null, M(nameof(CnaValue.FullRangeBlue))),
-                A(CommandId.CMDID_FULLRANGEMASTER, null, M(nameof(CnaValue.FullRangeMaster))),
-                A(CommandId.CMDID_FDROPGAIN, null, M(nameof(CnaValue.FDropGain))),
-                A(CommandId.CMDID_MAXGAIN, null, M(nameof(CnaValue.MaxGain))),
-                A(CommandId.CMDID_DROPPOINT, null, M(nameof(CnaValue.DropPoint))),
-                A(CommandId.CMDID_ROUNDNESS, null, M(nameof(CnaValue.Roundness))),
-                A(CommandId.CMDID_ARIAGAINLIMIT, null, M(nameof(CnaValue.ARIAGainLimit))),
-                A(CommandId.CMDID_VIRTUALIRISUPPERLIMIT, null, M(nameof(CnaValue.VirtualIrisUpperLimit))),
-                A(CommandId.CMDID_VIRTUALIRISGAINLIMIT, null, M(nameof(CnaValue.VirtualIrisGainLimit))),
-                A(CommandId.CMDID_BACKFOCUS, null, M(nameof(CnaValue.BackFocus))),
-                A(CommandId.CMDID_ZOOMSPEEDCONTROL, null, M(nameof(CnaValue.ZoomSpeedControl))),
-                A(CommandId.CMDID_HFRDETAILRATIO_LEVEL, null, M(nameof(CnaValue.HFRDetailRatioLevel))),
-                A(CommandId.CMDID_HFRDETAILRATIO_CRISPENING, null, M(nameof(CnaValue.HFRDetailRatioCrispening))),
-                A(CommandId.CMDID_HDRUSERGAMMATABLE, null, M(nameof(CnaValue.HdrUserGammaTable))),
+                A(CommandId.CMDID_LOWRANGEWIDTH, (c, a, com) => c.SendLowRangeWidthCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.LowRangeWidth))),
+                A(CommandId.CMDID_LOWRANGERED, (c, a, com) => c.SendLowRangeLevelRCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.LowRangeRed))),
+                A(CommandId.CMDID_LOWRANGEGREEN, (c, a, com) => c.SendLowRangeLevelGCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.LowRangeGreen))),
+                A(CommandId.CMDID_LOWRANGEBLUE, (c, a, com) => c.SendLowRangeLevelBCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.LowRangeBlue))),
+                A(CommandId.CMDID_LOWRANGEMASTER, (c, a, com) => c.SendLowRangeLevelMCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.LowRangeMaster))),
+                A(CommandId.CMDID_MIDDLERANGEWIDTH, (c, a, com) => c.SendMiddleRangeWidthCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.MiddleRangeWidth))),
+                A(CommandId.CMDID_MIDDLERANGECENTER, (c, a, com) => c.SendMiddleRangeCenterCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.MiddleRangeCenter))),
+                A(CommandId.CMDID_MIDDLERANGERED, (c, a, com) => c.SendMiddleRangeLevelRCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.MiddleRangeRed))),
+                A(CommandId.CMDID_MIDDLERANGEGREEN, (c, a, com) => c.SendMiddleRangeLevelGCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.MiddleRangeGreen))),
+                A(CommandId.CMDID_MIDDLERANGEBLUE, (c, a, com) => c.SendMiddleRangeLevelBCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.MiddleRangeBlue))),
+                A(CommandId.CMDID_MIDDLERANGEMASTER, (c, a, com) => c.SendMiddleRangeLevelMCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.MiddleRangeMaster))),
+                A(CommandId.CMDID_FULLRANGECURVE, (c, a, com) => c.SendFullRangeCurveCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.FullRangeCurve))),
+                A(CommandId.CMDID_FULLRANGERED, (c, a, com) => c.SendFullRangeLevelRCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.FullRangeRed))),
+                A(CommandId.CMDID_FULLRANGEGREEN, (c, a, com) => c.SendFullRangeLevelGCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.FullRangeGreen))),
+                A(CommandId.CMDID_FULLRANGEBLUE, (c, a, com) => c.SendFullRangeLevelBCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.FullRangeBlue))),
+                A(CommandId.CMDID_FULLRANGEMASTER, (c, a, com) => c.SendFullRangeLevelMCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.FullRangeMaster))),
+                A(CommandId.CMDID_FDROPGAIN, (c, a, com) => send_f_drop_gain_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.FDropGain))),
+                A(CommandId.CMDID_MAXGAIN, (c, a, com) => c.SendMaxGainCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.MaxGain))),
+                A(CommandId.CMDID_DROPPOINT, (c, a, com) => c.SendDropPointCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.DropPoint))),
+                A(CommandId.CMDID_ROUNDNESS, (c, a, com) => c.SendRoundnessCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.Roundness))),
+                A(CommandId.CMDID_ARIAGAINLIMIT, (c, a, com) => c.SendAriaGainLimitCom(All(a), CommandModifier.CM_REL, 0, com, Gall(a)), M(nameof(CnaValue.ARIAGainLimit))),
+                A(CommandId.CMDID_VIRTUALIRISUPPERLIMIT, (c, a, com) => c.SendVirtualIrisUpperLimitCom(All(a), CommandModifier.CM_REL, 0, com, Gall(a)), M(nameof(CnaValue.VirtualIrisUpperLimit))),
+                A(CommandId.CMDID_VIRTUALIRISGAINLIMIT, (c, a, com) => c.SendVirtualIrisGainLimitCom(All(a), CommandModifier.CM_REL, 0, com, Gall(a)), M(nameof(CnaValue.VirtualIrisGainLimit))),
+                A(CommandId.CMDID_BACKFOCUS, (c, a, com) => c.SendBackFocusCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.BackFocus))),
+                A(CommandId.CMDID_ZOOMSPEEDCONTROL, (c, a, com) => c.SendZoomSpeedControlCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.ZoomSpeedControl))),
+                A(CommandId.CMDID_HFRDETAILRATIO_LEVEL, (c, a, com) => c.SendHFRDetailRatioLevelCom(All(a), CommandModifier.CM_REL, 0, com, Gall(a)), M(nameof(CnaValue.HFRDetailRatioLevel))),
+                A(CommandId.CMDID_HFRDETAILRATIO_CRISPENING, (c, a, com) => c.SendHFRDetailRatioCrispeningCom(All(a), CommandModifier.CM_REL, 0, com, Gall(a)), M(nameof(CnaValue.HFRDetailRatioCrispening))),
+                A(CommandId.CMDID_HDRUSERGAMMATABLE, (c, a, com) => c.SendHdrUserGammaTableCom(All(a), CommandModifier.CM_REL, 0, com, Gall(a)), M(nameof(CnaValue.HdrUserGammaTable))),
                 A(CommandId.CMDID_CHUREFLECTIONLEVEL, null, M(nameof(CnaValue.ChuReflectionLevel))),
                 A(CommandId.CMDID_CCUREFLECTIONLEVEL, null, M(nameof(CnaValue.CcuReflectionLevel))),
                 A(CommandId.CMDID_BPUCCUREFLECTIONLEVEL, null, M(nameof(CnaValue.BpuCcuReflectionLevel))),
                 A(CommandId.CMDID_BPUCHUREFLECTIONLEVEL, null, M(nameof(CnaValue.BpuChuReflectionLevel))),
+                A(CommandId.CMDID_CCU_SATURATION, (c, a, com) => c.SendCcuSaturationCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SaturationCcuSat))),
+                A(CommandId.CMDID_CHU_SATURATION, (c, a, com) => c.SendChuSaturationCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SaturationChuSat))),
+                A(CommandId.CMDID_MONOCOLORSATURATION, (c, a, com) => c.SendMonocolorSaturationCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.MonocolorSat))),
+                A(CommandId.CMDID_NSLEVELMODE, (c, a, com) => c.SendNsLevelModeCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.NsLevel))),
+                A(CommandId.CMDID_SHUTTERSELECT, (c, a, com) => c.SendShutterSelectCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.Shutter))),
+                A(CommandId.CMDID_SHUTTERSLSSELECT, (c, a, com) => c.SendShutterSlsSelectCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.ShutterSls))),
+                A(CommandId.CMDID_SHUTTERECSFREQUENCY, (c, a, com) => c.SendShutterEcsFrequencyCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.ShutterEcs))),
+                A(CommandId.CMDID_SHUTTEREVSDATA, (c, a, com) => c.SendShutterEvsDataCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.ShutterSEvs))),
+                A(CommandId.CMDID_MICROPHONEGAINCHANNEL1SELECT, (c, a, com) => c.SendMicrophoneGainChannel1SelectCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.MicrophoneGainChannel1))),
+                A(CommandId.CMDID_MICROPHONEGAINCHANNEL2SELECT, (c, a, com) => c.SendMicrophoneGainChannel2SelectCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.MicrophoneGainChannel2))),
+                A(CommandId.CMDID_MONITOROUTPUT43MODLEVEL, (c, a, com) => c.SendMonitorOutput43ModLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.MonitorOutputModLevel))),
+                A(CommandId.CMDID_ASPECTRATIOLETTERBOXMODE, (c, a, com) => c.SendAspectRatioLetterBoxModeCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AspectratioLetterBox))),
+                A(CommandId.CMDID_CHROMABWMNG, (c, a, com) => c.SendChromaBwMngCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.ChromaFilter))),
+                A(CommandId.CMDID_CHUMAINRESOLUTION, (c, a, com) => c.SendMainResolutionCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.DetailMainResolution))),
+                A(CommandId.CMDID_CROSSCOLORREDUCELEVEL, (c, a, com) => c.SendCrossColorReduceLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailCrsColLevel))),
+                A(CommandId.CMDID_CROSSCOLORREDUCECORING, (c, a, com) => c.SendCrossColorReduceCoringCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailCrsColCoring))),
+                A(CommandId.CMDID_WHITESHDHSAWR, (c, a, com) => c.SendWhiteShdHSawRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingHSawR))),
+                A(CommandId.CMDID_WHITESHDHSAWG, (c, a, com) => c.SendWhiteShdHSawGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingHSawG))),
+                A(CommandId.CMDID_WHITESHDHSAWB, (c, a, com) => c.SendWhiteShdHSawBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingHSawB))),
+                A(CommandId.CMDID_WHITESHDHPARAR, (c, a, com) => c.SendWhiteShdHParaRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingHParaR))),
+                A(CommandId.CMDID_WHITESHDHPARAG, (c, a, com) => c.SendWhiteShdHParaGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingHParaG))),
+                A(CommandId.CMDID_WHITESHDHPARAB, (c, a, com) => c.SendWhiteShdHParaBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingHParaB))),
+                A(CommandId.CMDID_WHITESHDVSAWR, (c, a, com) => c.SendWhiteShdVSawRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingVSawR))),
+                A(CommandId.CMDID_WHITESHDVSAWG, (c, a, com) => c.SendWhiteShdVSawGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingVSawG))),
+                A(CommandId.CMDID_WHITESHDVSAWB, (c, a, com) => c.SendWhiteShdVSawBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingVSawB))),
+                A(CommandId.CMDID_WHITESHDVPARAR, (c, a, com) => c.SendWhiteShdVParaRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingVParaR))),
+                A(CommandId.CMDID_WHITESHDVPARAG, (c, a, com) => c.SendWhiteShdVParaGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingVParaG))),
+                A(CommandId.CMDID_WHITESHDVPARAB, (c, a, com) => c.SendWhiteShdVParaBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.WhiteShadingVParaB))),
+                A(CommandId.CMDID_BLACKSHDHSAWR, (c, a, com) => c.SendBlackShdHSawRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingHSawR))),
+                A(CommandId.CMDID_BLACKSHDHSAWG, (c, a, com) => c.SendBlackShdHSawGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingHSawG))),
+                A(CommandId.CMDID_BLACKSHDHSAWB, (c, a, com) => c.SendBlackShdHSawBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingHSawB))),
+                A(CommandId.CMDID_BLACKSHDHPARAR, (c, a, com) => c.SendBlackShdHParaRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingHParaR))),
+                A(CommandId.CMDID_BLACKSHDHPARAG, (c, a, com) => c.SendBlackShdHParaGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingHParaG))),
+                A(CommandId.CMDID_BLACKSHDHPARAB, (c, a, com) => c.SendBlackShdHParaBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingHParaB))),
+                A(CommandId.CMDID_BLACKSHDVSAWR, (c, a, com) => c.SendBlackShdVSawRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingVSawR))),
+                A(CommandId.CMDID_BLACKSHDVSAWG, (c, a, com) => c.SendBlackShdVSawGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingVSawG))),
+                A(CommandId.CMDID_BLACKSHDVSAWB, (c, a, com) => c.SendBlackShdVSawBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingVSawB))),
+                A(CommandId.CMDID_BLACKSHDVPARAR, (c, a, com) => c.SendBlackShdVParaRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingVParaR))),
+                A(CommandId.CMDID_BLACKSHDVPARAG, (c, a, com) => c.SendBlackShdVParaGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingVParaG))),
+                A(CommandId.CMDID_BLACKSHDVPARAB, (c, a, com) => c.SendBlackShdVParaBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.BlackShadingVParaB))),
+                A(CommandId.CMDID_SDGAMMAMASTER, (c, a, com) => c.SendSDGammaMasterCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_GammaMaster))),
+                A(CommandId.CMDID_SDMATRIXRG, (c, a, com) => c.SendSDMatrixRGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_MatrixRG))),
+                A(CommandId.CMDID_SDMATRIXGB, (c, a, com) => c.SendSDMatrixGBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_MatrixGB))),
+                A(CommandId.CMDID_SDMATRIXBR, (c, a, com) => c.SendSDMatrixBRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_MatrixBR))),
+                A(CommandId.CMDID_SDMATRIXRB, (c, a, com) => c.SendSDMatrixRBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_MatrixRB))),
+                A(CommandId.CMDID_SDMATRIXGR, (c, a, com) => c.SendSDMatrixGRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_MatrixGR))),
+                A(CommandId.CMDID_SDMATRIXBG, (c, a, com) => c.SendSDMatrixBGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_MatrixBG))),
+                A(CommandId.CMDID_OHBMATRIXRG, (c, a, com) => c.SendOHBMatrixRGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OHB_MatrixRG))),
+                A(CommandId.CMDID_OHBMATRIXGB, (c, a, com) => c.SendOHBMatrixGBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OHB_MatrixGB))),
+                A(CommandId.CMDID_OHBMATRIXBR, (c, a, com) => c.SendOHBMatrixBRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OHB_MatrixBR))),
+                A(CommandId.CMDID_OHBMATRIXRB, (c, a, com) => c.SendOHBMatrixRBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OHB_MatrixRB))),
+                A(CommandId.CMDID_OHBMATRIXGR, (c, a, com) => c.SendOHBMatrixGRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OHB_MatrixGR))),
+                A(CommandId.CMDID_OHBMATRIXBG, (c, a, com) => c.SendOHBMatrixBGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OHB_MatrixBG))),
+                A(CommandId.CMDID_MATRIXHUE0, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 0, 0, com), M(nameof(CnaValue.Matrix1Hue))),
+                A(CommandId.CMDID_MATRIXHUE1, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 1, 0, com), M(nameof(CnaValue.Matrix2Hue))),
+                A(CommandId.CMDID_MATRIXHUE2, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 2, 0, com), M(nameof(CnaValue.Matrix3Hue))),
+                A(CommandId.CMDID_MATRIXHUE3, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 3, 0, com), M(nameof(CnaValue.Matrix4Hue))),
+                A(CommandId.CMDID_MATRIXHUE4, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 4, 0, com), M(nameof(CnaValue.Matrix5Hue))),
+                A(CommandId.CMDID_MATRIXHUE5, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 5, 0, com), M(nameof(CnaValue.Matrix6Hue))),
+                A(CommandId.CMDID_MATRIXHUE6, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 6, 0, com), M(nameof(CnaValue.Matrix7Hue))),
+                A(CommandId.CMDID_MATRIXHUE7, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 7, 0, com), M(nameof(CnaValue.Matrix8Hue))),
+                A(CommandId.CMDID_MATRIXHUE8, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 8, 0, com), M(nameof(CnaValue.Matrix9Hue))),
+                A(CommandId.CMDID_MATRIXHUE9, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 9, 0, com), M(nameof(CnaValue.Matrix10Hue))),
+                A(CommandId.CMDID_MATRIXHUE10, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 10, 0, com), M(nameof(CnaValue.Matrix11Hue))),
+                A(CommandId.CMDID_MATRIXHUE11, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 11, 0, com), M(nameof(CnaValue.Matrix12Hue))),
+                A(CommandId.CMDID_MATRIXHUE12, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 12, 0, com), M(nameof(CnaValue.Matrix13Hue))),
+                A(CommandId.CMDID_MATRIXHUE13, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 13, 0, com), M(nameof(CnaValue.Matrix14Hue))),
+                A(CommandId.CMDID_MATRIXHUE14, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 14, 0, com), M(nameof(CnaValue.Matrix15Hue))),
+                A(CommandId.CMDID_MATRIXHUE15, (c, a, com) => c.SendMatrixHueCom(a, CommandModifier.CM_REL, 15, 0, com), M(nameof(CnaValue.Matrix16Hue))),
+                A(CommandId.CMDID_MATRIXSATURATION0, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 0, 0, com), M(nameof(CnaValue.Matrix1Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION1, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 1, 0, com), M(nameof(CnaValue.Matrix2Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION2, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 2, 0, com), M(nameof(CnaValue.Matrix3Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION3, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 3, 0, com), M(nameof(CnaValue.Matrix4Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION4, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 4, 0, com), M(nameof(CnaValue.Matrix5Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION5, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 5, 0, com), M(nameof(CnaValue.Matrix6Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION6, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 6, 0, com), M(nameof(CnaValue.Matrix7Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION7, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 7, 0, com), M(nameof(CnaValue.Matrix8Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION8, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 8, 0, com), M(nameof(CnaValue.Matrix9Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION9, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 9, 0, com), M(nameof(CnaValue.Matrix10Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION10, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 10, 0, com), M(nameof(CnaValue.Matrix11Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION11, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 11, 0, com), M(nameof(CnaValue.Matrix12Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION12, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 12, 0, com), M(nameof(CnaValue.Matrix13Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION13, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 13, 0, com), M(nameof(CnaValue.Matrix14Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION14, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 14, 0, com), M(nameof(CnaValue.Matrix15Saturation))),
+                A(CommandId.CMDID_MATRIXSATURATION15, (c, a, com) => c.SendMatrixSaturationCom(a, CommandModifier.CM_REL, 15, 0, com), M(nameof(CnaValue.Matrix16Saturation))),
+                A(CommandId.CMDID_SDMATRIXHUE0, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 0, 0, com), M(nameof(CnaValue.SD_Matrix1Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE1, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 1, 0, com), M(nameof(CnaValue.SD_Matrix2Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE2, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 2, 0, com), M(nameof(CnaValue.SD_Matrix3Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE3, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 3, 0, com), M(nameof(CnaValue.SD_Matrix4Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE4, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 4, 0, com), M(nameof(CnaValue.SD_Matrix5Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE5, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 5, 0, com), M(nameof(CnaValue.SD_Matrix6Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE6, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 6, 0, com), M(nameof(CnaValue.SD_Matrix7Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE7, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 7, 0, com), M(nameof(CnaValue.SD_Matrix8Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE8, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 8, 0, com), M(nameof(CnaValue.SD_Matrix9Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE9, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 9, 0, com), M(nameof(CnaValue.SD_Matrix10Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE10, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 10, 0, com), M(nameof(CnaValue.SD_Matrix11Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE11, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 11, 0, com), M(nameof(CnaValue.SD_Matrix12Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE12, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 12, 0, com), M(nameof(CnaValue.SD_Matrix13Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE13, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 13, 0, com), M(nameof(CnaValue.SD_Matrix14Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE14, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 14, 0, com), M(nameof(CnaValue.SD_Matrix15Hue))),
+                A(CommandId.CMDID_SDMATRIXHUE15, (c, a, com) => c.SendSDMatrixHueCom(a, CommandModifier.CM_REL, 15, 0, com), M(nameof(CnaValue.SD_Matrix16Hue))),
+                A(CommandId.CMDID_SDMATRIXSATURATION0, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 0, 0, com), M(nameof(CnaValue.SD_Matrix1Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION1, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 1, 0, com), M(nameof(CnaValue.SD_Matrix2Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION2, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 2, 0, com), M(nameof(CnaValue.SD_Matrix3Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION3, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 3, 0, com), M(nameof(CnaValue.SD_Matrix4Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION4, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 4, 0, com), M(nameof(CnaValue.SD_Matrix5Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION5, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 5, 0, com), M(nameof(CnaValue.SD_Matrix6Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION6, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 6, 0, com), M(nameof(CnaValue.SD_Matrix7Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION7, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 7, 0, com), M(nameof(CnaValue.SD_Matrix8Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION8, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 8, 0, com), M(nameof(CnaValue.SD_Matrix9Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION9, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 9, 0, com), M(nameof(CnaValue.SD_Matrix10Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION10, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 10, 0, com), M(nameof(CnaValue.SD_Matrix11Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION11, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 11, 0, com), M(nameof(CnaValue.SD_Matrix12Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION12, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 12, 0, com), M(nameof(CnaValue.SD_Matrix13Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION13, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 13, 0, com), M(nameof(CnaValue.SD_Matrix14Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION14, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 14, 0, com), M(nameof(CnaValue.SD_Matrix15Saturation))),
+                A(CommandId.CMDID_SDMATRIXSATURATION15, (c, a, com) => c.SendSDMatrixSaturationCom(a, CommandModifier.CM_REL, 15, 0, com), M(nameof(CnaValue.SD_Matrix16Saturation))),
+                A(CommandId.CMDID_OHBMATRIXHUE0, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 0, 0, com), M(nameof(CnaValue.OHB_Matrix1Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE1, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 1, 0, com), M(nameof(CnaValue.OHB_Matrix2Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE2, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 2, 0, com), M(nameof(CnaValue.OHB_Matrix3Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE3, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 3, 0, com), M(nameof(CnaValue.OHB_Matrix4Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE4, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 4, 0, com), M(nameof(CnaValue.OHB_Matrix5Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE5, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 5, 0, com), M(nameof(CnaValue.OHB_Matrix6Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE6, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 6, 0, com), M(nameof(CnaValue.OHB_Matrix7Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE7, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 7, 0, com), M(nameof(CnaValue.OHB_Matrix8Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE8, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 8, 0, com), M(nameof(CnaValue.OHB_Matrix9Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE9, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 9, 0, com), M(nameof(CnaValue.OHB_Matrix10Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE10, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 10, 0, com), M(nameof(CnaValue.OHB_Matrix11Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE11, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 11, 0, com), M(nameof(CnaValue.OHB_Matrix12Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE12, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 12, 0, com), M(nameof(CnaValue.OHB_Matrix13Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE13, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 13, 0, com), M(nameof(CnaValue.OHB_Matrix14Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE14, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 14, 0, com), M(nameof(CnaValue.OHB_Matrix15Hue))),
+                A(CommandId.CMDID_OHBMATRIXHUE15, (c, a, com) => c.SendOHBMatrixHueCom(a, CommandModifier.CM_REL, 15, 0, com), M(nameof(CnaValue.OHB_Matrix16Hue))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION0, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 0, 0, com), M(nameof(CnaValue.OHB_Matrix1Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION1, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 1, 0, com), M(nameof(CnaValue.OHB_Matrix2Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION2, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 2, 0, com), M(nameof(CnaValue.OHB_Matrix3Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION3, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 3, 0, com), M(nameof(CnaValue.OHB_Matrix4Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION4, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 4, 0, com), M(nameof(CnaValue.OHB_Matrix5Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION5, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 5, 0, com), M(nameof(CnaValue.OHB_Matrix6Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION6, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 6, 0, com), M(nameof(CnaValue.OHB_Matrix7Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION7, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 7, 0, com), M(nameof(CnaValue.OHB_Matrix8Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION8, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 8, 0, com), M(nameof(CnaValue.OHB_Matrix9Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION9, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 9, 0, com), M(nameof(CnaValue.OHB_Matrix10Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION10, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 10, 0, com), M(nameof(CnaValue.OHB_Matrix11Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION11, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 11, 0, com), M(nameof(CnaValue.OHB_Matrix12Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION12, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 12, 0, com), M(nameof(CnaValue.OHB_Matrix13Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION13, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 13, 0, com), M(nameof(CnaValue.OHB_Matrix14Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION14, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 14, 0, com), M(nameof(CnaValue.OHB_Matrix15Saturation))),
+                A(CommandId.CMDID_OHBMATRIXSATURATION15, (c, a, com) => c.SendOHBMatrixSaturationCom(a, CommandModifier.CM_REL, 15, 0, com), M(nameof(CnaValue.OHB_Matrix16Saturation))),
+                A(CommandId.CMDID_SDDETAILLEVEL, (c, a, com) => c.SendSDDetailLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailLevel))),
+                A(CommandId.CMDID_SDDETAILLIMITER, (c, a, com) => c.SendSDDetailLimiterCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailLimiter))),
+                A(CommandId.CMDID_SDDETAILWLIMITER, (c, a, com) => c.SendSDDetailWLimiterCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailWhiteLimiter))),
+                A(CommandId.CMDID_SDDETAILBLIMITER, (c, a, com) => c.SendSDDetailBLimiterCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailBlackLimiter))),
+                A(CommandId.CMDID_SDDETAILCRISPENING, (c, a, com) => c.SendSDDetailCrispeningCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailCrispening))),
+                A(CommandId.CMDID_SDDETAILHFREQUENCY, (c, a, com) => c.SendSDDetailHFrequencyCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailFrequency))),
+                A(CommandId.CMDID_SDDETAILHVRATIO, (c, a, com) => c.SendSDDetailHvRatioCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailHvRatio))),
+                A(CommandId.CMDID_SDDETAILLEVELDEPEND, (c, a, com) => c.SendSDDetailLevelDependCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailLevelDepend))),
+                A(CommandId.CMDID_SDDETAILCOMB, (c, a, com) => c.SendSDDetailCombCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SD_DetailComb))),
+                A(CommandId.CMDID_4KDETAILLEVEL, (c, a, com) => c.Send4KDetailLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.Detail4K_Level))),
+                A(CommandId.CMDID_4KDETAILLIMITER, (c, a, com) => c.Send4KDetailLimiterCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.Detail4K_Limiter))),
+                A(CommandId.CMDID_4KDETAILCRISPENING, (c, a, com) => c.Send4KDetailCrispeningCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.Detail4K_Crispening))),
+                A(CommandId.CMDID_4KDETAILLEVELDEPEND, (c, a, com) => c.Send4KDetailLevelDependCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.Detail4K_LevelDepend))),
+                A(CommandId.CMDID_ABS_BLACKR, (c, a, com) => c.SendAbsoluteBlackRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteBlackR))),
+                A(CommandId.CMDID_ABS_BLACKG, (c, a, com) => c.SendAbsoluteBlackGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteBlackG))),
+                A(CommandId.CMDID_ABS_BLACKB, (c, a, com) => c.SendAbsoluteBlackBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteBlackB))),
+                A(CommandId.CMDID_ABS_BLACKMASTER, (c, a, com) => c.SendAbsoluteBlackMasterCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteBlackMaster))),
+                A(CommandId.CMDID_ABS_GAMMAR, (c, a, com) => c.SendAbsoluteGammaRCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteGammaR))),
+                A(CommandId.CMDID_ABS_GAMMAG, (c, a, com) => c.SendAbsoluteGammaGCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteGammaG))),
+                A(CommandId.CMDID_ABS_GAMMAB, (c, a, com) => c.SendAbsoluteGammaBCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteGammaB))),
+                A(CommandId.CMDID_ABS_GAMMAMASTER, (c, a, com) => c.SendAbsoluteGammaMasterCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteGammaMaster))),
+                A(CommandId.CMDID_ABS_KNEEPOINTR, (c, a, com) => send_absolute_kneepoint_R_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneepointR))),
+                A(CommandId.CMDID_ABS_KNEEPOINTG, (c, a, com) => send_absolute_kneepoint_G_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneepointG))),
+                A(CommandId.CMDID_ABS_KNEEPOINTB, (c, a, com) => send_absolute_kneepoint_B_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneepointB))),
+                A(CommandId.CMDID_ABS_KNEEPOINTMASTER, (c, a, com) => send_absolute_kneepoint_master_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneepointMaster))),
+                A(CommandId.CMDID_ABS_KNEESLOPER, (c, a, com) => send_absolute_kneeslope_R_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneeslopeR))),
+                A(CommandId.CMDID_ABS_KNEESLOPEG, (c, a, com) => send_absolute_kneeslope_G_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneeslopeG))),
+                A(CommandId.CMDID_ABS_KNEESLOPEB, (c, a, com) => send_absolute_kneeslope_B_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneeslopeB))),
+                A(CommandId.CMDID_ABS_KNEESLOPEMASTER, (c, a, com) => send_absolute_kneeslope_master_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneeslopeMaster))),
+                A(CommandId.CMDID_ABS_WHITECLIPR, (c, a, com) => send_absolute_whiteclip_R_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteWhiteclipR))),
+                A(CommandId.CMDID_ABS_WHITECLIPG, (c, a, com) => send_absolute_whiteclip_G_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteWhiteclipG))),
+                A(CommandId.CMDID_ABS_WHITECLIPB, (c, a, com) => send_absolute_whiteclip_B_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteWhiteclipB))),
+                A(CommandId.CMDID_ABS_WHITECLIPMASTER, (c, a, com) => send_absolute_whiteclip_master_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteWhiteclipMaster))),
+                A(CommandId.CMDID_ABS_AUTOKNEEPOINTLIMIT, (c, a, com) => send_absolute_autoknee_point_limit_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteAutoKneePointLimit))),
+                A(CommandId.CMDID_ABS_AUTOKNEESLOPE, (c, a, com) => send_absolute_autoknee_slope_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteAutoKneeSlope))),
+                A(CommandId.CMDID_ABS_SOFTKNEERADIUS, (c, a, com) => send_absolute_soft_knee_radius_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteSoftKneeRadius))),
+                A(CommandId.CMDID_ABS_KNEESAT, (c, a, com) => send_absolute_kneesat_com((byte)a, (byte)CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteKneeSat))),
+                A(CommandId.CMDID_ABS_HDRBLACKOFFSET, (c, a, com) => c.SendAbsoluteHdrBlackOffsetCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteHdrBlackOffset))),
+                A(CommandId.CMDID_ABS_HDRSDRGAIN, (c, a, com) => c.SendAbsoluteHdrSdrGainCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteHdrSdrGain))),
+                A(CommandId.CMDID_ABS_HDRWHITECLIPLEVEL, (c, a, com) => c.SendAbsoluteHdrWhiteClipLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteHdrWhiteClipLevel))),
+                A(CommandId.CMDID_ABS_HDRKNEEPOINT, (c, a, com) => c.SendAbsoluteHdrKneePointCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteHdrKneePoint))),
+                A(CommandId.CMDID_ABS_HDRKNEESLOPE, (c, a, com) => c.SendAbsoluteHdrKneeSlopeCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.AbsoluteHdrKneeSlope))),
+
+                // カメラのファイルの数と名前の長さ (ファイル操作の前に確かめる値: 呼び出し元が使う照合の応答)
+                A(CommandId.CMDID_USERGAMMAFILENO, (c, a, com) => c.SendUserGammaFileNoCom(a, com), M(nameof(CnaValue.UserGammaFileCount))),
+                A(CommandId.CMDID_HDRUSERGAMMAFILENO, (c, a, com) => c.SendHdrUserGammaFileNoCom(a, com), M(nameof(CnaValue.HdrUserGammaFileCount))),
+                A(CommandId.CMDID_LENSFILENO, (c, a, com) => c.SendLensFileNoCom(a, com), M(nameof(CnaValue.LensfileCount))),
+                A(CommandId.CMDID_LENSREQUEST, (c, a, com) => c.SendLensRequestCom(a, com), M(nameof(CnaValue.LensfileRecalledNo))),
+                A(CommandId.CMDID_LENSFILENAMELEN, (c, a, com) => c.SendLensNameLenReqCom(a, 0, com), M(nameof(CnaValue.LensfileNameLen))),
+                A(CommandId.CMDID_CONVERTERFILENO, (c, a, com) => c.SendConverterFileNoCom(a, com), M(nameof(CnaValue.ConverterfileCount))),
+                A(CommandId.CMDID_CONVERTERFILENAMELEN, (c, a, com) => c.SendConverterFileNameLenReqCom(a, 0, com), M(nameof(CnaValue.ConverterfileNameLen))),
+                A(CommandId.CMDID_SRLIVEMETADATAFILENO, (c, a, com) => c.SendSrLiveMetadataFileNoCom(a, com), M(nameof(CnaValue.SrLiveMetadataFileCount))),
+                A(CommandId.CMDID_SRLIVEMETADATAFILENAMELEN, (c, a, com) => c.SendSrLiveMetadataFileNameLenReqCom(a, 0, com), M(nameof(CnaValue.SrLiveMetadataFileNameLen))),
 
                 // ---- スイッチバイト ----
+                // 一つのバイトで答えるスイッチ: 各オン/オフ・モードのメンバーとそのマスク。配置は SnapFile.2.cs (ReadFromTable) が
+                // 書き、MsuSnap*/MsuMiniScene* が GetBitCommandData で読むもの (グループ 0x29 CHU_SWITCH_WITH_MASK, 0x49
+                // CCU_SWITCH_WITH_MASK, アドレスは CHU_SW_Address / CCU_SW_Address)。[ ] 内はファイルのコードが置かないメンバー:
+                // その送信、送信の呼び出し元 (照合するバイト) とアドレスの列挙から置いた場所。スタンドインの SWITCHES と同じ。
+                // 0x29/0x81 CHU_SW_FUNCTION_01
+                A(CommandId.CMDID_CHUFUNC01, (c, a, com) => c.SendChuFunc01Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.ShutterOn), 0x01), M(nameof(CnaValue.ShutterEcsOn), 0x02), M(nameof(CnaValue.ShutterSEvsOn), 0x04), M(nameof(CnaValue.FlareOn), 0x08),
+                    M(nameof(CnaValue.GammaOn), 0x10), M(nameof(CnaValue.KneeOn), 0x20), M(nameof(CnaValue.AutoKneeOn), 0x40), M(nameof(CnaValue.KneeSatOn), 0x80)),
+                // 0x29/0x82 CHU_SW_FUNCTION_02
+                A(CommandId.CMDID_CHUFUNC02, (c, a, com) => c.SendChuFunc02Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.DetailKneeApertureOn), 0x01), M(nameof(CnaValue.WhiteclipOn), 0x02), M(nameof(CnaValue.BlackgammaOn), 0x04), M(nameof(CnaValue.VModSawOn), 0x08),
+                    M(nameof(CnaValue.MatrixPresetMatrixOn), 0x10), M(nameof(CnaValue.MatrixUserMatrixOn), 0x20), M(nameof(CnaValue.DetailOn), 0x40), M(nameof(CnaValue.DetailLevelDepOn), 0x80)),
+                // 0x29/0x83 CHU_SW_FUNCTION_03 [0x20 マトリックスゲート]
+                A(CommandId.CMDID_CHUFUNC03, (c, a, com) => c.SendChuFunc03Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.ModeCloseOn), 0x01), M(nameof(CnaValue.SkindetailSkinDetailOn), 0x02), M(nameof(CnaValue.AutoIrisOn), 0x08), M(nameof(CnaValue.MatrixMatrixOn), 0x10),
+                    M(nameof(CnaValue.MatrixGateOn), 0x20), M(nameof(CnaValue.MatrixMltMatrixOn), 0x40), M(nameof(CnaValue.DetailFineDetailOn), 0x80)),
+                // 0x29/0x84 CHU_SW_FUNCTION_04 [0x01, 0x02 ALAC]
+                A(CommandId.CMDID_CHUFUNC04, (c, a, com) => c.SendChuFunc04Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.ALACModeOn), 0x01), M(nameof(CnaValue.ALACStatusOn), 0x02), M(nameof(CnaValue.WhiteATWOn), 0x40), M(nameof(CnaValue.CcsOn), 0x80)),
+                // 0x29/0x87 CHU_SW_FUNCTION_05
+                A(CommandId.CMDID_CHUFUNC05, (c, a, com) => c.SendChuFunc05Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.FilterCtrlOn), 0x01), M(nameof(CnaValue.ModeVfpwOn), 0x02), M(nameof(CnaValue.Filter5600KOn), 0x04), M(nameof(CnaValue.KneeMaxOn), 0x10)),
+                // 0x29/0x89 CHU_SW_FUNCTION_06 [0x01, 0x02 モニター 4:3]
+                A(CommandId.CMDID_CHUFUNC06, (c, a, com) => c.SendChuFunc06Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.MonitorOutput43MarkerOn), 0x01), M(nameof(CnaValue.MonitorOutput43ModOn), 0x02), M(nameof(CnaValue.ShutterSlsOn), 0x10)),
+                // 0x29/0x8b CHU_SW_FUNCTION_07
+                A(CommandId.CMDID_CHUFUNC07, (c, a, com) => c.SendChuFunc07Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.LowkeysatOn), 0x01), M(nameof(CnaValue.FlickerReductionOn), 0x40)),
+                // 0x29/0x94 CHU_SW_FUNCTION_08 [0x02 OHB マトリックス]
+                A(CommandId.CMDID_CHUFUNC08, (c, a, com) => c.SendChuFunc08Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.SaturationChuSatOn), 0x01), M(nameof(CnaValue.OHB_MatrixOn), 0x02)),
+                // 0x29/0x85 CHU_SW_SYSTEM_MODE_00 (通知のみ) [0x04, 0x08, 0x10 シャッターのモード]
+                A(CommandId.CMDID_CHUSYSTEMMODE00, (c, a, com) => c.SendChuSystemMode00Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.BcfPal), 0x01), M(nameof(CnaValue.BcfHd), 0x02), M(nameof(CnaValue.ShutterSSMode), 0x04), M(nameof(CnaValue.ShutterSlsMode), 0x08),
+                    M(nameof(CnaValue.ShutterEcsMode), 0x10), M(nameof(CnaValue.BcfEcsSEvsNew), 0x40), M(nameof(CnaValue.ChuSaturationEnable), 0x80)),
+                // 0x29/0x91 CHU_SW_BC_FORMAT_MODE
+                A(CommandId.CMDID_CHUBCFORMATMODE, (c, a, com) => c.SendChuBcFormatModeCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.BcfFrameFreq), 0x0F), M(nameof(CnaValue.BcfProgressive), 0x10), M(nameof(CnaValue.BcfH540), 0x20)),
+                // 0x29/0x8d CHU_SW_SKIN_DETAIL_CH [0x10 ズームリンク]
+                A(CommandId.CMDID_SKINDETAILCH, (c, a, com) => c.SendSkindetailChCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.Skindetail1SkinDetailChOn), 0x01), M(nameof(CnaValue.Skindetail2SkinDetailChOn), 0x02), M(nameof(CnaValue.Skindetail3SkinDetailChOn), 0x04), M(nameof(CnaValue.SkindetailNaturalSkinDetailOn), 0x08),
+                    M(nameof(CnaValue.SkindetailZoomLinkOn), 0x10)),
+                // [0x29/0x8e CHU_SW_SKIN_DETAIL_GATE_CH: 0x8d と同じ並び]
+                A(CommandId.CMDID_SKINDETAILGATECH, (c, a, com) => c.SendSkindetailGateChCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.Skindetail1GateChOn), 0x01), M(nameof(CnaValue.Skindetail2GateChOn), 0x02), M(nameof(CnaValue.Skindetail3GateChOn), 0x04)),
+                // 0x29/0x90 CHU_SW_MODE_SW_05 (送信がないのでコマンドで照合する)
+                A(CommandId.CMDID_CHUMODE05, (c, a, com) => AskSwitch(c, 0x29, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, com),
+                    M(nameof(CnaValue.SoftKneeOn), 0x80)),
+                // 0x29/0x99 CHU_SW_FLICKER_REDUCE_SW [0x02, 0x04 コンバーターモード: 設定画面がこのバイトと 9D を照合する]
+                A(CommandId.CMDID_CHUFLICKERREDUCE, (c, a, com) => c.SendChuFlickerReduceCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.FlickerReductionPowerFrequency), 0x01), M(nameof(CnaValue.AirMatchingOn), 0x02), M(nameof(CnaValue.ThroughModeOn), 0x04)),
+                // 0x29/0xa0 CHU_SW_MODE_SW_00 [0x01..0x08 カメラ設定: 設定画面が MODE00, MODE02, ASSIGNABLE を照合する]
+                A(CommandId.CMDID_CHUMODE00, (c, a, com) => c.SendChuMode00Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.WhiteSetupMode), 0x01), M(nameof(CnaValue.GammaRgbMode), 0x02), M(nameof(CnaValue.WhiteRgbMode), 0x04), M(nameof(CnaValue.AwsMode), 0x08),
+                    M(nameof(CnaValue.MatrixAdaptiveMatrixOn), 0x80)),
+                // [0x29/0xa1 CHU_SW_MODE_SW_01: レンズ, HDR ユーザーガンマ]
+                A(CommandId.CMDID_CHUMODE01, (c, a, com) => c.SendChuMode01Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.VirtualIrisOn), 0x01), M(nameof(CnaValue.ExtenderCompOn), 0x02), M(nameof(CnaValue.BackFocusActive), 0x04), M(nameof(CnaValue.ZoomFocusActive), 0x08),
+                    M(nameof(CnaValue.HdrUserGammaOn), 0x10)),
+                // [0x29/0xa2 CHU_SW_MODE_SW_02: カメラ設定]
+                A(CommandId.CMDID_CHUMODE02, (c, a, com) => c.SendChuMode02Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.VDetailControlMode), 0x01), M(nameof(CnaValue.Test2Mode), 0x02)),
+                // 0x29/0xa3 CHU_SW_MODE_SW_03
+                A(CommandId.CMDID_CHUMODE03, (c, a, com) => c.SendChuMode03Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.NsOn), 0x10)),
+                // 0x29/0xa4 CHU_SW_MODE_SW_04
+                A(CommandId.CMDID_CHUMODE04, (c, a, com) => c.SendChuMode04Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.BcfFreq1000), 0x01)),
+                // [0x29/0x93 CHU_SW_ASSIGNABLE_SW: カメラ設定]
+                A(CommandId.CMDID_CHUASSIGNABLE, (c, a, com) => c.SendChuAssignableCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.Vso720pMode), 0x01), M(nameof(CnaValue.VsoModeDisplayOn), 0x02)),
+                // [0x29/0x86 CHU_SW_TEST_SIGNAL_SELECT: テスト信号 1..6, バー]
+                A(CommandId.CMDID_CHUTESTSIGNAL, (c, a, com) => c.SendChuTestSignalCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.ModeTest1On), 0x01), M(nameof(CnaValue.ModeTest2On), 0x02), M(nameof(CnaValue.ModeBarsOn), 0x40)),
+                // [0x29/0x9c: HD ディテールリダクション, HDR 変換 (列挙で 9C の前の値)]
+                A(CommandId.CMDID_CHUSWITCH9C, (c, a, com) => send_chu_switch_9c_com((byte)a, (byte)CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.HdDetailReductionOn), 0x01), M(nameof(CnaValue.HighlightCreationOn), 0x02), M(nameof(CnaValue.InputLevelAdjustmentOn), 0x04), M(nameof(CnaValue.MasterWhiteGainOff), 0x08),
+                    M(nameof(CnaValue.AdditionalPaintOn), 0x10), M(nameof(CnaValue.WhiteBalanceOff), 0x20)),
+                // [0x29/0x9d: HDR 操作 (列挙で 9D の前の値)]
+                A(CommandId.CMDID_CHUSWITCH9D, (c, a, com) => c.SendChuSwitch9dCom(All(a), CommandModifier.CM_REL, 0, 0, com, Gall(a)),
+                    M(nameof(CnaValue.HdrKneeOn), 0x01), M(nameof(CnaValue.HdrWhiteClipOn), 0x02), M(nameof(CnaValue.HdrBlackClipOn), 0x04), M(nameof(CnaValue.HdrBlackCompressionOn), 0x08)),
+                // [0x29/0x9e: ライブトーン, F ドロップ, ARIA (列挙で 9E の前後の値)]
+                A(CommandId.CMDID_CHUSWITCH9E, (c, a, com) => send_chu_switch_9e_com((byte)a, (byte)CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.LiveToneControlOn), 0x01), M(nameof(CnaValue.LowRangeOn), 0x02), M(nameof(CnaValue.MiddleRangeOn), 0x04), M(nameof(CnaValue.FullRangeOn), 0x08),
+                    M(nameof(CnaValue.FDropOn), 0x10), M(nameof(CnaValue.ARIAModeOn), 0x20), M(nameof(CnaValue.ARIAStatusOn), 0x40)),
+                // [0x49/0x10 CCU_SW_FUNCTION_00: CCU 設定画面が照合する]
+                A(CommandId.CMDID_CCUFUNC00, (c, a, com) => c.SendCcuFunc00Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.ChromaOn), 0x01), M(nameof(CnaValue.CcuSkinGateOn), 0x02)),
+                // 0x49/0x12 CCU_SW_FUNCTION_01
+                A(CommandId.CMDID_CCUFUNC01, (c, a, com) => c.SendCcuFunc01Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.SaturationCcuSatOn), 0x01), M(nameof(CnaValue.MonocolorOn), 0x04)),
+                // 0x49/0xc1 CCU_SW_SD_FUNCTION_01
+                A(CommandId.CMDID_CCUSDFUNC01, (c, a, com) => c.SendCcuSdFunc01Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.SD_GammaOn), 0x10)),
+                // 0x49/0xc2 CCU_SW_SD_FUNCTION_02
+                A(CommandId.CMDID_CCUSDFUNC02, (c, a, com) => c.SendCcuSdFunc02Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.SD_PresetMatrixOn), 0x10), M(nameof(CnaValue.SD_UserMatrixOn), 0x20), M(nameof(CnaValue.SD_DetailOn), 0x40)),
+                // 0x49/0xc3 CCU_SW_SD_FUNCTION_03
+                A(CommandId.CMDID_CCUSDFUNC03, (c, a, com) => c.SendCcuSdFunc03Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.SD_MatrixOn), 0x10), M(nameof(CnaValue.SD_MultiMatrixOn), 0x40)),
+                // 0x49/0xcb CCU_SW_SD_FUNCTION_07
+                A(CommandId.CMDID_CCUSDFUNC07, (c, a, com) => c.SendCcuSdFunc07Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.CrossColorReduceOn), 0x20)),
+                // [0x49/0x80 CCU_SW_MODE_SW_00: ゲンロック 4 SD, 5 HD, 6 ネットワーク]
+                A(CommandId.CMDID_CCUMODE00, (c, a, com) => c.SendCcuMode00Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.GenLockMode), 0x07)),
+                // [0x49/0x19 CCU_SW_INCOM_CONTROL]
+                A(CommandId.CMDID_CCUINCOMCTRL, (c, a, com) => c.SendCcuIncomCtrlCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.IncomMicrophone1On), 0x01), M(nameof(CnaValue.IncomMicrophone1), 0x02), M(nameof(CnaValue.IncomMicrophone2On), 0x04), M(nameof(CnaValue.IncomMicrophone2), 0x08)),
+                // [オペパネ V.F 表示, インジケーター: 送信の順]
+                A(CommandId.CMDID_OP_VFDISP00, (c, a, com) => c.SendChuOpVfDisp00Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.OpVfDispExtender), 0x01), M(nameof(CnaValue.OpVfDispZoom), 0x02), M(nameof(CnaValue.OpVfDispZoomDisp), 0x04), M(nameof(CnaValue.OpVfDispFocus), 0x08),
+                    M(nameof(CnaValue.OpVfDispND), 0x10), M(nameof(CnaValue.OpVfDispCC), 0x20), M(nameof(CnaValue.OpVfDisp5600K), 0x40), M(nameof(CnaValue.OpVfDispIris), 0x80)),
+                A(CommandId.CMDID_OP_VFDISP01, (c, a, com) => c.SendChuOpVfDisp01Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.OpVfDispWhite), 0x01), M(nameof(CnaValue.OpVfDispDigitalExtender), 0x02), M(nameof(CnaValue.OpVfDispGain), 0x04), M(nameof(CnaValue.OpVfDispShutter), 0x08),
+                    M(nameof(CnaValue.OpVfDispBattery), 0x10), M(nameof(CnaValue.OpVfDispReturn), 0x20), M(nameof(CnaValue.OpVfDispTalk), 0x40)),
+                A(CommandId.CMDID_OP_IND00, (c, a, com) => c.SendChuOpInd00Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.OpIndNd), 0x01), M(nameof(CnaValue.OpIndCc), 0x02), M(nameof(CnaValue.OpIndWhite), 0x04), M(nameof(CnaValue.OpInd5600K), 0x08),
+                    M(nameof(CnaValue.OpIndGain), 0x10), M(nameof(CnaValue.OpIndShutter), 0x20), M(nameof(CnaValue.OpIndFan), 0x40), M(nameof(CnaValue.OpIndExtender), 0x80)),
+                A(CommandId.CMDID_OP_IND01, (c, a, com) => c.SendChuOpInd01Com(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.OpIndFormat), 0x01)),
+                A(CommandId.CMDID_OP_MESSAGE, (c, a, com) => c.SendChuOpMessageCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpVfDispMessage))),
+                A(CommandId.CMDID_OP_INDNORM00, (c, a, com) => c.SendChuOpIndNorm00Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNormNd))),
+                A(CommandId.CMDID_OP_INDNORM01, (c, a, com) => c.SendChuOpIndNorm01Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNormCc))),
+                A(CommandId.CMDID_OP_INDNORM02, (c, a, com) => c.SendChuOpIndNorm02Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNormWhite))),
+                A(CommandId.CMDID_OP_INDNORM03, (c, a, com) => c.SendChuOpIndNorm03Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNorm5600K))),
+                A(CommandId.CMDID_OP_INDNORM04, (c, a, com) => c.SendChuOpIndNorm04Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNormGain))),
+                A(CommandId.CMDID_OP_INDNORM05, (c, a, com) => c.SendChuOpIndNorm05Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNormShutter))),
+                A(CommandId.CMDID_OP_INDNORM06, (c, a, com) => c.SendChuOpIndNorm06Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNormFan))),
+                A(CommandId.CMDID_OP_INDNORM07, (c, a, com) => c.SendChuOpIndNorm07Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNormExtender))),
+                A(CommandId.CMDID_OP_INDNORM08, (c, a, com) => c.SendChuOpIndNorm08Com(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OpIndNormFormat))),
+                // 0x49/0xe0 CCU_SW_CROP_CONTROL: 0x01 センターロック, 0x02/0x04/0x08 アスペクト 1..3 (SendAspectRatio...Com の値)
+                F(CommandId.CMDID_CCUCROPCONTROL, (c, a, com) => c.SendCcuCropControlCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    (c, cv, v) => SetAnswer(cv, M(nameof(CnaValue.AspectratioAspect)), (v & 0x02) != 0 ? 1 : (v & 0x04) != 0 ? 2 : (v & 0x08) != 0 ? 3 : 0),
+                    M(nameof(CnaValue.AspectratioCenterLock), 0x01)),
                 // ---- カメラの接続と状態 ----
                 // ---- システム管理 ----
             };

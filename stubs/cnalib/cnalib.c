@@ -11,7 +11,12 @@
  * Protocol of a send_<name>_com(amod, cmod, data..., com, ...):
  *  - cmod (CommandModifier): 0 CM_REL adds data to the kept value, 1 CM_ABS sets it, 2 CM_CLEAR
  *    sets 0 (any other value sets, as CM_ABS). Switch commands with a mask change only the bits of
- *    the mask. Sends without cmod set their data; requests (no data) change nothing.
+ *    the mask; CM_REL on a switch (on/off or mask) inverts it. CM_REL 0 on a level, or a mask of 0,
+ *    changes nothing and answers the kept value: that is how a value is asked for. Sends without
+ *    cmod set their data; requests (no data) change nothing.
+ *  - Switch bytes: an on/off or mode send listed in SWITCHES (cnalib_sends.h) changes only its bits
+ *    of the switch byte that holds it (the slot of that byte's CommandId, e.g. flare_on: 0x08 of
+ *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole.
  *  - amod (AddressModifier): 97 / 98 = every camera seen selected (set_cam_no, send_camsel_com),
  *    less the current one when all_without_own; 1..96 = that camera; else the current camera.
  *  - com NULL: the value is kept, then for each camera reached the update callback gets
@@ -77,6 +82,9 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define TREQ_K K_REQ
 #define CREQ_K K_REQ
 #define ALLCLR_K K_REQ
+#define GATE_K K_BOOL
+#define HOLD_K K_MASK
+#define REQ8_K K_REQ
 #define PH_N PHASES
 #define TYPE8_N PHASES
 #define SELST_N PHASES
@@ -98,6 +106,9 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define TREQ_N 1
 #define CREQ_N 1
 #define ALLCLR_N 1
+#define GATE_N 1
+#define HOLD_N 1
+#define REQ8_N 1
 
 #define SLOT_ENUM(shape, name, id) S_##name, S_##name##_end = S_##name + shape##_N - 1,
 enum { SENDS(SLOT_ENUM) N_SLOTS };
@@ -128,15 +139,43 @@ static int32_t fit(int kind, int32_t v)
 	}
 }
 
-static int32_t resolve(int s, int32_t old, int cmod, int32_t d, int mask)
+/* the switch bytes that hold the bits of the on/off and mode sends (SWITCHES in cnalib_sends.h) */
+struct sw { int16_t send, id; u8 mask; };
+#define SW_ROW(send, id, mask) { S_##send, id, mask },
+static const struct sw sws[] = { SWITCHES(SW_ROW) };
+#define N_SWS (int)(sizeof sws / sizeof sws[0])
+static int id_slot(int id);
+
+/* the slot that keeps what send s changes: the switch byte holding its bits (*mask = them), or s itself */
+static int holder(int s, int *mask)
+{
+	int i, h;
+	for (i = 0; i < N_SWS; i++)
+		if (sws[i].send == s && (h = id_slot(sws[i].id)) >= 0) {
+			*mask = sws[i].mask;
+			return h;
+		}
+	return s;
+}
+
+/* the value that send s leaves in slot h (s, or the switch byte holding its bits) */
+static int32_t resolve(int s, int h, int32_t old, int cmod, int32_t d, int mask)
 {
 	int32_t v;
-	if (cmds[s].kind == K_REQ)
+	int k = cmds[s].kind, sh = 0;
+	if (k == K_REQ)
 		return old;
-	v = cmod == CM_REL ? old + d : cmod == CM_CLEAR ? 0 : d;
-	if (cmds[s].kind == K_MASK)
-		v = (old & ~mask) | (v & mask);
-	return fit(cmds[s].kind, v);
+	if (h != s || k == K_MASK) {	/* bits of a switch byte: CM_REL inverts them, a mask of 0 changes nothing */
+		while (mask && !((mask >> sh) & 1))
+			sh++;
+		if (cmod == CM_REL)
+			v = k == K_BOOL || k == K_MASK ? ~old : (((old & mask) >> sh) + d) << sh;
+		else
+			v = cmod == CM_CLEAR ? 0 : k == K_BOOL ? (d ? mask : 0) : k == K_MASK ? d : d << sh;
+		return fit(cmds[h].kind, (old & ~mask) | (v & mask));
+	}
+	v = cmod == CM_REL ? (k == K_BOOL ? !old : old + d) : cmod == CM_CLEAR ? 0 : d;
+	return fit(k, v);
 }
 
 static void encode(int s, int32_t v, int mask, u8 *p)
@@ -196,15 +235,16 @@ static int append(u8 *com, const u8 *p)
 static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOOL awo)
 {
 	struct note n[MAX_CAM + 1];
-	int cnt = 0, c, cur;
+	int cnt = 0, c, cur, h;
 	u8 p[4];
 	pthread_mutex_lock(&mu);
 	cur = cam_slot(cur_cam);
+	h = holder(s, &mask);
 	if (amod == ADR_SEL_BROADCAST || amod == ADR_BROADCAST) {
 		if (!com) {
 			for (c = 1; c <= MAX_CAM; c++)
 				if (seen[c] && !(awo && c == cur))
-					keep(s, c, resolve(s, val[c][s], cmod, d, mask), &n[cnt++]);
+					keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
 			answer(n, cnt);
 			return 1;
 		}
@@ -213,12 +253,12 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 		c = amod >= 1 && amod <= MAX_CAM ? amod : cur;
 	if (com) {
 		int ok;
-		encode(s, resolve(s, val[c][s], cmod, d, mask), mask, p);
+		encode(h, resolve(s, h, val[c][h], cmod, d, mask), mask, p);
 		ok = append(com, p);
 		pthread_mutex_unlock(&mu);
 		return ok;
 	}
-	keep(s, c, resolve(s, val[c][s], cmod, d, mask), &n[cnt++]);
+	keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
 	answer(n, cnt);
 	return 1;
 }
@@ -246,6 +286,9 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 #define TREQ_FN(n) API BOOL send_##n##_com(int32_t type) { (void)type; return do_send(S_##n, 0, CM_ABS, 0, 0, NULL, 0); }
 #define ALLCLR_FN(n) API BOOL send_##n##_com(BOOL all, BOOL gall) { return do_send(S_##n, all ? gall ? ADR_BROADCAST : ADR_SEL_BROADCAST : 0, CM_ABS, 0, 0, NULL, 0); }
 #define CREQ_FN(n)
+#define GATE_FN(n) API BOOL send_##n##_com(u8 amod, u8 phase, BOOL d, u8 *com) { (void)phase; return do_send(S_##n, amod, CM_ABS, d, 0, com, 0); }
+#define HOLD_FN(n)
+#define REQ8_FN(n) API BOOL send_##n##_com(u8 amod, u8 no, u8 *com) { (void)no; return do_send(S_##n, amod, CM_ABS, 0, 0, com, 0); }
 #define SEND_FN(shape, name, id) shape##_FN(name)
 SENDS(SEND_FN)
 
@@ -414,6 +457,19 @@ static const struct real { u8 group, address; int16_t id; u8 mask; } reals[] = {
 	{ 0x23, 0xCA, CMDID_SKINDETAIL3SATURATION, 0 }, { 0x23, 0x57, CMDID_SKINDETAIL3WIDTH, 0 }, { 0x23, 0x01, CMDID_WHITER, 0 },
 	{ 0x23, 0x02, CMDID_WHITEG, 0 }, { 0x23, 0x03, CMDID_WHITEB, 0 }, { 0x23, 0x21, CMDID_WHITECLIPR, 0 },
 	{ 0x23, 0x22, CMDID_WHITECLIPG, 0 }, { 0x23, 0x23, CMDID_WHITECLIPB, 0 }, { 0x23, 0x20, CMDID_WHITECLIPMASTER, 0 },
+	{ 0x43, 0x09, CMDID_CCU_SATURATION, 0 }, { 0x23, 0xD2, CMDID_CHU_SATURATION, 0 }, { 0x43, 0xE2, CMDID_CROSSCOLORREDUCELEVEL, 0 },
+	{ 0x43, 0xE3, CMDID_CROSSCOLORREDUCECORING, 0 }, { 0x43, 0x07, CMDID_MONOCOLORSATURATION, 0 }, { 0x43, 0x8D, CMDID_SDDETAILWLIMITER, 0 },
+	{ 0x43, 0x8E, CMDID_SDDETAILBLIMITER, 0 }, { 0x43, 0xDF, CMDID_SDDETAILHFREQUENCY, 0 }, { 0x23, 0x41, CMDID_SHUTTERECSFREQUENCY, 0 },
+	{ 0x29, 0x00, CMDID_SHUTTERSELECT, 1 }, { 0x29, 0x20, CMDID_SHUTTERSLSSELECT, 1 }, { 0x29, 0x08, CMDID_MICROPHONEGAINCHANNEL1SELECT, 1 },
+	{ 0x29, 0x09, CMDID_MICROPHONEGAINCHANNEL2SELECT, 1 }, { 0x29, 0x2A, CMDID_NSLEVELMODE, 1 }, { 0x29, 0x33, CMDID_FLICKERREDUCTIONMODE, 1 },
+	/* switch bytes (SWITCHES): value then mask, as SnapData(group, address, buff, mask) */
+	{ 0x29, 0x81, CMDID_CHUFUNC01, 1 }, { 0x29, 0x82, CMDID_CHUFUNC02, 1 }, { 0x29, 0x83, CMDID_CHUFUNC03, 1 },
+	{ 0x29, 0x84, CMDID_CHUFUNC04, 1 }, { 0x29, 0x87, CMDID_CHUFUNC05, 1 }, { 0x29, 0x89, CMDID_CHUFUNC06, 1 },
+	{ 0x29, 0x8B, CMDID_CHUFUNC07, 1 }, { 0x29, 0x94, CMDID_CHUFUNC08, 1 }, { 0x29, 0x85, CMDID_CHUSYSTEMMODE00, 1 },
+	{ 0x29, 0x8D, CMDID_SKINDETAILCH, 1 }, { 0x29, 0x90, CMDID_CHUMODE05, 1 }, { 0x29, 0x91, CMDID_CHUBCFORMATMODE, 1 },
+	{ 0x29, 0x99, CMDID_CHUFLICKERREDUCE, 1 }, { 0x29, 0xA0, CMDID_CHUMODE00, 1 }, { 0x29, 0xA3, CMDID_CHUMODE03, 1 },
+	{ 0x29, 0xA4, CMDID_CHUMODE04, 1 }, { 0x49, 0x12, CMDID_CCUFUNC01, 1 }, { 0x49, 0xC1, CMDID_CCUSDFUNC01, 1 },
+	{ 0x49, 0xC2, CMDID_CCUSDFUNC02, 1 }, { 0x49, 0xC3, CMDID_CCUSDFUNC03, 1 }, { 0x49, 0xCB, CMDID_CCUSDFUNC07, 1 },
 };
 #define N_REALS (int)(sizeof reals / sizeof reals[0])
 

@@ -1,0 +1,67 @@
+using System.Linq;
+using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
+using Xunit;
+
+namespace Telririx.Tests
+{
+    /// <summary>
+    /// カメラの応答が応答の表を通って CnaValue のメンバーに入ること (スタンドインのカメラから)
+    /// </summary>
+    public class AnswerTests
+    {
+        [Fact]
+        public void FlareOnToggledOnTheSelectedCameraArrivesAsItsSwitchByte()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            cna.SendCamselCom(1);
+            cna.SendCamselCom(2);
+            cna.SendFlareOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, false);
+
+            // MsuHeaderFlarePanelControl: 選択中のカメラだけを反転する
+            Assert.True(cna.SendFlareOnCom(false, CommandModifier.CM_REL, false));
+            Assert.True(cna.CnaValueArray[2].FlareOn.m_valid);
+            Assert.True(cna.CnaValueArray[2].FlareOn.m_value);
+            Assert.True(cna.CnaValueArray[2].GammaOn.m_valid);     // 同じバイト (0x29/0x81) の他のビット
+            Assert.False(cna.CnaValueArray[2].GammaOn.m_value);
+            Assert.False(cna.CnaValueArray[1].FlareOn.m_valid);
+
+            Assert.True(cna.SendFlareOnCom(false, CommandModifier.CM_REL, false));
+            Assert.False(cna.CnaValueArray[2].FlareOn.m_value);
+        }
+
+        [Fact]
+        public void ScanRereadsValuesIntoMembersOfOtherNames()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            cna.SendCamselCom(3);
+            cna.SendMatrixHueCom(AddressModifier.NONE, CommandModifier.CM_ABS, 4, 12);
+            cna.SendSDMatrixRGCom(AddressModifier.NONE, CommandModifier.CM_ABS, -3);
+            cna.SendAbsoluteBlackRCom(AddressModifier.NONE, CommandModifier.CM_ABS, 40);
+            cna.CnaValueArray[3].Connect = false;   // 切断で値は無効になる
+
+            int index = 0;
+            CommandId[] commands = { CommandId.CMDID_MATRIXHUE4, CommandId.CMDID_SDMATRIXRG, CommandId.CMDID_ABS_BLACKR };
+            while (!cna.CameraScan(ref index, commands, null, false)) { }
+            Assert.Equal(12, cna.CnaValueArray[3].Matrix5Hue.m_value);
+            Assert.Equal(-3, cna.CnaValueArray[3].SD_MatrixRG.m_value);
+            Assert.Equal(40, cna.CnaValueArray[3].AbsoluteBlackR.m_value);
+            Assert.True(cna.CnaValueArray[3].AbsoluteBlackR.m_valid);
+        }
+
+        [Fact]
+        public void SnapFileTakenFromTheCameraHoldsItsSwitchByte()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            cna.SendCamselCom(2);
+            Assert.True(cna.SendFlareOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, true));
+            Assert.True(cna.SendKneeOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, true));
+
+            SnapFile snf = new SnapFile();
+            snf.InitHeader(2, 1);
+            snf.ReadFromTable(cna.CnaValueArray[2]);
+            SnapData func01 = snf.m_data.Single(d => d.m_command[0] == 0x29 && d.m_command[1] == 0x81);
+            Assert.Equal(new byte[] { 0x29, 0x81, 0x28, 0xFF }, func01.m_command);
+        }
+    }
+}
