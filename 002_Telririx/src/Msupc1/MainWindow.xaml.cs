@@ -460,7 +460,8 @@ namespace Telririx.Msupc1
             CommandId.CMDID_CHUREFLECTIONLEVEL,
             CommandId.CMDID_CCUREFLECTIONLEVEL,
             CommandId.CMDID_BPUCHUREFLECTIONLEVEL,
-            CommandId.CMDID_BPUCCUREFLECTIONLEVEL
+            CommandId.CMDID_BPUCCUREFLECTIONLEVEL,
+            CommandId.CMDID_SEPARATECAMERAFORMREQ
         };
 
         /// <summary>

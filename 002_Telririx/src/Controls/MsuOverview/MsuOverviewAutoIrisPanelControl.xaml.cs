@@ -48,6 +48,7 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_AUTOIRISAPLRATIO,
             CommandId.CMDID_AUTOIRISGAINP,
             CommandId.CMDID_AUTOIRISWINDOWPATTERN,
+            CommandId.CMDID_CHUFUNC03,
         };
         public CommandId[] ScanCommands
         {

@@ -38,6 +38,7 @@ namespace Telririx.Controls.MsuOverview
         }
         private CommandId[] m_scan_commands = new CommandId[]
         {
+            CommandId.CMDID_CHUFUNC02,
         };
         public CommandId[] ScanCommands
         {

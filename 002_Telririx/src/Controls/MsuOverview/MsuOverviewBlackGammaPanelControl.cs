@@ -34,7 +34,8 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_BLACKGAMMAMASTER,
             CommandId.CMDID_BLACKGAMMAR,
             CommandId.CMDID_BLACKGAMMAG,
-            CommandId.CMDID_BLACKGAMMAB
+            CommandId.CMDID_BLACKGAMMAB,
+            CommandId.CMDID_CHUFUNC02,
         };
         /// <summary>
         /// Slot N-1 holds the block for camera N and stays null while that camera has no block; the

@@ -61,7 +61,7 @@ namespace Telririx.Controls.MsuOverview
         /// ScanCommands returns this same array instance, so a caller that changes its elements
         /// changes this panel's list.
         /// </summary>
-        private CommandId[] m_scan_commands = { CommandId.CMDID_VDETAILCREATIONMODE };
+        private CommandId[] m_scan_commands = { CommandId.CMDID_VDETAILCREATIONMODE, CommandId.CMDID_CHUMODE00, CommandId.CMDID_CHUMODE02, CommandId.CMDID_CHUASSIGNABLE, CommandId.CMDID_CAMERAFANMODE, CommandId.CMDID_CHROMABWMNG };
         #region IOverviewPanel
         public OverviewId PanelId
         {

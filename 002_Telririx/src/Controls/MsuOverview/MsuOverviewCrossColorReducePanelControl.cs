@@ -36,11 +36,12 @@ namespace Telririx.Controls.MsuOverview
          get { return OverviewId.PI_OVERVIEW_CROSS_COLOR_REDUCE; }
       }
       /// <summary>
-      /// One command per displayed level: level and coring (on/off has no CommandId of its own).
+      /// One command per displayed level: level and coring, and the switch byte of the on/off (CCUSDFUNC07).
       /// </summary>
       private CommandId[] m_scan_commands = new CommandId[] {
             CommandId.CMDID_CROSSCOLORREDUCELEVEL, 
-			CommandId.CMDID_CROSSCOLORREDUCECORING};
+			CommandId.CMDID_CROSSCOLORREDUCECORING,
+			CommandId.CMDID_CCUSDFUNC07};
       public CommandId[] ScanCommands
       {
          get { 

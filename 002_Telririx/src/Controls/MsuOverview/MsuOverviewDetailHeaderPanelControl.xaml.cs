@@ -28,7 +28,7 @@ namespace Telririx.Controls.MsuOverview
 		private Cnalib m_cna;
 		private ClickDelegate m_clicked;
 
-		private CommandId[] m_scan_commands = {};
+		private CommandId[] m_scan_commands = { CommandId.CMDID_CHUFUNC02 };
 		private string m_basisValueDetailOnOff;
 
 		private int m_basisCameraNo = -1;

@@ -37,6 +37,10 @@ namespace Telririx.Controls.MsuOverview
 	        CommandId.CMDID_DETAILCRISPENING,
 	        CommandId.CMDID_DETAILHVRATIO,
 	        CommandId.CMDID_DETAILFREQUENCY,
+	        CommandId.CMDID_CHUFUNC02,
+	        CommandId.CMDID_DETAILKNEEAPERTURE,
+	        CommandId.CMDID_DETAILLEVELDEP,
+	        CommandId.CMDID_DETAILMIXRATIO,
         };
         /// <summary>
         /// Holds one slot per camera, where slot i belongs to camera number i + 1; a slot is null

@@ -43,6 +43,7 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_FLARER,
             CommandId.CMDID_FLAREG,
             CommandId.CMDID_FLAREB,
+            CommandId.CMDID_CHUFUNC01,
         };
         public CommandId[] ScanCommands
         {

@@ -48,9 +48,9 @@ namespace Telririx.Controls.MsuOverview
         #endregion
 
         /// <summary>
-        /// This panel lists no command for scanning (the on/off state has no CommandId of its own).
+        /// This panel requests the switch byte that holds the on/off state (CHUFUNC07).
         /// </summary>
-        private CommandId[] m_scan_commands = { };
+        private CommandId[] m_scan_commands = { CommandId.CMDID_CHUFUNC07 };
         public CommandId[] ScanCommands { get { return (m_scan_commands); } }
 
         /// <summary>

@@ -40,6 +40,9 @@ namespace Telririx.Controls.MsuOverview
 			CommandId.CMDID_FLICKERREDUCTIONACM,
 			// OVW フリッカ低減光量
 			CommandId.CMDID_FLICKERREDUCTIONLIGHT,
+			CommandId.CMDID_CHUFUNC07,
+			CommandId.CMDID_CHUFLICKERREDUCE,
+			CommandId.CMDID_FLICKERREDUCTIONAREA,
 		};
 
 		/// <summary>

@@ -44,6 +44,7 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_GAMMAR,
             CommandId.CMDID_GAMMAG,
             CommandId.CMDID_GAMMAB,
+            CommandId.CMDID_CHUFUNC01,
         };
         public CommandId[] ScanCommands
         {

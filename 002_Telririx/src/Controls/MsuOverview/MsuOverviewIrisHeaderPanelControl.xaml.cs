@@ -39,6 +39,7 @@ namespace Telririx.Controls.MsuOverview
         private CommandId[] m_scan_commands = new CommandId[]
         {
             CommandId.CMDID_IRIS,
+            CommandId.CMDID_CHUFUNC03,
         };
         public CommandId[] ScanCommands
         {

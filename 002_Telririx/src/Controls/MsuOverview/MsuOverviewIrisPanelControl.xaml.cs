@@ -31,6 +31,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         CommandId[] m_scan_commands = {
                                           CommandId.CMDID_IRIS,
+                                          CommandId.CMDID_CHUFUNC03,
                                       };
 
         /// <summary>

@@ -25,10 +25,10 @@ namespace Telririx.Controls.MsuOverview
     public partial class MsuOverviewKneeSaturationHeaderPanelControl : UserControl, INotifyPropertyChanged, IOverviewPanel
     {
         /// <summary>
-        /// Nothing is requested for scanning here: the switch state has no CommandId of its own,
+        /// The switch byte that holds the switch state (CHUFUNC01) is requested for scanning here,
         /// while the full knee saturation panel requests the level.
         /// </summary>
-        private CommandId[] m_scan_commands = new CommandId[0];
+        private CommandId[] m_scan_commands = new CommandId[] { CommandId.CMDID_CHUFUNC01 };
 
         /// <summary>
         /// One slot per camera, indexed by camera number minus one, so slot 0 belongs to camera 1;

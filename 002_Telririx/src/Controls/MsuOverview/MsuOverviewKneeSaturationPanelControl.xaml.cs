@@ -26,11 +26,13 @@ namespace Telririx.Controls.MsuOverview
     public partial class MsuOverviewKneeSaturationPanelControl : UserControl, INotifyPropertyChanged, IOverviewPanel
     {
         /// <summary>
-        /// The level is requested for scanning (the switch state has no CommandId of its own).
+        /// The level and the switch byte that holds the switch state (CHUFUNC01) are requested for
+        /// scanning.
         /// </summary>
-        private CommandId[] m_scan_commands = new CommandId[1]
+        private CommandId[] m_scan_commands = new CommandId[2]
         {
-            CommandId.CMDID_KNEESAT
+            CommandId.CMDID_KNEESAT,
+            CommandId.CMDID_CHUFUNC01
         };
 
         /// <summary>

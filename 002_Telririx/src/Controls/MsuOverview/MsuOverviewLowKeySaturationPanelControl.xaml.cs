@@ -40,6 +40,7 @@ namespace Telririx.Controls.MsuOverview
         {
             CommandId.CMDID_LOWKEYSATRANGE,
             CommandId.CMDID_LOWKEYSATLEVEL,
+            CommandId.CMDID_CHUFUNC07,
         };
         public CommandId[] ScanCommands
         {

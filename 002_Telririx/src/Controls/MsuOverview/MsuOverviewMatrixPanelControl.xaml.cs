@@ -69,6 +69,13 @@ namespace Telririx.Controls.MsuOverview
 											   , CommandId.CMDID_MATRIXSATURATION12
 											   , CommandId.CMDID_MATRIXHUE13
 											   , CommandId.CMDID_MATRIXSATURATION13
+											   , CommandId.CMDID_MATRIXHUE14
+											   , CommandId.CMDID_MATRIXSATURATION14
+											   , CommandId.CMDID_MATRIXHUE15
+											   , CommandId.CMDID_MATRIXSATURATION15
+											   , CommandId.CMDID_CHUFUNC02
+											   , CommandId.CMDID_CHUFUNC03
+											   , CommandId.CMDID_CHUMODE00
 											   };
 		public CommandId[] ScanCommands { get { return m_scan_commands; } }
 

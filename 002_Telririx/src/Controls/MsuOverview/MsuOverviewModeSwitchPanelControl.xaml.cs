@@ -40,6 +40,8 @@ namespace Telririx.Controls.MsuOverview
         /// elements affect this panel.
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[] {
+            CommandId.CMDID_CHUFUNC05,
+            CommandId.CMDID_CHUTESTSIGNAL,
         };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 

@@ -72,6 +72,7 @@ namespace Telririx.Controls.MsuOverview
         private Common.CnaClassLibrary.CommandId[] m_scan_commands = 
         { 
             Common.CnaClassLibrary.CommandId.CMDID_NSLEVELMODE,
+            Common.CnaClassLibrary.CommandId.CMDID_CHUMODE03
         };
         public Common.CnaClassLibrary.CommandId[] ScanCommands
         {

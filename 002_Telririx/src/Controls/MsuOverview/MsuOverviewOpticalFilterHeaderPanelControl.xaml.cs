@@ -68,6 +68,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private CommandId[] m_scan_commands =
         {
+            CommandId.CMDID_FILTERND,
+            CommandId.CMDID_FILTERCC,
         };
 
         /// <summary>

@@ -84,6 +84,7 @@ namespace Telririx.Controls.MsuOverview
 		{
 			CommandId.CMDID_FILTERND,
 			CommandId.CMDID_FILTERCC,
+			CommandId.CMDID_CHUFUNC05,
 		};
 
 

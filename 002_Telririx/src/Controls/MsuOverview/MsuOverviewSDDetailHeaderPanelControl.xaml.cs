@@ -76,7 +76,7 @@ namespace Telririx.Controls.MsuOverview
         /// <summary>
         /// スキャンコマンド
         /// </summary>
-        private CommandId[] m_scan_commands = { };
+        private CommandId[] m_scan_commands = { CommandId.CMDID_CCUSDFUNC02 };
 
         /// <summary>
         /// スキャンコマンド取得

@@ -95,7 +95,8 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_SDDETAILLEVELDEPEND,
             CommandId.CMDID_SDDETAILHVRATIO,
             CommandId.CMDID_SDDETAILHFREQUENCY,
-            CommandId.CMDID_SDDETAILCOMB
+            CommandId.CMDID_SDDETAILCOMB,
+            CommandId.CMDID_CCUSDFUNC02,
         };
 
         /// <summary>

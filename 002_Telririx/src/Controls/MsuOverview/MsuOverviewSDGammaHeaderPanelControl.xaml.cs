@@ -235,6 +235,7 @@ namespace Telririx.Controls.MsuOverview
 
         private CommandId[] m_scan_commands =
         {
+            CommandId.CMDID_CCUSDFUNC01,
         };
 
         private int m_basisCameraNo = -1;

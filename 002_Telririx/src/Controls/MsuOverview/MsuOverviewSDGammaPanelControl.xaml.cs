@@ -261,9 +261,10 @@ namespace Telririx.Controls.MsuOverview
         private MsuOverviewSDGammaParameterControl m_ctrl = null;
 
         /// <summary>
-        /// Connection and power states have no CommandId of their own, so nothing is listed.
+        /// The master gamma and the switch byte of the on/off (CCUSDFUNC01); connection and power
+        /// states have no CommandId of their own.
         /// </summary>
-        private CommandId[] m_scan_commands = { };
+        private CommandId[] m_scan_commands = { CommandId.CMDID_SDGAMMAMASTER, CommandId.CMDID_CCUSDFUNC01 };
 
         private int m_basisCameraNo = -1;
         private int m_selectCameraNo = -1;

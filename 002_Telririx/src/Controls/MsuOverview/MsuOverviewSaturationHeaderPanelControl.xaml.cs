@@ -53,6 +53,9 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private CommandId[] m_scan_commands =
         {
+            CommandId.CMDID_CCUFUNC01,
+            CommandId.CMDID_CHUFUNC08,
+            CommandId.CMDID_CHUSYSTEMMODE00,
         };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 

@@ -52,6 +52,10 @@ namespace Telririx.Controls.MsuOverview
         private CommandId[] m_scan_commands =
         {
             CommandId.CMDID_CHU_SATURATION,//149
+            CommandId.CMDID_CCU_SATURATION,
+            CommandId.CMDID_CCUFUNC01,
+            CommandId.CMDID_CHUFUNC08,
+            CommandId.CMDID_CHUSYSTEMMODE00,
         };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 

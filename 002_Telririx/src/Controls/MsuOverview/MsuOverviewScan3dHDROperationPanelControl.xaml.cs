@@ -470,6 +470,8 @@ namespace Telririx.Controls.MsuOverview
                                               CommandId.CMDID_HDRKNEEPOINT,
                                               CommandId.CMDID_HDRKNEESLOPE,
                                               CommandId.CMDID_HDRWHITECLIPLEVEL,
+                                              CommandId.CMDID_HDRTARGETWHITE,
+                                              CommandId.CMDID_CHUSWITCH9D,
   };
 
     /// <summary>

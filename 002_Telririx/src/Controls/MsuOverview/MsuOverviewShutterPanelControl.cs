@@ -389,6 +389,9 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_SHUTTERSELECT,
             CommandId.CMDID_SHUTTERECSFREQUENCY,
             CommandId.CMDID_SHUTTERSLSSELECT,
+            CommandId.CMDID_CHUFUNC01,
+            CommandId.CMDID_CHUFUNC06,
+            CommandId.CMDID_CHUSYSTEMMODE00,
         };
 
         /// <summary>

@@ -279,6 +279,7 @@ namespace Telririx.Controls.MsuOverview
         /// This panel asks for a single scan command, the skin-detail one.
         /// </summary>
         CommandId[] m_scan_commands = {
+            CommandId.CMDID_CHUFUNC03,
         };
         Cnalib m_cna;
         /// <summary>

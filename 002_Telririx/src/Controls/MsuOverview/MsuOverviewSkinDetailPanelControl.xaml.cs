@@ -100,7 +100,10 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_SKINDETAIL2PHASE,
             CommandId.CMDID_SKINDETAIL2WIDTH,
             CommandId.CMDID_SKINDETAIL2SATURATION,
-            CommandId.CMDID_SKINDETAIL_ZOOMLINK_TELE
+            CommandId.CMDID_SKINDETAIL_ZOOMLINK_TELE,
+            CommandId.CMDID_SKINDETAIL_ZOOMLINK_WIDE,
+            CommandId.CMDID_CHUFUNC03,
+            CommandId.CMDID_SKINDETAILCH,
         };
 
         /// <summary>

@@ -43,6 +43,7 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_WHITECLIPR,
             CommandId.CMDID_WHITECLIPG,
             CommandId.CMDID_WHITECLIPB,
+            CommandId.CMDID_CHUFUNC02,
         };
         public CommandId[] ScanCommands
         {

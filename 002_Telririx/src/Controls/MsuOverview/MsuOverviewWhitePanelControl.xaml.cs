@@ -44,6 +44,7 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_WHITEB,
             CommandId.CMDID_WHITECOLORTEMPCTEMP,
             CommandId.CMDID_WHITECOLORTEMPBALANCE,
+            CommandId.CMDID_CHUFUNC04,
         };
         public CommandId[] ScanCommands
         {

@@ -37,7 +37,7 @@ namespace Telririx.Controls.MsuOverview
         /// <summary>
         /// Returned through ScanCommands; the header panel requests only the mono-color scan.
         /// </summary>
-        private CommandId[] m_scan_commands = { };
+        private CommandId[] m_scan_commands = { CommandId.CMDID_CCUFUNC01 };
 
         /// <summary>
         /// Camera numbers are 1-based, so -1 marks that none has been set yet.

@@ -42,11 +42,12 @@ namespace Telririx.Controls.MsuOverview
         private MsuOverviewMonoColorParameterControl m_ctrl = null;
 
         /// <summary>
-        /// This panel requests saturation and hue; the mono-color on/off row has no CommandId of its
-        /// own.
+        /// This panel requests saturation and hue, and the switch byte that holds the mono-color
+        /// on/off row (CCUFUNC01).
         /// </summary>
         private CommandId[] m_scan_commands = { CommandId.CMDID_MONOCOLORSATURATION
                                               , CommandId.CMDID_MONOCOLORHUE
+                                              , CommandId.CMDID_CCUFUNC01
                                               };
 
         /// <summary>

@@ -903,6 +903,8 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_SDMATRIXSATURATION14,
             CommandId.CMDID_SDMATRIXHUE15,
             CommandId.CMDID_SDMATRIXSATURATION15,
+            CommandId.CMDID_CCUSDFUNC02,
+            CommandId.CMDID_CCUSDFUNC03,
         };
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         }
 
         // ECCommand
-        private CommandId[] m_scan_commands = { };
+        private CommandId[] m_scan_commands = { CommandId.CMDID_ABS_BLACKMASTER };
         public CommandId[] ScanCommands
         {
             get { return m_scan_commands; }

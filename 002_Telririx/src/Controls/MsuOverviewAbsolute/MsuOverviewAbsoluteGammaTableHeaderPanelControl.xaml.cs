@@ -30,6 +30,11 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// Returned as this same array instance by ScanCommands.
         /// </summary>
         private CommandId[] m_scan_commands = {
+            CommandId.CMDID_GAMMATABLETYPE,
+            CommandId.CMDID_GAMMATABLESTANDARD,
+            CommandId.CMDID_GAMMATABLEHYPER,
+            CommandId.CMDID_GAMMATABLESPECIAL,
+            CommandId.CMDID_GAMMATABLEUSER,
         };
 
         private ClickDelegate m_clicked;

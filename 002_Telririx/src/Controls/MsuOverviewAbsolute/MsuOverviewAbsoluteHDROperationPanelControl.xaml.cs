@@ -57,7 +57,9 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             CommandId.CMDID_HDRBLACKOFFSET,
             CommandId.CMDID_HDRSDRGAIN,
             CommandId.CMDID_HDRKNEEPOINT,
-            CommandId.CMDID_HDRKNEESLOPE };
+            CommandId.CMDID_HDRKNEESLOPE,
+            CommandId.CMDID_HDRTARGETWHITE,
+            CommandId.CMDID_CHUSWITCH9D };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
         public bool IsInitializedPanel {get; internal set;}
 

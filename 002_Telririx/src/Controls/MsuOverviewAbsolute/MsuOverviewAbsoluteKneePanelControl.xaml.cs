@@ -322,6 +322,19 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/* 06 */	CommandId.CMDID_KNEESLOPEG,
 		/* 07 */	CommandId.CMDID_KNEESLOPEB,
 		/* 08 */	CommandId.CMDID_SOFTKNEERADIUS,
+		/* 09 */	CommandId.CMDID_ABS_KNEEPOINTR,
+		/* 10 */	CommandId.CMDID_ABS_KNEEPOINTG,
+		/* 11 */	CommandId.CMDID_ABS_KNEEPOINTB,
+		/* 12 */	CommandId.CMDID_ABS_KNEESLOPER,
+		/* 13 */	CommandId.CMDID_ABS_KNEESLOPEG,
+		/* 14 */	CommandId.CMDID_ABS_KNEESLOPEB,
+		/* 15 */	CommandId.CMDID_AUTOKNEEPOINTLIMIT,
+		/* 16 */	CommandId.CMDID_AUTOKNEESLOPE,
+		/* 17 */	CommandId.CMDID_ABS_AUTOKNEEPOINTLIMIT,
+		/* 18 */	CommandId.CMDID_ABS_AUTOKNEESLOPE,
+		/* 19 */	CommandId.CMDID_CHUFUNC01,
+		/* 20 */	CommandId.CMDID_CHUFUNC05,
+		/* 21 */	CommandId.CMDID_CHUMODE05,
 		};
 		/// <summary>Scan コマンドリストを取得</summary>
 		public CommandId[] ScanCommands { get { return m_scan_commands; } }

@@ -26,7 +26,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
         // コマンドID
         private CommandId[] m_scan_commands = new CommandId[] {
-            CommandId.CMDID_ABS_WHITECLIPMASTER
+            CommandId.CMDID_ABS_WHITECLIPMASTER,
+            CommandId.CMDID_CHUFUNC02,
         };
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 
