@@ -53,7 +53,7 @@ namespace Telririx.Common.CnaClassLibrary
         private static bool Gall(AddressModifier a) { return a == AddressModifier.ADR_BROADCAST; }
 
         /// <summary>
-        /// 送信のないスイッチバイトの照合: (グループ, アドレス, データ 0, マスク 0) のコマンドを自由コマンドで送る
+        /// 送信のないスイッチバイトの照合: (グループ, アドレス, データ 0, マスク 0) のコマンドを自由コマンドで選択中のカメラに送る
         /// </summary>
         private static bool AskSwitch(Cnalib c, byte group, byte address, byte[] com)
         {
@@ -131,7 +131,7 @@ namespace Telririx.Common.CnaClassLibrary
                 return;
             }
             object value = pi.GetValue(cv);
-            pi.PropertyType.GetField("m_value").SetValue(value, data);
+            fi.SetValue(value, data);
             pi.PropertyType.GetField("m_valid").SetValue(value, true);
             pi.SetValue(cv, value);
         }

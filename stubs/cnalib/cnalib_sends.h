@@ -126,7 +126,8 @@ enum CommandId {
 	CMDID_SRLIVEMETADATAFILENAMELEN
 };
 
-/* X(shape, name, CommandId): one send_<name>_com each; the shapes are defined in cnalib.c */
+/* X(shape, name, CommandId): one send_<name>_com each (HOLD: none, the slot of a switch byte that has
+ * no send of its own); the shapes are defined in cnalib.c */
 #define SENDS(X) \
 X(MASK, chufunc00, NOID) \
 X(MASK, chufunc01, CMDID_CHUFUNC01) \
