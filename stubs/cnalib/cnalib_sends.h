@@ -120,10 +120,14 @@ enum CommandId {
 	CMDID_HDRUSERGAMMAOETFNAME4, CMDID_HDRUSERGAMMAOETFNAME5, CMDID_HDRUSERGAMMADRANGENAME1,
 	CMDID_HDRUSERGAMMADRANGENAME2, CMDID_HDRUSERGAMMADRANGENAME3, CMDID_HDRUSERGAMMADRANGENAME4,
 	CMDID_HDRUSERGAMMADRANGENAME5, CMDID_CHUREFLECTIONLEVEL, CMDID_CCUREFLECTIONLEVEL,
-	CMDID_BPUCCUREFLECTIONLEVEL, CMDID_BPUCHUREFLECTIONLEVEL
+	CMDID_BPUCCUREFLECTIONLEVEL, CMDID_BPUCHUREFLECTIONLEVEL, CMDID_USERGAMMAFILENO,
+	CMDID_HDRUSERGAMMAFILENO, CMDID_LENSFILENO, CMDID_LENSREQUEST, CMDID_LENSFILENAMELEN,
+	CMDID_CONVERTERFILENO, CMDID_CONVERTERFILENAMELEN, CMDID_SRLIVEMETADATAFILENO,
+	CMDID_SRLIVEMETADATAFILENAMELEN
 };
 
-/* X(shape, name, CommandId): one send_<name>_com each; the shapes are defined in cnalib.c */
+/* X(shape, name, CommandId): one send_<name>_com each (HOLD: none, the slot of a switch byte that has
+ * no send of its own); the shapes are defined in cnalib.c */
 #define SENDS(X) \
 X(MASK, chufunc00, NOID) \
 X(MASK, chufunc01, CMDID_CHUFUNC01) \
@@ -147,6 +151,7 @@ X(MASK, chumode01, CMDID_CHUMODE01) \
 X(MASK, chumode02, CMDID_CHUMODE02) \
 X(MASK, chumode03, CMDID_CHUMODE03) \
 X(MASK, chumode04, CMDID_CHUMODE04) \
+X(HOLD, chumode05, CMDID_CHUMODE05) \
 X(MASK, chusystemmode00, CMDID_CHUSYSTEMMODE00) \
 X(BYTE, chu_op_message, CMDID_OP_MESSAGE) \
 X(BYTE, chu_op_indnorm00, CMDID_OP_INDNORM00) \
@@ -319,7 +324,7 @@ X(BYTE, matrix_gate_phase, CMDID_MATRIXGATEPHASE) \
 X(PH, matrix_hue, CMDID_MATRIXHUE0) \
 X(PH, matrix_saturation, CMDID_MATRIXSATURATION0) \
 X(ALLCLR, matrix_all_clear, NOID) \
-X(BOOL, matrix_gate_on, NOID) \
+X(GATE, matrix_gate_on, NOID) \
 X(BYTE, matrix_preset_matrix, CMDID_MATRIXPRESETMATRIX) \
 X(BOOL, matrix_multi_matrix_on, NOID) \
 X(BOOL, matrix_preset_matrix_on, NOID) \
@@ -433,7 +438,7 @@ X(I16, SD_detail_limiter, CMDID_SDDETAILLIMITER) \
 X(I16, SD_detail_W_limiter, CMDID_SDDETAILWLIMITER) \
 X(I16, SD_detail_B_limiter, CMDID_SDDETAILBLIMITER) \
 X(I16, SD_detail_Crispening, CMDID_SDDETAILCRISPENING) \
-X(I16, SD_detail_H_detail_HL_ratio, NOID) \
+X(I16, SD_detail_H_detail_HL_ratio, CMDID_SDDETAILHFREQUENCY) \
 X(I16, SD_detail_HV_ratio, CMDID_SDDETAILHVRATIO) \
 X(I16, SD_detail_level_depend, CMDID_SDDETAILLEVELDEPEND) \
 X(I16, SD_detail_comb, CMDID_SDDETAILCOMB) \
@@ -579,34 +584,34 @@ X(REQ, separate_camera_form_req, CMDID_SEPARATECAMERAFORMREQ) \
 X(REQ, bpu_sent_optical_level_req, CMDID_BPUSENTOPTICALLEVELREQ) \
 X(REQ, bpu_rcv_optical_level_req, CMDID_BPURCVOPTICALLEVELREQ) \
 X(REQ, BPU_MF_version_req, NOID) \
-X(REQ, lens_request, NOID) \
-X(REQ, lens_file_no, NOID) \
+X(REQ, lens_request, CMDID_LENSREQUEST) \
+X(REQ, lens_file_no, CMDID_LENSFILENO) \
 X(SET8, lens_recall, NOID) \
 X(REQ, lens_recall_cancel, NOID) \
 X(SET8, lens_store, NOID) \
 X(NAME, lens_name, NOID) \
-X(SET8, lens_name_len_req, NOID) \
-X(REQ, user_gamma_file_no, NOID) \
+X(REQ8, lens_name_len_req, CMDID_LENSFILENAMELEN) \
+X(REQ, user_gamma_file_no, CMDID_USERGAMMAFILENO) \
 X(SET8, user_gamma_file_name_req, NOID) \
 X(SET8, user_gamma_file_name_len_req, NOID) \
 X(SET8, reference_store, NOID) \
 X(SET8, ohb_store, NOID) \
 X(NONE, all_preset, NOID) \
 X(SET8, converter_file_request, NOID) \
-X(REQ, converter_file_no, NOID) \
+X(REQ, converter_file_no, CMDID_CONVERTERFILENO) \
 X(SET8, converter_file_recall, NOID) \
 X(REQ, converter_file_recall_cancel, NOID) \
 X(SET8, converter_file_store, NOID) \
 X(NAME, converter_file_name, NOID) \
-X(SET8, converter_file_name_len_req, NOID) \
-X(REQ, hdr_user_gamma_file_no, NOID) \
+X(REQ8, converter_file_name_len_req, CMDID_CONVERTERFILENAMELEN) \
+X(REQ, hdr_user_gamma_file_no, CMDID_HDRUSERGAMMAFILENO) \
 X(SET8, sr_live_metadata_file_request, NOID) \
-X(REQ, sr_live_metadata_file_no, NOID) \
+X(REQ, sr_live_metadata_file_no, CMDID_SRLIVEMETADATAFILENO) \
 X(SET8, sr_live_metadata_file_recall, NOID) \
 X(REQ, sr_live_metadata_file_recall_cancel, NOID) \
 X(SET8, sr_live_metadata_file_store, NOID) \
 X(NAME, sr_live_metadata_file_name, NOID) \
-X(SET8, sr_live_metadata_file_name_len_req, NOID) \
+X(REQ8, sr_live_metadata_file_name_len_req, CMDID_SRLIVEMETADATAFILENAMELEN) \
 X(BOOL, preview_on, NOID) \
 X(BOOL, preview_on_led, NOID) \
 X(BOOL, character_on, NOID) \
@@ -720,7 +725,7 @@ X(BOOL, back_focus_active, NOID) \
 X(I16, back_focus, CMDID_BACKFOCUS) \
 X(I16, zoom_speed_control, CMDID_ZOOMSPEEDCONTROL) \
 X(I16, hfr_detail_ratio_level, CMDID_HFRDETAILRATIO_LEVEL) \
-X(I16, hfr_detail_ratio_frequency, NOID) \
+X(I16, hfr_detail_ratio_frequency, CMDID_HFRDETAILRATIO_CRISPENING) \
 X(REQ, bpu_diagnosis_req, CMDID_BPUDIAGNOSISREQ) \
 X(REQ, chu_reflection_level_req, CMDID_CHUREFLECTIONLEVEL) \
 X(REQ, ccu_reflection_level_req, CMDID_CCUREFLECTIONLEVEL) \
@@ -734,3 +739,146 @@ X(SET8, hdr_user_gamma_file_name_req, NOID) \
 X(SET8, hdr_user_gamma_oetf_name_req, NOID) \
 X(SET8, hdr_user_gamma_d_range_name_req, NOID) \
 /* end of SENDS */
+
+/* X(send, CommandId, mask): the on/off and mode sends whose value is bits of a switch byte (the slot of that
+ * CommandId), as the CNA library's answer table (Cnalib.Answers.cs) reads them; mask 0xFF: the whole value */
+#define SWITCHES(X) \
+X(shutter_on, CMDID_CHUFUNC01, 0x01) \
+X(shutter_ecs_on, CMDID_CHUFUNC01, 0x02) \
+X(shutter_s_evs_on, CMDID_CHUFUNC01, 0x04) \
+X(flare_on, CMDID_CHUFUNC01, 0x08) \
+X(gamma_on, CMDID_CHUFUNC01, 0x10) \
+X(knee_on, CMDID_CHUFUNC01, 0x20) \
+X(autoknee_on, CMDID_CHUFUNC01, 0x40) \
+X(kneesat_on, CMDID_CHUFUNC01, 0x80) \
+X(detail_knee_aperture_on, CMDID_CHUFUNC02, 0x01) \
+X(whiteclip_on, CMDID_CHUFUNC02, 0x02) \
+X(blackgamma_on, CMDID_CHUFUNC02, 0x04) \
+X(vmodsaw_on, CMDID_CHUFUNC02, 0x08) \
+X(matrix_preset_matrix_on, CMDID_CHUFUNC02, 0x10) \
+X(matrix_user_matrix_on, CMDID_CHUFUNC02, 0x20) \
+X(detail_on, CMDID_CHUFUNC02, 0x40) \
+X(detail_level_dep_on, CMDID_CHUFUNC02, 0x80) \
+X(mode_close_on, CMDID_CHUFUNC03, 0x01) \
+X(skindetail_skin_detail_on, CMDID_CHUFUNC03, 0x02) \
+X(iris_auto_iris_on, CMDID_CHUFUNC03, 0x08) \
+X(matrix_matrix_on, CMDID_CHUFUNC03, 0x10) \
+X(matrix_gate_on, CMDID_CHUFUNC03, 0x20) \
+X(matrix_multi_matrix_on, CMDID_CHUFUNC03, 0x40) \
+X(detail_fine_detail_on, CMDID_CHUFUNC03, 0x80) \
+X(alac_mode, CMDID_CHUFUNC04, 0x01) \
+X(alac_status, CMDID_CHUFUNC04, 0x02) \
+X(white_atw_on, CMDID_CHUFUNC04, 0x40) \
+X(ccs_on, CMDID_CHUFUNC04, 0x80) \
+X(filter_ctrl_on, CMDID_CHUFUNC05, 0x01) \
+X(mode_vfpw_on, CMDID_CHUFUNC05, 0x02) \
+X(filter_5600k_on, CMDID_CHUFUNC05, 0x04) \
+X(knee_max_on, CMDID_CHUFUNC05, 0x10) \
+X(monitor_4_3_marker_on, CMDID_CHUFUNC06, 0x01) \
+X(monitor_4_3_mod_on, CMDID_CHUFUNC06, 0x02) \
+X(shutter_sls_on, CMDID_CHUFUNC06, 0x10) \
+X(lowkeysat_on, CMDID_CHUFUNC07, 0x01) \
+X(flreduct_on, CMDID_CHUFUNC07, 0x40) \
+X(CHU_saturation_on, CMDID_CHUFUNC08, 0x01) \
+X(OHB_matrix_correct_on, CMDID_CHUFUNC08, 0x02) \
+X(skindetail1_skin_detail_ch_on, CMDID_SKINDETAILCH, 0x01) \
+X(skindetail2_skin_detail_ch_on, CMDID_SKINDETAILCH, 0x02) \
+X(skindetail3_skin_detail_ch_on, CMDID_SKINDETAILCH, 0x04) \
+X(skindetail_natural_skin_detail_on, CMDID_SKINDETAILCH, 0x08) \
+X(skindetail_zoomlink_on, CMDID_SKINDETAILCH, 0x10) \
+X(skindetail1_gate_ch_on, CMDID_SKINDETAILGATECH, 0x01) \
+X(skindetail2_gate_ch_on, CMDID_SKINDETAILGATECH, 0x02) \
+X(skindetail3_gate_ch_on, CMDID_SKINDETAILGATECH, 0x04) \
+X(soft_knee_on, CMDID_CHUMODE05, 0x80) \
+X(flreduct_pw_freq, CMDID_CHUFLICKERREDUCE, 0x01) \
+X(air_matching_on, CMDID_CHUFLICKERREDUCE, 0x02) \
+X(through_mode, CMDID_CHUFLICKERREDUCE, 0x04) \
+X(white_setup_mode, CMDID_CHUMODE00, 0x01) \
+X(gamma_rgb_mode, CMDID_CHUMODE00, 0x02) \
+X(white_rgb_mode, CMDID_CHUMODE00, 0x04) \
+X(white_gamma_rgb_mode, CMDID_CHUMODE00, 0x06) \
+X(aws_mode, CMDID_CHUMODE00, 0x08) \
+X(matrix_adaptive_matrix_on, CMDID_CHUMODE00, 0x80) \
+X(virtual_iris_on, CMDID_CHUMODE01, 0x01) \
+X(extender_comp_on, CMDID_CHUMODE01, 0x02) \
+X(back_focus_active, CMDID_CHUMODE01, 0x04) \
+X(focus_zoom_remote, CMDID_CHUMODE01, 0x08) \
+X(hdr_user_gamma_on, CMDID_CHUMODE01, 0x10) \
+X(v_detail_ctrl_mode, CMDID_CHUMODE02, 0x01) \
+X(test2_mode, CMDID_CHUMODE02, 0x02) \
+X(ns_on, CMDID_CHUMODE03, 0x10) \
+X(vso_720p_mode, CMDID_CHUASSIGNABLE, 0x01) \
+X(mode_test1_on, CMDID_CHUTESTSIGNAL, 0x01) \
+X(mode_test2_on, CMDID_CHUTESTSIGNAL, 0x02) \
+X(mode_test3_on, CMDID_CHUTESTSIGNAL, 0x04) \
+X(mode_test4_on, CMDID_CHUTESTSIGNAL, 0x08) \
+X(mode_test5_on, CMDID_CHUTESTSIGNAL, 0x10) \
+X(mode_test6_on, CMDID_CHUTESTSIGNAL, 0x20) \
+X(mode_bars_on, CMDID_CHUTESTSIGNAL, 0x40) \
+X(hd_reduction_on, CMDID_CHUSWITCH9C, 0x01) \
+X(highlight_creation_on, CMDID_CHUSWITCH9C, 0x02) \
+X(input_level_adjustment_on, CMDID_CHUSWITCH9C, 0x04) \
+X(master_white_gain_off, CMDID_CHUSWITCH9C, 0x08) \
+X(additional_paint_on, CMDID_CHUSWITCH9C, 0x10) \
+X(white_balance_off, CMDID_CHUSWITCH9C, 0x20) \
+X(hdr_knee_on, CMDID_CHUSWITCH9D, 0x01) \
+X(hdr_white_clip, CMDID_CHUSWITCH9D, 0x02) \
+X(hdr_black_clip, CMDID_CHUSWITCH9D, 0x04) \
+X(hdr_black_compression, CMDID_CHUSWITCH9D, 0x08) \
+X(live_tone_control, CMDID_CHUSWITCH9E, 0x01) \
+X(low_tone, CMDID_CHUSWITCH9E, 0x02) \
+X(middle_tone, CMDID_CHUSWITCH9E, 0x04) \
+X(high_tone, CMDID_CHUSWITCH9E, 0x08) \
+X(f_drop_mode, CMDID_CHUSWITCH9E, 0x10) \
+X(aria_mode, CMDID_CHUSWITCH9E, 0x20) \
+X(aria_status, CMDID_CHUSWITCH9E, 0x40) \
+X(chroma_on, CMDID_CCUFUNC00, 0x01) \
+X(CCU_saturation_on, CMDID_CCUFUNC01, 0x01) \
+X(monocolor_on, CMDID_CCUFUNC01, 0x04) \
+X(SD_gamma_on, CMDID_CCUSDFUNC01, 0x10) \
+X(SD_matrix_preset_matrix_on, CMDID_CCUSDFUNC02, 0x10) \
+X(SD_matrix_user_matrix_on, CMDID_CCUSDFUNC02, 0x20) \
+X(SD_detail_on, CMDID_CCUSDFUNC02, 0x40) \
+X(SD_matrix_on, CMDID_CCUSDFUNC03, 0x10) \
+X(SD_matrix_multi_matrix_on, CMDID_CCUSDFUNC03, 0x40) \
+X(crs_col_reduce_on, CMDID_CCUSDFUNC07, 0x20) \
+X(gen_lock_mode, CMDID_CCUMODE00, 0x07) \
+X(incom_mic1_on, CMDID_CCUINCOMCTRL, 0x01) \
+X(incom_mic1, CMDID_CCUINCOMCTRL, 0x02) \
+X(incom_mic2_on, CMDID_CCUINCOMCTRL, 0x04) \
+X(incom_mic2, CMDID_CCUINCOMCTRL, 0x08) \
+X(vfdisp_extender_on, CMDID_OP_VFDISP00, 0x01) \
+X(vfdisp_zoom_on, CMDID_OP_VFDISP00, 0x02) \
+X(vfdisp_zoom_disp_LR, CMDID_OP_VFDISP00, 0x04) \
+X(vfdisp_focus_on, CMDID_OP_VFDISP00, 0x08) \
+X(vfdisp_nd_on, CMDID_OP_VFDISP00, 0x10) \
+X(vfdisp_cc_on, CMDID_OP_VFDISP00, 0x20) \
+X(vfdisp_5600k_on, CMDID_OP_VFDISP00, 0x40) \
+X(vfdisp_iris_on, CMDID_OP_VFDISP00, 0x80) \
+X(vfdisp_white_on, CMDID_OP_VFDISP01, 0x01) \
+X(vfdisp_digital_extender_on, CMDID_OP_VFDISP01, 0x02) \
+X(vfdisp_gain_on, CMDID_OP_VFDISP01, 0x04) \
+X(vfdisp_shutter_on, CMDID_OP_VFDISP01, 0x08) \
+X(vfdisp_battery_on, CMDID_OP_VFDISP01, 0x10) \
+X(vfdisp_return_on, CMDID_OP_VFDISP01, 0x20) \
+X(vfdisp_talk_on, CMDID_OP_VFDISP01, 0x40) \
+X(indicator_nd_on, CMDID_OP_IND00, 0x01) \
+X(indicator_cc_on, CMDID_OP_IND00, 0x02) \
+X(indicator_white_on, CMDID_OP_IND00, 0x04) \
+X(indicator_5600k_on, CMDID_OP_IND00, 0x08) \
+X(indicator_gain_on, CMDID_OP_IND00, 0x10) \
+X(indicator_shutter_on, CMDID_OP_IND00, 0x20) \
+X(indicator_fan_on, CMDID_OP_IND00, 0x40) \
+X(indicator_extender_on, CMDID_OP_IND00, 0x80) \
+X(indicator_format_on, CMDID_OP_IND01, 0x01) \
+X(vfdisp_message, CMDID_OP_MESSAGE, 0xFF) \
+X(indicator_nd, CMDID_OP_INDNORM00, 0xFF) \
+X(indicator_cc, CMDID_OP_INDNORM01, 0xFF) \
+X(indicator_white, CMDID_OP_INDNORM02, 0xFF) \
+X(indicator_5600k, CMDID_OP_INDNORM03, 0xFF) \
+X(indicator_gain, CMDID_OP_INDNORM04, 0xFF) \
+X(indicator_shutter, CMDID_OP_INDNORM05, 0xFF) \
+X(indicator_fan, CMDID_OP_INDNORM06, 0xFF) \
+X(indicator_extender, CMDID_OP_INDNORM07, 0xFF) \
+X(indicator_format, CMDID_OP_INDNORM08, 0xFF) \
+/* end of SWITCHES */
