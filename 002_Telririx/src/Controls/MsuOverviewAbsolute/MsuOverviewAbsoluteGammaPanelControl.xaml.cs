@@ -25,7 +25,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
     public partial class MsuOverviewAbsoluteGammaPanelControl : UserControl, INotifyPropertyChanged, IOverviewPanel, IOverviewAbsoluteParameter
 	{
 		/// <summary>
-		/// The five GET commands handed out through ScanCommands; the array is shared, not copied,
+		/// The six GET commands handed out through ScanCommands; the array is shared, not copied,
 		/// so callers receive this same instance.
 		/// </summary>
 		private CommandId[] m_scan_commands = new CommandId[]
@@ -34,7 +34,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             CommandId.CMDID_GAMMAMASTER,
             CommandId.CMDID_ABS_GAMMAR,
             CommandId.CMDID_ABS_GAMMAG,
-            CommandId.CMDID_ABS_GAMMAB
+            CommandId.CMDID_ABS_GAMMAB,
+            CommandId.CMDID_CHUFUNC01
         };
         /// <summary>
         /// Both numbers start at -1; cameras are numbered from 1, so -1 matches no camera until a
