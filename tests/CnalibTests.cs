@@ -33,7 +33,7 @@ namespace Telririx.Tests
         }
 
         [Fact]
-        public void BroadcastReachesEverySelectedCamera()
+        public void BroadcastReachesEveryConnectedCamera()
         {
             Cnalib cna = StartCna();
             cna.SendCamselCom(1);
@@ -41,7 +41,7 @@ namespace Telririx.Tests
             Assert.True(cna.SendWhiteRCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, 40));
             Assert.Equal(40, cna.CnaValueArray[1].WhiteR.m_value);
             Assert.Equal(40, cna.CnaValueArray[3].WhiteR.m_value);
-            Assert.False(cna.CnaValueArray[4].WhiteR.m_valid);   // 一度も選択されていないカメラ
+            Assert.Equal(40, cna.CnaValueArray[4].WhiteR.m_value);   // 一度も選択されていない接続中のカメラにも届く
         }
 
         [Fact]

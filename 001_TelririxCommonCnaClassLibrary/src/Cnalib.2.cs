@@ -647,12 +647,27 @@ namespace Telririx.Common.CnaClassLibrary
         #region - SENDCOM_CAMPW_CTRL_SWREQ -
         public bool SendCamPwCtrlCom(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
         {
+            CheckCameraExist();
             return send_campw_ctrl_swreq_com((byte)amod, (byte)cmod, data, mask, com);
         }
 
         public bool SendCamPwCtrlCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
+            CheckCameraExist();
             return send_campw_ctrl_swreq_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+        }
+
+        // カメラパワーの照合のたびに、システムに無くなったカメラ (CCU も CHU もない) を切断にする
+        private void CheckCameraExist()
+        {
+            for (int i = 1; i <= m_cameraCount; i++)
+            {
+                m_cnaValueArray[i].ChuExist = is_chu_exist_syscam(i);
+                if (!m_cnaValueArray[i].ChuExist && !is_ccu_exist_syscam(i))
+                {
+                    m_cnaValueArray[i].Connect = false;
+                }
+            }
         }
         public bool SendCamPwCtrlComAndWait(bool gall = true)
         {

@@ -8,6 +8,11 @@
  * value per (camera, command) and answer as a plain camera system would, through the callbacks
  * that set_update_callback / set_capt_callback registered. check_install_key always refuses.
  *
+ * Cameras: 1..N are connected, N = the environment variable CNALIB_CAMERAS (read at each use, so
+ * a camera can be taken away while running; unset: all 96). A connected camera answers broadcasts
+ * and requests without being selected first, and is_chu_exist_syscam / is_ccu_exist_syscam say
+ * it is there; a camera out of 1..N takes no command, answers nothing and cannot be selected.
+ *
  * Protocol of a send_<name>_com(amod, cmod, data..., com, ...):
  *  - cmod (CommandModifier): 0 CM_REL adds data to the kept value, 1 CM_ABS sets it, 2 CM_CLEAR
  *    sets 0 (any other value sets, as CM_ABS). Switch commands with a mask change only the bits of
@@ -17,8 +22,8 @@
  *  - Switch bytes: an on/off or mode send listed in SWITCHES (cnalib_sends.h) changes only its bits
  *    of the switch byte that holds it (the slot of that byte's CommandId, e.g. flare_on: 0x08 of
  *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole.
- *  - amod (AddressModifier): 97 / 98 = every camera seen selected (set_cam_no, send_camsel_com),
- *    less the current one when all_without_own; 1..96 = that camera; else the current camera.
+ *  - amod (AddressModifier): 97 / 98 = every connected camera, less the current one when
+ *    all_without_own; 1..96 = that camera; else the current camera.
  *  - com NULL: the value is kept, then for each camera reached the update callback gets
  *    (hint = CommandId of the command, wparam = camera number, lparam = new value: bool 0/1,
  *    byte 0..255, Int16 sign-extended) when the command has a CommandId, and the capt callback
@@ -32,7 +37,7 @@
  *    50 bytes of commands (_MAX_COMMAND_LENGTH): when the command does not fit, false is returned
  *    with com untouched (callers store it and retry with a new buffer).
  *  - send_com(com) applies the commands of a buffer to the camera in com[3] when the buffer begins
- *    with a camera select (97 / 98: every camera seen), else to the current camera, and answers as
+ *    with a camera select (97 / 98: every connected camera), else to the current camera, and answers as
  *    above for each camera reached. Each command is read at the length of its group (get_com_len):
  *    the plain switch groups (0x20, 0x21, 0x40, 0x41, 0x60, 0x61) 3 bytes, the others 4. A command
  *    of another group is answered through the capt callback as it is.
@@ -130,11 +135,18 @@ static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
 static UpdateCallBackCnaProc update_proc;
 static CaptCallBackCnaProc capt_proc;
 static int32_t cur_cam;
-static u8 seen[MAX_CAM + 1];
 static int32_t val[MAX_CAM + 1][N_SLOTS];
 static u8 has[MAX_CAM + 1][N_SLOTS];	/* a value was kept */
 
 static int cam_slot(int32_t c) { return c >= 1 && c <= MAX_CAM ? c : 0; }
+
+/* N: cameras 1..N are connected (CNALIB_CAMERAS, default all) */
+static int cameras(void)
+{
+	const char *s = getenv("CNALIB_CAMERAS");
+	int n = s && *s ? atoi(s) : MAX_CAM;
+	return n < 0 ? 0 : n > MAX_CAM ? MAX_CAM : n;
+}
 
 static int32_t fit(int kind, int32_t v)
 {
@@ -249,15 +261,15 @@ static int append(u8 *com, const u8 *p)
 static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOOL awo)
 {
 	struct note n[MAX_CAM + 1];
-	int cnt = 0, c, cur, h;
+	int cnt = 0, c, cur, h, last = cameras();
 	u8 p[4];
 	pthread_mutex_lock(&mu);
 	cur = cam_slot(cur_cam);
 	h = holder(s, &mask);
 	if (amod == ADR_SEL_BROADCAST || amod == ADR_BROADCAST) {
 		if (!com) {
-			for (c = 1; c <= MAX_CAM; c++)
-				if (seen[c] && !(awo && c == cur))
+			for (c = 1; c <= last; c++)
+				if (!(awo && c == cur))
 					keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
 			answer(n, cnt);
 			return 1;
@@ -278,7 +290,8 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 		pthread_mutex_unlock(&mu);
 		return ok;
 	}
-	keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
+	if (c <= last)	/* a camera not connected takes nothing */
+		keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
 	answer(n, cnt);
 	return 1;
 }
@@ -418,23 +431,22 @@ static int32_t select_cam(int32_t no)
 {
 	pthread_mutex_lock(&mu);
 	cur_cam = no;
-	seen[cam_slot(no)] = cam_slot(no) != 0;
 	pthread_mutex_unlock(&mu);
 	return no;
 }
 API int32_t set_cam_no(int32_t no) { return select_cam(no); }
-/* camera select: answered through the update callback with hint -1 (wparam = the camera selected) */
+/* camera select, of a connected camera only: answered with hint -1 (wparam = the camera selected) */
 API BOOL send_camsel_com(int32_t cam_no)
 {
 	UpdateCallBackCnaProc u = update_proc;
-	if (cam_slot(cam_no) == 0 || select_cam(cam_no) != cam_no)
+	if (cam_slot(cam_no) == 0 || cam_no > cameras() || select_cam(cam_no) != cam_no)
 		return 0;
 	if (u)
 		u(-1, cam_no, 0);
 	return 1;
 }
 API int32_t get_cam_no(void) { int32_t c; pthread_mutex_lock(&mu); c = cur_cam; pthread_mutex_unlock(&mu); return c; }
-API BOOL is_chu_exist_syscam(int32_t cam_no) { BOOL r; pthread_mutex_lock(&mu); r = cam_slot(cam_no) && seen[cam_no]; pthread_mutex_unlock(&mu); return r; }
+API BOOL is_chu_exist_syscam(int32_t cam_no) { BOOL r; pthread_mutex_lock(&mu); r = cam_slot(cam_no) && cam_no <= cameras(); pthread_mutex_unlock(&mu); return r; }
 API BOOL is_ccu_exist_syscam(int32_t cam_no) { return is_chu_exist_syscam(cam_no); }
 API BOOL is_chu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
 API BOOL is_ccu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
@@ -522,11 +534,11 @@ static int apply(int c, const u8 *p, struct note *n)
 }
 
 /* free command send: applies each command of the buffer to the camera it is addressed to
- * (com[3] after a camera select; 97 / 98: every camera seen), else to the current camera */
+ * (com[3] after a camera select; 97 / 98: every connected camera), else to the current camera */
 API BOOL send_com(u8 *com)
 {
 	struct note n[(COM_BUF / 3 + 1) * MAX_CAM];
-	int cnt = 0, c, to, len, k;
+	int cnt = 0, c, to, len, k, last = cameras();
 	const u8 *p, *end;
 	if (!com)
 		return 0;
@@ -535,7 +547,7 @@ API BOOL send_com(u8 *com)
 	len = com[0] > COM_BUF ? COM_BUF : com[0];
 	end = com + 1 + len;
 	for (c = 0; c <= MAX_CAM; c++) {
-		if (to == ADR_SEL_BROADCAST || to == ADR_BROADCAST ? !c || !seen[c] : c != cam_slot(to))
+		if ((to == ADR_SEL_BROADCAST || to == ADR_BROADCAST ? !c : c != cam_slot(to)) || c > last)
 			continue;
 		for (p = com + 1 + addressed(com); p < end && p + (k = com_len(p[0])) <= end; p += k) {
 			if (apply(c, p, &n[cnt]))
@@ -602,7 +614,7 @@ API BOOL set_all_list(u8 pattern, u8 max_cam_no, int32_t *list)
 	pthread_mutex_lock(&mu);
 	all_list_pattern = pattern;
 	memset(all_list, 0, sizeof all_list);
-	for (i = 0; list && i < max_cam_no && i <= MAX_CAM; i++)
+	for (i = 0; list && i <= max_cam_no && i <= MAX_CAM; i++)
 		all_list[i] = list[i];
 	pthread_mutex_unlock(&mu);
 	return 1;
