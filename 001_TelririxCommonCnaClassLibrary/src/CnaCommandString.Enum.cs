@@ -699,5 +699,11 @@ namespace Telririx.Common.CnaClassLibrary
 		CMDID_CONVERTERFILENAMELEN,			//! コンバーターファイル名の長さ
 		CMDID_SRLIVEMETADATAFILENO,			//! SR Live メタデータファイル数
 		CMDID_SRLIVEMETADATAFILENAMELEN,	//! SR Live メタデータファイル名の長さ
+
+		//! オペレーターの状態の応答 (上の一覧に応答のコマンドがないもの)
+		CMDID_CALL,							//! コール (send_call_com)
+		CMDID_TALLY,						//! タリー R/G/Y
+		CMDID_ACTIVE,						//! 操作権: パネル, アイリス・MB (send_panelActive/irismbActive/active_com)
+		CMDID_PARALLEL,						//! パラレル (send_para_com)
 	}
 }

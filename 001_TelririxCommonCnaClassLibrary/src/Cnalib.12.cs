@@ -48,6 +48,17 @@ namespace Telririx.Common.CnaClassLibrary
             return ret;
         }
 
+        /// <summary>
+        /// CMDID_CAMPWCTRL の応答: CHU の有無 (is_chu_exist_syscam) と合わせてカメラパワーの状態にする
+        /// </summary>
+        private void SetCameraPower(CnaValue cv, byte data)
+        {
+            bool chu = is_chu_exist_syscam(Array.IndexOf(m_cnaValueArray, cv));
+            cv.ChuExist = chu;
+            cv.CameraPower = new CnaCameraPowerStatusValue() { m_valid = true, m_value = CheckCampw(data, chu), m_data = data };
+            cv.OriginCameraPower = new CnaCameraPowerStatusValue() { m_valid = true, m_value = CheckOriginCampw(data, chu), m_data = data };
+        }
+
         #endregion
 
         #region CNA_Valid_Invalid

@@ -672,6 +672,14 @@ namespace Telririx.Common.CnaClassLibrary
                     (c, cv, v) => SetAnswer(cv, M(nameof(CnaValue.AspectratioAspect)), (v & 0x02) != 0 ? 1 : (v & 0x04) != 0 ? 2 : (v & 0x08) != 0 ? 3 : 0),
                     M(nameof(CnaValue.AspectratioCenterLock), 0x01)),
                 // ---- カメラの接続と状態 ----
+                // 0x49/0x11 CCU_SW_CAMERA_POWER_CONTROL: CHU の有無と合わせてカメラパワーの状態 (CheckCampw / CheckOriginCampw)
+                F(CommandId.CMDID_CAMPWCTRL, (c, a, com) => c.SendCamPwCtrlCom(a, CommandModifier.CM_REL, 0, 0, com), (c, cv, v) => c.SetCameraPower(cv, (byte)v)),
+                // [コール・パラレル: 送信の値。タリー: TallyIndicatorMultiValueConverter の R 1 / G 2 / Y 4。照合のコマンドはない]
+                A(CommandId.CMDID_CALL, null, M(nameof(CnaValue.Call))),
+                A(CommandId.CMDID_TALLY, null, M(nameof(CnaValue.TallyR), 0x01), M(nameof(CnaValue.TallyG), 0x02), M(nameof(CnaValue.TallyY), 0x04)),
+                A(CommandId.CMDID_PARALLEL, null, M(nameof(CnaValue.Parallel))),
+                // [操作権: SendActiveCom はパネルとアイリス・MB の両方 (Cnalib.3.cs)]
+                A(CommandId.CMDID_ACTIVE, null, M(nameof(CnaValue.PanelActive), 0x01), M(nameof(CnaValue.IrisMbActive), 0x02)),
                 // ---- システム管理 ----
             };
         }

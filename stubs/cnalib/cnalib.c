@@ -23,7 +23,9 @@
  *    of the switch byte that holds it (the slot of that byte's CommandId, e.g. flare_on: 0x08 of
  *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole.
  *  - amod (AddressModifier): 97 / 98 = every connected camera, less the current one when
- *    all_without_own; 1..96 = that camera; else the current camera.
+ *    all_without_own; 1..96 = that camera; else the current camera. The sends without amod
+ *    (panelActive, irismbActive, active, para, call) go to the current camera; those with a
+ *    req_reply answer only when it is true.
  *  - com NULL: the value is kept, then for each camera reached the update callback gets
  *    (hint = CommandId of the command, wparam = camera number, lparam = new value: bool 0/1,
  *    byte 0..255, Int16 sign-extended) when the command has a CommandId, and the capt callback
@@ -315,7 +317,7 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 #define SELST_FN(n) API BOOL send_##n##_com(u8 amod, int8_t type, int32_t num, u8 *com) { return do_send(S_##n + (type & (PHASES - 1)), amod, CM_ABS, num, 0, com, 0); }
 #define NAME_FN(n) API BOOL send_##n##_com(u8 amod, u8 file_no, const void *name, u8 len, u8 *com) { (void)name; (void)len; return do_send(S_##n, amod, CM_ABS, file_no, 0, com, 0); }
 #define B1_FN(n) API BOOL send_##n##_com(BOOL on) { return do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0); }
-#define B2_FN(n) API BOOL send_##n##_com(BOOL on, BOOL req_reply) { (void)req_reply; return do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0); }
+#define B2_FN(n) API BOOL send_##n##_com(BOOL on, BOOL req_reply) { return req_reply ? do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0) : 1; }
 #define TREQ_FN(n) API BOOL send_##n##_com(int32_t type) { (void)type; return do_send(S_##n, 0, CM_ABS, 0, 0, NULL, 0); }
 #define ALLCLR_FN(n) API BOOL send_##n##_com(BOOL all, BOOL gall) { return do_send(S_##n, all ? gall ? ADR_BROADCAST : ADR_SEL_BROADCAST : 0, CM_ABS, 0, 0, NULL, 0); }
 #define CREQ_FN(n)

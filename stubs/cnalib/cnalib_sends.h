@@ -123,7 +123,7 @@ enum CommandId {
 	CMDID_BPUCCUREFLECTIONLEVEL, CMDID_BPUCHUREFLECTIONLEVEL, CMDID_USERGAMMAFILENO,
 	CMDID_HDRUSERGAMMAFILENO, CMDID_LENSFILENO, CMDID_LENSREQUEST, CMDID_LENSFILENAMELEN,
 	CMDID_CONVERTERFILENO, CMDID_CONVERTERFILENAMELEN, CMDID_SRLIVEMETADATAFILENO,
-	CMDID_SRLIVEMETADATAFILENAMELEN
+	CMDID_SRLIVEMETADATAFILENAMELEN, CMDID_CALL, CMDID_TALLY, CMDID_ACTIVE, CMDID_PARALLEL
 };
 
 /* X(shape, name, CommandId): one send_<name>_com each (HOLD: none, the slot of a switch byte that has
@@ -205,8 +205,9 @@ X(REQ, ca_category_req, CMDID_CACATEGORY) \
 X(B1, panelActive, NOID) \
 X(B2, irismbActive, NOID) \
 X(B2, active, NOID) \
-X(B1, para, NOID) \
-X(B1, call, NOID) \
+X(B1, para, CMDID_PARALLEL) \
+X(B1, call, CMDID_CALL) \
+X(HOLD, active_state, CMDID_ACTIVE) \
 X(REQ, matrix_select_old_src_req, NOID) \
 X(REQ, matrix_select_src_req, NOID) \
 X(REQ, matrix_select_stat_req, NOID) \
@@ -881,4 +882,8 @@ X(indicator_shutter, CMDID_OP_INDNORM05, 0xFF) \
 X(indicator_fan, CMDID_OP_INDNORM06, 0xFF) \
 X(indicator_extender, CMDID_OP_INDNORM07, 0xFF) \
 X(indicator_format, CMDID_OP_INDNORM08, 0xFF) \
+X(mode_campw_on, CMDID_CAMPWCTRL, 0x01) \
+X(panelActive, CMDID_ACTIVE, 0x01) \
+X(irismbActive, CMDID_ACTIVE, 0x02) \
+X(active, CMDID_ACTIVE, 0x03) \
 /* end of SWITCHES */

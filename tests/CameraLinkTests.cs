@@ -1,0 +1,99 @@
+using System;
+using System.Windows.Threading;
+using Telririx.Common.CnaClassLibrary;
+using Xunit;
+
+namespace Telririx.Tests
+{
+    /// <summary>
+    /// カメラの接続と状態: 接続・切断、コール、操作権、カメラパワー (スタンドインのカメラから)
+    /// </summary>
+    public class CameraLinkTests
+    {
+        // CnaValue のタイマー (このスレッドの Dispatcher) を ms だけ動かす
+        private static void Pump(int ms)
+        {
+            DispatcherFrame frame = new DispatcherFrame();
+            DispatcherTimer timer = new DispatcherTimer() { Interval = TimeSpan.FromMilliseconds(ms) };
+            timer.Tick += (sender, e) => { timer.Stop(); frame.Continue = false; };
+            timer.Start();
+            Dispatcher.PushFrame(frame);
+        }
+
+        [Fact]
+        public void ConnectedCamerasAnswerUnselectedAndOneTakenAwayIsDisconnected()
+        {
+            Cnalib cna = CnalibTests.StartCna(3);
+            // MsuWindow.ScanIndicator の PING: 選択していない接続中のカメラも応答する
+            Assert.True(cna.SendCcuMode00Com(true, CommandModifier.CM_REL, 0, 0, null));
+            Assert.True(cna.CnaValueArray[2].Connect);
+            Assert.True(cna.CnaValueArray[3].Connect);
+            Assert.True(cna.SendCamselCom(3));
+            Assert.True(cna.SendCallCom(true));
+            Assert.True(cna.CnaValueArray[3].Call);
+            cna.CnaValueArray[3].TallyR = true;   // タリーはスイッチャーから (スタンドインにはない)
+
+            Environment.SetEnvironmentVariable("CNALIB_CAMERAS", "2");
+            try
+            {
+                // スキャンの前処理 (カメラパワーの照合) で、無くなったカメラは切断になる
+                Assert.True(cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null, true));
+                Assert.False(cna.CnaValueArray[3].Connect);
+                Assert.False(cna.CnaValueArray[3].Call);
+                Assert.False(cna.CnaValueArray[3].TallyR);
+                Assert.True(cna.CnaValueArray[2].Connect);
+                Assert.False(cna.SendCamselComAndWait(3));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_CAMERAS", null);
+            }
+        }
+
+        [Fact]
+        public void CallOnTheSelectedCameraLightsItsCallAndFallsBack()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            Assert.True(cna.SendCamselCom(2));
+            Assert.True(cna.SendCallCom(true));   // 呼び出しボタン: 押している間 500 ms ごとに送る
+            Assert.True(cna.CnaValueArray[2].Call);
+            Assert.False(cna.CnaValueArray[1].Call);
+
+            Pump(Cnalib.CALL_INTERVAL_TIME + 300);
+            Assert.False(cna.CnaValueArray[2].Call);
+        }
+
+        [Fact]
+        public void ActiveAnswersThePanelAndIrisMbActiveOfTheSelectedCamera()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            Assert.True(cna.SendCamselCom(2));
+            Assert.True(cna.SendActiveCom(true));
+            Assert.True(cna.CnaValueArray[2].PanelActive);
+            Assert.True(cna.CnaValueArray[2].IrisMbActive);
+
+            cna.SendActiveOff = true;
+            Assert.True(cna.SendIrisMbActiveCom(false));
+            Assert.False(cna.CnaValueArray[2].IrisMbActive);
+            Assert.True(cna.CnaValueArray[2].PanelActive);
+        }
+
+        [Fact]
+        public void CameraPowerComesFromTheCamPwCtrlAnswer()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            Assert.True(cna.SendCamselCom(2));
+            Assert.True(cna.SendModeCampwOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, false));
+            // 制御盤設定スキャン: 選択中のカメラのパワーを照合する
+            Assert.True(cna.SendCamPwCtrlCom(AddressModifier.NONE, CommandModifier.CM_REL, 0, 0));
+            Assert.True(cna.CnaValueArray[2].CameraPower.m_valid);
+            Assert.Equal(CameraPowerStatus.CAMPW_ON, cna.CnaValueArray[2].CameraPower.m_value);
+            Assert.Equal(CameraPowerStatus.CAMPW_OFF, cna.CnaValueArray[2].OriginCameraPower.m_value);
+            Assert.True(cna.CnaValueArray[2].ChuExist);
+
+            // カメラパワーボタン (AllOn でない): 選択中のカメラを反転する
+            Assert.True(cna.SendModeCampwOnCom(false, CommandModifier.CM_REL, false, false));
+            Assert.Equal(CameraPowerStatus.CAMPW_ON, cna.CnaValueArray[2].OriginCameraPower.m_value);
+        }
+    }
+}
