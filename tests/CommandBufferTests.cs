@@ -70,6 +70,7 @@ namespace Telririx.Tests
                 Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, (short)(30 + cam)));
                 Assert.True(cna.SendFilterNdCom(AddressModifier.NONE, CommandModifier.CM_ABS, (byte)cam));
                 Assert.True(cna.SendIrisCom(AddressModifier.NONE, CommandModifier.CM_ABS, (short)(1200 + cam)));
+                Assert.True(cna.SendMatrixHueCom(AddressModifier.NONE, CommandModifier.CM_ABS, 5, (short)(10 + cam)));
                 SnapFile snf = new SnapFile();
                 snf.InitHeader((byte)cam, 1);
                 snf.ReadFromTable(cna.CnaValueArray[cam]);
@@ -77,6 +78,7 @@ namespace Telririx.Tests
                 Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, 0));
                 Assert.True(cna.SendFilterNdCom(AddressModifier.NONE, CommandModifier.CM_ABS, 0));
                 Assert.True(cna.SendIrisCom(AddressModifier.NONE, CommandModifier.CM_ABS, 0));
+                Assert.True(cna.SendMatrixHueCom(AddressModifier.NONE, CommandModifier.CM_ABS, 5, 0));
             }
 
             // PC TO CAMERA (MsuWindow.SendSnapFilesBt_DoWork): カメラを選び、GetSnapCommand の
@@ -103,6 +105,7 @@ namespace Telririx.Tests
                 Assert.Equal(30 + cam, cna.CnaValueArray[cam].BlackMaster.m_value);
                 Assert.Equal(cam, cna.CnaValueArray[cam].FilterND.m_value);
                 Assert.Equal(1200 + cam, cna.CnaValueArray[cam].Iris.m_value);
+                Assert.Equal(10 + cam, cna.CnaValueArray[cam].Matrix6Hue.m_value);   // 位相ごとの 0x3D
             }
         }
 

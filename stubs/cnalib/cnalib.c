@@ -456,6 +456,11 @@ API BOOL is_ccu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
 /* commands of the camera protocol that the scene, snap and preset-matrix files carry (group,
  * address as SnapFile.ReadFromTable writes them): analog = Int16 value high byte first, mask =
  * value then mask. send_com and a file sent apply them like the stand-in's own commands. */
+#define PHASE_ROW(g, a, id, k) { g, (a) + (k), (id) + (k), 0 }
+#define PHASE_ROWS(g, a, id) PHASE_ROW(g, a, id, 0), PHASE_ROW(g, a, id, 1), PHASE_ROW(g, a, id, 2), PHASE_ROW(g, a, id, 3), \
+	PHASE_ROW(g, a, id, 4), PHASE_ROW(g, a, id, 5), PHASE_ROW(g, a, id, 6), PHASE_ROW(g, a, id, 7), \
+	PHASE_ROW(g, a, id, 8), PHASE_ROW(g, a, id, 9), PHASE_ROW(g, a, id, 10), PHASE_ROW(g, a, id, 11), \
+	PHASE_ROW(g, a, id, 12), PHASE_ROW(g, a, id, 13), PHASE_ROW(g, a, id, 14), PHASE_ROW(g, a, id, 15)
 static const struct real { u8 group, address; int16_t id; u8 mask; } reals[] = {
 	{ 0x23, 0x40, CMDID_AUTOIRISAPLRATIO, 0 }, { 0x23, 0x4D, CMDID_AUTOIRISGAINP, 0 }, { 0x23, 0x50, CMDID_AUTOIRISLEVEL, 0 },
 	{ 0x29, 0x0A, CMDID_AUTOIRISWINDOWPATTERN, 1 }, { 0x23, 0xC4, CMDID_AUTOKNEEPOINTLIMIT, 0 }, { 0x23, 0xC5, CMDID_AUTOKNEESLOPE, 0 },
@@ -504,14 +509,17 @@ static const struct real { u8 group, address; int16_t id; u8 mask; } reals[] = {
 	{ 0x29, 0x99, CMDID_CHUFLICKERREDUCE, 1 }, { 0x29, 0xA0, CMDID_CHUMODE00, 1 }, { 0x29, 0xA3, CMDID_CHUMODE03, 1 },
 	{ 0x29, 0xA4, CMDID_CHUMODE04, 1 }, { 0x49, 0x12, CMDID_CCUFUNC01, 1 }, { 0x49, 0xC1, CMDID_CCUSDFUNC01, 1 },
 	{ 0x49, 0xC2, CMDID_CCUSDFUNC02, 1 }, { 0x49, 0xC3, CMDID_CCUSDFUNC03, 1 }, { 0x49, 0xCB, CMDID_CCUSDFUNC07, 1 },
+	/* matrix and SD matrix hue / saturation per phase (0x3D / 0x5D, addresses 0x00-0x0F / 0x10-0x1F) */
+	PHASE_ROWS(0x3D, 0x00, CMDID_MATRIXHUE0), PHASE_ROWS(0x3D, 0x10, CMDID_MATRIXSATURATION0),
+	PHASE_ROWS(0x5D, 0x00, CMDID_SDMATRIXHUE0), PHASE_ROWS(0x5D, 0x10, CMDID_SDMATRIXSATURATION0),
 };
 #define N_REALS (int)(sizeof reals / sizeof reals[0])
 
 static int id_slot(int id)
 {
 	int s;
-	for (s = 0; s < N_SLOTS; s++)
-		if (cmds[s].id == id && cmds[s].base == s)
+	for (s = 0; s < N_SLOTS; s++)	/* a phase slot answers the CommandId of phase 0 + its phase */
+		if (cmds[s].id != NOID && cmds[s].id + (s - cmds[s].base) == id)
 			return s;
 	return -1;
 }
