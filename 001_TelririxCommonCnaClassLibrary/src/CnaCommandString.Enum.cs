@@ -688,5 +688,19 @@ namespace Telririx.Common.CnaClassLibrary
 		CMDID_BPUCCUREFLECTIONLEVEL,		//! 外光反射率レベル（ＭＤＡ→ＣＣＵ）
 
 		CMDID_BPUCHUREFLECTIONLEVEL,		//! 外光反射率レベル（ＭＤＡ→カメラ 読み出し専用）
+
+		//! システム管理: 専用の CommandId を持たない照合要求の応答
+		CMDID_SYSCAMLIST,					//! システムカメラ一覧 (値: カメラ番号 << 16 | 接続 << 8)
+		CMDID_PANELLIST,					//! パネルアサイン (値: パネル番号 << 16 | 有効 << 8 | カメラ番号)
+		CMDID_CCULIST,						//! CCUアサイン (値: CCU番号 << 16 | 有効 << 8 | カメラ番号)
+		CMDID_SYSTEMSERNOREQ,				//! シリアルNo.照合 (値: 装置 << 24 | シリアルNo.、装置 0 CHU / 1 CCU / 2 BPU)
+		CMDID_SYSTEMSOFTVERREQ,				//! ソフトバージョン照合 (値: 装置 << 24 | 上位 << 8 | 下位)
+		CMDID_OPERATIONHOURSREQ,			//! 稼働時間照合 (値: 装置 << 24 | 時間)
+		CMDID_BARSCHARACTERSIZEREQ,			//! バーキャラクタ表示サイズ (値: 行数 << 8 | 文字数)
+		CMDID_BARSCHARACTERREQ,				//! バーキャラクタ行 (値: 行番号、文字列は get_text_data)
+		CMDID_CCUMFVERSIONREQ,				//! CCUマルチフォーマットバージョン (状態は get_MF… で読む)
+		CMDID_BPUMFVERSIONREQ,				//! BPUマルチフォーマットバージョン (状態は get_BPU_… で読む)
+		CMDID_CCUFCEXTVERSIONREQ,			//! リターン設定の拡張バージョン (状態は get_RS_Ext… で読む)
+		CMDID_CAMHEADNUMINTERLOCK,			//! カメラ番号連動 (システムの設定、カメラ番号 0)
 	}
 }

@@ -90,6 +90,226 @@ namespace Telririx.Common.CnaClassLibrary
         }
         #endregion
 
+        #region システム管理の応答
+        /// <summary>
+        /// member を持つ応答の表の行の照合を送る (com があれば com に加える)。その行がなければ何も送らない
+        /// </summary>
+        /// <returns>送った、または照合するものがない場合 true (com が一杯なら false)</returns>
+        public bool SendInquiryCom(string member, AddressModifier amod, byte[] com)
+        {
+            FindAnswer(0);
+            foreach (Answer a in s_answers.Values)
+            {
+                if (a.Ask != null && Array.Exists(a.Members, m => m.Property.Name == member))
+                {
+                    return a.Ask(this, amod, com);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// アサインの表の一項目を変える (範囲外の番号は無視)
+        /// </summary>
+        private static bool SetEntry<T>(T[] table, int no, T value)
+        {
+            if (table == null || no < 1 || no > table.Length)
+            {
+                return false;
+            }
+            table[no - 1] = value;
+            return true;
+        }
+
+        /// <summary>
+        /// システムカメラ一覧・パネル・CCU のアサインの応答 (値: 番号 &lt;&lt; 16 | 有効 &lt;&lt; 8 | カメラ番号)
+        /// </summary>
+        private void SetSystemListAnswer(CommandId id, int lparam)
+        {
+            int no = lparam >> 16;
+            bool enable = ((lparam >> 8) & 1) != 0;
+            byte camera = (byte)lparam;
+            if (id == CommandId.CMDID_SYSCAMLIST)
+            {
+                CnaBoolArrayValue cam = this.RcpaEnableCamera;
+                if (SetEntry(cam.m_value, no, enable))
+                {
+                    cam.m_valid = true;
+                    cam.m_fource = !cam.m_fource;
+                    this.RcpaEnableCamera = cam;
+                }
+                if (!this.SysaCameraAllListRecved)
+                {
+                    this.SysaCameraAllListRecved = true;
+                }
+                return;
+            }
+            CnaBoolArrayValue enables = (id == CommandId.CMDID_PANELLIST) ? this.RcpaEnablePanel : this.CcuaEnableCcu;
+            CnaByteArrayValue assign = (id == CommandId.CMDID_PANELLIST) ? this.RcpaAssign : this.CcuaAssign;
+            if (SetEntry(enables.m_value, no, enable) && SetEntry(assign.m_value, no, camera))
+            {
+                enables.m_valid = assign.m_valid = true;
+                enables.m_fource = !enables.m_fource;
+                assign.m_fource = !assign.m_fource;
+                if (id == CommandId.CMDID_PANELLIST)
+                {
+                    this.RcpaEnablePanel = enables;
+                    this.RcpaAssign = assign;
+                }
+                else
+                {
+                    this.CcuaEnableCcu = enables;
+                    this.CcuaAssign = assign;
+                }
+            }
+            if (id == CommandId.CMDID_PANELLIST && !this.SysaPanelAllListRecved)
+            {
+                this.SysaPanelAllListRecved = true;
+            }
+            if (id == CommandId.CMDID_CCULIST && !this.SysaCcuAllListRecved)
+            {
+                this.SysaCcuAllListRecved = true;
+            }
+        }
+
+        /// <summary>
+        /// 診断の応答 (値: 基板 &lt;&lt; 16 | 状態 &lt;&lt; 8 | 詳細) を基板の表に入れる。基板 0 (ALL) の応答で表を作り直す (他の基板は OK)
+        /// </summary>
+        private static CnaDiagnosisStatusArrayValue SetDiagnosisAnswer(CnaDiagnosisStatusArrayValue diag, int lparam)
+        {
+            int board = (lparam >> 16) & 0xFF;
+            if (board == 0 || !diag.m_valid || diag.m_value == null)
+            {
+                diag.m_value = DiagnosisStatusValue.Repeat(DiagnosisStatus.DIAG_OK, 0, DIAGNOSIS_MAX_BOARD_NUM);
+            }
+            diag.m_value[board].m_status = (DiagnosisStatus)((lparam >> 8) & 0xFF);
+            diag.m_value[board].m_detail = (byte)lparam;
+            diag.m_valid = true;
+            return diag;
+        }
+
+        /// <summary>
+        /// CHU 診断の応答: 基板の表と、ケーブルの状態 (基板 20 "Cable")
+        /// </summary>
+        private static void SetChuDiagnosisAnswer(CnaValue cv, int lparam)
+        {
+            cv.ChuDiagnosisStatus = SetDiagnosisAnswer(cv.ChuDiagnosisStatus, lparam);
+            cv.ChuCableDiagnosisStatus = new CnaDiagnosisStatusValue() { m_valid = true, m_value = cv.ChuDiagnosisStatus.m_value[(int)CHU_DiagBoards.CHU_RX_BOARD].m_status };
+        }
+
+        /// <summary>
+        /// 装置別の応答 (値: 装置 &lt;&lt; 24 | 値、装置 0 CHU / 1 CCU / 2 BPU) を装置のメンバーに入れる
+        /// </summary>
+        private static void SetUnitAnswer(CnaValue cv, int lparam, params string[] members)
+        {
+            int unit = (lparam >> 24) & 0xFF;
+            if (unit < members.Length)
+            {
+                SetAnswer(cv, M(members[unit]), lparam & 0xFFFFFF);
+            }
+        }
+
+        /// <summary>
+        /// ソフトバージョンの応答 (値: 装置 &lt;&lt; 24 | 上位 &lt;&lt; 8 | 下位) を "上位.下位" で入れる
+        /// </summary>
+        private static void SetSoftVersionAnswer(CnaValue cv, int lparam)
+        {
+            CnaStringValue version = new CnaStringValue() { m_valid = true, m_value = string.Format("{0}.{1:D2}", (lparam >> 8) & 0xFF, lparam & 0xFF) };
+            switch ((lparam >> 24) & 0xFF)
+            {
+                case 0: cv.ChuSystemSoftVersion = version; break;
+                case 1: cv.CcuSystemSoftVersion = version; break;
+                case 2: cv.BpuSystemSoftVersion = version; break;
+            }
+        }
+
+        /// <summary>
+        /// CCU 反射率レベルの応答: 反射率レベルを返す CCU は光回線
+        /// </summary>
+        private static void SetCcuReflectionAnswer(CnaValue cv, int lparam)
+        {
+            cv.CcuReflectionLevel = new CnaShortValue() { m_valid = true, m_value = (short)lparam };
+            cv.CcuFiber = new CnaBoolValue() { m_valid = true, m_value = true };
+        }
+
+        /// <summary>
+        /// バーキャラクタ行の応答 (値: 行番号): CCU の保持する文字列を GetTextData で読む
+        /// </summary>
+        private void SetBarsCharacterAnswer(CnaValue cv, int row)
+        {
+            if (row < 1 || row > BARS_CHAR_MAX_ROW)
+            {
+                return;
+            }
+            string text = string.Empty;
+            GetTextData(KindOfCharcterPattern.CP_KIND_CCU_CBARS, (byte)row, ref text);
+            CnaStringValue[] rows = (CnaStringValue[])cv.BarsCharacter.Clone();
+            rows[row - 1].m_value = text;
+            rows[row - 1].m_valid = true;
+            cv.BarsCharacter = rows;
+        }
+
+        /// <summary>
+        /// CCU マルチフォーマットのバージョンの応答: バージョンを入れ、状態 (モジュール名・有効フォーマット・現行フォーマット) を読み直す
+        /// </summary>
+        private void UpdateCcuMultiFormat(CnaValue cv, MultiFormatVersionType mf_ver)
+        {
+            int cam_no = Array.IndexOf(this.CnaValueArray, cv);
+            bool new_ver = MultiFormatVersionType.MFN_NEW_VER <= mf_ver;
+            cv.MfVersion = new CnaMFormatVersionValue() { m_valid = true, m_value = mf_ver };
+            UpdateMfModuleName(cam_no, mf_ver);
+            UpdateMfEnableFormat(cam_no, mf_ver);
+            UpdateMfCurrentFormat(cam_no, mf_ver);
+            UpdateCcuMfEnableOetf(cam_no, new_ver);
+            UpdateCcuMfEnableLook(cam_no, new_ver);
+            UpdateCcuMfEnableColorSpace(cam_no, new_ver);
+            UpdateCcuMfEnableSignalSource(cam_no, new_ver);
+            UpdateCcuMfCurrentOetf(cam_no, new_ver);
+            UpdateCcuMfCurrentLook(cam_no, new_ver);
+            UpdateCcuMfCurrentSignalSource(cam_no, new_ver);
+        }
+
+        /// <summary>
+        /// BPU マルチフォーマットのバージョンの応答
+        /// </summary>
+        private void UpdateBpuMultiFormat(CnaValue cv, MultiFormatVersionType mf_ver)
+        {
+            int cam_no = Array.IndexOf(this.CnaValueArray, cv);
+            bool new_ver = MultiFormatVersionType.MFN_NEW_VER <= mf_ver;
+            cv.BpuMfVersion = new CnaMFormatVersionValue() { m_valid = true, m_value = mf_ver };
+            UpdateBpuMfModuleName(cam_no, new_ver);
+            UpdateBpuMfEnableFormat(cam_no, new_ver);
+            UpdateBpuMfCurrentFormat(cam_no, new_ver);
+            UpdateBpuMfEnableOetf(cam_no, new_ver);
+            UpdateBpuMfEnableLook(cam_no, new_ver);
+            UpdateBpuMfEnableColorSpace(cam_no, new_ver);
+            UpdateBpuMfEnableSignalSource(cam_no, new_ver);
+            UpdateBpuMfCurrentOetf(cam_no, new_ver);
+            UpdateBpuMfCurrentLook(cam_no, new_ver);
+            UpdateBpuMfCurrentColorSpace(cam_no, new_ver);
+            UpdateBpuMfCurrentSignalSource(cam_no, new_ver);
+        }
+
+        /// <summary>
+        /// リターン設定の拡張バージョンの応答
+        /// </summary>
+        private void UpdateReturnSetting(CnaValue cv, FormatControlExtVersionType version)
+        {
+            int cam_no = Array.IndexOf(this.CnaValueArray, cv);
+            cv.ReturnSettingVersion = new CnaReturnSettingVersionValue() { m_valid = true, m_value = version };
+            UpdateReturnSettingList(cam_no);
+            UpdateReutrnSettingName(cam_no);
+            UpdateReutrnSettingEnableFormat(cam_no);
+            UpdateReutrnSettingCurrentFormat(cam_no);
+            UpdateReutrnSettingEnableOetf(cam_no);
+            UpdateReutrnSettingEnableLook(cam_no);
+            UpdateReutrnSettingEnableColorSpace(cam_no);
+            UpdateReutrnSettingCurrentOetf(cam_no);
+            UpdateReutrnSettingCurrentLook(cam_no);
+            UpdateReutrnSettingCurrentColorSpace(cam_no);
+        }
+        #endregion
+
         #region Matrix関係
         private MultiFormatValue[] GetRssStatusNameByRssType(ReturnSettingStatusType type)
         {

@@ -16,6 +16,8 @@ namespace Telririx.Common.CnaClassLibrary
         public bool SendChuDiagnosisPlusReqCom(AddressModifier amod, byte[] com = null) { return send_chu_diagnosis_plus_req_com((byte)amod, com); }
         public bool SendChuDiagnosisPlusReqCom(bool all, byte[] com, bool gall = true) { return send_chu_diagnosis_plus_req_com((byte)(all ? gall ? 98 : Cnalib.CNU_SWITCH_ABS : 0), com); }
 
+        public bool SendBpuDiagnosisReqCom(AddressModifier amod, byte[] com = null) { return send_bpu_diagnosis_req_com((byte)amod, com); }
+
         public bool SendChuFlickerReduceCom(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null) { return send_chu_flicker_reduce_com((byte)amod, (byte)cmod, data, mask, com); }
         public bool SendChuFlickerReduceCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true) { return send_chu_flicker_reduce_com((byte)(all ? gall ? 98 : Cnalib.CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com); }
 
@@ -52,6 +54,16 @@ namespace Telririx.Common.CnaClassLibrary
         // CCU （ デフォルト分光に対してのグラフ）
         public bool SendCcuOpticalLevelReqCom(AddressModifier amod, byte[] com = null) { return send_ccu_optical_level_req_com((byte)amod, com); }
         public bool SendCcuOpticalLevelReqCom(bool all, byte[] com, bool gall = true) { return send_ccu_optical_level_req_com((byte)(all ? gall ? 98 : Cnalib.CNU_SWITCH_ABS : 0), com); }
+
+        // 外光反射率レベル（ＭＤＡ→カメラ／設定カメラ→ＣＣＵ／ＭＤＡ→ＣＣＵ／ＭＤＡ→カメラ 読み出し専用）
+        public bool SendChuReflectionLevelReqCom(AddressModifier amod, byte[] com = null) { return send_chu_reflection_level_req_com((byte)amod, com); }
+        public bool SendChuReflectionLevelReqCom(bool all, byte[] com, bool gall = true) { return send_chu_reflection_level_req_com((byte)(all ? gall ? 98 : Cnalib.CNU_SWITCH_ABS : 0), com); }
+        public bool SendCcuReflectionLevelReqCom(AddressModifier amod, byte[] com = null) { return send_ccu_reflection_level_req_com((byte)amod, com); }
+        public bool SendCcuReflectionLevelReqCom(bool all, byte[] com, bool gall = true) { return send_ccu_reflection_level_req_com((byte)(all ? gall ? 98 : Cnalib.CNU_SWITCH_ABS : 0), com); }
+        public bool SendBpuCcuReflectionLevelReqCom(AddressModifier amod, byte[] com = null) { return send_bpu_ccu_reflection_level_req_com((byte)amod, com); }
+        public bool SendBpuCcuReflectionLevelReqCom(bool all, byte[] com, bool gall = true) { return send_bpu_ccu_reflection_level_req_com((byte)(all ? gall ? 98 : Cnalib.CNU_SWITCH_ABS : 0), com); }
+        public bool SendBpuChuReflectionLevelReqCom(AddressModifier amod, byte[] com = null) { return send_bpu_chu_reflection_level_req_com((byte)amod, com); }
+        public bool SendBpuChuReflectionLevelReqCom(bool all, byte[] com, bool gall = true) { return send_bpu_chu_reflection_level_req_com((byte)(all ? gall ? 98 : Cnalib.CNU_SWITCH_ABS : 0), com); }
 
         // CHU （ 自動調整結果ステータスを読み込む)
         public bool SendChuAutoSetupReqCom(AddressModifier amod, byte[] com = null) { return send_chu_auto_setup_req_com((byte)amod, com); }

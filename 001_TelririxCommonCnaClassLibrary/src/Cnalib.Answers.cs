@@ -107,14 +107,11 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 // ---- 値 ----
                 A(CommandId.CMDID_EXTMODELCODEREQ, (c, a, com) => c.SendExtModelCodeReqCom(a, com)),
-                A(CommandId.CMDID_MODELNAMEREQ, (c, a, com) => c.SendModelNameReqCom(a, com)),
                 A(CommandId.CMDID_CCUOPTICALLEVELREQ, (c, a, com) => c.SendCcuOpticalLevelReqCom(a, com)),
                 A(CommandId.CMDID_CHUAUTOSETUPREQ, (c, a, com) => c.SendChuAutoSetupReqCom(a, com)),
                 A(CommandId.CMDID_CCUCAMERANUMBERREQ, (c, a, com) => c.SendCcuCameraNumberReqCom(a, com)),
-                A(CommandId.CMDID_CCUDIAGNOSISREQ, (c, a, com) => c.SendCcuDiagnosisReqCom(a, com)),
                 A(CommandId.CMDID_CHUOPTICALLEVELREQ, (c, a, com) => c.SendChuOpticalLevelReqCom(a, com)),
                 A(CommandId.CMDID_CHUCAMERANUMBERREQ, (c, a, com) => c.SendChuCameraNumberReqCom(a, com)),
-                A(CommandId.CMDID_CHUDIAGNOSISREQ, (c, a, com) => c.SendChuDiagnosisReqCom(a, com)),
                 A(CommandId.CMDID_CHARACTERDISPLAYPAGE, (c, a, com) => c.SendCharacterDisplayPageCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.CharacterDisplayPage))),
                 A(CommandId.CMDID_MAXCHARACTERDISPLAYPAGE, null, M(nameof(CnaValue.MaxCharacterDisplayPage))),
                 A(CommandId.CMDID_CCUMULTIANALOGSTATUSREQ, (c, a, com) => c.SendCcuMultiAnalogStatusReqCom(a, com)),
@@ -240,7 +237,6 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_SCENEREQUEST, (c, a, com) => c.SendSceneRequestCom(a, com)),
                 A(CommandId.CMDID_SCENEFILENO, (c, a, com) => c.SendSceneFileNoCom(a, com)),
                 A(CommandId.CMDID_PRESETMATRIXFILENO, (c, a, com) => c.SendPresetMatrixFileNoCom(a, com)),
-                A(CommandId.CMDID_SEPARATECAMERAFORMREQ, (c, a, com) => c.SendSeparateCameraFormReqCom(a, com)),
                 A(CommandId.CMDID_BPUSENTOPTICALLEVELREQ, (c, a, com) => c.SendBpuSentOpticalLevelReqCom(a, com)),
                 A(CommandId.CMDID_BPURCVOPTICALLEVELREQ, (c, a, com) => c.SendBpuRcvOpticalLevelReqCom(a, com)),
                 A(CommandId.CMDID_FOCUSVALUEPERCENT, (c, a, com) => c.SendFocusValuePercentCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.FocusValuePercent))),
@@ -290,14 +286,37 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_HFRDETAILRATIO_LEVEL, null, M(nameof(CnaValue.HFRDetailRatioLevel))),
                 A(CommandId.CMDID_HFRDETAILRATIO_CRISPENING, null, M(nameof(CnaValue.HFRDetailRatioCrispening))),
                 A(CommandId.CMDID_HDRUSERGAMMATABLE, null, M(nameof(CnaValue.HdrUserGammaTable))),
-                A(CommandId.CMDID_CHUREFLECTIONLEVEL, null, M(nameof(CnaValue.ChuReflectionLevel))),
-                A(CommandId.CMDID_CCUREFLECTIONLEVEL, null, M(nameof(CnaValue.CcuReflectionLevel))),
-                A(CommandId.CMDID_BPUCCUREFLECTIONLEVEL, null, M(nameof(CnaValue.BpuCcuReflectionLevel))),
-                A(CommandId.CMDID_BPUCHUREFLECTIONLEVEL, null, M(nameof(CnaValue.BpuChuReflectionLevel))),
 
                 // ---- スイッチバイト ----
                 // ---- カメラの接続と状態 ----
                 // ---- システム管理 ----
+                // 診断 (値: 基板 << 16 | 状態 << 8 | 詳細)、装置別の名前・シリアルNo.・版・稼働時間 (値: 装置 << 24 | 値)
+                F(CommandId.CMDID_CHUDIAGNOSISREQ, (c, a, com) => c.SendChuDiagnosisReqCom(a, com), (c, cv, v) => SetChuDiagnosisAnswer(cv, v)),
+                F(CommandId.CMDID_CCUDIAGNOSISREQ, (c, a, com) => c.SendCcuDiagnosisReqCom(a, com), (c, cv, v) => cv.CcuDiagnosisStatus = SetDiagnosisAnswer(cv.CcuDiagnosisStatus, v)),
+                F(CommandId.CMDID_BPUDIAGNOSISREQ, (c, a, com) => c.SendBpuDiagnosisReqCom(a, com), (c, cv, v) => cv.BpuDiagnosisStatus = SetDiagnosisAnswer(cv.BpuDiagnosisStatus, v)),
+                F(CommandId.CMDID_MODELNAMEREQ, (c, a, com) => c.SendModelNameReqCom(a, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuName), nameof(CnaValue.CcuName), nameof(CnaValue.BpuName))),
+                F(CommandId.CMDID_SYSTEMSERNOREQ, (c, a, com) => c.SendSystemSerNoReqCom(a, 0, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuSystemSerialNo), nameof(CnaValue.CcuSystemSerialNo), nameof(CnaValue.BpuSystemSerialNo))),
+                F(CommandId.CMDID_SYSTEMSOFTVERREQ, (c, a, com) => c.SendSystemSoftVerReqCom(a, 0, com), (c, cv, v) => SetSoftVersionAnswer(cv, v)),
+                F(CommandId.CMDID_OPERATIONHOURSREQ, (c, a, com) => c.SendOperationHoursReqCom(a, 0, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuOperaitonHours), nameof(CnaValue.CcuOperaitonHours), nameof(CnaValue.BpuOperaitonHours))),
+                // 光レベル画面: 反射率レベル、ケーブルの状態 (反射率レベルを返す CCU は光回線)
+                A(CommandId.CMDID_SEPARATECAMERAFORMREQ, (c, a, com) => c.SendSeparateCameraFormReqCom(a, com), M(nameof(CnaValue.SeparateCameraForm))),
+                A(CommandId.CMDID_CHUREFLECTIONLEVEL, (c, a, com) => c.SendChuReflectionLevelReqCom(a, com), M(nameof(CnaValue.ChuReflectionLevel))),
+                F(CommandId.CMDID_CCUREFLECTIONLEVEL, (c, a, com) => c.SendCcuReflectionLevelReqCom(a, com), (c, cv, v) => SetCcuReflectionAnswer(cv, v)),
+                A(CommandId.CMDID_BPUCCUREFLECTIONLEVEL, (c, a, com) => c.SendBpuCcuReflectionLevelReqCom(a, com), M(nameof(CnaValue.BpuCcuReflectionLevel))),
+                A(CommandId.CMDID_BPUCHUREFLECTIONLEVEL, (c, a, com) => c.SendBpuChuReflectionLevelReqCom(a, com), M(nameof(CnaValue.BpuChuReflectionLevel))),
+                // アサインの表 (値: 番号 << 16 | 有効 << 8 | カメラ番号): RCPA / CCUA の走査が要求する
+                F(CommandId.CMDID_SYSCAMLIST, null, (c, cv, v) => c.SetSystemListAnswer(CommandId.CMDID_SYSCAMLIST, v)),
+                F(CommandId.CMDID_PANELLIST, null, (c, cv, v) => c.SetSystemListAnswer(CommandId.CMDID_PANELLIST, v)),
+                F(CommandId.CMDID_CCULIST, null, (c, cv, v) => c.SetSystemListAnswer(CommandId.CMDID_CCULIST, v)),
+                // バーキャラクタ: 表示サイズ (値: 行数 << 8 | 文字数)、行 (値: 行番号、文字列は GetTextData)
+                F(CommandId.CMDID_BARSCHARACTERSIZEREQ, (c, a, com) => c.SendBarsCharacterSizeReqCom(a, com),
+                    (c, cv, v) => cv.BarsCharacterMax = new CnaBarsCharacterMaxValue() { m_valid = true, m_row = (byte)(v >> 8), m_column = (byte)v }),
+                F(CommandId.CMDID_BARSCHARACTERREQ, null, (c, cv, v) => c.SetBarsCharacterAnswer(cv, v)),
+                // マルチフォーマット、リターン設定: バージョンの応答で状態をゲッターから読み直す
+                F(CommandId.CMDID_CCUMFVERSIONREQ, (c, a, com) => c.SendCcuMfVersionReqCom(a, com), (c, cv, v) => c.UpdateCcuMultiFormat(cv, (MultiFormatVersionType)v)),
+                F(CommandId.CMDID_BPUMFVERSIONREQ, (c, a, com) => c.SendBpuMfVersionReqCom(a, com), (c, cv, v) => c.UpdateBpuMultiFormat(cv, (MultiFormatVersionType)v)),
+                F(CommandId.CMDID_CCUFCEXTVERSIONREQ, (c, a, com) => c.SendCcuFcExtVersionReqCom(a, com), (c, cv, v) => c.UpdateReturnSetting(cv, (FormatControlExtVersionType)v)),
+                A(CommandId.CMDID_CAMHEADNUMINTERLOCK, null, M(nameof(CnaValue.CamHeadNumInterlockingOn))),
             };
         }
     }

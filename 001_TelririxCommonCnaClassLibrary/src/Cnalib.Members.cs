@@ -79,7 +79,8 @@ namespace Telririx.Common.CnaClassLibrary
         private CnaByteArrayValue m_ccuaAssign;
 
         /// <param name="camera_count">カメラ数 (CnaValueArray[0] はカメラ未選択用)</param>
-        public Cnalib(int camera_count)
+        /// <param name="panel_count">パネル数 (RCP アサインの表の大きさ)</param>
+        public Cnalib(int camera_count, int panel_count = (int)SettingLimit.SL_DEF_PANEL_COUNT)
         {
             m_cameraCount = camera_count;
             m_cnaValueArray = new CnaValue[camera_count + 1];
@@ -87,6 +88,12 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 m_cnaValueArray[i] = new CnaValue(Dispatcher.CurrentDispatcher);
             }
+            // アサインの表: パネル別、CCU 別 (CCU はカメラ数)、カメラ別の有効表 (RCP / CCU 共通)
+            m_rcpaAssign.m_value = new byte[panel_count];
+            m_rcpaEnablePanel.m_value = new bool[panel_count];
+            m_rcpaEnableCamera.m_value = new bool[camera_count];
+            m_ccuaAssign.m_value = new byte[camera_count];
+            m_ccuaEnableCcu.m_value = new bool[camera_count];
         }
 
         private void NotifyPropertyChanged(string name)

@@ -7,6 +7,8 @@
  * What it does: the set_* keep their values and the get_* / is_* return them; the sends keep one
  * value per (camera, command) and answer as a plain camera system would, through the callbacks
  * that set_update_callback / set_capt_callback registered. check_install_key always refuses.
+ * The system requests (panel/CCU assignments, diagnosis, identity), the text data and the format
+ * statuses keep and answer what their sections below describe.
  *
  * Protocol of a send_<name>_com(amod, cmod, data..., com, ...):
  *  - cmod (CommandModifier): 0 CM_REL adds data to the kept value, 1 CM_ABS sets it, 2 CM_CLEAR
@@ -30,6 +32,7 @@
  *    phase (hint = CommandId of phase 0 + phase), the sends with an sbyte type 16 (type & 15).
  */
 #include <stdint.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <pthread.h>
@@ -52,7 +55,7 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define GROUP_SELECT 0xEF		/* select_* of the format statuses */
 #define SEL_TYPES 64
 #define FT_SLOTS 16
-#define TEXT_ROWS 64
+#define TEXT_ROWS 1024
 #define TEXT_LEN 50			/* TEXT_DATA_MAX_LEN */
 
 /* shapes: kind of value, number of slots */
@@ -251,10 +254,28 @@ SENDS(SEND_FN)
 
 API BOOL send_model_name_req_com_bridge(u8 *com) { return do_send(S_model_name_req_com_bridge, 0, CM_ABS, 0, 0, com, 0); }
 
-/* ---- format statuses: select_* keep the number per type, the matching get_* return it ---- */
+/* ---- format statuses: select_* keep the number per type, the matching get_* return it; a CCU
+ * offers the formats of names[] below for every type (get_num_of_* / get_*_name, permission
+ * MF_PL_OK 0), each module is named "SLOT <type>". The versions are the kept values of the version
+ * requests (init_system): multi format MFN_NEW_VER 2, return settings FCE_VER_1 1, 8 return slots.
+ * A select (not into a buffer) answers the version request of its family for the current camera,
+ * so the library reads the statuses again. ---- */
 enum { F_RS_EXT, F_RS_EXT_OETF, F_RS_EXT_COLORSPACE, F_RS_EXT_SIGNALSOURCE, F_RS_EXT_LOOK, F_MF, F_MFN, F_BPU_MF, F_MF2,
 	F_CCU_OETF, F_CCU_LOOK, F_CCU_COLORSPACE, F_CCU_SIGNALSOURCE, F_BPU_OETF, F_BPU_LOOK, F_BPU_COLORSPACE, F_BPU_SIGNALSOURCE, N_FAM };
 static int32_t sel[N_FAM][SEL_TYPES];
+#define RS_SLOTS 8
+enum { N_FORMAT, N_OETF, N_LOOK, N_COLORSPACE, N_SIGNALSOURCE };
+static const char *const names[][4] = {
+	{ "1080/59.94i", "1080/59.94P", "720/59.94P", "2160/59.94P" }, { "SDR", "HLG", "PQ" },
+	{ "STANDARD", "LIVE" }, { "BT.709", "BT.2020" }, { "CAMERA", "EXTERNAL" } };
+static const u8 name_count[] = { 4, 3, 2, 2, 2 };
+static const u8 fam_names[N_FAM] = { N_FORMAT, N_OETF, N_COLORSPACE, N_SIGNALSOURCE, N_LOOK, N_FORMAT, N_FORMAT, N_FORMAT, N_FORMAT,
+	N_OETF, N_LOOK, N_COLORSPACE, N_SIGNALSOURCE, N_OETF, N_LOOK, N_COLORSPACE, N_SIGNALSOURCE };
+static char module_names[SEL_TYPES][12];
+
+static int32_t kept_cur(int s);
+static void answer_kept(int s, int c);
+API int32_t get_cam_no(void);
 
 static BOOL do_select(int f, int32_t type, int32_t num, u8 *com)
 {
@@ -268,6 +289,9 @@ static BOOL do_select(int f, int32_t type, int32_t num, u8 *com)
 	else
 		sel[f][type] = num;
 	pthread_mutex_unlock(&mu);
+	if (!com)
+		answer_kept(f <= F_RS_EXT_LOOK ? S_CCU_FC_Ext_version_req : f == F_BPU_MF || f >= F_BPU_OETF ? S_BPU_MF_version_req
+			: S_CCU_MF_version_req, cam_slot(get_cam_no()));
 	return ok;
 }
 
@@ -282,47 +306,58 @@ static int32_t get_sel(int f, int32_t type)
 	return v;
 }
 
+static int32_t count_of(int f, int32_t type) { return type >= 0 && type < SEL_TYPES ? name_count[fam_names[f]] : 0; }
+static const char *name_of(int f, int32_t type, int32_t num)
+{
+	return type >= 0 && type < SEL_TYPES && num >= 0 && num < name_count[fam_names[f]] ? names[fam_names[f]][num] : "";
+}
+static const char *module_of(int32_t type) { return type >= 0 && type < SEL_TYPES ? module_names[type] : ""; }
+
 #define SELECT(fn, f) API BOOL fn(int32_t type, int32_t num, u8 *com) { return do_select(f, type, num, com); }
 #define GET1(fn, f) API int32_t fn(int32_t type) { return get_sel(f, type); }
 #define GET2(fn, f) API int32_t fn(int32_t type, int32_t sys_stat) { (void)sys_stat; return get_sel(f, type); }
-#define ZERO0(fn) API int32_t fn(void) { return 0; }
-#define ZERO1(fn) API int32_t fn(int32_t a) { (void)a; return 0; }
+#define NUM1(fn, f) API int32_t fn(int32_t type) { return count_of(f, type); }
+#define NUM2(fn, f) API int32_t fn(int32_t type, int32_t sys_stat) { (void)sys_stat; return count_of(f, type); }
 #define ZERO2(fn) API int32_t fn(int32_t a, int32_t b) { (void)a; (void)b; return 0; }
 #define ZERO3(fn) API int32_t fn(int32_t a, int32_t b, int32_t c) { (void)a; (void)b; (void)c; return 0; }
-#define NAME1(fn) API const char *fn(int32_t a) { (void)a; return ""; }
-#define NAME2(fn) API const char *fn(int32_t a, int32_t b) { (void)a; (void)b; return ""; }
-#define NAME3(fn) API const char *fn(int32_t a, int32_t b, int32_t c) { (void)a; (void)b; (void)c; return ""; }
+#define MODULE(fn) API const char *fn(int32_t type) { return module_of(type); }
+#define NAME2(fn, f) API const char *fn(int32_t type, int32_t num) { return name_of(f, type, num); }
+#define NAME3(fn, f) API const char *fn(int32_t type, int32_t num, int32_t sys_stat) { (void)sys_stat; return name_of(f, type, num); }
 
-ZERO1(get_num_of_RSS_status) ZERO1(get_RSS_status) NAME2(get_RSS_status_name) ZERO2(get_RSS_status_permission)
-ZERO3(get_RSS_aspect_permission) ZERO1(get_CCU_FC_version) ZERO0(get_CCU_FC_Ext_num_of_enb_slot)
-ZERO1(get_num_of_RS_Ext_status) GET1(get_RS_Ext_status, F_RS_EXT) NAME2(get_RS_Ext_status_name)
-ZERO2(get_RS_Ext_status_permission) NAME1(get_RS_Ext_module_name) ZERO2(get_RS_Ext_status_permission_level)
+NUM1(get_num_of_RSS_status, F_RS_EXT) GET1(get_RSS_status, F_RS_EXT) NAME2(get_RSS_status_name, F_RS_EXT) ZERO2(get_RSS_status_permission)
+ZERO3(get_RSS_aspect_permission)
+API int32_t get_CCU_FC_version(int32_t type) { (void)type; return kept_cur(S_CCU_FC_Ext_version_req); }
+API int32_t get_CCU_FC_Ext_num_of_enb_slot(void) { return RS_SLOTS; }
+NUM1(get_num_of_RS_Ext_status, F_RS_EXT) GET1(get_RS_Ext_status, F_RS_EXT) NAME2(get_RS_Ext_status_name, F_RS_EXT)
+ZERO2(get_RS_Ext_status_permission) MODULE(get_RS_Ext_module_name) ZERO2(get_RS_Ext_status_permission_level)
 GET1(get_CCU_rs_ext_slot_OETF_status, F_RS_EXT_OETF) GET1(get_CCU_rs_ext_slot_ColorSpace_status, F_RS_EXT_COLORSPACE)
 GET1(get_CCU_rs_ext_slot_SignalSource_status, F_RS_EXT_SIGNALSOURCE) GET1(get_CCU_rs_ext_slot_Look_status, F_RS_EXT_LOOK)
-NAME2(get_CCU_rs_ext_slot_OETF_status_name) NAME2(get_CCU_rs_ext_slot_ColorSpace_status_name)
-NAME2(get_CCU_rs_ext_slot_SignalSource_status_name) NAME2(get_CCU_rs_ext_slot_Look_status_name)
-ZERO1(get_num_of_CCU_rs_ext_slot_OETF_status) ZERO1(get_num_of_CCU_rs_ext_slot_ColorSpace_status)
-ZERO1(get_num_of_CCU_rs_ext_slot_SignalSource_status) ZERO1(get_num_of_CCU_rs_ext_slot_Look_status)
+NAME2(get_CCU_rs_ext_slot_OETF_status_name, F_RS_EXT_OETF) NAME2(get_CCU_rs_ext_slot_ColorSpace_status_name, F_RS_EXT_COLORSPACE)
+NAME2(get_CCU_rs_ext_slot_SignalSource_status_name, F_RS_EXT_SIGNALSOURCE) NAME2(get_CCU_rs_ext_slot_Look_status_name, F_RS_EXT_LOOK)
+NUM1(get_num_of_CCU_rs_ext_slot_OETF_status, F_RS_EXT_OETF) NUM1(get_num_of_CCU_rs_ext_slot_ColorSpace_status, F_RS_EXT_COLORSPACE)
+NUM1(get_num_of_CCU_rs_ext_slot_SignalSource_status, F_RS_EXT_SIGNALSOURCE) NUM1(get_num_of_CCU_rs_ext_slot_Look_status, F_RS_EXT_LOOK)
 SELECT(select_CCU_rs_ext_item_format, F_RS_EXT) SELECT(select_CCU_re_ext_slot_OETF_item, F_RS_EXT_OETF)
 SELECT(select_CCU_re_ext_slot_ColorSpace_item, F_RS_EXT_COLORSPACE) SELECT(select_CCU_re_ext_slot_SignalSource_item, F_RS_EXT_SIGNALSOURCE)
 SELECT(select_CCU_re_ext_slot_Look_item, F_RS_EXT_LOOK)
-NAME1(get_MF_module_name) NAME1(get_MFN_module_name) ZERO2(get_num_of_MF_status) ZERO2(get_num_of_MFN_status)
-GET2(get_MF_status, F_MF) GET2(get_MFN_status, F_MFN) NAME3(get_MF_status_name) NAME3(get_MFN_status_name)
+MODULE(get_MF_module_name) MODULE(get_MFN_module_name) NUM2(get_num_of_MF_status, F_MF) NUM2(get_num_of_MFN_status, F_MFN)
+GET2(get_MF_status, F_MF) GET2(get_MFN_status, F_MFN) NAME3(get_MF_status_name, F_MF) NAME3(get_MFN_status_name, F_MFN)
 ZERO3(get_MF_status_permission) ZERO3(get_MFN_status_permission)
 SELECT(select_mfm_item_format, F_MF) SELECT(select_mfmn_item_format, F_MFN)
-ZERO0(get_BPU_MF_version) ZERO0(get_BPU_MF_num_of_enb_slot) GET1(get_BPU_MF_status, F_BPU_MF) ZERO1(get_num_of_BPU_MF_status)
-ZERO2(get_BPU_MF_status_permission) NAME2(get_BPU_MF_status_name) NAME1(get_BPU_MF_module_name)
+API int32_t get_BPU_MF_version(void) { return kept_cur(S_BPU_MF_version_req); }
+API int32_t get_BPU_MF_num_of_enb_slot(void) { return SEL_TYPES; }
+GET1(get_BPU_MF_status, F_BPU_MF) NUM1(get_num_of_BPU_MF_status, F_BPU_MF)
+ZERO2(get_BPU_MF_status_permission) NAME2(get_BPU_MF_status_name, F_BPU_MF) MODULE(get_BPU_MF_module_name)
 SELECT(select_BPU_MF_item_format, F_BPU_MF)
-GET2(get_MF2_status, F_MF2) ZERO2(get_num_of_MF2_status) ZERO3(get_MF2_status_permission) NAME3(get_MF2_status_name)
-NAME1(get_MF2_module_name) SELECT(select_MF2_item_format, F_MF2)
-GET1(get_CCU_slot_OETF_status, F_CCU_OETF) ZERO1(get_num_of_CCU_slot_OETF_status) NAME2(get_CCU_slot_OETF_status_name)
-GET1(get_CCU_slot_Look_status, F_CCU_LOOK) ZERO1(get_num_of_CCU_slot_Look_status) NAME2(get_CCU_slot_Look_status_name)
-GET1(get_CCU_slot_ColorSpace_status, F_CCU_COLORSPACE) ZERO1(get_num_of_CCU_slot_ColorSpace_status) NAME2(get_CCU_slot_ColorSpace_status_name)
-GET1(get_CCU_slot_SignalSource_status, F_CCU_SIGNALSOURCE) ZERO1(get_num_of_CCU_slot_SignalSource_status) NAME2(get_CCU_slot_SignalSource_status_name)
-GET1(get_BPU_slot_OETF_status, F_BPU_OETF) ZERO1(get_num_of_BPU_slot_OETF_status) NAME2(get_BPU_slot_OETF_status_name)
-GET1(get_BPU_slot_Look_status, F_BPU_LOOK) ZERO1(get_num_of_BPU_slot_Look_status) NAME2(get_BPU_slot_Look_status_name)
-GET1(get_BPU_slot_ColorSpace_status, F_BPU_COLORSPACE) ZERO1(get_num_of_BPU_slot_ColorSpace_status) NAME2(get_BPU_slot_ColorSpace_status_name)
-GET1(get_BPU_slot_SignalSource_status, F_BPU_SIGNALSOURCE) ZERO1(get_num_of_BPU_slot_SignalSource_status) NAME2(get_BPU_slot_SignalSource_status_name)
+GET2(get_MF2_status, F_MF2) NUM2(get_num_of_MF2_status, F_MF2) ZERO3(get_MF2_status_permission) NAME3(get_MF2_status_name, F_MF2)
+MODULE(get_MF2_module_name) SELECT(select_MF2_item_format, F_MF2)
+GET1(get_CCU_slot_OETF_status, F_CCU_OETF) NUM1(get_num_of_CCU_slot_OETF_status, F_CCU_OETF) NAME2(get_CCU_slot_OETF_status_name, F_CCU_OETF)
+GET1(get_CCU_slot_Look_status, F_CCU_LOOK) NUM1(get_num_of_CCU_slot_Look_status, F_CCU_LOOK) NAME2(get_CCU_slot_Look_status_name, F_CCU_LOOK)
+GET1(get_CCU_slot_ColorSpace_status, F_CCU_COLORSPACE) NUM1(get_num_of_CCU_slot_ColorSpace_status, F_CCU_COLORSPACE) NAME2(get_CCU_slot_ColorSpace_status_name, F_CCU_COLORSPACE)
+GET1(get_CCU_slot_SignalSource_status, F_CCU_SIGNALSOURCE) NUM1(get_num_of_CCU_slot_SignalSource_status, F_CCU_SIGNALSOURCE) NAME2(get_CCU_slot_SignalSource_status_name, F_CCU_SIGNALSOURCE)
+GET1(get_BPU_slot_OETF_status, F_BPU_OETF) NUM1(get_num_of_BPU_slot_OETF_status, F_BPU_OETF) NAME2(get_BPU_slot_OETF_status_name, F_BPU_OETF)
+GET1(get_BPU_slot_Look_status, F_BPU_LOOK) NUM1(get_num_of_BPU_slot_Look_status, F_BPU_LOOK) NAME2(get_BPU_slot_Look_status_name, F_BPU_LOOK)
+GET1(get_BPU_slot_ColorSpace_status, F_BPU_COLORSPACE) NUM1(get_num_of_BPU_slot_ColorSpace_status, F_BPU_COLORSPACE) NAME2(get_BPU_slot_ColorSpace_status_name, F_BPU_COLORSPACE)
+GET1(get_BPU_slot_SignalSource_status, F_BPU_SIGNALSOURCE) NUM1(get_num_of_BPU_slot_SignalSource_status, F_BPU_SIGNALSOURCE) NAME2(get_BPU_slot_SignalSource_status_name, F_BPU_SIGNALSOURCE)
 SELECT(select_CCU_slot_OETF_item, F_CCU_OETF) SELECT(select_CCU_slot_Look_item, F_CCU_LOOK)
 SELECT(select_CCU_slot_ColorSpace_item, F_CCU_COLORSPACE) SELECT(select_CCU_slot_SignalSource_item, F_CCU_SIGNALSOURCE)
 SELECT(select_BPU_slot_OETF_item, F_BPU_OETF) SELECT(select_BPU_slot_Look_item, F_BPU_LOOK)
@@ -486,11 +521,34 @@ API BOOL set_all_ctrl_com(u8 *com)
 
 API int32_t get_com_len(u8 group) { return group >= GROUP_BASE && group <= GROUP_BASE + (N_SLOTS - 1) / 256 ? 4 : group == GROUP_SELECT ? 4 : 0; }
 
-/* ---- system: panels, CCUs (kept; the requests have nothing to ask) ---- */
+/* ---- system: panels, CCUs. The system has the panels (RCP) 1..96 and a CCU per camera
+ * (CCU n is there while camera n is connected); panel n and CCU n start assigned to camera n.
+ * The list, range and status requests and every change answer through the update callback with
+ * wparam 0, one answer per entry: CMDID_SYSCAMLIST (camera << 16 | connected << 8),
+ * CMDID_PANELLIST (panel << 16 | 1 << 8 | camera assigned), CMDID_CCULIST (CCU << 16 |
+ * there << 8 | camera assigned); camera 0 is none. ---- */
 static uint16_t panel_assign[256], panel_backup[256], ccu_assign[256];
 static BOOL syscam_non_multi;
 static u8 all_list_pattern, applied_all_list;
 static int32_t all_list[MAX_CAM + 1];
+
+static void sys_note(struct note *n, int32_t hint, int32_t value)
+{
+	memset(n, 0, sizeof *n);
+	n->hint = hint;
+	n->value = value;
+}
+
+/* answers the entries first..last of a list (under the lock; unlocks) */
+static void answer_list(int32_t hint, int first, int last)
+{
+	struct note n[MAX_CAM];
+	int cnt = 0, i;
+	for (i = first < 1 ? 1 : first; i <= last && i <= MAX_CAM; i++)
+		sys_note(&n[cnt++], hint, i << 16 | (hint == CMDID_PANELLIST || seen[i]) << 8
+			| (hint == CMDID_PANELLIST ? panel_assign[i] : hint == CMDID_CCULIST ? ccu_assign[i] : 0));
+	answer(n, cnt);
+}
 
 static BOOL keep16(uint16_t *table, int32_t no, int32_t value)
 {
@@ -501,20 +559,41 @@ static BOOL keep16(uint16_t *table, int32_t no, int32_t value)
 	pthread_mutex_unlock(&mu);
 	return 1;
 }
+
+/* keeps camera cam_no for entry no of an assignment table and answers the entry */
+static BOOL assign(uint16_t *table, int32_t hint, int32_t no, int32_t cam_no)
+{
+	if (no < 1 || no > MAX_CAM || cam_no < 0 || cam_no > MAX_CAM)
+		return 0;
+	pthread_mutex_lock(&mu);
+	table[no] = cam_no;
+	answer_list(hint, no, no);
+	return 1;
+}
+
+static BOOL reset_all(uint16_t *table, int32_t hint)
+{
+	pthread_mutex_lock(&mu);
+	memset(table, 0, 256 * sizeof *table);
+	answer_list(hint, 1, MAX_CAM);
+	return 1;
+}
+
+static BOOL list(int32_t hint, int first, int last) { pthread_mutex_lock(&mu); answer_list(hint, first, last); return 1; }
 API BOOL panel_self_sgl_gp_request(void) { return 1; }
-API BOOL syscam_range_request(BOOL non_multi) { syscam_non_multi = non_multi; return 1; }
-API BOOL panel_range_request(void) { return 1; }
-API BOOL _syscam_status_request(int32_t cam_no, u8 *com) { (void)com; return cam_no >= 0; }
-API BOOL syscam_all_list_request(void) { return 1; }
-API BOOL _panel_status_request(int32_t pnl_no, u8 *com) { (void)com; return pnl_no >= 0; }
-API BOOL panel_all_list_request(void) { return 1; }
+API BOOL syscam_range_request(BOOL non_multi) { syscam_non_multi = non_multi; return list(CMDID_SYSCAMLIST, 1, MAX_CAM); }
+API BOOL panel_range_request(void) { return list(CMDID_PANELLIST, 1, MAX_CAM); }
+API BOOL _syscam_status_request(int32_t cam_no, u8 *com) { return cam_no >= 0 && (com || list(CMDID_SYSCAMLIST, cam_no, cam_no)); }
+API BOOL syscam_all_list_request(void) { return list(CMDID_SYSCAMLIST, 1, MAX_CAM); }
+API BOOL _panel_status_request(int32_t pnl_no, u8 *com) { return pnl_no >= 0 && (com || list(CMDID_PANELLIST, pnl_no, pnl_no)); }
+API BOOL panel_all_list_request(void) { return list(CMDID_PANELLIST, 1, MAX_CAM); }
 API BOOL set_panel_assign_backup_table(uint16_t pnl_no, uint16_t cam_no) { return keep16(panel_backup, pnl_no, cam_no); }
-API BOOL panel_assign_chg_request(int32_t pnl_no, int32_t cam_no) { return keep16(panel_assign, pnl_no, cam_no); }
-API BOOL pnl_gp_assign_reset_request(int32_t pnl_no) { return keep16(panel_assign, pnl_no, 0); }
-API BOOL pnl_gp_assign_reset_all_request(void) { pthread_mutex_lock(&mu); memset(panel_assign, 0, sizeof panel_assign); pthread_mutex_unlock(&mu); return 1; }
-API BOOL ccu_all_list_request(void) { return 1; }
-API BOOL ccu_assign_chg_request(int32_t ccu_no, int32_t cam_no) { return keep16(ccu_assign, ccu_no, cam_no); }
-API BOOL ccu_assign_reset_all_request(void) { pthread_mutex_lock(&mu); memset(ccu_assign, 0, sizeof ccu_assign); pthread_mutex_unlock(&mu); return 1; }
+API BOOL panel_assign_chg_request(int32_t pnl_no, int32_t cam_no) { return assign(panel_assign, CMDID_PANELLIST, pnl_no, cam_no); }
+API BOOL pnl_gp_assign_reset_request(int32_t pnl_no) { return assign(panel_assign, CMDID_PANELLIST, pnl_no, 0); }
+API BOOL pnl_gp_assign_reset_all_request(void) { return reset_all(panel_assign, CMDID_PANELLIST); }
+API BOOL ccu_all_list_request(void) { return list(CMDID_CCULIST, 1, MAX_CAM); }
+API BOOL ccu_assign_chg_request(int32_t ccu_no, int32_t cam_no) { return assign(ccu_assign, CMDID_CCULIST, ccu_no, cam_no); }
+API BOOL ccu_assign_reset_all_request(void) { return reset_all(ccu_assign, CMDID_CCULIST); }
 API BOOL set_all_list(u8 pattern, u8 max_cam_no, int32_t *list)
 {
 	int i;
@@ -531,18 +610,28 @@ API void apply_all_list(u8 pattern) { pthread_mutex_lock(&mu); applied_all_list 
 /* no file format is known here: any named file is accepted */
 API BOOL check_sr_live_metadata_file_format(const void *file_path) { return file_path != NULL; }
 
-/* ---- text data (bars characters): kept per (kind, row) ---- */
-static struct { int32_t kind; u8 row, used; char text[TEXT_LEN + 1]; } texts[TEXT_ROWS];
+/* ---- text data (bars characters): kept per (camera, kind, row) for the current camera. A row
+ * holds printable ASCII only (0x20..0x7E, as the bars character panel checks): a row with any
+ * other character is refused and nothing is kept. A row of the CCU bars characters kept answers
+ * CMDID_BARSCHARACTERREQ (lparam = the row), as a request of that row does. ---- */
+#define CP_KIND_CCU_CBARS 0x40
+static struct { int32_t kind; u8 cam, row, used; char text[TEXT_LEN + 1]; } texts[TEXT_ROWS];
 static int32_t text_kind;
 
 API int32_t set_kind_of_text_data(int32_t kind) { pthread_mutex_lock(&mu); text_kind = kind; pthread_mutex_unlock(&mu); return kind; }
 API BOOL send_text_data(int32_t func, int32_t kind, u8 row, u8 column, const char *data)
 {
-	int i, free_i = -1;
+	struct note n;
+	int i, free_i = -1, cam;
+	const char *p;
 	(void)func; (void)column;
+	for (p = data; p && *p; p++)
+		if (*p < 0x20 || *p > 0x7E)
+			return 0;
 	pthread_mutex_lock(&mu);
+	cam = cam_slot(cur_cam);
 	for (i = 0; i < TEXT_ROWS; i++) {
-		if (texts[i].used && texts[i].kind == kind && texts[i].row == row)
+		if (texts[i].used && texts[i].cam == cam && texts[i].kind == kind && texts[i].row == row)
 			break;
 		if (!texts[i].used && free_i < 0)
 			free_i = i;
@@ -551,13 +640,19 @@ API BOOL send_text_data(int32_t func, int32_t kind, u8 row, u8 column, const cha
 		i = free_i;
 	if (i >= 0) {
 		texts[i].used = 1;
+		texts[i].cam = cam;
 		texts[i].kind = kind;
 		texts[i].row = row;
 		texts[i].text[0] = 0;
 		if (data)
 			strncat(texts[i].text, data, TEXT_LEN);
 	}
-	pthread_mutex_unlock(&mu);
+	if (i >= 0 && kind == CP_KIND_CCU_CBARS) {
+		sys_note(&n, CMDID_BARSCHARACTERREQ, row);
+		n.cam = cam;
+		answer(&n, 1);
+	} else
+		pthread_mutex_unlock(&mu);
 	return i >= 0;
 }
 API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
@@ -565,7 +660,7 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
 	int i, len = 0;
 	pthread_mutex_lock(&mu);
 	for (i = 0; i < TEXT_ROWS; i++)
-		if (texts[i].used && texts[i].kind == kind && texts[i].row == row) {
+		if (texts[i].used && texts[i].cam == cam_slot(cur_cam) && texts[i].kind == kind && texts[i].row == row) {
 			len = strlen(texts[i].text);
 			if (strdata)
 				memcpy(strdata, texts[i].text, len + 1);
@@ -573,6 +668,170 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
 		}
 	pthread_mutex_unlock(&mu);
 	return len;
+}
+
+/* ---- system management: the diagnosis and identity of each camera's units (CHU 0, CCU 1,
+ * BPU 2), the camera/head number interlock, and the values the system starts with.
+ * Diagnosis: every board of every unit is OK (DiagnosisStatus DIAG_OK 0) unless the setting
+ * CNALIB_DIAGNOSIS sets it, read at each request: entries "camera:unit:board:status" separated by
+ * commas (unit chu, ccu or bpu; status ok, ng, unknown, all_req, req, care, warning or still), e.g.
+ * CNALIB_DIAGNOSIS=2:ccu:5:warning. A diagnosis request (plain or plus) answers, for each camera it
+ * reaches, the unit's diagnosis CommandId once per board with lparam = board << 16 | status << 8 |
+ * detail: board 0 (ALL) first, OK when no board is set otherwise, else the status of the first
+ * board set otherwise; then each board set. The model name, serial number, software version and
+ * operation hours requests answer CMDID_MODELNAMEREQ, CMDID_SYSTEMSERNOREQ, CMDID_SYSTEMSOFTVERREQ
+ * and CMDID_OPERATIONHOURSREQ once per unit of the camera (CHU, CCU: no BPU is connected here; the
+ * CHU hours request the CHU only) with lparam = unit << 24 | value: nothing ever sets them here, so
+ * each value is 0. ---- */
+enum { U_CHU, U_CCU, U_BPU, N_UNITS };
+#define BOARDS 256			/* DIAGNOSIS_MAX_BOARD_NUM */
+#define DIAG_SETS 16
+#define BARS_ROWS 20			/* BARS_CHAR_MAX_ROW */
+struct diag_set { int cam, unit, board, status; };
+
+/* the cameras that a send with amod reaches, as do_send (under the lock) */
+static int reached(int amod, int *cams)
+{
+	int n = 0, c;
+	if (amod == ADR_SEL_BROADCAST || amod == ADR_BROADCAST) {
+		for (c = 1; c <= MAX_CAM; c++)
+			if (seen[c])
+				cams[n++] = c;
+	} else
+		cams[n++] = amod >= 1 && amod <= MAX_CAM ? amod : cam_slot(cur_cam);
+	return n;
+}
+
+static int diag_setting(struct diag_set *set)
+{
+	static const char *const units[N_UNITS] = { "chu", "ccu", "bpu" };
+	static const char *const statuses[] = { "ok", "ng", "unknown", "all_req", "req", "care", "warning", "still" };
+	const char *env = getenv("CNALIB_DIAGNOSIS");
+	char buf[512], unit[8], status[16], *tok, *save = NULL;
+	int n = 0, i;
+	struct diag_set d;
+	buf[0] = 0;
+	if (env)
+		strncat(buf, env, sizeof buf - 1);
+	for (tok = strtok_r(buf, ",", &save); tok && n < DIAG_SETS; tok = strtok_r(NULL, ",", &save)) {
+		if (sscanf(tok, " %d:%7[a-z]:%d:%15[a-z_]", &d.cam, unit, &d.board, status) != 4)
+			continue;
+		d.unit = d.status = -1;
+		for (i = 0; i < N_UNITS; i++)
+			if (!strcmp(unit, units[i]))
+				d.unit = i;
+		for (i = 0; i < (int)(sizeof statuses / sizeof statuses[0]); i++)
+			if (!strcmp(status, statuses[i]))
+				d.status = i;
+		if (d.unit >= 0 && d.status >= 0 && d.board > 0 && d.board < BOARDS)
+			set[n++] = d;
+	}
+	return n;
+}
+
+static BOOL diagnosis(int unit, int slot, u8 amod, u8 *com)
+{
+	static const int32_t ids[N_UNITS] = { CMDID_CHUDIAGNOSISREQ, CMDID_CCUDIAGNOSISREQ, CMDID_BPUDIAGNOSISREQ };
+	struct diag_set set[DIAG_SETS];
+	struct note n[(MAX_CAM + 1) * (DIAG_SETS + 1)];
+	int cams[MAX_CAM + 1], ncam, nset, cnt = 0, i, k, all;
+	if (com)
+		return do_send(slot, amod, CM_ABS, 0, 0, com, 0);
+	nset = diag_setting(set);
+	pthread_mutex_lock(&mu);
+	ncam = reached(amod, cams);
+	for (i = 0; i < ncam; i++) {
+		all = cnt++;
+		sys_note(&n[all], ids[unit], 0);
+		n[all].cam = cams[i];
+		for (k = 0; k < nset; k++)
+			if (set[k].cam == cams[i] && set[k].unit == unit) {
+				if (set[k].status != 0 && n[all].value == 0)
+					n[all].value = set[k].status << 8;
+				sys_note(&n[cnt], ids[unit], set[k].board << 16 | set[k].status << 8);
+				n[cnt++].cam = cams[i];
+			}
+	}
+	answer(n, cnt);
+	return 1;
+}
+
+/* answers hint for the first units units of each camera reached (CHU, then CCU) */
+static BOOL identity(int32_t hint, int units, int slot, u8 amod, u8 *com)
+{
+	struct note n[(MAX_CAM + 1) * N_UNITS];
+	int cams[MAX_CAM + 1], ncam, cnt = 0, i, u;
+	if (com)
+		return do_send(slot, amod, CM_ABS, 0, 0, com, 0);
+	pthread_mutex_lock(&mu);
+	ncam = reached(amod, cams);
+	for (i = 0; i < ncam; i++)
+		for (u = 0; u < units; u++) {
+			sys_note(&n[cnt], hint, u << 24);
+			n[cnt++].cam = cams[i];
+		}
+	answer(n, cnt);
+	return 1;
+}
+
+API BOOL send_chu_diagnosis_req_com(u8 amod, u8 *com) { return diagnosis(U_CHU, S_chu_diagnosis_req, amod, com); }
+API BOOL send_chu_diagnosis_plus_req_com(u8 amod, u8 *com) { return diagnosis(U_CHU, S_chu_diagnosis_plus_req, amod, com); }
+API BOOL send_ccu_diagnosis_req_com(u8 amod, u8 *com) { return diagnosis(U_CCU, S_ccu_diagnosis_req, amod, com); }
+API BOOL send_ccu_diagnosis_plus_req_com(u8 amod, u8 *com) { return diagnosis(U_CCU, S_ccu_diagnosis_plus_req, amod, com); }
+API BOOL send_bpu_diagnosis_req_com(u8 amod, u8 *com) { return diagnosis(U_BPU, S_bpu_diagnosis_req, amod, com); }
+API BOOL send_model_name_req_com(u8 amod, u8 *com) { return identity(CMDID_MODELNAMEREQ, 2, S_model_name_req, amod, com); }
+API BOOL send_system_serno_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_SYSTEMSERNOREQ, 2, S_system_serno_req, amod, com); }
+API BOOL send_system_softver_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_SYSTEMSOFTVERREQ, 2, S_system_softver_req, amod, com); }
+API BOOL send_op_hour_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_OPERATIONHOURSREQ, 2, S_op_hour_req, amod, com); }
+API BOOL send_chu_op_hour_req_com(u8 amod, u8 *com) { return identity(CMDID_OPERATIONHOURSREQ, 1, S_chu_op_hour_req, amod, com); }
+
+/* the camera/head number interlock is a setting of the system: kept as camera 0's and answered
+ * with wparam 0; CM_REL inverts it (the panel toggles it so), CM_CLEAR clears it */
+API BOOL send_cam_head_num_interlock_com(u8 amod, u8 cmod, BOOL on, u8 *com)
+{
+	struct note n;
+	int s = S_cam_head_num_interlock;
+	if (com)
+		return do_send(s, amod, cmod, on, 0, com, 0);
+	pthread_mutex_lock(&mu);
+	keep(s, 0, cmod == CM_REL ? !val[0][s] : cmod == CM_CLEAR ? 0 : on != 0, &n);
+	answer(&n, 1);
+	return 1;
+}
+
+/* the kept value of slot s for the current camera */
+static int32_t kept_cur(int s)
+{
+	int32_t v;
+	pthread_mutex_lock(&mu);
+	v = val[cam_slot(cur_cam)][s];
+	pthread_mutex_unlock(&mu);
+	return v;
+}
+
+/* answers the kept value of slot s for camera c */
+static void answer_kept(int s, int c)
+{
+	struct note n;
+	pthread_mutex_lock(&mu);
+	keep(s, c, val[c][s], &n);
+	answer(&n, 1);
+}
+
+/* what the system starts with: the bars character size of a CCU (20 rows of TEXT_LEN characters),
+ * the multi-format version MFN_NEW_VER 2 of CCU and BPU, the return setting version FCE_VER_1 1,
+ * panel n and CCU n assigned to camera n, the module names */
+__attribute__((constructor)) static void init_system(void)
+{
+	int c;
+	for (c = 0; c <= MAX_CAM; c++) {
+		val[c][S_bars_character_size_req] = BARS_ROWS << 8 | TEXT_LEN;
+		val[c][S_CCU_MF_version_req] = val[c][S_BPU_MF_version_req] = 2;
+		val[c][S_CCU_FC_Ext_version_req] = 1;
+		panel_assign[c] = ccu_assign[c] = c;
+	}
+	for (c = 0; c < SEL_TYPES; c++)
+		snprintf(module_names[c], sizeof module_names[c], "SLOT %d", c);
 }
 
 /* ---- file transfer: finishes at once. A file sent is kept per (kind, no, obj_no); a receive

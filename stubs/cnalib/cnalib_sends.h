@@ -120,7 +120,11 @@ enum CommandId {
 	CMDID_HDRUSERGAMMAOETFNAME4, CMDID_HDRUSERGAMMAOETFNAME5, CMDID_HDRUSERGAMMADRANGENAME1,
 	CMDID_HDRUSERGAMMADRANGENAME2, CMDID_HDRUSERGAMMADRANGENAME3, CMDID_HDRUSERGAMMADRANGENAME4,
 	CMDID_HDRUSERGAMMADRANGENAME5, CMDID_CHUREFLECTIONLEVEL, CMDID_CCUREFLECTIONLEVEL,
-	CMDID_BPUCCUREFLECTIONLEVEL, CMDID_BPUCHUREFLECTIONLEVEL
+	CMDID_BPUCCUREFLECTIONLEVEL, CMDID_BPUCHUREFLECTIONLEVEL,
+	/* system management: the answers of requests that have no CommandId of their own */
+	CMDID_SYSCAMLIST, CMDID_PANELLIST, CMDID_CCULIST, CMDID_SYSTEMSERNOREQ, CMDID_SYSTEMSOFTVERREQ,
+	CMDID_OPERATIONHOURSREQ, CMDID_BARSCHARACTERSIZEREQ, CMDID_BARSCHARACTERREQ, CMDID_CCUMFVERSIONREQ,
+	CMDID_BPUMFVERSIONREQ, CMDID_CCUFCEXTVERSIONREQ, CMDID_CAMHEADNUMINTERLOCK
 };
 
 /* X(shape, name, CommandId): one send_<name>_com each; the shapes are defined in cnalib.c */
@@ -174,14 +178,14 @@ X(MASK, skin_detail_gate_ch, CMDID_SKINDETAILGATECH) \
 X(MASK, chutestsignal_swreq, CMDID_CHUTESTSIGNAL) \
 X(MASK, campw_ctrl_swreq, CMDID_CAMPWCTRL) \
 X(REQ, ext_model_code_req, CMDID_EXTMODELCODEREQ) \
-X(REQ, model_name_req, CMDID_MODELNAMEREQ) \
+X(CREQ, model_name_req, CMDID_MODELNAMEREQ) \
 X(CREQ, model_name_req_com_bridge, NOID) \
 X(REQ, ccu_camera_number_swreq, CMDID_CCUCAMERANUMBERREQ) \
 X(REQ, chu_camera_number_swreq, CMDID_CHUCAMERANUMBERREQ) \
-X(REQ, ccu_diagnosis_req, CMDID_CCUDIAGNOSISREQ) \
-X(REQ, ccu_diagnosis_plus_req, NOID) \
-X(REQ, chu_diagnosis_req, CMDID_CHUDIAGNOSISREQ) \
-X(REQ, chu_diagnosis_plus_req, NOID) \
+X(CREQ, ccu_diagnosis_req, CMDID_CCUDIAGNOSISREQ) \
+X(CREQ, ccu_diagnosis_plus_req, CMDID_CCUDIAGNOSISREQ) \
+X(CREQ, chu_diagnosis_req, CMDID_CHUDIAGNOSISREQ) \
+X(CREQ, chu_diagnosis_plus_req, CMDID_CHUDIAGNOSISREQ) \
 X(MASK, chu_flicker_reduce, CMDID_CHUFLICKERREDUCE) \
 X(MASK, chu_alac_mode, NOID) \
 X(MASK, chu_assignable, CMDID_CHUASSIGNABLE) \
@@ -192,10 +196,10 @@ X(REQ, ccu_multi_analog_status_req, CMDID_CCUMULTIANALOGSTATUSREQ) \
 X(REQ, chu_optical_level_req, CMDID_CHUOPTICALLEVELREQ) \
 X(REQ, ccu_optical_level_req, CMDID_CCUOPTICALLEVELREQ) \
 X(REQ, chu_auto_setup_req, CMDID_CHUAUTOSETUPREQ) \
-X(DST, system_serno_req, NOID) \
-X(DST, system_softver_req, NOID) \
-X(DST, op_hour_req, NOID) \
-X(REQ, chu_op_hour_req, NOID) \
+X(CREQ, system_serno_req, CMDID_SYSTEMSERNOREQ) \
+X(CREQ, system_softver_req, CMDID_SYSTEMSOFTVERREQ) \
+X(CREQ, op_hour_req, CMDID_OPERATIONHOURSREQ) \
+X(CREQ, chu_op_hour_req, CMDID_OPERATIONHOURSREQ) \
 X(REQ, ca_category_req, CMDID_CACATEGORY) \
 X(B1, panelActive, NOID) \
 X(B2, irismbActive, NOID) \
@@ -499,7 +503,7 @@ X(BOOL, incom_mic1, NOID) \
 X(BOOL, incom_mic2_on, NOID) \
 X(BOOL, incom_mic2, NOID) \
 X(BOOL, alac_mode, NOID) \
-X(BOOL, cam_head_num_interlock, NOID) \
+X(CREQ, cam_head_num_interlock, CMDID_CAMHEADNUMINTERLOCK) \
 X(BOOL, alac_status, NOID) \
 X(I16, phase_H_step, CMDID_PHASEHSTEP) \
 X(I16, phase_H_coarse, CMDID_PHASEHCOARSE) \
@@ -530,10 +534,10 @@ X(BOOL, vso_720p_mode, NOID) \
 X(BYTE, gen_lock_mode, NOID) \
 X(BOOL, chroma_on, NOID) \
 X(BOOL, bars_character_on, NOID) \
-X(SET8, bars_character_req, NOID) \
-X(REQ, bars_character_size_req, NOID) \
-X(REQ, CCU_FC_Ext_version_req, NOID) \
-X(REQ, CCU_MF_version_req, NOID) \
+X(SET8, bars_character_req, CMDID_BARSCHARACTERREQ) \
+X(REQ, bars_character_size_req, CMDID_BARSCHARACTERSIZEREQ) \
+X(REQ, CCU_FC_Ext_version_req, CMDID_CCUFCEXTVERSIONREQ) \
+X(REQ, CCU_MF_version_req, CMDID_CCUMFVERSIONREQ) \
 X(SETB, vfdisp_extender_on, NOID) \
 X(SETB, vfdisp_zoom_on, NOID) \
 X(SETB, vfdisp_zoom_disp_LR, NOID) \
@@ -578,7 +582,7 @@ X(SET8, preset_matrix_store, NOID) \
 X(REQ, separate_camera_form_req, CMDID_SEPARATECAMERAFORMREQ) \
 X(REQ, bpu_sent_optical_level_req, CMDID_BPUSENTOPTICALLEVELREQ) \
 X(REQ, bpu_rcv_optical_level_req, CMDID_BPURCVOPTICALLEVELREQ) \
-X(REQ, BPU_MF_version_req, NOID) \
+X(REQ, BPU_MF_version_req, CMDID_BPUMFVERSIONREQ) \
 X(REQ, lens_request, NOID) \
 X(REQ, lens_file_no, NOID) \
 X(SET8, lens_recall, NOID) \
@@ -721,7 +725,7 @@ X(I16, back_focus, CMDID_BACKFOCUS) \
 X(I16, zoom_speed_control, CMDID_ZOOMSPEEDCONTROL) \
 X(I16, hfr_detail_ratio_level, CMDID_HFRDETAILRATIO_LEVEL) \
 X(I16, hfr_detail_ratio_frequency, NOID) \
-X(REQ, bpu_diagnosis_req, CMDID_BPUDIAGNOSISREQ) \
+X(CREQ, bpu_diagnosis_req, CMDID_BPUDIAGNOSISREQ) \
 X(REQ, chu_reflection_level_req, CMDID_CHUREFLECTIONLEVEL) \
 X(REQ, ccu_reflection_level_req, CMDID_CCUREFLECTIONLEVEL) \
 X(REQ, bpu_ccu_reflection_level_req, CMDID_BPUCCUREFLECTIONLEVEL) \

@@ -315,7 +315,7 @@ namespace Telririx.Msupc1
             OverviewCameraVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
             HdrSdrRelationItemsCameraVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
             AllTargetVisiblity = Enumerable.Range(1, CameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
-            Cna = new Cnalib(CameraCount);
+            Cna = new Cnalib(CameraCount, PanelCount);
             // ブリッジ接続: 接続先の指定があれば能動接続、なければ受動接続
             CnsConnectionSetting bridgeMode = string.IsNullOrEmpty(ReserveCnsTargetIpAddr) ? CnsConnectionSetting.CNS_PASSIVE : CnsConnectionSetting.CNS_ACTIVE;
             if (!Cna.InitCna((uint)ReserveCnsMsuNo, CnsMode, bridgeMode, ReserveCnsMasterClientMode,

@@ -441,8 +441,8 @@ namespace Telririx.Msupc1
 
                     if (bOK
                         || val.m_value[j].m_status == DiagnosisStatus.DIAG_NG
-                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_NG
-                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_NG)
+                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_ALL_REQ
+                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_WARNING)
                     {
                         if (!string.IsNullOrEmpty(ret))
                         {

@@ -352,13 +352,18 @@ namespace Telririx.Controls.MsuConfigConverterSRLiveMetadataPanel
 
 
         /// <summary>
-        /// コマンド作成。今回は未使用
+        /// コマンド作成。SR Live の状態 (メタデータの状態、1回のみ、常時) を照合する
         /// </summary>
         public void CreateScanCommand(List<Byte[]> coms, ref Byte[] com)
         {
-            // Reads the application's camera number into a local; coms and com are left as the
-            // caller passed them.
-            var cameraNo = ((Telririx.Msupc1.App)Application.Current).Cna.CameraNo;
+            Cnalib cna = ((Telririx.Msupc1.App)Application.Current).Cna;
+            foreach (string member in new string[] { nameof(CnaValue.SRLiveMetadataStatus), nameof(CnaValue.SRLiveMetadataOnceOn), nameof(CnaValue.SRLiveMetadataContinuouslyOn) })
+            {
+                while (!cna.SendInquiryCom(member, AddressModifier.NONE, com) && com[0] > 0)
+                {
+                    AddComsAndNewCom(coms, ref com);
+                }
+            }
         }
 
         /// <summary>
