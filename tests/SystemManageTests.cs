@@ -1,0 +1,118 @@
+using System;
+using Telririx.Common.CnaClassLibrary;
+using Xunit;
+
+namespace Telririx.Tests
+{
+    /// <summary>
+    /// システム管理の各タブ (アサイン、診断、コンフィグのバーキャラクタ・マルチフォーマット) がスタンドインの応答で埋まること
+    /// </summary>
+    public class SystemManageTests
+    {
+        [Fact]
+        public void AssignmentTablesFillAndPanelMovesToAnotherCamera()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            // 応答の前でも表はパネル数・カメラ数の大きさ (クリックの判定が参照する)
+            Assert.False(cna.RcpaAssign.m_valid);
+            Assert.Equal(0, cna.RcpaAssign.m_value[1]);
+            Assert.False(cna.CcuaEnableCcu.m_value[1]);
+
+            cna.SendCamselCom(1);
+            cna.SendCamselCom(2);
+            cna.SendPanelAssignChangeCom(1, 1);
+            cna.SendSyscamListRequestCom();
+            cna.SendPanelListRequestCom();
+            cna.SendCcuListRequestCom();
+            Assert.True(cna.SysaCameraAllListRecved && cna.SysaPanelAllListRecved && cna.SysaCcuAllListRecved);
+            Assert.Equal(new bool[] { true, true }, cna.RcpaEnableCamera.m_value);
+            Assert.Equal(1, cna.RcpaAssign.m_value[0]);
+            Assert.Equal(2, cna.RcpaAssign.m_value[1]);
+            Assert.True(cna.CcuaAssign.m_valid && cna.CcuaEnableCcu.m_value[1]);
+
+            // パネル 1 をカメラ 2 へ、続いて解除 (RCPA 表のクリックが送るもの)
+            cna.SendPanelAssignChangeCom(1, 2);
+            Assert.Equal(2, cna.RcpaAssign.m_value[0]);
+            cna.SendPanelAssignChangeCom(1, 0);
+            Assert.Equal(0, cna.RcpaAssign.m_value[0]);
+
+            // CCU 2 へカメラ 1: 元の CCU 1 を解除してから割り当てる
+            cna.SendCcuAssignChangeCom(2, 0);
+            cna.SendCcuAssignChangeCom(1, 0);
+            cna.SendCcuAssignChangeCom(2, 1);
+            Assert.Equal(new byte[] { 0, 1 }, cna.CcuaAssign.m_value);
+        }
+
+        [Fact]
+        public void DiagnosisAnswerFillsTheBoardsAndTheWarningBoard()
+        {
+            Environment.SetEnvironmentVariable("CNALIB_DIAGNOSIS", "2:ccu:5:warning");
+            try
+            {
+                Cnalib cna = CnalibTests.StartCna(2);
+                cna.SendCamselCom(1);
+                cna.SendCamselCom(2);
+                cna.SendCcuDiagnosisPlusReqCom(true, null);
+                cna.SendChuDiagnosisPlusReqCom(true, null);
+                cna.SendSystemSoftVerReqCom(true, 0, null);
+
+                CnaValue one = cna.CnaValueArray[1];
+                CnaValue two = cna.CnaValueArray[2];
+                Assert.Equal(DiagnosisStatus.DIAG_OK, one.CcuDiagnosisStatus.m_value[0].m_status);
+                Assert.Equal(DiagnosisStatus.DIAG_WARNING, two.CcuDiagnosisStatus.m_value[0].m_status);
+                Assert.Equal(DiagnosisStatus.DIAG_WARNING, two.CcuDiagnosisStatus.m_value[5].m_status);
+                Assert.Equal(DiagnosisStatus.DIAG_OK, two.CcuDiagnosisStatus.m_value[6].m_status);
+                Assert.True(two.ChuDiagnosisStatus.m_valid && two.ChuCableDiagnosisStatus.m_valid);
+                Assert.Equal("0.00", two.CcuSystemSoftVersion.m_value);
+                Assert.False(cna.CcuDiagRequestJudge());   // 全カメラが応答した
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_DIAGNOSIS", null);
+            }
+        }
+
+        [Fact]
+        public void BarsCharacterRowsAreSentAndReadBackAndAControlCharacterIsRefused()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            cna.SendCamselCom(2);
+            CnaValue cv = cna.CnaValueArray[2];
+            cna.SendBarsCharacterSizeReqCom(false, null);
+            Assert.True(cv.BarsCharacterMax.m_valid);
+            Assert.Equal(20, cv.BarsCharacterMax.m_row);
+
+            Assert.True(cna.SendBarsCharacters(new string[] { "CAMERA 2", "STUDIO B" }));
+            Assert.False(cna.SendBarsCharacters(new string[] { "CAMERA 2", "TAB\tROW" }));
+
+            // 切断で消えた行を、コンフィグの走査の要求 (行ごと、バッファで) で CCU から読み直す
+            cv.Connect = false;
+            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
+            for (byte row = 1; row <= 3; row++)
+            {
+                Assert.True(cna.SendBarsCharacterReqCom(false, row, com, true));
+            }
+            Assert.True(cna.SendCom(com));
+            Assert.Equal("CAMERA 2", cv.BarsCharacter[0].m_value);
+            Assert.Equal("STUDIO B", cv.BarsCharacter[1].m_value);
+            Assert.True(cv.BarsCharacter[2].m_valid);
+            Assert.Equal(string.Empty, cv.BarsCharacter[2].m_value);
+        }
+
+        [Fact]
+        public void CcuFormatSelectionShowsBack()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            cna.SendCamselCom(1);
+            CnaValue cv = cna.CnaValueArray[1];
+            cna.SendCcuMfVersionReqCom(false, null, true);
+            Assert.Equal(MultiFormatVersionType.MFN_NEW_VER, cv.MfVersion.m_value);
+            Assert.True(cv.MfSystemEnableFormat.m_value.Length > 2);
+
+            cna.SelectMfnItemFormat(MultiFormatNewStatusType.MFN_SYSTEM_STATUS, 2, null);
+            Assert.True(cv.MfSystemCurrentFormat.m_valid);
+            Assert.Equal(2, cv.MfSystemCurrentFormat.m_value.m_num);
+            Assert.Equal(cv.MfSystemEnableFormat.m_value[2].m_name, cv.MfSystemCurrentFormat.m_value.m_name);
+        }
+    }
+}
