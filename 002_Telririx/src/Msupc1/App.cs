@@ -398,7 +398,7 @@ namespace Telririx.Msupc1
             CnsMode = ReserveCnsMode;
             CameraCount = ReserveCameraCount;
             PanelCount = ReservePanelCount;
-            Cna = new Cnalib(CameraCount);
+            Cna = new Cnalib(CameraCount, PanelCount);
             Cna.SendActiveOff = SendActiveOff;
             // ブリッジ接続: 接続先の指定があれば能動接続、なければ受動接続
             CnsConnectionSetting bridgeMode = string.IsNullOrEmpty(ReserveCnsTargetIpAddr) ? CnsConnectionSetting.CNS_PASSIVE : CnsConnectionSetting.CNS_ACTIVE;
