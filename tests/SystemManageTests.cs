@@ -73,6 +73,33 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void CableStatusesComeFromTheDiagnosisBoardsTheyStandFor()
+        {
+            // カメラ 2 の CHU Fiber 基板の光 Rx レベル (詳細 0x10)、カメラ 1 の CCU SDI 基板の SDI (詳細 0x08)
+            Environment.SetEnvironmentVariable("CNALIB_DIAGNOSIS", "2:chu:72:ng:0x10,1:ccu:12:ng:0x08");
+            try
+            {
+                Cnalib cna = CnalibTests.StartCna(2);
+                cna.SendCamselCom(1);
+                cna.SendCamselCom(2);
+                cna.SendCcuDiagnosisPlusReqCom(true, null);
+                cna.SendChuDiagnosisPlusReqCom(true, null);
+
+                CnaValue one = cna.CnaValueArray[1];
+                CnaValue two = cna.CnaValueArray[2];
+                Assert.Equal(DiagnosisStatus.DIAG_NG, two.ChuCableLedStatusCamLevel.m_value);
+                Assert.Equal(DiagnosisStatus.DIAG_NG, one.CcuCableLedStatusSdi.m_value);
+                Assert.True(one.CcuCableLedStatusRx.m_valid && two.CcuFiberReflectionStatus.m_valid);
+                Assert.Equal(DiagnosisStatus.DIAG_OK, one.CcuCableLedStatusRx.m_value);   // 同じ基板の別の詳細ビット
+                Assert.False(cna.ChuDiagRequestJudge());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_DIAGNOSIS", null);
+            }
+        }
+
+        [Fact]
         public void BarsCharacterRowsAreSentAndReadBackAndAControlCharacterIsRefused()
         {
             Cnalib cna = CnalibTests.StartCna(2);

@@ -200,12 +200,49 @@ namespace Telririx.Common.CnaClassLibrary
         }
 
         /// <summary>
-        /// CHU 診断の応答: 基板の表と、ケーブルの状態 (基板 20 "Cable")
+        /// CHU 診断の応答: 基板の表と、ケーブルの状態 (基板 20 "Cable")、光 Rx レベル・反射量 (基板 Fiber / Reflection の詳細 0x10)
         /// </summary>
         private static void SetChuDiagnosisAnswer(CnaValue cv, int lparam)
         {
             cv.ChuDiagnosisStatus = SetDiagnosisAnswer(cv.ChuDiagnosisStatus, lparam);
             cv.ChuCableDiagnosisStatus = new CnaDiagnosisStatusValue() { m_valid = true, m_value = cv.ChuDiagnosisStatus.m_value[(int)CHU_DiagBoards.CHU_RX_BOARD].m_status };
+            cv.ChuCableLedStatusCamLevel = CableStatus(cv.ChuDiagnosisStatus, (int)CHU_DiagBoards.CHU_FIBER_BOARD, 0x10);
+            cv.ChuCableLedStatusCamReflection = cv.ChuFiberReflectionStatus = CableStatus(cv.ChuDiagnosisStatus, (int)CHU_DiagBoards.CHU_REFL_BOARD, 0x10);
+        }
+
+        /// <summary>
+        /// CCU 診断の応答: 基板の表と、基板 SDI の光 Rx レベル (詳細 0x01、詳細なし) と SDI (詳細 0x28)、
+        /// 基板 47 (診断画面の名前は Reflection) の反射量 (詳細 0x10)
+        /// </summary>
+        private static void SetCcuDiagnosisAnswer(CnaValue cv, int lparam)
+        {
+            cv.CcuDiagnosisStatus = SetDiagnosisAnswer(cv.CcuDiagnosisStatus, lparam);
+            cv.CcuCableLedStatusRx = CableStatus(cv.CcuDiagnosisStatus, (int)CCU_DiagBoards.CCU_SDI_BOARD, 0x01, true);
+            cv.CcuCableLedStatusSdi = CableStatus(cv.CcuDiagnosisStatus, (int)CCU_DiagBoards.CCU_SDI_BOARD, 0x28);
+            cv.CcuCableLedStatusCcuReflection = cv.CcuFiberReflectionStatus = CableStatus(cv.CcuDiagnosisStatus, (int)CCU_DiagBoards.CCU_FIBER_BOARD, 0x10);
+        }
+
+        /// <summary>
+        /// BPU 診断の応答: 基板の表と、基板ごとの光レベル・反射量 (カメラ側・CCU 側、詳細 0x10)
+        /// </summary>
+        private static void SetBpuDiagnosisAnswer(CnaValue cv, int lparam)
+        {
+            cv.BpuDiagnosisStatus = SetDiagnosisAnswer(cv.BpuDiagnosisStatus, lparam);
+            cv.BpuCableLedStatusCamLevel = CableStatus(cv.BpuDiagnosisStatus, (int)BPU_DiagBoards.BPU_OPT_CAM_BOARD, 0x10);
+            cv.BpuCableLedStatusCcuLevel = CableStatus(cv.BpuDiagnosisStatus, (int)BPU_DiagBoards.BPU_OPT_CCU_BOARD, 0x10);
+            cv.BpuCableLedStatusCamReflection = cv.BpuDiagReflectionCamStatus = CableStatus(cv.BpuDiagnosisStatus, (int)BPU_DiagBoards.BPU_REFL_CAM_BOARD, 0x10);
+            cv.BpuCableLedStatusCcuReflection = cv.BpuDiagReflectionCcuStatus = CableStatus(cv.BpuDiagnosisStatus, (int)BPU_DiagBoards.BPU_REFL_CCU_BOARD, 0x10);
+        }
+
+        /// <summary>
+        /// ケーブルの状態: 診断画面の詳細ビット置換表 (MsuDiagnosis...Control.m_diag) の一項目。基板の詳細ビットが
+        /// mask に当たる (none: 詳細ビットなしも) ときはその基板の状態、他は OK
+        /// </summary>
+        private static CnaDiagnosisStatusValue CableStatus(CnaDiagnosisStatusArrayValue diag, int board, int mask, bool none = false)
+        {
+            DiagnosisStatusValue b = diag.m_value[board];
+            bool hit = (b.m_detail & mask) != 0 || (none && b.m_detail == 0);
+            return new CnaDiagnosisStatusValue() { m_valid = true, m_value = hit ? b.m_status : DiagnosisStatus.DIAG_OK };
         }
 
         /// <summary>

@@ -675,8 +675,8 @@ namespace Telririx.Common.CnaClassLibrary
                 // ---- システム管理 ----
                 // 診断 (値: 基板 << 16 | 状態 << 8 | 詳細)、装置別の名前・シリアルNo.・版・稼働時間 (値: 装置 << 24 | 値)
                 F(CommandId.CMDID_CHUDIAGNOSISREQ, (c, a, com) => c.SendChuDiagnosisReqCom(a, com), (c, cv, v) => SetChuDiagnosisAnswer(cv, v)),
-                F(CommandId.CMDID_CCUDIAGNOSISREQ, (c, a, com) => c.SendCcuDiagnosisReqCom(a, com), (c, cv, v) => cv.CcuDiagnosisStatus = SetDiagnosisAnswer(cv.CcuDiagnosisStatus, v)),
-                F(CommandId.CMDID_BPUDIAGNOSISREQ, (c, a, com) => c.SendBpuDiagnosisReqCom(a, com), (c, cv, v) => cv.BpuDiagnosisStatus = SetDiagnosisAnswer(cv.BpuDiagnosisStatus, v)),
+                F(CommandId.CMDID_CCUDIAGNOSISREQ, (c, a, com) => c.SendCcuDiagnosisReqCom(a, com), (c, cv, v) => SetCcuDiagnosisAnswer(cv, v)),
+                F(CommandId.CMDID_BPUDIAGNOSISREQ, (c, a, com) => c.SendBpuDiagnosisReqCom(a, com), (c, cv, v) => SetBpuDiagnosisAnswer(cv, v)),
                 F(CommandId.CMDID_MODELNAMEREQ, (c, a, com) => c.SendModelNameReqCom(a, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuName), nameof(CnaValue.CcuName), nameof(CnaValue.BpuName))),
                 F(CommandId.CMDID_SYSTEMSERNOREQ, (c, a, com) => c.SendSystemSerNoReqCom(a, 0, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuSystemSerialNo), nameof(CnaValue.CcuSystemSerialNo), nameof(CnaValue.BpuSystemSerialNo))),
                 F(CommandId.CMDID_SYSTEMSOFTVERREQ, (c, a, com) => c.SendSystemSoftVerReqCom(a, 0, com), (c, cv, v) => SetSoftVersionAnswer(cv, v)),

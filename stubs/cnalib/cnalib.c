@@ -777,10 +777,11 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
  * BPU 2), the camera/head number interlock, and the values the system starts with.
  * Diagnosis: every board of every unit is OK (DiagnosisStatus DIAG_OK 0) unless the setting
  * CNALIB_DIAGNOSIS sets it, read at each request: entries "camera:unit:board:status" separated by
- * commas (unit chu, ccu or bpu; status ok, ng, unknown, all_req, req, care, warning or still), e.g.
- * CNALIB_DIAGNOSIS=2:ccu:5:warning. A diagnosis request (plain or plus) answers, for each camera it
- * reaches, the unit's diagnosis CommandId once per board with lparam = board << 16 | status << 8 |
- * detail: board 0 (ALL) first, OK when no board is set otherwise, else the status of the first
+ * commas (unit chu, ccu or bpu; status ok, ng, unknown, all_req, req, care, warning or still; an
+ * optional fifth field is the board's detail bits, 0 unless given), e.g. CNALIB_DIAGNOSIS=2:ccu:5:warning
+ * or 1:chu:72:ng:0x10. A diagnosis request (plain or plus) answers, for each camera it reaches, the
+ * unit's diagnosis CommandId once per board with lparam = board << 16 | status << 8 | detail:
+ * board 0 (ALL) first, OK when no board is set otherwise, else the status of the first
  * board set otherwise; then each board set. The model name, serial number, software version and
  * operation hours requests answer CMDID_MODELNAMEREQ, CMDID_SYSTEMSERNOREQ, CMDID_SYSTEMSOFTVERREQ
  * and CMDID_OPERATIONHOURSREQ once per unit of the camera (CHU, CCU: no BPU is connected here; the
@@ -790,7 +791,7 @@ enum { U_CHU, U_CCU, U_BPU, N_UNITS };
 #define BOARDS 256			/* DIAGNOSIS_MAX_BOARD_NUM */
 #define DIAG_SETS 16
 #define BARS_ROWS 20			/* BARS_CHAR_MAX_ROW */
-struct diag_set { int cam, unit, board, status; };
+struct diag_set { int cam, unit, board, status, detail; };
 
 /* the cameras that a send with amod reaches, as do_send (under the lock) */
 static int reached(int amod, int *cams)
@@ -816,7 +817,8 @@ static int diag_setting(struct diag_set *set)
 	if (env)
 		strncat(buf, env, sizeof buf - 1);
 	for (tok = strtok_r(buf, ",", &save); tok && n < DIAG_SETS; tok = strtok_r(NULL, ",", &save)) {
-		if (sscanf(tok, " %d:%7[a-z]:%d:%15[a-z_]", &d.cam, unit, &d.board, status) != 4)
+		d.detail = 0;
+		if (sscanf(tok, " %d:%7[a-z]:%d:%15[a-z_]:%i", &d.cam, unit, &d.board, status, &d.detail) < 4)
 			continue;
 		d.unit = d.status = -1;
 		for (i = 0; i < N_UNITS; i++)
@@ -850,7 +852,7 @@ static BOOL diagnosis(int unit, int slot, u8 amod, u8 *com)
 			if (set[k].cam == cams[i] && set[k].unit == unit) {
 				if (set[k].status != 0 && n[all].value == 0)
 					n[all].value = set[k].status << 8;
-				sys_note(&n[cnt], ids[unit], set[k].board << 16 | set[k].status << 8);
+				sys_note(&n[cnt], ids[unit], set[k].board << 16 | set[k].status << 8 | (set[k].detail & 0xFF));
 				n[cnt++].cam = cams[i];
 			}
 	}
