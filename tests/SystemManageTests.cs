@@ -100,6 +100,34 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void ASeparatedCameraHasItsBpuAskedAndAnswered()
+        {
+            Environment.SetEnvironmentVariable("CNALIB_BPU", "2");
+            try
+            {
+                Cnalib cna = CnalibTests.StartCna(2);
+                cna.SendCamselCom(1);
+                cna.SendCamselCom(2);
+                Assert.False(cna.BpuDiagRequestJudge());
+                // 光レベル画面の走査が要求するカメラ切離し形式で BPU のあるカメラが分かる
+                int index = 0;
+                Assert.True(cna.CameraScan(ref index, new CommandId[] { CommandId.CMDID_SEPARATECAMERAFORMREQ }, null, true));
+                Assert.True(cna.CnaValueArray[2].BPUConnect);
+                Assert.False(cna.CnaValueArray[1].BPUConnect);
+
+                Assert.True(cna.BpuDiagRequestJudge());
+                cna.SendBpuDiagnosisReqCom(true);
+                cna.SendModelNameReqCom(true, null);
+                Assert.True(cna.CnaValueArray[2].BpuDiagReflectionCamStatus.m_valid && cna.CnaValueArray[2].BpuName.m_valid);
+                Assert.False(cna.CnaValueArray[1].BpuDiagnosisStatus.m_valid || cna.CnaValueArray[1].BpuName.m_valid);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_BPU", null);
+            }
+        }
+
+        [Fact]
         public void BarsCharacterRowsAreSentAndReadBackAndAControlCharacterIsRefused()
         {
             Cnalib cna = CnalibTests.StartCna(2);

@@ -681,8 +681,9 @@ namespace Telririx.Common.CnaClassLibrary
                 F(CommandId.CMDID_SYSTEMSERNOREQ, (c, a, com) => c.SendSystemSerNoReqCom(a, 0, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuSystemSerialNo), nameof(CnaValue.CcuSystemSerialNo), nameof(CnaValue.BpuSystemSerialNo))),
                 F(CommandId.CMDID_SYSTEMSOFTVERREQ, (c, a, com) => c.SendSystemSoftVerReqCom(a, 0, com), (c, cv, v) => SetSoftVersionAnswer(cv, v)),
                 F(CommandId.CMDID_OPERATIONHOURSREQ, (c, a, com) => c.SendOperationHoursReqCom(a, 0, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuOperaitonHours), nameof(CnaValue.CcuOperaitonHours), nameof(CnaValue.BpuOperaitonHours))),
-                // 光レベル画面: 反射率レベル、ケーブルの状態 (反射率レベルを返す CCU は光回線)
-                A(CommandId.CMDID_SEPARATECAMERAFORMREQ, (c, a, com) => c.SendSeparateCameraFormReqCom(a, com), M(nameof(CnaValue.SeparateCameraForm))),
+                // 光レベル画面: 反射率レベル、ケーブルの状態 (反射率レベルを返す CCU は光回線)、カメラ切離し形式 (BPU があるカメラ)
+                F(CommandId.CMDID_SEPARATECAMERAFORMREQ, (c, a, com) => c.SendSeparateCameraFormReqCom(a, com), (c, cv, v) => cv.BPUConnect = v != 0,
+                    M(nameof(CnaValue.SeparateCameraForm))),
                 A(CommandId.CMDID_CHUREFLECTIONLEVEL, (c, a, com) => c.SendChuReflectionLevelReqCom(a, com), M(nameof(CnaValue.ChuReflectionLevel))),
                 F(CommandId.CMDID_CCUREFLECTIONLEVEL, (c, a, com) => c.SendCcuReflectionLevelReqCom(a, com), (c, cv, v) => SetCcuReflectionAnswer(cv, v)),
                 A(CommandId.CMDID_BPUCCUREFLECTIONLEVEL, (c, a, com) => c.SendBpuCcuReflectionLevelReqCom(a, com), M(nameof(CnaValue.BpuCcuReflectionLevel))),

@@ -14,6 +14,8 @@
  * a camera can be taken away while running; unset: all 96). A connected camera answers broadcasts
  * and requests without being selected first, and is_chu_exist_syscam / is_ccu_exist_syscam say
  * it is there; a camera out of 1..N takes no command, answers nothing and cannot be selected.
+ * A camera has a BPU only when the environment variable CNALIB_BPU names it (camera numbers
+ * separated by commas, e.g. CNALIB_BPU=2; unset: none): see the system management section.
  *
  * Protocol of a send_<name>_com(amod, cmod, data..., com, ...):
  *  - cmod (CommandModifier): 0 CM_REL adds data to the kept value, 1 CM_ABS sets it, 2 CM_CLEAR
@@ -779,19 +781,39 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
  * CNALIB_DIAGNOSIS sets it, read at each request: entries "camera:unit:board:status" separated by
  * commas (unit chu, ccu or bpu; status ok, ng, unknown, all_req, req, care, warning or still; an
  * optional fifth field is the board's detail bits, 0 unless given), e.g. CNALIB_DIAGNOSIS=2:ccu:5:warning
- * or 1:chu:72:ng:0x10. A diagnosis request (plain or plus) answers, for each camera it reaches, the
- * unit's diagnosis CommandId once per board with lparam = board << 16 | status << 8 | detail:
- * board 0 (ALL) first, OK when no board is set otherwise, else the status of the first
- * board set otherwise; then each board set. The model name, serial number, software version and
- * operation hours requests answer CMDID_MODELNAMEREQ, CMDID_SYSTEMSERNOREQ, CMDID_SYSTEMSOFTVERREQ
- * and CMDID_OPERATIONHOURSREQ once per unit of the camera (CHU, CCU: no BPU is connected here; the
- * CHU hours request the CHU only) with lparam = unit << 24 | value: nothing ever sets them here, so
- * each value is 0. ---- */
+ * or 1:chu:72:ng:0x10. A diagnosis request (plain or plus) answers, for each camera it reaches (the
+ * BPU request: each camera with a BPU), the unit's diagnosis CommandId once per board with lparam =
+ * board << 16 | status << 8 | detail: board 0 (ALL) first, OK when no board is set otherwise, else
+ * the status of the first board set otherwise; then each board set. The model name, serial number,
+ * software version and operation hours requests answer CMDID_MODELNAMEREQ, CMDID_SYSTEMSERNOREQ,
+ * CMDID_SYSTEMSOFTVERREQ and CMDID_OPERATIONHOURSREQ once per unit of the camera (CHU, CCU, and the
+ * BPU of a camera CNALIB_BPU names; the CHU hours request the CHU only) with lparam = unit << 24 |
+ * value: nothing ever sets them here, so each value is 0. The separate camera form request answers
+ * 1 for a camera with a BPU, else 0 (also from a command buffer: it keeps that value). The BPU
+ * level and reflection requests answer their kept value, as any request does. ---- */
 enum { U_CHU, U_CCU, U_BPU, N_UNITS };
 #define BOARDS 256			/* DIAGNOSIS_MAX_BOARD_NUM */
 #define DIAG_SETS 16
 #define BARS_ROWS 20			/* BARS_CHAR_MAX_ROW */
 struct diag_set { int cam, unit, board, status, detail; };
+
+/* the cameras with a BPU: CNALIB_BPU, camera numbers separated by commas (read at each use) */
+static int has_bpu(int c)
+{
+	const char *p = getenv("CNALIB_BPU");
+	char *end;
+	long n;
+	while (p && *p) {
+		n = strtol(p, &end, 10);
+		if (end == p)
+			p++;
+		else if (n == c)
+			return c > 0;
+		else
+			p = end;
+	}
+	return 0;
+}
 
 /* the cameras that a send with amod reaches, as do_send (under the lock) */
 static int reached(int amod, int *cams)
@@ -845,6 +867,8 @@ static BOOL diagnosis(int unit, int slot, u8 amod, u8 *com)
 	pthread_mutex_lock(&mu);
 	ncam = reached(amod, cams);
 	for (i = 0; i < ncam; i++) {
+		if (unit == U_BPU && !has_bpu(cams[i]))
+			continue;
 		all = cnt++;
 		sys_note(&n[all], ids[unit], 0);
 		n[all].cam = cams[i];
@@ -860,7 +884,8 @@ static BOOL diagnosis(int unit, int slot, u8 amod, u8 *com)
 	return 1;
 }
 
-/* answers hint for the first units units of each camera reached (CHU, then CCU) */
+/* answers hint for the first units units of each camera reached (CHU, then CCU; and its BPU when
+ * units is 2 and the camera has one) */
 static BOOL identity(int32_t hint, int units, int slot, u8 amod, u8 *com)
 {
 	struct note n[(MAX_CAM + 1) * N_UNITS];
@@ -870,7 +895,7 @@ static BOOL identity(int32_t hint, int units, int slot, u8 amod, u8 *com)
 	pthread_mutex_lock(&mu);
 	ncam = reached(amod, cams);
 	for (i = 0; i < ncam; i++)
-		for (u = 0; u < units; u++) {
+		for (u = 0; u < (units == 2 && has_bpu(cams[i]) ? N_UNITS : units); u++) {
 			sys_note(&n[cnt], hint, u << 24);
 			n[cnt++].cam = cams[i];
 		}
@@ -888,6 +913,17 @@ API BOOL send_system_serno_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; r
 API BOOL send_system_softver_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_SYSTEMSOFTVERREQ, 2, S_system_softver_req, amod, com); }
 API BOOL send_op_hour_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_OPERATIONHOURSREQ, 2, S_op_hour_req, amod, com); }
 API BOOL send_chu_op_hour_req_com(u8 amod, u8 *com) { return identity(CMDID_OPERATIONHOURSREQ, 1, S_chu_op_hour_req, amod, com); }
+
+/* the separate camera form: 1 for a camera with a BPU, kept so that a buffer sent later answers it too */
+API BOOL send_separate_camera_form_req_com(u8 amod, u8 *com)
+{
+	int c, s = S_separate_camera_form_req;
+	pthread_mutex_lock(&mu);
+	for (c = 0; c <= MAX_CAM; c++)
+		val[c][s] = has_bpu(c);
+	pthread_mutex_unlock(&mu);
+	return do_send(s, amod, CM_ABS, 0, 0, com, 0);
+}
 
 /* the camera/head number interlock is a setting of the system: kept as camera 0's and answered
  * with wparam 0; CM_REL inverts it (the panel toggles it so), CM_CLEAR clears it */

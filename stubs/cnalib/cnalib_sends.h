@@ -585,7 +585,7 @@ X(REQ, scene_recall_cancel, NOID) \
 X(SET8, scene_store, NOID) \
 X(REQ, preset_matrix_file_no, CMDID_PRESETMATRIXFILENO) \
 X(SET8, preset_matrix_store, NOID) \
-X(REQ, separate_camera_form_req, CMDID_SEPARATECAMERAFORMREQ) \
+X(CREQ, separate_camera_form_req, CMDID_SEPARATECAMERAFORMREQ) \
 X(REQ, bpu_sent_optical_level_req, CMDID_BPUSENTOPTICALLEVELREQ) \
 X(REQ, bpu_rcv_optical_level_req, CMDID_BPURCVOPTICALLEVELREQ) \
 X(REQ, BPU_MF_version_req, CMDID_BPUMFVERSIONREQ) \
