@@ -128,6 +128,19 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void CameraNumbersOfCcuAndChuAnswer()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            cna.SendCamselCom(2);
+            cna.SendCcuCameraNumberReqCom(false, null, true);
+            cna.SendChuCameraNumberReqCom(false, null, true);
+            Assert.True(cna.CnaValueArray[2].CcuCameraNo.m_valid);
+            Assert.Equal(2, cna.CnaValueArray[2].CcuCameraNo.m_value);
+            Assert.Equal(2, cna.CnaValueArray[2].ChuCameraNo.m_value);
+            Assert.False(cna.CnaValueArray[1].CcuCameraNo.m_valid);
+        }
+
+        [Fact]
         public void BarsCharacterRowsAreSentAndReadBackAndAControlCharacterIsRefused()
         {
             Cnalib cna = CnalibTests.StartCna(2);

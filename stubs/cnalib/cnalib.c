@@ -789,8 +789,9 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
  * CMDID_SYSTEMSOFTVERREQ and CMDID_OPERATIONHOURSREQ once per unit of the camera (CHU, CCU, and the
  * BPU of a camera CNALIB_BPU names; the CHU hours request the CHU only) with lparam = unit << 24 |
  * value: nothing ever sets them here, so each value is 0. The separate camera form request answers
- * 1 for a camera with a BPU, else 0 (also from a command buffer: it keeps that value). The BPU
- * level and reflection requests answer their kept value, as any request does. ---- */
+ * 1 for a camera with a BPU, else 0 (also from a command buffer: it keeps that value). The camera
+ * number requests of CCU and CHU answer the camera's own number (camera 0, none selected: 0). The
+ * BPU level and reflection requests answer their kept value, as any request does. ---- */
 enum { U_CHU, U_CCU, U_BPU, N_UNITS };
 #define BOARDS 256			/* DIAGNOSIS_MAX_BOARD_NUM */
 #define DIAG_SETS 16
@@ -960,7 +961,7 @@ static void answer_kept(int s, int c)
 
 /* what the system starts with: the bars character size of a CCU (20 rows of TEXT_LEN characters),
  * the multi-format version MFN_NEW_VER 2 of CCU and BPU, the return setting version FCE_VER_1 1,
- * panel n and CCU n assigned to camera n, the module names */
+ * panel n and CCU n assigned to camera n, camera n's CCU and CHU numbered n, the module names */
 __attribute__((constructor)) static void init_system(void)
 {
 	int c;
@@ -968,6 +969,7 @@ __attribute__((constructor)) static void init_system(void)
 		val[c][S_bars_character_size_req] = BARS_ROWS << 8 | TEXT_LEN;
 		val[c][S_CCU_MF_version_req] = val[c][S_BPU_MF_version_req] = 2;
 		val[c][S_CCU_FC_Ext_version_req] = 1;
+		val[c][S_ccu_camera_number_swreq] = val[c][S_chu_camera_number_swreq] = c;
 		panel_assign[c] = ccu_assign[c] = c;
 	}
 	for (c = 0; c < SEL_TYPES; c++)
