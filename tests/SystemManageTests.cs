@@ -73,6 +73,74 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void CableStatusesComeFromTheDiagnosisBoardsTheyStandFor()
+        {
+            // カメラ 2 の CHU Fiber 基板の光 Rx レベル (詳細 0x10)、カメラ 1 の CCU SDI 基板の SDI (詳細 0x08)
+            Environment.SetEnvironmentVariable("CNALIB_DIAGNOSIS", "2:chu:72:ng:0x10,1:ccu:12:ng:0x08");
+            try
+            {
+                Cnalib cna = CnalibTests.StartCna(2);
+                cna.SendCamselCom(1);
+                cna.SendCamselCom(2);
+                cna.SendCcuDiagnosisPlusReqCom(true, null);
+                cna.SendChuDiagnosisPlusReqCom(true, null);
+
+                CnaValue one = cna.CnaValueArray[1];
+                CnaValue two = cna.CnaValueArray[2];
+                Assert.Equal(DiagnosisStatus.DIAG_NG, two.ChuCableLedStatusCamLevel.m_value);
+                Assert.Equal(DiagnosisStatus.DIAG_NG, one.CcuCableLedStatusSdi.m_value);
+                Assert.True(one.CcuCableLedStatusRx.m_valid && two.CcuFiberReflectionStatus.m_valid);
+                Assert.Equal(DiagnosisStatus.DIAG_OK, one.CcuCableLedStatusRx.m_value);   // 同じ基板の別の詳細ビット
+                Assert.False(cna.ChuDiagRequestJudge());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_DIAGNOSIS", null);
+            }
+        }
+
+        [Fact]
+        public void ASeparatedCameraHasItsBpuAskedAndAnswered()
+        {
+            Environment.SetEnvironmentVariable("CNALIB_BPU", "2");
+            try
+            {
+                Cnalib cna = CnalibTests.StartCna(2);
+                cna.SendCamselCom(1);
+                cna.SendCamselCom(2);
+                Assert.False(cna.BpuDiagRequestJudge());
+                // 光レベル画面の走査が要求するカメラ切離し形式で BPU のあるカメラが分かる
+                int index = 0;
+                Assert.True(cna.CameraScan(ref index, new CommandId[] { CommandId.CMDID_SEPARATECAMERAFORMREQ }, null, true));
+                Assert.True(cna.CnaValueArray[2].BPUConnect);
+                Assert.False(cna.CnaValueArray[1].BPUConnect);
+
+                Assert.True(cna.BpuDiagRequestJudge());
+                cna.SendBpuDiagnosisReqCom(true);
+                cna.SendModelNameReqCom(true, null);
+                Assert.True(cna.CnaValueArray[2].BpuDiagReflectionCamStatus.m_valid && cna.CnaValueArray[2].BpuName.m_valid);
+                Assert.False(cna.CnaValueArray[1].BpuDiagnosisStatus.m_valid || cna.CnaValueArray[1].BpuName.m_valid);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_BPU", null);
+            }
+        }
+
+        [Fact]
+        public void CameraNumbersOfCcuAndChuAnswer()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            cna.SendCamselCom(2);
+            cna.SendCcuCameraNumberReqCom(false, null, true);
+            cna.SendChuCameraNumberReqCom(false, null, true);
+            Assert.True(cna.CnaValueArray[2].CcuCameraNo.m_valid);
+            Assert.Equal(2, cna.CnaValueArray[2].CcuCameraNo.m_value);
+            Assert.Equal(2, cna.CnaValueArray[2].ChuCameraNo.m_value);
+            Assert.False(cna.CnaValueArray[1].CcuCameraNo.m_valid);
+        }
+
+        [Fact]
         public void BarsCharacterRowsAreSentAndReadBackAndAControlCharacterIsRefused()
         {
             Cnalib cna = CnalibTests.StartCna(2);

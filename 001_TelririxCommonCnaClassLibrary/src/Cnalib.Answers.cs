@@ -147,9 +147,9 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_EXTMODELCODEREQ, (c, a, com) => c.SendExtModelCodeReqCom(a, com), M(nameof(CnaValue.ExtModelCode))),
                 A(CommandId.CMDID_CCUOPTICALLEVELREQ, (c, a, com) => c.SendCcuOpticalLevelReqCom(a, com), M(nameof(CnaValue.CcuOpticalLevel))),
                 A(CommandId.CMDID_CHUAUTOSETUPREQ, (c, a, com) => c.SendChuAutoSetupReqCom(a, com)),
-                A(CommandId.CMDID_CCUCAMERANUMBERREQ, (c, a, com) => c.SendCcuCameraNumberReqCom(a, com)),
+                A(CommandId.CMDID_CCUCAMERANUMBERREQ, (c, a, com) => c.SendCcuCameraNumberReqCom(a, com), M(nameof(CnaValue.CcuCameraNo))),
                 A(CommandId.CMDID_CHUOPTICALLEVELREQ, (c, a, com) => c.SendChuOpticalLevelReqCom(a, com), M(nameof(CnaValue.ChuOpticalLevel))),
-                A(CommandId.CMDID_CHUCAMERANUMBERREQ, (c, a, com) => c.SendChuCameraNumberReqCom(a, com)),
+                A(CommandId.CMDID_CHUCAMERANUMBERREQ, (c, a, com) => c.SendChuCameraNumberReqCom(a, com), M(nameof(CnaValue.ChuCameraNo))),
                 A(CommandId.CMDID_CHARACTERDISPLAYPAGE, (c, a, com) => c.SendCharacterDisplayPageCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.CharacterDisplayPage))),
                 A(CommandId.CMDID_MAXCHARACTERDISPLAYPAGE, null, M(nameof(CnaValue.MaxCharacterDisplayPage))),
                 A(CommandId.CMDID_CCUMULTIANALOGSTATUSREQ, (c, a, com) => c.SendCcuMultiAnalogStatusReqCom(a, com)),
@@ -675,14 +675,15 @@ namespace Telririx.Common.CnaClassLibrary
                 // ---- システム管理 ----
                 // 診断 (値: 基板 << 16 | 状態 << 8 | 詳細)、装置別の名前・シリアルNo.・版・稼働時間 (値: 装置 << 24 | 値)
                 F(CommandId.CMDID_CHUDIAGNOSISREQ, (c, a, com) => c.SendChuDiagnosisReqCom(a, com), (c, cv, v) => SetChuDiagnosisAnswer(cv, v)),
-                F(CommandId.CMDID_CCUDIAGNOSISREQ, (c, a, com) => c.SendCcuDiagnosisReqCom(a, com), (c, cv, v) => cv.CcuDiagnosisStatus = SetDiagnosisAnswer(cv.CcuDiagnosisStatus, v)),
-                F(CommandId.CMDID_BPUDIAGNOSISREQ, (c, a, com) => c.SendBpuDiagnosisReqCom(a, com), (c, cv, v) => cv.BpuDiagnosisStatus = SetDiagnosisAnswer(cv.BpuDiagnosisStatus, v)),
+                F(CommandId.CMDID_CCUDIAGNOSISREQ, (c, a, com) => c.SendCcuDiagnosisReqCom(a, com), (c, cv, v) => SetCcuDiagnosisAnswer(cv, v)),
+                F(CommandId.CMDID_BPUDIAGNOSISREQ, (c, a, com) => c.SendBpuDiagnosisReqCom(a, com), (c, cv, v) => SetBpuDiagnosisAnswer(cv, v)),
                 F(CommandId.CMDID_MODELNAMEREQ, (c, a, com) => c.SendModelNameReqCom(a, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuName), nameof(CnaValue.CcuName), nameof(CnaValue.BpuName))),
                 F(CommandId.CMDID_SYSTEMSERNOREQ, (c, a, com) => c.SendSystemSerNoReqCom(a, 0, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuSystemSerialNo), nameof(CnaValue.CcuSystemSerialNo), nameof(CnaValue.BpuSystemSerialNo))),
                 F(CommandId.CMDID_SYSTEMSOFTVERREQ, (c, a, com) => c.SendSystemSoftVerReqCom(a, 0, com), (c, cv, v) => SetSoftVersionAnswer(cv, v)),
                 F(CommandId.CMDID_OPERATIONHOURSREQ, (c, a, com) => c.SendOperationHoursReqCom(a, 0, com), (c, cv, v) => SetUnitAnswer(cv, v, nameof(CnaValue.ChuOperaitonHours), nameof(CnaValue.CcuOperaitonHours), nameof(CnaValue.BpuOperaitonHours))),
-                // 光レベル画面: 反射率レベル、ケーブルの状態 (反射率レベルを返す CCU は光回線)
-                A(CommandId.CMDID_SEPARATECAMERAFORMREQ, (c, a, com) => c.SendSeparateCameraFormReqCom(a, com), M(nameof(CnaValue.SeparateCameraForm))),
+                // 光レベル画面: 反射率レベル、ケーブルの状態 (反射率レベルを返す CCU は光回線)、カメラ切離し形式 (BPU があるカメラ)
+                F(CommandId.CMDID_SEPARATECAMERAFORMREQ, (c, a, com) => c.SendSeparateCameraFormReqCom(a, com), (c, cv, v) => cv.BPUConnect = v != 0,
+                    M(nameof(CnaValue.SeparateCameraForm))),
                 A(CommandId.CMDID_CHUREFLECTIONLEVEL, (c, a, com) => c.SendChuReflectionLevelReqCom(a, com), M(nameof(CnaValue.ChuReflectionLevel))),
                 F(CommandId.CMDID_CCUREFLECTIONLEVEL, (c, a, com) => c.SendCcuReflectionLevelReqCom(a, com), (c, cv, v) => SetCcuReflectionAnswer(cv, v)),
                 A(CommandId.CMDID_BPUCCUREFLECTIONLEVEL, (c, a, com) => c.SendBpuCcuReflectionLevelReqCom(a, com), M(nameof(CnaValue.BpuCcuReflectionLevel))),
