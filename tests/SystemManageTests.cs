@@ -114,5 +114,17 @@ namespace Telririx.Tests
             Assert.Equal(2, cv.MfSystemCurrentFormat.m_value.m_num);
             Assert.Equal(cv.MfSystemEnableFormat.m_value[2].m_name, cv.MfSystemCurrentFormat.m_value.m_name);
         }
+
+        [Fact]
+        public void CcuColorSpaceSelectionShowsBack()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            cna.SendCamselCom(2);
+            CnaValue cv = cna.CnaValueArray[2];
+            cna.SelectCcuColorSpaceItemFormat(MultiFormatNewStatusType.MFN_OUTPUT1_STATUS, 1, null);
+            Assert.True(cv.CcuMfColorSpace3CurrentFormat.m_valid);
+            Assert.Equal(1, cv.CcuMfColorSpace3CurrentFormat.m_value.m_num);
+            Assert.Equal(cv.CcuMfColorSpace3EnableFormat.m_value[1].m_name, cv.CcuMfColorSpace3CurrentFormat.m_value.m_name);
+        }
     }
 }

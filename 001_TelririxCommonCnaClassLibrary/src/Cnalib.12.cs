@@ -277,6 +277,7 @@ namespace Telririx.Common.CnaClassLibrary
             UpdateCcuMfEnableSignalSource(cam_no, new_ver);
             UpdateCcuMfCurrentOetf(cam_no, new_ver);
             UpdateCcuMfCurrentLook(cam_no, new_ver);
+            UpdateCcuMfCurrentColorSpace(cam_no, new_ver);
             UpdateCcuMfCurrentSignalSource(cam_no, new_ver);
         }
 

@@ -891,6 +891,73 @@ namespace Telririx.Common.CnaClassLibrary
 
 
         }
+
+        /// <summary>
+        /// 色空間の現在フォーマット: 1 システム、2 カメラ伝送、3..34 OUTPUT 1..32 (OETF と同じ並び)
+        /// </summary>
+        private void UpdateCcuMfCurrentColorSpace(int cam_no, bool new_ver)
+        {
+            CnaValue cv = CnaValueArray[cam_no];
+            cv.CcuMfColorSpace1CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace1CurrentFormat, MultiFormatNewStatusType.MFN_SYSTEM_STATUS, new_ver);
+            cv.CcuMfColorSpace2CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace2CurrentFormat, MultiFormatNewStatusType.MFN_CAMERA_TRANSMIT, new_ver);
+            cv.CcuMfColorSpace3CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace3CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT1_STATUS, new_ver);
+            cv.CcuMfColorSpace4CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace4CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT2_STATUS, new_ver);
+            cv.CcuMfColorSpace5CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace5CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT3_STATUS, new_ver);
+            cv.CcuMfColorSpace6CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace6CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT4_STATUS, new_ver);
+            cv.CcuMfColorSpace7CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace7CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT5_STATUS, new_ver);
+            cv.CcuMfColorSpace8CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace8CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT6_STATUS, new_ver);
+            cv.CcuMfColorSpace9CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace9CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT7_STATUS, new_ver);
+            cv.CcuMfColorSpace10CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace10CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT8_STATUS, new_ver);
+            cv.CcuMfColorSpace11CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace11CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT9_STATUS, new_ver);
+            cv.CcuMfColorSpace12CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace12CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT10_STATUS, new_ver);
+            cv.CcuMfColorSpace13CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace13CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT11_STATUS, new_ver);
+            cv.CcuMfColorSpace14CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace14CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT12_STATUS, new_ver);
+            cv.CcuMfColorSpace15CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace15CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT13_STATUS, new_ver);
+            cv.CcuMfColorSpace16CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace16CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT14_STATUS, new_ver);
+            cv.CcuMfColorSpace17CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace17CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT15_STATUS, new_ver);
+            cv.CcuMfColorSpace18CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace18CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT16_STATUS, new_ver);
+            cv.CcuMfColorSpace19CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace19CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT17_STATUS, new_ver);
+            cv.CcuMfColorSpace20CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace20CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT18_STATUS, new_ver);
+            cv.CcuMfColorSpace21CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace21CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT19_STATUS, new_ver);
+            cv.CcuMfColorSpace22CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace22CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT20_STATUS, new_ver);
+            cv.CcuMfColorSpace23CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace23CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT21_STATUS, new_ver);
+            cv.CcuMfColorSpace24CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace24CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT22_STATUS, new_ver);
+            cv.CcuMfColorSpace25CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace25CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT23_STATUS, new_ver);
+            cv.CcuMfColorSpace26CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace26CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT24_STATUS, new_ver);
+            cv.CcuMfColorSpace27CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace27CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT25_STATUS, new_ver);
+            cv.CcuMfColorSpace28CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace28CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT26_STATUS, new_ver);
+            cv.CcuMfColorSpace29CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace29CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT27_STATUS, new_ver);
+            cv.CcuMfColorSpace30CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace30CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT28_STATUS, new_ver);
+            cv.CcuMfColorSpace31CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace31CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT29_STATUS, new_ver);
+            cv.CcuMfColorSpace32CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace32CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT30_STATUS, new_ver);
+            cv.CcuMfColorSpace33CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace33CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT31_STATUS, new_ver);
+            cv.CcuMfColorSpace34CurrentFormat = CcuMfCurrentColorSpace(cv.CcuMfColorSpace34CurrentFormat, MultiFormatNewStatusType.MFN_OUTPUT32_STATUS, new_ver);
+        }
+
+        /// <summary>
+        /// 色空間の現在フォーマット一つ: 名前があれば番号と名前を入れて有効、なければ無効 (旧バージョンは照合しない)
+        /// </summary>
+        private CnaMultiFormatValue CcuMfCurrentColorSpace(CnaMultiFormatValue value, MultiFormatNewStatusType type, bool new_ver)
+        {
+            int num = -1;
+            string name = string.Empty;
+
+            if (new_ver)
+            {
+                num = GetCcuColorSpaceStatus(type);
+                name = GetCcuColorSpaceStatusName(type, num);
+            }
+
+            if (string.IsNullOrEmpty(name))
+            {
+                return value.Valid(false);
+            }
+            value.m_value.m_num = num;
+            value.m_value.m_name = name;
+            value.m_value.m_permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            value.m_valid = true;
+            return value;
+        }
         #endregion
     }
 }
