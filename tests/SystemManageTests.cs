@@ -126,5 +126,27 @@ namespace Telririx.Tests
             Assert.Equal(1, cv.CcuMfColorSpace3CurrentFormat.m_value.m_num);
             Assert.Equal(cv.CcuMfColorSpace3EnableFormat.m_value[1].m_name, cv.CcuMfColorSpace3CurrentFormat.m_value.m_name);
         }
+
+        [Fact]
+        public void ReturnAspectAndLetterBoxChangeShowsBackAndTheMaxQuerySetsNothing()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            cna.SendCamselCom(2);
+            CnaValue cv = cna.CnaValueArray[2];
+            // リターン 2 の行の変更 (RAspect / RLetterbox の ChangeStep)
+            cna.SendMatrixAspectCom(false, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN2, 4, null, false);
+            cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN2, 3, null, false);
+            // コンフィグの走査の照合 (バッファで): レターボックスの MAX (192) と現在値
+            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
+            Assert.True(cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN2, 192, com, true));
+            Assert.True(cna.SendMatrixLetterBoxCom(false, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN2, 0, com, true));
+            Assert.True(cna.SendCom(com));
+            Assert.Equal(4, cv.MatrixSelectRet2Aspect.m_value);
+            Assert.Equal(3, cv.MatrixSelectRet2LetterBox.m_value);
+            Assert.True(cv.MatrixSelectRet2MaxLetterBox.m_valid);
+            Assert.Equal(4, cv.MatrixSelectRet2MaxLetterBox.m_value);
+            Assert.False(cv.MatrixSelectRet1Aspect.m_valid);
+            Assert.False(cna.CnaValueArray[1].MatrixSelectRet2Aspect.m_valid);
+        }
     }
 }

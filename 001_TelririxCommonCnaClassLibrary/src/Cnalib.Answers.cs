@@ -296,6 +296,7 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_INPUTBLACKLEVEL, (c, a, com) => c.SendInputBlackLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.InputBlackLevel))),
                 A(CommandId.CMDID_SDROUTPUTBLACKLEVEL, (c, a, com) => c.SendSdrOutputBlackLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.SdrOutputBlackLevel))),
                 A(CommandId.CMDID_HDROUTPUTBLACKLEVEL, (c, a, com) => c.SendHdrOutputBlackLevelCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.HdrOutputBlackLevel))),
+                A(CommandId.CMDID_OUTPUTBLACKOFFSET, (c, a, com) => c.SendOutputBlackOffsetCom(a, CommandModifier.CM_REL, 0, com), M(nameof(CnaValue.OutputBlackOffset))),
                 A(CommandId.CMDID_LOWRANGEWIDTH, (c, a, com) => c.SendLowRangeWidthCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.LowRangeWidth))),
                 A(CommandId.CMDID_LOWRANGERED, (c, a, com) => c.SendLowRangeLevelRCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.LowRangeRed))),
                 A(CommandId.CMDID_LOWRANGEGREEN, (c, a, com) => c.SendLowRangeLevelGCom(All(a), CommandModifier.CM_REL, 0, Gall(a)), M(nameof(CnaValue.LowRangeGreen))),
@@ -583,10 +584,10 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_CHUMODE00, (c, a, com) => c.SendChuMode00Com(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.WhiteSetupMode), 0x01), M(nameof(CnaValue.GammaRgbMode), 0x02), M(nameof(CnaValue.WhiteRgbMode), 0x04), M(nameof(CnaValue.AwsMode), 0x08),
                     M(nameof(CnaValue.MatrixAdaptiveMatrixOn), 0x80)),
-                // [0x29/0xa1 CHU_SW_MODE_SW_01: レンズ, HDR ユーザーガンマ]
+                // [0x29/0xa1 CHU_SW_MODE_SW_01: レンズ, HDR ユーザーガンマ, 0x20..0x80 SR Live (仮想アイリスとバックフォーカスの間の送信、その順)]
                 A(CommandId.CMDID_CHUMODE01, (c, a, com) => c.SendChuMode01Com(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.VirtualIrisOn), 0x01), M(nameof(CnaValue.ExtenderCompOn), 0x02), M(nameof(CnaValue.BackFocusActive), 0x04), M(nameof(CnaValue.ZoomFocusActive), 0x08),
-                    M(nameof(CnaValue.HdrUserGammaOn), 0x10)),
+                    M(nameof(CnaValue.HdrUserGammaOn), 0x10), M(nameof(CnaValue.SrLiveLockOn), 0x20), M(nameof(CnaValue.SRLiveMetadataContinuouslyOn), 0x40), M(nameof(CnaValue.SRLiveMetadataOnceOn), 0x80)),
                 // [0x29/0xa2 CHU_SW_MODE_SW_02: カメラ設定]
                 A(CommandId.CMDID_CHUMODE02, (c, a, com) => c.SendChuMode02Com(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.VDetailControlMode), 0x01), M(nameof(CnaValue.Test2Mode), 0x02)),
@@ -637,6 +638,9 @@ namespace Telririx.Common.CnaClassLibrary
                 // [0x49/0x19 CCU_SW_INCOM_CONTROL]
                 A(CommandId.CMDID_CCUINCOMCTRL, (c, a, com) => c.SendCcuIncomCtrlCom(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.IncomMicrophone1On), 0x01), M(nameof(CnaValue.IncomMicrophone1), 0x02), M(nameof(CnaValue.IncomMicrophone2On), 0x04), M(nameof(CnaValue.IncomMicrophone2), 0x08)),
+                // [0x49/0x1a CCU_SW_CHARACTER_CONTROL: バーキャラクタのヘッダーの走査が照合する]
+                A(CommandId.CMDID_CCUCHARACTERCTRL, (c, a, com) => c.SendCharacterCtrlCom(a, CommandModifier.CM_REL, 0, 0, com),
+                    M(nameof(CnaValue.BarsCharacterOn), 0x01)),
                 // [オペパネ V.F 表示, インジケーター: 送信の順]
                 A(CommandId.CMDID_OP_VFDISP00, (c, a, com) => c.SendChuOpVfDisp00Com(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.OpVfDispExtender), 0x01), M(nameof(CnaValue.OpVfDispZoom), 0x02), M(nameof(CnaValue.OpVfDispZoomDisp), 0x04), M(nameof(CnaValue.OpVfDispFocus), 0x08),
@@ -699,6 +703,26 @@ namespace Telririx.Common.CnaClassLibrary
                 F(CommandId.CMDID_CCUMFVERSIONREQ, (c, a, com) => c.SendCcuMfVersionReqCom(a, com), (c, cv, v) => c.UpdateCcuMultiFormat(cv, (MultiFormatVersionType)v)),
                 F(CommandId.CMDID_BPUMFVERSIONREQ, (c, a, com) => c.SendBpuMfVersionReqCom(a, com), (c, cv, v) => c.UpdateBpuMultiFormat(cv, (MultiFormatVersionType)v)),
                 F(CommandId.CMDID_CCUFCEXTVERSIONREQ, (c, a, com) => c.SendCcuFcExtVersionReqCom(a, com), (c, cv, v) => c.UpdateReturnSetting(cv, (FormatControlExtVersionType)v)),
+                // リターン設定 (バージョンの応答の前): マトリクス選択の SRC / STATUS の照合の応答で get_RSS_… を読み直す
+                F(CommandId.CMDID_MATRIXSELECTSRCREQ, (c, a, com) => c.SendMatrixSelectSrcReqCom(a, com), (c, cv, v) => c.UpdateRssSrc(Array.IndexOf(c.CnaValueArray, cv))),
+                F(CommandId.CMDID_MATRIXSELECTSTATREQ, (c, a, com) => c.SendMatrixSelectStatReqCom(a, com), (c, cv, v) => c.UpdateRssStat(Array.IndexOf(c.CnaValueArray, cv))),
+                // リターン 1～4 のアスペクト・レターボックス (増減 0 で照合) とその最大 (MAX_COM_DATA の設定で照合: 設定画面の走査がレターボックスに送る)
+                A(CommandId.CMDID_MATRIXSELECTRET1ASPECT, (c, a, com) => c.SendMatrixAspectCom(a, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN1, 0, com), M(nameof(CnaValue.MatrixSelectRet1Aspect))),
+                A(CommandId.CMDID_MATRIXSELECTRET2ASPECT, (c, a, com) => c.SendMatrixAspectCom(a, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN2, 0, com), M(nameof(CnaValue.MatrixSelectRet2Aspect))),
+                A(CommandId.CMDID_MATRIXSELECTRET3ASPECT, (c, a, com) => c.SendMatrixAspectCom(a, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN3, 0, com), M(nameof(CnaValue.MatrixSelectRet3Aspect))),
+                A(CommandId.CMDID_MATRIXSELECTRET4ASPECT, (c, a, com) => c.SendMatrixAspectCom(a, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN4, 0, com), M(nameof(CnaValue.MatrixSelectRet4Aspect))),
+                A(CommandId.CMDID_MATRIXSELECTRET1ASPECTMAX, (c, a, com) => c.SendMatrixAspectCom(a, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN1, (byte)CommandBitMask.MAX_COM_DATA, com), M(nameof(CnaValue.MatrixSelectRet1MaxAspect))),
+                A(CommandId.CMDID_MATRIXSELECTRET2ASPECTMAX, (c, a, com) => c.SendMatrixAspectCom(a, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN2, (byte)CommandBitMask.MAX_COM_DATA, com), M(nameof(CnaValue.MatrixSelectRet2MaxAspect))),
+                A(CommandId.CMDID_MATRIXSELECTRET3ASPECTMAX, (c, a, com) => c.SendMatrixAspectCom(a, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN3, (byte)CommandBitMask.MAX_COM_DATA, com), M(nameof(CnaValue.MatrixSelectRet3MaxAspect))),
+                A(CommandId.CMDID_MATRIXSELECTRET4ASPECTMAX, (c, a, com) => c.SendMatrixAspectCom(a, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN4, (byte)CommandBitMask.MAX_COM_DATA, com), M(nameof(CnaValue.MatrixSelectRet4MaxAspect))),
+                A(CommandId.CMDID_MATRIXSELECTRET1LB, (c, a, com) => c.SendMatrixLetterBoxCom(a, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN1, 0, com), M(nameof(CnaValue.MatrixSelectRet1LetterBox))),
+                A(CommandId.CMDID_MATRIXSELECTRET2LB, (c, a, com) => c.SendMatrixLetterBoxCom(a, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN2, 0, com), M(nameof(CnaValue.MatrixSelectRet2LetterBox))),
+                A(CommandId.CMDID_MATRIXSELECTRET3LB, (c, a, com) => c.SendMatrixLetterBoxCom(a, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN3, 0, com), M(nameof(CnaValue.MatrixSelectRet3LetterBox))),
+                A(CommandId.CMDID_MATRIXSELECTRET4LB, (c, a, com) => c.SendMatrixLetterBoxCom(a, CommandModifier.CM_REL, ReturnSettingStatusType.RSS_RETURN4, 0, com), M(nameof(CnaValue.MatrixSelectRet4LetterBox))),
+                A(CommandId.CMDID_MATRIXSELECTRET1LBMAX, (c, a, com) => c.SendMatrixLetterBoxCom(a, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN1, (byte)CommandBitMask.MAX_COM_DATA, com), M(nameof(CnaValue.MatrixSelectRet1MaxLetterBox))),
+                A(CommandId.CMDID_MATRIXSELECTRET2LBMAX, (c, a, com) => c.SendMatrixLetterBoxCom(a, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN2, (byte)CommandBitMask.MAX_COM_DATA, com), M(nameof(CnaValue.MatrixSelectRet2MaxLetterBox))),
+                A(CommandId.CMDID_MATRIXSELECTRET3LBMAX, (c, a, com) => c.SendMatrixLetterBoxCom(a, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN3, (byte)CommandBitMask.MAX_COM_DATA, com), M(nameof(CnaValue.MatrixSelectRet3MaxLetterBox))),
+                A(CommandId.CMDID_MATRIXSELECTRET4LBMAX, (c, a, com) => c.SendMatrixLetterBoxCom(a, CommandModifier.CM_ABS, ReturnSettingStatusType.RSS_RETURN4, (byte)CommandBitMask.MAX_COM_DATA, com), M(nameof(CnaValue.MatrixSelectRet4MaxLetterBox))),
                 A(CommandId.CMDID_CAMHEADNUMINTERLOCK, null, M(nameof(CnaValue.CamHeadNumInterlockingOn))),
             };
         }

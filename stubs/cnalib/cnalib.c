@@ -47,7 +47,10 @@
  *    of another group is answered through the capt callback as it is.
  *  - Each command has its own (group, address) = (0xE0 + slot / 256, slot % 256); the slot is the
  *    command's place in SENDS (cnalib_sends.h); matrix hue / saturation have 16 slots, one per
- *    phase (hint = CommandId of phase 0 + phase), the sends with an sbyte type 16 (type & 15).
+ *    phase (hint = CommandId of phase 0 + phase); a return's aspect and letter box 4, one per return
+ *    1..4 (hint = CommandId of return 1 + type; other types take nothing), where data MAX_COM_DATA
+ *    0xC0 with CM_ABS changes nothing and asks for the largest step the CCU offers (kept from the
+ *    start, init_system) under the CommandId of that maximum.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -76,6 +79,8 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define FT_SLOTS 16
 #define TEXT_ROWS 1024
 #define TEXT_LEN 50			/* TEXT_DATA_MAX_LEN */
+#define RETURNS 4			/* the returns with an aspect and a letter box (CCU_SW_RET1..4_LETTER_BOX_MODE) */
+#define MAX_COM_DATA 0xC0		/* CommandBitMask.MAX_COM_DATA */
 
 /* shapes: kind of value, number of slots */
 #define I16_K K_I16
@@ -92,6 +97,7 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define SET8_K K_BYTE
 #define NAME_K K_BYTE
 #define TYPE8_K K_BYTE
+#define RMAX_K K_BYTE
 #define MASK_K K_MASK
 #define REQ_K K_REQ
 #define DST_K K_REQ
@@ -103,8 +109,9 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define HOLD_K K_MASK
 #define REQ8_K K_REQ
 #define PH_N PHASES
-#define TYPE8_N PHASES
-#define SELST_N PHASES
+#define TYPE8_N RETURNS
+#define RMAX_N RETURNS
+#define SELST_N 1
 #define I16_N 1
 #define I16W_N 1
 #define BOOL_N 1
@@ -301,6 +308,16 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 	return 1;
 }
 
+/* a return's aspect / letter box (slot s, its largest step in slot max): see the top comment */
+static BOOL ret_send(int s, int max, u8 amod, u8 cmod, int8_t type, u8 d, u8 *com)
+{
+	if (type < 0 || type >= RETURNS)
+		return 1;
+	if (cmod == CM_ABS && d == MAX_COM_DATA)
+		return do_send(max + type, amod, CM_REL, 0, 0, com, 0);
+	return do_send(s + type, amod, cmod, d, 0, com, 0);
+}
+
 /* the send functions, one per line of SENDS */
 #define API __attribute__((visibility("default")))
 #define I16_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int16_t d, u8 *com) { return do_send(S_##n, amod, cmod, d, 0, com, 0); }
@@ -316,8 +333,9 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 #define DST_FN(n) API BOOL send_##n##_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return do_send(S_##n, amod, CM_ABS, 0, 0, com, 0); }
 #define NONE_FN(n) API BOOL send_##n##_com(void) { return 1; }
 #define PH_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, u8 phase, int16_t d, u8 *com) { return do_send(S_##n + phase % PHASES, amod, cmod, d, 0, com, 0); }
-#define TYPE8_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int8_t type, u8 d, u8 *com) { return do_send(S_##n + (type & (PHASES - 1)), amod, cmod, d, 0, com, 0); }
-#define SELST_FN(n) API BOOL send_##n##_com(u8 amod, int8_t type, int32_t num, u8 *com) { return do_send(S_##n + (type & (PHASES - 1)), amod, CM_ABS, num, 0, com, 0); }
+#define TYPE8_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int8_t type, u8 d, u8 *com) { return ret_send(S_##n, S_##n##_max, amod, cmod, type, d, com); }
+#define RMAX_FN(n)
+#define SELST_FN(n)
 #define NAME_FN(n) API BOOL send_##n##_com(u8 amod, u8 file_no, const void *name, u8 len, u8 *com) { (void)name; (void)len; return do_send(S_##n, amod, CM_ABS, file_no, 0, com, 0); }
 #define B1_FN(n) API BOOL send_##n##_com(BOOL on) { return do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0); }
 #define B2_FN(n) API BOOL send_##n##_com(BOOL on, BOOL req_reply) { return req_reply ? do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0) : 1; }
@@ -417,6 +435,8 @@ NUM1(get_num_of_CCU_rs_ext_slot_SignalSource_status, F_RS_EXT_SIGNALSOURCE) NUM1
 SELECT(select_CCU_rs_ext_item_format, F_RS_EXT) SELECT(select_CCU_re_ext_slot_OETF_item, F_RS_EXT_OETF)
 SELECT(select_CCU_re_ext_slot_ColorSpace_item, F_RS_EXT_COLORSPACE) SELECT(select_CCU_re_ext_slot_SignalSource_item, F_RS_EXT_SIGNALSOURCE)
 SELECT(select_CCU_re_ext_slot_Look_item, F_RS_EXT_LOOK)
+/* the matrix select status of a return (the return setting panel's send while no version is known) */
+API BOOL send_matrix_select_stat_com(u8 amod, int8_t type, int32_t num, u8 *com) { (void)amod; return do_select(F_RS_EXT, type, num, com); }
 MODULE(get_MF_module_name) MODULE(get_MFN_module_name) NUM2(get_num_of_MF_status, F_MF) NUM2(get_num_of_MFN_status, F_MFN)
 GET2(get_MF_status, F_MF) GET2(get_MFN_status, F_MFN) NAME3(get_MF_status_name, F_MF) NAME3(get_MFN_status_name, F_MFN)
 ZERO3(get_MF_status_permission) ZERO3(get_MFN_status_permission)
@@ -922,12 +942,17 @@ static void answer_kept(int s, int c)
 
 /* what the system starts with: the bars character size of a CCU (20 rows of TEXT_LEN characters),
  * the multi-format version MFN_NEW_VER 2 of CCU and BPU, the return setting version FCE_VER_1 1,
- * panel n and CCU n assigned to camera n, the module names */
+ * the largest steps of each return's aspect (3 kinds: squeeze, crop, letter box) and letter box
+ * (4: 16:9 .. 12:9), panel n and CCU n assigned to camera n, the module names */
 __attribute__((constructor)) static void init_system(void)
 {
-	int c;
+	int c, t;
 	for (c = 0; c <= MAX_CAM; c++) {
 		val[c][S_bars_character_size_req] = BARS_ROWS << 8 | TEXT_LEN;
+		for (t = 0; t < RETURNS; t++) {
+			val[c][S_matrix_aspect_max + t] = 3;
+			val[c][S_matrix_letterbox_max + t] = 4;
+		}
 		val[c][S_CCU_MF_version_req] = val[c][S_BPU_MF_version_req] = 2;
 		val[c][S_CCU_FC_Ext_version_req] = 1;
 		panel_assign[c] = ccu_assign[c] = c;

@@ -127,11 +127,20 @@ enum CommandId {
 	/* system management: the answers of requests that have no CommandId of their own */
 	CMDID_SYSCAMLIST, CMDID_PANELLIST, CMDID_CCULIST, CMDID_SYSTEMSERNOREQ, CMDID_SYSTEMSOFTVERREQ,
 	CMDID_OPERATIONHOURSREQ, CMDID_BARSCHARACTERSIZEREQ, CMDID_BARSCHARACTERREQ, CMDID_CCUMFVERSIONREQ,
-	CMDID_BPUMFVERSIONREQ, CMDID_CCUFCEXTVERSIONREQ, CMDID_CAMHEADNUMINTERLOCK
+	CMDID_BPUMFVERSIONREQ, CMDID_CCUFCEXTVERSIONREQ, CMDID_CAMHEADNUMINTERLOCK,
+	/* return settings: the matrix select requests, returns 1..4 aspect, its max, letter box, its max */
+	CMDID_MATRIXSELECTSRCREQ, CMDID_MATRIXSELECTSTATREQ, CMDID_MATRIXSELECTRET1ASPECT,
+	CMDID_MATRIXSELECTRET2ASPECT, CMDID_MATRIXSELECTRET3ASPECT, CMDID_MATRIXSELECTRET4ASPECT,
+	CMDID_MATRIXSELECTRET1ASPECTMAX, CMDID_MATRIXSELECTRET2ASPECTMAX, CMDID_MATRIXSELECTRET3ASPECTMAX,
+	CMDID_MATRIXSELECTRET4ASPECTMAX, CMDID_MATRIXSELECTRET1LB, CMDID_MATRIXSELECTRET2LB,
+	CMDID_MATRIXSELECTRET3LB, CMDID_MATRIXSELECTRET4LB, CMDID_MATRIXSELECTRET1LBMAX,
+	CMDID_MATRIXSELECTRET2LBMAX, CMDID_MATRIXSELECTRET3LBMAX, CMDID_MATRIXSELECTRET4LBMAX,
+	CMDID_CCUCHARACTERCTRL, CMDID_OUTPUTBLACKOFFSET
 };
 
 /* X(shape, name, CommandId): one send_<name>_com each (HOLD: none, the slot of a switch byte that has
- * no send of its own); the shapes are defined in cnalib.c */
+ * no send of its own; RMAX: none, the largest step of a return's aspect / letter box that the send
+ * before it asks for); the shapes are defined in cnalib.c */
 #define SENDS(X) \
 X(MASK, chufunc00, NOID) \
 X(MASK, chufunc01, CMDID_CHUFUNC01) \
@@ -196,7 +205,7 @@ X(MASK, chu_alac_mode, NOID) \
 X(MASK, chu_assignable, CMDID_CHUASSIGNABLE) \
 X(MASK, ccu_crop_display, CMDID_CCUCROPDISPLAY) \
 X(MASK, ccu_crop_control, CMDID_CCUCROPCONTROL) \
-X(MASK, character_ctrl, NOID) \
+X(MASK, character_ctrl, CMDID_CCUCHARACTERCTRL) \
 X(REQ, ccu_multi_analog_status_req, CMDID_CCUMULTIANALOGSTATUSREQ) \
 X(REQ, chu_optical_level_req, CMDID_CHUOPTICALLEVELREQ) \
 X(REQ, ccu_optical_level_req, CMDID_CCUOPTICALLEVELREQ) \
@@ -213,11 +222,13 @@ X(B1, para, CMDID_PARALLEL) \
 X(B1, call, CMDID_CALL) \
 X(HOLD, active_state, CMDID_ACTIVE) \
 X(REQ, matrix_select_old_src_req, NOID) \
-X(REQ, matrix_select_src_req, NOID) \
-X(REQ, matrix_select_stat_req, NOID) \
+X(REQ, matrix_select_src_req, CMDID_MATRIXSELECTSRCREQ) \
+X(REQ, matrix_select_stat_req, CMDID_MATRIXSELECTSTATREQ) \
 X(SELST, matrix_select_stat, NOID) \
-X(TYPE8, matrix_aspect, NOID) \
-X(TYPE8, matrix_letterbox, NOID) \
+X(TYPE8, matrix_aspect, CMDID_MATRIXSELECTRET1ASPECT) \
+X(TYPE8, matrix_letterbox, CMDID_MATRIXSELECTRET1LB) \
+X(RMAX, matrix_aspect_max, CMDID_MATRIXSELECTRET1ASPECTMAX) \
+X(RMAX, matrix_letterbox_max, CMDID_MATRIXSELECTRET1LBMAX) \
 X(I16W, black_R, CMDID_BLACKR) \
 X(I16W, black_G, CMDID_BLACKG) \
 X(I16W, black_B, CMDID_BLACKB) \
@@ -648,7 +659,7 @@ X(I16, highlight_creation_slope, CMDID_HIGHLIGHTCREATIONSLOPE) \
 X(I16, input_black_level, CMDID_INPUTBLACKLEVEL) \
 X(I16, sdr_output_black_level, CMDID_SDROUTPUTBLACKLEVEL) \
 X(I16, hdr_output_black_level, CMDID_HDROUTPUTBLACKLEVEL) \
-X(I16, output_black_offset, NOID) \
+X(I16, output_black_offset, CMDID_OUTPUTBLACKOFFSET) \
 X(BOOL, highlight_creation_on, NOID) \
 X(BOOL, additional_paint_on, NOID) \
 X(BOOL, input_level_adjustment_on, NOID) \
@@ -809,6 +820,9 @@ X(extender_comp_on, CMDID_CHUMODE01, 0x02) \
 X(back_focus_active, CMDID_CHUMODE01, 0x04) \
 X(focus_zoom_remote, CMDID_CHUMODE01, 0x08) \
 X(hdr_user_gamma_on, CMDID_CHUMODE01, 0x10) \
+X(sr_live_lock_on, CMDID_CHUMODE01, 0x20) \
+X(sr_live_metadata_continuously_on, CMDID_CHUMODE01, 0x40) \
+X(sr_live_metadata_once_on, CMDID_CHUMODE01, 0x80) \
 X(v_detail_ctrl_mode, CMDID_CHUMODE02, 0x01) \
 X(test2_mode, CMDID_CHUMODE02, 0x02) \
 X(ns_on, CMDID_CHUMODE03, 0x10) \
@@ -852,6 +866,7 @@ X(incom_mic1_on, CMDID_CCUINCOMCTRL, 0x01) \
 X(incom_mic1, CMDID_CCUINCOMCTRL, 0x02) \
 X(incom_mic2_on, CMDID_CCUINCOMCTRL, 0x04) \
 X(incom_mic2, CMDID_CCUINCOMCTRL, 0x08) \
+X(bars_character_on, CMDID_CCUCHARACTERCTRL, 0x01) \
 X(vfdisp_extender_on, CMDID_OP_VFDISP00, 0x01) \
 X(vfdisp_zoom_on, CMDID_OP_VFDISP00, 0x02) \
 X(vfdisp_zoom_disp_LR, CMDID_OP_VFDISP00, 0x04) \

@@ -31,6 +31,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         private CommandId[] m_scan_commands =
         {
+            CommandId.CMDID_CHUMODE01
         };
 
         /// <summary>
