@@ -63,5 +63,52 @@ namespace Telririx.Tests
             SnapData func01 = snf.m_data.Single(d => d.m_command[0] == 0x29 && d.m_command[1] == 0x81);
             Assert.Equal(new byte[] { 0x29, 0x81, 0x28, 0xFF }, func01.m_command);
         }
+
+        [Fact]
+        public void AbbStartedOnTheSelectedCameraEndsOkThereOnly()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            cna.SendCamselCom(1);
+            cna.SendCamselCom(2);
+            // msuWindow.ScanIndicator: オートセットアップの状態を照合する (ボタンは状態が有効になってから押せる)
+            Assert.True(cna.SendChuAutoSetupReqCom(true, null));
+            Assert.True(cna.CnaValueArray[1].BlackABB.m_valid);
+            Assert.True(cna.CnaValueArray[2].ReferenceStore.m_valid);
+
+            // MsuBlackPanelControl.SendAbb (確認ダイアログなし): 開始、続けて YES
+            cna.SendBlackABBCom(cna.AllOn, AutoSetupStatus.AUTO_START, null);
+            cna.SendBlackABBCom(cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null);
+            Assert.Equal(AutoSetupStatus.AUTO_OK, cna.CnaValueArray[2].BlackABB.m_value);
+            Assert.NotEqual(AutoSetupStatus.AUTO_OK, cna.CnaValueArray[1].BlackABB.m_value);
+            Assert.NotEqual(AutoSetupStatus.AUTO_OK, cna.CnaValueArray[2].WhiteAWB.m_value);
+
+            cna.SendBlackABBCom(cna.AllOn, AutoSetupStatus.AUTO_BREAK, null);
+            Assert.Equal(AutoSetupStatus.AUTO_BREAK, cna.CnaValueArray[2].BlackABB.m_value);
+        }
+
+        [Fact]
+        public void ConverterFileStoreEndsAfterThePanelMarkedItExecuting()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            cna.SendCamselCom(1);
+            cna.SendCamselCom(2);
+            // MsuConverterAllSettingsPanelControl.StoreRecall: ストアを送り、そのファイルを実行中と表示する
+            Assert.True(cna.SendConverterFileStoreCom(cna.AllOn, 3, false));
+            CnaByteArrayValue val = cna.CnaValueArray[2].ConverterFileStoreStatus;
+            val.m_value[3 - 1] = (byte)FileStoreRecallExecStatus.EXEC;
+            val.m_valid = true;
+            cna.CnaValueArray[2].ConverterFileStoreStatus = val;
+
+            // カメラは終えたときに報告する: 次の送信 (表示器の走査) の応答とともに
+            cna.SendCcuMode00Com(false, CommandModifier.CM_REL, 0, 0, null);
+            Assert.Equal((byte)FileStoreRecallExecStatus.SUCCESS, cna.CnaValueArray[2].ConverterFileStoreStatus.m_value[3 - 1]);
+            Assert.False(cna.CnaValueArray[1].ConverterFileStoreStatus.m_valid);
+
+            cna.SendConverterFileRecallCom(cna.AllOn, 3, false);
+            Assert.Equal(3, cna.CnaValueArray[2].ConverterfileRecalledNo.m_value);
+            cna.SendConverterFileRecallCancelCom(cna.AllOn, false);
+            Assert.Equal(0, cna.CnaValueArray[2].ConverterfileRecalledNo.m_value);
+            Assert.True(cna.CnaValueArray[2].ConverterfileRecalledNo.m_valid);
+        }
     }
 }

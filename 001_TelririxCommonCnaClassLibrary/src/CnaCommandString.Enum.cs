@@ -741,5 +741,13 @@ namespace Telririx.Common.CnaClassLibrary
 		CMDID_MATRIXSELECTRET4LBMAX,		//! MATRIX_SELECT_RET4_LB_MAX
 		CMDID_CCUCHARACTERCTRL,				//! キャラクターコントロール (0x49/0x1A CCU_SW_CHARACTER_CONTROL)
 		CMDID_OUTPUTBLACKOFFSET,			//! OUTPUT BLACK OFFSET
+
+		//! ファイルのリコール・ストア: リコール中の番号 (リコールとキャンセルの応答)、ストア・リコールの実行状態 (値: ファイル番号 << 8 | FileStoreRecallExecStatus)
+		CMDID_STANDARDREQUEST,				//! スタンダードファイル照合 (リコール中の番号)
+		CMDID_CONVERTERFILERECALLEDNO,		//! コンバーターファイルのリコール中の番号
+		CMDID_CONVERTERFILESTORESTATUS,		//! コンバーターファイルのストア実行状態
+		CMDID_SRLIVEMETADATAFILERECALLEDNO,	//! SR Live メタデータファイルのリコール中の番号
+		CMDID_SRLIVEMETADATAFILESTORESTATUS,	//! SR Live メタデータファイルのストア実行状態
+		CMDID_SRLIVEMETADATAFILERECALLSTATUS,	//! SR Live メタデータファイルのリコール実行状態
 	}
 }

@@ -68,6 +68,33 @@ namespace Telririx.Common.CnaClassLibrary
             return c.SendCom(cmd);
         }
 
+        // オートセットアップの状態 (CMDID_CHUAUTOSETUPREQ の値: 種類 << 8 | AutoSetupStatus)。種類はマルチインジケーター
+        // (MultiIndicatorMultiValueConverter) の ABB, AWB, Hue1～3, Lvl, AWS, ABS, Ref の順
+        private static readonly string[] s_autoSetups =
+        {
+            nameof(CnaValue.BlackABB), nameof(CnaValue.WhiteAWB), nameof(CnaValue.Skindetail1AutoHueCh), nameof(CnaValue.Skindetail2AutoHueCh),
+            nameof(CnaValue.Skindetail3AutoHueCh), nameof(CnaValue.ModeLevel), nameof(CnaValue.WhiteShadingAutoWhiteShading),
+            nameof(CnaValue.BlackShadingAutoBlackShading), nameof(CnaValue.ReferenceStore)
+        };
+
+        /// <summary>
+        /// ストア・リコールの実行状態の応答 (値: ファイル番号 << 8 | FileStoreRecallExecStatus) をそのファイルの要素に入れる
+        /// </summary>
+        private static CnaByteArrayValue SetExecStatus(CnaByteArrayValue status, int count, int v)
+        {
+            if (status.m_value == null)
+            {
+                status.m_value = new byte[count];
+            }
+            int no = v >> 8;
+            if (no >= 1 && no <= status.m_value.Length)
+            {
+                status.m_value[no - 1] = (byte)v;
+                status.m_valid = true;
+            }
+            return status;
+        }
+
         // CommandId -> 応答の表の行
         private static Dictionary<int, Answer> s_answers;
 
@@ -146,7 +173,8 @@ namespace Telririx.Common.CnaClassLibrary
                 // ---- 値 ----
                 A(CommandId.CMDID_EXTMODELCODEREQ, (c, a, com) => c.SendExtModelCodeReqCom(a, com), M(nameof(CnaValue.ExtModelCode))),
                 A(CommandId.CMDID_CCUOPTICALLEVELREQ, (c, a, com) => c.SendCcuOpticalLevelReqCom(a, com), M(nameof(CnaValue.CcuOpticalLevel))),
-                A(CommandId.CMDID_CHUAUTOSETUPREQ, (c, a, com) => c.SendChuAutoSetupReqCom(a, com)),
+                F(CommandId.CMDID_CHUAUTOSETUPREQ, (c, a, com) => c.SendChuAutoSetupReqCom(a, com),
+                    (c, cv, v) => { if ((uint)(v >> 8) < (uint)s_autoSetups.Length) SetAnswer(cv, M(s_autoSetups[v >> 8]), v & 0xFF); }),
                 A(CommandId.CMDID_CCUCAMERANUMBERREQ, (c, a, com) => c.SendCcuCameraNumberReqCom(a, com), M(nameof(CnaValue.CcuCameraNo))),
                 A(CommandId.CMDID_CHUOPTICALLEVELREQ, (c, a, com) => c.SendChuOpticalLevelReqCom(a, com), M(nameof(CnaValue.ChuOpticalLevel))),
                 A(CommandId.CMDID_CHUCAMERANUMBERREQ, (c, a, com) => c.SendChuCameraNumberReqCom(a, com), M(nameof(CnaValue.ChuCameraNo))),
@@ -527,6 +555,15 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_CONVERTERFILENAMELEN, (c, a, com) => c.SendConverterFileNameLenReqCom(a, 0, com), M(nameof(CnaValue.ConverterfileNameLen))),
                 A(CommandId.CMDID_SRLIVEMETADATAFILENO, (c, a, com) => c.SendSrLiveMetadataFileNoCom(a, com), M(nameof(CnaValue.SrLiveMetadataFileCount))),
                 A(CommandId.CMDID_SRLIVEMETADATAFILENAMELEN, (c, a, com) => c.SendSrLiveMetadataFileNameLenReqCom(a, 0, com), M(nameof(CnaValue.SrLiveMetadataFileNameLen))),
+                // ファイルのリコール・ストア: リコール中の番号 (リコールとキャンセルの応答、スタンダードは照合でも)、ストア・リコールの実行状態
+                A(CommandId.CMDID_STANDARDREQUEST, (c, a, com) => c.SendStandardRequestCom(a, com), M(nameof(CnaValue.StandardfileRecalledNo)), M(nameof(CnaValue.StandardfileNowRecall))),
+                A(CommandId.CMDID_CONVERTERFILERECALLEDNO, null, M(nameof(CnaValue.ConverterfileRecalledNo))),
+                F(CommandId.CMDID_CONVERTERFILESTORESTATUS, null, (c, cv, v) => cv.ConverterFileStoreStatus = SetExecStatus(cv.ConverterFileStoreStatus, CONVERTER_FILE_MAX_COUNT, v)),
+                A(CommandId.CMDID_SRLIVEMETADATAFILERECALLEDNO, null, M(nameof(CnaValue.SrLiveMetadataFileRecalledNo))),
+                F(CommandId.CMDID_SRLIVEMETADATAFILESTORESTATUS, null,
+                    (c, cv, v) => cv.SrLiveMetadataFileStoreExecStatus = SetExecStatus(cv.SrLiveMetadataFileStoreExecStatus, SR_LIVE_METADATA_FILE_MAX_COUNT, v)),
+                F(CommandId.CMDID_SRLIVEMETADATAFILERECALLSTATUS, null,
+                    (c, cv, v) => cv.SrLiveMetadataFileRecallExecStatus = SetExecStatus(cv.SrLiveMetadataFileRecallExecStatus, SR_LIVE_METADATA_FILE_MAX_COUNT, v)),
 
                 // ---- スイッチバイト ----
                 // 一つのバイトで答えるスイッチ: 各オン/オフ・モードのメンバーとそのマスク。配置は SnapFile.2.cs (ReadFromTable) が

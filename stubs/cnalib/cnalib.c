@@ -26,6 +26,16 @@
  *  - Switch bytes: an on/off or mode send listed in SWITCHES (cnalib_sends.h) changes only its bits
  *    of the switch byte that holds it (the slot of that byte's CommandId, e.g. flare_on: 0x08 of
  *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole.
+ *  - Auto setups (AUTO in SENDS: ABB, AWB, auto hue 1..3, level, auto white / black shading, reference
+ *    store; data = AutoSetupStatus): a status request answers the kept status, a start, standby or
+ *    execute runs it (answers AUTO_EXECUTE, then keeps AUTO_OK), another status (a break) is kept. Each
+ *    answers CMDID_CHUAUTOSETUPREQ with lparam = kind << 8 | status, kind = its place in that list (the
+ *    order of the library's answer table); send_chu_auto_setup_req_com asks every one of them.
+ *  - File recalls: a recall keeps the file number as the recalled number and its cancel (SWITCHES,
+ *    mask 0xFF) sets it to 0, answered under the CommandId that holds it (the standard file's: its
+ *    request's). The stores and recalls in EXECS (cnalib_sends.h) also answer their exec status
+ *    (FileStoreRecallExecStatus, lparam = file number << 8 | status): EXEC at once, and SUCCESS as a
+ *    camera reports it when done, with the stand-in's next answer, after the sender has gone on.
  *  - amod (AddressModifier): 97 / 98 = every connected camera, less the current one when
  *    all_without_own; 1..96 = that camera; else the current camera. The sends without amod
  *    (panelActive, irismbActive, active, para, call) go to the current camera; those with a
@@ -110,6 +120,9 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define GATE_K K_BOOL
 #define HOLD_K K_MASK
 #define REQ8_K K_REQ
+#define AUTO_K K_BYTE
+#define EXEC_K K_BYTE
+#define AREQ_K K_REQ
 #define PH_N PHASES
 #define TYPE8_N RETURNS
 #define RMAX_N RETURNS
@@ -135,6 +148,9 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define GATE_N 1
 #define HOLD_N 1
 #define REQ8_N 1
+#define AUTO_N 1
+#define EXEC_N 1
+#define AREQ_N 1
 
 #define SLOT_ENUM(shape, name, id) S_##name, S_##name##_end = S_##name + shape##_N - 1,
 enum { SENDS(SLOT_ENUM) N_SLOTS };
@@ -144,6 +160,28 @@ struct cmd { int16_t id; u8 kind; uint16_t base; };
 static const struct cmd cmds[N_SLOTS] = { SENDS(CMD_ROW) };
 
 struct note { int32_t hint, cam, value; u8 b[4]; };
+
+/* the auto setups, in the order of the CNA library's answer table: kind 0..8 of their answer, hint
+ * CMDID_CHUAUTOSETUPREQ, lparam = kind << 8 | status (AutoSetupStatus) */
+static const int autos[] = { S_black_abb, S_white_awb, S_skindetail1_auto_hue_ch, S_skindetail2_auto_hue_ch,
+	S_skindetail3_auto_hue_ch, S_mode_level, S_white_shd_auto_white_shading, S_black_shd_auto_black_shading, S_reference_store };
+#define N_AUTOS (int)(sizeof autos / sizeof autos[0])
+enum { AUTO_STATUS_REQUEST, AUTO_START, AUTO_BREAK, AUTO_OK, AUTO_NG, AUTO_EXECUTE, AUTO_STANDBY };	/* AutoSetupStatus */
+
+static int auto_kind(int s)
+{
+	int k;
+	for (k = 0; k < N_AUTOS; k++)
+		if (autos[k] == s)
+			return k;
+	return -1;
+}
+
+/* the results that a camera reports when it is done (exec_send): noted in late, due once the send that
+ * noted them has answered, and answered with the next answer, after the sender has gone on */
+#define N_LATE (MAX_CAM * 2)
+static struct note late[N_LATE], due[N_LATE];
+static int n_late, n_due;
 
 static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
 static UpdateCallBackCnaProc update_proc;
@@ -196,7 +234,7 @@ static int32_t resolve(int s, int h, int32_t old, int cmod, int32_t d, int mask)
 {
 	int32_t v;
 	int k = cmds[s].kind, sh = 0;
-	if (k == K_REQ)
+	if (k == K_REQ && h == s)	/* a request held by a byte (a recall cancel) sets its bits below: to 0 */
 		return old;
 	if (h != s || k == K_MASK) {	/* bits of a switch byte: CM_REL inverts them, a mask of 0 changes nothing */
 		while (mask && !((mask >> sh) & 1))
@@ -231,21 +269,31 @@ static int32_t decode(int s, const u8 *p, int32_t old)
 /* keeps v for camera c and notes the answer (under the lock) */
 static void keep(int s, int c, int32_t v, struct note *n)
 {
+	int k = auto_kind(s);
 	val[c][s] = v;
 	has[c][s] = 1;
 	n->hint = cmds[s].id == NOID ? -1 : cmds[s].id + (s - cmds[s].base);
 	n->cam = c;
-	n->value = v;
+	n->value = k >= 0 ? k << 8 | v : v;
 	encode(s, v, 0xFF, n->b);
 }
 
-/* unlocks, then answers through the callbacks (outside the lock, so they may call back in) */
+/* unlocks, then answers through the callbacks (outside the lock, so they may call back in): first the
+ * results due from before, then these; the results noted since become due */
 static void answer(const struct note *n, int count)
 {
 	UpdateCallBackCnaProc u = update_proc;
 	CaptCallBackCnaProc k = capt_proc;
-	int i;
+	struct note d[N_LATE];
+	int i, nd = n_due;
+	memcpy(d, due, nd * sizeof *d);
+	memcpy(due, late, n_late * sizeof *due);
+	n_due = n_late;
+	n_late = 0;
 	pthread_mutex_unlock(&mu);
+	for (i = 0; i < nd; i++)
+		if (u)
+			u(d[i].hint, d[i].cam, d[i].value);
 	for (i = 0; i < count; i++) {
 		if (u && n[i].hint >= 0)
 			u(n[i].hint, n[i].cam, n[i].value);
@@ -320,6 +368,69 @@ static BOOL ret_send(int s, int max, u8 amod, u8 cmod, int8_t type, u8 d, u8 *co
 	return do_send(s + type, amod, cmod, d, 0, com, 0);
 }
 
+/* an auto setup (slot s) sent stat: a status request answers the kept status; a start, a standby (there is
+ * no condition to wait for here) or an execute runs it: answers AUTO_EXECUTE, then keeps and answers
+ * AUTO_OK; another status (a break) is kept and answered */
+static BOOL auto_send(int s, u8 amod, u8 stat, u8 *com)
+{
+	if (stat == AUTO_STATUS_REQUEST)
+		return do_send(s, amod, CM_REL, 0, 0, com, 0);
+	if (stat == AUTO_START || stat == AUTO_STANDBY || stat == AUTO_EXECUTE) {
+		if (!com)
+			do_send(s, amod, CM_ABS, AUTO_EXECUTE, 0, NULL, 0);
+		stat = AUTO_OK;
+	}
+	return do_send(s, amod, CM_ABS, stat, 0, com, 0);
+}
+
+/* the auto setup status request: a status request of each auto setup (into com: all of them, or false
+ * with com untouched when they do not fit) */
+static BOOL auto_req(u8 amod, u8 *com)
+{
+	int k, ok = 1;
+	if (com && com[0] - addressed(com) + 4 * N_AUTOS > COM_MAX)
+		return 0;
+	for (k = 0; k < N_AUTOS; k++)
+		ok &= do_send(autos[k], amod, CM_REL, 0, 0, com, 0);
+	return ok;
+}
+
+/* a file store or recall of EXECS (cnalib_sends.h), file file_no: kept (and answered, a recall: the
+ * recalled number) as its shape says, then its exec status (FileStoreRecallExecStatus, lparam = file_no
+ * << 8 | status) answers EXEC at once and SUCCESS later, as noted above */
+struct ex { int16_t send, id; };
+#define EX_ROW(send, id) { S_##send, id },
+static const struct ex exs[] = { EXECS(EX_ROW) };
+#define N_EXS (int)(sizeof exs / sizeof exs[0])
+enum { EXEC_EXEC = 1, EXEC_SUCCESS = 2 };	/* FileStoreRecallExecStatus: NONE, EXEC, SUCCESS, FAILURE */
+
+static int reached(int amod, int *cams);
+static void sys_note(struct note *n, int32_t hint, int32_t value);
+
+static BOOL exec_send(int s, u8 amod, u8 file_no, u8 *com)
+{
+	struct note n[MAX_CAM + 1];
+	int cams[MAX_CAM + 1], ncam, i, k, id = NOID;
+	BOOL ok = do_send(s, amod, CM_ABS, file_no, 0, com, 0);
+	if (com)
+		return ok;
+	for (k = 0; k < N_EXS; k++)
+		if (exs[k].send == s)
+			id = exs[k].id;
+	pthread_mutex_lock(&mu);
+	ncam = reached(amod, cams);
+	for (i = 0; i < ncam; i++) {
+		sys_note(&n[i], id, file_no << 8 | EXEC_EXEC);
+		n[i].cam = cams[i];
+		if (n_late < N_LATE) {
+			late[n_late] = n[i];
+			late[n_late++].value = file_no << 8 | EXEC_SUCCESS;
+		}
+	}
+	answer(n, ncam);
+	return ok;
+}
+
 /* the send functions, one per line of SENDS */
 #define API __attribute__((visibility("default")))
 #define I16_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int16_t d, u8 *com) { return do_send(S_##n, amod, cmod, d, 0, com, 0); }
@@ -347,6 +458,9 @@ static BOOL ret_send(int s, int max, u8 amod, u8 cmod, int8_t type, u8 d, u8 *co
 #define GATE_FN(n) API BOOL send_##n##_com(u8 amod, u8 phase, BOOL d, u8 *com) { (void)phase; return do_send(S_##n, amod, CM_ABS, d, 0, com, 0); }
 #define HOLD_FN(n)
 #define REQ8_FN(n) API BOOL send_##n##_com(u8 amod, u8 no, u8 *com) { (void)no; return do_send(S_##n, amod, CM_ABS, 0, 0, com, 0); }
+#define EXEC_FN(n) API BOOL send_##n##_com(u8 amod, u8 file_no, u8 *com) { return exec_send(S_##n, amod, file_no, com); }
+#define AUTO_FN(n) API BOOL send_##n##_com(u8 amod, u8 stat, u8 *com) { return auto_send(S_##n, amod, stat, com); }
+#define AREQ_FN(n) API BOOL send_##n##_com(u8 amod, u8 *com) { return auto_req(amod, com); }
 #define SEND_FN(shape, name, id) shape##_FN(name)
 SENDS(SEND_FN)
 

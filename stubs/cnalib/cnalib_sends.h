@@ -135,12 +135,16 @@ enum CommandId {
 	CMDID_MATRIXSELECTRET4ASPECTMAX, CMDID_MATRIXSELECTRET1LB, CMDID_MATRIXSELECTRET2LB,
 	CMDID_MATRIXSELECTRET3LB, CMDID_MATRIXSELECTRET4LB, CMDID_MATRIXSELECTRET1LBMAX,
 	CMDID_MATRIXSELECTRET2LBMAX, CMDID_MATRIXSELECTRET3LBMAX, CMDID_MATRIXSELECTRET4LBMAX,
-	CMDID_CCUCHARACTERCTRL, CMDID_OUTPUTBLACKOFFSET
+	CMDID_CCUCHARACTERCTRL, CMDID_OUTPUTBLACKOFFSET,
+	/* file recalls and stores: the recalled number, the store / recall exec status (file number << 8 | status) */
+	CMDID_STANDARDREQUEST, CMDID_CONVERTERFILERECALLEDNO, CMDID_CONVERTERFILESTORESTATUS,
+	CMDID_SRLIVEMETADATAFILERECALLEDNO, CMDID_SRLIVEMETADATAFILESTORESTATUS, CMDID_SRLIVEMETADATAFILERECALLSTATUS
 };
 
 /* X(shape, name, CommandId): one send_<name>_com each (HOLD: none, the slot of a switch byte that has
  * no send of its own; RMAX: none, the largest step of a return's aspect / letter box that the send
- * before it asks for); the shapes are defined in cnalib.c */
+ * before it asks for; AUTO: an auto setup, AREQ: the request of their statuses; EXEC: a file store or
+ * recall that reports its result, see EXECS); the shapes are defined in cnalib.c */
 #define SENDS(X) \
 X(MASK, chufunc00, NOID) \
 X(MASK, chufunc01, CMDID_CHUFUNC01) \
@@ -209,7 +213,7 @@ X(MASK, character_ctrl, CMDID_CCUCHARACTERCTRL) \
 X(REQ, ccu_multi_analog_status_req, CMDID_CCUMULTIANALOGSTATUSREQ) \
 X(REQ, chu_optical_level_req, CMDID_CHUOPTICALLEVELREQ) \
 X(REQ, ccu_optical_level_req, CMDID_CCUOPTICALLEVELREQ) \
-X(REQ, chu_auto_setup_req, CMDID_CHUAUTOSETUPREQ) \
+X(AREQ, chu_auto_setup_req, CMDID_CHUAUTOSETUPREQ) \
 X(CREQ, system_serno_req, CMDID_SYSTEMSERNOREQ) \
 X(CREQ, system_softver_req, CMDID_SYSTEMSOFTVERREQ) \
 X(CREQ, op_hour_req, CMDID_OPERATIONHOURSREQ) \
@@ -233,7 +237,7 @@ X(I16W, black_R, CMDID_BLACKR) \
 X(I16W, black_G, CMDID_BLACKG) \
 X(I16W, black_B, CMDID_BLACKB) \
 X(I16W, black_master, CMDID_BLACKMASTER) \
-X(SET8, black_abb, NOID) \
+X(AUTO, black_abb, CMDID_CHUAUTOSETUPREQ) \
 X(NONE, black_panel_clear, NOID) \
 X(I16, white_R, CMDID_WHITER) \
 X(I16, white_G, CMDID_WHITEG) \
@@ -242,7 +246,7 @@ X(I16, white_master, NOID) \
 X(I16, white_colortemp_balance, CMDID_WHITECOLORTEMPBALANCE) \
 X(I16, white_colortemp_ctemp, CMDID_WHITECOLORTEMPCTEMP) \
 X(I16, white_colortemp_ctemp_disp, NOID) \
-X(SET8, white_awb, NOID) \
+X(AUTO, white_awb, CMDID_CHUAUTOSETUPREQ) \
 X(BOOL, white_atw_on, NOID) \
 X(NONE, white_panel_clear, NOID) \
 X(NONE, white_filetab_panel_clear, NOID) \
@@ -283,9 +287,9 @@ X(I16, skindetail_zoomlink_wide, CMDID_SKINDETAIL_ZOOMLINK_WIDE) \
 X(I16, skindetail1_saturation, CMDID_SKINDETAIL1SATURATION) \
 X(I16, skindetail2_saturation, CMDID_SKINDETAIL2SATURATION) \
 X(I16, skindetail3_saturation, CMDID_SKINDETAIL3SATURATION) \
-X(SET8, skindetail1_auto_hue_ch, NOID) \
-X(SET8, skindetail2_auto_hue_ch, NOID) \
-X(SET8, skindetail3_auto_hue_ch, NOID) \
+X(AUTO, skindetail1_auto_hue_ch, CMDID_CHUAUTOSETUPREQ) \
+X(AUTO, skindetail2_auto_hue_ch, CMDID_CHUAUTOSETUPREQ) \
+X(AUTO, skindetail3_auto_hue_ch, CMDID_CHUAUTOSETUPREQ) \
 X(SETB, skindetail1_gate_ch_on, NOID) \
 X(SETB, skindetail2_gate_ch_on, NOID) \
 X(SETB, skindetail3_gate_ch_on, NOID) \
@@ -390,11 +394,11 @@ X(BOOL, mode_test5_on, NOID) \
 X(BOOL, mode_test6_on, NOID) \
 X(BOOL, mode_bars_on, NOID) \
 X(BOOL, mode_close_on, NOID) \
-X(SET8, mode_level, NOID) \
+X(AUTO, mode_level, CMDID_CHUAUTOSETUPREQ) \
 X(SET8, standard_recall, NOID) \
 X(SET8, standard_store, NOID) \
 X(REQ, standard_recall_cancel, NOID) \
-X(REQ, standard_request, NOID) \
+X(REQ, standard_request, CMDID_STANDARDREQUEST) \
 X(REQ, standard_file_no, NOID) \
 X(I16, gain_master_db, CMDID_GAINMASTERDB) \
 X(BYTE, gain_master, CMDID_GAINMASTER) \
@@ -468,7 +472,7 @@ X(BOOL, crs_col_reduce_on, NOID) \
 X(I16, crs_col_reduce_cancel_level, CMDID_CROSSCOLORREDUCELEVEL) \
 X(I16, crs_col_reduce_cancel_coring, CMDID_CROSSCOLORREDUCECORING) \
 X(NONE, crs_col_panel_clear, NOID) \
-X(SET8, white_shd_auto_white_shading, NOID) \
+X(AUTO, white_shd_auto_white_shading, CMDID_CHUAUTOSETUPREQ) \
 X(I16, white_shd_H_saw_R, CMDID_WHITESHDHSAWR) \
 X(I16, white_shd_H_saw_G, CMDID_WHITESHDHSAWG) \
 X(I16, white_shd_H_saw_B, CMDID_WHITESHDHSAWB) \
@@ -482,7 +486,7 @@ X(I16, white_shd_V_para_R, CMDID_WHITESHDVPARAR) \
 X(I16, white_shd_V_para_G, CMDID_WHITESHDVPARAG) \
 X(I16, white_shd_V_para_B, CMDID_WHITESHDVPARAB) \
 X(NONE, white_shd_panel_clear, NOID) \
-X(SET8, black_shd_auto_black_shading, NOID) \
+X(AUTO, black_shd_auto_black_shading, CMDID_CHUAUTOSETUPREQ) \
 X(I16, black_shd_H_saw_R, CMDID_BLACKSHDHSAWR) \
 X(I16, black_shd_H_saw_G, CMDID_BLACKSHDHSAWG) \
 X(I16, black_shd_H_saw_B, CMDID_BLACKSHDHSAWB) \
@@ -610,22 +614,22 @@ X(REQ8, lens_name_len_req, CMDID_LENSFILENAMELEN) \
 X(REQ, user_gamma_file_no, CMDID_USERGAMMAFILENO) \
 X(SET8, user_gamma_file_name_req, NOID) \
 X(SET8, user_gamma_file_name_len_req, NOID) \
-X(SET8, reference_store, NOID) \
+X(AUTO, reference_store, CMDID_CHUAUTOSETUPREQ) \
 X(SET8, ohb_store, NOID) \
 X(NONE, all_preset, NOID) \
 X(SET8, converter_file_request, NOID) \
 X(REQ, converter_file_no, CMDID_CONVERTERFILENO) \
-X(SET8, converter_file_recall, NOID) \
+X(SET8, converter_file_recall, CMDID_CONVERTERFILERECALLEDNO) \
 X(REQ, converter_file_recall_cancel, NOID) \
-X(SET8, converter_file_store, NOID) \
+X(EXEC, converter_file_store, NOID) \
 X(NAME, converter_file_name, NOID) \
 X(REQ8, converter_file_name_len_req, CMDID_CONVERTERFILENAMELEN) \
 X(REQ, hdr_user_gamma_file_no, CMDID_HDRUSERGAMMAFILENO) \
 X(SET8, sr_live_metadata_file_request, NOID) \
 X(REQ, sr_live_metadata_file_no, CMDID_SRLIVEMETADATAFILENO) \
-X(SET8, sr_live_metadata_file_recall, NOID) \
+X(EXEC, sr_live_metadata_file_recall, CMDID_SRLIVEMETADATAFILERECALLEDNO) \
 X(REQ, sr_live_metadata_file_recall_cancel, NOID) \
-X(SET8, sr_live_metadata_file_store, NOID) \
+X(EXEC, sr_live_metadata_file_store, NOID) \
 X(NAME, sr_live_metadata_file_name, NOID) \
 X(REQ8, sr_live_metadata_file_name_len_req, CMDID_SRLIVEMETADATAFILENAMELEN) \
 X(BOOL, preview_on, NOID) \
@@ -757,7 +761,8 @@ X(SET8, hdr_user_gamma_d_range_name_req, NOID) \
 /* end of SENDS */
 
 /* X(send, CommandId, mask): the on/off and mode sends whose value is bits of a switch byte (the slot of that
- * CommandId), as the CNA library's answer table (Cnalib.Answers.cs) reads them; mask 0xFF: the whole value */
+ * CommandId), as the CNA library's answer table (Cnalib.Answers.cs) reads them; mask 0xFF: the whole value
+ * (a file's recall and its cancel: the recalled number, which a cancel, a request, sets to 0) */
 #define SWITCHES(X) \
 X(shutter_on, CMDID_CHUFUNC01, 0x01) \
 X(shutter_ecs_on, CMDID_CHUFUNC01, 0x02) \
@@ -905,4 +910,16 @@ X(mode_campw_on, CMDID_CAMPWCTRL, 0x01) \
 X(panelActive, CMDID_ACTIVE, 0x01) \
 X(irismbActive, CMDID_ACTIVE, 0x02) \
 X(active, CMDID_ACTIVE, 0x03) \
+X(standard_recall, CMDID_STANDARDREQUEST, 0xFF) \
+X(standard_recall_cancel, CMDID_STANDARDREQUEST, 0xFF) \
+X(converter_file_recall_cancel, CMDID_CONVERTERFILERECALLEDNO, 0xFF) \
+X(sr_live_metadata_file_recall_cancel, CMDID_SRLIVEMETADATAFILERECALLEDNO, 0xFF) \
 /* end of SWITCHES */
+
+/* X(send, CommandId): the file stores and recalls whose result the camera reports when it is done, under
+ * CommandId (lparam = file number << 8 | FileStoreRecallExecStatus), see cnalib.c */
+#define EXECS(X) \
+X(converter_file_store, CMDID_CONVERTERFILESTORESTATUS) \
+X(sr_live_metadata_file_store, CMDID_SRLIVEMETADATAFILESTORESTATUS) \
+X(sr_live_metadata_file_recall, CMDID_SRLIVEMETADATAFILERECALLSTATUS) \
+/* end of EXECS */
