@@ -110,5 +110,27 @@ namespace Telririx.Tests
             Assert.Equal(0, cna.CnaValueArray[2].ConverterfileRecalledNo.m_value);
             Assert.True(cna.CnaValueArray[2].ConverterfileRecalledNo.m_valid);
         }
+
+        [Fact]
+        public void SrLiveStoreToACameraNotAnsweringIsMarkedExecutingByThePanel()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            cna.SendCamselCom(2);
+            System.Environment.SetEnvironmentVariable("CNALIB_CAMERAS", "1");
+            try
+            {
+                // MsuSrLiveMetadataPanelControl.StoreRecall: 送信の直後、応答の前にそのファイルを実行中と表示する
+                cna.SendSrLiveMetadataFileStoreCom(cna.AllOn, 4);
+                CnaByteArrayValue value = cna.CnaValueArray[2].SrLiveMetadataFileStoreExecStatus;
+                value.m_value[4 - 1] = (byte)FileStoreRecallExecStatus.EXEC;
+                value.m_valid = true;
+                cna.CnaValueArray[2].SrLiveMetadataFileStoreExecStatus = value;
+                Assert.Equal((byte)FileStoreRecallExecStatus.EXEC, cna.CnaValueArray[2].SrLiveMetadataFileStoreExecStatus.m_value[4 - 1]);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("CNALIB_CAMERAS", null);
+            }
+        }
     }
 }

@@ -33,12 +33,15 @@ namespace Telririx.Common.CnaClassLibrary
             m_bars_character = new CnaStringValue[Cnalib.BARS_CHAR_MAX_ROW];
             m_converter_file_name = new CnaStringValue[Cnalib.CONVERTER_FILE_MAX_COUNT];
             m_converter_file_status = new CnaBoolValue[Cnalib.CONVERTER_FILE_MAX_COUNT];
+            m_converter_file_store_status.m_value = new byte[Cnalib.CONVERTER_FILE_MAX_COUNT];
             m_hdr_user_gamma_d_range_name = new CnaStringValue[Cnalib.HDR_UESR_GAMMA_FILE_MAX_COUNT];
             m_hdr_user_gamma_file_name = new CnaStringValue[Cnalib.HDR_UESR_GAMMA_FILE_MAX_COUNT];
             m_hdr_user_gamma_oetf_name = new CnaStringValue[Cnalib.HDR_UESR_GAMMA_FILE_MAX_COUNT];
             m_lens_file_name = new CnaStringValue[Cnalib.LENS_FILE_MAX_COUNT];
             m_sr_live_metadata_file_name = new CnaStringValue[Cnalib.SR_LIVE_METADATA_FILE_MAX_COUNT];
             m_sr_live_metadata_file_status = new CnaBoolValue[Cnalib.SR_LIVE_METADATA_FILE_MAX_COUNT];
+            m_sr_live_metadata_file_store_exec_status.m_value = new byte[Cnalib.SR_LIVE_METADATA_FILE_MAX_COUNT];
+            m_sr_live_metadata_file_recall_exec_status.m_value = new byte[Cnalib.SR_LIVE_METADATA_FILE_MAX_COUNT];
             m_user_gamma_file_name = new CnaStringValue[Cnalib.UESR_GAMMA_FILE_MAX_COUNT];
         }
 
