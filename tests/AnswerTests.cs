@@ -112,6 +112,21 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void SceneRecallShowsItsNumberUntilItsCancel()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            cna.SendCamselCom(1);
+            cna.SendCamselCom(2);
+            // MsuSceneFilePanelControl.SendScene: シーンを押すとリコール、リコール中のシーンを押すとキャンセル
+            cna.SendSceneRecallCom(cna.AllOn, 5, false);
+            Assert.Equal(5, cna.CnaValueArray[2].ScenefileRecalledNo.m_value);
+            Assert.NotEqual(5, cna.CnaValueArray[1].ScenefileRecalledNo.m_value);
+            cna.SendSceneRecallCancelCom(cna.AllOn, false);
+            Assert.True(cna.CnaValueArray[2].ScenefileRecalledNo.m_valid);
+            Assert.Equal(0, cna.CnaValueArray[2].ScenefileRecalledNo.m_value);
+        }
+
+        [Fact]
         public void SrLiveStoreToACameraNotAnsweringIsMarkedExecutingByThePanel()
         {
             Cnalib cna = CnalibTests.StartCna();

@@ -32,10 +32,11 @@
  *    answers CMDID_CHUAUTOSETUPREQ with lparam = kind << 8 | status, kind = its place in that list (the
  *    order of the library's answer table); send_chu_auto_setup_req_com asks every one of them.
  *  - File recalls: a recall keeps the file number as the recalled number and its cancel (SWITCHES,
- *    mask 0xFF) sets it to 0, answered under the CommandId that holds it (the standard file's: its
- *    request's). The stores and recalls in EXECS (cnalib_sends.h) also answer their exec status
- *    (FileStoreRecallExecStatus, lparam = file number << 8 | status): EXEC at once, and SUCCESS as a
- *    camera reports it when done, with the stand-in's next answer, after the sender has gone on.
+ *    mask 0xFF) sets it to 0, answered under the CommandId that holds it (the standard, scene and lens
+ *    files': their requests'). The stores and recalls in EXECS (cnalib_sends.h) also answer their
+ *    exec status (FileStoreRecallExecStatus, lparam = file number << 8 | status): EXEC at once, and
+ *    SUCCESS as a camera reports it when done, with the stand-in's next answer, after the sender has
+ *    gone on.
  *  - amod (AddressModifier): 97 / 98 = every connected camera, less the current one when
  *    all_without_own; 1..96 = that camera; else the current camera. The sends without amod
  *    (panelActive, irismbActive, active, para, call) go to the current camera; those with a

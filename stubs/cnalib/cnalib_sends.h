@@ -912,6 +912,10 @@ X(irismbActive, CMDID_ACTIVE, 0x02) \
 X(active, CMDID_ACTIVE, 0x03) \
 X(standard_recall, CMDID_STANDARDREQUEST, 0xFF) \
 X(standard_recall_cancel, CMDID_STANDARDREQUEST, 0xFF) \
+X(scene_recall, CMDID_SCENEREQUEST, 0xFF) \
+X(scene_recall_cancel, CMDID_SCENEREQUEST, 0xFF) \
+X(lens_recall, CMDID_LENSREQUEST, 0xFF) \
+X(lens_recall_cancel, CMDID_LENSREQUEST, 0xFF) \
 X(converter_file_recall_cancel, CMDID_CONVERTERFILERECALLEDNO, 0xFF) \
 X(sr_live_metadata_file_recall_cancel, CMDID_SRLIVEMETADATAFILERECALLEDNO, 0xFF) \
 /* end of SWITCHES */
