@@ -112,6 +112,30 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void ConverterFileStoredUnderANameIsThereWithItsNameOnThatCameraOnly()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            cna.SendCamselCom(1);
+            cna.SendCamselCom(2);
+            // MsuConverterAllSettingsPanelControl.StoreRecall: ストアし、完了 (次の応答) でダイアログの名前を送る
+            cna.SendConverterFileStoreCom(cna.AllOn, 9, false);
+            cna.SendCcuMode00Com(false, CommandModifier.CM_REL, 0, 0, null);
+            cna.SendConverterFileNameCom(false, 9, "NEWS 9", null);
+            Assert.True(cna.CnaValueArray[2].ConverterFileStatus[9 - 1].m_value);
+            Assert.Equal("NEWS 9", cna.CnaValueArray[2].ConverterfileName[9 - 1].m_value);
+
+            // CreateScanCommand のカメラ 1: ファイルと名前の要求をバッファで送る
+            cna.SendCamselCom(1);
+            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
+            cna.SendConverterFileRequestCom(AddressModifier.NONE, 9, com);
+            cna.SendConverterFileNameReqCom(AddressModifier.NONE, 9, com);
+            Assert.True(cna.SendCom(com));
+            Assert.True(cna.CnaValueArray[1].ConverterFileStatus[9 - 1].m_valid);
+            Assert.False(cna.CnaValueArray[1].ConverterFileStatus[9 - 1].m_value);
+            Assert.Equal(string.Empty, cna.CnaValueArray[1].ConverterfileName[9 - 1].m_value);
+        }
+
+        [Fact]
         public void SceneRecallShowsItsNumberUntilItsCancel()
         {
             Cnalib cna = CnalibTests.StartCna();

@@ -56,7 +56,11 @@ namespace Telririx.Common.CnaClassLibrary
 	public enum KindOfCharcterPattern : int
 	{
 		CP_KIND_NONE = 0x00,	//! 現在のキャラクタパターンは無い
-		CP_KIND_CCU_CBARS = 0x40//! CCU Cバーキャラクタパターン、  0100 0000b	
+		CP_KIND_CCU_CBARS = 0x40,//! CCU Cバーキャラクタパターン、  0100 0000b	
+		// ファイル名 (行: ファイル番号): このプロジェクトの割り当て
+		CP_KIND_LENS_FILE_NAME = 0x01,				//! レンズファイル名
+		CP_KIND_CONVERTER_FILE_NAME = 0x02,			//! コンバーターファイル名
+		CP_KIND_SR_LIVE_METADATA_FILE_NAME = 0x03,	//! SR Live メタデータファイル名
 	}
 
 	/// <summary>
@@ -749,5 +753,12 @@ namespace Telririx.Common.CnaClassLibrary
 		CMDID_SRLIVEMETADATAFILERECALLEDNO,	//! SR Live メタデータファイルのリコール中の番号
 		CMDID_SRLIVEMETADATAFILESTORESTATUS,	//! SR Live メタデータファイルのストア実行状態
 		CMDID_SRLIVEMETADATAFILERECALLSTATUS,	//! SR Live メタデータファイルのリコール実行状態
+
+		//! カメラのファイル: 有無 (要求とストアの応答、値: ファイル番号 << 8 | FileStatus の CAM_FILE_EXIST / FILE_NOT_EXIST)、名前 (値: ファイル番号、名前は get_text_data)
+		CMDID_CONVERTERFILEREQUEST,			//! コンバーターファイルの有無
+		CMDID_CONVERTERFILENAME,			//! コンバーターファイル名
+		CMDID_SRLIVEMETADATAFILEREQUEST,	//! SR Live メタデータファイルの有無
+		CMDID_SRLIVEMETADATAFILENAME,		//! SR Live メタデータファイル名
+		CMDID_LENSFILENAME,					//! レンズファイル名
 	}
 }

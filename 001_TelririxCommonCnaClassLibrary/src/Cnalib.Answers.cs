@@ -95,6 +95,37 @@ namespace Telririx.Common.CnaClassLibrary
             return status;
         }
 
+        /// <summary>
+        /// ファイルの有無の応答 (値: ファイル番号 << 8 | FileStatus) をそのファイルの要素に入れる (CAM_FILE_EXIST: 有り)
+        /// </summary>
+        private static CnaBoolValue[] SetFileStatus(CnaBoolValue[] files, int v)
+        {
+            int no = v >> 8;
+            if (no < 1 || no > files.Length)
+            {
+                return files;
+            }
+            files = (CnaBoolValue[])files.Clone();
+            files[no - 1] = new CnaBoolValue() { m_valid = true, m_value = (FileStatus)(v & 0xFF) == FileStatus.CAM_FILE_EXIST };
+            return files;
+        }
+
+        /// <summary>
+        /// ファイル名の応答 (値: ファイル番号): 名前を GetTextData (種別 kind, 行 = ファイル番号) で読んでそのファイルの要素に入れる
+        /// </summary>
+        private CnaStringValue[] SetFileName(CnaStringValue[] names, KindOfCharcterPattern kind, int no)
+        {
+            if (no < 1 || no > names.Length)
+            {
+                return names;
+            }
+            string text = string.Empty;
+            GetTextData(kind, (byte)no, ref text);
+            names = (CnaStringValue[])names.Clone();
+            names[no - 1] = new CnaStringValue() { m_valid = true, m_value = text };
+            return names;
+        }
+
         // CommandId -> 応答の表の行
         private static Dictionary<int, Answer> s_answers;
 
@@ -564,6 +595,13 @@ namespace Telririx.Common.CnaClassLibrary
                     (c, cv, v) => cv.SrLiveMetadataFileStoreExecStatus = SetExecStatus(cv.SrLiveMetadataFileStoreExecStatus, SR_LIVE_METADATA_FILE_MAX_COUNT, v)),
                 F(CommandId.CMDID_SRLIVEMETADATAFILERECALLSTATUS, null,
                     (c, cv, v) => cv.SrLiveMetadataFileRecallExecStatus = SetExecStatus(cv.SrLiveMetadataFileRecallExecStatus, SR_LIVE_METADATA_FILE_MAX_COUNT, v)),
+                // カメラのファイル: 有無 (ファイルの要求とストアの応答)、名前 (名前の要求と送信の応答)。照合は各パネルの走査 (CreateScanCommand) がファイル番号ごとに送る
+                F(CommandId.CMDID_CONVERTERFILEREQUEST, null, (c, cv, v) => cv.ConverterFileStatus = SetFileStatus(cv.ConverterFileStatus, v)),
+                F(CommandId.CMDID_CONVERTERFILENAME, null, (c, cv, v) => cv.ConverterfileName = c.SetFileName(cv.ConverterfileName, KindOfCharcterPattern.CP_KIND_CONVERTER_FILE_NAME, v)),
+                F(CommandId.CMDID_SRLIVEMETADATAFILEREQUEST, null, (c, cv, v) => cv.SrLiveMetadataFileStatus = SetFileStatus(cv.SrLiveMetadataFileStatus, v)),
+                F(CommandId.CMDID_SRLIVEMETADATAFILENAME, null,
+                    (c, cv, v) => cv.SrLiveMetadataFileName = c.SetFileName(cv.SrLiveMetadataFileName, KindOfCharcterPattern.CP_KIND_SR_LIVE_METADATA_FILE_NAME, v)),
+                F(CommandId.CMDID_LENSFILENAME, null, (c, cv, v) => cv.LensfileName = c.SetFileName(cv.LensfileName, KindOfCharcterPattern.CP_KIND_LENS_FILE_NAME, v)),
 
                 // ---- スイッチバイト ----
                 // 一つのバイトで答えるスイッチ: 各オン/オフ・モードのメンバーとそのマスク。配置は SnapFile.2.cs (ReadFromTable) が

@@ -37,6 +37,11 @@
  *    exec status (FileStoreRecallExecStatus, lparam = file number << 8 | status): EXEC at once, and
  *    SUCCESS as a camera reports it when done, with the stand-in's next answer, after the sender has
  *    gone on.
+ *  - Files: a camera offers the most file slots of each kind that the program has (init_system). A
+ *    converter or SR Live metadata file is there once stored: its request and its store answer
+ *    file << 8 | FileStatus (CAM_FILE_EXIST or FILE_NOT_EXIST). A file name sent (converter, SR Live
+ *    metadata, lens) is kept as text data of that camera; a name send or request answers the file
+ *    number and get_text_data gives the name (empty: never named).
  *  - amod (AddressModifier): 97 / 98 = every connected camera, less the current one when
  *    all_without_own; 1..96 = that camera; else the current camera. The sends without amod
  *    (panelActive, irismbActive, active, para, call) go to the current camera; those with a
@@ -178,6 +183,34 @@ static int auto_kind(int s)
 	return -1;
 }
 
+/* the camera's files (converter, SR Live metadata; lens: names only): a store makes file n (1..32) there, bit
+ * n - 1 of there[camera][kind], and it and the file's request answer n << 8 | CAM_FILE_EXIST or FILE_NOT_EXIST
+ * (FileStatus). A name sent is kept as the text of its kind (KindOfCharcterPattern), row n, of each camera
+ * reached; the name send and its request answer n, and get_text_data gives the name (see name_send) */
+enum { CAM_FILE_EXIST = 8, FILE_NOT_EXIST = 9 };	/* FileStatus */
+enum { CP_KIND_LENS_FILE_NAME = 1, CP_KIND_CONVERTER_FILE_NAME, CP_KIND_SR_LIVE_METADATA_FILE_NAME };
+static const struct fk { int16_t request, store, name; int32_t text; } fks[] = {
+	{ S_converter_file_request, S_converter_file_store, S_converter_file_name, CP_KIND_CONVERTER_FILE_NAME },
+	{ S_sr_live_metadata_file_request, S_sr_live_metadata_file_store, S_sr_live_metadata_file_name, CP_KIND_SR_LIVE_METADATA_FILE_NAME },
+	{ -1, -1, S_lens_name, CP_KIND_LENS_FILE_NAME },
+};
+#define N_FKS (int)(sizeof fks / sizeof fks[0])
+static uint32_t there[MAX_CAM + 1][N_FKS];
+
+/* the answer of slot s that keeps v for camera c: of a file's request or store, file v << 8 | its FileStatus
+ * (a store makes it there first); else v (under the lock) */
+static int32_t file_answer(int s, int c, int32_t v)
+{
+	int k;
+	for (k = 0; k < N_FKS; k++)
+		if (s == fks[k].request || s == fks[k].store) {
+			if (s == fks[k].store && v >= 1 && v <= 32)
+				there[c][k] |= 1u << (v - 1);
+			return v << 8 | (v >= 1 && v <= 32 && (there[c][k] >> (v - 1) & 1) ? CAM_FILE_EXIST : FILE_NOT_EXIST);
+		}
+	return v;
+}
+
 /* the results that a camera reports when it is done (exec_send): noted in late, due once the send that
  * noted them has answered, and answered with the next answer, after the sender has gone on */
 #define N_LATE (MAX_CAM * 2)
@@ -275,7 +308,7 @@ static void keep(int s, int c, int32_t v, struct note *n)
 	has[c][s] = 1;
 	n->hint = cmds[s].id == NOID ? -1 : cmds[s].id + (s - cmds[s].base);
 	n->cam = c;
-	n->value = k >= 0 ? k << 8 | v : v;
+	n->value = k >= 0 ? k << 8 | v : file_answer(s, c, v);
 	encode(s, v, 0xFF, n->b);
 }
 
@@ -432,6 +465,27 @@ static BOOL exec_send(int s, u8 amod, u8 file_no, u8 *com)
 	return ok;
 }
 
+static int put_text(int cam, int32_t kind, u8 row, const char *data);
+
+/* a file name send (NAME in SENDS) of file file_no: a name (len characters; not into a buffer) is kept for each
+ * camera reached as the text of its kind (fks), row file_no; then answered as the request (no name) is */
+static BOOL name_send(int s, u8 amod, u8 file_no, const char *name, u8 len, u8 *com)
+{
+	char text[TEXT_LEN + 1];
+	int cams[MAX_CAM + 1], ncam, i, k;
+	for (k = 0; k < N_FKS && fks[k].name != s; k++)
+		;
+	if (name && !com && k < N_FKS) {
+		snprintf(text, sizeof text, "%.*s", len, name);
+		pthread_mutex_lock(&mu);
+		ncam = reached(amod, cams);
+		for (i = 0; i < ncam; i++)
+			put_text(cams[i], fks[k].text, file_no, text);
+		pthread_mutex_unlock(&mu);
+	}
+	return do_send(s, amod, CM_ABS, file_no, 0, com, 0);
+}
+
 /* the send functions, one per line of SENDS */
 #define API __attribute__((visibility("default")))
 #define I16_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int16_t d, u8 *com) { return do_send(S_##n, amod, cmod, d, 0, com, 0); }
@@ -450,7 +504,7 @@ static BOOL exec_send(int s, u8 amod, u8 file_no, u8 *com)
 #define TYPE8_FN(n) API BOOL send_##n##_com(u8 amod, u8 cmod, int8_t type, u8 d, u8 *com) { return ret_send(S_##n, S_##n##_max, amod, cmod, type, d, com); }
 #define RMAX_FN(n)
 #define SELST_FN(n)
-#define NAME_FN(n) API BOOL send_##n##_com(u8 amod, u8 file_no, const void *name, u8 len, u8 *com) { (void)name; (void)len; return do_send(S_##n, amod, CM_ABS, file_no, 0, com, 0); }
+#define NAME_FN(n) API BOOL send_##n##_com(u8 amod, u8 file_no, const char *name, u8 len, u8 *com) { return name_send(S_##n, amod, file_no, name, len, com); }
 #define B1_FN(n) API BOOL send_##n##_com(BOOL on) { return do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0); }
 #define B2_FN(n) API BOOL send_##n##_com(BOOL on, BOOL req_reply) { return req_reply ? do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0) : 1; }
 #define TREQ_FN(n) API BOOL send_##n##_com(int32_t type) { (void)type; return do_send(S_##n, 0, CM_ABS, 0, 0, NULL, 0); }
@@ -850,26 +904,19 @@ API void apply_all_list(u8 pattern) { pthread_mutex_lock(&mu); applied_all_list 
 /* no file format is known here: any named file is accepted */
 API BOOL check_sr_live_metadata_file_format(const void *file_path) { return file_path != NULL; }
 
-/* ---- text data (bars characters): kept per (camera, kind, row) for the current camera. A row
- * holds printable ASCII only (0x20..0x7E, as the bars character panel checks): a row with any
- * other character is refused and nothing is kept. A row of the CCU bars characters kept answers
+/* ---- text data (bars characters; the file names that name_send keeps): kept per (camera, kind, row),
+ * read for the current camera. A row sent holds printable ASCII only (0x20..0x7E, as the bars character
+ * panel checks): a row with any other character is refused and nothing is kept. A row of the CCU bars characters kept answers
  * CMDID_BARSCHARACTERREQ (lparam = the row), as a request of that row does. ---- */
 #define CP_KIND_CCU_CBARS 0x40
 static struct { int32_t kind; u8 cam, row, used; char text[TEXT_LEN + 1]; } texts[TEXT_ROWS];
 static int32_t text_kind;
 
 API int32_t set_kind_of_text_data(int32_t kind) { pthread_mutex_lock(&mu); text_kind = kind; pthread_mutex_unlock(&mu); return kind; }
-API BOOL send_text_data(int32_t func, int32_t kind, u8 row, u8 column, const char *data)
+/* keeps data as the text (kind, row) of camera cam, in its place or a free one; -1 when none is free (under the lock) */
+static int put_text(int cam, int32_t kind, u8 row, const char *data)
 {
-	struct note n;
-	int i, free_i = -1, cam;
-	const char *p;
-	(void)func; (void)column;
-	for (p = data; p && *p; p++)
-		if (*p < 0x20 || *p > 0x7E)
-			return 0;
-	pthread_mutex_lock(&mu);
-	cam = cam_slot(cur_cam);
+	int i, free_i = -1;
 	for (i = 0; i < TEXT_ROWS; i++) {
 		if (texts[i].used && texts[i].cam == cam && texts[i].kind == kind && texts[i].row == row)
 			break;
@@ -887,6 +934,21 @@ API BOOL send_text_data(int32_t func, int32_t kind, u8 row, u8 column, const cha
 		if (data)
 			strncat(texts[i].text, data, TEXT_LEN);
 	}
+	return i;
+}
+
+API BOOL send_text_data(int32_t func, int32_t kind, u8 row, u8 column, const char *data)
+{
+	struct note n;
+	int i, cam;
+	const char *p;
+	(void)func; (void)column;
+	for (p = data; p && *p; p++)
+		if (*p < 0x20 || *p > 0x7E)
+			return 0;
+	pthread_mutex_lock(&mu);
+	cam = cam_slot(cur_cam);
+	i = put_text(cam, kind, row, data);
 	if (i >= 0 && kind == CP_KIND_CCU_CBARS) {
 		sys_note(&n, CMDID_BARSCHARACTERREQ, row);
 		n.cam = cam;
@@ -1098,7 +1160,9 @@ static void answer_kept(int s, int c)
  * the multi-format version MFN_NEW_VER 2 of CCU and BPU, the return setting version FCE_VER_1 1,
  * the largest steps of each return's aspect (3 kinds: squeeze, crop, letter box) and letter box
  * (4: 16:9 .. 12:9), panel n and CCU n assigned to camera n, camera n's CCU and CHU numbered n,
- * the module names */
+ * the module names; each camera's file slots: 32 scene, preset matrix, converter and SR Live metadata files
+ * (SL_MAX_SCENE_COUNT, the panels' 32 buttons, CONVERTER_ / SR_LIVE_METADATA_FILE_MAX_COUNT), 17 lens files,
+ * 5 user gamma and 5 HDR user gamma files (the library's ..._FILE_MAX_COUNT) */
 __attribute__((constructor)) static void init_system(void)
 {
 	int c, t;
@@ -1111,6 +1175,9 @@ __attribute__((constructor)) static void init_system(void)
 		val[c][S_CCU_MF_version_req] = val[c][S_BPU_MF_version_req] = 2;
 		val[c][S_CCU_FC_Ext_version_req] = 1;
 		val[c][S_ccu_camera_number_swreq] = val[c][S_chu_camera_number_swreq] = c;
+		val[c][S_scene_file_no] = val[c][S_preset_matrix_file_no] = val[c][S_converter_file_no] = val[c][S_sr_live_metadata_file_no] = 32;
+		val[c][S_lens_file_no] = 17;
+		val[c][S_user_gamma_file_no] = val[c][S_hdr_user_gamma_file_no] = 5;
 		panel_assign[c] = ccu_assign[c] = c;
 	}
 	for (c = 0; c < SEL_TYPES; c++)

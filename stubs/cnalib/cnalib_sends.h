@@ -138,7 +138,10 @@ enum CommandId {
 	CMDID_CCUCHARACTERCTRL, CMDID_OUTPUTBLACKOFFSET,
 	/* file recalls and stores: the recalled number, the store / recall exec status (file number << 8 | status) */
 	CMDID_STANDARDREQUEST, CMDID_CONVERTERFILERECALLEDNO, CMDID_CONVERTERFILESTORESTATUS,
-	CMDID_SRLIVEMETADATAFILERECALLEDNO, CMDID_SRLIVEMETADATAFILESTORESTATUS, CMDID_SRLIVEMETADATAFILERECALLSTATUS
+	CMDID_SRLIVEMETADATAFILERECALLEDNO, CMDID_SRLIVEMETADATAFILESTORESTATUS, CMDID_SRLIVEMETADATAFILERECALLSTATUS,
+	/* the camera's files: there or not (file number << 8 | FileStatus), name (file number; the text: get_text_data) */
+	CMDID_CONVERTERFILEREQUEST, CMDID_CONVERTERFILENAME, CMDID_SRLIVEMETADATAFILEREQUEST, CMDID_SRLIVEMETADATAFILENAME,
+	CMDID_LENSFILENAME
 };
 
 /* X(shape, name, CommandId): one send_<name>_com each (HOLD: none, the slot of a switch byte that has
@@ -609,7 +612,7 @@ X(REQ, lens_file_no, CMDID_LENSFILENO) \
 X(SET8, lens_recall, NOID) \
 X(REQ, lens_recall_cancel, NOID) \
 X(SET8, lens_store, NOID) \
-X(NAME, lens_name, NOID) \
+X(NAME, lens_name, CMDID_LENSFILENAME) \
 X(REQ8, lens_name_len_req, CMDID_LENSFILENAMELEN) \
 X(REQ, user_gamma_file_no, CMDID_USERGAMMAFILENO) \
 X(SET8, user_gamma_file_name_req, NOID) \
@@ -617,20 +620,20 @@ X(SET8, user_gamma_file_name_len_req, NOID) \
 X(AUTO, reference_store, CMDID_CHUAUTOSETUPREQ) \
 X(SET8, ohb_store, NOID) \
 X(NONE, all_preset, NOID) \
-X(SET8, converter_file_request, NOID) \
+X(SET8, converter_file_request, CMDID_CONVERTERFILEREQUEST) \
 X(REQ, converter_file_no, CMDID_CONVERTERFILENO) \
 X(SET8, converter_file_recall, CMDID_CONVERTERFILERECALLEDNO) \
 X(REQ, converter_file_recall_cancel, NOID) \
-X(EXEC, converter_file_store, NOID) \
-X(NAME, converter_file_name, NOID) \
+X(EXEC, converter_file_store, CMDID_CONVERTERFILEREQUEST) \
+X(NAME, converter_file_name, CMDID_CONVERTERFILENAME) \
 X(REQ8, converter_file_name_len_req, CMDID_CONVERTERFILENAMELEN) \
 X(REQ, hdr_user_gamma_file_no, CMDID_HDRUSERGAMMAFILENO) \
-X(SET8, sr_live_metadata_file_request, NOID) \
+X(SET8, sr_live_metadata_file_request, CMDID_SRLIVEMETADATAFILEREQUEST) \
 X(REQ, sr_live_metadata_file_no, CMDID_SRLIVEMETADATAFILENO) \
 X(EXEC, sr_live_metadata_file_recall, CMDID_SRLIVEMETADATAFILERECALLEDNO) \
 X(REQ, sr_live_metadata_file_recall_cancel, NOID) \
-X(EXEC, sr_live_metadata_file_store, NOID) \
-X(NAME, sr_live_metadata_file_name, NOID) \
+X(EXEC, sr_live_metadata_file_store, CMDID_SRLIVEMETADATAFILEREQUEST) \
+X(NAME, sr_live_metadata_file_name, CMDID_SRLIVEMETADATAFILENAME) \
 X(REQ8, sr_live_metadata_file_name_len_req, CMDID_SRLIVEMETADATAFILENAMELEN) \
 X(BOOL, preview_on, NOID) \
 X(BOOL, preview_on_led, NOID) \
