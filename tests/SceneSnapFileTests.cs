@@ -67,6 +67,36 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void SnapFileTakenAfterAScanHoldsTheSwitchBytesTheScanAsked()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            Assert.True(cna.SendCamselCom(2));
+            Assert.True(cna.SendKneeOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, true));
+            Assert.True(cna.SendKneeMaxOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, true));
+            Assert.True(cna.SendSoftKneeOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, true));
+            cna.CnaValueArray[2].Connect = false;   // 切断で値は無効になる
+
+            // CAMERA TO PC (MsuWindow.ScanSnapFilesBt_DoWork → CopyToSnapData): Knee パネルの一覧を走査してから
+            // スナップデータを作る。無効な値は ReadFromTable が置かないので、一覧にないスイッチバイトはファイルにない
+            bool on = false;
+            int index = 0;
+            CommandId[] values = { CommandId.CMDID_KNEEPOINTMASTER };
+            while (!cna.CameraScan(ref index, values, null, true)) { }
+            SnapFile snf = new SnapFile();
+            snf.InitHeader(2, 1);
+            snf.ReadFromTable(cna.CnaValueArray[2]);
+            Assert.True(snf.GetBitCommandData(0x29, 0x87, 4, ref on) < 0);
+
+            index = 0;
+            CommandId[] switches = { CommandId.CMDID_CHUFUNC01, CommandId.CMDID_CHUFUNC05, CommandId.CMDID_CHUMODE05 };
+            while (!cna.CameraScan(ref index, switches, null, true)) { }
+            snf.ReadFromTable(cna.CnaValueArray[2]);
+            Assert.True(snf.GetBitCommandData(0x29, 0x81, 5, ref on) >= 0 && on);   // KneeOn
+            Assert.True(snf.GetBitCommandData(0x29, 0x87, 4, ref on) >= 0 && on);   // KneeMaxOn
+            Assert.True(snf.GetBitCommandData(0x29, 0x90, 7, ref on) >= 0 && on);   // SoftKneeOn (送信のない CHUMODE05)
+        }
+
+        [Fact]
         public void PresetMatrixFileStoredFromCameraIsRecalledIntoItsCnaValue()
         {
             Cnalib cna = CnalibTests.StartCna();

@@ -37,7 +37,8 @@ namespace Telririx.Controls.MsuSnapFile
             CommandId.CMDID_AUTOIRISLEVEL,
             CommandId.CMDID_AUTOIRISAPLRATIO,
             CommandId.CMDID_AUTOIRISGAINP,
-            CommandId.CMDID_AUTOIRISWINDOWPATTERN
+            CommandId.CMDID_AUTOIRISWINDOWPATTERN,
+            CommandId.CMDID_CHUFUNC03,
         };
 
         /// <summary>スナップ比較基準位置。</summary>

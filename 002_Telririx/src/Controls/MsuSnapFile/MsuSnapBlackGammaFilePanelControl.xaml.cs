@@ -50,6 +50,7 @@ namespace Telririx.Controls.MsuSnapFile
         private CommandId[] m_scan_commands = {
                                                CommandId.CMDID_BLACKGAMMAMASTER,  // Black Gamma 調整
                                                CommandId.CMDID_BLACKGAMMARGBRANGE,  // Black Gamma RGB調整
+                                               CommandId.CMDID_CHUFUNC02,  // Black Gamma ON/OFF
                                            };
 
         /// <summary>

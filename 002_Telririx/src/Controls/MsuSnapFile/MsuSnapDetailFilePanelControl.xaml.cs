@@ -59,6 +59,7 @@ namespace Telririx.Controls.MsuSnapFile
             CommandId.CMDID_DETAILFREQUENCY,         
             CommandId.CMDID_DETAILMIXRATIO,       
             CommandId.CMDID_DETAILKNEEAPERTURE,   
+            CommandId.CMDID_CHUFUNC02,
         };
 
         /// <summary>

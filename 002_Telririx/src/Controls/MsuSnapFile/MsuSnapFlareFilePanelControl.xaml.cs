@@ -30,7 +30,7 @@ namespace Telririx.Controls.MsuSnapFile
 		}
 
 		readonly CommandId[] m_scan_commands
-			= { CommandId.CMDID_FLAREMASTER, CommandId.CMDID_FLARER, CommandId.CMDID_FLAREG, CommandId.CMDID_FLAREB };
+			= { CommandId.CMDID_FLAREMASTER, CommandId.CMDID_FLARER, CommandId.CMDID_FLAREG, CommandId.CMDID_FLAREB, CommandId.CMDID_CHUFUNC01 };
 
 		#region プロパティ
 

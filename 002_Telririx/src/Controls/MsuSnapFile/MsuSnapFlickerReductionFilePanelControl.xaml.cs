@@ -333,6 +333,8 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         private CommandId[] m_scan_commands = new CommandId[]
         {
+            CommandId.CMDID_CHUFUNC07,
+            CommandId.CMDID_CHUFLICKERREDUCE,
             CommandId.CMDID_FLICKERREDUCTIONMODE,
             CommandId.CMDID_FLICKERREDUCTIONAREA,
             CommandId.CMDID_FLICKERREDUCTIONAVERAGEMODE,

@@ -37,6 +37,7 @@ namespace Telririx.Controls.MsuSnapFile
         private CommandId[] m_scan_commands = new CommandId[]
         {
             CommandId.CMDID_GAMMAMASTER,                     // Master
+            CommandId.CMDID_CHUFUNC01,                       // ON/OFF
         };
         public MiniSnapId PanelId
         {

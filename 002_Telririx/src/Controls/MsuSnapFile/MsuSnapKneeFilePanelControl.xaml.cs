@@ -71,7 +71,10 @@ namespace Telririx.Controls.MsuSnapFile
             CnaClassLibrary.CommandId.CMDID_KNEESLOPEMASTER,
             CnaClassLibrary.CommandId.CMDID_AUTOKNEEPOINTLIMIT,
             CnaClassLibrary.CommandId.CMDID_AUTOKNEESLOPE,
-            CnaClassLibrary.CommandId.CMDID_SOFTKNEERADIUS
+            CnaClassLibrary.CommandId.CMDID_SOFTKNEERADIUS,
+            CnaClassLibrary.CommandId.CMDID_CHUFUNC01,
+            CnaClassLibrary.CommandId.CMDID_CHUFUNC05,
+            CnaClassLibrary.CommandId.CMDID_CHUMODE05
         };
 
         /// <summary>

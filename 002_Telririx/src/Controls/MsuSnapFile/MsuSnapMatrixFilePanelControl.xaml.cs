@@ -94,7 +94,10 @@ namespace Telririx.Controls.MsuSnapFile
 			CommandId.CMDID_MATRIXSATURATION15,
 			CommandId.CMDID_ADAPTIVEMATRIXLEVEL,
             CommandId.CMDID_MATRIXHUE0,
-			CommandId.CMDID_MATRIXSATURATION0
+			CommandId.CMDID_MATRIXSATURATION0,
+			CommandId.CMDID_CHUFUNC02,
+			CommandId.CMDID_CHUFUNC03,
+			CommandId.CMDID_CHUMODE00
         };
 
         public MiniSnapId PanelId { get { return MiniSnapId.PI_SNAP_MATRIX; } }

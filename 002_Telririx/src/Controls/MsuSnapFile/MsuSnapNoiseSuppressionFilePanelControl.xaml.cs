@@ -39,7 +39,7 @@ namespace Telririx.Controls.MsuSnapFile
         /// Commands read back for the values of these columns, exposed as ScanCommands.
         /// </summary>
         private readonly CommandId[] m_scan_commands =
-                        { CommandId.CMDID_NSLEVELMODE };
+                        { CommandId.CMDID_NSLEVELMODE, CommandId.CMDID_CHUMODE03 };
         /// <summary>
         /// Slot of the current reference camera; -1 means no camera is highlighted.
         /// </summary>

@@ -31,7 +31,8 @@ namespace Telririx.Controls.MsuSnapFile {
             CommandId.CMDID_SDDETAILLEVELDEPEND,
             CommandId.CMDID_SDDETAILHVRATIO,
             CommandId.CMDID_SDDETAILHFREQUENCY,
-            CommandId.CMDID_SDDETAILCOMB
+            CommandId.CMDID_SDDETAILCOMB,
+            CommandId.CMDID_CCUSDFUNC02
         };
 
         /// <summary>

@@ -33,6 +33,8 @@ namespace Telririx.Controls.MsuSnapFile
             CommandId.CMDID_SHUTTERSLSSELECT, 
             CommandId.CMDID_SHUTTERSELECT, 
             CommandId.CMDID_SHUTTERECSFREQUENCY, 
+            CommandId.CMDID_CHUFUNC01, 
+            CommandId.CMDID_CHUFUNC06, 
         };
 
         /// <summary>

@@ -58,6 +58,8 @@ namespace Telririx.Controls.MsuSnapFile
                 CommandId.CMDID_SKINDETAIL2PHASE, 
                 CommandId.CMDID_SKINDETAIL2WIDTH, 
                 CommandId.CMDID_SKINDETAIL2SATURATION, 
+                CommandId.CMDID_CHUFUNC03, 
+                CommandId.CMDID_SKINDETAILCH, 
             };
 
         /// <summary>

@@ -46,6 +46,7 @@ namespace Telririx.Controls.MsuSnapFile
             CommandId.CMDID_WHITECLIPR,
             CommandId.CMDID_WHITECLIPG,
             CommandId.CMDID_WHITECLIPB,
+            CommandId.CMDID_CHUFUNC02,
         };
 
         /// <summary>

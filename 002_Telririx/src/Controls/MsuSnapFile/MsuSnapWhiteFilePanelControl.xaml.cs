@@ -37,7 +37,7 @@ namespace Telririx.Controls.MsuSnapFile
         public MiniSnapId PanelId { get { return MiniSnapId.PI_SNAP_WHITE; } }
 
         /// <summary>スキャンコマンド</summary>
-        private CommandId[] m_scan_commands = { CommandId.CMDID_WHITER, CommandId.CMDID_WHITEG, CommandId.CMDID_WHITEB };
+        private CommandId[] m_scan_commands = { CommandId.CMDID_WHITER, CommandId.CMDID_WHITEG, CommandId.CMDID_WHITEB, CommandId.CMDID_CHUFUNC04 };
         /// <summary>スキャンコマンド</summary>
         public CommandId[] ScanCommands { get { return m_scan_commands; } }
 
