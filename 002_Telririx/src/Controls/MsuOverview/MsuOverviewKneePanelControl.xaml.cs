@@ -533,6 +533,9 @@ namespace Telririx.Controls.MsuOverview
 				CommandId.CMDID_KNEESLOPER,
 				CommandId.CMDID_KNEESLOPEG,
 				CommandId.CMDID_KNEESLOPEB,
+				CommandId.CMDID_CHUFUNC01,
+				CommandId.CMDID_CHUFUNC05,
+				CommandId.CMDID_CHUMODE05,
 			};
 		/// <summary>
 		/// ユーザーが基準とするカメラ番号.
