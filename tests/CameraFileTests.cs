@@ -149,6 +149,22 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void SrLiveMetadataStatesComeBackWithTheConfigScan()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            Assert.True(cna.SendCamselCom(3));
+            Assert.True(cna.SendSRLiveMetadataOnceOnCom(false, CommandModifier.CM_ABS, true, false));
+            cna.CnaValueArray[3].Connect = false;   // 切断で値は無効になる
+
+            // MsuConfigConverterSRLiveMetadataPanelControl.CreateScanCommand のバッファを Config の走査が送る
+            byte[] com = new byte[61];
+            Assert.True(cna.SendChuMode01Com(false, CommandModifier.CM_REL, 0, 0, com, true));
+            Assert.True(cna.SendCom(com));
+            Assert.True(cna.CnaValueArray[3].SRLiveMetadataOnceOn.m_valid && cna.CnaValueArray[3].SRLiveMetadataOnceOn.m_value);
+            Assert.True(cna.CnaValueArray[3].SRLiveMetadataContinuouslyOn.m_valid && !cna.CnaValueArray[3].SRLiveMetadataContinuouslyOn.m_value);
+        }
+
+        [Fact]
         public void SrLiveMetadataLoadOfAnEmptyBankFailsAndKeepsTheData()
         {
             Cnalib cna = CnalibTests.StartCna();

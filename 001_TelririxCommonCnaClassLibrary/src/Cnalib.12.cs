@@ -103,23 +103,6 @@ namespace Telririx.Common.CnaClassLibrary
 
         #region システム管理の応答
         /// <summary>
-        /// member を持つ応答の表の行の照合を送る (com があれば com に加える)。その行がなければ何も送らない
-        /// </summary>
-        /// <returns>送った、または照合するものがない場合 true (com が一杯なら false)</returns>
-        public bool SendInquiryCom(string member, AddressModifier amod, byte[] com)
-        {
-            FindAnswer(0);
-            foreach (Answer a in s_answers.Values)
-            {
-                if (a.Ask != null && Array.Exists(a.Members, m => m.Property.Name == member))
-                {
-                    return a.Ask(this, amod, com);
-                }
-            }
-            return true;
-        }
-
-        /// <summary>
         /// アサインの表の一項目を変える (範囲外の番号は無視)
         /// </summary>
         private static bool SetEntry<T>(T[] table, int no, T value)

@@ -352,17 +352,15 @@ namespace Telririx.Controls.MsuConfigConverterSRLiveMetadataPanel
 
 
         /// <summary>
-        /// コマンド作成。SR Live の状態 (メタデータの状態、1回のみ、常時) を照合する
+        /// コマンド作成。SR Live の状態 (1回のみ、常時) を持つスイッチバイト (0x29/0xA1) を照合する
         /// </summary>
         public void CreateScanCommand(List<Byte[]> coms, ref Byte[] com)
         {
-            Cnalib cna = ((Telririx.Msupc1.App)Application.Current).Cna;
-            foreach (string member in new string[] { nameof(CnaValue.SRLiveMetadataStatus), nameof(CnaValue.SRLiveMetadataOnceOn), nameof(CnaValue.SRLiveMetadataContinuouslyOn) })
+            App app = (App)Application.Current;
+
+            while (!app.Cna.SendChuMode01Com(false, CommandModifier.CM_REL, 0, 0, com, true) && com[0] > 0)
             {
-                while (!cna.SendInquiryCom(member, AddressModifier.NONE, com) && com[0] > 0)
-                {
-                    AddComsAndNewCom(coms, ref com);
-                }
+                AddComsAndNewCom(coms, ref com);
             }
         }
 
