@@ -204,7 +204,9 @@ namespace Telririx.Controls.MsuOverview
 			string title = (string)Application.Current.FindResource("AllClearCaption");
 			if (MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), title, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
 			{
-				Action[] clears = { PointMaster_Clear, PointR_Clear, PointG_Clear, PointB_Clear, SlopeMaster_Clear, SlopeR_Clear, SlopeG_Clear, SlopeB_Clear, PointLimit_Clear, AutoSlope_Clear, SoftKneeRadius_Clear };
+				// Masterは有効な場合のみ（Masterの有無で値が変わるため、Black と同じ）
+				Action[] clears = Array.FindAll(new Action[] { PointMaster.Enable ? PointMaster_Clear : (Action)null, PointR_Clear, PointG_Clear, PointB_Clear,
+					SlopeMaster.Enable ? SlopeMaster_Clear : (Action)null, SlopeR_Clear, SlopeG_Clear, SlopeB_Clear, PointLimit_Clear, AutoSlope_Clear, SoftKneeRadius_Clear }, c => c != null);
 				for (int i = 0; i < clears.Length; i++)
 				{
 					if (i > 0)

@@ -159,7 +159,9 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             string title = (string)Application.Current.FindResource("AllClearCaption");
             if (MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), title, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
-                System.Action[] clears = { PointMaster_Clear, PointR_Clear, PointG_Clear, PointB_Clear, SlopeMaster_Clear, SlopeR_Clear, SlopeG_Clear, SlopeB_Clear };
+                // Masterは有効な場合のみ（Masterの有無で値が変わるため、Black と同じ）
+                System.Action[] clears = System.Array.FindAll(new System.Action[] { PointMaster.Enable ? PointMaster_Clear : (System.Action)null, PointR_Clear, PointG_Clear, PointB_Clear,
+                    SlopeMaster.Enable ? SlopeMaster_Clear : (System.Action)null, SlopeR_Clear, SlopeG_Clear, SlopeB_Clear }, c => c != null);
                 for (int i = 0; i < clears.Length; i++)
                 {
                     if (i > 0)
