@@ -51,6 +51,37 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void CameraSelectedAgainAfterItCameBackIsAChangeForTheScreens()
+        {
+            Cnalib cna = CnalibTests.StartCna(3);
+            Assert.True(cna.SendCamselCom(3));
+            CnaIntValue before = cna.CameraNo;
+            Environment.SetEnvironmentVariable("CNALIB_CAMERAS", "2");
+            try
+            {
+                Assert.False(cna.SendCamselComAndWait(3));   // 無くなったカメラは選べない
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_CAMERAS", null);
+            }
+            // 戻ったカメラの選択の応答は同じ (有効, 3): MsuWindow.OnCameraNoChanged (予約の ACTIVE を送る) が動くには値が変わる
+            Assert.True(cna.SendCamselCom(3));
+            Assert.Equal(3, cna.CameraNo.m_value);
+            Assert.NotEqual(before, cna.CameraNo);
+        }
+
+        [Fact]
+        public void SystemAnswersConnectNoCameraZero()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            Assert.True(cna.SendCcuDiagnosisReqCom(AddressModifier.ADR_BROADCAST));
+            Assert.True(cna.SendCcuListRequestCom());   // システムの応答はカメラ番号 0
+            Assert.False(cna.CnaValueArray[0].Connect);
+            Assert.False(cna.CcuDiagRequestJudge());    // 接続中のカメラ 1, 2 は診断を受けた
+        }
+
+        [Fact]
         public void CallOnTheSelectedCameraLightsItsCallAndFallsBack()
         {
             Cnalib cna = CnalibTests.StartCna(2);

@@ -63,6 +63,19 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void SlsPressedAgainIsSentOnceTheCameraAnswered()
+        {
+            Cnalib cna = StartCna(2);
+            cna.SendCamselCom(2);
+            int index = 0;
+            CommandId[] commands = { CommandId.CMDID_SHUTTERSLSSELECT, CommandId.CMDID_CHUFUNC06 };
+            while (!cna.CameraScan(ref index, commands, null, false)) { }
+            // シャッターパネルの SLS を 2 度: 1 度目の応答 (CMDID_CHUFUNC06) の後は 2 度目も送る
+            Assert.True(cna.SendShutterModeCom(false, ShutterModeType.SLS, true));
+            Assert.True(cna.SendShutterModeCom(false, ShutterModeType.SLS, true));
+        }
+
+        [Fact]
         public void CommandBufferIsAppliedOnlyWhenItIsSent()
         {
             Cnalib cna = StartCna();

@@ -627,7 +627,7 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_CHUFUNC05, (c, a, com) => c.SendChuFunc05Com(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.FilterCtrlOn), 0x01), M(nameof(CnaValue.ModeVfpwOn), 0x02), M(nameof(CnaValue.Filter5600KOn), 0x04), M(nameof(CnaValue.KneeMaxOn), 0x10)),
                 // 0x29/0x89 CHU_SW_FUNCTION_06 [0x01, 0x02 モニター 4:3]
-                A(CommandId.CMDID_CHUFUNC06, (c, a, com) => c.SendChuFunc06Com(a, CommandModifier.CM_REL, 0, 0, com),
+                F(CommandId.CMDID_CHUFUNC06, (c, a, com) => c.SendChuFunc06Com(a, CommandModifier.CM_REL, 0, 0, com), (c, cv, v) => cv.SlsModeSendFlag = false,
                     M(nameof(CnaValue.MonitorOutput43MarkerOn), 0x01), M(nameof(CnaValue.MonitorOutput43ModOn), 0x02), M(nameof(CnaValue.ShutterSlsOn), 0x10)),
                 // 0x29/0x8b CHU_SW_FUNCTION_07
                 A(CommandId.CMDID_CHUFUNC07, (c, a, com) => c.SendChuFunc07Com(a, CommandModifier.CM_REL, 0, 0, com),

@@ -102,7 +102,7 @@ namespace Telririx.Common.CnaClassLibrary
         }
 
         public int CameraCount { get { return m_cameraCount; } }
-        public CnaIntValue CameraNo { get { return m_cameraNo; } set { m_cameraNo = value; NotifyPropertyChanged("CameraNo"); } }
+        public CnaIntValue CameraNo { get { return m_cameraNo; } set { m_cameraNo.m_valid = value.m_valid; m_cameraNo.m_fource = !m_cameraNo.m_fource; m_cameraNo.m_value = value.m_value; NotifyPropertyChanged("CameraNo"); } }
         public bool ShutterAngleOn { get { return m_shutter_angle_on; } set { m_shutter_angle_on = value; NotifyPropertyChanged("ShutterAngleOn"); } }
         public bool SendActiveOff { get { return m_send_active_off; } set { m_send_active_off = value; NotifyPropertyChanged("SendActiveOff"); } }
         public bool AllOn { get { return m_all_on; } set { m_all_on = value; NotifyPropertyChanged("AllOn"); } }
@@ -227,7 +227,11 @@ namespace Telririx.Common.CnaClassLibrary
                 return;
             }
             CnaValue cv = m_cnaValueArray[wparam];
-            cv.Connect = true;
+            // システムの応答 (カメラ番号 0) はカメラの接続ではない
+            if (wparam != 0)
+            {
+                cv.Connect = true;
+            }
             if (hint < 0)
             {
                 CameraNo = new CnaIntValue() { m_valid = true, m_value = wparam };

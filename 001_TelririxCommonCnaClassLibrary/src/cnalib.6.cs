@@ -311,10 +311,15 @@ namespace Telririx.Common.CnaClassLibrary
                         && CnaValueArray[CameraNo.m_value].ShutterSlsOn.m_valid == true
                         && CnaValueArray[CameraNo.m_value].SlsModeSendFlag == false)
                     {
+                        // カメラの応答 (ShutterSlsOn のスイッチバイト) が下ろす: 送信中に届く応答のため送る前に立てる
+                        CnaValueArray[CameraNo.m_value].SlsModeSendFlag = true;
                         if (send_shutter_sls_on_com((Byte)amod, (Byte)(CommandModifier.CM_ABS), true, null))
                         {
-                            CnaValueArray[CameraNo.m_value].SlsModeSendFlag = true;
                             rtn = true;
+                        }
+                        else
+                        {
+                            CnaValueArray[CameraNo.m_value].SlsModeSendFlag = false;
                         }
                     }
                 }
