@@ -76,6 +76,42 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void EachCameraTakesTheBroadcastFormatItsBitsAnswer()
+        {
+            Cnalib cna = StartCna(2);
+            // カメラ 1: 1080/24P (0x85: HD 0x02, 新しい形式 0x40; 0x91: プログレッシブ 0x10, BCFF_F24; 0xa4: 1000/1001 なし)
+            cna.SendCamselCom(1);
+            cna.SendChuSystemMode00Com(AddressModifier.NONE, CommandModifier.CM_ABS, 0x42, 0x43);
+            cna.SendChuBcFormatModeCom(AddressModifier.NONE, CommandModifier.CM_ABS, 0x12, 0x3F);
+            cna.SendChuMode04Com(AddressModifier.NONE, CommandModifier.CM_ABS, 0x00, 0x01);
+            // カメラ 2: 1080/59.94i (インターレース, BCFF_F30, 1000/1001)
+            cna.SendCamselCom(2);
+            cna.SendChuSystemMode00Com(AddressModifier.NONE, CommandModifier.CM_ABS, 0x42, 0x43);
+            cna.SendChuBcFormatModeCom(AddressModifier.NONE, CommandModifier.CM_ABS, 0x00, 0x3F);
+            cna.SendChuMode04Com(AddressModifier.NONE, CommandModifier.CM_ABS, 0x01, 0x01);
+            // ShutterMultiValueConverter (角度表示、ステップ 17) は BCF_1080_24P で "72"、BCF_1080_59I で "180" (Mono では読めない WPF の型)
+            Assert.Equal(CHU_BloadCastFormatType.BCF_1080_24P, cna.CnaValueArray[1].BroadcastFormat);
+            Assert.Equal(CHU_BloadCastFormatType.BCF_1080_59I, cna.CnaValueArray[2].BroadcastFormat);
+
+            cna.CnaValueArray[1].Connect = false;   // 基準信号のビットと共に応答の前に戻る
+            Assert.Equal(CHU_BloadCastFormatType.BCF_UNDEFINITION, cna.CnaValueArray[1].BroadcastFormat);
+        }
+
+        [Fact]
+        public void OverviewScanAsksEveryCameraForASwitchByteWithoutASend()
+        {
+            Cnalib cna = StartCna(2);
+            cna.SendCamselCom(2);
+            Assert.True(cna.SendSoftKneeOnCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, true));
+            cna.CnaValueArray[1].Connect = false;   // 切断で値は無効になる
+            // Overview の走査 (MsuWindow_overview.cs: CameraScan(..., true)) は選択していないカメラにも照合する
+            int index = 0;
+            Assert.True(cna.CameraScan(ref index, new[] { CommandId.CMDID_CHUMODE05 }, null, true));
+            Assert.True(cna.CnaValueArray[1].SoftKneeOn.m_valid);
+            Assert.True(cna.CnaValueArray[1].SoftKneeOn.m_value);
+        }
+
+        [Fact]
         public void CommandBufferIsAppliedOnlyWhenItIsSent()
         {
             Cnalib cna = StartCna();

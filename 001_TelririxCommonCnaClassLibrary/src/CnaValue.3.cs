@@ -23,6 +23,7 @@ namespace Telririx.Common.CnaClassLibrary
                 this.BcfFrameFreq = 0;
                 this.BcfProgressive = false;
                 this.BcfH540 = false;
+                this.BroadcastFormat = CHU_BloadCastFormatType.BCF_UNDEFINITION;   // 基準信号の応答の前と同じ
 
                 //アクセサリー情報
                 this.ExtModelCode = ExtModelCode.Valid(false);

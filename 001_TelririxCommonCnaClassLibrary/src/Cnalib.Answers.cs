@@ -53,14 +53,22 @@ namespace Telririx.Common.CnaClassLibrary
         private static bool Gall(AddressModifier a) { return a == AddressModifier.ADR_BROADCAST; }
 
         /// <summary>
-        /// 送信のないスイッチバイトの照合: (グループ, アドレス, データ 0, マスク 0) のコマンドを自由コマンドで選択中のカメラに送る
+        /// 送信のないスイッチバイトの照合: (グループ, アドレス, データ 0, マスク 0) のコマンドを自由コマンドで送る。
+        /// amod のあるとき (空のバッファ、または直接の送信) は、送信と同じくカメラ選択 (CNU_SWITCH_ABS, CNU_SW_CAMERA_SELECT, amod) で始める
         /// </summary>
-        private static bool AskSwitch(Cnalib c, byte group, byte address, byte[] com)
+        private static bool AskSwitch(Cnalib c, AddressModifier amod, byte group, byte address, byte[] com)
         {
             byte[] cmd = new byte[MAX_COMMAND_LENGTH + 1];
-            cmd[0] = 4;
-            cmd[1] = group;
-            cmd[2] = address;
+            if (amod != AddressModifier.NONE && (com == null || com[0] == 0))
+            {
+                cmd[0] = 3;
+                cmd[1] = CNU_SWITCH_ABS;
+                cmd[2] = (byte)CNU_SW_Address.CNU_SW_CAMERA_SELECT;
+                cmd[3] = (byte)amod;
+            }
+            cmd[cmd[0] + 1] = group;
+            cmd[cmd[0] + 2] = address;
+            cmd[0] += 4;
             if (com != null)
             {
                 return ComCat(com, cmd) != null;
@@ -124,6 +132,49 @@ namespace Telririx.Common.CnaClassLibrary
             names = (CnaStringValue[])names.Clone();
             names[no - 1] = new CnaStringValue() { m_valid = true, m_value = text };
             return names;
+        }
+
+        // 放送フォーマットを決める基準信号のビット: HD, H540, プログレッシブ, 1000/1001 (BcfFreq1000), フレーム周波数 (CHU_BroadcastFormatFlag)
+        private static int BcfKey(bool hd, bool h540, bool progressive, bool freq1000, CHU_BroadcastFormatFlag frame)
+        {
+            return (hd ? 0x100 : 0) | (h540 ? 0x80 : 0) | (progressive ? 0x40 : 0) | (freq1000 ? 0x20 : 0) | (int)frame;
+        }
+
+        // 新しい ECS/SEVS の形式 (BcfEcsSEvsNew) のカメラ: ビットの組み合わせ -> 放送フォーマット (インターレースはフレーム周波数 30/25)
+        private static readonly Dictionary<int, CHU_BloadCastFormatType> s_broadcastFormats = new Dictionary<int, CHU_BloadCastFormatType>
+        {
+            { BcfKey(true, false, false, false, CHU_BroadcastFormatFlag.BCFF_F30), CHU_BloadCastFormatType.BCF_1080_60I },
+            { BcfKey(true, false, false, true, CHU_BroadcastFormatFlag.BCFF_F30), CHU_BloadCastFormatType.BCF_1080_59I },
+            { BcfKey(true, false, false, false, CHU_BroadcastFormatFlag.BCFF_F25), CHU_BloadCastFormatType.BCF_1080_50I },
+            { BcfKey(true, false, true, false, CHU_BroadcastFormatFlag.BCFF_F30), CHU_BloadCastFormatType.BCF_1080_30P },
+            { BcfKey(true, false, true, true, CHU_BroadcastFormatFlag.BCFF_F30), CHU_BloadCastFormatType.BCF_1080_29P },
+            { BcfKey(true, false, true, false, CHU_BroadcastFormatFlag.BCFF_F25), CHU_BloadCastFormatType.BCF_1080_25P },
+            { BcfKey(true, false, true, false, CHU_BroadcastFormatFlag.BCFF_F24), CHU_BloadCastFormatType.BCF_1080_24P },
+            { BcfKey(true, false, true, true, CHU_BroadcastFormatFlag.BCFF_F24), CHU_BloadCastFormatType.BCF_1080_23P },
+            { BcfKey(true, false, true, false, CHU_BroadcastFormatFlag.BCFF_F60), CHU_BloadCastFormatType.BCF_1080_60P },
+            { BcfKey(true, false, true, true, CHU_BroadcastFormatFlag.BCFF_F60), CHU_BloadCastFormatType.BCF_1080_59P },
+            { BcfKey(true, false, true, false, CHU_BroadcastFormatFlag.BCFF_F50), CHU_BloadCastFormatType.BCF_1080_50P },
+            { BcfKey(true, true, true, false, CHU_BroadcastFormatFlag.BCFF_F60), CHU_BloadCastFormatType.BCF_540_60P },
+            { BcfKey(true, true, true, true, CHU_BroadcastFormatFlag.BCFF_F60), CHU_BloadCastFormatType.BCF_540_59P },
+            { BcfKey(false, false, false, true, CHU_BroadcastFormatFlag.BCFF_F30), CHU_BloadCastFormatType.BCF_NTSC_59I },
+            { BcfKey(false, false, false, false, CHU_BroadcastFormatFlag.BCFF_F25), CHU_BloadCastFormatType.BCF_PAL_50I },
+            { BcfKey(false, false, true, true, CHU_BroadcastFormatFlag.BCFF_F30), CHU_BloadCastFormatType.BCF_NTSC_29P },
+            { BcfKey(false, false, true, true, CHU_BroadcastFormatFlag.BCFF_F24), CHU_BloadCastFormatType.BCF_NTSC_23P },
+            { BcfKey(false, false, true, false, CHU_BroadcastFormatFlag.BCFF_F25), CHU_BloadCastFormatType.BCF_PAL_25P },
+        };
+
+        /// <summary>
+        /// 基準信号のビット (Bcf...) の応答から放送フォーマット: 旧い形式のカメラは HD / PAL だけで (BCF_OLD_HD, BCF_PAL, BCF_NTSC)、
+        /// 新しい形式は s_broadcastFormats の組み合わせで決まり、表にない組み合わせは BCF_UNKNOWN
+        /// </summary>
+        private static void SetBroadcastFormat(CnaValue cv)
+        {
+            CHU_BloadCastFormatType format = cv.BcfHd ? CHU_BloadCastFormatType.BCF_OLD_HD : cv.BcfPal ? CHU_BloadCastFormatType.BCF_PAL : CHU_BloadCastFormatType.BCF_NTSC;
+            if (cv.BcfEcsSEvsNew && !s_broadcastFormats.TryGetValue(BcfKey(cv.BcfHd, cv.BcfH540, cv.BcfProgressive, cv.BcfFreq1000, (CHU_BroadcastFormatFlag)cv.BcfFrameFreq), out format))
+            {
+                format = CHU_BloadCastFormatType.BCF_UNKNOWN;
+            }
+            cv.BroadcastFormat = format;
         }
 
         // CommandId -> 応答の表の行
@@ -636,11 +687,11 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_CHUFUNC08, (c, a, com) => c.SendChuFunc08Com(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.SaturationChuSatOn), 0x01), M(nameof(CnaValue.OHB_MatrixOn), 0x02)),
                 // 0x29/0x85 CHU_SW_SYSTEM_MODE_00 (通知のみ) [0x04, 0x08, 0x10 シャッターのモード]
-                A(CommandId.CMDID_CHUSYSTEMMODE00, (c, a, com) => c.SendChuSystemMode00Com(a, CommandModifier.CM_REL, 0, 0, com),
+                F(CommandId.CMDID_CHUSYSTEMMODE00, (c, a, com) => c.SendChuSystemMode00Com(a, CommandModifier.CM_REL, 0, 0, com), (c, cv, v) => SetBroadcastFormat(cv),
                     M(nameof(CnaValue.BcfPal), 0x01), M(nameof(CnaValue.BcfHd), 0x02), M(nameof(CnaValue.ShutterSSMode), 0x04), M(nameof(CnaValue.ShutterSlsMode), 0x08),
                     M(nameof(CnaValue.ShutterEcsMode), 0x10), M(nameof(CnaValue.BcfEcsSEvsNew), 0x40), M(nameof(CnaValue.ChuSaturationEnable), 0x80)),
                 // 0x29/0x91 CHU_SW_BC_FORMAT_MODE
-                A(CommandId.CMDID_CHUBCFORMATMODE, (c, a, com) => c.SendChuBcFormatModeCom(a, CommandModifier.CM_REL, 0, 0, com),
+                F(CommandId.CMDID_CHUBCFORMATMODE, (c, a, com) => c.SendChuBcFormatModeCom(a, CommandModifier.CM_REL, 0, 0, com), (c, cv, v) => SetBroadcastFormat(cv),
                     M(nameof(CnaValue.BcfFrameFreq), 0x0F), M(nameof(CnaValue.BcfProgressive), 0x10), M(nameof(CnaValue.BcfH540), 0x20)),
                 // 0x29/0x8d CHU_SW_SKIN_DETAIL_CH [0x10 ズームリンク]
                 A(CommandId.CMDID_SKINDETAILCH, (c, a, com) => c.SendSkindetailChCom(a, CommandModifier.CM_REL, 0, 0, com),
@@ -650,7 +701,7 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_SKINDETAILGATECH, (c, a, com) => c.SendSkindetailGateChCom(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.Skindetail1GateChOn), 0x01), M(nameof(CnaValue.Skindetail2GateChOn), 0x02), M(nameof(CnaValue.Skindetail3GateChOn), 0x04)),
                 // 0x29/0x90 CHU_SW_MODE_SW_05 (送信がないのでコマンドで照合する)
-                A(CommandId.CMDID_CHUMODE05, (c, a, com) => AskSwitch(c, 0x29, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, com),
+                A(CommandId.CMDID_CHUMODE05, (c, a, com) => AskSwitch(c, a, 0x29, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, com),
                     M(nameof(CnaValue.SoftKneeOn), 0x80)),
                 // 0x29/0x99 CHU_SW_FLICKER_REDUCE_SW [0x02, 0x04 コンバーターモード: 設定画面がこのバイトと 9D を照合する]
                 A(CommandId.CMDID_CHUFLICKERREDUCE, (c, a, com) => c.SendChuFlickerReduceCom(a, CommandModifier.CM_REL, 0, 0, com),
@@ -670,7 +721,7 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_CHUMODE03, (c, a, com) => c.SendChuMode03Com(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.NsOn), 0x10)),
                 // 0x29/0xa4 CHU_SW_MODE_SW_04
-                A(CommandId.CMDID_CHUMODE04, (c, a, com) => c.SendChuMode04Com(a, CommandModifier.CM_REL, 0, 0, com),
+                F(CommandId.CMDID_CHUMODE04, (c, a, com) => c.SendChuMode04Com(a, CommandModifier.CM_REL, 0, 0, com), (c, cv, v) => SetBroadcastFormat(cv),
                     M(nameof(CnaValue.BcfFreq1000), 0x01)),
                 // [0x29/0x93 CHU_SW_ASSIGNABLE_SW: カメラ設定]
                 A(CommandId.CMDID_CHUASSIGNABLE, (c, a, com) => c.SendChuAssignableCom(a, CommandModifier.CM_REL, 0, 0, com),
