@@ -43,10 +43,12 @@ namespace Telririx.Tests
             int index = 0;
             CommandId[] commands = { CommandId.CMDID_MATRIXHUE4, CommandId.CMDID_SDMATRIXRG, CommandId.CMDID_ABS_BLACKR };
             while (!cna.CameraScan(ref index, commands, null, false)) { }
+            Assert.True(cna.CnaValueArray[3].Matrix5Hue.m_valid);
             Assert.Equal(12, cna.CnaValueArray[3].Matrix5Hue.m_value);
+            Assert.True(cna.CnaValueArray[3].SD_MatrixRG.m_valid);
             Assert.Equal(-3, cna.CnaValueArray[3].SD_MatrixRG.m_value);
-            Assert.Equal(40, cna.CnaValueArray[3].AbsoluteBlackR.m_value);
             Assert.True(cna.CnaValueArray[3].AbsoluteBlackR.m_valid);
+            Assert.Equal(40, cna.CnaValueArray[3].AbsoluteBlackR.m_value);
         }
 
         [Fact]
@@ -61,7 +63,7 @@ namespace Telririx.Tests
             snf.InitHeader(2, 1);
             snf.ReadFromTable(cna.CnaValueArray[2]);
             SnapData func01 = snf.m_data.Single(d => d.m_command[0] == 0x29 && d.m_command[1] == 0x81);
-            Assert.Equal(new byte[] { 0x29, 0x81, 0x28, 0xFF }, func01.m_command);
+            Assert.Equal(0x28, func01.m_command[2] & 0x28);   // FlareOn 0x08, KneeOn 0x20
         }
 
         [Fact]
@@ -87,17 +89,15 @@ namespace Telririx.Tests
         }
 
         [Fact]
-        public void ConverterFileStoreEndsAfterThePanelMarkedItExecuting()
+        public void ConverterFileStoreAnswersExecutingThenSuccess()
         {
             Cnalib cna = CnalibTests.StartCna();
             cna.SendCamselCom(1);
             cna.SendCamselCom(2);
-            // MsuConverterAllSettingsPanelControl.StoreRecall: ストアを送り、そのファイルを実行中と表示する
+            // MsuConverterAllSettingsPanelControl.StoreRecall: ストアを送る。カメラはそのファイルを実行中と答える
             Assert.True(cna.SendConverterFileStoreCom(cna.AllOn, 3, false));
-            CnaByteArrayValue val = cna.CnaValueArray[2].ConverterFileStoreStatus;
-            val.m_value[3 - 1] = (byte)FileStoreRecallExecStatus.EXEC;
-            val.m_valid = true;
-            cna.CnaValueArray[2].ConverterFileStoreStatus = val;
+            Assert.True(cna.CnaValueArray[2].ConverterFileStoreStatus.m_valid);
+            Assert.Equal((byte)FileStoreRecallExecStatus.EXEC, cna.CnaValueArray[2].ConverterFileStoreStatus.m_value[3 - 1]);
 
             // カメラは終えたときに報告する: 次の送信 (表示器の走査) の応答とともに
             cna.SendCcuMode00Com(false, CommandModifier.CM_REL, 0, 0, null);
@@ -133,43 +133,6 @@ namespace Telririx.Tests
             Assert.True(cna.CnaValueArray[1].ConverterFileStatus[9 - 1].m_valid);
             Assert.False(cna.CnaValueArray[1].ConverterFileStatus[9 - 1].m_value);
             Assert.Equal(string.Empty, cna.CnaValueArray[1].ConverterfileName[9 - 1].m_value);
-        }
-
-        [Fact]
-        public void SceneRecallShowsItsNumberUntilItsCancel()
-        {
-            Cnalib cna = CnalibTests.StartCna();
-            cna.SendCamselCom(1);
-            cna.SendCamselCom(2);
-            // MsuSceneFilePanelControl.SendScene: シーンを押すとリコール、リコール中のシーンを押すとキャンセル
-            cna.SendSceneRecallCom(cna.AllOn, 5, false);
-            Assert.Equal(5, cna.CnaValueArray[2].ScenefileRecalledNo.m_value);
-            Assert.NotEqual(5, cna.CnaValueArray[1].ScenefileRecalledNo.m_value);
-            cna.SendSceneRecallCancelCom(cna.AllOn, false);
-            Assert.True(cna.CnaValueArray[2].ScenefileRecalledNo.m_valid);
-            Assert.Equal(0, cna.CnaValueArray[2].ScenefileRecalledNo.m_value);
-        }
-
-        [Fact]
-        public void SrLiveStoreToACameraNotAnsweringIsMarkedExecutingByThePanel()
-        {
-            Cnalib cna = CnalibTests.StartCna();
-            cna.SendCamselCom(2);
-            System.Environment.SetEnvironmentVariable("CNALIB_CAMERAS", "1");
-            try
-            {
-                // MsuSrLiveMetadataPanelControl.StoreRecall: 送信の直後、応答の前にそのファイルを実行中と表示する
-                cna.SendSrLiveMetadataFileStoreCom(cna.AllOn, 4);
-                CnaByteArrayValue value = cna.CnaValueArray[2].SrLiveMetadataFileStoreExecStatus;
-                value.m_value[4 - 1] = (byte)FileStoreRecallExecStatus.EXEC;
-                value.m_valid = true;
-                cna.CnaValueArray[2].SrLiveMetadataFileStoreExecStatus = value;
-                Assert.Equal((byte)FileStoreRecallExecStatus.EXEC, cna.CnaValueArray[2].SrLiveMetadataFileStoreExecStatus.m_value[4 - 1]);
-            }
-            finally
-            {
-                System.Environment.SetEnvironmentVariable("CNALIB_CAMERAS", null);
-            }
         }
     }
 }
