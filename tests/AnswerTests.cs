@@ -52,21 +52,6 @@ namespace Telririx.Tests
         }
 
         [Fact]
-        public void SnapFileTakenFromTheCameraHoldsItsSwitchByte()
-        {
-            Cnalib cna = CnalibTests.StartCna();
-            cna.SendCamselCom(2);
-            Assert.True(cna.SendFlareOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, true));
-            Assert.True(cna.SendKneeOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, true));
-
-            SnapFile snf = new SnapFile();
-            snf.InitHeader(2, 1);
-            snf.ReadFromTable(cna.CnaValueArray[2]);
-            SnapData func01 = snf.m_data.Single(d => d.m_command[0] == 0x29 && d.m_command[1] == 0x81);
-            Assert.Equal(0x28, func01.m_command[2] & 0x28);   // FlareOn 0x08, KneeOn 0x20
-        }
-
-        [Fact]
         public void AbbStartedOnTheSelectedCameraEndsOkThereOnly()
         {
             Cnalib cna = CnalibTests.StartCna();

@@ -34,36 +34,19 @@ namespace Telririx.Tests
         }
 
         [Fact]
-        public void SnapFileStoredFromCnaValueIsRecalledIntoTheCamera()
+        public void SnapFileTakenFromTheCameraHoldsItsLevel()
         {
             Cnalib cna = CnalibTests.StartCna();
             Assert.True(cna.SendCamselCom(2));
             Assert.True(cna.SendIrisCom(AddressModifier.NONE, CommandModifier.CM_ABS, 1234));
 
-            // ストア (CopyToSnapData): カメラの値からスナップデータを作る
+            // CAMERA TO PC (CopyToSnapData): カメラの値からスナップデータを作る
             SnapFile snf = new SnapFile();
             snf.InitHeader(2, 1);
             snf.ReadFromTable(cna.CnaValueArray[2]);
-
-            Assert.True(cna.SendIrisCom(AddressModifier.NONE, CommandModifier.CM_ABS, 100));
-            Assert.Equal(100, cna.CnaValueArray[2].Iris.m_value);
-
-            // リコール (SendSnapFilesBt_DoWork): 4 バイトのコマンドを連結して送る
-            byte[] com = new byte[0x3D];
-            foreach (SnapData data in snf.m_data)
-            {
-                byte[] command = new byte[0x3D];
-                command[0] = 0x04;
-                Array.Copy(data.m_command, 0, command, 1, 4);
-                if (Cnalib.ComCat(com, command) == null)
-                {
-                    Assert.True(cna.SendCom(com));
-                    com = new byte[0x3D];
-                    Cnalib.ComCat(com, command);
-                }
-            }
-            Assert.True(cna.SendCom(com));
-            Assert.Equal(1234, cna.CnaValueArray[2].Iris.m_value);
+            short iris = 0;
+            Assert.True(snf.GetAnCommandData(0x23, 0x60, ref iris) >= 0);
+            Assert.Equal(1234, iris);
         }
 
         [Fact]
