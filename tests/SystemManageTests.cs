@@ -52,13 +52,16 @@ namespace Telririx.Tests
                 Cnalib cna = CnalibTests.StartCna(2);
                 cna.SendCamselCom(1);
                 cna.SendCamselCom(2);
-                cna.SendCcuDiagnosisPlusReqCom(true, null);
-                cna.SendChuDiagnosisPlusReqCom(true, null);
+                // 診断画面の走査 (MCS): 診断・モデル名の要求はカメラを指定せず (bUse0xFF = false)、全カメラが応答する
+                cna.SendModelNameReqCom(false, null, true);
+                cna.SendCcuDiagnosisPlusReqCom(false, null, true);
+                cna.SendChuDiagnosisPlusReqCom(false, null, true);
                 cna.SendSystemSoftVerReqCom(true, 0, null);
 
                 CnaValue one = cna.CnaValueArray[1];
                 CnaValue two = cna.CnaValueArray[2];
                 Assert.Equal(DiagnosisStatus.DIAG_OK, one.CcuDiagnosisStatus.m_value[0].m_status);
+                Assert.True(one.CcuName.m_valid && one.ChuCableDiagnosisStatus.m_valid);
                 Assert.Equal(DiagnosisStatus.DIAG_WARNING, two.CcuDiagnosisStatus.m_value[0].m_status);
                 Assert.Equal(DiagnosisStatus.DIAG_WARNING, two.CcuDiagnosisStatus.m_value[5].m_status);
                 Assert.Equal(DiagnosisStatus.DIAG_OK, two.CcuDiagnosisStatus.m_value[6].m_status);

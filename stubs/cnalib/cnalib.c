@@ -978,8 +978,9 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
  * CNALIB_DIAGNOSIS sets it, read at each request: entries "camera:unit:board:status" separated by
  * commas (unit chu, ccu or bpu; status ok, ng, unknown, all_req, req, care, warning or still; an
  * optional fifth field is the board's detail bits, 0 unless given), e.g. CNALIB_DIAGNOSIS=2:ccu:5:warning
- * or 1:chu:72:ng:0x10. A diagnosis request (plain or plus) answers, for each camera it reaches (the
- * BPU request: each camera with a BPU), the unit's diagnosis CommandId once per board with lparam =
+ * or 1:chu:72:ng:0x10. A diagnosis or identity request addressed to one camera (1..96) is answered by
+ * it, any other by every connected camera. A diagnosis request (plain or plus) answers, for each camera
+ * it reaches (the BPU request: each camera with a BPU), the unit's diagnosis CommandId once per board with lparam =
  * board << 16 | status << 8 | detail: board 0 (ALL) first, OK when no board is set otherwise, else
  * the status of the first board set otherwise; then each board set. The model name, serial number,
  * software version and operation hours requests answer CMDID_MODELNAMEREQ, CMDID_SYSTEMSERNOREQ,
@@ -1025,6 +1026,9 @@ static int reached(int amod, int *cams)
 	return n;
 }
 
+/* a diagnosis or identity request is answered by the camera it addresses (1..96), else by every connected camera */
+static int system_amod(int amod) { return amod >= 1 && amod <= MAX_CAM ? amod : ADR_BROADCAST; }
+
 static int diag_setting(struct diag_set *set)
 {
 	static const char *const units[N_UNITS] = { "chu", "ccu", "bpu" };
@@ -1063,7 +1067,7 @@ static BOOL diagnosis(int unit, int slot, u8 amod, u8 *com)
 		return do_send(slot, amod, CM_ABS, 0, 0, com, 0);
 	nset = diag_setting(set);
 	pthread_mutex_lock(&mu);
-	ncam = reached(amod, cams);
+	ncam = reached(system_amod(amod), cams);
 	for (i = 0; i < ncam; i++) {
 		if (unit == U_BPU && !has_bpu(cams[i]))
 			continue;
@@ -1091,7 +1095,7 @@ static BOOL identity(int32_t hint, int units, int slot, u8 amod, u8 *com)
 	if (com)
 		return do_send(slot, amod, CM_ABS, 0, 0, com, 0);
 	pthread_mutex_lock(&mu);
-	ncam = reached(amod, cams);
+	ncam = reached(system_amod(amod), cams);
 	for (i = 0; i < ncam; i++)
 		for (u = 0; u < (units == 2 && has_bpu(cams[i]) ? N_UNITS : units); u++) {
 			sys_note(&n[cnt], hint, u << 24);
