@@ -171,7 +171,7 @@ namespace Telririx.Tests
         }
 
         [Fact]
-        public void CcuFormatSelectionShowsBack()
+        public void CcuFormatSelectionShowsBackOnItsOwnCamera()
         {
             Cnalib cna = CnalibTests.StartCna(2);
             cna.SendCamselCom(1);
@@ -180,10 +180,19 @@ namespace Telririx.Tests
             Assert.Equal(MultiFormatVersionType.MFN_NEW_VER, cv.MfVersion.m_value);
             Assert.True(cv.MfSystemEnableFormat.m_value.Length > 2);
 
-            cna.SelectMfnItemFormat(MultiFormatNewStatusType.MFN_SYSTEM_STATUS, 2, null);
+            // SYSTEM 行の選択 (MFitem_ChangeStep の index 0)
+            cna.SelectMfItemFormat(MultiFormatStatusType.MF_SYSTEM_STATUS, 2, null);
             Assert.True(cv.MfSystemCurrentFormat.m_valid);
             Assert.Equal(2, cv.MfSystemCurrentFormat.m_value.m_num);
             Assert.Equal(cv.MfSystemEnableFormat.m_value[2].m_name, cv.MfSystemCurrentFormat.m_value.m_name);
+
+            // カメラ 2 の選択はカメラ 1 の選択を変えない
+            cna.SendCamselCom(2);
+            cna.SelectMfItemFormat(MultiFormatStatusType.MF_SYSTEM_STATUS, 3, null);
+            Assert.Equal(3, cna.CnaValueArray[2].MfSystemCurrentFormat.m_value.m_num);
+            cna.SendCamselCom(1);
+            cna.SendCcuMfVersionReqCom(false, null, true);
+            Assert.Equal(2, cv.MfSystemCurrentFormat.m_value.m_num);
         }
 
         [Fact]

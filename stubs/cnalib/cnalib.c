@@ -529,7 +529,9 @@ API BOOL send_model_name_req_com_bridge(u8 *com) { return do_send(S_model_name_r
  * so the library reads the statuses again. ---- */
 enum { F_RS_EXT, F_RS_EXT_OETF, F_RS_EXT_COLORSPACE, F_RS_EXT_SIGNALSOURCE, F_RS_EXT_LOOK, F_MF, F_MFN, F_BPU_MF, F_MF2,
 	F_CCU_OETF, F_CCU_LOOK, F_CCU_COLORSPACE, F_CCU_SIGNALSOURCE, F_BPU_OETF, F_BPU_LOOK, F_BPU_COLORSPACE, F_BPU_SIGNALSOURCE, N_FAM };
-static int32_t sel[N_FAM][SEL_TYPES];
+static int32_t sel[MAX_CAM + 1][N_FAM][SEL_TYPES];	/* per camera */
+/* the family that keeps (f, type): the system status is one, selected and read through the MF or MFN calls */
+static int fam(int f, int32_t type) { return f == F_MF && type == 0 ? F_MFN : f; }
 #define RS_SLOTS 8
 enum { N_FORMAT, N_OETF, N_LOOK, N_COLORSPACE, N_SIGNALSOURCE };
 static const char *const names[][4] = {
@@ -554,7 +556,7 @@ static BOOL do_select(int f, int32_t type, int32_t num, u8 *com)
 	if (com)
 		ok = append(com, p);
 	else
-		sel[f][type] = num;
+		sel[cam_slot(cur_cam)][fam(f, type)][type] = num;
 	pthread_mutex_unlock(&mu);
 	if (!com)
 		answer_kept(f <= F_RS_EXT_LOOK ? S_CCU_FC_Ext_version_req : f == F_BPU_MF || f >= F_BPU_OETF ? S_BPU_MF_version_req
@@ -568,7 +570,7 @@ static int32_t get_sel(int f, int32_t type)
 	if (type < 0 || type >= SEL_TYPES)
 		return 0;
 	pthread_mutex_lock(&mu);
-	v = sel[f][type];
+	v = sel[cam_slot(cur_cam)][fam(f, type)][type];
 	pthread_mutex_unlock(&mu);
 	return v;
 }
@@ -789,7 +791,7 @@ API BOOL send_com(u8 *com)
 			if (apply(c, p, &n[cnt]))
 				cnt++;
 			else if (p[0] == GROUP_SELECT && p[1] < N_FAM && p[2] < SEL_TYPES)
-				sel[p[1]][p[2]] = p[3];
+				sel[c][fam(p[1], p[2])][p[2]] = p[3];
 			else {	/* a command of another group: answered as it is */
 				memset(&n[cnt], 0, sizeof n[cnt]);
 				memcpy(n[cnt].b, p, k);
