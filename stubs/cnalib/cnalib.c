@@ -26,6 +26,10 @@
  *  - Switch bytes: an on/off or mode send listed in SWITCHES (cnalib_sends.h) changes only its bits
  *    of the switch byte that holds it (the slot of that byte's CommandId, e.g. flare_on: 0x08 of
  *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole.
+ *  - Step codes: a send listed in STEPS (cnalib_sends.h) with CM_ABS and data 0x80 (up) or 0x40 (down)
+ *    steps the kept value by one, not below 0 and not past the largest step listed for it.
+ *  - ALL CLEAR of the matrix, SD matrix and OHB matrix clears (CM_CLEAR) its linear matrix and the hue
+ *    and saturation of each phase.
  *  - Auto setups (AUTO in SENDS: ABB, AWB, auto hue 1..3, level, auto white / black shading, reference
  *    store; data = AutoSetupStatus): a status request answers the kept status, a start, standby or
  *    execute runs it (answers AUTO_EXECUTE, then keeps AUTO_OK), another status (a break) is kept. Each
@@ -263,11 +267,24 @@ static int holder(int s, int *mask)
 	return s;
 }
 
+/* the sends that take step codes (STEPS in cnalib_sends.h): the largest step of each */
+enum { STEP_UP = 0x80, STEP_DOWN = 0x40 };
+struct step { int16_t send, top; };
+#define STEP_ROW(send, top) { S_##send, top },
+static const struct step steps[] = { STEPS(STEP_ROW) };
+#define N_STEPS (int)(sizeof steps / sizeof steps[0])
+
 /* the value that send s leaves in slot h (s, or the switch byte holding its bits) */
 static int32_t resolve(int s, int h, int32_t old, int cmod, int32_t d, int mask)
 {
 	int32_t v;
-	int k = cmds[s].kind, sh = 0;
+	int k = cmds[s].kind, sh = 0, i;
+	for (i = 0; i < N_STEPS && cmod == CM_ABS && (d == STEP_UP || d == STEP_DOWN); i++)
+		if (steps[i].send == s) {	/* a step code: one step up or down from the kept value */
+			v = (old & 0xFF) + (d == STEP_UP ? 1 : -1);
+			d = v < 0 ? 0 : v > steps[i].top ? steps[i].top : v;
+			break;
+		}
 	if (k == K_REQ && h == s)	/* a request held by a byte (a recall cancel) sets its bits below: to 0 */
 		return old;
 	if (h != s || k == K_MASK) {	/* bits of a switch byte: CM_REL inverts them, a mask of 0 changes nothing */
@@ -508,7 +525,8 @@ static BOOL name_send(int s, u8 amod, u8 file_no, const char *name, u8 len, u8 *
 #define B1_FN(n) API BOOL send_##n##_com(BOOL on) { return do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0); }
 #define B2_FN(n) API BOOL send_##n##_com(BOOL on, BOOL req_reply) { return req_reply ? do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0) : 1; }
 #define TREQ_FN(n) API BOOL send_##n##_com(int32_t type) { (void)type; return do_send(S_##n, 0, CM_ABS, 0, 0, NULL, 0); }
-#define ALLCLR_FN(n) API BOOL send_##n##_com(BOOL all, BOOL gall) { return do_send(S_##n, all ? gall ? ADR_BROADCAST : ADR_SEL_BROADCAST : 0, CM_ABS, 0, 0, NULL, 0); }
+#define ALLCLR_FN(n)
+#define LEVEL_FN(n)
 #define CREQ_FN(n)
 #define GATE_FN(n) API BOOL send_##n##_com(u8 amod, u8 phase, BOOL d, u8 *com) { (void)phase; return do_send(S_##n, amod, CM_ABS, d, 0, com, 0); }
 #define HOLD_FN(n)
@@ -521,7 +539,28 @@ SENDS(SEND_FN)
 
 API BOOL send_model_name_req_com_bridge(u8 *com) { return do_send(S_model_name_req_com_bridge, 0, CM_ABS, 0, 0, com, 0); }
 
-/* ---- format statuses: select_* keep the number per type, the matching get_* return it; a CCU
+/* ALL CLEAR of a matrix (slot s; into a buffer: s itself): a CM_CLEAR of each value its panel shows, the
+ * linear matrix (slots rg..bg) and the hue and saturation of each phase (the 2 x 16 slots from hue) */
+static BOOL all_clear(int s, int rg, int bg, int hue, u8 amod, u8 *com)
+{
+	int i;
+	if (com)
+		return do_send(s, amod, CM_ABS, 0, 0, com, 0);
+	for (i = rg; i <= bg; i++)
+		do_send(i, amod, CM_CLEAR, 0, 0, NULL, 0);
+	for (i = hue; i < hue + 2 * PHASES; i++)
+		do_send(i, amod, CM_CLEAR, 0, 0, NULL, 0);
+	return 1;
+}
+API BOOL send_matrix_all_clear_com(BOOL all, BOOL gall)
+{
+	return all_clear(S_matrix_all_clear, S_matrix_RG, S_matrix_BG, S_matrix_hue, all ? gall ? ADR_BROADCAST : ADR_SEL_BROADCAST : 0, NULL);
+}
+API BOOL send_SD_matrix_all_clear_com(u8 amod, u8 *com) { return all_clear(S_SD_matrix_all_clear, S_SD_matrix_RG_G, S_SD_matrix_BG_G, S_SD_matrix_hue, amod, com); }
+API BOOL send_OHB_matrix_all_clear_com(u8 amod, u8 *com) { return all_clear(S_OHB_matrix_all_clear, S_OHB_matrix_RG, S_OHB_matrix_BG, S_OHB_matrix_hue, amod, com); }
+
+/* ---- format statuses: select_* keep the number per camera and type, the matching get_* return the
+ * current camera's (the system status of MF and MFN is one); a CCU
  * offers the formats of names[] below for every type (get_num_of_* / get_*_name, permission
  * MF_PL_OK 0), each module is named "SLOT <type>". The versions are the kept values of the version
  * requests (init_system): multi format MFN_NEW_VER 2, return settings FCE_VER_1 1, 8 return slots.

@@ -453,7 +453,7 @@ X(BOOL, SD_matrix_multi_matrix_on, NOID) \
 X(BYTE, SD_matrix_phase, NOID) \
 X(PH, SD_matrix_hue, CMDID_SDMATRIXHUE0) \
 X(PH, SD_matrix_saturation, CMDID_SDMATRIXSATURATION0) \
-X(REQ, SD_matrix_all_clear, NOID) \
+X(ALLCLR, SD_matrix_all_clear, NOID) \
 X(NONE, SD_matrix_panel_clear, NOID) \
 X(BOOL, SD_detail_on, NOID) \
 X(I16, SD_detail_level, CMDID_SDDETAILLEVEL) \
@@ -518,7 +518,7 @@ X(I16, OHB_matrix_BG, CMDID_OHBMATRIXBG) \
 X(BYTE, OHB_matrix_phase, NOID) \
 X(PH, OHB_matrix_hue, CMDID_OHBMATRIXHUE0) \
 X(PH, OHB_matrix_saturation, CMDID_OHBMATRIXSATURATION0) \
-X(REQ, OHB_matrix_all_clear, NOID) \
+X(ALLCLR, OHB_matrix_all_clear, NOID) \
 X(NONE, OHB_matrix_panel_clear, NOID) \
 X(BYTE, mic1_gain_select, CMDID_MICROPHONEGAINCHANNEL1SELECT) \
 X(BYTE, mic2_gain_select, CMDID_MICROPHONEGAINCHANNEL2SELECT) \
@@ -930,3 +930,16 @@ X(converter_file_store, CMDID_CONVERTERFILESTORESTATUS) \
 X(sr_live_metadata_file_store, CMDID_SRLIVEMETADATAFILESTORESTATUS) \
 X(sr_live_metadata_file_recall, CMDID_SRLIVEMETADATAFILERECALLSTATUS) \
 /* end of EXECS */
+
+/* X(send, largest): the sends whose callers send step codes with CM_ABS (0x80 up, 0x40 down: the panels'
+ * ChangeStep handlers); the kept value steps by one, not below 0 and not past the largest step that the
+ * program's table for it shows (its converter's steps, the 5 user gamma names; 0xFF: shown as a number) */
+#define STEPS(X) \
+X(gain_master, 22) X(shutter_select, 17) X(shutter_sls_select, 31) X(gamma_step, 18) X(gammatable_type, 3) \
+X(gammatable_standard, 0xFF) X(gammatable_special, 22) X(gammatable_hyper, 8) X(gammatable_user, 5) \
+X(ns_level_mode, 20) X(atw_speed, 0xFF) X(mic1_gain_select, 32) X(mic2_gain_select, 32) X(filter_nd, 4) \
+X(filter_cc, 4) X(flreduct_area, 10) X(flreduct_average_mode, 2) X(flreduct_acm, 0xFF) X(flreduct_light, 0xFF) \
+X(interp_coeff_H, 4) X(interp_coeff_V, 4) X(camera_fan_mode, 4) X(v_detail_creation_mode, 4) X(chroma_bw_mng, 4) \
+X(matrix_preset_matrix, 36) X(atiris_window_pattern, 6) X(aspect_letter_box_mode, 4) X(hdr_user_gamma_table, 5) \
+X(aria_gain_limit, 61) X(virtual_iris_gain_limit, 61) X(lens_remote_control, 2) X(indicator_format, 18)
+/* end of STEPS */
