@@ -857,7 +857,8 @@ API BOOL set_all_ctrl_com(u8 *com)
 API int32_t get_com_len(u8 group) { return com_len(group); }
 
 /* ---- system: panels, CCUs. The system has the panels (RCP) 1..96 and a CCU per camera
- * (CCU n is there while camera n is connected); panel n and CCU n start assigned to camera n.
+ * (CCU n is there while camera n is connected); panel n and CCU n start assigned to camera n when
+ * it is connected at the start, else to none.
  * The list, range and status requests and every change answer through the update callback with
  * wparam 0, one answer per entry: CMDID_SYSCAMLIST (camera << 16 | connected << 8),
  * CMDID_PANELLIST (panel << 16 | 1 << 8 | camera assigned), CMDID_CCULIST (CCU << 16 |
@@ -1204,13 +1205,14 @@ static void answer_kept(int s, int c)
 /* what the system starts with: the bars character size of a CCU (20 rows of TEXT_LEN characters),
  * the multi-format version MFN_NEW_VER 2 of CCU and BPU, the return setting version FCE_VER_1 1,
  * the largest steps of each return's aspect (3 kinds: squeeze, crop, letter box) and letter box
- * (4: 16:9 .. 12:9), panel n and CCU n assigned to camera n, camera n's CCU and CHU numbered n,
+ * (4: 16:9 .. 12:9), panel n and CCU n assigned to camera n when connected (else none), camera n's CCU
+ * and CHU numbered n, its power on (bit 0x01 of the CMDID_CAMPWCTRL byte),
  * the module names; each camera's file slots: 32 scene, preset matrix, converter and SR Live metadata files
  * (SL_MAX_SCENE_COUNT, the panels' 32 buttons, CONVERTER_ / SR_LIVE_METADATA_FILE_MAX_COUNT), 17 lens files,
  * 5 user gamma and 5 HDR user gamma files (the library's ..._FILE_MAX_COUNT) */
 __attribute__((constructor)) static void init_system(void)
 {
-	int c, t;
+	int c, t, last = cameras();
 	for (c = 0; c <= MAX_CAM; c++) {
 		val[c][S_bars_character_size_req] = BARS_ROWS << 8 | TEXT_LEN;
 		for (t = 0; t < RETURNS; t++) {
@@ -1223,7 +1225,8 @@ __attribute__((constructor)) static void init_system(void)
 		val[c][S_scene_file_no] = val[c][S_preset_matrix_file_no] = val[c][S_converter_file_no] = val[c][S_sr_live_metadata_file_no] = 32;
 		val[c][S_lens_file_no] = 17;
 		val[c][S_user_gamma_file_no] = val[c][S_hdr_user_gamma_file_no] = 5;
-		panel_assign[c] = ccu_assign[c] = c;
+		val[c][S_campw_ctrl_swreq] = 0x01;
+		panel_assign[c] = ccu_assign[c] = c <= last ? c : 0;
 	}
 	for (c = 0; c < SEL_TYPES; c++)
 		snprintf(module_names[c], sizeof module_names[c], "SLOT %d", c);
