@@ -42,7 +42,8 @@
  *    SUCCESS as a camera reports it when done, with the stand-in's next answer, after the sender has
  *    gone on.
  *  - Files: a camera offers the most file slots of each kind that the program has (init_system). A
- *    converter or SR Live metadata file is there once stored: its request and its store answer
+ *    converter or SR Live metadata file is there once stored or sent to the camera (request_file_send
+ *    into that slot): its request and its store answer
  *    file << 8 | FileStatus (CAM_FILE_EXIST or FILE_NOT_EXIST). A file name sent (converter, SR Live
  *    metadata, lens) is kept as text data of that camera; a name send or request answers the file
  *    number and get_text_data gives the name (empty: never named).
@@ -187,16 +188,17 @@ static int auto_kind(int s)
 	return -1;
 }
 
-/* the camera's files (converter, SR Live metadata; lens: names only): a store makes file n (1..32) there, bit
- * n - 1 of there[camera][kind], and it and the file's request answer n << 8 | CAM_FILE_EXIST or FILE_NOT_EXIST
+/* the camera's files (converter, SR Live metadata; lens: names only): a store, or a file sent to the camera
+ * (request_file_send of its transfer kind less the 0xA0 flags, into slot n), makes file n (1..32) there, bit
+ * n - 1 of there[camera][kind], and a store and the file's request answer n << 8 | CAM_FILE_EXIST or FILE_NOT_EXIST
  * (FileStatus). A name sent is kept as the text of its kind (KindOfCharcterPattern), row n, of each camera
  * reached; the name send and its request answer n, and get_text_data gives the name (see name_send) */
 enum { CAM_FILE_EXIST = 8, FILE_NOT_EXIST = 9 };	/* FileStatus */
 enum { CP_KIND_LENS_FILE_NAME = 1, CP_KIND_CONVERTER_FILE_NAME, CP_KIND_SR_LIVE_METADATA_FILE_NAME };
-static const struct fk { int16_t request, store, name; int32_t text; } fks[] = {
-	{ S_converter_file_request, S_converter_file_store, S_converter_file_name, CP_KIND_CONVERTER_FILE_NAME },
-	{ S_sr_live_metadata_file_request, S_sr_live_metadata_file_store, S_sr_live_metadata_file_name, CP_KIND_SR_LIVE_METADATA_FILE_NAME },
-	{ -1, -1, S_lens_name, CP_KIND_LENS_FILE_NAME },
+static const struct fk { int16_t request, store, name; int32_t text; u8 file; } fks[] = {
+	{ S_converter_file_request, S_converter_file_store, S_converter_file_name, CP_KIND_CONVERTER_FILE_NAME, 0x1B },
+	{ S_sr_live_metadata_file_request, S_sr_live_metadata_file_store, S_sr_live_metadata_file_name, CP_KIND_SR_LIVE_METADATA_FILE_NAME, 0x1E },
+	{ -1, -1, S_lens_name, CP_KIND_LENS_FILE_NAME, 0 },
 };
 #define N_FKS (int)(sizeof fks / sizeof fks[0])
 static uint32_t there[MAX_CAM + 1][N_FKS];
@@ -1322,11 +1324,14 @@ API int32_t request_file_send(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, uint
 			f->ext = ext_target;
 		}
 	}
-	/* the camera takes the commands of the file as it would take them sent */
+	/* the camera takes the commands of the file as it would take them sent; a file slot it fills is there */
 	if (i >= 0 && !cnu_trans && cam_slot(obj_no)) {
 		struct note *n = malloc((size / 4 + 1) * sizeof *n);
 		int cnt = 0;
 		uint32_t k;
+		for (k = 0; k < N_FKS; k++)
+			if (fks[k].file && fks[k].file == (kind & 0x1F) && no >= 1 && no <= 32)
+				there[obj_no][k] |= 1u << (no - 1);
 		for (k = 0; n && k + 4 <= size; k += 4)
 			if (apply(obj_no, ft[i].data + k, &n[cnt]))
 				cnt++;
