@@ -131,6 +131,33 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void OpticalLevelScanShowsEachCamerasLevels()
+        {
+            Environment.SetEnvironmentVariable("CNALIB_LEVELS", "1:chu:optical:-120,2:chu:optical:-85,2:ccu:reflection:-30");
+            try
+            {
+                Cnalib cna = CnalibTests.StartCna(2);
+                cna.SendCamselCom(1);
+                cna.SendCamselCom(2);
+                // 光量調整画面の走査 (全カメラへ、項目ごとに 1 回)
+                int index = 0;
+                CommandId[] targets = { CommandId.CMDID_CHUOPTICALLEVELREQ, CommandId.CMDID_CCUREFLECTIONLEVEL };
+                while (!cna.CameraScan(ref index, targets, null, true))
+                {
+                }
+                Assert.Equal(-120, cna.CnaValueArray[1].ChuOpticalLevel.m_value);
+                Assert.Equal(-85, cna.CnaValueArray[2].ChuOpticalLevel.m_value);
+                Assert.Equal(-30, cna.CnaValueArray[2].CcuReflectionLevel.m_value);
+                Assert.True(cna.CnaValueArray[1].CcuReflectionLevel.m_valid);
+                Assert.Equal(0, cna.CnaValueArray[1].CcuReflectionLevel.m_value);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_LEVELS", null);
+            }
+        }
+
+        [Fact]
         public void CameraNumbersOfCcuAndChuAnswer()
         {
             Cnalib cna = CnalibTests.StartCna(2);

@@ -134,6 +134,7 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define AUTO_K K_BYTE
 #define EXEC_K K_BYTE
 #define AREQ_K K_REQ
+#define LEVEL_K K_REQ
 #define PH_N PHASES
 #define TYPE8_N RETURNS
 #define RMAX_N RETURNS
@@ -162,6 +163,7 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define AUTO_N 1
 #define EXEC_N 1
 #define AREQ_N 1
+#define LEVEL_N 1
 
 #define SLOT_ENUM(shape, name, id) S_##name, S_##name##_end = S_##name + shape##_N - 1,
 enum { SENDS(SLOT_ENUM) N_SLOTS };
@@ -1033,7 +1035,8 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
  * value: nothing ever sets them here, so each value is 0. The separate camera form request answers
  * 1 for a camera with a BPU, else 0 (also from a command buffer: it keeps that value). The camera
  * number requests of CCU and CHU answer the camera's own number (camera 0, none selected: 0). The
- * BPU level and reflection requests answer their kept value, as any request does. ---- */
+ * optical and reflection level requests of CHU, CCU and BPU answer each camera's level from the setting
+ * CNALIB_LEVELS (level_req), 0 unless it gives one. ---- */
 enum { U_CHU, U_CCU, U_BPU, N_UNITS };
 #define BOARDS 256			/* DIAGNOSIS_MAX_BOARD_NUM */
 #define DIAG_SETS 16
@@ -1159,6 +1162,37 @@ API BOOL send_system_serno_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; r
 API BOOL send_system_softver_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_SYSTEMSOFTVERREQ, 2, S_system_softver_req, amod, com); }
 API BOOL send_op_hour_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_OPERATIONHOURSREQ, 2, S_op_hour_req, amod, com); }
 API BOOL send_chu_op_hour_req_com(u8 amod, u8 *com) { return identity(CMDID_OPERATIONHOURSREQ, 1, S_chu_op_hour_req, amod, com); }
+
+/* an optical or reflection level request (slot s) of unit ("chu", "ccu", "bpu") and kind ("optical",
+ * "reflection"): each camera's level is the value that the setting CNALIB_LEVELS gives it, read at each
+ * request (entries "camera:unit:kind:value" separated by commas, e.g. 2:chu:optical:-120; none: 0); the
+ * request then answers it as any request answers its kept value */
+static BOOL level_req(int s, const char *unit, const char *kind, u8 amod, u8 *com)
+{
+	const char *env = getenv("CNALIB_LEVELS");
+	char buf[512], u[8], k[16], *tok, *save = NULL;
+	int32_t level[MAX_CAM + 1] = { 0 };
+	int c, v;
+	buf[0] = 0;
+	if (env)
+		strncat(buf, env, sizeof buf - 1);
+	for (tok = strtok_r(buf, ",", &save); tok; tok = strtok_r(NULL, ",", &save))
+		if (sscanf(tok, " %d:%7[a-z]:%15[a-z]:%i", &c, u, k, &v) == 4 && cam_slot(c) && !strcmp(u, unit) && !strcmp(k, kind))
+			level[c] = v;
+	pthread_mutex_lock(&mu);
+	for (c = 0; c <= MAX_CAM; c++)
+		val[c][s] = level[c];
+	pthread_mutex_unlock(&mu);
+	return do_send(s, amod, CM_ABS, 0, 0, com, 0);
+}
+API BOOL send_chu_optical_level_req_com(u8 amod, u8 *com) { return level_req(S_chu_optical_level_req, "chu", "optical", amod, com); }
+API BOOL send_ccu_optical_level_req_com(u8 amod, u8 *com) { return level_req(S_ccu_optical_level_req, "ccu", "optical", amod, com); }
+API BOOL send_bpu_sent_optical_level_req_com(u8 amod, u8 *com) { return level_req(S_bpu_sent_optical_level_req, "bpu", "optical", amod, com); }
+API BOOL send_bpu_rcv_optical_level_req_com(u8 amod, u8 *com) { return level_req(S_bpu_rcv_optical_level_req, "bpu", "optical", amod, com); }
+API BOOL send_chu_reflection_level_req_com(u8 amod, u8 *com) { return level_req(S_chu_reflection_level_req, "chu", "reflection", amod, com); }
+API BOOL send_ccu_reflection_level_req_com(u8 amod, u8 *com) { return level_req(S_ccu_reflection_level_req, "ccu", "reflection", amod, com); }
+API BOOL send_bpu_ccu_reflection_level_req_com(u8 amod, u8 *com) { return level_req(S_bpu_ccu_reflection_level_req, "bpu", "reflection", amod, com); }
+API BOOL send_bpu_chu_reflection_level_req_com(u8 amod, u8 *com) { return level_req(S_bpu_chu_reflection_level_req, "bpu", "reflection", amod, com); }
 
 /* the separate camera form: 1 for a camera with a BPU, kept so that a buffer sent later answers it too */
 API BOOL send_separate_camera_form_req_com(u8 amod, u8 *com)

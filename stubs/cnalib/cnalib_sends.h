@@ -214,8 +214,8 @@ X(MASK, ccu_crop_display, CMDID_CCUCROPDISPLAY) \
 X(MASK, ccu_crop_control, CMDID_CCUCROPCONTROL) \
 X(MASK, character_ctrl, CMDID_CCUCHARACTERCTRL) \
 X(REQ, ccu_multi_analog_status_req, CMDID_CCUMULTIANALOGSTATUSREQ) \
-X(REQ, chu_optical_level_req, CMDID_CHUOPTICALLEVELREQ) \
-X(REQ, ccu_optical_level_req, CMDID_CCUOPTICALLEVELREQ) \
+X(LEVEL, chu_optical_level_req, CMDID_CHUOPTICALLEVELREQ) \
+X(LEVEL, ccu_optical_level_req, CMDID_CCUOPTICALLEVELREQ) \
 X(AREQ, chu_auto_setup_req, CMDID_CHUAUTOSETUPREQ) \
 X(CREQ, system_serno_req, CMDID_SYSTEMSERNOREQ) \
 X(CREQ, system_softver_req, CMDID_SYSTEMSOFTVERREQ) \
@@ -604,8 +604,8 @@ X(SET8, scene_store, NOID) \
 X(REQ, preset_matrix_file_no, CMDID_PRESETMATRIXFILENO) \
 X(SET8, preset_matrix_store, NOID) \
 X(CREQ, separate_camera_form_req, CMDID_SEPARATECAMERAFORMREQ) \
-X(REQ, bpu_sent_optical_level_req, CMDID_BPUSENTOPTICALLEVELREQ) \
-X(REQ, bpu_rcv_optical_level_req, CMDID_BPURCVOPTICALLEVELREQ) \
+X(LEVEL, bpu_sent_optical_level_req, CMDID_BPUSENTOPTICALLEVELREQ) \
+X(LEVEL, bpu_rcv_optical_level_req, CMDID_BPURCVOPTICALLEVELREQ) \
 X(REQ, BPU_MF_version_req, CMDID_BPUMFVERSIONREQ) \
 X(REQ, lens_request, CMDID_LENSREQUEST) \
 X(REQ, lens_file_no, CMDID_LENSFILENO) \
@@ -750,10 +750,10 @@ X(I16, zoom_speed_control, CMDID_ZOOMSPEEDCONTROL) \
 X(I16, hfr_detail_ratio_level, CMDID_HFRDETAILRATIO_LEVEL) \
 X(I16, hfr_detail_ratio_frequency, CMDID_HFRDETAILRATIO_CRISPENING) \
 X(CREQ, bpu_diagnosis_req, CMDID_BPUDIAGNOSISREQ) \
-X(REQ, chu_reflection_level_req, CMDID_CHUREFLECTIONLEVEL) \
-X(REQ, ccu_reflection_level_req, CMDID_CCUREFLECTIONLEVEL) \
-X(REQ, bpu_ccu_reflection_level_req, CMDID_BPUCCUREFLECTIONLEVEL) \
-X(REQ, bpu_chu_reflection_level_req, CMDID_BPUCHUREFLECTIONLEVEL) \
+X(LEVEL, chu_reflection_level_req, CMDID_CHUREFLECTIONLEVEL) \
+X(LEVEL, ccu_reflection_level_req, CMDID_CCUREFLECTIONLEVEL) \
+X(LEVEL, bpu_ccu_reflection_level_req, CMDID_BPUCCUREFLECTIONLEVEL) \
+X(LEVEL, bpu_chu_reflection_level_req, CMDID_BPUCHUREFLECTIONLEVEL) \
 X(TREQ, ccu_multi_format_slot_status_req, NOID) \
 X(TREQ, bpu_multi_format_slot_status_req, NOID) \
 X(BOOL, hdr_user_gamma_on, NOID) \
