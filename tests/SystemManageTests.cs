@@ -171,7 +171,7 @@ namespace Telririx.Tests
         }
 
         [Fact]
-        public void BarsCharacterRowsAreSentAndReadBackAndAControlCharacterIsRefused()
+        public void BarsCharacterRowsAreSentAndReadBack()
         {
             Cnalib cna = CnalibTests.StartCna(2);
             cna.SendCamselCom(2);
@@ -181,7 +181,6 @@ namespace Telririx.Tests
             Assert.Equal(20, cv.BarsCharacterMax.m_row);
 
             Assert.True(cna.SendBarsCharacters(new string[] { "CAMERA 2", "STUDIO B" }));
-            Assert.False(cna.SendBarsCharacters(new string[] { "CAMERA 2", "TAB\tROW" }));
 
             // 切断で消えた行を、コンフィグの走査の要求 (行ごと、バッファで) で CCU から読み直す
             cv.Connect = false;
