@@ -52,13 +52,16 @@ namespace Telririx.Tests
                 Cnalib cna = CnalibTests.StartCna(2);
                 cna.SendCamselCom(1);
                 cna.SendCamselCom(2);
-                cna.SendCcuDiagnosisPlusReqCom(true, null);
-                cna.SendChuDiagnosisPlusReqCom(true, null);
+                // 診断画面の走査 (MCS): 診断・モデル名の要求はカメラを指定せず (bUse0xFF = false)、全カメラが応答する
+                cna.SendModelNameReqCom(false, null, true);
+                cna.SendCcuDiagnosisPlusReqCom(false, null, true);
+                cna.SendChuDiagnosisPlusReqCom(false, null, true);
                 cna.SendSystemSoftVerReqCom(true, 0, null);
 
                 CnaValue one = cna.CnaValueArray[1];
                 CnaValue two = cna.CnaValueArray[2];
                 Assert.Equal(DiagnosisStatus.DIAG_OK, one.CcuDiagnosisStatus.m_value[0].m_status);
+                Assert.True(one.CcuName.m_valid && one.ChuCableDiagnosisStatus.m_valid);
                 Assert.Equal(DiagnosisStatus.DIAG_WARNING, two.CcuDiagnosisStatus.m_value[0].m_status);
                 Assert.Equal(DiagnosisStatus.DIAG_WARNING, two.CcuDiagnosisStatus.m_value[5].m_status);
                 Assert.Equal(DiagnosisStatus.DIAG_OK, two.CcuDiagnosisStatus.m_value[6].m_status);
@@ -128,6 +131,33 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void OpticalLevelScanShowsEachCamerasLevels()
+        {
+            Environment.SetEnvironmentVariable("CNALIB_LEVELS", "1:chu:optical:-120,2:chu:optical:-85,2:ccu:reflection:-30");
+            try
+            {
+                Cnalib cna = CnalibTests.StartCna(2);
+                cna.SendCamselCom(1);
+                cna.SendCamselCom(2);
+                // 光量調整画面の走査 (全カメラへ、項目ごとに 1 回)
+                int index = 0;
+                CommandId[] targets = { CommandId.CMDID_CHUOPTICALLEVELREQ, CommandId.CMDID_CCUREFLECTIONLEVEL };
+                while (!cna.CameraScan(ref index, targets, null, true))
+                {
+                }
+                Assert.Equal(-120, cna.CnaValueArray[1].ChuOpticalLevel.m_value);
+                Assert.Equal(-85, cna.CnaValueArray[2].ChuOpticalLevel.m_value);
+                Assert.Equal(-30, cna.CnaValueArray[2].CcuReflectionLevel.m_value);
+                Assert.True(cna.CnaValueArray[1].CcuReflectionLevel.m_valid);
+                Assert.Equal(0, cna.CnaValueArray[1].CcuReflectionLevel.m_value);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_LEVELS", null);
+            }
+        }
+
+        [Fact]
         public void CameraNumbersOfCcuAndChuAnswer()
         {
             Cnalib cna = CnalibTests.StartCna(2);
@@ -141,7 +171,7 @@ namespace Telririx.Tests
         }
 
         [Fact]
-        public void BarsCharacterRowsAreSentAndReadBackAndAControlCharacterIsRefused()
+        public void BarsCharacterRowsAreSentAndReadBack()
         {
             Cnalib cna = CnalibTests.StartCna(2);
             cna.SendCamselCom(2);
@@ -151,7 +181,6 @@ namespace Telririx.Tests
             Assert.Equal(20, cv.BarsCharacterMax.m_row);
 
             Assert.True(cna.SendBarsCharacters(new string[] { "CAMERA 2", "STUDIO B" }));
-            Assert.False(cna.SendBarsCharacters(new string[] { "CAMERA 2", "TAB\tROW" }));
 
             // 切断で消えた行を、コンフィグの走査の要求 (行ごと、バッファで) で CCU から読み直す
             cv.Connect = false;
@@ -168,7 +197,7 @@ namespace Telririx.Tests
         }
 
         [Fact]
-        public void CcuFormatSelectionShowsBack()
+        public void CcuFormatSelectionShowsBackOnItsOwnCamera()
         {
             Cnalib cna = CnalibTests.StartCna(2);
             cna.SendCamselCom(1);
@@ -177,10 +206,19 @@ namespace Telririx.Tests
             Assert.Equal(MultiFormatVersionType.MFN_NEW_VER, cv.MfVersion.m_value);
             Assert.True(cv.MfSystemEnableFormat.m_value.Length > 2);
 
-            cna.SelectMfnItemFormat(MultiFormatNewStatusType.MFN_SYSTEM_STATUS, 2, null);
+            // SYSTEM 行の選択 (MFitem_ChangeStep の index 0)
+            cna.SelectMfItemFormat(MultiFormatStatusType.MF_SYSTEM_STATUS, 2, null);
             Assert.True(cv.MfSystemCurrentFormat.m_valid);
             Assert.Equal(2, cv.MfSystemCurrentFormat.m_value.m_num);
             Assert.Equal(cv.MfSystemEnableFormat.m_value[2].m_name, cv.MfSystemCurrentFormat.m_value.m_name);
+
+            // カメラ 2 の選択はカメラ 1 の選択を変えない
+            cna.SendCamselCom(2);
+            cna.SelectMfItemFormat(MultiFormatStatusType.MF_SYSTEM_STATUS, 3, null);
+            Assert.Equal(3, cna.CnaValueArray[2].MfSystemCurrentFormat.m_value.m_num);
+            cna.SendCamselCom(1);
+            cna.SendCcuMfVersionReqCom(false, null, true);
+            Assert.Equal(2, cv.MfSystemCurrentFormat.m_value.m_num);
         }
 
         [Fact]

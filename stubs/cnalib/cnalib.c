@@ -26,6 +26,10 @@
  *  - Switch bytes: an on/off or mode send listed in SWITCHES (cnalib_sends.h) changes only its bits
  *    of the switch byte that holds it (the slot of that byte's CommandId, e.g. flare_on: 0x08 of
  *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole.
+ *  - Step codes: a send listed in STEPS (cnalib_sends.h) with CM_ABS and data 0x80 (up) or 0x40 (down)
+ *    steps the kept value by one, not below 0 and not past the largest step listed for it.
+ *  - ALL CLEAR of the matrix, SD matrix and OHB matrix clears (CM_CLEAR) its linear matrix and the hue
+ *    and saturation of each phase.
  *  - Auto setups (AUTO in SENDS: ABB, AWB, auto hue 1..3, level, auto white / black shading, reference
  *    store; data = AutoSetupStatus): a status request answers the kept status, a start, standby or
  *    execute runs it (answers AUTO_EXECUTE, then keeps AUTO_OK), another status (a break) is kept. Each
@@ -38,7 +42,8 @@
  *    SUCCESS as a camera reports it when done, with the stand-in's next answer, after the sender has
  *    gone on.
  *  - Files: a camera offers the most file slots of each kind that the program has (init_system). A
- *    converter or SR Live metadata file is there once stored: its request and its store answer
+ *    converter or SR Live metadata file is there once stored or sent to the camera (request_file_send
+ *    into that slot): its request and its store answer
  *    file << 8 | FileStatus (CAM_FILE_EXIST or FILE_NOT_EXIST). A file name sent (converter, SR Live
  *    metadata, lens) is kept as text data of that camera; a name send or request answers the file
  *    number and get_text_data gives the name (empty: never named).
@@ -129,6 +134,7 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define AUTO_K K_BYTE
 #define EXEC_K K_BYTE
 #define AREQ_K K_REQ
+#define LEVEL_K K_REQ
 #define PH_N PHASES
 #define TYPE8_N RETURNS
 #define RMAX_N RETURNS
@@ -157,6 +163,7 @@ enum { K_REQ, K_BOOL, K_BYTE, K_I16, K_MASK };
 #define AUTO_N 1
 #define EXEC_N 1
 #define AREQ_N 1
+#define LEVEL_N 1
 
 #define SLOT_ENUM(shape, name, id) S_##name, S_##name##_end = S_##name + shape##_N - 1,
 enum { SENDS(SLOT_ENUM) N_SLOTS };
@@ -183,16 +190,17 @@ static int auto_kind(int s)
 	return -1;
 }
 
-/* the camera's files (converter, SR Live metadata; lens: names only): a store makes file n (1..32) there, bit
- * n - 1 of there[camera][kind], and it and the file's request answer n << 8 | CAM_FILE_EXIST or FILE_NOT_EXIST
+/* the camera's files (converter, SR Live metadata; lens: names only): a store, or a file sent to the camera
+ * (request_file_send of its transfer kind less the 0xA0 flags, into slot n), makes file n (1..32) there, bit
+ * n - 1 of there[camera][kind], and a store and the file's request answer n << 8 | CAM_FILE_EXIST or FILE_NOT_EXIST
  * (FileStatus). A name sent is kept as the text of its kind (KindOfCharcterPattern), row n, of each camera
  * reached; the name send and its request answer n, and get_text_data gives the name (see name_send) */
 enum { CAM_FILE_EXIST = 8, FILE_NOT_EXIST = 9 };	/* FileStatus */
 enum { CP_KIND_LENS_FILE_NAME = 1, CP_KIND_CONVERTER_FILE_NAME, CP_KIND_SR_LIVE_METADATA_FILE_NAME };
-static const struct fk { int16_t request, store, name; int32_t text; } fks[] = {
-	{ S_converter_file_request, S_converter_file_store, S_converter_file_name, CP_KIND_CONVERTER_FILE_NAME },
-	{ S_sr_live_metadata_file_request, S_sr_live_metadata_file_store, S_sr_live_metadata_file_name, CP_KIND_SR_LIVE_METADATA_FILE_NAME },
-	{ -1, -1, S_lens_name, CP_KIND_LENS_FILE_NAME },
+static const struct fk { int16_t request, store, name; int32_t text; u8 file; } fks[] = {
+	{ S_converter_file_request, S_converter_file_store, S_converter_file_name, CP_KIND_CONVERTER_FILE_NAME, 0x1B },
+	{ S_sr_live_metadata_file_request, S_sr_live_metadata_file_store, S_sr_live_metadata_file_name, CP_KIND_SR_LIVE_METADATA_FILE_NAME, 0x1E },
+	{ -1, -1, S_lens_name, CP_KIND_LENS_FILE_NAME, 0 },
 };
 #define N_FKS (int)(sizeof fks / sizeof fks[0])
 static uint32_t there[MAX_CAM + 1][N_FKS];
@@ -263,11 +271,24 @@ static int holder(int s, int *mask)
 	return s;
 }
 
+/* the sends that take step codes (STEPS in cnalib_sends.h): the largest step of each */
+enum { STEP_UP = 0x80, STEP_DOWN = 0x40 };
+struct step { int16_t send, top; };
+#define STEP_ROW(send, top) { S_##send, top },
+static const struct step steps[] = { STEPS(STEP_ROW) };
+#define N_STEPS (int)(sizeof steps / sizeof steps[0])
+
 /* the value that send s leaves in slot h (s, or the switch byte holding its bits) */
 static int32_t resolve(int s, int h, int32_t old, int cmod, int32_t d, int mask)
 {
 	int32_t v;
-	int k = cmds[s].kind, sh = 0;
+	int k = cmds[s].kind, sh = 0, i;
+	for (i = 0; i < N_STEPS && cmod == CM_ABS && (d == STEP_UP || d == STEP_DOWN); i++)
+		if (steps[i].send == s) {	/* a step code: one step up or down from the kept value */
+			v = (old & 0xFF) + (d == STEP_UP ? 1 : -1);
+			d = v < 0 ? 0 : v > steps[i].top ? steps[i].top : v;
+			break;
+		}
 	if (k == K_REQ && h == s)	/* a request held by a byte (a recall cancel) sets its bits below: to 0 */
 		return old;
 	if (h != s || k == K_MASK) {	/* bits of a switch byte: CM_REL inverts them, a mask of 0 changes nothing */
@@ -508,7 +529,8 @@ static BOOL name_send(int s, u8 amod, u8 file_no, const char *name, u8 len, u8 *
 #define B1_FN(n) API BOOL send_##n##_com(BOOL on) { return do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0); }
 #define B2_FN(n) API BOOL send_##n##_com(BOOL on, BOOL req_reply) { return req_reply ? do_send(S_##n, 0, CM_ABS, on, 0, NULL, 0) : 1; }
 #define TREQ_FN(n) API BOOL send_##n##_com(int32_t type) { (void)type; return do_send(S_##n, 0, CM_ABS, 0, 0, NULL, 0); }
-#define ALLCLR_FN(n) API BOOL send_##n##_com(BOOL all, BOOL gall) { return do_send(S_##n, all ? gall ? ADR_BROADCAST : ADR_SEL_BROADCAST : 0, CM_ABS, 0, 0, NULL, 0); }
+#define ALLCLR_FN(n)
+#define LEVEL_FN(n)
 #define CREQ_FN(n)
 #define GATE_FN(n) API BOOL send_##n##_com(u8 amod, u8 phase, BOOL d, u8 *com) { (void)phase; return do_send(S_##n, amod, CM_ABS, d, 0, com, 0); }
 #define HOLD_FN(n)
@@ -521,7 +543,28 @@ SENDS(SEND_FN)
 
 API BOOL send_model_name_req_com_bridge(u8 *com) { return do_send(S_model_name_req_com_bridge, 0, CM_ABS, 0, 0, com, 0); }
 
-/* ---- format statuses: select_* keep the number per type, the matching get_* return it; a CCU
+/* ALL CLEAR of a matrix (slot s; into a buffer: s itself): a CM_CLEAR of each value its panel shows, the
+ * linear matrix (slots rg..bg) and the hue and saturation of each phase (the 2 x 16 slots from hue) */
+static BOOL all_clear(int s, int rg, int bg, int hue, u8 amod, u8 *com)
+{
+	int i;
+	if (com)
+		return do_send(s, amod, CM_ABS, 0, 0, com, 0);
+	for (i = rg; i <= bg; i++)
+		do_send(i, amod, CM_CLEAR, 0, 0, NULL, 0);
+	for (i = hue; i < hue + 2 * PHASES; i++)
+		do_send(i, amod, CM_CLEAR, 0, 0, NULL, 0);
+	return 1;
+}
+API BOOL send_matrix_all_clear_com(BOOL all, BOOL gall)
+{
+	return all_clear(S_matrix_all_clear, S_matrix_RG, S_matrix_BG, S_matrix_hue, all ? gall ? ADR_BROADCAST : ADR_SEL_BROADCAST : 0, NULL);
+}
+API BOOL send_SD_matrix_all_clear_com(u8 amod, u8 *com) { return all_clear(S_SD_matrix_all_clear, S_SD_matrix_RG_G, S_SD_matrix_BG_G, S_SD_matrix_hue, amod, com); }
+API BOOL send_OHB_matrix_all_clear_com(u8 amod, u8 *com) { return all_clear(S_OHB_matrix_all_clear, S_OHB_matrix_RG, S_OHB_matrix_BG, S_OHB_matrix_hue, amod, com); }
+
+/* ---- format statuses: select_* keep the number per camera and type, the matching get_* return the
+ * current camera's (the system status of MF and MFN is one); a CCU
  * offers the formats of names[] below for every type (get_num_of_* / get_*_name, permission
  * MF_PL_OK 0), each module is named "SLOT <type>". The versions are the kept values of the version
  * requests (init_system): multi format MFN_NEW_VER 2, return settings FCE_VER_1 1, 8 return slots.
@@ -529,7 +572,9 @@ API BOOL send_model_name_req_com_bridge(u8 *com) { return do_send(S_model_name_r
  * so the library reads the statuses again. ---- */
 enum { F_RS_EXT, F_RS_EXT_OETF, F_RS_EXT_COLORSPACE, F_RS_EXT_SIGNALSOURCE, F_RS_EXT_LOOK, F_MF, F_MFN, F_BPU_MF, F_MF2,
 	F_CCU_OETF, F_CCU_LOOK, F_CCU_COLORSPACE, F_CCU_SIGNALSOURCE, F_BPU_OETF, F_BPU_LOOK, F_BPU_COLORSPACE, F_BPU_SIGNALSOURCE, N_FAM };
-static int32_t sel[N_FAM][SEL_TYPES];
+static int32_t sel[MAX_CAM + 1][N_FAM][SEL_TYPES];	/* per camera */
+/* the family that keeps (f, type): the system status is one, selected and read through the MF or MFN calls */
+static int fam(int f, int32_t type) { return f == F_MF && type == 0 ? F_MFN : f; }
 #define RS_SLOTS 8
 enum { N_FORMAT, N_OETF, N_LOOK, N_COLORSPACE, N_SIGNALSOURCE };
 static const char *const names[][4] = {
@@ -554,7 +599,7 @@ static BOOL do_select(int f, int32_t type, int32_t num, u8 *com)
 	if (com)
 		ok = append(com, p);
 	else
-		sel[f][type] = num;
+		sel[cam_slot(cur_cam)][fam(f, type)][type] = num;
 	pthread_mutex_unlock(&mu);
 	if (!com)
 		answer_kept(f <= F_RS_EXT_LOOK ? S_CCU_FC_Ext_version_req : f == F_BPU_MF || f >= F_BPU_OETF ? S_BPU_MF_version_req
@@ -568,7 +613,7 @@ static int32_t get_sel(int f, int32_t type)
 	if (type < 0 || type >= SEL_TYPES)
 		return 0;
 	pthread_mutex_lock(&mu);
-	v = sel[f][type];
+	v = sel[cam_slot(cur_cam)][fam(f, type)][type];
 	pthread_mutex_unlock(&mu);
 	return v;
 }
@@ -789,7 +834,7 @@ API BOOL send_com(u8 *com)
 			if (apply(c, p, &n[cnt]))
 				cnt++;
 			else if (p[0] == GROUP_SELECT && p[1] < N_FAM && p[2] < SEL_TYPES)
-				sel[p[1]][p[2]] = p[3];
+				sel[c][fam(p[1], p[2])][p[2]] = p[3];
 			else {	/* a command of another group: answered as it is */
 				memset(&n[cnt], 0, sizeof n[cnt]);
 				memcpy(n[cnt].b, p, k);
@@ -816,7 +861,8 @@ API BOOL set_all_ctrl_com(u8 *com)
 API int32_t get_com_len(u8 group) { return com_len(group); }
 
 /* ---- system: panels, CCUs. The system has the panels (RCP) 1..96 and a CCU per camera
- * (CCU n is there while camera n is connected); panel n and CCU n start assigned to camera n.
+ * (CCU n is there while camera n is connected); panel n and CCU n start assigned to camera n when
+ * it is connected at the start, else to none.
  * The list, range and status requests and every change answer through the update callback with
  * wparam 0, one answer per entry: CMDID_SYSCAMLIST (camera << 16 | connected << 8),
  * CMDID_PANELLIST (panel << 16 | 1 << 8 | camera assigned), CMDID_CCULIST (CCU << 16 |
@@ -978,8 +1024,9 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
  * CNALIB_DIAGNOSIS sets it, read at each request: entries "camera:unit:board:status" separated by
  * commas (unit chu, ccu or bpu; status ok, ng, unknown, all_req, req, care, warning or still; an
  * optional fifth field is the board's detail bits, 0 unless given), e.g. CNALIB_DIAGNOSIS=2:ccu:5:warning
- * or 1:chu:72:ng:0x10. A diagnosis request (plain or plus) answers, for each camera it reaches (the
- * BPU request: each camera with a BPU), the unit's diagnosis CommandId once per board with lparam =
+ * or 1:chu:72:ng:0x10. A diagnosis or identity request addressed to one camera (1..96) is answered by
+ * it, any other by every connected camera. A diagnosis request (plain or plus) answers, for each camera
+ * it reaches (the BPU request: each camera with a BPU), the unit's diagnosis CommandId once per board with lparam =
  * board << 16 | status << 8 | detail: board 0 (ALL) first, OK when no board is set otherwise, else
  * the status of the first board set otherwise; then each board set. The model name, serial number,
  * software version and operation hours requests answer CMDID_MODELNAMEREQ, CMDID_SYSTEMSERNOREQ,
@@ -988,7 +1035,8 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
  * value: nothing ever sets them here, so each value is 0. The separate camera form request answers
  * 1 for a camera with a BPU, else 0 (also from a command buffer: it keeps that value). The camera
  * number requests of CCU and CHU answer the camera's own number (camera 0, none selected: 0). The
- * BPU level and reflection requests answer their kept value, as any request does. ---- */
+ * optical and reflection level requests of CHU, CCU and BPU answer each camera's level from the setting
+ * CNALIB_LEVELS (level_req), 0 unless it gives one. ---- */
 enum { U_CHU, U_CCU, U_BPU, N_UNITS };
 #define BOARDS 256			/* DIAGNOSIS_MAX_BOARD_NUM */
 #define DIAG_SETS 16
@@ -1024,6 +1072,9 @@ static int reached(int amod, int *cams)
 		cams[n++] = c;
 	return n;
 }
+
+/* a diagnosis or identity request is answered by the camera it addresses (1..96), else by every connected camera */
+static int system_amod(int amod) { return amod >= 1 && amod <= MAX_CAM ? amod : ADR_BROADCAST; }
 
 static int diag_setting(struct diag_set *set)
 {
@@ -1063,7 +1114,7 @@ static BOOL diagnosis(int unit, int slot, u8 amod, u8 *com)
 		return do_send(slot, amod, CM_ABS, 0, 0, com, 0);
 	nset = diag_setting(set);
 	pthread_mutex_lock(&mu);
-	ncam = reached(amod, cams);
+	ncam = reached(system_amod(amod), cams);
 	for (i = 0; i < ncam; i++) {
 		if (unit == U_BPU && !has_bpu(cams[i]))
 			continue;
@@ -1091,7 +1142,7 @@ static BOOL identity(int32_t hint, int units, int slot, u8 amod, u8 *com)
 	if (com)
 		return do_send(slot, amod, CM_ABS, 0, 0, com, 0);
 	pthread_mutex_lock(&mu);
-	ncam = reached(amod, cams);
+	ncam = reached(system_amod(amod), cams);
 	for (i = 0; i < ncam; i++)
 		for (u = 0; u < (units == 2 && has_bpu(cams[i]) ? N_UNITS : units); u++) {
 			sys_note(&n[cnt], hint, u << 24);
@@ -1111,6 +1162,37 @@ API BOOL send_system_serno_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; r
 API BOOL send_system_softver_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_SYSTEMSOFTVERREQ, 2, S_system_softver_req, amod, com); }
 API BOOL send_op_hour_req_com(u8 amod, int32_t dst, u8 *com) { (void)dst; return identity(CMDID_OPERATIONHOURSREQ, 2, S_op_hour_req, amod, com); }
 API BOOL send_chu_op_hour_req_com(u8 amod, u8 *com) { return identity(CMDID_OPERATIONHOURSREQ, 1, S_chu_op_hour_req, amod, com); }
+
+/* an optical or reflection level request (slot s) of unit ("chu", "ccu", "bpu") and kind ("optical",
+ * "reflection"): each camera's level is the value that the setting CNALIB_LEVELS gives it, read at each
+ * request (entries "camera:unit:kind:value" separated by commas, e.g. 2:chu:optical:-120; none: 0); the
+ * request then answers it as any request answers its kept value */
+static BOOL level_req(int s, const char *unit, const char *kind, u8 amod, u8 *com)
+{
+	const char *env = getenv("CNALIB_LEVELS");
+	char buf[512], u[8], k[16], *tok, *save = NULL;
+	int32_t level[MAX_CAM + 1] = { 0 };
+	int c, v;
+	buf[0] = 0;
+	if (env)
+		strncat(buf, env, sizeof buf - 1);
+	for (tok = strtok_r(buf, ",", &save); tok; tok = strtok_r(NULL, ",", &save))
+		if (sscanf(tok, " %d:%7[a-z]:%15[a-z]:%i", &c, u, k, &v) == 4 && cam_slot(c) && !strcmp(u, unit) && !strcmp(k, kind))
+			level[c] = v;
+	pthread_mutex_lock(&mu);
+	for (c = 0; c <= MAX_CAM; c++)
+		val[c][s] = level[c];
+	pthread_mutex_unlock(&mu);
+	return do_send(s, amod, CM_ABS, 0, 0, com, 0);
+}
+API BOOL send_chu_optical_level_req_com(u8 amod, u8 *com) { return level_req(S_chu_optical_level_req, "chu", "optical", amod, com); }
+API BOOL send_ccu_optical_level_req_com(u8 amod, u8 *com) { return level_req(S_ccu_optical_level_req, "ccu", "optical", amod, com); }
+API BOOL send_bpu_sent_optical_level_req_com(u8 amod, u8 *com) { return level_req(S_bpu_sent_optical_level_req, "bpu", "optical", amod, com); }
+API BOOL send_bpu_rcv_optical_level_req_com(u8 amod, u8 *com) { return level_req(S_bpu_rcv_optical_level_req, "bpu", "optical", amod, com); }
+API BOOL send_chu_reflection_level_req_com(u8 amod, u8 *com) { return level_req(S_chu_reflection_level_req, "chu", "reflection", amod, com); }
+API BOOL send_ccu_reflection_level_req_com(u8 amod, u8 *com) { return level_req(S_ccu_reflection_level_req, "ccu", "reflection", amod, com); }
+API BOOL send_bpu_ccu_reflection_level_req_com(u8 amod, u8 *com) { return level_req(S_bpu_ccu_reflection_level_req, "bpu", "reflection", amod, com); }
+API BOOL send_bpu_chu_reflection_level_req_com(u8 amod, u8 *com) { return level_req(S_bpu_chu_reflection_level_req, "bpu", "reflection", amod, com); }
 
 /* the separate camera form: 1 for a camera with a BPU, kept so that a buffer sent later answers it too */
 API BOOL send_separate_camera_form_req_com(u8 amod, u8 *com)
@@ -1159,13 +1241,14 @@ static void answer_kept(int s, int c)
 /* what the system starts with: the bars character size of a CCU (20 rows of TEXT_LEN characters),
  * the multi-format version MFN_NEW_VER 2 of CCU and BPU, the return setting version FCE_VER_1 1,
  * the largest steps of each return's aspect (3 kinds: squeeze, crop, letter box) and letter box
- * (4: 16:9 .. 12:9), panel n and CCU n assigned to camera n, camera n's CCU and CHU numbered n,
+ * (4: 16:9 .. 12:9), panel n and CCU n assigned to camera n when connected (else none), camera n's CCU
+ * and CHU numbered n, its power on (bit 0x01 of the CMDID_CAMPWCTRL byte),
  * the module names; each camera's file slots: 32 scene, preset matrix, converter and SR Live metadata files
  * (SL_MAX_SCENE_COUNT, the panels' 32 buttons, CONVERTER_ / SR_LIVE_METADATA_FILE_MAX_COUNT), 17 lens files,
  * 5 user gamma and 5 HDR user gamma files (the library's ..._FILE_MAX_COUNT) */
 __attribute__((constructor)) static void init_system(void)
 {
-	int c, t;
+	int c, t, last = cameras();
 	for (c = 0; c <= MAX_CAM; c++) {
 		val[c][S_bars_character_size_req] = BARS_ROWS << 8 | TEXT_LEN;
 		for (t = 0; t < RETURNS; t++) {
@@ -1178,7 +1261,8 @@ __attribute__((constructor)) static void init_system(void)
 		val[c][S_scene_file_no] = val[c][S_preset_matrix_file_no] = val[c][S_converter_file_no] = val[c][S_sr_live_metadata_file_no] = 32;
 		val[c][S_lens_file_no] = 17;
 		val[c][S_user_gamma_file_no] = val[c][S_hdr_user_gamma_file_no] = 5;
-		panel_assign[c] = ccu_assign[c] = c;
+		val[c][S_campw_ctrl_swreq] = 0x01;
+		panel_assign[c] = ccu_assign[c] = c <= last ? c : 0;
 	}
 	for (c = 0; c < SEL_TYPES; c++)
 		snprintf(module_names[c], sizeof module_names[c], "SLOT %d", c);
@@ -1274,11 +1358,14 @@ API int32_t request_file_send(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, uint
 			f->ext = ext_target;
 		}
 	}
-	/* the camera takes the commands of the file as it would take them sent */
+	/* the camera takes the commands of the file as it would take them sent; a file slot it fills is there */
 	if (i >= 0 && !cnu_trans && cam_slot(obj_no)) {
 		struct note *n = malloc((size / 4 + 1) * sizeof *n);
 		int cnt = 0;
 		uint32_t k;
+		for (k = 0; k < N_FKS; k++)
+			if (fks[k].file && fks[k].file == (kind & 0x1F) && no >= 1 && no <= 32)
+				there[obj_no][k] |= 1u << (no - 1);
 		for (k = 0; n && k + 4 <= size; k += 4)
 			if (apply(obj_no, ft[i].data + k, &n[cnt]))
 				cnt++;
