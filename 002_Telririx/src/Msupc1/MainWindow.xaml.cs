@@ -453,6 +453,7 @@ namespace Telririx.Msupc1
         /// </summary>
         CommandId[] m_optLevelScanTargets =
         {
+            CommandId.CMDID_CAMPWCTRL,
             CommandId.CMDID_CHUOPTICALLEVELREQ,
             CommandId.CMDID_CCUOPTICALLEVELREQ,
             CommandId.CMDID_BPUSENTOPTICALLEVELREQ,

@@ -55,6 +55,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         CommandId[] m_scan_commands = 
 		{
+			CommandId.CMDID_MODELNAMEREQ,
 		};
 
         /// <summary>

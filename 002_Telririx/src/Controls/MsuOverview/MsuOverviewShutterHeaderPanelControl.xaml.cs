@@ -61,7 +61,7 @@ namespace Telririx.Controls.MsuOverview
         }
 
         // スキャン待機状態で送信するコマンド配列
-        CommandId[] m_scan_commands = { CommandId.CMDID_SHUTTERSELECT, CommandId.CMDID_CHUSYSTEMMODE00 };
+        CommandId[] m_scan_commands = { CommandId.CMDID_SHUTTERSELECT, CommandId.CMDID_CHUSYSTEMMODE00, CommandId.CMDID_CHUBCFORMATMODE, CommandId.CMDID_CHUMODE04 };
         /// <summary>
         /// スキャン待機状態で送信するコマンド配列を返す。
         /// </summary>

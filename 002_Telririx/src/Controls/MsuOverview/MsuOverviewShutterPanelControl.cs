@@ -392,6 +392,8 @@ namespace Telririx.Controls.MsuOverview
             CommandId.CMDID_CHUFUNC01,
             CommandId.CMDID_CHUFUNC06,
             CommandId.CMDID_CHUSYSTEMMODE00,
+            CommandId.CMDID_CHUBCFORMATMODE,
+            CommandId.CMDID_CHUMODE04,
         };
 
         /// <summary>
