@@ -54,7 +54,9 @@
  *  - com NULL: the value is kept, then for each camera reached the update callback gets
  *    (hint = CommandId of the command, wparam = camera number, lparam = new value: bool 0/1,
  *    byte 0..255, Int16 sign-extended) when the command has a CommandId, and the capt callback
- *    gets (group, address, data0, data1, camera number). Returns true.
+ *    gets (group, address, data0, data1, camera number). Returns true. The callbacks are called from a
+ *    thread of the stand-in's own, as the device library answers from its own (a camera select's answer
+ *    too); the send returns once they have been called.
  *  - com not NULL: nothing is sent; the command is appended to com: com[0] = bytes that follow,
  *    then group, address, data0, data1 for each command. data0/data1 carry the value that results
  *    from cmod (high byte, low byte), for a mask command the mask and the resulting byte. The first
@@ -333,28 +335,57 @@ static void keep(int s, int c, int32_t v, struct note *n)
 	encode(s, v, 0xFF, n->b);
 }
 
-/* unlocks, then answers through the callbacks (outside the lock, so they may call back in): first the
- * results due from before, then these; the results noted since become due */
+/* the answers come from a thread of the stand-in's own, as a device library's do: a job holds nd notes for the
+ * update callback only (results due, a camera select's answer), then count notes for both callbacks (the update
+ * callback when they have a CommandId) */
+struct job { int nd, count; UpdateCallBackCnaProc u; CaptCallBackCnaProc k; struct note n[]; };
+
+static void *answering(void *arg)
+{
+	const struct job *j = arg;
+	const struct note *n = j->n;
+	int i;
+	for (i = 0; i < j->nd + j->count; i++) {
+		if (j->u && (i < j->nd || n[i].hint >= 0))
+			j->u(n[i].hint, n[i].cam, n[i].value);
+		if (j->k && i >= j->nd)
+			j->k(n[i].b[0], n[i].b[1], n[i].b[2], n[i].b[3], n[i].cam);
+	}
+	return NULL;
+}
+
+/* unlocks, then answers the notes from a thread of its own and waits until it has called the callbacks with
+ * them, so that what is read after a send is there (a callback may call back in: nothing is locked meanwhile) */
+static void hand(const struct note *d, int nd, const struct note *n, int count)
+{
+	struct job *j = malloc(sizeof *j + (nd + count) * sizeof *n);
+	pthread_t t;
+	if (j) {
+		memcpy(j->n, d, nd * sizeof *d);
+		if (count)
+			memcpy(j->n + nd, n, count * sizeof *n);
+		j->nd = nd;
+		j->count = count;
+		j->u = update_proc;
+		j->k = capt_proc;
+	}
+	pthread_mutex_unlock(&mu);
+	if (j && pthread_create(&t, NULL, answering, j) == 0)
+		pthread_join(t, NULL);
+	free(j);
+}
+
+/* answers (under the lock; unlocks): first the results due from before, then these; the results noted since
+ * become due */
 static void answer(const struct note *n, int count)
 {
-	UpdateCallBackCnaProc u = update_proc;
-	CaptCallBackCnaProc k = capt_proc;
 	struct note d[N_LATE];
-	int i, nd = n_due;
+	int nd = n_due;
 	memcpy(d, due, nd * sizeof *d);
 	memcpy(due, late, n_late * sizeof *due);
 	n_due = n_late;
 	n_late = 0;
-	pthread_mutex_unlock(&mu);
-	for (i = 0; i < nd; i++)
-		if (u)
-			u(d[i].hint, d[i].cam, d[i].value);
-	for (i = 0; i < count; i++) {
-		if (u && n[i].hint >= 0)
-			u(n[i].hint, n[i].cam, n[i].value);
-		if (k)
-			k(n[i].b[0], n[i].b[1], n[i].b[2], n[i].b[3], n[i].cam);
-	}
+	hand(d, nd, n, count);
 }
 
 /* bytes of a command of the group: the plain switch groups (CHU / CCU / CNU_SWITCH_REL / ABS:
@@ -711,11 +742,13 @@ API int32_t set_cam_no(int32_t no) { return select_cam(no); }
 /* camera select, of a connected camera only: answered with hint -1 (wparam = the camera selected) */
 API BOOL send_camsel_com(int32_t cam_no)
 {
-	UpdateCallBackCnaProc u = update_proc;
+	struct note n;
 	if (cam_slot(cam_no) == 0 || cam_no > cameras() || select_cam(cam_no) != cam_no)
 		return 0;
-	if (u)
-		u(-1, cam_no, 0);
+	sys_note(&n, -1, 0);
+	n.cam = cam_no;
+	pthread_mutex_lock(&mu);
+	hand(&n, 1, NULL, 0);
 	return 1;
 }
 API int32_t get_cam_no(void) { int32_t c; pthread_mutex_lock(&mu); c = cur_cam; pthread_mutex_unlock(&mu); return c; }
