@@ -115,16 +115,34 @@ namespace Telririx.Tests
             Cnalib cna = CnalibTests.StartCna(2);
             Assert.True(cna.SendCamselCom(2));
             Assert.True(cna.SendModeCampwOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, false));
-            // 制御盤設定スキャン: 選択中のカメラのパワーを照合する
+            // 制御盤設定スキャン: 選択中のカメラのパワーを照合する (ヘッドの電源が切れたカメラは CHU が無く、CCU で接続のまま)
             Assert.True(cna.SendCamPwCtrlCom(AddressModifier.NONE, CommandModifier.CM_REL, 0, 0));
             Assert.True(cna.CnaValueArray[2].CameraPower.m_valid);
-            Assert.Equal(CameraPowerStatus.CAMPW_ON, cna.CnaValueArray[2].CameraPower.m_value);
+            Assert.Equal(CameraPowerStatus.CCU_UNKNOWN, cna.CnaValueArray[2].CameraPower.m_value);
             Assert.Equal(CameraPowerStatus.CAMPW_OFF, cna.CnaValueArray[2].OriginCameraPower.m_value);
-            Assert.True(cna.CnaValueArray[2].ChuExist);
+            Assert.False(cna.CnaValueArray[2].ChuExist);
+            Assert.True(cna.CnaValueArray[2].Connect);
 
             // カメラパワーボタン (AllOn でない): 選択中のカメラを反転する
             Assert.True(cna.SendModeCampwOnCom(false, CommandModifier.CM_REL, false, false));
             Assert.Equal(CameraPowerStatus.CAMPW_ON, cna.CnaValueArray[2].OriginCameraPower.m_value);
+        }
+
+        [Fact]
+        public void CameraPowerAllPressedTwiceTurnsTheCamerasOffAndOnAgain()
+        {
+            Cnalib cna = CnalibTests.StartCna(3);
+            Assert.True(cna.SendCamselCom(2));
+            CnaValue cv = cna.CnaValueArray[2];
+            Assert.True(cna.SendCamPwCtrlCom(AddressModifier.NONE, CommandModifier.CM_REL, 0, 0));
+            // モードパネルの CAMERA POWER (AllOn): CAMPW_ON と読めれば切り、読めなければ入れる
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(cna.SendModeCampwOnCom(true, CommandModifier.CM_ABS, cv.CameraPower.m_value != CameraPowerStatus.CAMPW_ON, false));
+            }
+            Assert.Equal(CameraPowerStatus.CAMPW_ON, cv.CameraPower.m_value);
+            Assert.Equal(CameraPowerStatus.CAMPW_ON, cv.OriginCameraPower.m_value);
+            Assert.Equal(CameraPowerStatus.CAMPW_ON, cna.CnaValueArray[3].OriginCameraPower.m_value);
         }
     }
 }

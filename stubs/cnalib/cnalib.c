@@ -12,8 +12,9 @@
  *
  * Cameras: 1..N are connected, N = the environment variable CNALIB_CAMERAS (read at each use, so
  * a camera can be taken away while running; unset: all 96). A connected camera answers broadcasts
- * and requests without being selected first, and is_chu_exist_syscam / is_ccu_exist_syscam say
- * it is there; a camera out of 1..N takes no command, answers nothing and cannot be selected.
+ * and requests without being selected first, and is_ccu_exist_syscam says its CCU is there and
+ * is_chu_exist_syscam its CHU, while its head is powered on (bit 0x01 of the CMDID_CAMPWCTRL byte); a
+ * camera out of 1..N takes no command, answers nothing and cannot be selected.
  * A camera has a BPU only when the environment variable CNALIB_BPU names it (camera numbers
  * separated by commas, e.g. CNALIB_BPU=2; unset: none): see the system management section.
  *
@@ -752,10 +753,11 @@ API BOOL send_camsel_com(int32_t cam_no)
 	return 1;
 }
 API int32_t get_cam_no(void) { int32_t c; pthread_mutex_lock(&mu); c = cur_cam; pthread_mutex_unlock(&mu); return c; }
-API BOOL is_chu_exist_syscam(int32_t cam_no) { BOOL r; pthread_mutex_lock(&mu); r = cam_slot(cam_no) && cam_no <= cameras(); pthread_mutex_unlock(&mu); return r; }
-API BOOL is_ccu_exist_syscam(int32_t cam_no) { return is_chu_exist_syscam(cam_no); }
+/* a connected camera's CCU is there; its CHU while its head is powered on (bit 0x01 of the CMDID_CAMPWCTRL byte) */
+API BOOL is_ccu_exist_syscam(int32_t cam_no) { return cam_slot(cam_no) && cam_no <= cameras(); }
+API BOOL is_chu_exist_syscam(int32_t cam_no) { BOOL r; pthread_mutex_lock(&mu); r = is_ccu_exist_syscam(cam_no) && (val[cam_no][S_campw_ctrl_swreq] & 0x01); pthread_mutex_unlock(&mu); return r; }
 API BOOL is_chu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
-API BOOL is_ccu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
+API BOOL is_ccu_exist(void) { return is_ccu_exist_syscam(get_cam_no()); }
 
 /* commands of the camera protocol that the scene, snap and preset-matrix files carry (group,
  * address as SnapFile.ReadFromTable writes them): analog = Int16 value high byte first, mask =
