@@ -76,6 +76,27 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void SlsPressedInEcsOrWithTheShutterOffShowsSls()
+        {
+            Cnalib cna = StartCna(2);
+            cna.SendCamselCom(2);
+            CnaValue cv = cna.CnaValueArray[2];
+            int index = 0;
+            CommandId[] commands = { CommandId.CMDID_SHUTTERSLSSELECT, CommandId.CMDID_SHUTTERECSFREQUENCY, CommandId.CMDID_CHUFUNC01, CommandId.CMDID_CHUFUNC06 };
+            while (!cna.CameraScan(ref index, commands, null, false)) { }
+            // シャッターパネルの ECS、続いて SLS: カメラは ECS を離れる
+            Assert.True(cna.SendShutterModeCom(false, ShutterModeType.ECS, true));
+            Assert.True(cna.SendShutterModeCom(false, ShutterModeType.SLS, true));
+            Assert.True(cv.ShutterSlsOn.m_value);
+            Assert.False(cv.ShutterEcsOn.m_value);
+            // シャッターを切ってから SLS: カメラはシャッターを入れる
+            Assert.True(cna.SendShutterModeCom(false, ShutterModeType.OFF, true));
+            Assert.True(cna.SendShutterModeCom(false, ShutterModeType.SLS, true));
+            Assert.True(cv.ShutterOn.m_value);
+            Assert.Equal(ShutterModeType.SLS, cv.ShutterMode);
+        }
+
+        [Fact]
         public void EachCameraTakesTheBroadcastFormatItsBitsAnswer()
         {
             Cnalib cna = StartCna(2);

@@ -26,7 +26,9 @@
  *    cmod set their data; requests (no data) change nothing.
  *  - Switch bytes: an on/off or mode send listed in SWITCHES (cnalib_sends.h) changes only its bits
  *    of the switch byte that holds it (the slot of that byte's CommandId, e.g. flare_on: 0x08 of
- *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole.
+ *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole. A camera that
+ *    takes SLS on (shutter_sls_on) leaves ECS and turns the shutter on (shutter_ecs_on off, shutter_on
+ *    on) and answers their byte too when that changes it.
  *  - Step codes: a send listed in STEPS (cnalib_sends.h) with CM_ABS and data 0x80 (up) or 0x40 (down)
  *    steps the kept value by one, not below 0 and not past the largest step listed for it.
  *  - ALL CLEAR of the matrix, SD matrix and OHB matrix clears (CM_CLEAR) its linear matrix and the hue
@@ -407,9 +409,27 @@ static int append(u8 *com, const u8 *p)
 	return 1;
 }
 
+/* a camera that takes SLS on (send s) leaves ECS and turns the shutter on: keeps and notes their byte when that
+ * changes it (under the lock); the notes written */
+static int sls_on(int s, int c, struct note *n)
+{
+	int m = 0, h;
+	int32_t v;
+	if (s != S_shutter_sls_on || !(val[c][holder(s, &m)] & m))
+		return 0;
+	h = holder(S_shutter_ecs_on, &m);
+	v = resolve(S_shutter_ecs_on, h, val[c][h], CM_ABS, 0, m);
+	h = holder(S_shutter_on, &m);
+	v = resolve(S_shutter_on, h, v, CM_ABS, 1, m);
+	if (v == val[c][h])
+		return 0;
+	keep(h, c, v, n);
+	return 1;
+}
+
 static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOOL awo)
 {
-	struct note n[MAX_CAM + 1];
+	struct note n[2 * (MAX_CAM + 1)];
 	int cnt = 0, c, cur, h, last = cameras();
 	u8 p[4];
 	pthread_mutex_lock(&mu);
@@ -418,8 +438,10 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 	if (amod == ADR_SEL_BROADCAST || amod == ADR_BROADCAST) {
 		if (!com) {
 			for (c = 1; c <= last; c++)
-				if (!(awo && c == cur))
+				if (!(awo && c == cur)) {
 					keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
+					cnt += sls_on(s, c, &n[cnt]);
+				}
 			answer(n, cnt);
 			return 1;
 		}
@@ -439,8 +461,10 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 		pthread_mutex_unlock(&mu);
 		return ok;
 	}
-	if (c <= last)	/* a camera not connected takes nothing */
+	if (c <= last) {	/* a camera not connected takes nothing */
 		keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
+		cnt += sls_on(s, c, &n[cnt]);
+	}
 	answer(n, cnt);
 	return 1;
 }
