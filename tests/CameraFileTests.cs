@@ -132,6 +132,22 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void ConverterFileWrittenToAnEmptySlotBecomesLoadable()
+        {
+            Cnalib cna = CnalibTests.StartCna(4);
+            Assert.True(cna.SendCamselCom(3));
+            ConverterFile cvf = new ConverterFile();
+            cvf.m_header = new CameraFileHeader();
+            cvf.InitHeader(3, 5);
+            cvf.m_data = new ConverterFileData() { m_command = new byte[] { 1, 2, 3, 4 } };
+            cvf.m_header.m_dataLen = 4;
+            // PC → カメラ (Other Files の Converter): 空きのスロット 5 へ。その Load ボタンはファイルの有無を読む
+            Assert.True(cvf.SaveToCamera(cna, 3, 5));
+            Assert.True(cna.CnaValueArray[3].ConverterFileStatus[4].m_valid);
+            Assert.True(cna.CnaValueArray[3].ConverterFileStatus[4].m_value);
+        }
+
+        [Fact]
         public void SrLiveMetadataFileSavedToCameraLoadsBackTheSameBytes()
         {
             Cnalib cna = CnalibTests.StartCna();

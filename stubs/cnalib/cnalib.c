@@ -46,7 +46,7 @@
  *    gone on.
  *  - Files: a camera offers the most file slots of each kind that the program has (init_system). A
  *    converter or SR Live metadata file is there once stored or sent to the camera (request_file_send
- *    into that slot): its request and its store answer
+ *    into that slot): its request, its store and a file sent into it answer
  *    file << 8 | FileStatus (CAM_FILE_EXIST or FILE_NOT_EXIST). A file name sent (converter, SR Live
  *    metadata, lens) is kept as text data of that camera; a name send or request answers the file
  *    number and get_text_data gives the name (empty: never named).
@@ -197,8 +197,8 @@ static int auto_kind(int s)
 
 /* the camera's files (converter, SR Live metadata; lens: names only): a store, or a file sent to the camera
  * (request_file_send of its transfer kind less the 0xA0 flags, into slot n), makes file n (1..32) there, bit
- * n - 1 of there[camera][kind], and a store and the file's request answer n << 8 | CAM_FILE_EXIST or FILE_NOT_EXIST
- * (FileStatus). A name sent is kept as the text of its kind (KindOfCharcterPattern), row n, of each camera
+ * n - 1 of there[camera][kind], and a store, a file sent and the file's request answer n << 8 | CAM_FILE_EXIST or
+ * FILE_NOT_EXIST (FileStatus). A name sent is kept as the text of its kind (KindOfCharcterPattern), row n, of each camera
  * reached; the name send and its request answer n, and get_text_data gives the name (see name_send) */
 enum { CAM_FILE_EXIST = 8, FILE_NOT_EXIST = 9 };	/* FileStatus */
 enum { CP_KIND_LENS_FILE_NAME = 1, CP_KIND_CONVERTER_FILE_NAME, CP_KIND_SR_LIVE_METADATA_FILE_NAME };
@@ -1417,17 +1417,21 @@ API int32_t request_file_send(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, uint
 			f->ext = ext_target;
 		}
 	}
-	/* the camera takes the commands of the file as it would take them sent; a file slot it fills is there */
+	/* the camera takes the commands of the file as it would take them sent; a file slot it fills is there, and
+	 * answers that file's status as its request (and a store) does */
 	if (i >= 0 && !cnu_trans && cam_slot(obj_no)) {
 		struct note *n = malloc((size / 4 + 1) * sizeof *n);
 		int cnt = 0;
 		uint32_t k;
-		for (k = 0; k < N_FKS; k++)
-			if (fks[k].file && fks[k].file == (kind & 0x1F) && no >= 1 && no <= 32)
-				there[obj_no][k] |= 1u << (no - 1);
 		for (k = 0; n && k + 4 <= size; k += 4)
 			if (apply(obj_no, ft[i].data + k, &n[cnt]))
 				cnt++;
+		for (k = 0; k < N_FKS; k++)
+			if (fks[k].file && fks[k].file == (kind & 0x1F) && no >= 1 && no <= 32) {
+				there[obj_no][k] |= 1u << (no - 1);
+				if (n)
+					keep(fks[k].request, obj_no, no, &n[cnt++]);
+			}
 		answer(n, cnt);
 		free(n);
 		return i;
