@@ -162,6 +162,23 @@ namespace Telririx.Tests
             Assert.Equal(6u, read.FileSize);
             Assert.Equal(file.m_data.m_command, read.m_data.m_command);
             Assert.False(read.IsDirty);
+
+            // このファイル (4 バイトのコマンドの並びでない) も空のファイルも、PC → カメラの前の確認で拒まれる
+            string path = Path.GetTempFileName();
+            try
+            {
+                using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
+                {
+                    Assert.True(read.WriteToFile(bw));
+                }
+                Assert.False(cna.CheckSrLiveMetadataFileFormat(path));
+                File.WriteAllBytes(path, new byte[0]);
+                Assert.False(cna.CheckSrLiveMetadataFileFormat(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         [Fact]

@@ -49,7 +49,9 @@
  *    into that slot): its request, its store and a file sent into it answer
  *    file << 8 | FileStatus (CAM_FILE_EXIST or FILE_NOT_EXIST). A file name sent (converter, SR Live
  *    metadata, lens) is kept as text data of that camera; a name send or request answers the file
- *    number and get_text_data gives the name (empty: never named).
+ *    number and get_text_data gives the name (empty: never named). check_sr_live_metadata_file_format
+ *    takes only a file of the layout that a camera's file read to the PC has (camera_file): 4-byte
+ *    commands of the camera protocol.
  *  - amod (AddressModifier): 97 / 98 = every connected camera, less the current one when
  *    all_without_own; 1..96 = that camera; else the current camera. The sends without amod
  *    (panelActive, irismbActive, active, para, call) go to the current camera; those with a
@@ -85,6 +87,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <pthread.h>
+#include <sys/stat.h>
 #include "cnalib_sends.h"
 
 typedef int32_t BOOL;	/* C# bool: 4-byte Win32 BOOL */
@@ -1006,8 +1009,35 @@ API BOOL set_all_list(u8 pattern, u8 max_cam_no, int32_t *list)
 }
 API void apply_all_list(u8 pattern) { pthread_mutex_lock(&mu); applied_all_list = pattern; pthread_mutex_unlock(&mu); }
 
-/* no file format is known here: any named file is accepted */
-API BOOL check_sr_live_metadata_file_format(const void *file_path) { return file_path != NULL; }
+/* an SR Live metadata file has the layout of one that the stand-in sends to the PC from a camera (camera_file): a
+ * whole number of 4-byte commands, at least one, each a command of the camera protocol that the camera keeps
+ * (reals[]). The path comes as the ANSI characters of a char[], which the marshaller need not end with a 0: the
+ * file is the longest beginning of them that names a regular file */
+API BOOL check_sr_live_metadata_file_format(const char *file_path)
+{
+	char path[4096];
+	struct stat st;
+	FILE *f = NULL;
+	u8 p[4];
+	size_t len, r = 0;
+	int i, ok = 1, n = 0;
+	for (len = file_path ? strnlen(file_path, sizeof path - 1) : 0; len > 0 && !f; len--) {
+		memcpy(path, file_path, len);
+		path[len] = 0;
+		if (stat(path, &st) == 0 && S_ISREG(st.st_mode))
+			f = fopen(path, "rb");
+	}
+	if (!f)
+		return 0;
+	while (ok && (r = fread(p, 1, sizeof p, f)) == sizeof p) {
+		for (i = 0; i < N_REALS && !(reals[i].group == p[0] && reals[i].address == p[1]); i++)
+			;
+		ok = i < N_REALS;
+		n++;
+	}
+	fclose(f);
+	return ok && r == 0 && n > 0;
+}
 
 /* ---- text data (bars characters; the file names that name_send keeps): kept per (camera, kind, row),
  * read for the current camera. A row sent holds printable ASCII only (0x20..0x7E, as the bars character
