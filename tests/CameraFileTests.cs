@@ -174,6 +174,16 @@ namespace Telririx.Tests
                 Assert.False(cna.CheckSrLiveMetadataFileFormat(path));
                 File.WriteAllBytes(path, new byte[0]);
                 Assert.False(cna.CheckSrLiveMetadataFileFormat(path));
+
+                // カメラ 2 から読んだ (その保持値の) ファイルは通る
+                Assert.True(cna.SendBlackMasterCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, 25));
+                SrLiveMetadataFile kept = new SrLiveMetadataFile();
+                Assert.True(kept.LoadFromCamera(cna, 2, 1));
+                using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
+                {
+                    Assert.True(kept.WriteToFile(bw));
+                }
+                Assert.True(cna.CheckSrLiveMetadataFileFormat(path));
             }
             finally
             {
