@@ -132,6 +132,22 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void ConverterFileWrittenToAnEmptySlotBecomesLoadable()
+        {
+            Cnalib cna = CnalibTests.StartCna(4);
+            Assert.True(cna.SendCamselCom(3));
+            ConverterFile cvf = new ConverterFile();
+            cvf.m_header = new CameraFileHeader();
+            cvf.InitHeader(3, 5);
+            cvf.m_data = new ConverterFileData() { m_command = new byte[] { 1, 2, 3, 4 } };
+            cvf.m_header.m_dataLen = 4;
+            // PC → カメラ (Other Files の Converter): 空きのスロット 5 へ。その Load ボタンはファイルの有無を読む
+            Assert.True(cvf.SaveToCamera(cna, 3, 5));
+            Assert.True(cna.CnaValueArray[3].ConverterFileStatus[4].m_valid);
+            Assert.True(cna.CnaValueArray[3].ConverterFileStatus[4].m_value);
+        }
+
+        [Fact]
         public void SrLiveMetadataFileSavedToCameraLoadsBackTheSameBytes()
         {
             Cnalib cna = CnalibTests.StartCna();
@@ -146,6 +162,33 @@ namespace Telririx.Tests
             Assert.Equal(6u, read.FileSize);
             Assert.Equal(file.m_data.m_command, read.m_data.m_command);
             Assert.False(read.IsDirty);
+
+            // このファイル (4 バイトのコマンドの並びでない) も空のファイルも、PC → カメラの前の確認で拒まれる
+            string path = Path.GetTempFileName();
+            try
+            {
+                using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
+                {
+                    Assert.True(read.WriteToFile(bw));
+                }
+                Assert.False(cna.CheckSrLiveMetadataFileFormat(path));
+                File.WriteAllBytes(path, new byte[0]);
+                Assert.False(cna.CheckSrLiveMetadataFileFormat(path));
+
+                // カメラ 2 から読んだ (その保持値の) ファイルは通る
+                Assert.True(cna.SendBlackMasterCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, 25));
+                SrLiveMetadataFile kept = new SrLiveMetadataFile();
+                Assert.True(kept.LoadFromCamera(cna, 2, 1));
+                using (BinaryWriter bw = new BinaryWriter(File.Create(path)))
+                {
+                    Assert.True(kept.WriteToFile(bw));
+                }
+                Assert.True(cna.CheckSrLiveMetadataFileFormat(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         [Fact]

@@ -12,8 +12,9 @@
  *
  * Cameras: 1..N are connected, N = the environment variable CNALIB_CAMERAS (read at each use, so
  * a camera can be taken away while running; unset: all 96). A connected camera answers broadcasts
- * and requests without being selected first, and is_chu_exist_syscam / is_ccu_exist_syscam say
- * it is there; a camera out of 1..N takes no command, answers nothing and cannot be selected.
+ * and requests without being selected first, and is_ccu_exist_syscam says its CCU is there and
+ * is_chu_exist_syscam its CHU, while its head is powered on (bit 0x01 of the CMDID_CAMPWCTRL byte); a
+ * camera out of 1..N takes no command, answers nothing and cannot be selected.
  * A camera has a BPU only when the environment variable CNALIB_BPU names it (camera numbers
  * separated by commas, e.g. CNALIB_BPU=2; unset: none): see the system management section.
  *
@@ -25,7 +26,9 @@
  *    cmod set their data; requests (no data) change nothing.
  *  - Switch bytes: an on/off or mode send listed in SWITCHES (cnalib_sends.h) changes only its bits
  *    of the switch byte that holds it (the slot of that byte's CommandId, e.g. flare_on: 0x08 of
- *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole.
+ *    CMDID_CHUFUNC01) and is answered, and put in a command buffer, as that byte, whole. A camera that
+ *    takes SLS on (shutter_sls_on) leaves ECS and turns the shutter on (shutter_ecs_on off, shutter_on
+ *    on) and answers their byte too when that changes it.
  *  - Step codes: a send listed in STEPS (cnalib_sends.h) with CM_ABS and data 0x80 (up) or 0x40 (down)
  *    steps the kept value by one, not below 0 and not past the largest step listed for it.
  *  - ALL CLEAR of the matrix, SD matrix and OHB matrix clears (CM_CLEAR) its linear matrix and the hue
@@ -43,10 +46,12 @@
  *    gone on.
  *  - Files: a camera offers the most file slots of each kind that the program has (init_system). A
  *    converter or SR Live metadata file is there once stored or sent to the camera (request_file_send
- *    into that slot): its request and its store answer
+ *    into that slot): its request, its store and a file sent into it answer
  *    file << 8 | FileStatus (CAM_FILE_EXIST or FILE_NOT_EXIST). A file name sent (converter, SR Live
  *    metadata, lens) is kept as text data of that camera; a name send or request answers the file
- *    number and get_text_data gives the name (empty: never named).
+ *    number and get_text_data gives the name (empty: never named). check_sr_live_metadata_file_format
+ *    takes only a file of the layout that a camera's file read to the PC has (camera_file): 4-byte
+ *    commands of the camera protocol.
  *  - amod (AddressModifier): 97 / 98 = every connected camera, less the current one when
  *    all_without_own; 1..96 = that camera; else the current camera. The sends without amod
  *    (panelActive, irismbActive, active, para, call) go to the current camera; those with a
@@ -54,7 +59,9 @@
  *  - com NULL: the value is kept, then for each camera reached the update callback gets
  *    (hint = CommandId of the command, wparam = camera number, lparam = new value: bool 0/1,
  *    byte 0..255, Int16 sign-extended) when the command has a CommandId, and the capt callback
- *    gets (group, address, data0, data1, camera number). Returns true.
+ *    gets (group, address, data0, data1, camera number). Returns true. The callbacks are called from a
+ *    thread of the stand-in's own, as the device library answers from its own (a camera select's answer
+ *    too); the send returns once they have been called.
  *  - com not NULL: nothing is sent; the command is appended to com: com[0] = bytes that follow,
  *    then group, address, data0, data1 for each command. data0/data1 carry the value that results
  *    from cmod (high byte, low byte), for a mask command the mask and the resulting byte. The first
@@ -80,6 +87,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <pthread.h>
+#include <sys/stat.h>
 #include "cnalib_sends.h"
 
 typedef int32_t BOOL;	/* C# bool: 4-byte Win32 BOOL */
@@ -192,8 +200,8 @@ static int auto_kind(int s)
 
 /* the camera's files (converter, SR Live metadata; lens: names only): a store, or a file sent to the camera
  * (request_file_send of its transfer kind less the 0xA0 flags, into slot n), makes file n (1..32) there, bit
- * n - 1 of there[camera][kind], and a store and the file's request answer n << 8 | CAM_FILE_EXIST or FILE_NOT_EXIST
- * (FileStatus). A name sent is kept as the text of its kind (KindOfCharcterPattern), row n, of each camera
+ * n - 1 of there[camera][kind], and a store, a file sent and the file's request answer n << 8 | CAM_FILE_EXIST or
+ * FILE_NOT_EXIST (FileStatus). A name sent is kept as the text of its kind (KindOfCharcterPattern), row n, of each camera
  * reached; the name send and its request answer n, and get_text_data gives the name (see name_send) */
 enum { CAM_FILE_EXIST = 8, FILE_NOT_EXIST = 9 };	/* FileStatus */
 enum { CP_KIND_LENS_FILE_NAME = 1, CP_KIND_CONVERTER_FILE_NAME, CP_KIND_SR_LIVE_METADATA_FILE_NAME };
@@ -333,28 +341,57 @@ static void keep(int s, int c, int32_t v, struct note *n)
 	encode(s, v, 0xFF, n->b);
 }
 
-/* unlocks, then answers through the callbacks (outside the lock, so they may call back in): first the
- * results due from before, then these; the results noted since become due */
+/* the answers come from a thread of the stand-in's own, as a device library's do: a job holds nd notes for the
+ * update callback only (results due, a camera select's answer), then count notes for both callbacks (the update
+ * callback when they have a CommandId) */
+struct job { int nd, count; UpdateCallBackCnaProc u; CaptCallBackCnaProc k; struct note n[]; };
+
+static void *answering(void *arg)
+{
+	const struct job *j = arg;
+	const struct note *n = j->n;
+	int i;
+	for (i = 0; i < j->nd + j->count; i++) {
+		if (j->u && (i < j->nd || n[i].hint >= 0))
+			j->u(n[i].hint, n[i].cam, n[i].value);
+		if (j->k && i >= j->nd)
+			j->k(n[i].b[0], n[i].b[1], n[i].b[2], n[i].b[3], n[i].cam);
+	}
+	return NULL;
+}
+
+/* unlocks, then answers the notes from a thread of its own and waits until it has called the callbacks with
+ * them, so that what is read after a send is there (a callback may call back in: nothing is locked meanwhile) */
+static void hand(const struct note *d, int nd, const struct note *n, int count)
+{
+	struct job *j = malloc(sizeof *j + (nd + count) * sizeof *n);
+	pthread_t t;
+	if (j) {
+		memcpy(j->n, d, nd * sizeof *d);
+		if (count)
+			memcpy(j->n + nd, n, count * sizeof *n);
+		j->nd = nd;
+		j->count = count;
+		j->u = update_proc;
+		j->k = capt_proc;
+	}
+	pthread_mutex_unlock(&mu);
+	if (j && pthread_create(&t, NULL, answering, j) == 0)
+		pthread_join(t, NULL);
+	free(j);
+}
+
+/* answers (under the lock; unlocks): first the results due from before, then these; the results noted since
+ * become due */
 static void answer(const struct note *n, int count)
 {
-	UpdateCallBackCnaProc u = update_proc;
-	CaptCallBackCnaProc k = capt_proc;
 	struct note d[N_LATE];
-	int i, nd = n_due;
+	int nd = n_due;
 	memcpy(d, due, nd * sizeof *d);
 	memcpy(due, late, n_late * sizeof *due);
 	n_due = n_late;
 	n_late = 0;
-	pthread_mutex_unlock(&mu);
-	for (i = 0; i < nd; i++)
-		if (u)
-			u(d[i].hint, d[i].cam, d[i].value);
-	for (i = 0; i < count; i++) {
-		if (u && n[i].hint >= 0)
-			u(n[i].hint, n[i].cam, n[i].value);
-		if (k)
-			k(n[i].b[0], n[i].b[1], n[i].b[2], n[i].b[3], n[i].cam);
-	}
+	hand(d, nd, n, count);
 }
 
 /* bytes of a command of the group: the plain switch groups (CHU / CCU / CNU_SWITCH_REL / ABS:
@@ -375,9 +412,27 @@ static int append(u8 *com, const u8 *p)
 	return 1;
 }
 
+/* a camera that takes SLS on (send s) leaves ECS and turns the shutter on: keeps and notes their byte when that
+ * changes it (under the lock); the notes written */
+static int sls_on(int s, int c, struct note *n)
+{
+	int m = 0, h;
+	int32_t v;
+	if (s != S_shutter_sls_on || !(val[c][holder(s, &m)] & m))
+		return 0;
+	h = holder(S_shutter_ecs_on, &m);
+	v = resolve(S_shutter_ecs_on, h, val[c][h], CM_ABS, 0, m);
+	h = holder(S_shutter_on, &m);
+	v = resolve(S_shutter_on, h, v, CM_ABS, 1, m);
+	if (v == val[c][h])
+		return 0;
+	keep(h, c, v, n);
+	return 1;
+}
+
 static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOOL awo)
 {
-	struct note n[MAX_CAM + 1];
+	struct note n[2 * (MAX_CAM + 1)];
 	int cnt = 0, c, cur, h, last = cameras();
 	u8 p[4];
 	pthread_mutex_lock(&mu);
@@ -386,8 +441,10 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 	if (amod == ADR_SEL_BROADCAST || amod == ADR_BROADCAST) {
 		if (!com) {
 			for (c = 1; c <= last; c++)
-				if (!(awo && c == cur))
+				if (!(awo && c == cur)) {
 					keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
+					cnt += sls_on(s, c, &n[cnt]);
+				}
 			answer(n, cnt);
 			return 1;
 		}
@@ -407,8 +464,10 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 		pthread_mutex_unlock(&mu);
 		return ok;
 	}
-	if (c <= last)	/* a camera not connected takes nothing */
+	if (c <= last) {	/* a camera not connected takes nothing */
 		keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
+		cnt += sls_on(s, c, &n[cnt]);
+	}
 	answer(n, cnt);
 	return 1;
 }
@@ -711,18 +770,21 @@ API int32_t set_cam_no(int32_t no) { return select_cam(no); }
 /* camera select, of a connected camera only: answered with hint -1 (wparam = the camera selected) */
 API BOOL send_camsel_com(int32_t cam_no)
 {
-	UpdateCallBackCnaProc u = update_proc;
+	struct note n;
 	if (cam_slot(cam_no) == 0 || cam_no > cameras() || select_cam(cam_no) != cam_no)
 		return 0;
-	if (u)
-		u(-1, cam_no, 0);
+	sys_note(&n, -1, 0);
+	n.cam = cam_no;
+	pthread_mutex_lock(&mu);
+	hand(&n, 1, NULL, 0);
 	return 1;
 }
 API int32_t get_cam_no(void) { int32_t c; pthread_mutex_lock(&mu); c = cur_cam; pthread_mutex_unlock(&mu); return c; }
-API BOOL is_chu_exist_syscam(int32_t cam_no) { BOOL r; pthread_mutex_lock(&mu); r = cam_slot(cam_no) && cam_no <= cameras(); pthread_mutex_unlock(&mu); return r; }
-API BOOL is_ccu_exist_syscam(int32_t cam_no) { return is_chu_exist_syscam(cam_no); }
+/* a connected camera's CCU is there; its CHU while its head is powered on (bit 0x01 of the CMDID_CAMPWCTRL byte) */
+API BOOL is_ccu_exist_syscam(int32_t cam_no) { return cam_slot(cam_no) && cam_no <= cameras(); }
+API BOOL is_chu_exist_syscam(int32_t cam_no) { BOOL r; pthread_mutex_lock(&mu); r = is_ccu_exist_syscam(cam_no) && (val[cam_no][S_campw_ctrl_swreq] & 0x01); pthread_mutex_unlock(&mu); return r; }
 API BOOL is_chu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
-API BOOL is_ccu_exist(void) { return is_chu_exist_syscam(get_cam_no()); }
+API BOOL is_ccu_exist(void) { return is_ccu_exist_syscam(get_cam_no()); }
 
 /* commands of the camera protocol that the scene, snap and preset-matrix files carry (group,
  * address as SnapFile.ReadFromTable writes them): analog = Int16 value high byte first, mask =
@@ -947,8 +1009,35 @@ API BOOL set_all_list(u8 pattern, u8 max_cam_no, int32_t *list)
 }
 API void apply_all_list(u8 pattern) { pthread_mutex_lock(&mu); applied_all_list = pattern; pthread_mutex_unlock(&mu); }
 
-/* no file format is known here: any named file is accepted */
-API BOOL check_sr_live_metadata_file_format(const void *file_path) { return file_path != NULL; }
+/* an SR Live metadata file has the layout of one that the stand-in sends to the PC from a camera (camera_file): a
+ * whole number of 4-byte commands, at least one, each a command of the camera protocol that the camera keeps
+ * (reals[]). The path comes as the ANSI characters of a char[], which the marshaller need not end with a 0: the
+ * file is the longest beginning of them that names a regular file */
+API BOOL check_sr_live_metadata_file_format(const char *file_path)
+{
+	char path[4096];
+	struct stat st;
+	FILE *f = NULL;
+	u8 p[4];
+	size_t len, r = 0;
+	int i, ok = 1, n = 0;
+	for (len = file_path ? strnlen(file_path, sizeof path - 1) : 0; len > 0 && !f; len--) {
+		memcpy(path, file_path, len);
+		path[len] = 0;
+		if (stat(path, &st) == 0 && S_ISREG(st.st_mode))
+			f = fopen(path, "rb");
+	}
+	if (!f)
+		return 0;
+	while (ok && (r = fread(p, 1, sizeof p, f)) == sizeof p) {
+		for (i = 0; i < N_REALS && !(reals[i].group == p[0] && reals[i].address == p[1]); i++)
+			;
+		ok = i < N_REALS;
+		n++;
+	}
+	fclose(f);
+	return ok && r == 0 && n > 0;
+}
 
 /* ---- text data (bars characters; the file names that name_send keeps): kept per (camera, kind, row),
  * read for the current camera. A row sent holds printable ASCII only (0x20..0x7E, as the bars character
@@ -1358,17 +1447,21 @@ API int32_t request_file_send(u8 kind, uint32_t no, u8 obj_name, u8 obj_no, uint
 			f->ext = ext_target;
 		}
 	}
-	/* the camera takes the commands of the file as it would take them sent; a file slot it fills is there */
+	/* the camera takes the commands of the file as it would take them sent; a file slot it fills is there, and
+	 * answers that file's status as its request (and a store) does */
 	if (i >= 0 && !cnu_trans && cam_slot(obj_no)) {
 		struct note *n = malloc((size / 4 + 1) * sizeof *n);
 		int cnt = 0;
 		uint32_t k;
-		for (k = 0; k < N_FKS; k++)
-			if (fks[k].file && fks[k].file == (kind & 0x1F) && no >= 1 && no <= 32)
-				there[obj_no][k] |= 1u << (no - 1);
 		for (k = 0; n && k + 4 <= size; k += 4)
 			if (apply(obj_no, ft[i].data + k, &n[cnt]))
 				cnt++;
+		for (k = 0; k < N_FKS; k++)
+			if (fks[k].file && fks[k].file == (kind & 0x1F) && no >= 1 && no <= 32) {
+				there[obj_no][k] |= 1u << (no - 1);
+				if (n)
+					keep(fks[k].request, obj_no, no, &n[cnt++]);
+			}
 		answer(n, cnt);
 		free(n);
 		return i;
