@@ -131,6 +131,32 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void ABpuTakenAwayLeavesNoModelName()
+        {
+            Environment.SetEnvironmentVariable("CNALIB_BPU", "2");
+            try
+            {
+                Cnalib cna = CnalibTests.StartCna(2);
+                cna.SendCamselCom(2);
+                int index = 0;
+                cna.CameraScan(ref index, new CommandId[] { CommandId.CMDID_SEPARATECAMERAFORMREQ }, null, true);
+                cna.SendModelNameReqCom(true, null);
+                Assert.True(cna.CnaValueArray[2].BpuName.m_valid);
+                // BPU を外すと光レベル画面の走査で切離しが分かり、BPU の名称も無効になる
+                Environment.SetEnvironmentVariable("CNALIB_BPU", null);
+                index = 0;
+                cna.CameraScan(ref index, new CommandId[] { CommandId.CMDID_SEPARATECAMERAFORMREQ }, null, true);
+                Assert.False(cna.CnaValueArray[2].BPUConnect);
+                cna.SendModelNameReqCom(true, null);
+                Assert.False(cna.CnaValueArray[2].BpuName.m_valid);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CNALIB_BPU", null);
+            }
+        }
+
+        [Fact]
         public void OpticalLevelScanShowsEachCamerasLevels()
         {
             Environment.SetEnvironmentVariable("CNALIB_LEVELS", "1:chu:optical:-120,2:chu:optical:-85,2:ccu:reflection:-30");

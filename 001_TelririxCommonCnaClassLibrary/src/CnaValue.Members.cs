@@ -89,6 +89,7 @@ namespace Telririx.Common.CnaClassLibrary
                 this.BpuSystemSerialNo = BpuSystemSerialNo.Valid(false);
                 this.BpuSystemSoftVersion = BpuSystemSoftVersion.Valid(false);
                 this.BpuOperaitonHours = BpuOperaitonHours.Valid(false);
+                this.BpuName = BpuName.Valid(false);
             }
         }
     }
