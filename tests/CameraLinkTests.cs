@@ -144,5 +144,28 @@ namespace Telririx.Tests
             Assert.Equal(CameraPowerStatus.CAMPW_ON, cv.OriginCameraPower.m_value);
             Assert.Equal(CameraPowerStatus.CAMPW_ON, cna.CnaValueArray[3].OriginCameraPower.m_value);
         }
+
+        [Fact]
+        public void CameraWithItsHeadOffAnswersNoneOfItsChuRequests()
+        {
+            Cnalib cna = CnalibTests.StartCna(2);
+            CnaValue cv = cna.CnaValueArray[2];
+            Assert.True(cna.SendCamselCom(2));
+            Assert.True(cna.SendModeCampwOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, false));
+            Assert.True(cna.SendCamPwCtrlCom(AddressModifier.NONE, CommandModifier.CM_REL, 0, 0));
+            // 光レベル画面とモデル名の要求: ヘッドの電源が切れたカメラは CHU の分を答えず、CCU の分は答える
+            for (int on = 0; on < 2; on++)
+            {
+                Assert.True(cna.SendChuOpticalLevelReqCom(AddressModifier.NONE));
+                Assert.True(cna.SendCcuOpticalLevelReqCom(AddressModifier.NONE));
+                Assert.True(cna.SendModelNameReqCom(AddressModifier.NONE));
+                Assert.Equal(on == 1, cv.ChuOpticalLevel.m_valid);
+                Assert.Equal(on == 1, cv.ChuName.m_valid);
+                Assert.True(cv.CcuOpticalLevel.m_valid);
+                Assert.True(cv.CcuName.m_valid);
+                // ヘッドの電源を入れると CHU も答える
+                Assert.True(cna.SendModeCampwOnCom(AddressModifier.NONE, CommandModifier.CM_ABS, true));
+            }
+        }
     }
 }

@@ -13,7 +13,8 @@
  * Cameras: 1..N are connected, N = the environment variable CNALIB_CAMERAS (read at each use, so
  * a camera can be taken away while running; unset: all 96). A connected camera answers broadcasts
  * and requests without being selected first, and is_ccu_exist_syscam says its CCU is there and
- * is_chu_exist_syscam its CHU, while its head is powered on (bit 0x01 of the CMDID_CAMPWCTRL byte); a
+ * is_chu_exist_syscam its CHU, while its head is powered on (bit 0x01 of the CMDID_CAMPWCTRL byte: one
+ * whose head is off answers none of its CHU's system requests, but still the camera protocol's settings); a
  * camera out of 1..N takes no command, answers nothing and cannot be selected.
  * A camera has a BPU only when the environment variable CNALIB_BPU names it (camera numbers
  * separated by commas, e.g. CNALIB_BPU=2; unset: none): see the system management section.
@@ -430,6 +431,14 @@ static int sls_on(int s, int c, struct note *n)
 	return 1;
 }
 
+/* a camera whose head is off (bit 0x01 of its CMDID_CAMPWCTRL byte) has no CHU to answer its CHU's requests: the
+ * levels and camera number (send s) and its part of the identity and diagnosis requests (s -1) (under the lock) */
+static int no_chu(int s, int c)
+{
+	return (s == -1 || s == S_chu_optical_level_req || s == S_chu_reflection_level_req || s == S_chu_camera_number_swreq)
+		&& !(val[c][S_campw_ctrl_swreq] & 0x01);
+}
+
 static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOOL awo)
 {
 	struct note n[2 * (MAX_CAM + 1)];
@@ -441,7 +450,7 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 	if (amod == ADR_SEL_BROADCAST || amod == ADR_BROADCAST) {
 		if (!com) {
 			for (c = 1; c <= last; c++)
-				if (!(awo && c == cur)) {
+				if (!(awo && c == cur) && !no_chu(s, c)) {
 					keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
 					cnt += sls_on(s, c, &n[cnt]);
 				}
@@ -464,7 +473,7 @@ static BOOL do_send(int s, int amod, int cmod, int32_t d, int mask, u8 *com, BOO
 		pthread_mutex_unlock(&mu);
 		return ok;
 	}
-	if (c <= last) {	/* a camera not connected takes nothing */
+	if (c <= last && !no_chu(s, c)) {	/* a camera not connected takes nothing; one whose head is off answers no CHU request */
 		keep(h, c, resolve(s, h, val[c][h], cmod, d, mask), &n[cnt++]);
 		cnt += sls_on(s, c, &n[cnt]);
 	}
@@ -1125,7 +1134,8 @@ API int32_t get_text_data(int32_t kind, u8 row, char *strdata)
  * 1 for a camera with a BPU, else 0 (also from a command buffer: it keeps that value). The camera
  * number requests of CCU and CHU answer the camera's own number (camera 0, none selected: 0). The
  * optical and reflection level requests of CHU, CCU and BPU answer each camera's level from the setting
- * CNALIB_LEVELS (level_req), 0 unless it gives one. ---- */
+ * CNALIB_LEVELS (level_req), 0 unless it gives one. A camera whose head is off has no CHU: the CHU's diagnosis,
+ * part of the identity, levels and camera number go unanswered (no_chu); its CCU and BPU answer. ---- */
 enum { U_CHU, U_CCU, U_BPU, N_UNITS };
 #define BOARDS 256			/* DIAGNOSIS_MAX_BOARD_NUM */
 #define DIAG_SETS 16
@@ -1205,7 +1215,7 @@ static BOOL diagnosis(int unit, int slot, u8 amod, u8 *com)
 	pthread_mutex_lock(&mu);
 	ncam = reached(system_amod(amod), cams);
 	for (i = 0; i < ncam; i++) {
-		if (unit == U_BPU && !has_bpu(cams[i]))
+		if ((unit == U_BPU && !has_bpu(cams[i])) || (unit == U_CHU && no_chu(-1, cams[i])))
 			continue;
 		all = cnt++;
 		sys_note(&n[all], ids[unit], 0);
@@ -1222,8 +1232,8 @@ static BOOL diagnosis(int unit, int slot, u8 amod, u8 *com)
 	return 1;
 }
 
-/* answers hint for the first units units of each camera reached (CHU, then CCU; and its BPU when
- * units is 2 and the camera has one) */
+/* answers hint for the first units units of each camera reached (CHU unless its head is off, then CCU;
+ * and its BPU when units is 2 and the camera has one) */
 static BOOL identity(int32_t hint, int units, int slot, u8 amod, u8 *com)
 {
 	struct note n[(MAX_CAM + 1) * N_UNITS];
@@ -1233,7 +1243,7 @@ static BOOL identity(int32_t hint, int units, int slot, u8 amod, u8 *com)
 	pthread_mutex_lock(&mu);
 	ncam = reached(system_amod(amod), cams);
 	for (i = 0; i < ncam; i++)
-		for (u = 0; u < (units == 2 && has_bpu(cams[i]) ? N_UNITS : units); u++) {
+		for (u = no_chu(-1, cams[i]); u < (units == 2 && has_bpu(cams[i]) ? N_UNITS : units); u++) {
 			sys_note(&n[cnt], hint, u << 24);
 			n[cnt++].cam = cams[i];
 		}
