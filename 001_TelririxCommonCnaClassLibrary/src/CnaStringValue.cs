@@ -23,7 +23,7 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 return string.Empty;
             }
-            return m_value.ToString();
+            return m_value ?? string.Empty;
         }
     }
 }
