@@ -519,7 +519,7 @@ namespace Telririx.Common.CameraFile
 					break;
 				}
 
-				if (!File.Exists(string.Format(dir + fmt, i)))
+				if (!File.Exists(dir + string.Format(fmt, i)))
 				{
 					lstNo.Add(i);
 				}
