@@ -21,7 +21,7 @@ namespace Telririx.Common.CameraFile {
         }
 
         public OperatorData(OperatorData src) {
-            Array.Copy(src.m_command, m_command, (int)BuffSize.CommandLen);
+            Array.Copy(src.m_command, m_command, Math.Min(src.m_command.Length, m_command.Length));
         }
 
 		/// <summary>
@@ -30,7 +30,11 @@ namespace Telririx.Common.CameraFile {
 		/// <param name="br"></param>
 		/// <returns></returns>
 		public virtual bool ReadFromFile(System.IO.BinaryReader br) {
-			Array.Copy(br.ReadBytes((int)BuffSize.CommandLen), m_command, (int)BuffSize.CommandLen);
+			byte[] cmd = br.ReadBytes((int)BuffSize.CommandLen);
+			if (cmd.Length < (int)BuffSize.CommandLen) {
+				return false;
+			}
+			Array.Copy(cmd, m_command, (int)BuffSize.CommandLen);
 			return true;
 		}
 
