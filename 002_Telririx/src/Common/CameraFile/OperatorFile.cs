@@ -271,7 +271,7 @@ namespace Telririx.Common.CameraFile
                 // still returns true.
                 for (int i = 0; i < m_data.Count(); i++)
                 {
-                    if (!m_data[i].WriteToFile(bw))
+                    if (m_data[i] != null && !m_data[i].WriteToFile(bw))
                     {
                         return false;
                     }
