@@ -31,7 +31,11 @@ namespace Telririx.Common.CameraFile {
 		/// <param name="br"></param>
 		/// <returns></returns>
 		public virtual bool ReadFromFile(System.IO.BinaryReader br) {
-			m_command = br.ReadBytes((int)BuffSize.CommandLen);
+			byte[] buf = br.ReadBytes((int)BuffSize.CommandLen);
+			if (buf.Length < (int)BuffSize.CommandLen) {
+				return false;
+			}
+			m_command = buf;
 
 			return true;
 		}
