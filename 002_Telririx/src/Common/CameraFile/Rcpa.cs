@@ -217,11 +217,11 @@ namespace Telririx.Common.CameraFile
 				if (data != null && data.Count() > 0)
 				{
 					UInt16 len = (UInt16)data.Count();
-					Byte	num = (Byte)((data.Count()/(Byte)BuffSize.MaxNum) + 1);
+					Byte	num = (Byte)((data.Count() + (Byte)BuffSize.MaxNum - 1) / (Byte)BuffSize.MaxNum);
 
 					for (Byte snd_index=1; snd_index <= num; snd_index++)
 					{
-						Byte cur_num = (Byte)((snd_index < num) ? (Byte)BuffSize.MaxNum : (len % (Byte)BuffSize.MaxNum));	
+						Byte cur_num = (Byte)((snd_index < num) ? (Byte)BuffSize.MaxNum : (len - (num - 1) * (Byte)BuffSize.MaxNum));	
 
 						Byte[] buff = new Byte[60];
 
@@ -373,6 +373,7 @@ namespace Telririx.Common.CameraFile
 			}
 			catch
 			{
+				return null;
 			}
 			return v;
 		}
@@ -549,6 +550,12 @@ namespace Telririx.Common.CameraFile
 						return false;
 					}
 				}
+
+				bw.Write((Byte)0);
+				bw.Write((Byte)0);
+
+				bw.Write((UInt16)IPAddress.HostToNetworkOrder((Int16)m_extModelCode));
+
 				if (m_range != null)
 				{
 					if (!RcpaRangeData.WriteToFile(bw, m_range))
