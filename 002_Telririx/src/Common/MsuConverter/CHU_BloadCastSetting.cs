@@ -122,7 +122,7 @@ namespace Telririx.Common.MsuConverter
 				}
 				if (-48f <= gain && gain <= 48f)
 				{
-					ret.m_value = (short)(gain * 32768f / 48.0);
+					ret.m_value = (short)Math.Min(gain * 32768f / 48.0, short.MaxValue);
 					ret.m_valid = true;
 				}
 			}
