@@ -45,8 +45,8 @@ namespace Telririx.Common.MsuConverter
 
         /// <summary>
         /// Inclusive bounds that Convert checks before using the setting as an index into
-        /// ecs_freq_ntsc or ecs_freq_pal. Widening them past a table's length makes the lookup
-        /// throw IndexOutOfRangeException instead of showing "******".
+        /// ecs_freq_ntsc or ecs_freq_pal. Widening the PAL bounds past that table's length makes
+        /// the lookup throw IndexOutOfRangeException instead of showing "******".
         /// </summary>
         public enum ECS_RANGE : int
         {
@@ -917,7 +917,8 @@ namespace Telririx.Common.MsuConverter
                         // would index outside the array. For example, m_value 7 gives " 30.4", and
                         // both -1 and 1024 give "******".
                         if ((ecs_value.m_value >= (int)ECS_RANGE.ECS_NTSC_MIN)
-                            && (ecs_value.m_value <= (int)ECS_RANGE.ECS_NTSC_MAX)) 
+                            && (ecs_value.m_value <= (int)ECS_RANGE.ECS_NTSC_MAX)
+                            && (ecs_value.m_value < ecs_freq_ntsc.Length)) 
                         {
                             // 所定のECS範囲内→周波数化して文字列化
                             res_str = (string)ecs_freq_ntsc[ecs_value.m_value];
