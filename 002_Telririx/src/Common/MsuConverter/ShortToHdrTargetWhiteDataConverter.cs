@@ -61,7 +61,7 @@ namespace Telririx.Common.MsuConverter
             {
                 int x = Int32.Parse(val);
 
-                if (x >= 0)
+                if (x >= 0 && x <= 25600)
                 {
                     if (x == 0)
                     {
