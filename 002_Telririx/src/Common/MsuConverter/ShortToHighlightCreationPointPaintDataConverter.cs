@@ -50,7 +50,7 @@ namespace Telririx.Common.MsuConverter
                     x = float.Parse(val);
                 }
 
-                if (0 < x && x < 108d)
+                if (0 <= x && x <= 108d)
                 {
                     x = x * 65535 / 108;
 
