@@ -680,7 +680,7 @@ namespace Telririx.Controls.MsuAnalogItem {
         private void textBoxValue_PreviewMouseUp(object sender, MouseButtonEventArgs e) {
             // A release within 5 px of the press point, with no excursion in between, counts as a
             // click and opens the text input when input is allowed.
-            if (Enable && IsInput) {
+            if (Enable && IsInput && e.ChangedButton == MouseButton.Left) {
                 Point ptCurrent = e.GetPosition(this.Parent as IInputElement);
                 Rect ri = new Rect(m_ptStart.X - 5, m_ptStart.Y - 5, 10, 10);
                 // The rectangle is 10×10 centred on the press, e.g. a press at (100,50) accepts
@@ -691,7 +691,7 @@ namespace Telririx.Controls.MsuAnalogItem {
                 }
             }
             // ChangeRelEnd is raised only if capture is still held, so a drag already cut short by
-            // EnableControl(false) ends without it.
+            // EnableControl(false) does not raise it a second time.
             if (textBoxValue.IsMouseCaptured) {
                 this.FireChangeRelEndEvent();
                 textBoxValue.ReleaseMouseCapture();
@@ -1084,9 +1084,10 @@ namespace Telririx.Controls.MsuAnalogItem {
                 this.labelName.Foreground = new SolidColorBrush(Color.FromRgb(104, 104, 104));
 
                 // Disabling tears down every interaction in progress: drag capture, both repeat
-                // timers, the input box and any open menu. Releasing capture here does not raise
-                // ChangeRelEnd, so a listener sees a drag start with no end.
+                // timers, the input box and any open menu. ChangeRelEnd is raised before
+                // releasing capture, so a listener sees the drag end.
                 if (this.textBoxValue.IsMouseCaptured) {
+                    this.FireChangeRelEndEvent();
                     this.textBoxValue.ReleaseMouseCapture();
                 }
 
