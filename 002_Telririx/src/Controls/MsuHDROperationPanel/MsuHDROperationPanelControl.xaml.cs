@@ -408,6 +408,13 @@ namespace Telririx.Controls.MsuHDROperationPanel
                 bindTargetWhite.Converter = new ShortToHdrTargetWhiteDataConverter();
                 BindingOperations.SetBinding(this.HDRTargetWhite.TextBoxControl, TextBox.TextProperty, bindTargetWhite);
 
+                MultiBinding bindHdrTargetWhiteEnable = new MultiBinding();
+                Collection<BindingBase> bindHdrTargetWhiteCollection = bindHdrTargetWhiteEnable.Bindings;
+                AddBindingCollection(bindHdrTargetWhiteCollection, "HdrTargetWhite");
+                bindHdrTargetWhiteEnable.Converter = new EnableMultiValueConverter();
+                bindHdrTargetWhiteEnable.Mode = BindingMode.OneWay;
+                BindingOperations.SetBinding(this.HDRTargetWhite, Telririx.Controls.MsuAnalogItem.MsuAnalogItemControl.EnableProperty, bindHdrTargetWhiteEnable);
+
                 //HDR CONTRAST
                 Binding bindContrast = new Binding("HdrSdrGain");
                 bindContrast.Source = m_cna.CnaValueArray[m_cameraNo];
