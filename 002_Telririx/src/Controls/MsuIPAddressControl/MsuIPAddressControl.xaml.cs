@@ -101,6 +101,13 @@ namespace Telririx.Controls.MsuIPAddressControl
                         }
                     }
                 }
+                else
+                {
+                    this.textBoxAddress1.Text = "";
+                    this.textBoxAddress2.Text = "";
+                    this.textBoxAddress3.Text = "";
+                    this.textBoxAddress4.Text = "";
+                }
             }
         }
 
