@@ -47,6 +47,7 @@ namespace Telririx.Controls.MsuItem
                 if (sbDiagAlarm.Children.Count > 0)
                 {
                     sbDiagAlarm.Remove(tbkText);
+                    sbDiagAlarm.Children.Clear();
                 }
 
                 DoubleAnimation da = new DoubleAnimation();
