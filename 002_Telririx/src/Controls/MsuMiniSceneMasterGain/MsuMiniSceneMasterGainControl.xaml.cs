@@ -238,7 +238,7 @@ namespace Telririx.Controls.MsuMiniSceneMasterGain {
 				MasterGain.Background = (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
 			}
 			// 枠線の有無設定
-			if((c != null && c == this) || IsDirty == true) {
+			if(c != null && c == this) {
 				// 自分自身
 				MasterGain.BorderBrush = (SolidColorBrush)Application.Current.FindResource("brushSceneComp");
 			}
