@@ -624,6 +624,7 @@ namespace Telririx.Controls.MsuNormalItem
 					// Only the X distance since the previous move counts, truncated to whole
 					// pixels. Moving right gives a positive delta and moving left a negative one.
 					short difX = (short)(pt.X - this.m_ptPrev.X);
+					pt.X = this.m_ptPrev.X + difX;
 
 					double accel = 1;
 					if (this.IsAccele)
