@@ -459,6 +459,11 @@ namespace Telririx.Controls.MsuOverview
                     BindingOperations.ClearBinding(this.Pattern, Label.ForegroundProperty);
                 }
 
+                if (BindingOperations.IsDataBound(this, PatternProperty) == true)
+                {
+                    BindingOperations.ClearBinding(this, PatternProperty);
+                }
+
                 if (BindingOperations.IsDataBound(this, PatternValueProperty) == true)
                 {
                     BindingOperations.ClearBinding(this, PatternValueProperty);
