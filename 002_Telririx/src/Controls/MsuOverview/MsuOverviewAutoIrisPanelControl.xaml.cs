@@ -117,7 +117,7 @@ namespace Telririx.Controls.MsuOverview
 
                 m_ctrl = new MsuOverviewAutoIrisParameterControl();
                 m_ctrl.Initialize(cna);
-                m_ctrl.IrisMbActived += new MsuOverviewAutoIrisParameterControl.IrisMbActiveDelegate(IrisMbActived);
+                m_ctrl.IrisMbActived += new MsuOverviewAutoIrisParameterControl.IrisMbActiveDelegate(() => { IrisMbActiveDelegate handler = IrisMbActived; if( handler != null ) { handler(); } });
 
                 IsInitializedPanel = true;
             }
