@@ -525,27 +525,27 @@ namespace Telririx.Controls.MsuOverview
 				// 自信が基準の場合
 				if (m_basisCameraNo == CameraNo)
 				{
-					if (!(gi != null && gi == GammaTypeValueProperty.GlobalIndex))
+					if (gi == null || gi == GammaTypeValueProperty.GlobalIndex)
 					{
 						(m_panel as MsuOverviewGammaTablePanelControl).BasisValueGammaType =
 							(string)GammaType.Content;
 					}
-					if (!(gi != null && gi == StandardValueProperty.GlobalIndex))
+					if (gi == null || gi == StandardValueProperty.GlobalIndex)
 					{
 						(m_panel as MsuOverviewGammaTablePanelControl).BasisValueStandard =
 							(string)Standard.Content;
 					}
-					if (!(gi != null && gi == HyperValueProperty.GlobalIndex))
+					if (gi == null || gi == HyperValueProperty.GlobalIndex)
 					{
 						(m_panel as MsuOverviewGammaTablePanelControl).BasisValueHyper =
 							(string)Hyper.Content;
 					}
-					if (!(gi != null && gi == SpecialValueProperty.GlobalIndex))
+					if (gi == null || gi == SpecialValueProperty.GlobalIndex)
 					{
 						(m_panel as MsuOverviewGammaTablePanelControl).BasisValueSpecial =
 							(string)Special.Content;
 					}
-					if (!(gi != null && gi == UserValueProperty.GlobalIndex))
+					if (gi == null || gi == UserValueProperty.GlobalIndex)
 					{
 						(m_panel as MsuOverviewGammaTablePanelControl).BasisValueUser =
 							(string)User.Content;
