@@ -380,6 +380,8 @@ namespace Telririx.Controls.MsuOverview
                     var cams = cw.OverviewCopyToCheckOn;
                     if (cams != null && cams.Count() > 0)
                     {
+                        int cameraNo = m_cameraNo;
+                        Cnalib cna = m_cna;
                         ThreadPool.QueueUserWorkItem((obj) => 
                         {
                             // Commands are built into 61-byte buffers, which the code treats as
@@ -387,7 +389,7 @@ namespace Telririx.Controls.MsuOverview
                             // c files that buffer and retries the same command into a fresh one; a
                             // false result on an empty buffer ends the loop.
                             List<byte[]> coms = new List<byte[]>();
-                            if (m_cna.CnaValueArray[m_cameraNo].Connect)
+                            if (cna.CnaValueArray[cameraNo].Connect)
                             {
                                 byte[] c = new byte[61];
                                 c[0] = 0;
@@ -395,25 +397,25 @@ namespace Telririx.Controls.MsuOverview
                                 // Only settings whose m_valid is set are copied. If none is valid,
                                 // or the source camera is disconnected, coms stays empty and
                                 // nothing is sent.
-                                if (m_cna.CnaValueArray[m_cameraNo].Iris.m_valid)
+                                if (cna.CnaValueArray[cameraNo].Iris.m_valid)
                                 {
-                                    while (!m_cna.SendIrisCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].Iris.m_value, c))
+                                    while (!cna.SendIrisCom((AddressModifier)cameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[cameraNo].Iris.m_value, c))
                                     {
                                         if (c[0] == 0) break;
                                         AddComsAndNewCom(coms, ref c);
                                     }
                                 }
-                                if (m_cna.CnaValueArray[m_cameraNo].ModeCloseOn.m_valid)
+                                if (cna.CnaValueArray[cameraNo].ModeCloseOn.m_valid)
                                 {
-                                    while (!m_cna.SendModeCloseOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].ModeCloseOn.m_value, c))
+                                    while (!cna.SendModeCloseOnCom((AddressModifier)cameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[cameraNo].ModeCloseOn.m_value, c))
                                     {
                                         if (c[0] == 0) break;
                                         AddComsAndNewCom(coms, ref c);
                                     }
                                 }
-                                if (m_cna.CnaValueArray[m_cameraNo].AutoIrisOn.m_valid)
+                                if (cna.CnaValueArray[cameraNo].AutoIrisOn.m_valid)
                                 {
-                                    while (!m_cna.SendIrisAutoIrisOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].AutoIrisOn.m_value, c))
+                                    while (!cna.SendIrisAutoIrisOnCom((AddressModifier)cameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[cameraNo].AutoIrisOn.m_value, c))
                                     {
                                         if (c[0] == 0) break;
                                         AddComsAndNewCom(coms, ref c);
@@ -434,9 +436,9 @@ namespace Telririx.Controls.MsuOverview
                             // rechecked for both cameras for each target while sending.
                             foreach (int n in cams)
                             {
-                                if (n != m_cameraNo)
+                                if (n != cameraNo)
                                 {
-                                    if (m_cna.CnaValueArray[m_cameraNo].Connect && m_cna.CnaValueArray[n].Connect)
+                                    if (cna.CnaValueArray[cameraNo].Connect && cna.CnaValueArray[n].Connect)
                                     {
                                         foreach (var com in coms)
                                         {
@@ -448,7 +450,7 @@ namespace Telririx.Controls.MsuOverview
                                                 // commands. Example: 2 buffers and 3 targets give 6
                                                 // sends and about 300 ms of sleeps.
                                                 com[3] = (byte)n;
-                                                m_cna.SendCom(com);
+                                                cna.SendCom(com);
                                                 Thread.Sleep(50);
                                             }
                                         }
