@@ -296,6 +296,14 @@ namespace Telririx.Controls.MsuOverview
 				BindingOperations.SetBinding(this, PointBValueProperty, new Binding("Content") { Source = PointB, Mode = BindingMode.OneWay });
 				{
 					MultiBinding binding = new MultiBinding() { ConverterParameter = CameraNo, Converter=new OverviewContentForegroundConverter(),Mode=BindingMode.OneWay };
+					binding.Bindings.Add(new Binding("Content") { Source = KneeMax, Mode = BindingMode.OneWay });
+					binding.Bindings.Add(new Binding("BasisValueKneeMax") { Source = m_panel, Mode = BindingMode.OneWay });
+					binding.Bindings.Add(new Binding("BasisCameraNo") { Source = m_panel, Mode = BindingMode.OneWay });
+					BindingOperations.SetBinding(KneeMax, ContentControl.ForegroundProperty, binding);
+				}
+				BindingOperations.SetBinding(this, KneeMaxValueProperty, new Binding("Content") { Source = KneeMax, Mode = BindingMode.OneWay });
+				{
+					MultiBinding binding = new MultiBinding() { ConverterParameter = CameraNo, Converter=new OverviewContentForegroundConverter(),Mode=BindingMode.OneWay };
 					binding.Bindings.Add(new Binding("Content") { Source = SlopeMaster, Mode = BindingMode.OneWay });
 					binding.Bindings.Add(new Binding("BasisValueSlopeMaster") { Source = m_panel, Mode = BindingMode.OneWay });
 					binding.Bindings.Add(new Binding("BasisCameraNo") { Source = m_panel, Mode = BindingMode.OneWay });
@@ -417,6 +425,12 @@ namespace Telririx.Controls.MsuOverview
 				}
 				if (BindingOperations.IsDataBound(this, PointBValueProperty)) {
 					BindingOperations.ClearBinding(this, PointBValueProperty);
+				}
+				if (BindingOperations.IsDataBound(KneeMax, ContentControl.ForegroundProperty)) {
+					BindingOperations.ClearBinding(KneeMax, ContentControl.ForegroundProperty);
+				}
+				if (BindingOperations.IsDataBound(this, KneeMaxValueProperty)) {
+					BindingOperations.ClearBinding(this, KneeMaxValueProperty);
 				}
 				if (BindingOperations.IsDataBound(SlopeMaster, ContentControl.ForegroundProperty)) {
 					BindingOperations.ClearBinding(SlopeMaster, ContentControl.ForegroundProperty);
