@@ -2516,8 +2516,14 @@ namespace Telririx.Controls.MsuOverview
             // Packing and sending run on a thread-pool thread, so the 50 ms pauses below do not
             // hold the UI thread. The source values are read from CnaValueArray when this work
             // runs, not when the dialog closed.
+            // The source camera and Cnalib are taken once here, so the work item keeps using them
+            // even if the bound camera changes or the panel is uninitialized while it runs.
+            var srcCna = m_cna;
+            var srcCameraNo = m_cameraNo;
             ThreadPool.QueueUserWorkItem(new WaitCallback(delegate(object obj)
             {
+                var m_cna = srcCna;
+                var m_cameraNo = srcCameraNo;
                 // Holds the filled buffers in the order they were filled; that is also the order
                 // in which each target receives them.
                 var comList = new List<byte[]>();
