@@ -233,6 +233,14 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 this.spOvw.Children.Remove((UIElement)this.m_ctrl);
                                 this.m_ctrl.SetCameraNo(0);
+                                foreach ( UIElement child in this.spOvw.Children )
+                                {
+                                    IOverviewCtrl other = child as IOverviewCtrl;
+                                    if ( other != null && ! other.Visible )
+                                    {
+                                        other.Visible = true;
+                                    }
+                                }
                             }
                         }
 
