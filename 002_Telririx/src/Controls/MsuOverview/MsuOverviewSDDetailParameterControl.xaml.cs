@@ -44,8 +44,7 @@ namespace Telririx.Controls.MsuOverview
         private Cnalib m_cna = null;        // ライブラリクラスを参照変数
         /// <summary>
         /// Index into m_cna.CnaValueArray for the bound camera, or -1 for none. The delegates
-        /// queued by SetCameraNo and the copy worker read this field when they run, not when they
-        /// are queued.
+        /// queued by SetCameraNo read this field when they run, not when they are queued.
         /// </summary>
         private int m_cameraNo = -1;        // 制御対象のカメラＮｏ
 
@@ -904,7 +903,9 @@ namespace Telririx.Controls.MsuOverview
                     }
 
                     // The commands are built and sent on a pool thread, so the 50 ms pauses below
-                    // do not block the UI. The lambda reads m_cameraNo and m_cna when it runs.
+                    // do not block the UI. The source camera and Cnalib are taken before queuing.
+                    int srcCameraNo = m_cameraNo;
+                    Cnalib cna = m_cna;
                     ThreadPool.QueueUserWorkItem((obj) =>
                     {
                         // Holds the buffers in send order. Each buffer is later resent to every
@@ -912,7 +913,7 @@ namespace Telririx.Controls.MsuOverview
                         List<byte[]> coms = new List<byte[]>();
                         // A disconnected source leaves the list empty, and the check below then
                         // ends the copy without sending anything.
-                        if (m_cna.CnaValueArray[m_cameraNo].Connect)
+                        if (cna.CnaValueArray[srcCameraNo].Connect)
                         {
                             // Working buffer of 61 bytes. The loops below treat a nonzero first
                             // byte as meaning the buffer holds content worth keeping.
@@ -920,14 +921,14 @@ namespace Telririx.Controls.MsuOverview
                             com[0] = 0;
 
                             // オンオフ
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailOn.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailOn.m_valid)
                             {
                                 // Passing the buffer lets the Send call write the command into
                                 // com. A false return is either retried with a fresh buffer or
                                 // makes this setting give up. Only values marked m_valid are
                                 // copied, always as CM_ABS, so the targets receive absolute values
                                 // rather than deltas.
-                                while (!m_cna.SendSDDetailOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailOn.m_value, com))
+                                while (!cna.SendSDDetailOnCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailOn.m_value, com))
                                 {
                                     // A false return with a nonzero first byte means the buffer
                                     // already has content. It is moved to the list and the same
@@ -950,11 +951,11 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // Level
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailLevel.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailLevel.m_valid)
                             {
                                 // Level is copied the same way: its value is written as CM_ABS,
                                 // and the buffer is rotated when needed.
-                                while (!m_cna.SendSDDetailLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailLevel.m_value, com))
+                                while (!cna.SendSDDetailLevelCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailLevel.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -968,10 +969,10 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // Limiter
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailLimiter.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailLimiter.m_valid)
                             {
                                 // Limiter copy follows the same retry rule.
-                                while (!m_cna.SendSDDetailLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailLimiter.m_value, com))
+                                while (!cna.SendSDDetailLimiterCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailLimiter.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -985,10 +986,10 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // WLimiter
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailWhiteLimiter.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailWhiteLimiter.m_valid)
                             {
                                 // White limiter copy follows the same retry rule.
-                                while (!m_cna.SendSDDetailWLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailWhiteLimiter.m_value, com))
+                                while (!cna.SendSDDetailWLimiterCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailWhiteLimiter.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -1002,10 +1003,10 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // BLimiter
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailBlackLimiter.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailBlackLimiter.m_valid)
                             {
                                 // Black limiter copy follows the same retry rule.
-                                while (!m_cna.SendSDDetailBLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailBlackLimiter.m_value, com))
+                                while (!cna.SendSDDetailBLimiterCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailBlackLimiter.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -1019,10 +1020,10 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // Crispening
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailCrispening.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailCrispening.m_valid)
                             {
                                 // Crispening copy follows the same retry rule.
-                                while (!m_cna.SendSDDetailCrispeningCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailCrispening.m_value, com))
+                                while (!cna.SendSDDetailCrispeningCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailCrispening.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -1036,12 +1037,12 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // LevelDepend
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailLevelDepend.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailLevelDepend.m_valid)
                             {
                                 // In the copy, level dependence comes before HvRatio and
                                 // HFrequency. This is a different order from ClearPanel, and the
                                 // buffers keep the order used here.
-                                while (!m_cna.SendSDDetailLevelDependCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailLevelDepend.m_value, com))
+                                while (!cna.SendSDDetailLevelDependCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailLevelDepend.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -1055,10 +1056,10 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // HvRatio
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailHvRatio.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailHvRatio.m_valid)
                             {
                                 // HvRatio copy follows the same retry rule.
-                                while (!m_cna.SendSDDetailHvRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailHvRatio.m_value, com))
+                                while (!cna.SendSDDetailHvRatioCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailHvRatio.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -1072,11 +1073,11 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // HFrequency
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailFrequency.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailFrequency.m_valid)
                             {
                                 // HFrequency copy reads SD_DetailFrequency, the same property the
                                 // panel displays.
-                                while (!m_cna.SendSDDetailHFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailFrequency.m_value, com))
+                                while (!cna.SendSDDetailHFrequencyCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailFrequency.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -1090,10 +1091,10 @@ namespace Telririx.Controls.MsuOverview
                             }
 
                             // Comb
-                            if (m_cna.CnaValueArray[m_cameraNo].SD_DetailComb.m_valid)
+                            if (cna.CnaValueArray[srcCameraNo].SD_DetailComb.m_valid)
                             {
                                 // Comb is the last setting packed.
-                                while (!m_cna.SendSDDetailCombCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_DetailComb.m_value, com))
+                                while (!cna.SendSDDetailCombCom((AddressModifier)srcCameraNo, CommandModifier.CM_ABS, cna.CnaValueArray[srcCameraNo].SD_DetailComb.m_value, com))
                                 {
                                     if (com[0] > 0)
                                     {
@@ -1129,7 +1130,7 @@ namespace Telririx.Controls.MsuOverview
                             // The source camera is skipped, and both cameras must be connected at
                             // this moment. For example, with cams {2, 5} and m_cameraNo 2, only
                             // camera 5 is sent to, and only if cameras 2 and 5 are both connected.
-                            if (cam != m_cameraNo && m_cna.CnaValueArray[m_cameraNo].Connect && m_cna.CnaValueArray[cam].Connect)
+                            if (cam != srcCameraNo && cna.CnaValueArray[srcCameraNo].Connect && cna.CnaValueArray[cam].Connect)
                             {
                                 foreach (byte[] com in coms)
                                 {
@@ -1141,7 +1142,7 @@ namespace Telririx.Controls.MsuOverview
                                         com[3] = (byte)cam;
                                         // Sent as prepared bytes through SendCom rather than
                                         // through the per-setting Send methods.
-                                        m_cna.SendCom(com);
+                                        cna.SendCom(com);
                                         // A pause of 50 ms after each buffer. For example, three
                                         // buffers sent to two targets add 300 ms to the worker
                                         // thread.
