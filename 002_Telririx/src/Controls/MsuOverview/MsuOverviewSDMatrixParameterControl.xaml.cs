@@ -1536,9 +1536,14 @@ namespace Telririx.Controls.MsuOverview
 						return;
 
 					// Building and sending run off the UI thread, since the sends are paced with
-					// Thread.Sleep.
+					// Thread.Sleep. The camera number and Cnalib are taken here on the UI thread,
+					// and the pool thread works only with these copies.
+					int cameraNo = m_cameraNo;
+					Cnalib cna = m_cna;
 					ThreadPool.QueueUserWorkItem((obj) =>
 					{
+						int m_cameraNo = cameraNo;
+						Cnalib m_cna = cna;
 						// Completed buffers, in the order they were filled; each can hold one or
 						// more commands.
 						List<byte[]> coms = new List<byte[]>();
