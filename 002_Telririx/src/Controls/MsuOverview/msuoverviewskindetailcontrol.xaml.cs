@@ -740,6 +740,14 @@ namespace Telririx.Controls.MsuOverview
             {
                 BindingOperations.ClearBinding(ZoomLinkOn, Label.ContentProperty);
             }
+            if (BindingOperations.IsDataBound(ZoomLinkTele, Label.ContentProperty))
+            {
+                BindingOperations.ClearBinding(ZoomLinkTele, Label.ContentProperty);
+            }
+            if (BindingOperations.IsDataBound(ZoomLinkWide, Label.ContentProperty))
+            {
+                BindingOperations.ClearBinding(ZoomLinkWide, Label.ContentProperty);
+            }
 
             // バインド
             if (m_cameraNo >= 0 && m_cna != null)
