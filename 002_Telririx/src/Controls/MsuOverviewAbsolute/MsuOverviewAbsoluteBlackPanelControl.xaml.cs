@@ -115,12 +115,11 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
                 // 絶対値表示用追加パラメータ表示の初期化
                 m_ctrl = new MsuOverviewAbsoluteBlackParameterControl();
-                // The parameter view is wired to the IrisMbActived delegate as it stands now, so
-                // handlers must already be subscribed to this panel's event. Handlers added later
-                // are not reached.
+                // The parameter view raises this panel's IrisMbActived event at the time it fires,
+                // so handlers subscribed later are reached too.
                 m_ctrl.Initialize(cna);
                 // パラメータ表示コントロールの Master/Red/Green/Blue アクティブ時を通知
-                m_ctrl.IrisMbActived += IrisMbActived.Invoke;
+                m_ctrl.IrisMbActived += () => { if (IrisMbActived != null) IrisMbActived(); };
 
                 IsInitializedPanel = true;
             }
