@@ -281,8 +281,8 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 // HDRTargetWhite
                 this.Dispatcher.Invoke((Action)(() =>
                 {
-                    // HDRTargetWhite, like HDRContrast above, gets only a text binding here, so
-                    // its Enable keeps the false value set at the top of this method.
+                    // HDRTargetWhite gets a text binding and an enable multi-binding, like
+                    // HDRBlackOffset above.
                     if (m_cameraNo >= 0)
                     {
                         Binding binding1 = new Binding("HdrTargetWhite");
@@ -290,6 +290,12 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                         binding1.Mode = BindingMode.OneWay;
                         binding1.Converter = new ShortToHdrTargetWhiteDataConverter();
                         BindingOperations.SetBinding(HDRTargetWhite.TextBoxControl, TextBox.TextProperty, binding1);
+
+                        MultiBinding binding2 = new MultiBinding();
+                        AddBindingCollection(binding2.Bindings, "HdrTargetWhite");
+                        binding2.Converter = new EnableMultiValueConverter();
+                        binding2.Mode = BindingMode.OneWay;
+                        BindingOperations.SetBinding(HDRTargetWhite, MsuAnalogItemControl.EnableProperty, binding2);
                     }
                 }));
 
