@@ -266,6 +266,21 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			{
 				var mbind = new MultiBinding();
 				//コンテンツ
+				mbind.Bindings.Add(new Binding("Content") { Source = KneeMax, Mode = BindingMode.OneWay });
+				//対応パネル値
+				mbind.Bindings.Add(new Binding("BasisValueKneeMax") { Source = m_panel, Mode = BindingMode.OneWay });
+				//基軸カメラ番号
+				mbind.Bindings.Add(new Binding("BasisCameraNo") { Source = m_panel, Mode = BindingMode.OneWay });
+				mbind.ConverterParameter = CameraNo;
+				mbind.Converter = new OverviewAbsoluteContentForegroundConverter();
+				mbind.Mode = BindingMode.OneWay;
+				KneeMax.SetBinding(Label.ForegroundProperty,mbind);
+			}
+			SetBinding(KneeMaxValueProperty
+				,new Binding("Content") { Source = KneeMax, Mode = BindingMode.OneWay });
+			{
+				var mbind = new MultiBinding();
+				//コンテンツ
 				mbind.Bindings.Add(new Binding("Content") { Source = SlopeMaster, Mode = BindingMode.OneWay });
 				//対応パネル値
 				mbind.Bindings.Add(new Binding("BasisValueSlopeMaster") { Source = m_panel, Mode = BindingMode.OneWay });
