@@ -338,7 +338,7 @@ namespace Telririx.Controls.MsuSnapFile
             // receives a null basis.
             IMiniSnap cc = null;
 
-            if (this.m_controls != null)
+            if (this.m_controls != null && this.m_controls.Any(m => m != null))
             {
                 if (0 <= index && index < this.m_controls.Length)
                 {
