@@ -263,7 +263,7 @@ namespace Telririx.Controls.MsuSnapFile
                         break;
                     }
 
-                    bool b = true;
+                    bool b = this.m_controls.Any(c => c != null);
 
                     foreach (var ctrl in this.m_controls)
                     {
