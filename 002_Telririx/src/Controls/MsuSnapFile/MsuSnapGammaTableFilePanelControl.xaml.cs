@@ -263,7 +263,7 @@ namespace Telririx.Controls.MsuSnapFile
                             Thread.Sleep(interval);
                         }
                     }
-                    if ((bw != null && bw.CancellationPending) || !ret)
+                    if ((bw != null && bw.CancellationPending) || !ret || m_controls.All(c => c == null))
                         break;
                 }
             }
