@@ -321,7 +321,7 @@ namespace Telririx.Controls.MsuSnapFile
                     // ret is overwritten by each view in turn, so only the result of the last
                     // non-null view decides whether another step runs. Example: with views A, B
                     // and C, if A returns false and C returns true, the loop continues.
-                    bool ret = true;
+                    bool ret = false;
                     foreach (IMiniSnap msv in m_controls)
                     {
                         if (bw != null && bw.CancellationPending)
