@@ -287,7 +287,7 @@ namespace Telririx.Controls.MsuSnapFile
                     if (bw != null && bw.CancellationPending)
                         break;
 
-                    bool ret = true;
+                    bool ret = false;
                     foreach (IMiniSnap snp in m_controls)
                     {
                         // This break leaves only the foreach; the check after it then ends the
