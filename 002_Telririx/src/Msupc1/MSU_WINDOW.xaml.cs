@@ -268,6 +268,7 @@ namespace Telririx.Msupc1
         {
             e.CanExecute = true;
         }
+        private System.Windows.Forms.Control m_helpOwnerControl;
         /// <summary>
         /// Help コマンド Executedイベント
         /// </summary>
@@ -327,8 +328,11 @@ namespace Telririx.Msupc1
                         }
                         break;
                 }
-                System.Windows.Forms.Control ctrl = new System.Windows.Forms.Control();
-                System.Windows.Forms.Help.ShowHelp(ctrl, helpFilePath);
+                if (m_helpOwnerControl == null)
+                {
+                    m_helpOwnerControl = new System.Windows.Forms.Control();
+                }
+                System.Windows.Forms.Help.ShowHelp(m_helpOwnerControl, helpFilePath);
             }
             catch
             {
