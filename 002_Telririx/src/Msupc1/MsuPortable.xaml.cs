@@ -800,7 +800,7 @@ namespace Telririx.Msupc1
                 return;
             }
 
-            string line = string.Format("\"Group Comment\",\"{0}\"", data.m_header.m_comment);
+            string line = string.Format("\"Group Comment\",\"{0}\"", (data.m_header.m_comment ?? string.Empty).Replace("\"", "\"\""));
             sw.WriteLine(line);
 
             string header = "\"Camera No\"";
