@@ -51,10 +51,11 @@ namespace Telririx.Msupc1
 			try
 			{
 				PdgFile = new RcpaGroupFile();
-				BinaryReader buff = new BinaryReader(File.OpenRead(FilePath), Encoding.ASCII);
-				PdgFile = RcpaGroupFile.ReadFromFile(buff);
-				PdgFile.FilePath = FilePath;
-				buff.Close();
+				using (BinaryReader buff = new BinaryReader(File.OpenRead(FilePath), Encoding.ASCII))
+				{
+					PdgFile = RcpaGroupFile.ReadFromFile(buff);
+					PdgFile.FilePath = FilePath;
+				}
 			}
 			catch
 			{
@@ -138,7 +139,7 @@ namespace Telririx.Msupc1
 			// 原点カメラ画像パターングループマッチング設定情報ファイルを書き出す
 			try
 			{
-				using (BinaryWriter buff = new BinaryWriter(File.OpenWrite(FilePath), Encoding.ASCII))
+				using (BinaryWriter buff = new BinaryWriter(File.Create(FilePath), Encoding.ASCII))
 				{
 					PdgFile.WriteToFile(buff);
 				}
@@ -176,9 +177,11 @@ namespace Telririx.Msupc1
 			// 原点カメラ画像マッチング情報ファイルグループを削除する
 			try
 			{
-				BinaryReader buff = new BinaryReader(File.OpenRead(pdg_path), Encoding.ASCII);
-				RcpaGroupFile pdg_file = RcpaGroupFile.ReadFromFile(buff);
-				buff.Close();
+				RcpaGroupFile pdg_file;
+				using (BinaryReader buff = new BinaryReader(File.OpenRead(pdg_path), Encoding.ASCII))
+				{
+					pdg_file = RcpaGroupFile.ReadFromFile(buff);
+				}
 
 				string dir = Path.GetDirectoryName(pdg_path);
 				for (int i = 0; i < pdg_file.m_data.Count(); ++i)
@@ -248,10 +251,11 @@ namespace Telririx.Msupc1
 			try
 			{
 				PnlFile = new RcpaFile();
-				BinaryReader buff = new BinaryReader(File.OpenRead(FilePath), Encoding.ASCII);
-				PnlFile = RcpaFile.ReadFromFile(buff);
-				PnlFile.FilePath = FilePath;
-				buff.Close();
+				using (BinaryReader buff = new BinaryReader(File.OpenRead(FilePath), Encoding.ASCII))
+				{
+					PnlFile = RcpaFile.ReadFromFile(buff);
+					PnlFile.FilePath = FilePath;
+				}
 			}
 			catch
 			{
@@ -281,7 +285,7 @@ namespace Telririx.Msupc1
 			// 原点カメラ画像マッチング設定情報ファイルをセーブする
 			try
 			{
-				using (BinaryWriter buff = new BinaryWriter(File.OpenWrite(FilePath), Encoding.ASCII))
+				using (BinaryWriter buff = new BinaryWriter(File.Create(FilePath), Encoding.ASCII))
 				{
 					PnlFile.WriteToFile(buff);
 				}
