@@ -118,7 +118,7 @@ namespace Telririx.Msupc1
             try
             {
                 // ファイルへ書き込み
-                using (BinaryWriter writer = new BinaryWriter(File.OpenWrite(m_scnPath), System.Text.Encoding.ASCII))
+                using (BinaryWriter writer = new BinaryWriter(File.Create(m_scnPath), System.Text.Encoding.ASCII))
                 {
                     m_scnFile.WriteToFile(writer);
                 }
@@ -404,7 +404,7 @@ namespace Telririx.Msupc1
                     int end = Math.Max((int)m_scg.AncherId, (int)id);
                     for (int i = start; i <= end; i++)
                     {
-                        m_controls[i].Select = true;
+                        if (m_controls[i] != null) m_controls[i].Select = true;
                     }
                 }
                 else
@@ -424,7 +424,7 @@ namespace Telririx.Msupc1
                     int end = Math.Max((int)m_scg.AncherId, (int)id);
                     for (int i = 0; i < m_controls.Count(); i++)
                     {
-                        m_controls[i].Select = (start <= i && i <= end);
+                        if (m_controls[i] != null) m_controls[i].Select = (start <= i && i <= end);
                     }
                 }
                 else
@@ -456,7 +456,7 @@ namespace Telririx.Msupc1
             {
                 for (int i = 0; i < m_controls.Count(); i++)
                 {
-                    m_controls[i].Select = (i == (int)id ? true : false);
+                    if (m_controls[i] != null) m_controls[i].Select = (i == (int)id ? true : false);
                 }
 
                 m_scg.SetSelectAncher(m_scnFile.m_header.m_fileNo, id);
@@ -589,7 +589,7 @@ namespace Telririx.Msupc1
                     // 選択解除
                     for (int i = 0; i < m_controls.Count(); i++)
                     {
-                        m_controls[i].Select = false;
+                        if (m_controls[i] != null) m_controls[i].Select = false;
                     }
 
                     MiniScene.MiniSceneId? id = null;
