@@ -92,9 +92,10 @@ namespace Telririx.Msupc1
             try
             {
                 m_scgFile = new SceneGroupFile();
-                BinaryReader reader = new BinaryReader(File.OpenRead(m_scgPath), System.Text.Encoding.ASCII);
-                m_scgFile.ReadFromFile(reader);
-                reader.Close();
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(m_scgPath), System.Text.Encoding.ASCII))
+                {
+                    m_scgFile.ReadFromFile(reader);
+                }
             }
             catch
             {
@@ -190,7 +191,7 @@ namespace Telririx.Msupc1
             try
             {
                 // BinaryWriterにファイル名をストリーム型で渡す
-                using (BinaryWriter writer = new BinaryWriter(File.OpenWrite(m_scgPath), System.Text.Encoding.ASCII)) { m_scgFile.WriteToFile(writer); }
+                using (BinaryWriter writer = new BinaryWriter(File.Create(m_scgPath), System.Text.Encoding.ASCII)) { m_scgFile.WriteToFile(writer); }
             }
             catch
             {
@@ -236,9 +237,10 @@ namespace Telririx.Msupc1
             try
             {
                 SceneGroupFile scgFiles = new SceneGroupFile();
-                BinaryReader reader = new BinaryReader(File.OpenRead(scg_path), System.Text.Encoding.ASCII);
-                scgFiles.ReadFromFile(reader);
-                reader.Close();
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(scg_path), System.Text.Encoding.ASCII))
+                {
+                    scgFiles.ReadFromFile(reader);
+                }
                 string folder = Path.GetDirectoryName(scg_path);
                 for (int i = 0; i < scgFiles.m_data.Count(); i++)
                 {
