@@ -697,7 +697,8 @@ namespace Telririx.Msupc1
             {
                 oTimer.Stop();
                 ((App)Application.Current).Cna.SendCallCom(true);
-                if (Mouse.LeftButton == MouseButtonState.Pressed)
+                if (Mouse.LeftButton == MouseButtonState.Pressed
+                    || (m_AutoCallTimer != null && m_AutoCallTimer.IsEnabled))
                 {
                     oTimer.Start();
                 }
