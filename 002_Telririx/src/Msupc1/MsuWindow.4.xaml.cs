@@ -100,10 +100,11 @@ namespace Telririx.Msupc1
           try
           {
             // ファイル読み込み
-            var reader = new BinaryReader(
-              File.OpenRead(file_name), Encoding.ASCII);
-            file.ReadFromFile(reader);
-            reader.Close();
+            using (var reader = new BinaryReader(
+              File.OpenRead(file_name), Encoding.ASCII))
+            {
+              file.ReadFromFile(reader);
+            }
           }
           catch
           {
@@ -183,10 +184,11 @@ namespace Telririx.Msupc1
         try
         {
           // ファイル読み込み
-          var reader = new BinaryReader(
-            File.OpenRead(file_name), Encoding.ASCII);
-          file.ReadFromFile(reader);
-          reader.Close();
+          using (var reader = new BinaryReader(
+            File.OpenRead(file_name), Encoding.ASCII))
+          {
+            file.ReadFromFile(reader);
+          }
         }
         catch
         {
@@ -227,10 +229,11 @@ namespace Telririx.Msupc1
       try
       {
         // ファイル読み込み
-        var reader = new BinaryReader(
-              File.OpenRead(m_edit_converter_file_path), Encoding.ASCII);
-        file.ReadFromFile(reader);
-        reader.Close();
+        using (var reader = new BinaryReader(
+              File.OpenRead(m_edit_converter_file_path), Encoding.ASCII))
+        {
+          file.ReadFromFile(reader);
+        }
       }
       catch
       {
@@ -308,10 +311,11 @@ namespace Telririx.Msupc1
         try
         {
           // ファイル読み込み
-          var reader = new BinaryReader(
-            File.OpenRead(m_edit_converter_file_path), Encoding.ASCII);
-          file.ReadFromFile(reader);
-          reader.Close();
+          using (var reader = new BinaryReader(
+            File.OpenRead(m_edit_converter_file_path), Encoding.ASCII))
+          {
+            file.ReadFromFile(reader);
+          }
         }
         catch
         {
@@ -333,7 +337,7 @@ namespace Telririx.Msupc1
         try
         {
           using (var writer = new BinaryWriter(
-            File.OpenWrite(file_name), Encoding.ASCII))
+            File.Create(file_name), Encoding.ASCII))
           {
             file.WriteToFile(writer);
           }
@@ -652,11 +656,12 @@ namespace Telririx.Msupc1
             // ファイル番号が取れないので
             // ここでファイルサイズ取得して
             // 無理矢理処理している
-            var stream = File.OpenRead(file_name);
-            var reader = new BinaryReader(
-              stream, System.Text.Encoding.ASCII);
-            file.ReadFromFile(reader, (int)stream.Length);
-            reader.Close();
+            using (var stream = File.OpenRead(file_name))
+            using (var reader = new BinaryReader(
+              stream, System.Text.Encoding.ASCII))
+            {
+              file.ReadFromFile(reader, (int)stream.Length);
+            }
           }
           catch
           {
