@@ -713,6 +713,14 @@ namespace Telririx.Msupc1
             }
 
             CommandId[] scanCommands = this.GetOverviewAbsoluteScanCommand(vps, false);
+            if (scanCommands == null)
+            {
+                this.OverviewAbsoluteCsvExportPath = null;
+                Mouse.OverrideCursor = null;
+                EnableMsuWindow(true);
+                StartOverviewAbsoluteBt();
+                return;
+            }
             this.ShowProgressStatusBar((string)System.Windows.Application.Current.FindResource("OverviewExportNowSavingMessage"),
                 new RoutedEventHandler(this.ExportOverviewAbsolute_btnSbCancel_Click),
                 0, scanCommands.Length, 0);
