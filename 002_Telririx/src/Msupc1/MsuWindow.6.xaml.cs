@@ -216,7 +216,8 @@ namespace Telririx.Msupc1
                             {
                                 Height = new GridLength(20),
                             }; // （固定）
-                            gridCcuaCenter_Table.RowDefinitions.Add(rowDefinition);
+                            if (i == 0)   // 1回目だけ
+                                gridCcuaCenter_Table.RowDefinitions.Add(rowDefinition);
 
                             // マウス反応部
                             Grid targetGrid = new Grid()
