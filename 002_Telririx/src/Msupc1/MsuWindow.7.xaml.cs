@@ -160,9 +160,11 @@ namespace Telririx.Msupc1 {
                             }
 
                             // グリッドに白帯を作成
-                            RowDefinition r = new RowDefinition();
-                            r.Height = new GridLength(20);
-                            gridRcpaCenter_Table.RowDefinitions.Add(r);
+                            if (p == 0) {
+                                RowDefinition r = new RowDefinition();
+                                r.Height = new GridLength(20);
+                                gridRcpaCenter_Table.RowDefinitions.Add(r);
+                            }
 
                             Grid g = new Grid();
                             g.Background = Brushes.Transparent;
