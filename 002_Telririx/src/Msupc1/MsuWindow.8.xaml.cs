@@ -867,6 +867,10 @@ namespace Telririx.Msupc1
                         return false;
                     }
                 }
+                else
+                {
+                    return false;
+                }
             }
 
             return true;
