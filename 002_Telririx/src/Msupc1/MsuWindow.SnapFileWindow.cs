@@ -593,7 +593,7 @@ namespace Telririx.Msupc1
             DeleteSni(MsuSnapGroupFile.FilePath);
             try
             {
-                using (BinaryWriter bw = new BinaryWriter(System.IO.File.OpenWrite(MsuSnapGroupFile.FilePath), Encoding.ASCII))
+                using (BinaryWriter bw = new BinaryWriter(System.IO.File.Create(MsuSnapGroupFile.FilePath), Encoding.ASCII))
                 {
                     MsuSnapGroupFile.WriteToFile(bw);
                 }
@@ -613,7 +613,7 @@ namespace Telririx.Msupc1
                     MsuSnapGroupFile.SnapFiles[i].FilePath = snfPath;
                     try
                     {
-                        using (BinaryWriter bw = new BinaryWriter(System.IO.File.OpenWrite(MsuSnapGroupFile.SnapFiles[i].FilePath), Encoding.ASCII))
+                        using (BinaryWriter bw = new BinaryWriter(System.IO.File.Create(MsuSnapGroupFile.SnapFiles[i].FilePath), Encoding.ASCII))
                         {
                             MsuSnapGroupFile.SnapFiles[i].WriteToFile(bw);
                         }
@@ -643,9 +643,11 @@ namespace Telririx.Msupc1
             {
                 snapGroupFile = new SnapGroupFile();
                 snapGroupFile.FilePath = sniPath;
-                BinaryReader br = new BinaryReader(System.IO.File.OpenRead(snapGroupFile.FilePath), System.Text.Encoding.ASCII);
-                snapGroupFile.ReadFromFile(br);
-                br.Close();
+                using (BinaryReader br = new BinaryReader(System.IO.File.OpenRead(snapGroupFile.FilePath), System.Text.Encoding.ASCII))
+                {
+                    snapGroupFile.ReadFromFile(br);
+                    br.Close();
+                }
             }
             catch
             {
@@ -664,9 +666,11 @@ namespace Telririx.Msupc1
                 {
                     snapGroupFile.SnapFiles[i] = new SnapFile();
                     snapGroupFile.SnapFiles[i].FilePath = snfPath;
-                    BinaryReader br = new BinaryReader(System.IO.File.OpenRead(snapGroupFile.SnapFiles[i].FilePath), System.Text.Encoding.ASCII);
-                    snapGroupFile.SnapFiles[i].ReadFromFile(br);
-                    br.Close();
+                    using (BinaryReader br = new BinaryReader(System.IO.File.OpenRead(snapGroupFile.SnapFiles[i].FilePath), System.Text.Encoding.ASCII))
+                    {
+                        snapGroupFile.SnapFiles[i].ReadFromFile(br);
+                        br.Close();
+                    }
                 }
                 catch
                 {
@@ -689,9 +693,10 @@ namespace Telririx.Msupc1
                 return false;
             }
 
+            BinaryReader br = null;
             try
             {
-                BinaryReader br = new BinaryReader(File.OpenRead(sniPath), Encoding.ASCII);
+                br = new BinaryReader(File.OpenRead(sniPath), Encoding.ASCII);
                 new string(br.ReadChars(64));
                 CameraFileHeader fileHeader = new CameraFileHeader();
                 if (!fileHeader.ReadFromFile(br))
@@ -717,6 +722,10 @@ namespace Telririx.Msupc1
             }
             catch
             {
+                if (br != null)
+                {
+                    br.Close();
+                }
                 return false;
             }
             return true;
