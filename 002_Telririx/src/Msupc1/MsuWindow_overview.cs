@@ -263,6 +263,14 @@ namespace Telririx.Msupc1
 				}
 			}
 			CommandId[] scanCmd = GetOverviewScanCommand(vps, false);
+			if (scanCmd == null)
+			{
+				this.OverviewCsvExportPath = null;
+				EnableMsuWindow(true);
+				Mouse.OverrideCursor = null;
+				StartOverviewBt();
+				return;
+			}
 			ShowProgressStatusBar(
 				(string)Application.Current.FindResource("OverviewExportNowSavingMessage"),
 				ExportOverview_btnSbCancel_Click,
