@@ -26,7 +26,7 @@ namespace Telririx.Msupc1
 
 			try {
 				XmlSerializer xser = new XmlSerializer( typeof( ProductSettings ) );
-				st = new FileStream( path, FileMode.Open );
+				st = new FileStream( path, FileMode.Open, FileAccess.Read, FileShare.Read );
 				ps = xser.Deserialize( st ) as ProductSettings;
 			} catch {
 				// Do not report exception.
