@@ -118,7 +118,7 @@ namespace Telririx.Msupc1
                         CommandManager.InvalidateRequerySuggested();
                         try
                         {
-                            using (BinaryWriter file = new BinaryWriter(File.OpenWrite(filePath), Encoding.ASCII))
+                            using (BinaryWriter file = new BinaryWriter(File.Create(filePath), Encoding.ASCII))
                             {
                                 otherFile.WriteToFile(file);
                             }
@@ -229,9 +229,11 @@ namespace Telririx.Msupc1
                     OtherFile otherFile = new OtherFile();
                     try
                     {
-                        BinaryReader file = new BinaryReader(File.OpenRead(filePath), Encoding.ASCII);
-                        otherFile.ReadFromFile(file);
-                        file.Close();
+                        using (BinaryReader file = new BinaryReader(File.OpenRead(filePath), Encoding.ASCII))
+                        {
+                            otherFile.ReadFromFile(file);
+                            file.Close();
+                        }
                     }
                     catch
                     {
@@ -722,7 +724,7 @@ namespace Telririx.Msupc1
                         CommandManager.InvalidateRequerySuggested();
                         try
                         {
-                            using (BinaryWriter file = new BinaryWriter(File.OpenWrite(filePath), Encoding.ASCII))
+                            using (BinaryWriter file = new BinaryWriter(File.Create(filePath), Encoding.ASCII))
                             {
                                 converterFile.WriteToFile(file);
                             }
