@@ -66,9 +66,11 @@ namespace Telririx.Msupc1
             try
             {
                 this.m_hggFile = new HdrUserGammaGroupFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII);
-                result = this.m_hggFile.ReadFromFile(br);
-                br.Close();
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII))
+                {
+                    result = this.m_hggFile.ReadFromFile(br);
+                    br.Close();
+                }
             }
             catch
             {
@@ -265,16 +267,18 @@ namespace Telririx.Msupc1
             try
             {
                 this.m_hgmFile = new OtherFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII);
-                result = this.m_hgmFile.ReadFromFileWithHeaderCheck(br);
-                if (result)
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII))
                 {
-                    if (this.m_hgmFile.m_header.m_dataLen != DataSize || this.m_hgmFile.m_data.m_command.Length != DataSize)
+                    result = this.m_hgmFile.ReadFromFileWithHeaderCheck(br);
+                    if (result)
                     {
-                        result = false;
+                        if (this.m_hgmFile.m_header.m_dataLen != DataSize || this.m_hgmFile.m_data.m_command.Length != DataSize)
+                        {
+                            result = false;
+                        }
                     }
+                    br.Close();
                 }
-                br.Close();
             }
             catch
             {
