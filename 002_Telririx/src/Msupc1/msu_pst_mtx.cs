@@ -64,9 +64,10 @@ namespace Telririx.Msupc1
             try
             {
                 this.m_pmgFile = new PresetMatrixGroupFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII);
-                this.m_pmgFile.ReadFromFile(br);
-                br.Close();
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII))
+                {
+                    this.m_pmgFile.ReadFromFile(br);
+                }
             }
             catch
             {
@@ -250,7 +251,7 @@ namespace Telririx.Msupc1
             DeletePmg(this.FilePath);
             try
             {
-                using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.OpenWrite(this.FilePath), System.Text.Encoding.ASCII))
+                using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.Create(this.FilePath), System.Text.Encoding.ASCII))
                 {
                     this.m_pmgFile.WriteToFile(bw);
                 }
@@ -287,9 +288,10 @@ namespace Telririx.Msupc1
             try
             {
                 PresetMatrixGroupFile pmgFile = new PresetMatrixGroupFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(pmg_path), System.Text.Encoding.ASCII);
-                pmgFile.ReadFromFile(br);
-                br.Close();
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(pmg_path), System.Text.Encoding.ASCII))
+                {
+                    pmgFile.ReadFromFile(br);
+                }
 
                 string dir = System.IO.Path.GetDirectoryName(pmg_path);
                 for (int i = 0; i < pmgFile.m_data.Count(); i++)
@@ -427,9 +429,10 @@ namespace Telririx.Msupc1
             try
             {
                 this.m_pmfFile = new PresetMatrixFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII);
-                this.m_pmfFile.ReadFromFile(br);
-                br.Close();
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII))
+                {
+                    this.m_pmfFile.ReadFromFile(br);
+                }
             }
             catch
             {
@@ -467,7 +470,7 @@ namespace Telririx.Msupc1
             this.FilePath = pmf_path;
             try
             {
-                using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.OpenWrite(this.FilePath), System.Text.Encoding.ASCII))
+                using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.Create(this.FilePath), System.Text.Encoding.ASCII))
                 {
                     this.m_pmfFile.WriteToFile(bw);
                 }
