@@ -93,6 +93,44 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void RcpaFileWrittenToDiskReadsBackItsRangeAndSixEntriesInOneBlock()
+        {
+            RcpaFile pnl = new RcpaFile();
+            pnl.InitHeader(1, 1);
+            pnl.m_extModelCode = 0x1234;
+            pnl.m_range = new RcpaRangeData() { m_system_no = 2, m_gl_gp = 1, m_gl_gp_no_min = 3, m_gl_gp_no_max = 9 };
+            pnl.m_data = new System.Collections.Generic.List<RcpaActListData>();
+            for (int i = 1; i <= 6; i++)
+                pnl.m_data.Add(new RcpaActListData() { m_gl_gp_no = (ushort)i, m_system_no = 2, m_syscam_no = (byte)i, m_gl_gp_stat = new System.Collections.Generic.List<byte> { 1 } });
+            MemoryStream ms = new MemoryStream();
+            Assert.True(pnl.WriteToFile(new BinaryWriter(ms)));
+            // コメント, ヘッダ, 予約 2 + 拡張型式コード 2, 範囲 (8), 実装状態 1 ブロック (2 + 7 + 6 × 5)
+            Assert.Equal(64 + 128 + 4 + 8 + 39, ms.Length);
+
+            RcpaFile read = RcpaFile.ReadFromFile(Reread(ms));
+            Assert.Equal(0x1234, read.m_extModelCode);
+            Assert.Equal(9, read.m_range.m_gl_gp_no_max);
+            Assert.Equal(new ushort[] { 1, 2, 3, 4, 5, 6 }, read.m_data.ConvertAll(d => d.m_gl_gp_no));
+        }
+
+        [Fact]
+        public void NewCameraFileNumbersSkipTakenFilesInAFolderWithBraces()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cam{files}");
+            Directory.CreateDirectory(dir);
+            string fmt = Path.DirectorySeparatorChar + "{0:D8}.SNF";
+            File.WriteAllBytes(dir + string.Format(fmt, 1), new byte[0]);
+            try
+            {
+                Assert.Equal(new[] { 2, 3 }, CameraFileHeader.GetNewCamFileNo(dir, fmt, 2));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void ConverterFileWrittenToDiskReadsBackItsCommentHeaderAndData()
         {
             ConverterFile cvf = new ConverterFile();
