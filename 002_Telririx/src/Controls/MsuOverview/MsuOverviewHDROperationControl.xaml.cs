@@ -181,6 +181,22 @@ namespace Telririx.Controls.MsuOverview
                 bind.Mode = BindingMode.OneWay;
                 BindingOperations.SetBinding(this, HDRSDRGainValueProperty, bind);
 
+                // HDRターゲットホワイト
+                multiBind = new MultiBinding();
+                multiBind.Bindings.Add(new Binding() { Source = HDRTargetWhite, Path = new PropertyPath("Content"), Mode = BindingMode.OneWay });
+                multiBind.Bindings.Add(new Binding() { Source = m_panel, Path = new PropertyPath("BasisValueHDRTargetWhite"), Mode = BindingMode.OneWay });
+                multiBind.Bindings.Add(new Binding() { Source = m_panel, Path = new PropertyPath("BasisCameraNo"), Mode = BindingMode.OneWay });
+                multiBind.ConverterParameter = CameraNo;
+                multiBind.Converter = new OverviewContentForegroundConverter();
+                multiBind.Mode = BindingMode.OneWay;
+                BindingOperations.SetBinding(HDRTargetWhite, ForegroundProperty, multiBind);
+
+                bind = new Binding();
+                bind.Source = HDRTargetWhite;
+                bind.Path = new PropertyPath("Content");
+                bind.Mode = BindingMode.OneWay;
+                BindingOperations.SetBinding(this, HDRTargetWhiteValueProperty, bind);
+
                 // HDRキールオン
                 multiBind = new MultiBinding();
                 multiBind.Bindings.Add(new Binding() { Source = HDRKneeOn, Path = new PropertyPath("Content"), Mode = BindingMode.OneWay });
@@ -338,6 +354,15 @@ namespace Telririx.Controls.MsuOverview
                 if (BindingOperations.IsDataBound(this, HDRSDRGainValueProperty) == true)
                 {
                     BindingOperations.ClearBinding(this, HDRSDRGainValueProperty);
+                }
+                // HDRターゲットホワイト
+                if (BindingOperations.IsDataBound(HDRTargetWhite, ForegroundProperty) == true)
+                {
+                    BindingOperations.ClearBinding(HDRTargetWhite, ForegroundProperty);
+                }
+                if (BindingOperations.IsDataBound(this, HDRTargetWhiteValueProperty) == true)
+                {
+                    BindingOperations.ClearBinding(this, HDRTargetWhiteValueProperty);
                 }
                 // HDRキールオン
                 if (BindingOperations.IsDataBound(HDRKneeOn, ForegroundProperty) == true)

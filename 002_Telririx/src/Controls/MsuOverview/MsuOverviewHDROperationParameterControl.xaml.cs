@@ -266,6 +266,13 @@ namespace Telririx.Controls.MsuOverview
 						b.Mode = BindingMode.OneWay;
 						b.Converter = new ShortToHdrTargetWhiteDataConverter();
 						BindingOperations.SetBinding(HDRTargetWhite.TextBoxControl, TextBox.TextProperty, b);
+
+						MultiBinding b3 = new MultiBinding();
+						Collection<BindingBase> bc3 = b3.Bindings;
+						AddBindingCollection(bc3, "HdrTargetWhite");
+						b3.Converter = new EnableMultiValueConverter();
+						b3.Mode = BindingMode.OneWay;
+						BindingOperations.SetBinding(HDRTargetWhite, MsuAnalogItemControl.EnableProperty, b3);
 					}
 				}));
 

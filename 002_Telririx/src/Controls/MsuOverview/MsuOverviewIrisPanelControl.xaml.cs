@@ -164,10 +164,9 @@ namespace Telririx.Controls.MsuOverview
                 // when a selected camera is connected.
                 m_ctrl = new MsuOverviewIrisParameterControl();
                 m_ctrl.Initialize(cna);
-                // The editor's event is wired to the bound Invoke of the handlers IrisMbActived
-                // holds right now, so those handlers must be attached before Initialize; later
-                // subscribers are not reached this way.
-                m_ctrl.IrisMbActived += IrisMbActived.Invoke;
+                // The editor raises this panel's IrisMbActived event at the time it fires, so
+                // handlers subscribed later are reached too.
+                m_ctrl.IrisMbActived += () => { if (IrisMbActived != null) IrisMbActived(); };
 
                 IsInitializedPanel = true;
             }

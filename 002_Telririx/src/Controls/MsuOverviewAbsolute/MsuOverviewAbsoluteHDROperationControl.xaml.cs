@@ -221,6 +221,22 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 bnd.Mode = BindingMode.OneWay;
                 BindingOperations.SetBinding(this, HDRSDRGainValueProperty, bnd);
 
+                // HDRTargetWhiteの前景色と親のパネルをバインドする
+                MultiBinding multiBindingTW = new MultiBinding();
+                multiBindingTW.Bindings.Add(new Binding("Content") { Source = HDRTargetWhite, Mode = BindingMode.OneWay });
+                multiBindingTW.Bindings.Add(new Binding("BasisValueHDRTargetWhite") { Source = m_panel, Mode = BindingMode.OneWay });
+                multiBindingTW.Bindings.Add(new Binding("BasisCameraNo") { Source = m_panel, Mode = BindingMode.OneWay });
+                multiBindingTW.ConverterParameter = CameraNo;
+                multiBindingTW.Converter = new OverviewAbsoluteContentForegroundConverter();
+                multiBindingTW.Mode = BindingMode.OneWay;
+                BindingOperations.SetBinding(HDRTargetWhite, ForegroundProperty, multiBindingTW);
+
+                //親のHDRTargetWhiteをバインドする
+                bnd = new Binding("Content");
+                bnd.Source = HDRTargetWhite;
+                bnd.Mode = BindingMode.OneWay;
+                BindingOperations.SetBinding(this, HDRTargetWhiteValueProperty, bnd);
+
                 // HDRKneeOnの前景色と親のパネルをバインドする
                 MultiBinding multiBinding3;
                 multiBinding3 = new MultiBinding();
@@ -344,6 +360,14 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 if (BindingOperations.IsDataBound(this, HDRSDRGainValueProperty))
                 {
                     BindingOperations.ClearBinding(this, HDRSDRGainValueProperty);
+                }
+                if (BindingOperations.IsDataBound(HDRTargetWhite, Control.ForegroundProperty))
+                {
+                    BindingOperations.ClearBinding(HDRTargetWhite, Control.ForegroundProperty);
+                }
+                if (BindingOperations.IsDataBound(this, HDRTargetWhiteValueProperty))
+                {
+                    BindingOperations.ClearBinding(this, HDRTargetWhiteValueProperty);
                 }
 
                 // HDRKneeOnの前景色と親のパネルをクリアする
