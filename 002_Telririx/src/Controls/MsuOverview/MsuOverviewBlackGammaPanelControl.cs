@@ -238,6 +238,10 @@ namespace Telririx.Controls.MsuOverview
                             // 選択カメラなので、OverviewParameterControlを表から消して、カメラ番号を無しにしておく
                             spOvw.Children.Remove(this.m_ctrl);
                             this.m_ctrl.SetCameraNo(0);
+                            foreach( UIElement child in spOvw.Children ){
+                                IOverviewCtrl other = child as IOverviewCtrl;
+                                if( other != null && !other.Visible ) other.Visible = true;
+                            }
                         }
 
                         if (this.m_controls[i] != null) {

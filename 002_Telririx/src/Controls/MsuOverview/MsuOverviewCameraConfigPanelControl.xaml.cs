@@ -211,6 +211,14 @@ namespace Telririx.Controls.MsuOverview
                         {
                             spOvw.Children.Remove(m_ctrl);
                             m_ctrl.SetCameraNo(0);
+                            foreach (UIElement child in spOvw.Children)
+                            {
+                                IOverviewCtrl other = child as IOverviewCtrl;
+                                if (other != null && !other.Visible)
+                                {
+                                    other.Visible = true;
+                                }
+                            }
                         }
                         if (m_controls[i] != null)
                         {

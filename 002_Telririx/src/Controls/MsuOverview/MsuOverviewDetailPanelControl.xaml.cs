@@ -211,6 +211,14 @@ namespace Telririx.Controls.MsuOverview
                         {
                             this.spOvw.Children.Remove(m_ctrl);
                             m_ctrl.SetCameraNo(0);
+                            foreach (UIElement child in this.spOvw.Children)
+                            {
+                                IOverviewCtrl other = child as IOverviewCtrl;
+                                if (other != null && !other.Visible)
+                                {
+                                    other.Visible = true;
+                                }
+                            }
                         }
                     }
                     // Removing the control from the stack before Uninitialize and clearing the

@@ -301,6 +301,14 @@ namespace Telririx.Controls.MsuOverview
 							// Resetting to 0 keeps the positive check above from trying to remove
 							// the list again on later passes.
 							m_ctrl.SetCameraNo(0);
+							foreach (UIElement child in spOvw.Children)
+							{
+								IOverviewCtrl other = child as IOverviewCtrl;
+								if (other != null && !other.Visible)
+								{
+									other.Visible = true;
+								}
+							}
 						}
 					}
 					if (m_controls[ix] != null)

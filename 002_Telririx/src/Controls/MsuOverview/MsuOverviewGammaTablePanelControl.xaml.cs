@@ -192,6 +192,10 @@ namespace Telririx.Controls.MsuOverview
 						if (cam_no == SelectCameraNo && m_ctrl.GetCameraNo() > 0) {
 							spOvw.Children.Remove(m_ctrl);
 							m_ctrl.SetCameraNo(0);
+							foreach( UIElement child in spOvw.Children ){
+								IOverviewCtrl other = child as IOverviewCtrl;
+								if( other != null && !other.Visible ) other.Visible = true;
+							}
 						}
 						//----------------------
 						// カメラ用コントロールの削除

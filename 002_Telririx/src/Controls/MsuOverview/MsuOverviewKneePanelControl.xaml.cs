@@ -204,6 +204,14 @@ namespace Telririx.Controls.MsuOverview
 							{
 								this.spOvw.Children.Remove(this.m_ctrl);
 								this.m_ctrl.SetCameraNo(0);
+								foreach (UIElement child in this.spOvw.Children)
+								{
+									IOverviewCtrl other = child as IOverviewCtrl;
+									if (other != null && !other.Visible)
+									{
+										other.Visible = true;
+									}
+								}
 							}
 						}
 						if (this.m_controls[index] != null)

@@ -296,6 +296,14 @@ namespace Telririx.Controls.MsuOverview
                             // Camera number 0 marks the adjustment panel as not shown; the > 0
                             // test above relies on this.
                             m_ctrl.SetCameraNo(0);
+                            foreach (UIElement child in spOvw.Children)
+                            {
+                                IOverviewCtrl other = child as IOverviewCtrl;
+                                if (other != null && !other.Visible)
+                                {
+                                    other.Visible = true;
+                                }
+                            }
                         }
                     }
 

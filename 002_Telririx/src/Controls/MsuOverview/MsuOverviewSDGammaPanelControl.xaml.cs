@@ -174,6 +174,14 @@ namespace Telririx.Controls.MsuOverview
                                 //** コントロール非表示
                                 this.spOvw.Children.Remove((UIElement)this.m_ctrl);
                                 this.m_ctrl.SetCameraNo(0);
+                                foreach (UIElement child in this.spOvw.Children)
+                                {
+                                    IOverviewCtrl other = child as IOverviewCtrl;
+                                    if (other != null && !other.Visible)
+                                    {
+                                        other.Visible = true;
+                                    }
+                                }
                             }
                         }
 

@@ -233,6 +233,14 @@ namespace Telririx.Controls.MsuOverview
                         {
                             this.spOvw.Children.Remove(m_ctrl);
                             m_ctrl.SetCameraNo(0); // カメラ番号を無効カメラに設定しておく
+                            foreach (System.Windows.UIElement child in this.spOvw.Children)
+                            {
+                                IOverviewCtrl other = child as IOverviewCtrl;
+                                if (other != null && !other.Visible)
+                                {
+                                    other.Visible = true;
+                                }
+                            }
                         }
 
                         if (m_controls[i] != null)

@@ -277,6 +277,14 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 this.spOvw.Children.Remove(m_ctrl);
                                 m_ctrl.SetCameraNo(0);
+                                foreach (UIElement child in this.spOvw.Children)
+                                {
+                                    IOverviewCtrl other = child as IOverviewCtrl;
+                                    if (other != null && !other.Visible)
+                                    {
+                                        other.Visible = true;
+                                    }
+                                }
                             }
                         }
                         // カメラ台数変更時

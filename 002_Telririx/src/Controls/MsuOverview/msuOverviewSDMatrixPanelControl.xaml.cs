@@ -306,6 +306,14 @@ namespace Telririx.Controls.MsuOverview
                             // Camera number 0 marks the editor as unassigned, matching the "below
                             // 1 means invalid" rule of SetOverviewParameterControl.
                             this.m_ctrl.SetCameraNo(0);
+                            foreach (System.Windows.UIElement child in spOvw.Children)
+                            {
+                                IOverviewCtrl other = child as IOverviewCtrl;
+                                if (other != null && !other.Visible)
+                                {
+                                    other.Visible = true;
+                                }
+                            }
                         }
 
                         // 要素がNULLではないならば

@@ -216,6 +216,14 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                             // GetCameraNo() > 0 test above keeps it from being removed a second
                             // time.
                             m_ctrl.SetCameraNo(0);
+                            foreach (UIElement child in spOvw.Children)
+                            {
+                                IOverviewCtrl other = child as IOverviewCtrl;
+                                if (other != null && !other.Visible)
+                                {
+                                    other.Visible = true;
+                                }
+                            }
                         }
 
                         // 概要情報コントロールを外す

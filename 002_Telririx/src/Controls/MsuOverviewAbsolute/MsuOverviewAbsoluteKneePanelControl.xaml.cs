@@ -184,6 +184,14 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 						{
 							spOvw.Children.Remove(m_ctrl);
 							m_ctrl.SetCameraNo(0);
+							foreach (UIElement child in spOvw.Children)
+							{
+								IOverviewCtrl other = child as IOverviewCtrl;
+								if (other != null && !other.Visible)
+								{
+									other.Visible = true;
+								}
+							}
 						}
 					}
 					// 作成済み
