@@ -600,8 +600,12 @@ namespace Telririx.Controls.MsuOverview
                 return;
             }
 
+            Cnalib srcCna = m_cna;
+            int srcCameraNo = m_cameraNo;
             ThreadPool.QueueUserWorkItem(delegate
             {
+                Cnalib m_cna = srcCna;
+                int m_cameraNo = srcCameraNo;
                 // 設定値取得
                 List<byte[]> coms = new List<byte[]>();
                 // A disconnected source yields no buffers, and the count check below then ends the

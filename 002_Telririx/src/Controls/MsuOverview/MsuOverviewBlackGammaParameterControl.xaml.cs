@@ -644,13 +644,17 @@ namespace Telririx.Controls.MsuOverview
 
                     // Command building and sending run on a pool thread, so the 50 ms pauses
                     // between sends never block the UI.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(new WaitCallback(delegate(object obj2)
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         // 表示中の値から、コマンドを作成する。
                         System.Collections.Generic.List<byte[]> coms = new System.Collections.Generic.List<byte[]>();
                         // A disconnected source camera adds no buffers, so the count check further
                         // down returns without sending.
-                        if (this.m_cna.CnaValueArray[this.m_cameraNo].Connect)
+                        if (m_cna.CnaValueArray[m_cameraNo].Connect)
                         {
                             // Buffers are fixed at 61 bytes; com[0] starts at zero, and the loops
                             // treat a nonzero com[0] as a buffer that holds data.
@@ -658,7 +662,7 @@ namespace Telririx.Controls.MsuOverview
                             com[0] = 0;
                             // Only values whose m_valid flag is set are copied, each as an
                             // absolute command built with the source camera number as address.
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaOn.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].BlackgammaOn.m_valid)
                             {
                                 // The Send overload that takes a buffer writes into com. A false
                                 // return while com[0] is nonzero moves the buffer into coms and
@@ -666,10 +670,10 @@ namespace Telririx.Controls.MsuOverview
                                 // false one with com[0] still zero, ends the loop. For example, if
                                 // the Master value does not fit the buffer, the first buffer is
                                 // saved and Master is written again at the start of the second.
-                                while (!this.m_cna.SendBlackgammaOnCom(
-                                    (AddressModifier)this.m_cameraNo,
+                                while (!m_cna.SendBlackgammaOnCom(
+                                    (AddressModifier)m_cameraNo,
                                     CommandModifier.CM_ABS,
-                                    this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaOn.m_value, com) && com[0] > 0)
+                                    m_cna.CnaValueArray[m_cameraNo].BlackgammaOn.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
@@ -677,56 +681,56 @@ namespace Telririx.Controls.MsuOverview
 
                             // Range, Master, Red, Green and Blue follow in that fixed order, each
                             // written into the same running buffer as the value before it.
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaRgbRange.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].BlackgammaRgbRange.m_valid)
                             {
-                                while (!this.m_cna.SendBlackgammaRgbRangeCom(
-                                    (AddressModifier)this.m_cameraNo,
+                                while (!m_cna.SendBlackgammaRgbRangeCom(
+                                    (AddressModifier)m_cameraNo,
                                     CommandModifier.CM_ABS,
-                                    this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaRgbRange.m_value, com) && com[0] > 0)
+                                    m_cna.CnaValueArray[m_cameraNo].BlackgammaRgbRange.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaMaster.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].BlackgammaMaster.m_valid)
                             {
-                                while (!this.m_cna.SendBlackgammaMasterCom(
-                                    (AddressModifier)this.m_cameraNo,
+                                while (!m_cna.SendBlackgammaMasterCom(
+                                    (AddressModifier)m_cameraNo,
                                     CommandModifier.CM_ABS,
-                                    this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaMaster.m_value, com) && com[0] > 0)
+                                    m_cna.CnaValueArray[m_cameraNo].BlackgammaMaster.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaR.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].BlackgammaR.m_valid)
                             {
-                                while (!this.m_cna.SendBlackgammaRCom(
-                                    (AddressModifier)this.m_cameraNo,
+                                while (!m_cna.SendBlackgammaRCom(
+                                    (AddressModifier)m_cameraNo,
                                     CommandModifier.CM_ABS,
-                                    this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaR.m_value, com) && com[0] > 0)
+                                    m_cna.CnaValueArray[m_cameraNo].BlackgammaR.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaG.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].BlackgammaG.m_valid)
                             {
-                                while (!this.m_cna.SendBlackgammaGCom(
-                                (AddressModifier)this.m_cameraNo,
+                                while (!m_cna.SendBlackgammaGCom(
+                                (AddressModifier)m_cameraNo,
                                 CommandModifier.CM_ABS,
-                                this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaG.m_value, com) && com[0] > 0)
+                                m_cna.CnaValueArray[m_cameraNo].BlackgammaG.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaB.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].BlackgammaB.m_valid)
                             {
-                                while (!this.m_cna.SendBlackgammaBCom(
-                                    (AddressModifier)this.m_cameraNo,
+                                while (!m_cna.SendBlackgammaBCom(
+                                    (AddressModifier)m_cameraNo,
                                     CommandModifier.CM_ABS,
-                                    this.m_cna.CnaValueArray[this.m_cameraNo].BlackgammaB.m_value, com) && com[0] > 0)
+                                    m_cna.CnaValueArray[m_cameraNo].BlackgammaB.m_value, com) && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
@@ -753,9 +757,9 @@ namespace Telririx.Controls.MsuOverview
                             // are checked again at send time for each target. For example, with
                             // targets {1, 2, 3} and source 2, only cameras 1 and 3 receive the
                             // commands.
-                            if (toCam != this.m_cameraNo
-                                && this.m_cna.CnaValueArray[this.m_cameraNo].Connect
-                                && this.m_cna.CnaValueArray[toCam].Connect)
+                            if (toCam != m_cameraNo
+                                && m_cna.CnaValueArray[m_cameraNo].Connect
+                                && m_cna.CnaValueArray[toCam].Connect)
                             {
                                 // Every buffer goes to every target in the order it was built;
                                 // with two buffers and two targets that is four sends about 200 ms
@@ -768,7 +772,7 @@ namespace Telririx.Controls.MsuOverview
                                         // the shared buffer, so each target's pass changes the
                                         // same arrays the next pass reuses.
                                         com[3] = (byte)toCam;
-                                        this.m_cna.SendCom(com);
+                                        m_cna.SendCom(com);
                                         // A 50 ms pause follows every send, including the last
                                         // one.
                                         System.Threading.Thread.Sleep(50);

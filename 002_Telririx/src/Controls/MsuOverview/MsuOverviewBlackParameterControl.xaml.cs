@@ -654,8 +654,12 @@ namespace Telririx.Controls.MsuOverview
                     {
                         // Building and sending the buffers runs on the thread pool, so the 50 ms
                         // pauses below do not block the UI thread.
+                        Cnalib srcCna = m_cna;
+                        int srcCameraNo = m_cameraNo;
                         System.Threading.ThreadPool.QueueUserWorkItem(obj =>
                         {
+                            Cnalib m_cna = srcCna;
+                            int m_cameraNo = srcCameraNo;
                             // Each 61-byte array holds one or more commands produced by the
                             // Send*Com calls; coms collects the finished ones in the order they
                             // were filled.
@@ -663,7 +667,7 @@ namespace Telririx.Controls.MsuOverview
                             #region Source Com Set
                             // A disconnected source camera produces no buffers, so coms stays
                             // empty and nothing is sent to any target.
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].Connect)
+                            if (m_cna.CnaValueArray[m_cameraNo].Connect)
                             {
                                 // A new buffer starts with byte 0 set to 0, and the send calls
                                 // below write into it; only a buffer whose byte 0 becomes non-zero
@@ -674,13 +678,13 @@ namespace Telririx.Controls.MsuOverview
                                 // Only levels marked m_valid are copied, each as an absolute
                                 // command with its current m_value, so an invalid level leaves the
                                 // target's level as it is.
-                                if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackMaster.m_valid)
+                                if (m_cna.CnaValueArray[m_cameraNo].BlackMaster.m_valid)
                                 {
                                     // When the call returns false while byte 0 of the buffer is
                                     // non-zero, the filled buffer is stored and the same level is
                                     // written again into a new one; a true return, or a false one
                                     // with byte 0 still 0, ends the loop.
-                                    while (!this.m_cna.SendBlackMasterCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].BlackMaster.m_value, com, false) && com[0] > (byte)0)
+                                    while (!m_cna.SendBlackMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].BlackMaster.m_value, com, false) && com[0] > (byte)0)
                                     {
                                         // After this call com refers to the new empty buffer, so
                                         // the next Send call writes there instead of into the
@@ -688,23 +692,23 @@ namespace Telririx.Controls.MsuOverview
                                         AddComsAndNewCom(coms, ref com);
                                     }
                                 }
-                                if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackR.m_valid)
+                                if (m_cna.CnaValueArray[m_cameraNo].BlackR.m_valid)
                                 {
-                                    while (!this.m_cna.SendBlackRCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].BlackR.m_value, com, false) && com[0] > (byte)0)
+                                    while (!m_cna.SendBlackRCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].BlackR.m_value, com, false) && com[0] > (byte)0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }
                                 }
-                                if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackG.m_valid)
+                                if (m_cna.CnaValueArray[m_cameraNo].BlackG.m_valid)
                                 {
-                                    while (!this.m_cna.SendBlackGCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].BlackG.m_value, com, false) && com[0] > (byte)0)
+                                    while (!m_cna.SendBlackGCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].BlackG.m_value, com, false) && com[0] > (byte)0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }
                                 }
-                                if (this.m_cna.CnaValueArray[this.m_cameraNo].BlackB.m_valid)
+                                if (m_cna.CnaValueArray[m_cameraNo].BlackB.m_valid)
                                 {
-                                    while (!this.m_cna.SendBlackBCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].BlackB.m_value, com, false) && com[0] > (byte)0)
+                                    while (!m_cna.SendBlackBCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].BlackB.m_value, com, false) && com[0] > (byte)0)
                                     {
                                         AddComsAndNewCom(coms, ref com);
                                     }
@@ -728,7 +732,7 @@ namespace Telririx.Controls.MsuOverview
                                     // target is sent to only if both it and the source are
                                     // connected at that moment, e.g. source 3 with cams {1,3,5}
                                     // sends only to 1 and 5, and only to those connected.
-                                    if (cam != this.m_cameraNo && this.m_cna.CnaValueArray[this.m_cameraNo].Connect && this.m_cna.CnaValueArray[cam].Connect)
+                                    if (cam != m_cameraNo && m_cna.CnaValueArray[m_cameraNo].Connect && m_cna.CnaValueArray[cam].Connect)
                                     {
                                         foreach (Byte[] com in coms)
                                         {
@@ -739,7 +743,7 @@ namespace Telririx.Controls.MsuOverview
                                                 // arrays are reused for every target, so each one
                                                 // holds the last target's number once the loop ends.
                                                 com[3] = (byte)cam;
-                                                this.m_cna.SendCom(com);
+                                                m_cna.SendCom(com);
                                                 // A 50 ms pause follows every buffer sent, so a copy
                                                 // of n buffers to k cameras takes about n × k × 50
                                                 // ms on the worker thread.

@@ -722,8 +722,12 @@ namespace Telririx.Controls.MsuOverview
 
                     // Building and sending run off the UI thread, because the send loop sleeps
                     // between commands.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(obj =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         List<byte[]> coms = new List<byte[]>();
 
                         // If the source camera is not connected, no commands are built, coms stays

@@ -336,8 +336,12 @@ namespace Telririx.Controls.MsuOverview
 
 					// Building and sending run on a pool thread, so the pauses between sends don't
 					// block the UI thread.
+					Cnalib srcCna = m_cna;
+					int srcCameraNo = m_cameraNo;
 					ThreadPool.QueueUserWorkItem(new WaitCallback(delegate(object obj)
 					{
+						Cnalib m_cna = srcCna;
+						int m_cameraNo = srcCameraNo;
 						List<byte[]> listCommand = new List<byte[]>();
 
 						// Commands are built only while the source is connected, and only for

@@ -1036,8 +1036,12 @@ namespace Telririx.Controls.MsuOverview
                     // Collecting and sending run on a worker thread, so the 50 ms pauses between
                     // sends do not block the UI. The closure reads m_cameraNo and m_cna when it
                     // runs, so they must stay unchanged while a copy is in progress.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(delegate (object obj)
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         // データ収集
                         List<byte[]> coms = new List<byte[]>();
 
@@ -1051,7 +1055,7 @@ namespace Telririx.Controls.MsuOverview
                             com[0] = 0;
 
                             // バリッドで
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailOn.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailOn.m_valid == true)
                             {
                                 // Each call gets the current buffer and the source camera's own
                                 // address and value; only settings marked m_valid take part. While
@@ -1060,7 +1064,7 @@ namespace Telririx.Controls.MsuOverview
                                 // coms, swapped for an empty one, and the call is retried.
                                 // Example: a false return with com[0] at 12 makes that buffer
                                 // coms[0], and DetailOn is sent again into the fresh buffer.
-                                while (this.m_cna.SendDetailOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailOn.m_value, com) == false)
+                                while (m_cna.SendDetailOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailOn.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1077,9 +1081,9 @@ namespace Telririx.Controls.MsuOverview
                             // The same loop repeats for each of the twelve remaining settings.
                             // They all share one com buffer, so several settings can go into the
                             // same buffer before it is stored.
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailLevelDepOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_value, com) == false)
+                                while (m_cna.SendDetailLevelDepOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailLevelDepOn.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1090,9 +1094,9 @@ namespace Telririx.Controls.MsuOverview
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailKneeApertureOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_value, com) == false)
+                                while (m_cna.SendDetailKneeApertureOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailKneeApertureOn.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1105,9 +1109,9 @@ namespace Telririx.Controls.MsuOverview
 
                             // The order of these blocks (three switches, then ten levels) is the
                             // order in which the buffers are later sent to each target.
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailLevel.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailLevel.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailLevel.m_value, com) == false)
+                                while (m_cna.SendDetailLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailLevel.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1118,9 +1122,9 @@ namespace Telririx.Controls.MsuOverview
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailLimiter.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailLimiter.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailLimiter.m_value, com) == false)
+                                while (m_cna.SendDetailLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailLimiter.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1131,9 +1135,9 @@ namespace Telririx.Controls.MsuOverview
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailWLimiter.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailWLimiter.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailWLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailWLimiter.m_value, com) == false)
+                                while (m_cna.SendDetailWLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailWLimiter.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1144,9 +1148,9 @@ namespace Telririx.Controls.MsuOverview
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailBLimiter.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailBLimiter.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailBLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailBLimiter.m_value, com) == false)
+                                while (m_cna.SendDetailBLimiterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailBLimiter.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1159,9 +1163,9 @@ namespace Telririx.Controls.MsuOverview
                             
                             // Same loop for Crispening; it is skipped entirely when that value is
                             // not marked valid.
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailCrispening.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailCrispening.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailCrispeningCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailCrispening.m_value, com) == false)
+                                while (m_cna.SendDetailCrispeningCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailCrispening.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1172,9 +1176,9 @@ namespace Telririx.Controls.MsuOverview
                                 }
                             }
                             
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDep.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailLevelDep.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailLevelDepCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailLevelDep.m_value, com) == false)
+                                while (m_cna.SendDetailLevelDepCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailLevelDep.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1185,9 +1189,9 @@ namespace Telririx.Controls.MsuOverview
                                 }
                             }
                             
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailHvRatio.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailHvRatio.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailHvRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailHvRatio.m_value, com) == false)
+                                while (m_cna.SendDetailHvRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailHvRatio.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1198,9 +1202,9 @@ namespace Telririx.Controls.MsuOverview
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailFrequency.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailFrequency.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailFrequency.m_value, com) == false)
+                                while (m_cna.SendDetailFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailFrequency.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1211,9 +1215,9 @@ namespace Telririx.Controls.MsuOverview
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailMixRatio.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailMixRatio.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailMixRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailMixRatio.m_value, com) == false)
+                                while (m_cna.SendDetailMixRatioCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailMixRatio.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1226,9 +1230,9 @@ namespace Telririx.Controls.MsuOverview
 
                             // Last setting. After it, com may still hold data that no false return
                             // has stored.
-                            if (this.m_cna.CnaValueArray[m_cameraNo].DetailKneeAperture.m_valid == true)
+                            if (m_cna.CnaValueArray[m_cameraNo].DetailKneeAperture.m_valid == true)
                             {
-                                while (this.m_cna.SendDetailKneeApertureCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[m_cameraNo].DetailKneeAperture.m_value, com) == false)
+                                while (m_cna.SendDetailKneeApertureCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].DetailKneeAperture.m_value, com) == false)
                                 {
                                     if (com[0] <= 0)
                                     {
@@ -1259,9 +1263,9 @@ namespace Telririx.Controls.MsuOverview
                         foreach (int cam in cams)
                         {
                             // かつコネクト中で
-                            if (cam != this.m_cameraNo &&
-                                this.m_cna.CnaValueArray[m_cameraNo].Connect == true &&
-                                this.m_cna.CnaValueArray[cam].Connect == true)
+                            if (cam != m_cameraNo &&
+                                m_cna.CnaValueArray[m_cameraNo].Connect == true &&
+                                m_cna.CnaValueArray[cam].Connect == true)
                             {
                                 // データ送信
                                 foreach (byte[] com in coms)
@@ -1285,7 +1289,7 @@ namespace Telririx.Controls.MsuOverview
                                     // copying two buffers to cameras 2 and 5 sends four commands
                                     // with byte 3 set to 2, 2, 5, 5, each followed by a 50 ms
                                     // pause, about 200 ms in all.
-                                    this.m_cna.SendCom(com);
+                                    m_cna.SendCom(com);
 
                                     // インターバル
                                     Thread.Sleep(50);

@@ -200,7 +200,11 @@ namespace Telririx.Controls.MsuOverview {
 
 					if( cams == null  ||  cams.Count() <= 0 ) return;
 	
+					Cnalib srcCna = m_cna;
+					int srcCameraNo = m_cameraNo;
 					ThreadPool.QueueUserWorkItem((obj)=>{
+						Cnalib m_cna = srcCna;
+						int m_cameraNo = srcCameraNo;
 						// Each command buffer holds 61 bytes. Byte 0 starts at 0 and is tested for
 						// being greater than 0 to tell whether the buffer has content.
 						const int	MAX_COM_BUFF = 61;

@@ -466,8 +466,12 @@ namespace Telririx.Controls.MsuOverview
 
                     // The work runs off the UI thread so the 50 ms pause after each packet does
                     // not freeze the panel.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(obj =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         //コマンド列
                         List<byte[]> coms = new List<byte[]>();
 

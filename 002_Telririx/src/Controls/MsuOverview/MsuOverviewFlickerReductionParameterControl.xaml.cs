@@ -744,15 +744,19 @@ namespace Telririx.Controls.MsuOverview
 
                     // カメラコピー先のキーが１つでも選択されていた場合
                     // 別スレッドでコピー処理
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem((obj) =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         // Command buffers are built from the source camera's valid values and then
                         // replayed to each target. The work runs on a pool thread so the UI stays
                         // free during the sleeps below.
                         List<byte[]> coms = new List<byte[]>();
                         // If the source is not connected, no buffers are built, coms stays empty
                         // and nothing is sent.
-                        if (this.m_cna.CnaValueArray[m_cameraNo].Connect == true)
+                        if (m_cna.CnaValueArray[m_cameraNo].Connect == true)
                         {
                             // Each buffer is 61 bytes with byte 0 starting at zero. The Send calls
                             // below are given this buffer and address the source camera, not
@@ -762,98 +766,98 @@ namespace Telririx.Controls.MsuOverview
 
                             // Settings whose m_valid is false are skipped, so a target keeps its
                             // own value for them.
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionOn.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionOn.m_valid)
                             {
                                 // While a Send call returns false and byte 0 of the buffer is
                                 // above zero, the current buffer is stored in coms and the call is
                                 // retried on a fresh buffer from AddComsAndNewCom. A false return
                                 // with byte 0 still zero ends the loop without storing anything.
-                                while (this.m_cna.SendFlickerReductionOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionOn.m_value, com) == false
+                                while (m_cna.SendFlickerReductionOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                m_cna.CnaValueArray[m_cameraNo].FlickerReductionOn.m_value, com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionPowerFrequency.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionPowerFrequency.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionPowerFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionPowerFrequency.m_value, com) == false
+                                while (m_cna.SendFlickerReductionPowerFrequencyCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                m_cna.CnaValueArray[m_cameraNo].FlickerReductionPowerFrequency.m_value, com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionMode.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionMode.m_valid)
                             {
                                 // MODE's stored bool is turned into 0x01 or 0x00, the same mapping
                                 // btnMode_RadioButtonClick uses.
-                                while (this.m_cna.SendFlickerReductionModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                (byte)(this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionMode.m_value ? 0x01 : 0x00), com) == false
+                                while (m_cna.SendFlickerReductionModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                (byte)(m_cna.CnaValueArray[m_cameraNo].FlickerReductionMode.m_value ? 0x01 : 0x00), com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionArea.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionArea.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionAreaCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionArea.m_value, com) == false
+                                while (m_cna.SendFlickerReductionAreaCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                m_cna.CnaValueArray[m_cameraNo].FlickerReductionArea.m_value, com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionAverageMode.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionAverageMode.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionAverageModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionAverageMode.m_value, com) == false
+                                while (m_cna.SendFlickerReductionAverageModeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                m_cna.CnaValueArray[m_cameraNo].FlickerReductionAverageMode.m_value, com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionGainMaster.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionGainMaster.m_valid)
                             {
                                 // Gain and Offset are copied with CM_ABS and their stored
                                 // values, unlike the handlers, which use CM_REL or CM_ABS.
-                                while (this.m_cna.SendFlickerReductionGainMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionGainMaster.m_value, com) == false
+                                while (m_cna.SendFlickerReductionGainMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                m_cna.CnaValueArray[m_cameraNo].FlickerReductionGainMaster.m_value, com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionOffsetMaster.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionOffsetMaster.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionOffsetMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionOffsetMaster.m_value, com) == false
+                                while (m_cna.SendFlickerReductionOffsetMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                m_cna.CnaValueArray[m_cameraNo].FlickerReductionOffsetMaster.m_value, com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionACM.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionACM.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionACMCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionACM.m_value, com) == false
+                                while (m_cna.SendFlickerReductionACMCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                m_cna.CnaValueArray[m_cameraNo].FlickerReductionACM.m_value, com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionLight.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].FlickerReductionLight.m_valid)
                             {
-                                while (this.m_cna.SendFlickerReductionLightCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
-                                                                this.m_cna.CnaValueArray[m_cameraNo].FlickerReductionLight.m_value, com) == false
+                                while (m_cna.SendFlickerReductionLightCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS,
+                                                                m_cna.CnaValueArray[m_cameraNo].FlickerReductionLight.m_value, com) == false
                                     && com[0] > 0)
                                 {
                                     AddComsAndNewCom(coms, ref com);
@@ -878,7 +882,7 @@ namespace Telririx.Controls.MsuOverview
                                 // The source camera itself is skipped. Both connection flags are
                                 // read again for each target, so a camera that disconnects during
                                 // the copy gets nothing from then on.
-                                if (cam != this.m_cameraNo && this.m_cna.CnaValueArray[m_cameraNo].Connect == true && this.m_cna.CnaValueArray[cam].Connect == true)
+                                if (cam != m_cameraNo && m_cna.CnaValueArray[m_cameraNo].Connect == true && m_cna.CnaValueArray[cam].Connect == true)
                                 {
                                     foreach (byte[] com in coms)
                                     {
@@ -891,7 +895,7 @@ namespace Telririx.Controls.MsuOverview
                                             // targets make six SendCom calls with 50 ms after
                                             // each, about 300 ms of sleeping.
                                             com[3] = (byte)cam;
-                                            this.m_cna.SendCom(com);
+                                            m_cna.SendCom(com);
                                             Thread.Sleep(50);
                                         }
                                     }

@@ -479,8 +479,12 @@ namespace Telririx.Controls.MsuOverview
                     // Buffer building and sending run on a pool thread, so the UI is not blocked
                     // by the 50 ms pauses. m_cameraNo and the camera values are read when the work
                     // runs.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(obj =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         // Collects every filled buffer. Nothing is built unless the source camera
                         // is connected.
                         List<byte[]> coms = new List<byte[]>();

@@ -419,7 +419,11 @@ namespace Telririx.Controls.MsuOverview
             return;
           }
 
+          Cnalib srcCna = m_cna;
+          int srcCameraNo = m_cameraNo;
           ThreadPool.QueueUserWorkItem((object obj) => {
+            Cnalib m_cna = srcCna;
+            int m_cameraNo = srcCameraNo;
             List<byte[]> coms = new List<byte[]>();
 
             // If the source camera is not connected no buffers are built, coms stays empty and the

@@ -640,8 +640,12 @@ namespace Telririx.Controls.MsuOverview
 					int[] cams = win.OverviewCopyToCheckOn;
 					if (cams == null || cams.Count() <= 0) return;
 
+					Cnalib srcCna = m_cna;
+					int srcCameraNo = m_cameraNo;
 					ThreadPool.QueueUserWorkItem(new WaitCallback(delegate(Object obj)
 					{
+						Cnalib m_cna = srcCna;
+						int m_cameraNo = srcCameraNo;
 						List<byte[]> coms = new List<byte[]>();
 
 						/* 1ｺﾏﾝﾄﾞあたりのｻｲｽﾞを60byteとした
@@ -672,7 +676,7 @@ namespace Telririx.Controls.MsuOverview
 								// false return with an empty buffer gives up on that value. Values
 								// whose m_valid is false are skipped, so only known settings are
 								// copied.
-								while (!this.m_cna.SendHdrBlackOffsetCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackOffset.m_value, com, false))
+								while (!m_cna.SendHdrBlackOffsetCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackOffset.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -688,7 +692,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrSdrGain.m_valid)
 							{
-								while (!this.m_cna.SendHdrSdrGainCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrSdrGain.m_value, com, false))
+								while (!m_cna.SendHdrSdrGainCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrSdrGain.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -701,7 +705,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrTargetWhite.m_valid)
 							{
-								while (!this.m_cna.SendHdrTargetWhiteCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrTargetWhite.m_value, com))
+								while (!m_cna.SendHdrTargetWhiteCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrTargetWhite.m_value, com))
 								{
 									if (com[0] <= 0)
 									{
@@ -714,7 +718,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_valid)
 							{
-								while (!this.m_cna.SendHdrKneeOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_value, com, false))
+								while (!m_cna.SendHdrKneeOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneeOn.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -727,7 +731,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrKneePoint.m_valid)
 							{
-								while (!this.m_cna.SendHdrKneePointCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneePoint.m_value, com, false))
+								while (!m_cna.SendHdrKneePointCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneePoint.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -740,7 +744,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrKneeSlope.m_valid)
 							{
-								while (!this.m_cna.SendHdrKneeSlopeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneeSlope.m_value, com, false))
+								while (!m_cna.SendHdrKneeSlopeCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrKneeSlope.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -753,7 +757,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_valid)
 							{
-								while (!this.m_cna.SendHdrWhiteClipCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_value, com))
+								while (!m_cna.SendHdrWhiteClipCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipOn.m_value, com))
 								{
 									if (com[0] <= 0)
 									{
@@ -766,7 +770,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipLevel.m_valid)
 							{
-								while (!this.m_cna.SendHdrWhiteClipLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipLevel.m_value, com))
+								while (!m_cna.SendHdrWhiteClipLevelCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrWhiteClipLevel.m_value, com))
 								{
 									if (com[0] <= 0)
 									{
@@ -779,7 +783,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_valid)
 							{
-								while (!this.m_cna.SendHdrBlackCompressionCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_value, com, false))
+								while (!m_cna.SendHdrBlackCompressionCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackCompressionOn.m_value, com, false))
 								{
 									if (com[0] <= 0)
 									{
@@ -792,7 +796,7 @@ namespace Telririx.Controls.MsuOverview
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_valid)
 							{
-								while (!this.m_cna.SendHdrBlackClipCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_value, com))
+								while (!m_cna.SendHdrBlackClipCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].HdrBlackClipOn.m_value, com))
 								{
 									if (com[0] <= 0)
 									{

@@ -233,8 +233,12 @@ namespace Telririx.Controls.MsuOverview
 					int[] cams = wnd.OverviewCopyToCheckOn;
 					if (cams != null && cams.Length > 0)
 					{
+						Cnalib srcCna = m_cna;
+						int srcCameraNo = m_cameraNo;
 						ThreadPool.QueueUserWorkItem(obj =>
 						{
+							Cnalib m_cna = srcCna;
+							int m_cameraNo = srcCameraNo;
 							CnaValue src = m_cna.CnaValueArray[m_cameraNo];
 							AddressModifier adr = (AddressModifier)m_cameraNo;
 							List<byte[]> coms = new List<byte[]>();

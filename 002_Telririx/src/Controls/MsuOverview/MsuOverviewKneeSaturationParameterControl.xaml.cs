@@ -294,8 +294,12 @@ namespace Telririx.Controls.MsuOverview
 
                     // Building and sending run on a pool thread, so the 50 ms pauses between sends
                     // do not block the UI.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(obj =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         List<byte[]> coms = new List<byte[]>();
 
                         if (m_cna.CnaValueArray[m_cameraNo].Connect == true)

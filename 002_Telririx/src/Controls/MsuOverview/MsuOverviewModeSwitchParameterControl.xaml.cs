@@ -345,8 +345,12 @@ namespace Telririx.Controls.MsuOverview
                     if (cams == null || cams.Count() <= 0) return;
                     // Building and sending run on a thread-pool thread, so the 50 ms pauses
                     // between sends do not block the UI.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     System.Threading.ThreadPool.QueueUserWorkItem((obj) =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         List<byte[]> comlist = new List<byte[]>();
                         if (m_cna.CnaValueArray[m_cameraNo].Connect)
                         {

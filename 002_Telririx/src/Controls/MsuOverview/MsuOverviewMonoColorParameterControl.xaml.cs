@@ -404,10 +404,14 @@ namespace Telririx.Controls.MsuOverview
 
 					// The packing and the 50 ms pauses between sends run on a worker thread rather
 					// than on the UI thread.
+					Cnalib srcCna = m_cna;
+					int srcCameraNo = m_cameraNo;
 					System.Threading.ThreadPool.QueueUserWorkItem((obj) =>
 					{
+						Cnalib m_cna = srcCna;
+						int m_cameraNo = srcCameraNo;
 						List<byte[]> coms = new List<byte[]>();
-						if (this.m_cna.CnaValueArray[m_cameraNo].Connect)
+						if (m_cna.CnaValueArray[m_cameraNo].Connect)
 						{
 							// com is a 61-byte buffer whose byte 0 starts at 0. Each loop calls
 							// the Send method with this buffer, and while the call returns false
@@ -419,25 +423,25 @@ namespace Telririx.Controls.MsuOverview
 								com[0] = 0;
 								// Only values whose m_valid is set are packed, each addressed to
 								// the source camera through an AddressModifier cast.
-								if (this.m_cna.CnaValueArray[m_cameraNo].MonocolorOn.m_valid)
+								if (m_cna.CnaValueArray[m_cameraNo].MonocolorOn.m_valid)
 								{
-									while (this.m_cna.SendMonocolorOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[this.m_cameraNo].MonocolorOn.m_value, com) == false && com[0] > 0)
+									while (m_cna.SendMonocolorOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].MonocolorOn.m_value, com) == false && com[0] > 0)
 									{
 										AddComsAndNewCom(coms, ref com);
 									}
 								}
 
-								if (this.m_cna.CnaValueArray[m_cameraNo].MonocolorSat.m_valid)
+								if (m_cna.CnaValueArray[m_cameraNo].MonocolorSat.m_valid)
 								{
-									while (this.m_cna.SendMonocolorSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[this.m_cameraNo].MonocolorSat.m_value, com) == false && com[0] > 0)
+									while (m_cna.SendMonocolorSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].MonocolorSat.m_value, com) == false && com[0] > 0)
 									{
 										AddComsAndNewCom(coms, ref com);
 									}
 								}
 
-								if (this.m_cna.CnaValueArray[m_cameraNo].MonocolorHue.m_valid)
+								if (m_cna.CnaValueArray[m_cameraNo].MonocolorHue.m_valid)
 								{
-									while (this.m_cna.SendMonocolorHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[this.m_cameraNo].MonocolorHue.m_value, com) == false && com[0] > 0)
+									while (m_cna.SendMonocolorHueCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].MonocolorHue.m_value, com) == false && com[0] > 0)
 									{
 										AddComsAndNewCom(coms, ref com);
 									}
@@ -462,7 +466,7 @@ namespace Telririx.Controls.MsuOverview
 							// The source camera and any unconnected target are skipped. The
 							// source's Connect is checked again for each target because it is read
 							// live after packing.
-							if (copyCam != this.m_cameraNo && this.m_cna.CnaValueArray[m_cameraNo].Connect && this.m_cna.CnaValueArray[copyCam].Connect) //カメラが同じだったらやらない
+							if (copyCam != m_cameraNo && m_cna.CnaValueArray[m_cameraNo].Connect && m_cna.CnaValueArray[copyCam].Connect) //カメラが同じだったらやらない
 							{
 								foreach (byte[] cop in coms)
 								{
@@ -474,7 +478,7 @@ namespace Telririx.Controls.MsuOverview
 										// with the target camera, so the same buffers are
 										// rewritten for every target. For example, 2 buffers sent
 										// to 3 targets give 6 sends and about 300 ms of pauses.
-										this.m_cna.SendCom(cop);
+										m_cna.SendCom(cop);
 										System.Threading.Thread.Sleep(50);
 									}
 								}

@@ -263,8 +263,12 @@ namespace Telririx.Controls.MsuOverview
                     {
                         // Commands are built and sent on a pool thread so the 50 ms pauses do not
                         // block the UI.
+                        Cnalib srcCna = m_cna;
+                        int srcCameraNo = m_cameraNo;
                         ThreadPool.QueueUserWorkItem(obj =>
                         {
+                            Cnalib m_cna = srcCna;
+                            int m_cameraNo = srcCameraNo;
                             System.Collections.Generic.List<byte[]> coms = new System.Collections.Generic.List<byte[]>();
                             if (m_cna.CnaValueArray[m_cameraNo].Connect)
                             {

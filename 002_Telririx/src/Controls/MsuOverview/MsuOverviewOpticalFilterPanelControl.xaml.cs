@@ -873,8 +873,12 @@ namespace Telririx.Controls.MsuOverview
 					{
 						return;
 					}
+					Cnalib srcCna = m_cna;
+					int srcCameraNo = m_cameraNo;
 					System.Threading.ThreadPool.QueueUserWorkItem(delegate
 					{
+						Cnalib m_cna = srcCna;
+						int m_cameraNo = srcCameraNo;
 						List<byte[]> coms = new List<byte[]>();
 						if (m_cna.CnaValueArray[m_cameraNo].Connect == true)
 						{

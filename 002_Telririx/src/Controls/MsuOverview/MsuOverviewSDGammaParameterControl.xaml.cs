@@ -299,10 +299,14 @@ namespace Telririx.Controls.MsuOverview
 
                     // Building and sending happen on a pool thread. Commands are only built if the
                     // source camera is connected at that moment.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem((obj) =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         var comlist = new List<byte[]>();
-                        if (m_cna.CnaValueArray[this.m_cameraNo].Connect)
+                        if (m_cna.CnaValueArray[m_cameraNo].Connect)
                         {
                             // Each value is only written when it is valid. The send call is handed
                             // a 61-byte buffer with com[0] at 0. While the call returns false and
@@ -312,17 +316,17 @@ namespace Telririx.Controls.MsuOverview
                             // only if com[0] is positive.
                             byte[] com = new byte[61];
                             com[0] = 0;
-                            if (m_cna.CnaValueArray[this.m_cameraNo].SD_GammaOn.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].SD_GammaOn.m_valid)
                             {
-                                while (!m_cna.SendSDGammaOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SD_GammaOn.m_value, com))
+                                while (!m_cna.SendSDGammaOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_GammaOn.m_value, com))
                                 {
                                     if (com[0] <= 0) break;
                                     AddComsAndNewCom(comlist, ref com);
                                 }
                             }
-                            if (m_cna.CnaValueArray[this.m_cameraNo].SD_GammaMaster.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].SD_GammaMaster.m_valid)
                             {
-                                while (!this.m_cna.SendSDGammaMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[this.m_cameraNo].SD_GammaMaster.m_value, com))
+                                while (!m_cna.SendSDGammaMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SD_GammaMaster.m_value, com))
                                 {
                                     if (com[0] <= 0) break;
                                     AddComsAndNewCom(comlist, ref com);
@@ -341,14 +345,14 @@ namespace Telririx.Controls.MsuOverview
                         foreach (int cam_no in cams)
                         {
                             if (cam_no == m_cameraNo) continue;
-                            if (!this.m_cna.CnaValueArray[this.m_cameraNo].Connect) continue;
-                            if (!this.m_cna.CnaValueArray[cam_no].Connect) continue;
+                            if (!m_cna.CnaValueArray[m_cameraNo].Connect) continue;
+                            if (!m_cna.CnaValueArray[cam_no].Connect) continue;
 
                             foreach (byte[] com in comlist)
                             {
                                 if (com == null) continue;
                                 com[3] = (byte)cam_no;
-                                this.m_cna.SendCom(com);
+                                m_cna.SendCom(com);
                                 Thread.Sleep(50);
                             }
                         }

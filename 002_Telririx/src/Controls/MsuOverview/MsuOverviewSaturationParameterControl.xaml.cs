@@ -562,11 +562,15 @@ namespace Telririx.Controls.MsuOverview
                     // Building and sending run on a pool thread so the 50 ms pauses between sends
                     // do not block the UI; values are read from CnaValueArray at that time, not
                     // when the dialog closed.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     System.Threading.ThreadPool.QueueUserWorkItem((obj) =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         List<byte[]> coms = new List<byte[]>();
                         // 自カメラのOverviewの設定内容を取得し、byteの配列で内容を作成
-                        if (this.m_cna.CnaValueArray[this.m_cameraNo].Connect)
+                        if (m_cna.CnaValueArray[m_cameraNo].Connect)
                         {
                             // Each command is written into a 61-byte buffer whose first byte
                             // starts at 0; one buffer can hold several commands.
@@ -574,49 +578,49 @@ namespace Telririx.Controls.MsuOverview
                             com[0] = 0;
                             // For copying, CHU versus CCU depends only on ChuSaturationEnable, not
                             // on CameraPower, unlike the direct send handlers.
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_valid &&
-                                this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_value)
+                            if (m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
+                                m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                             {
                                 // CHU Saturation ON/OFF
-                                if (this.m_cna.CnaValueArray[this.m_cameraNo].SaturationChuSatOn.m_valid)
+                                if (m_cna.CnaValueArray[m_cameraNo].SaturationChuSatOn.m_valid)
                                 {
                                     // The send call writes into com instead of sending. While it
                                     // returns false and com[0] is above zero, the filled buffer is
                                     // stored and a fresh one is tried; if it fails on a buffer
                                     // with com[0] equal to 0, the loop ends and this item is left
                                     // out.
-                                    while (!this.m_cna.SendChuSaturationOnCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationChuSatOn.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendChuSaturationOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SaturationChuSatOn.m_value, com) && com[0] > 0)
                                         AddComsAndNewCom(coms, ref com);
                                 }
                             }
                             else
                             {
                                 // CCU Saturation ON/OFF
-                                if (this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSatOn.m_valid)
+                                if (m_cna.CnaValueArray[m_cameraNo].SaturationCcuSatOn.m_valid)
                                 {
-                                    while (!this.m_cna.SendCcuSaturationOnCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSatOn.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendCcuSaturationOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SaturationCcuSatOn.m_value, com) && com[0] > 0)
                                         AddComsAndNewCom(coms, ref com);
                                 }
                             }
 
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_valid &&
-                                this.m_cna.CnaValueArray[this.m_cameraNo].ChuSaturationEnable.m_value)
+                            if (m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
+                                m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                             {
                                 // CHU Saturation
-                                if (this.m_cna.CnaValueArray[this.m_cameraNo].SaturationChuSat.m_valid)
+                                if (m_cna.CnaValueArray[m_cameraNo].SaturationChuSat.m_valid)
                                 {
                                     // Values whose m_valid is false are skipped, so a target
                                     // camera keeps its own setting for them.
-                                    while (!this.m_cna.SendChuSaturationCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationChuSat.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendChuSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SaturationChuSat.m_value, com) && com[0] > 0)
                                         AddComsAndNewCom(coms, ref com);
                                 }
                             }
                             else
                             {
                                 // CCU Saturation
-                                if (this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSat.m_valid)
+                                if (m_cna.CnaValueArray[m_cameraNo].SaturationCcuSat.m_valid)
                                 {
-                                    while (!this.m_cna.SendCcuSaturationCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].SaturationCcuSat.m_value, com) && com[0] > 0)
+                                    while (!m_cna.SendCcuSaturationCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].SaturationCcuSat.m_value, com) && com[0] > 0)
                                         AddComsAndNewCom(coms, ref com);
                                 }
                             }
@@ -639,7 +643,7 @@ namespace Telririx.Controls.MsuOverview
                         {
                             // The source camera is skipped, and both source and target must be
                             // connected at the moment of each target's turn.
-                            if (cam != this.m_cameraNo && this.m_cna.CnaValueArray[this.m_cameraNo].Connect && this.m_cna.CnaValueArray[cam].Connect)
+                            if (cam != m_cameraNo && m_cna.CnaValueArray[m_cameraNo].Connect && m_cna.CnaValueArray[cam].Connect)
                             {
                                 foreach (var com in coms)
                                 {
@@ -650,7 +654,7 @@ namespace Telririx.Controls.MsuOverview
                                         // targets, so each send must finish using them before the
                                         // next write.
                                         com[3] = (byte)cam;
-                                        this.m_cna.SendCom(com);
+                                        m_cna.SendCom(com);
                                         // Sends are spaced 50 ms apart; with 3 targets and 2
                                         // buffers that adds about 300 ms to the copy.
                                         System.Threading.Thread.Sleep(50);

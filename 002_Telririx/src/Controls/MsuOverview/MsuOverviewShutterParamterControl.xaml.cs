@@ -664,9 +664,13 @@ namespace Telririx.Controls.MsuOverview
                     int[] copy_to_cams = diaCopy.OverviewCopyToCheckOn;
                     if (copy_to_cams != null && copy_to_cams.Count() > 0)
                     {
+                        Cnalib srcCna = m_cna;
+                        int srcCameraNo = m_cameraNo;
                         System.Threading.ThreadPool.QueueUserWorkItem(obj =>
                         #region 処理
                         {
+                            Cnalib m_cna = srcCna;
+                            int m_cameraNo = srcCameraNo;
                             // Buffers are built once from the source camera and reused for every
                             // target.
                             List<byte[]> coms = new List<byte[]>();

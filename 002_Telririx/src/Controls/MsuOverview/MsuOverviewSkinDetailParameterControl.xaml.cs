@@ -1371,8 +1371,12 @@ namespace Telririx.Controls.MsuOverview
                         // Packing and sending run on a pool thread, so the 50 ms pauses between
                         // sends do not hold up the caller. The lambda reads m_cameraNo and m_cna
                         // when it runs, not when it was queued.
+                        Cnalib srcCna = m_cna;
+                        int srcCameraNo = m_cameraNo;
                         ThreadPool.QueueUserWorkItem((obj) =>
                         {
+                            Cnalib m_cna = srcCna;
+                            int m_cameraNo = srcCameraNo;
                             // Collects finished command buffers; each entry is one 61-byte array
                             // later sent whole through SendCom.
                             List<byte[]> coms = new List<byte[]>();

@@ -434,26 +434,30 @@ namespace Telririx.Controls.MsuOverview
                     // Building and sending the buffers runs on a pool thread, so the 50 ms pauses
                     // between sends do not block the UI. The list of chosen cameras is captured as
                     // it was when the dialog closed.
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(new WaitCallback((obj) =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         List<byte[]> coms = new List<byte[]>();
                         // If the source camera is not connected, no buffers are built, coms stays
                         // empty, and the method returns below.
-                        if (this.m_cna.CnaValueArray[this.m_cameraNo].Connect)
+                        if (m_cna.CnaValueArray[m_cameraNo].Connect)
                         {
                             // Commands build up in a 61-byte buffer instead of being sent. The
                             // code reads com[0] greater than zero to mean the buffer holds data.
                             byte[] com = new byte[61];
                             com[0] = (byte)0;
 
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipOn.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].WhiteclipOn.m_valid)
                             {
                                 // Each parameter is written only when its m_valid flag is set. If
                                 // the send call returns false and com[0] is above zero, the full
                                 // buffer is stored, a new one replaces it, and the same call is
                                 // tried again. If it returns false and com[0] is zero, the loop
                                 // ends without adding that parameter.
-                                while (!this.m_cna.SendWhiteclipOnCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipOn.m_value, com, false))
+                                while (!m_cna.SendWhiteclipOnCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteclipOn.m_value, com, false))
                                 {
                                     if (com[0] <= 0)
                                         break;
@@ -462,36 +466,36 @@ namespace Telririx.Controls.MsuOverview
                             }
                             // Parameters go into the buffers in a fixed order: on/off, Master, R,
                             // G, B. Each uses its stored m_value as an absolute value.
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipMaster.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].WhiteclipMaster.m_valid)
                             {
-                                while (!this.m_cna.SendWhiteclipMasterCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipMaster.m_value, com, false))
+                                while (!m_cna.SendWhiteclipMasterCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteclipMaster.m_value, com, false))
                                 {
                                     if (com[0] <= 0)
                                         break;
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipR.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].WhiteclipR.m_valid)
                             {
-                                while (!this.m_cna.SendWhiteclipRCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipR.m_value, com))
+                                while (!m_cna.SendWhiteclipRCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteclipR.m_value, com))
                                 {
                                     if (com[0] <= 0)
                                         break;
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipG.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].WhiteclipG.m_valid)
                             {
-                                while (!this.m_cna.SendWhiteclipGCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipG.m_value, com))
+                                while (!m_cna.SendWhiteclipGCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteclipG.m_value, com))
                                 {
                                     if (com[0] <= 0)
                                         break;
                                     AddComsAndNewCom(coms, ref com);
                                 }
                             }
-                            if (this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipB.m_valid)
+                            if (m_cna.CnaValueArray[m_cameraNo].WhiteclipB.m_valid)
                             {
-                                while (!this.m_cna.SendWhiteclipBCom((AddressModifier)this.m_cameraNo, CommandModifier.CM_ABS, this.m_cna.CnaValueArray[this.m_cameraNo].WhiteclipB.m_value, com))
+                                while (!m_cna.SendWhiteclipBCom((AddressModifier)m_cameraNo, CommandModifier.CM_ABS, m_cna.CnaValueArray[m_cameraNo].WhiteclipB.m_value, com))
                                 {
                                     if (com[0] <= 0)
                                         break;
@@ -516,7 +520,7 @@ namespace Telririx.Controls.MsuOverview
                             // source's and the target's Connect flags are read again for every
                             // target, so a camera that disconnects partway through stops receiving
                             // buffers.
-                            if (cam != this.m_cameraNo && this.m_cna.CnaValueArray[this.m_cameraNo].Connect && this.m_cna.CnaValueArray[cam].Connect)
+                            if (cam != m_cameraNo && m_cna.CnaValueArray[m_cameraNo].Connect && m_cna.CnaValueArray[cam].Connect)
                             {
                                 foreach (byte[] _com in coms)
                                 {
@@ -527,7 +531,7 @@ namespace Telririx.Controls.MsuOverview
                                         // each send. For example, 2 buffers sent to 3 cameras
                                         // means 6 sends and at least 300 ms of pauses.
                                         _com[3] = (byte)cam;
-                                        this.m_cna.SendCom(_com);
+                                        m_cna.SendCom(_com);
                                         System.Threading.Thread.Sleep(50);
                                     }
                                 }

@@ -563,8 +563,12 @@ namespace Telririx.Controls.MsuOverview
                         return;
                     }
 
+                    Cnalib srcCna = m_cna;
+                    int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(obj =>
                     {
+                        Cnalib m_cna = srcCna;
+                        int m_cameraNo = srcCameraNo;
                         // coms collects the 61-byte command buffers. com is the buffer being
                         // filled: it counts as empty while com[0] is zero and as holding commands
                         // once com[0] is above zero.
