@@ -383,7 +383,7 @@ namespace Telririx.Controls.MsuSnapFile
                         }
                     }
 
-                    bool isCheck = true;
+                    bool isCheck = false;
 
                     // Every non-null child receives the same base and step count, and the panel
                     // sleeps after each one, so one pass takes about interval times the number of

@@ -305,7 +305,7 @@ namespace Telririx.Controls.MsuSnapFile
                         }
                     }
 
-                    bool result = true;
+                    bool result = false;
                     // One round passes the listened column and the round count to every filled
                     // column, sleeping interval milliseconds after each one. A cancellation seen
                     // here only ends this round; the check after the loop then ends the whole

@@ -245,7 +245,7 @@ namespace Telririx.Controls.MsuSnapFile
 					if (bw != null && bw.CancellationPending)
 						break;
 
-					bool hasNext = true;
+					bool hasNext = false;
 
 					// Every view is compared with the basis, which is null when index is out of
 					// range, and there is a pause after each view.

@@ -254,7 +254,7 @@ namespace Telririx.Controls.MsuSnapFile
                     if ((bw != null) && (bw.CancellationPending == true))
                         break;
 
-                    bool result = true;
+                    bool result = false;
                     // result keeps only the value returned by the last non-null column visited, so
                     // that column decides whether another pass runs.
                     foreach (IMiniSnap control in m_controls)

@@ -343,7 +343,7 @@ namespace Telririx.Controls.MsuSnapFile
                         break;
                     }
 
-                    bool status = true;
+                    bool status = false;
                     // Every non-null control is checked each round, including the basis control
                     // itself.
                     foreach (IMiniSnap control in m_controls)

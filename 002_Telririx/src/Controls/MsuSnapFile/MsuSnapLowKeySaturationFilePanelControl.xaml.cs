@@ -281,7 +281,7 @@ namespace Telririx.Controls.MsuSnapFile
                         break;
                     }
 
-                    bool res = true;
+                    bool res = false;
                     // Each pass compares every present column with the basis at the same step
                     // count and sleeps interval milliseconds after each one; the result of the
                     // last column checked in the pass decides whether another pass runs.

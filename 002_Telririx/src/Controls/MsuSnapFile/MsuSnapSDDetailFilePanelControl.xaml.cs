@@ -334,7 +334,7 @@ namespace Telririx.Controls.MsuSnapFile {
                     if ((bw != null) && (bw.CancellationPending)) {
                         break;
                     }
-                    bool b = true;
+                    bool b = false;
 
                     // Every non-null control is checked against checkedControl in each round, with
                     // a sleep after each one, so a round lasts about interval × the number of

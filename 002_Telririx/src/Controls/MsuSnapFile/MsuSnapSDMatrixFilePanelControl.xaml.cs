@@ -280,7 +280,7 @@ namespace Telririx.Controls.MsuSnapFile
                     {
                         break;
                     }
-                    bool is_ok = true;
+                    bool is_ok = false;
                     // The inner break only leaves the current pass; the check after this loop then
                     // ends the outer loop.
                     foreach (var ctrl in m_controls)

@@ -275,7 +275,7 @@ namespace Telririx.Controls.MsuSnapFile
                         break;
                     }
 
-                    bool iResult = true;
+                    bool iResult = false;
 
                     // Every non-null control gets step i, with an interval-millisecond sleep after
                     // each call. The pass result is whatever the last control called returned.

@@ -306,7 +306,7 @@ namespace Telririx.Controls.MsuSnapFile
                         break;
                     }
 
-                    bool isSuccess = true;
+                    bool isSuccess = false;
                     // Each round passes basis_ctrl and the round number to every non-null control
                     // and sleeps interval milliseconds after each one; isSuccess keeps the result
                     // of the last control called.

@@ -276,7 +276,7 @@ namespace Telririx.Controls.MsuSnapFile
                         break;
                     }
 
-                    bool isCall = true;
+                    bool isCall = false;
                     // Every placed control is compared against the reference, the reference itself
                     // included, with a sleep after each call.
                     foreach (IMiniSnap ctrl in m_controls)
