@@ -60,7 +60,7 @@ namespace Telririx.Common.CameraFile
             // ファイルからの読み込みはバイトオーダーに注意
             m_command = br.ReadBytes((int)BuffSize.CommandLen);
 
-            return true;
+            return m_command.Length == (int)BuffSize.CommandLen;
         }
 
 

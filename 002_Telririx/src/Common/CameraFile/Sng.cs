@@ -55,7 +55,7 @@ namespace Telririx.Common.CameraFile
         public virtual Boolean ReadFromFile(BinaryReader br)
         {
 			m_command	= br.ReadBytes((Int32)BuffSize.CommandLen);
-            return true;
+            return m_command.Length == (Int32)BuffSize.CommandLen;
         }
         public virtual Boolean WriteToFile(BinaryWriter bw)
         {
