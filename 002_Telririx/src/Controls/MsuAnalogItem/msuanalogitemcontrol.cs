@@ -760,7 +760,7 @@ namespace Telririx.Controls.MsuAnalogItem {
                     if (m_bEnableMouseInterval) {
                         m_prevChangeRelMouseTime = DateTime.Now;
                     }
-                    m_ptPrev = new Point(ptMouse.X, ptMouse.Y);
+                    m_ptPrev = new Point(m_ptPrev.X + nWidthDiff, ptMouse.Y);
                 }
                 // Handled even when throttled, so a drag move never reaches the text box.
                 e.Handled = true;
