@@ -321,7 +321,7 @@ namespace Telririx.Msupc1
                 return;
             }
 
-            sw.WriteLine(string.Format("\"Group Comment\",\"{0}\"", data.m_scgFile.m_header.m_comment));
+            sw.WriteLine(string.Format("\"Group Comment\",\"{0}\"", (data.m_scgFile.m_header.m_comment ?? string.Empty).Replace("\"", "\"\"")));
 
             string header = "\"Scene No\"";
             foreach (MsuScene scn in data.m_scn)
