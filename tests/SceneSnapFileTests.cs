@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using Telririx.Common.CameraFile;
 using Telririx.Common.CnaClassLibrary;
+using Telririx.Msupc1;
 using Xunit;
 
 namespace Telririx.Tests
@@ -96,6 +98,31 @@ namespace Telririx.Tests
             // リコール (MsuPresetMatrix.Loadpmf)
             Assert.True(pmf.SaveToCamera(cna, 3));
             Assert.Equal(50, cna.CnaValueArray[3].MatrixRG.m_value);
+        }
+
+        [Fact]
+        public void PresetMatrixFileSavedOverALongerFileKeepsOnlyItsOwnBytes()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            Assert.True(cna.SendCamselCom(3));
+            PresetMatrixFile pmf = new PresetMatrixFile();
+            Assert.True(pmf.LoadFromCamera(cna, 3, 1));
+            MemoryStream ms = new MemoryStream();
+            Assert.True(pmf.WriteToFile(new BinaryWriter(ms)));
+
+            // セーブ (MsuPresetMatrixGroup.WritePmg → WritePmf): 消せなかった古い長いファイルの上に書く
+            string path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllBytes(path, new byte[ms.Length + 100]);
+                MsuPresetMatrix mpm = new MsuPresetMatrix(cna, null) { m_pmfFile = pmf };
+                Assert.True(mpm.WritePmf(path));
+                Assert.Equal(ms.ToArray(), File.ReadAllBytes(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
