@@ -72,7 +72,7 @@ namespace Telririx.Msupc1
 			{
 				Common.MsuDispatcher.EventDispatcher.DoEvents();
 
-				string path = string.Format(dir + @"\RCP{0:D5}.PNL", PdgFile.m_data[i].m_rcpaFileNo);
+				string path = dir + string.Format(@"\RCP{0:D5}.PNL", PdgFile.m_data[i].m_rcpaFileNo);
 				Pnl[i] = new MsuRcpa(m_cna, m_msu, this);
 				if (!Pnl[i].ReadPnl(path))
 					return false;
@@ -156,7 +156,7 @@ namespace Telririx.Msupc1
 			{
 				Common.MsuDispatcher.EventDispatcher.DoEvents();
 
-				string path = string.Format(dir + @"\RCP{0:D5}.PNL", PdgFile.m_data[i].m_rcpaFileNo);
+				string path = dir + string.Format(@"\RCP{0:D5}.PNL", PdgFile.m_data[i].m_rcpaFileNo);
 				if (Pnl[i] != null)
 					if (!Pnl[i].WritePnl(path))
 						return false;
@@ -185,7 +185,7 @@ namespace Telririx.Msupc1
 
 				string dir = Path.GetDirectoryName(pdg_path);
 				for (int i = 0; i < pdg_file.m_data.Count(); ++i)
-					File.Delete(string.Format(dir + @"\RCP{0:D5}.PNL", pdg_file.m_data[i].m_rcpaFileNo));
+					File.Delete(dir + string.Format(@"\RCP{0:D5}.PNL", pdg_file.m_data[i].m_rcpaFileNo));
 
 				File.Delete(pdg_path);
 			}

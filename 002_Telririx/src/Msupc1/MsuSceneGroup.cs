@@ -112,7 +112,7 @@ namespace Telririx.Msupc1
             for (int i = 0; i < m_scgFile.m_data.Count(); i++)
             {
                 EventDispatcher.DoEvents();
-                string scnFile = string.Format(folder + @"\{0:D8}.SCN", m_scgFile.m_data[i].m_sceneFileNo);
+                string scnFile = folder + string.Format(@"\{0:D8}.SCN", m_scgFile.m_data[i].m_sceneFileNo);
                 //引数として指定しているシーンファイル
                 m_scn[i] = new MsuScene(m_cna, m_msu, this);
                 if (m_scn[i].ReadScn(scnFile) == false)
@@ -207,7 +207,7 @@ namespace Telririx.Msupc1
             for (int i = 0; i < m_scgFile.m_data.Count(); i++)
             {
                 EventDispatcher.DoEvents();
-                string scnFile = string.Format(folder + @"\{0:D8}.SCN", m_scgFile.m_data[i].m_sceneFileNo);
+                string scnFile = folder + string.Format(@"\{0:D8}.SCN", m_scgFile.m_data[i].m_sceneFileNo);
                 //引数として指定しているシーンファイル
                 if (m_scn[i] == null) { continue; }
                 if (m_scn[i].WriteScn(scnFile) == false)
@@ -244,7 +244,7 @@ namespace Telririx.Msupc1
                 string folder = Path.GetDirectoryName(scg_path);
                 for (int i = 0; i < scgFiles.m_data.Count(); i++)
                 {
-                    File.Delete(string.Format(folder + @"\{0:D8}.SCN", scgFiles.m_data[i].m_sceneFileNo));
+                    File.Delete(folder + string.Format(@"\{0:D8}.SCN", scgFiles.m_data[i].m_sceneFileNo));
                 }
                 File.Delete(scg_path);
             }

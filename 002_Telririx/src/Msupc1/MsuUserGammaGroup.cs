@@ -90,7 +90,7 @@ namespace Telririx.Msupc1
                 }
 
                 // gm2ファイルのパスを合成
-                string path = string.Format(dir + "\\{0:D8}.GM2", m_gg2File.m_data[i].m_userGammaFileNo);
+                string path = dir + string.Format("\\{0:D8}.GM2", m_gg2File.m_data[i].m_userGammaFileNo);
 
                 m_gm2[i] = new MsuUserGamma(m_cna, this);
                 if (!m_gm2[i].ReadGm2(path))

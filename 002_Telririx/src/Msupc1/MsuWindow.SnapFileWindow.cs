@@ -607,7 +607,7 @@ namespace Telririx.Msupc1
             for (int i = 0; i < MsuSnapGroupFile.m_data.Count(); i++)
             {
                 EventDispatcher.DoEvents();
-                string snfPath = string.Format(dir + "\\{0:D8}.SNF",MsuSnapGroupFile.m_data[i].m_snapFileNo);
+                string snfPath = dir + string.Format("\\{0:D8}.SNF", MsuSnapGroupFile.m_data[i].m_snapFileNo);
                 if (MsuSnapGroupFile.SnapFiles[i] != null)
                 {
                     MsuSnapGroupFile.SnapFiles[i].FilePath = snfPath;
@@ -660,7 +660,7 @@ namespace Telririx.Msupc1
             for (int i = 0; i < snapGroupFile.m_data.Count(); i++)
             {
                 EventDispatcher.DoEvents();
-                string snfPath = string.Format(dir + "\\{0:D8}.SNF", snapGroupFile.m_data[i].m_snapFileNo);
+                string snfPath = dir + string.Format("\\{0:D8}.SNF", snapGroupFile.m_data[i].m_snapFileNo);
 
                 try
                 {
@@ -716,7 +716,7 @@ namespace Telririx.Msupc1
                 string dir = System.IO.Path.GetDirectoryName(sniPath);
                 for (int i = 1; i < data.Count(); i += 2)
                 {
-                    File.Delete(string.Format(dir + "\\{0:D8}.SNF",data[i]));
+                    File.Delete(dir + string.Format("\\{0:D8}.SNF", data[i]));
                 }
                 File.Delete(sniPath);
             }

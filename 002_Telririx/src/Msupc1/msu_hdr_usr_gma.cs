@@ -93,7 +93,7 @@ namespace Telririx.Msupc1
 
                 if (this.m_hggFile.m_data[i].m_hdrUserGammaFileNo != 0)
                 {
-                    string hgm_path = string.Format(dir + @"\{0:D8}.HGM", this.m_hggFile.m_data[i].m_hdrUserGammaFileNo);
+                    string hgm_path = dir + string.Format(@"\{0:D8}.HGM", this.m_hggFile.m_data[i].m_hdrUserGammaFileNo);
                     this.m_hgm[i] = new MsuHdrUserGamma(this.m_cna, this);
 
                     if (!this.m_hgm[i].ReadHgm(hgm_path))

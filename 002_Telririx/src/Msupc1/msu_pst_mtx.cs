@@ -85,7 +85,7 @@ namespace Telririx.Msupc1
 
                 if (this.m_pmgFile.m_data[i].m_PresetMatrixFileNo != 0)
                 {
-                    string pmf_path = string.Format(dir + @"\{0:D8}.PMF", this.m_pmgFile.m_data[i].m_PresetMatrixFileNo);
+                    string pmf_path = dir + string.Format(@"\{0:D8}.PMF", this.m_pmgFile.m_data[i].m_PresetMatrixFileNo);
                     this.m_pmf[i] = new MsuPresetMatrix(this.m_cna, this);
 
                     if (!this.m_pmf[i].ReadPmf(pmf_path))
@@ -267,7 +267,7 @@ namespace Telririx.Msupc1
             {
                 EventDispatcher.DoEvents();
 
-                string pmf_path = string.Format(dir + @"\{0:D8}.PMF", this.m_pmgFile.m_data[i].m_PresetMatrixFileNo);
+                string pmf_path = dir + string.Format(@"\{0:D8}.PMF", this.m_pmgFile.m_data[i].m_PresetMatrixFileNo);
                 if (this.m_pmf[i] != null)
                 {
                     if (!this.m_pmf[i].WritePmf(pmf_path))
@@ -296,7 +296,7 @@ namespace Telririx.Msupc1
                 string dir = System.IO.Path.GetDirectoryName(pmg_path);
                 for (int i = 0; i < pmgFile.m_data.Count(); i++)
                 {
-                    System.IO.File.Delete(string.Format(dir + @"\{0:D8}.PMF", pmgFile.m_data[i].m_PresetMatrixFileNo));
+                    System.IO.File.Delete(dir + string.Format(@"\{0:D8}.PMF", pmgFile.m_data[i].m_PresetMatrixFileNo));
                 }
                 System.IO.File.Delete(pmg_path);
             }
