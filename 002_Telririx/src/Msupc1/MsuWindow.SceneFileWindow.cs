@@ -149,6 +149,10 @@ namespace Telririx.Msupc1
                     MsuSceneGroup.ClearDirtyScg();
                     MsuSceneGroup.ShowFileInfo();
                 }
+                else
+                {
+                    return false;
+                }
             }
 
             return true;
