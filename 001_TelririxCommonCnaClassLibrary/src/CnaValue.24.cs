@@ -54,7 +54,7 @@ namespace Telririx.Common.CnaClassLibrary
             try
             {
                 XmlSerializer xs = new XmlSerializer(typeof(CnaValue));
-                fs = new FileStream(file_name, FileMode.Open);
+                fs = new FileStream(file_name, FileMode.Open, FileAccess.Read, FileShare.Read);
                 inst = xs.Deserialize(fs) as CnaValue;
             }
             catch

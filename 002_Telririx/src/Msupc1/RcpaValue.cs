@@ -45,7 +45,7 @@ namespace Telririx.Msupc1
 
 			try {
 				XmlSerializer xser = new XmlSerializer( typeof( RcpaBackupFile ) );
-				st = new System.IO.FileStream( file_name, System.IO.FileMode.Open );
+				st = new System.IO.FileStream( file_name, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read );
 				val = xser.Deserialize( st ) as RcpaBackupFile;
 
 			} catch {
