@@ -92,9 +92,10 @@ namespace Telririx.Msupc1
             try
             {
                 m_scgFile = new SceneGroupFile();
-                BinaryReader reader = new BinaryReader(File.OpenRead(m_scgPath), System.Text.Encoding.ASCII);
-                m_scgFile.ReadFromFile(reader);
-                reader.Close();
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(m_scgPath), System.Text.Encoding.ASCII))
+                {
+                    m_scgFile.ReadFromFile(reader);
+                }
             }
             catch
             {
@@ -111,7 +112,7 @@ namespace Telririx.Msupc1
             for (int i = 0; i < m_scgFile.m_data.Count(); i++)
             {
                 EventDispatcher.DoEvents();
-                string scnFile = string.Format(folder + @"\{0:D8}.SCN", m_scgFile.m_data[i].m_sceneFileNo);
+                string scnFile = folder + string.Format(@"\{0:D8}.SCN", m_scgFile.m_data[i].m_sceneFileNo);
                 //引数として指定しているシーンファイル
                 m_scn[i] = new MsuScene(m_cna, m_msu, this);
                 if (m_scn[i].ReadScn(scnFile) == false)
@@ -190,7 +191,7 @@ namespace Telririx.Msupc1
             try
             {
                 // BinaryWriterにファイル名をストリーム型で渡す
-                using (BinaryWriter writer = new BinaryWriter(File.OpenWrite(m_scgPath), System.Text.Encoding.ASCII)) { m_scgFile.WriteToFile(writer); }
+                using (BinaryWriter writer = new BinaryWriter(File.Create(m_scgPath), System.Text.Encoding.ASCII)) { m_scgFile.WriteToFile(writer); }
             }
             catch
             {
@@ -206,7 +207,7 @@ namespace Telririx.Msupc1
             for (int i = 0; i < m_scgFile.m_data.Count(); i++)
             {
                 EventDispatcher.DoEvents();
-                string scnFile = string.Format(folder + @"\{0:D8}.SCN", m_scgFile.m_data[i].m_sceneFileNo);
+                string scnFile = folder + string.Format(@"\{0:D8}.SCN", m_scgFile.m_data[i].m_sceneFileNo);
                 //引数として指定しているシーンファイル
                 if (m_scn[i] == null) { continue; }
                 if (m_scn[i].WriteScn(scnFile) == false)
@@ -236,13 +237,14 @@ namespace Telririx.Msupc1
             try
             {
                 SceneGroupFile scgFiles = new SceneGroupFile();
-                BinaryReader reader = new BinaryReader(File.OpenRead(scg_path), System.Text.Encoding.ASCII);
-                scgFiles.ReadFromFile(reader);
-                reader.Close();
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(scg_path), System.Text.Encoding.ASCII))
+                {
+                    scgFiles.ReadFromFile(reader);
+                }
                 string folder = Path.GetDirectoryName(scg_path);
                 for (int i = 0; i < scgFiles.m_data.Count(); i++)
                 {
-                    File.Delete(string.Format(folder + @"\{0:D8}.SCN", scgFiles.m_data[i].m_sceneFileNo));
+                    File.Delete(folder + string.Format(@"\{0:D8}.SCN", scgFiles.m_data[i].m_sceneFileNo));
                 }
                 File.Delete(scg_path);
             }

@@ -593,7 +593,7 @@ namespace Telririx.Msupc1
             DeleteSni(MsuSnapGroupFile.FilePath);
             try
             {
-                using (BinaryWriter bw = new BinaryWriter(System.IO.File.OpenWrite(MsuSnapGroupFile.FilePath), Encoding.ASCII))
+                using (BinaryWriter bw = new BinaryWriter(System.IO.File.Create(MsuSnapGroupFile.FilePath), Encoding.ASCII))
                 {
                     MsuSnapGroupFile.WriteToFile(bw);
                 }
@@ -607,13 +607,13 @@ namespace Telririx.Msupc1
             for (int i = 0; i < MsuSnapGroupFile.m_data.Count(); i++)
             {
                 EventDispatcher.DoEvents();
-                string snfPath = string.Format(dir + "\\{0:D8}.SNF",MsuSnapGroupFile.m_data[i].m_snapFileNo);
+                string snfPath = dir + string.Format("\\{0:D8}.SNF", MsuSnapGroupFile.m_data[i].m_snapFileNo);
                 if (MsuSnapGroupFile.SnapFiles[i] != null)
                 {
                     MsuSnapGroupFile.SnapFiles[i].FilePath = snfPath;
                     try
                     {
-                        using (BinaryWriter bw = new BinaryWriter(System.IO.File.OpenWrite(MsuSnapGroupFile.SnapFiles[i].FilePath), Encoding.ASCII))
+                        using (BinaryWriter bw = new BinaryWriter(System.IO.File.Create(MsuSnapGroupFile.SnapFiles[i].FilePath), Encoding.ASCII))
                         {
                             MsuSnapGroupFile.SnapFiles[i].WriteToFile(bw);
                         }
@@ -643,9 +643,11 @@ namespace Telririx.Msupc1
             {
                 snapGroupFile = new SnapGroupFile();
                 snapGroupFile.FilePath = sniPath;
-                BinaryReader br = new BinaryReader(System.IO.File.OpenRead(snapGroupFile.FilePath), System.Text.Encoding.ASCII);
-                snapGroupFile.ReadFromFile(br);
-                br.Close();
+                using (BinaryReader br = new BinaryReader(System.IO.File.OpenRead(snapGroupFile.FilePath), System.Text.Encoding.ASCII))
+                {
+                    snapGroupFile.ReadFromFile(br);
+                    br.Close();
+                }
             }
             catch
             {
@@ -658,15 +660,17 @@ namespace Telririx.Msupc1
             for (int i = 0; i < snapGroupFile.m_data.Count(); i++)
             {
                 EventDispatcher.DoEvents();
-                string snfPath = string.Format(dir + "\\{0:D8}.SNF", snapGroupFile.m_data[i].m_snapFileNo);
+                string snfPath = dir + string.Format("\\{0:D8}.SNF", snapGroupFile.m_data[i].m_snapFileNo);
 
                 try
                 {
                     snapGroupFile.SnapFiles[i] = new SnapFile();
                     snapGroupFile.SnapFiles[i].FilePath = snfPath;
-                    BinaryReader br = new BinaryReader(System.IO.File.OpenRead(snapGroupFile.SnapFiles[i].FilePath), System.Text.Encoding.ASCII);
-                    snapGroupFile.SnapFiles[i].ReadFromFile(br);
-                    br.Close();
+                    using (BinaryReader br = new BinaryReader(System.IO.File.OpenRead(snapGroupFile.SnapFiles[i].FilePath), System.Text.Encoding.ASCII))
+                    {
+                        snapGroupFile.SnapFiles[i].ReadFromFile(br);
+                        br.Close();
+                    }
                 }
                 catch
                 {
@@ -689,9 +693,10 @@ namespace Telririx.Msupc1
                 return false;
             }
 
+            BinaryReader br = null;
             try
             {
-                BinaryReader br = new BinaryReader(File.OpenRead(sniPath), Encoding.ASCII);
+                br = new BinaryReader(File.OpenRead(sniPath), Encoding.ASCII);
                 new string(br.ReadChars(64));
                 CameraFileHeader fileHeader = new CameraFileHeader();
                 if (!fileHeader.ReadFromFile(br))
@@ -711,12 +716,16 @@ namespace Telririx.Msupc1
                 string dir = System.IO.Path.GetDirectoryName(sniPath);
                 for (int i = 1; i < data.Count(); i += 2)
                 {
-                    File.Delete(string.Format(dir + "\\{0:D8}.SNF",data[i]));
+                    File.Delete(dir + string.Format("\\{0:D8}.SNF", data[i]));
                 }
                 File.Delete(sniPath);
             }
             catch
             {
+                if (br != null)
+                {
+                    br.Close();
+                }
                 return false;
             }
             return true;

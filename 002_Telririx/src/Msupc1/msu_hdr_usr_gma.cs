@@ -66,9 +66,11 @@ namespace Telririx.Msupc1
             try
             {
                 this.m_hggFile = new HdrUserGammaGroupFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII);
-                result = this.m_hggFile.ReadFromFile(br);
-                br.Close();
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII))
+                {
+                    result = this.m_hggFile.ReadFromFile(br);
+                    br.Close();
+                }
             }
             catch
             {
@@ -91,7 +93,7 @@ namespace Telririx.Msupc1
 
                 if (this.m_hggFile.m_data[i].m_hdrUserGammaFileNo != 0)
                 {
-                    string hgm_path = string.Format(dir + @"\{0:D8}.HGM", this.m_hggFile.m_data[i].m_hdrUserGammaFileNo);
+                    string hgm_path = dir + string.Format(@"\{0:D8}.HGM", this.m_hggFile.m_data[i].m_hdrUserGammaFileNo);
                     this.m_hgm[i] = new MsuHdrUserGamma(this.m_cna, this);
 
                     if (!this.m_hgm[i].ReadHgm(hgm_path))
@@ -265,16 +267,18 @@ namespace Telririx.Msupc1
             try
             {
                 this.m_hgmFile = new OtherFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII);
-                result = this.m_hgmFile.ReadFromFileWithHeaderCheck(br);
-                if (result)
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII))
                 {
-                    if (this.m_hgmFile.m_header.m_dataLen != DataSize || this.m_hgmFile.m_data.m_command.Length != DataSize)
+                    result = this.m_hgmFile.ReadFromFileWithHeaderCheck(br);
+                    if (result)
                     {
-                        result = false;
+                        if (this.m_hgmFile.m_header.m_dataLen != DataSize || this.m_hgmFile.m_data.m_command.Length != DataSize)
+                        {
+                            result = false;
+                        }
                     }
+                    br.Close();
                 }
-                br.Close();
             }
             catch
             {

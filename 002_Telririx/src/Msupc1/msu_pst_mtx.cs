@@ -64,9 +64,10 @@ namespace Telririx.Msupc1
             try
             {
                 this.m_pmgFile = new PresetMatrixGroupFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII);
-                this.m_pmgFile.ReadFromFile(br);
-                br.Close();
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII))
+                {
+                    this.m_pmgFile.ReadFromFile(br);
+                }
             }
             catch
             {
@@ -84,7 +85,7 @@ namespace Telririx.Msupc1
 
                 if (this.m_pmgFile.m_data[i].m_PresetMatrixFileNo != 0)
                 {
-                    string pmf_path = string.Format(dir + @"\{0:D8}.PMF", this.m_pmgFile.m_data[i].m_PresetMatrixFileNo);
+                    string pmf_path = dir + string.Format(@"\{0:D8}.PMF", this.m_pmgFile.m_data[i].m_PresetMatrixFileNo);
                     this.m_pmf[i] = new MsuPresetMatrix(this.m_cna, this);
 
                     if (!this.m_pmf[i].ReadPmf(pmf_path))
@@ -250,7 +251,7 @@ namespace Telririx.Msupc1
             DeletePmg(this.FilePath);
             try
             {
-                using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.OpenWrite(this.FilePath), System.Text.Encoding.ASCII))
+                using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.Create(this.FilePath), System.Text.Encoding.ASCII))
                 {
                     this.m_pmgFile.WriteToFile(bw);
                 }
@@ -266,7 +267,7 @@ namespace Telririx.Msupc1
             {
                 EventDispatcher.DoEvents();
 
-                string pmf_path = string.Format(dir + @"\{0:D8}.PMF", this.m_pmgFile.m_data[i].m_PresetMatrixFileNo);
+                string pmf_path = dir + string.Format(@"\{0:D8}.PMF", this.m_pmgFile.m_data[i].m_PresetMatrixFileNo);
                 if (this.m_pmf[i] != null)
                 {
                     if (!this.m_pmf[i].WritePmf(pmf_path))
@@ -287,14 +288,15 @@ namespace Telririx.Msupc1
             try
             {
                 PresetMatrixGroupFile pmgFile = new PresetMatrixGroupFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(pmg_path), System.Text.Encoding.ASCII);
-                pmgFile.ReadFromFile(br);
-                br.Close();
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(pmg_path), System.Text.Encoding.ASCII))
+                {
+                    pmgFile.ReadFromFile(br);
+                }
 
                 string dir = System.IO.Path.GetDirectoryName(pmg_path);
                 for (int i = 0; i < pmgFile.m_data.Count(); i++)
                 {
-                    System.IO.File.Delete(string.Format(dir + @"\{0:D8}.PMF", pmgFile.m_data[i].m_PresetMatrixFileNo));
+                    System.IO.File.Delete(dir + string.Format(@"\{0:D8}.PMF", pmgFile.m_data[i].m_PresetMatrixFileNo));
                 }
                 System.IO.File.Delete(pmg_path);
             }
@@ -427,9 +429,10 @@ namespace Telririx.Msupc1
             try
             {
                 this.m_pmfFile = new PresetMatrixFile();
-                System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII);
-                this.m_pmfFile.ReadFromFile(br);
-                br.Close();
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(System.IO.File.OpenRead(this.FilePath), System.Text.Encoding.ASCII))
+                {
+                    this.m_pmfFile.ReadFromFile(br);
+                }
             }
             catch
             {
@@ -467,7 +470,7 @@ namespace Telririx.Msupc1
             this.FilePath = pmf_path;
             try
             {
-                using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.OpenWrite(this.FilePath), System.Text.Encoding.ASCII))
+                using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.Create(this.FilePath), System.Text.Encoding.ASCII))
                 {
                     this.m_pmfFile.WriteToFile(bw);
                 }

@@ -117,7 +117,7 @@ namespace Telririx.Controls.MsuOverview
 
                 m_ctrl = new MsuOverviewAutoIrisParameterControl();
                 m_ctrl.Initialize(cna);
-                m_ctrl.IrisMbActived += new MsuOverviewAutoIrisParameterControl.IrisMbActiveDelegate(IrisMbActived);
+                m_ctrl.IrisMbActived += new MsuOverviewAutoIrisParameterControl.IrisMbActiveDelegate(() => { IrisMbActiveDelegate handler = IrisMbActived; if( handler != null ) { handler(); } });
 
                 IsInitializedPanel = true;
             }
@@ -204,6 +204,10 @@ namespace Telririx.Controls.MsuOverview
                         if( cam_no == SelectCameraNo && m_ctrl.GetCameraNo() > 0 ) {
                             spOvw.Children.Remove( m_ctrl );
                             m_ctrl.SetCameraNo(0);
+                            foreach( UIElement child in spOvw.Children ){
+                                IOverviewCtrl other = child as IOverviewCtrl;
+                                if( other != null && !other.Visible ) other.Visible = true;
+                            }
                         }
                         if( m_controls[i] != null ) {
                             spOvw.Children.Remove( m_controls[i] as MsuOverviewAutoIrisControl );

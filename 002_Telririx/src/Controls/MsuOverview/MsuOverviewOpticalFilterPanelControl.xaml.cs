@@ -285,6 +285,14 @@ namespace Telririx.Controls.MsuOverview
 						{
 							spOvw.Children.Remove(m_ctrl);
 							m_ctrl.SetCameraNo(0);
+							foreach (UIElement child in spOvw.Children)
+							{
+								IOverviewCtrl other = child as IOverviewCtrl;
+								if (other != null && !other.Visible)
+								{
+									other.Visible = true;
+								}
+							}
 						}
 
 						if (m_controls[index] != null)
@@ -865,8 +873,12 @@ namespace Telririx.Controls.MsuOverview
 					{
 						return;
 					}
+					Cnalib srcCna = m_cna;
+					int srcCameraNo = m_cameraNo;
 					System.Threading.ThreadPool.QueueUserWorkItem(delegate
 					{
+						Cnalib m_cna = srcCna;
+						int m_cameraNo = srcCameraNo;
 						List<byte[]> coms = new List<byte[]>();
 						if (m_cna.CnaValueArray[m_cameraNo].Connect == true)
 						{
