@@ -45,7 +45,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendCharacterDisplayPageCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_character_display_page_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_character_display_page_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
 
         }
         /// <summary>
@@ -70,7 +70,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendFocusZoomRemoteCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_focus_zoom_remote_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_focus_zoom_remote_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// フォーカス系送信(FocusControl)
@@ -95,7 +95,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendFocusControlCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_focus_control_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_focus_control_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// フォーカス系送信(FocusValuePercent)
@@ -120,7 +120,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendFocusValuePercentCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_focus_value_percent_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_focus_value_percent_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// フォーカス系送信(FocusValueMeter)
@@ -145,7 +145,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendFocusValueMeterCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_focus_value_meter_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_focus_value_meter_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// ズーム系送信(ZoomControl)
@@ -170,7 +170,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendZoomControlCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_zoom_control_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_zoom_control_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// ズーム系送信(ZoomValuePercent)
@@ -195,7 +195,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendZoomValuePercentCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_zoom_value_percent_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_zoom_value_percent_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// ズーム系送信(ZoomValueMillimeter)
@@ -220,7 +220,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendZoomValueMillimeterCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_zoom_value_millimeter_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_zoom_value_millimeter_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// レンズリモート系送信(LensRemoteControl)
@@ -245,7 +245,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendLensRemoteControlCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_lens_remote_control_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_lens_remote_control_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
 
         }
         /// <summary>
@@ -270,7 +270,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendTLCSCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_tlcs_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_tlcs_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
 
         }
         /// <summary>
@@ -296,7 +296,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAdaptiveMatrixLevelCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_matrix_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_matrix_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// 黒浮き補正
@@ -321,7 +321,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrBlackOffsetCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hdr_black_offset_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            return send_hdr_black_offset_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
         }
         /// <summary>
         /// HDR/SDRゲイン補正
@@ -346,7 +346,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrSdrGainCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hdr_sdr_gain_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            return send_hdr_sdr_gain_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
         }
         /// <summary>
         /// ホワイト信号調整(白飛び描写レベル)
@@ -371,7 +371,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrWhiteClipLevelCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hdr_white_clip_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_hdr_white_clip_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// ホワイト信号調整(要求輝度調整)
@@ -396,7 +396,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrTargetWhiteCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hdr_target_white_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_hdr_target_white_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// ホワイト信号調整(白飛び描写ON/OFF)
@@ -420,7 +420,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrWhiteClipCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_hdr_white_clip_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_hdr_white_clip_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// 全体効果(ハイライト再生系コード))
@@ -447,7 +447,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendChuPaintFunc00Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_paint_func00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_paint_func00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         /// <summary>
         /// ニーポイント調整
@@ -472,7 +472,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrKneePointCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hdr_knee_point_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            return send_hdr_knee_point_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
         }
         /// <summary>
         /// ニースロープ調整
@@ -497,7 +497,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrKneeSlopeCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hdr_knee_slope_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            return send_hdr_knee_slope_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
         }
         /// <summary>
         /// ニーON／OFF
@@ -521,7 +521,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrKneeOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_hdr_knee_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null, false);
+            return send_hdr_knee_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null, false);
         }
         /// <summary>
         /// 色HD 周波数高域調整 LEVEL
@@ -546,7 +546,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdReductionLevelCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hd_reduction_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_hd_reduction_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// 色HD 周波数高域調整 FREQUENCY
@@ -571,7 +571,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdReductionFrequencyCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hd_reduction_frequency_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_hd_reduction_frequency_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// 色HD 周波数高域調整 ON/OFF
@@ -595,7 +595,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdReductionOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_hd_reduction_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_hd_reduction_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// ハイライト再生 POINT
@@ -620,7 +620,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHighlightCreationPointCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_highlight_creation_point_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_highlight_creation_point_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// ハイライト再生 SLOPE
@@ -645,7 +645,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHighlightCreationSlopeCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_highlight_creation_slope_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_highlight_creation_slope_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// INPUT BLACK LEVEL含む 製作者調整
@@ -670,7 +670,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendInputBlackLevelCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_input_black_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_input_black_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// SDR　OUTPUT BLACK LEVEL OFFSET 製作者調整
@@ -695,7 +695,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendSdrOutputBlackLevelCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_sdr_output_black_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_sdr_output_black_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR　OUTPUT BLACK LEVEL OFFSET 製作者調整
@@ -720,7 +720,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHdrOutputBlackLevelCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_hdr_output_black_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_hdr_output_black_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// OUTPUT BLACK LEVEL OFFSET
@@ -745,7 +745,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendOutputBlackOffsetCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_output_black_offset_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_output_black_offset_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// ハイライト再生on／OFF
@@ -769,7 +769,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendHighlightCreationOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_highlight_creation_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_highlight_creation_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// 追加効果ｏｎ／ＯＦＦ
@@ -793,7 +793,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAdditionalPaintOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_additional_paint_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_additional_paint_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// 入力補正部ｏｎ／ＯＦＦ
@@ -817,7 +817,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendInputLevelAdjustmentOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_input_level_adjustment_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_input_level_adjustment_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// マスターホワイトゲインｏｎ／ＯＦＦ
@@ -841,7 +841,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendMasterWhiteGainOffCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_master_white_gain_off_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_master_white_gain_off_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// ホワイトバランスＯＦＦ
@@ -865,7 +865,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendWhiteBalanceOffCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_white_balance_off_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_white_balance_off_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// エアマッチングon／OFF
@@ -889,7 +889,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAirMatchingOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            return send_air_matching_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            return send_air_matching_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
         }
         /// <summary>
         /// 今は何を使って撮影してるの？　ビデオなど CCU用
@@ -1243,7 +1243,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteHdrBlackOffsetCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_hdr_black_offset_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_hdr_black_offset_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR調整用 HDR/SDRゲイン補正
@@ -1268,7 +1268,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteHdrSdrGainCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_hdr_sdr_gain_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_hdr_sdr_gain_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR調整用 要求輝度
@@ -1293,7 +1293,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteHdrTargetWhiteCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_hdr_target_white_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_hdr_target_white_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR調整用 白飛び描写レベル
@@ -1318,7 +1318,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteHdrWhiteClipLevelCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_hdr_white_clip_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_hdr_white_clip_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR調整用 ニーポイント
@@ -1343,7 +1343,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteHdrKneePointCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_hdr_knee_point_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_hdr_knee_point_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR調整用 ニースロープ
@@ -1368,7 +1368,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteHdrKneeSlopeCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_hdr_knee_slope_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_hdr_knee_slope_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDRSDR画質調整 ブラックRch
@@ -1393,7 +1393,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteBlackRCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_black_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_black_R_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ブラックGch
@@ -1418,7 +1418,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteBlackGCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_black_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_black_G_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ブラックBch
@@ -1443,7 +1443,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteBlackBCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_black_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_black_B_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 マスターブラック
@@ -1468,7 +1468,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteBlackMasterCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_black_master_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_black_master_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ガンマRch
@@ -1493,7 +1493,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteGammaRCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_gamma_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_gamma_R_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ガンマGch
@@ -1518,7 +1518,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteGammaGCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_gamma_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_gamma_G_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ガンマBch
@@ -1543,7 +1543,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <returns></returns>
         public bool SendAbsoluteGammaBCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_gamma_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_gamma_B_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ガンママスター
@@ -1562,42 +1562,42 @@ namespace Telririx.Common.CnaClassLibrary
         /// </summary>
         public bool SendAbsoluteKneepointRCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_kneepoint_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_kneepoint_R_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ニーポイントGch
         /// </summary>
         public bool SendAbsoluteKneepointGCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_kneepoint_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_kneepoint_G_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ニーポイントBch
         /// </summary>
         public bool SendAbsoluteKneepointBCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_kneepoint_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_kneepoint_B_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ニースロープRch
         /// </summary>
         public bool SendAbsoluteKneeslopeRCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_kneeslope_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_kneeslope_R_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ニースロープGch
         /// </summary>
         public bool SendAbsoluteKneeslopeGCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_kneeslope_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_kneeslope_G_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         /// <summary>
         /// HDR/SDR画質調整 ニースロープBch
         /// </summary>
         public bool SendAbsoluteKneeslopeBCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall = true)
         {
-            return send_absolute_kneeslope_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_absolute_kneeslope_B_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 #pragma warning restore 1584, 1658
         #endregion

@@ -146,7 +146,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc00Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUFUNC01 -
@@ -157,7 +157,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc01Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc01_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc01_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUFUNC02 -
@@ -168,7 +168,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc02Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc02_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc02_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUFUNC03 -
@@ -179,7 +179,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc03Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc03_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc03_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUFUNC04 -
@@ -190,7 +190,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc04Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc04_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc04_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUFUNC05 -
@@ -201,7 +201,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc05Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc05_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc05_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUFUNC06 -
@@ -212,7 +212,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc06Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc06_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc06_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUFUNC07 -
@@ -224,7 +224,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc07Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc07_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc07_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUFUNC08 -
@@ -235,7 +235,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuFunc08Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chufunc08_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chufunc08_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CCUFUNC00 -
@@ -246,7 +246,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuFunc00Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccufunc00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccufunc00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CCUFUNC01 -
@@ -257,7 +257,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuFunc01Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccufunc01_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccufunc01_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
 
@@ -269,7 +269,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuSdFunc01Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccusdfunc01_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccusdfunc01_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CCUSDFUNC02 -
@@ -280,7 +280,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuSdFunc02Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccusdfunc02_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccusdfunc02_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CCUSDFUNC03 -
@@ -291,7 +291,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuSdFunc03Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccusdfunc03_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccusdfunc03_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CCUSDFUNC07 -
@@ -302,7 +302,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuSdFunc07Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccusdfunc07_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccusdfunc07_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
 
@@ -314,7 +314,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuMode00Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccumode00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccumode00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CCUINCOMUNICATION -
@@ -326,7 +326,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuIncomCtrlCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccu_incom_ctrl_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccu_incom_ctrl_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUMODE00 -
@@ -337,7 +337,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuMode00Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chumode00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chumode00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUMODE01 -
@@ -348,7 +348,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuMode01Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chumode01_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chumode01_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUMODE02 -
@@ -359,7 +359,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuMode02Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chumode02_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chumode02_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUMODE03 -
@@ -370,7 +370,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuMode03Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chumode03_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chumode03_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CHUMODE04 -
@@ -381,7 +381,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuMode04Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chumode04_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chumode04_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
 
@@ -393,7 +393,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuSystemMode00Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chusystemmode00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chusystemmode00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
 
@@ -405,7 +405,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpMessageCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_message_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_message_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
         #endregion
 
@@ -417,7 +417,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm00Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpIndNorm01Com(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null)
@@ -427,7 +427,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm01Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm01_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm01_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpIndNorm02Com(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null)
@@ -437,7 +437,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm02Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm02_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm02_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpIndNorm03Com(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null)
@@ -447,7 +447,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm03Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm03_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm03_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpIndNorm04Com(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null)
@@ -457,7 +457,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm04Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm04_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm04_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpIndNorm05Com(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null)
@@ -467,7 +467,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm05Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm05_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm05_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpIndNorm06Com(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null)
@@ -477,7 +477,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm06Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm06_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm06_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpIndNorm07Com(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null)
@@ -487,7 +487,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm07Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm07_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm07_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpIndNorm08Com(AddressModifier amod, CommandModifier cmod, byte data, byte[] com = null)
@@ -497,7 +497,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpIndNorm08Com(bool all, CommandModifier cmod, byte data, byte[] com, bool gall = true)
         {
-            return send_chu_op_indnorm08_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            return send_chu_op_indnorm08_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
         }
 
         public bool SendChuOpVfDisp00Com(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -507,7 +507,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpVfDisp00Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_vfdisp00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_vfdisp00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         public bool SendChuOpVfDisp01Com(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -517,7 +517,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpVfDisp01Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_vfdisp01_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_vfdisp01_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         public bool SendChuOpVfDisp02Com(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -527,7 +527,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpVfDisp02Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_vfdisp02_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_vfdisp02_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         public bool SendChuOpVfDisp03Com(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -537,7 +537,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpVfDisp03Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_vfdisp03_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_vfdisp03_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         public bool SendChuOpVfDisp04Com(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -547,7 +547,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpVfDisp04Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_vfdisp04_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_vfdisp04_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         public bool SendChuOpVfDisp09Com(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -557,7 +557,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpVfDisp09Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_vfdisp09_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_vfdisp09_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         public bool SendChuOpInd00Com(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -567,7 +567,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpInd00Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_ind00_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_ind00_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         public bool SendChuOpInd01Com(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -577,7 +577,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpInd01Com(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_ind01_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_ind01_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         public bool SendChuOpVfSwitchCom(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
@@ -587,7 +587,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuOpVfSwitchCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_op_vf_switch_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_op_vf_switch_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
 
@@ -599,7 +599,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuBcSystemModeCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_ccu_bc_system_mode_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_ccu_bc_system_mode_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         public bool SendChuBcFormatModeCom(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
         {
@@ -608,7 +608,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuBcFormatModeCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chu_bc_format_mode_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chu_bc_format_mode_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_SKINDETAIL -
@@ -619,7 +619,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSkindetailChCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_skin_detail_ch_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_skin_detail_ch_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         public bool SendSkindetailGateChCom(AddressModifier amod, CommandModifier cmod, byte data, byte mask, byte[] com = null)
         {
@@ -628,7 +628,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSkindetailGateChCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_skin_detail_gate_ch_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_skin_detail_gate_ch_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
 
@@ -641,7 +641,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuTestSignalCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
-            return send_chutestsignal_swreq_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_chutestsignal_swreq_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
         #endregion
         #region - SENDCOM_CAMPW_CTRL_SWREQ -
@@ -654,7 +654,7 @@ namespace Telririx.Common.CnaClassLibrary
         public bool SendCamPwCtrlCom(bool all, CommandModifier cmod, byte data, byte mask, byte[] com, bool gall = true)
         {
             CheckCameraExist();
-            return send_campw_ctrl_swreq_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, mask, com);
+            return send_campw_ctrl_swreq_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, mask, com);
         }
 
         // カメラパワーの照合のたびに、システムに無くなったカメラ (CCU も CHU もない) を切断にする
@@ -701,7 +701,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendExtModelCodeReqCom(bool all, byte[] com, bool gall = true)
         {
-            return send_ext_model_code_req_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), com);
+            return send_ext_model_code_req_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), com);
         }
         #endregion
         #region - SENDCOM_MODEL_NAME_REQ -
@@ -712,7 +712,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendModelNameReqCom(bool all, byte[] com, bool gall = true)
         {
-            return send_model_name_req_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), com);
+            return send_model_name_req_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), com);
         }
 
         public bool SendModelNameReqComBridge(byte[] com = null)
@@ -728,7 +728,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuCameraNumberReqCom(bool all, byte[] com, bool gall = true)
         {
-            return send_ccu_camera_number_swreq_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), com);
+            return send_ccu_camera_number_swreq_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), com);
         }
         #endregion
         #region - SENDCOM_CHU_CAMERA_NUMBER_SWREQ -
@@ -739,7 +739,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendChuCameraNumberReqCom(bool all, byte[] com, bool gall = true)
         {
-            return send_chu_camera_number_swreq_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), com);
+            return send_chu_camera_number_swreq_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), com);
         }
         #endregion
 
@@ -751,7 +751,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuDiagnosisReqCom(bool all, byte[] com, bool gall = true)
         {
-            return send_ccu_diagnosis_req_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), com);
+            return send_ccu_diagnosis_req_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), com);
         }
         #endregion
     }

@@ -26,7 +26,7 @@ namespace Telririx.Common.CnaClassLibrary
             // example, SendSkindetail1LevelCom(true, cmod, 5, com, false) hands CNU_SWITCH_ABS to
             // the helper, while the same call without the last argument sends 98 because gall
             // defaults to true.
-            bool result = send_skindetail1_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail1_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             // The helper's bool is passed back untouched; this wrapper adds no retry, logging or
             // translation of its own.
             return result;
@@ -65,7 +65,7 @@ namespace Telririx.Common.CnaClassLibrary
             // is 0 even if gall is true, so gall only matters when all is set. Because com comes
             // before the optional gall, a caller must pass com, even as null, before overriding
             // gall.
-            bool result = send_skindetail2_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail2_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -99,7 +99,7 @@ namespace Telririx.Common.CnaClassLibrary
             // Worked trace: all = true and gall = true give 98, which is then cast to byte. all =
             // true and gall = false give CNU_SWITCH_ABS. all = false gives 0. The cmod and data
             // values are forwarded exactly as the AddressModifier overload forwards them.
-            bool result = send_skindetail3_level_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail3_level_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -132,7 +132,7 @@ namespace Telririx.Common.CnaClassLibrary
             // The conditional expression is evaluated before the cast, so the whole choice between
             // 98, CNU_SWITCH_ABS and 0 is made first and then narrowed to one byte for the address
             // argument.
-            bool result = send_skindetail1_phase_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail1_phase_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -164,7 +164,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // all = false selects address 0 regardless of gall. For example, (false, cmod, 10,
             // null, false) and (false, cmod, 10, null, true) hand the helper identical arguments.
-            bool result = send_skindetail2_phase_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail2_phase_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -196,7 +196,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Bool form for phase 3. gall defaults to true, so a four-argument call with all =
             // true produces address byte 98 rather than CNU_SWITCH_ABS.
-            bool result = send_skindetail3_phase_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail3_phase_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -229,7 +229,7 @@ namespace Telririx.Common.CnaClassLibrary
             // Flag combinations map as follows: (true, true) to 98, (true, false) to
             // CNU_SWITCH_ABS, (false, any) to 0. The chosen value is the only thing this overload
             // computes before calling the helper.
-            bool result = send_skindetail1_width_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail1_width_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -262,7 +262,7 @@ namespace Telririx.Common.CnaClassLibrary
             // Both overloads of a command reach the same helper, so they differ only in how the
             // first byte is produced: from the caller's AddressModifier, or from the all and gall
             // flags.
-            bool result = send_skindetail2_width_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail2_width_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -294,7 +294,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // The helper receives 98 when every flag is left at its default with all = true, and 0
             // when all is false.
-            bool result = send_skindetail3_width_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail3_width_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -326,7 +326,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Example: all = true and gall = false give CNU_SWITCH_ABS as the address byte. The
             // same short data and com are still forwarded.
-            bool result = send_skindetail_zoomlink_tele_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail_zoomlink_tele_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -358,7 +358,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Address selection follows the shared rule, so only all, gall and CNU_SWITCH_ABS
             // decide the first argument here.
-            bool result = send_skindetail_zoomlink_wide_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail_zoomlink_wide_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -389,7 +389,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Because all is checked first, gall never changes the outcome when all is false. Only
             // (true, true) yields 98.
-            bool result = send_skindetail1_saturation_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail1_saturation_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -419,7 +419,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // com has no default in this bool overload, so callers state it explicitly, null
             // included, before they can give gall.
-            bool result = send_skindetail2_saturation_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail2_saturation_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -449,7 +449,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Trace: all = true with gall omitted gives 98, and all = true with gall = false gives
             // CNU_SWITCH_ABS. The cast to byte happens after the choice.
-            bool result = send_skindetail3_saturation_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_skindetail3_saturation_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -480,7 +480,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // The bool form for the auto-hue command. It uses the same address rule and sends the
             // caller's AutoSetupStatus as a byte.
-            bool result = send_skindetail1_auto_hue_ch_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)stat, com);
+            bool result = send_skindetail1_auto_hue_ch_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)stat, com);
             return result;
         }
 
@@ -511,7 +511,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Example: (true, stat, com, false) sends CNU_SWITCH_ABS, and (false, stat, com) sends
             // 0. stat itself is unchanged either way.
-            bool result = send_skindetail2_auto_hue_ch_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)stat, com);
+            bool result = send_skindetail2_auto_hue_ch_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)stat, com);
             return result;
         }
 
@@ -540,7 +540,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // This mirrors the channel 1 and 2 bool overloads. Only the helper called differs.
-            bool result = send_skindetail3_auto_hue_ch_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)stat, com);
+            bool result = send_skindetail3_auto_hue_ch_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)stat, com);
             return result;
         }
 
@@ -570,7 +570,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Unlike the data commands, this bool overload has no com parameter and always passes
             // null for it. A caller who needs a com value must use the AddressModifier overload.
-            bool result = send_skindetail1_gate_ch_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), on_off, null);
+            bool result = send_skindetail1_gate_ch_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), on_off, null);
             return result;
         }
 
@@ -600,7 +600,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // The third argument is always null here, whatever the flags. Only the address byte
             // and on_off vary.
-            bool result = send_skindetail2_gate_ch_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), on_off, null);
+            bool result = send_skindetail2_gate_ch_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), on_off, null);
             return result;
         }
 
@@ -629,7 +629,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Trace: all = false gives address 0 and com null. all = true with default gall gives
             // 98 and com null.
-            bool result = send_skindetail3_gate_ch_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), on_off, null);
+            bool result = send_skindetail3_gate_ch_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), on_off, null);
             return result;
         }
 
@@ -659,7 +659,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // The bool form always sends null for com. The address byte comes from the shared all
             // and gall rule.
-            bool result = send_skindetail1_skin_detail_ch_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            bool result = send_skindetail1_skin_detail_ch_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
             return result;
         }
 
@@ -687,7 +687,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // com is fixed to null and cannot be supplied through this overload.
-            bool result = send_skindetail2_skin_detail_ch_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            bool result = send_skindetail2_skin_detail_ch_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
             return result;
         }
 
@@ -716,7 +716,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // gall defaults to true, so SendSkindetail3SkinDetailChOnCom(true, cmod, true)
             // addresses 98 with null com.
-            bool result = send_skindetail3_skin_detail_ch_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            bool result = send_skindetail3_skin_detail_ch_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
             return result;
         }
 
@@ -746,7 +746,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Bool form: null com, with the address chosen as 98, CNU_SWITCH_ABS or 0 from all and
             // gall.
-            bool result = send_skindetail_skin_detail_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            bool result = send_skindetail_skin_detail_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
             return result;
         }
 
@@ -774,7 +774,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // There is no com parameter, so null always reaches the helper from this overload.
-            bool result = send_skindetail_natural_skin_detail_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            bool result = send_skindetail_natural_skin_detail_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
             return result;
         }
 
@@ -803,7 +803,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // all = true with gall = false gives CNU_SWITCH_ABS, with com null.
-            bool result = send_skindetail_zoomlink_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            bool result = send_skindetail_zoomlink_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
             return result;
         }
 
@@ -847,7 +847,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // The bool overload always passes false for all_without_own. The only way to send it
             // as true is through the AddressModifier overload.
-            bool result = send_gamma_step_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_gamma_step_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -877,7 +877,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Trace: (true, cmod, 3, com) sends address 98 with all_without_own false. (false,
             // cmod, 3, com) sends 0 with the same false flag.
-            bool result = send_gamma_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_gamma_R_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -906,7 +906,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // The fifth argument is the literal false, so this overload never lets all_without_own
             // vary.
-            bool result = send_gamma_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_gamma_G_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -935,7 +935,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // The address byte follows the shared rule, and all_without_own is hard-coded false.
-            bool result = send_gamma_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_gamma_B_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -965,7 +965,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // With all = true and gall = false, the helper sees CNU_SWITCH_ABS as the address and
             // false for all_without_own.
-            bool result = send_gamma_master_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_gamma_master_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -994,7 +994,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Both extras are fixed here: com is null and all_without_own is false. Only the
             // address byte, cmod and on_off come from the caller.
-            bool result = send_gamma_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null, false);
+            bool result = send_gamma_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null, false);
             return result;
         }
 
@@ -1035,7 +1035,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // The bool form uses the same 98, CNU_SWITCH_ABS or 0 address selection and forwards
             // com as given.
-            bool result = send_blackgamma_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_blackgamma_R_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -1064,7 +1064,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Example: all = false gives 0, and all = true with default gall gives 98. The short
             // data is unchanged in both cases.
-            bool result = send_blackgamma_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_blackgamma_G_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -1093,7 +1093,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // com must be written explicitly before gall can be overridden, because of the
             // parameter order.
-            bool result = send_blackgamma_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_blackgamma_B_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -1122,7 +1122,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // The address byte is computed once from all and gall, then cast, before the helper
             // call.
-            bool result = send_blackgamma_master_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_blackgamma_master_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -1150,7 +1150,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // com is always null from this overload, and the address byte follows the shared rule.
-            bool result = send_blackgamma_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            bool result = send_blackgamma_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
             return result;
         }
 
@@ -1179,7 +1179,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // The bool form forwards the byte data and com, with the address chosen by the flags.
-            bool result = send_blackgamma_rgb_range_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_blackgamma_rgb_range_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -1219,7 +1219,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // null com and false all_without_own are fixed here. For example, (true, cmod, true)
             // sends address 98 with those two fixed values.
-            bool result = send_knee_max_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null, false);
+            bool result = send_knee_max_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null, false);
             return result;
         }
 
@@ -1246,7 +1246,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // The bool form never passes a com or a true all_without_own.
-            bool result = send_knee_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null, false);
+            bool result = send_knee_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null, false);
             return result;
         }
 
@@ -1287,7 +1287,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // all_without_own is always false from this overload. The address byte is 98,
             // CNU_SWITCH_ABS or 0.
-            bool result = send_kneepoint_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneepoint_R_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1316,7 +1316,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Trace: all = true, gall = false gives CNU_SWITCH_ABS, with the caller's com and a
             // fixed false.
-            bool result = send_kneepoint_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneepoint_G_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1346,7 +1346,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // This is the same address rule as every bool overload in the class, with false for
             // the last argument.
-            bool result = send_kneepoint_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneepoint_B_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1374,7 +1374,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // Example: (false, cmod, 100, null) sends address 0, data 100, null com and false.
-            bool result = send_kneepoint_master_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneepoint_master_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1403,7 +1403,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // all_without_own is hard-coded false, so this overload cannot exclude anything by
             // that flag.
-            bool result = send_kneeslope_R_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneeslope_R_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1431,7 +1431,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // The address byte is chosen from the flags, and com is passed as the caller gave it.
-            bool result = send_kneeslope_G_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneeslope_G_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1459,7 +1459,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // With default gall and all = true, the helper receives 98.
-            bool result = send_kneeslope_B_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneeslope_B_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1487,7 +1487,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // The fifth argument is fixed to false, as in the other knee bool overloads.
-            bool result = send_kneeslope_master_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneeslope_master_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1515,7 +1515,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // com is null and all_without_own is false here. Only the address byte, cmod and
             // on_off vary.
-            bool result = send_autoknee_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod ,on_off, null, false);
+            bool result = send_autoknee_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod ,on_off, null, false);
             return result;
         }
 
@@ -1544,7 +1544,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Trace: all = true, gall = false gives CNU_SWITCH_ABS, and all = false gives 0. The
             // last argument is always false.
-            bool result = send_autoknee_point_limit_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_autoknee_point_limit_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1572,7 +1572,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // The bool form passes null com and the address byte chosen by the shared rule.
-            bool result = send_autoknee_adaptive_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null);
+            bool result = send_autoknee_adaptive_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null);
             return result;
         }
 
@@ -1600,7 +1600,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // all_without_own is fixed false, and com comes from the caller.
-            bool result = send_autoknee_slope_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_autoknee_slope_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1628,7 +1628,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Example: (true, cmod, false) sends 98 with on_off false, null com and false for the
             // last argument.
-            bool result = send_soft_knee_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null, false);
+            bool result = send_soft_knee_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null, false);
             return result;
         }
 
@@ -1656,7 +1656,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // The address byte follows the shared flag rule, and all_without_own is false.
-            bool result = send_soft_knee_radius_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_soft_knee_radius_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1685,7 +1685,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // null com and false all_without_own are fixed, so only the address, cmod and on_off
             // vary.
-            bool result = send_kneesat_on_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, on_off, null, false);
+            bool result = send_kneesat_on_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, on_off, null, false);
             return result;
         }
 
@@ -1715,7 +1715,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // all = false gives address 0 regardless of gall, and the last argument is always
             // false.
-            bool result = send_kneesat_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com, false);
+            bool result = send_kneesat_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com, false);
             return result;
         }
 
@@ -1745,7 +1745,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             // Trace: (true, cmod, -20, com, false) sends CNU_SWITCH_ABS with data -20. A negative
             // short passes through untouched.
-            bool result = send_matrix_RG_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_matrix_RG_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -1773,7 +1773,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // The address byte is 98 only when both all and gall are true.
-            bool result = send_matrix_GB_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_matrix_GB_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -1801,7 +1801,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // com must be given before gall can be overridden, since gall comes last.
-            bool result = send_matrix_BR_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_matrix_BR_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 
@@ -1829,7 +1829,7 @@ namespace Telririx.Common.CnaClassLibrary
                                                              bool gall = true)
         {
             // With all = true and gall left at its default, the address byte is 98.
-            bool result = send_matrix_RB_com((byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (byte)cmod, data, com);
+            bool result = send_matrix_RB_com((byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (byte)cmod, data, com);
             return result;
         }
 

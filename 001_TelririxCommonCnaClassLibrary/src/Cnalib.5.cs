@@ -26,7 +26,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixGRCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_matrix_GR_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data, com
         );
@@ -49,7 +49,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixBGCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_matrix_BG_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data, com
         );
@@ -72,7 +72,7 @@ namespace Telririx.Common.CnaClassLibrary {
     public bool SendMatrixPhaseCom(bool all, CommandModifier cmod, byte data, Boolean gall = true) {
       this.MatrixPhase = data;
       return send_matrix_phase_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data, null
         );
@@ -95,7 +95,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixGatePhaseCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_matrix_gate_phase_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -119,7 +119,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixHueCom(bool all, CommandModifier cmod, byte phase, short data, byte[] com, Boolean gall = true) {
       return send_matrix_hue_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         phase,
         data,
@@ -144,7 +144,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixSaturationCom(bool all, CommandModifier cmod, byte phase, short data, byte[] com, Boolean gall = true) {
       return send_matrix_saturation_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         phase,
         data,
@@ -176,7 +176,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixGateOnCom(bool all, byte phase, Boolean on_off, Boolean gall = true) {
       return send_matrix_gate_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         phase,
         on_off,
         null
@@ -200,7 +200,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixPresetMatrixCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_matrix_preset_matrix_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -223,7 +223,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixMultiMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_matrix_multi_matrix_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -246,7 +246,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixPresetMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_matrix_preset_matrix_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -269,7 +269,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixUserMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_matrix_user_matrix_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -292,7 +292,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixAdaptiveMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_matrix_adaptive_matrix_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -315,7 +315,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMatrixMatrixOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_matrix_matrix_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -348,7 +348,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawRCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_vmodsaw_R_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data, com
         );
@@ -369,7 +369,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawGCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_vmodsaw_G_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -392,7 +392,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawBCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_vmodsaw_B_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -413,7 +413,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawMasterCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_vmodsaw_master_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -433,7 +433,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendVmodsawOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_vmodsaw_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off, null
         );
@@ -466,7 +466,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendCcuSaturationCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_CCU_saturation_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -489,7 +489,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendChuSaturationCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_CHU_saturation_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -511,7 +511,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendCcuSaturationOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_CCU_saturation_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -533,7 +533,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendChuSaturationOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_CHU_saturation_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -559,7 +559,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableTypeCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_gammatable_type_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com,
@@ -583,7 +583,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableStandardCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_gammatable_standard_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com,
@@ -607,7 +607,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableSpecialCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_gammatable_special_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com,
@@ -631,7 +631,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableHyperCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_gammatable_hyper_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com,
@@ -655,7 +655,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGammatableUserCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_gammatable_user_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data, com,
         false
@@ -680,7 +680,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipRCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_whiteclip_R_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -702,7 +702,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipGCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_whiteclip_G_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -724,7 +724,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipBCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_whiteclip_B_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -746,7 +746,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipMasterCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_whiteclip_master_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com,
@@ -767,7 +767,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendWhiteclipOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_whiteclip_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null,
@@ -801,7 +801,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendLowkeysatOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_lowkeysat_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -823,7 +823,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendLowkeysatRangeCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_lowkeysat_range_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -844,7 +844,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendLowkeysatLevelCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_lowkeysat_level_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -869,7 +869,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMonocolorSaturationCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_monocolor_saturation_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -892,7 +892,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMonocolorHueCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_monocolor_hue_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -913,7 +913,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendMonocolorOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_monocolor_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -945,7 +945,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendCcsOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_ccs_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -967,7 +967,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendCcsLevelCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_ccs_level_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -992,7 +992,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendNsOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_ns_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1014,7 +1014,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendNsLevelModeCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_ns_level_mode_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -1047,7 +1047,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeCampwOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_campw_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1069,7 +1069,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeVfpwOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_vfpw_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1089,7 +1089,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest1OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_test1_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1111,7 +1111,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest2OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_test2_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1133,7 +1133,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest3OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_test3_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1155,7 +1155,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest4OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_test4_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1177,7 +1177,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest5OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_test5_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1198,7 +1198,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeTest6OnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_test6_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1218,7 +1218,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeBarsOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_bars_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1240,7 +1240,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeCloseOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_mode_close_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null
@@ -1263,7 +1263,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendModeLevelCom(bool all, AutoSetupStatus stat, byte[] com, Boolean gall = true) {
       return send_mode_level_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)stat,
         com
         );
@@ -1286,7 +1286,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardRecallCom(bool all, Byte file_no, Boolean gall = true) {
       return send_standard_recall_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         file_no,
         null
         );
@@ -1306,7 +1306,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardStoreCom(bool all, Byte file_no, Boolean gall = true) {
       return send_standard_store_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         file_no,
         null
         );
@@ -1326,7 +1326,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardRecallCancelCom(bool all, Boolean gall = true) {
       return send_standard_recall_cancel_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         null
         );
     }
@@ -1347,7 +1347,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardRequestCom(bool all, byte[] com, Boolean gall = true) {
       return send_standard_request_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         com
         );
     }
@@ -1367,7 +1367,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendStandardFileNoCom(bool all, byte[] com, Boolean gall = true) {
       return send_standard_file_no_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         com
         );
     }
@@ -1389,7 +1389,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGainMasterDbCom(bool all, CommandModifier cmod, short data, byte[] com, Boolean gall = true) {
       return send_gain_master_db_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -1412,7 +1412,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendGainMasterCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_gain_master_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -1433,7 +1433,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendFilterNdCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_filter_nd_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -1454,7 +1454,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendFilterCcCom(bool all, CommandModifier cmod, byte data, byte[] com, Boolean gall = true) {
       return send_filter_cc_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         data,
         com
@@ -1476,7 +1476,7 @@ namespace Telririx.Common.CnaClassLibrary {
     /// <param name="gall">CNU全体送信有効の場合はtrue</param>
     public bool SendFilterCtrlOnCom(bool all, CommandModifier cmod, Boolean on_off, Boolean gall = true) {
       return send_filter_ctrl_on_com(
-        (byte)((all && gall == true) ? 98 : ((all) ? CNU_SWITCH_ABS : 0)),
+        (byte)((all && gall == true) ? AddressModifier.ADR_BROADCAST : ((all) ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE)),
         (byte)cmod,
         on_off,
         null

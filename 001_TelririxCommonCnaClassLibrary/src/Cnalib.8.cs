@@ -34,7 +34,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendIncomMic1OnCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_incom_mic1_on_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_incom_mic1_on_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendIncomMic1Com(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_incom_mic1_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_incom_mic1_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -83,7 +83,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendIncomMic2OnCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_incom_mic2_on_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_incom_mic2_on_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendIncomMic2Com(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_incom_mic2_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_incom_mic2_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -134,7 +134,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendAlacModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_alac_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_alac_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -160,7 +160,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendCamHeadNumInterlockCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_cam_head_num_interlock_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_cam_head_num_interlock_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -186,7 +186,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendAlacStatusCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_alac_status_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_alac_status_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -213,7 +213,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">シフト量（-7～7）</param>
         public bool SendPhaseHStepCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall=true)
         {
-            return send_phase_H_step_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_phase_H_step_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -237,7 +237,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">シフト量（-63～63）</param>
         public bool SendPhaseHCoarseCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall=true)
         {
-            return send_phase_H_coarse_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_phase_H_coarse_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -261,7 +261,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">シフト量（-127～127）</param>
         public bool SendPhaseHFineCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall=true)
         {
-            return send_phase_H_fine_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_phase_H_fine_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -285,7 +285,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">シフト量（-313～313）</param>
         public bool SendPhaseSCCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall=true)
         {
-            return send_phase_SC_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_phase_SC_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">位相位置（45～0,0～45度）</param>
         public bool SendPhaseBurstFlagCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall=true)
         {
-            return send_phase_burst_flag_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_phase_burst_flag_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -343,7 +343,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendMonitorOutput43MarkerOnCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_monitor_4_3_marker_on_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_monitor_4_3_marker_on_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -367,7 +367,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendMonitorOutput43ModOnCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_monitor_4_3_mod_on_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_monitor_4_3_mod_on_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -391,7 +391,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">開始ライン番号（-256～255）</param>
         public bool SendMonitorOutputGateMarkerCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall=true)
         {
-            return send_monitor_gate_marker_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_monitor_gate_marker_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -415,7 +415,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">モノクロ変調量（0～128）</param>
         public bool SendMonitorOutput43ModLevelCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall=true)
         {
-            return send_monitor_4_3_mod_level_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_monitor_4_3_mod_level_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -450,7 +450,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">ピークシフト量（0～15）</param>
         public bool SendInterpolationHCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall=true)
         {
-            return send_interp_coeff_H_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_interp_coeff_H_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -474,7 +474,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">ピークシフト量（0～15）</param>
         public bool SendInterpolationVCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall=true)
         {
-            return send_interp_coeff_V_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_interp_coeff_V_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -543,7 +543,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">レターボックスモード</param>
         public bool SendAspectRatioLetterBoxModeCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall=true)
         {
-            return send_aspect_letter_box_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_aspect_letter_box_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -568,7 +568,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">クロップポジション(-720～720)</param>
         public bool SendAspectRatioCropPositionCom(bool all, CommandModifier cmod, short data, byte[] com, bool gall=true)
         {
-            return send_aspect_crop_position_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_aspect_crop_position_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -595,7 +595,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendWhiteSetupModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_white_setup_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_white_setup_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -624,7 +624,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendGammaRgbModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_gamma_rgb_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_gamma_rgb_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
         /// <summary>
@@ -647,7 +647,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendWhiteRgbModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_white_rgb_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_white_rgb_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
         /// <summary>
@@ -670,7 +670,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendWhiteGammaRgbModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_white_gamma_rgb_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_white_gamma_rgb_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -697,7 +697,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendAwsModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_aws_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_aws_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -723,7 +723,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">ファンモード(0～2)</param>
         public bool SendCameraFanModeCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall=true)
         {
-            return send_camera_fan_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_camera_fan_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -749,7 +749,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">V-Detailモード(0～2)</param>
         public bool SendVDetailCreationModeCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall=true)
         {
-            return send_v_detail_creation_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_v_detail_creation_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -774,7 +774,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendVDetailCtrlModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_v_detail_ctrl_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_v_detail_ctrl_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -800,7 +800,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendTest2ModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_test2_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_test2_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -826,7 +826,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">CHROMA.BW_MNG(0～4)</param>
         public bool SendChromaBwMngCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall=true)
         {
-            return send_chroma_bw_mng_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_chroma_bw_mng_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -851,7 +851,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendVso720pModeCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_vso_720p_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_vso_720p_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -876,7 +876,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="data">GEN_LOCK(0～2)</param>
         public bool SendGenLockModeCom(bool all, CommandModifier cmod, byte data, byte[] com, bool gall=true)
         {
-            return send_gen_lock_mode_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, data, com);
+            return send_gen_lock_mode_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, data, com);
         }
 
 
@@ -902,7 +902,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendChromaOnCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_chroma_on_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_chroma_on_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -929,7 +929,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">カメラON/OFF</param>
         public bool SendBarsCharacterOnCom(bool all, CommandModifier cmod, bool on_off, bool gall=true)
         {
-            return send_bars_character_on_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), (Byte)cmod, on_off, null);
+            return send_bars_character_on_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), (Byte)cmod, on_off, null);
         }
 
 
@@ -952,7 +952,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="row">行番号（0～30）</param>
         public bool SendBarsCharacterReqCom(bool all, byte row, byte[] com, bool gall=true)
         {
-            return send_bars_character_req_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), row, com);
+            return send_bars_character_req_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), row, com);
         }
 
 
@@ -972,7 +972,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="all">全カメラに対する設定 or 個別設定</param>
         public bool SendBarsCharacterSizeReqCom(bool all, byte[] com, bool gall=true)
         {
-            return send_bars_character_size_req_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), com);
+            return send_bars_character_size_req_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), com);
         }
         #endregion
 
@@ -1242,7 +1242,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuFcExtVersionReqCom(bool all, byte[] com, bool gall = true)
         {
-            return send_CCU_FC_Ext_version_req_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), com);
+            return send_CCU_FC_Ext_version_req_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), com);
         }
 
 
@@ -1258,7 +1258,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendCcuMfVersionReqCom(bool all, byte[] com, bool gall = true)
         {
-            return send_CCU_MF_version_req_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), com);
+            return send_CCU_MF_version_req_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), com);
         }
         
         /// <summary>
@@ -1529,7 +1529,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendVfDispExtenderOnCom(bool all, bool on_off, byte[] com, bool gall=true)
         {
-            return send_vfdisp_extender_on_com((Byte)(all && gall ? 98 : all ? CNU_SWITCH_ABS : 0), on_off, com);
+            return send_vfdisp_extender_on_com((Byte)(all && gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE), on_off, com);
         }
 
 

@@ -8,7 +8,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendVfDispZoomOnCom(bool all, bool on_off, byte[] com, bool gall = true)
         {
-            var cam  = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam  = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_zoom_on_com((byte)cam, on_off, com);
         }
 
@@ -27,7 +27,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendVfDispZoomDispLRCom(bool all, bool on_off, byte[] com, bool gall = true)
         {
-            var cam  = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam  = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_zoom_disp_LR_com((byte)cam, on_off, com);
         }
 
@@ -44,7 +44,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp Focus ON Command
         /// </summary>
         public bool SendVfDispFocusOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_focus_on_com((byte)cam, on_off, com);
         }
 
@@ -60,7 +60,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp ND ON Command
         /// </summary>
         public bool SendVfDispNdOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_nd_on_com((byte)cam, on_off, com);
         }
 
@@ -76,7 +76,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp CC ON Command
         /// </summary>
         public bool SendVfDispCcOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_cc_on_com((byte)cam, on_off, com);
         }
 
@@ -93,7 +93,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp 5600k ON Command
         /// </summary>
         public bool SendVfDisp5600kOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_5600k_on_com((byte)cam, on_off, com);
         }
 
@@ -110,7 +110,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp IRIS ON Command
         /// </summary>
         public bool SendVfDispIrisOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_iris_on_com((byte)cam, on_off, com);
         }
 
@@ -127,7 +127,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp White ON Command
         /// </summary>
         public bool SendVfDispWhiteOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_white_on_com((byte)cam, on_off, com);
         }
 
@@ -143,7 +143,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp Digital Extender ON Command
         /// </summary>
         public bool SendVfDispDigitalExtenderOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_digital_extender_on_com((byte)cam, on_off, com);
         }
 
@@ -160,7 +160,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp GAIN ON Command
         /// </summary>
         public bool SendVfDispGainOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_gain_on_com((byte)cam, on_off, com);
         }
 
@@ -177,7 +177,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp SHUTTER ON Command
         /// </summary>
         public bool SendVfDispShutterOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_shutter_on_com((byte)cam, on_off, com);
         }
 
@@ -194,7 +194,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp Battery ON Command
         /// </summary>
         public bool SendVfDispBatteryOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_battery_on_com((byte)cam, on_off, com);
         }
 
@@ -211,7 +211,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp Return ON Command
         /// </summary>
         public bool SendVfDispReturnOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_return_on_com((byte)cam, on_off, com);
         }
 
@@ -227,7 +227,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp Talk ON Command
         /// </summary>
         public bool SendVfDispTalkOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_talk_on_com((byte)cam, on_off, com);
         }
 
@@ -244,7 +244,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED ND ON Command
         /// </summary>
         public bool SendIndicatorNdOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_nd_on_com((byte)cam, on_off, com);
         }
 
@@ -261,7 +261,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED CC ON Command
         /// </summary>
         public bool SendIndicatorCcOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_cc_on_com((byte)cam, on_off, com);
         }
 
@@ -278,7 +278,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED White ON Command
         /// </summary>
         public bool SendIndicatorWhiteOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_white_on_com((byte)cam, on_off, com);
         }
 
@@ -295,7 +295,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED 5600k ON Command
         /// </summary>
         public bool SendIndicator5600kOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_5600k_on_com((byte)cam, on_off, com);
         }
 
@@ -312,7 +312,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Gain ON Command
         /// </summary>
         public bool SendIndicatorGainOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_gain_on_com((byte)cam, on_off, com);
         }
 
@@ -329,7 +329,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Shutter ON Command
         /// </summary>
         public bool SendIndicatorShutterOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_shutter_on_com((byte)cam, on_off, com);
         }
 
@@ -346,7 +346,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED FAN ON Command
         /// </summary>
         public bool SendIndicatorFanOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_fan_on_com((byte)cam, on_off, com);
         }
 
@@ -363,7 +363,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Extender ON Command
         /// </summary>
         public bool SendIndicatorExtenderOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_extender_on_com((byte)cam, on_off, com);
         }
 
@@ -379,7 +379,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Format ON Command
         /// </summary>
         public bool SendIndicatorFormatOnCom(bool all, bool on_off, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_format_on_com((byte)cam, on_off, com);
         }
 
@@ -396,7 +396,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send VF Disp Message Command 
         /// </summary>
         public bool SendVfDispMessageCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_vfdisp_message_com((byte)cam, data, com);
         }
 
@@ -412,7 +412,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED ND Command
         /// </summary>
         public bool SendIndicatorNdCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_nd_com((byte)cam, data, com);
         }
 
@@ -429,7 +429,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED CC Command
         /// </summary>
         public bool SendIndicatorCcCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_cc_com((byte)cam, data, com);
         }
 
@@ -446,7 +446,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED White Command
         /// </summary>
         public bool SendIndicatorWhiteCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_white_com((byte)cam, data, com);
         }
 
@@ -463,7 +463,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED 5600k Command
         /// </summary>
         public bool SendIndicator5600kCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_5600k_com((byte)cam, data, com);
         }
 
@@ -480,7 +480,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Gain Command
         /// </summary>
         public bool SendIndicatorGainCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_gain_com((byte)cam, data, com);
         }
 
@@ -497,7 +497,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Shutter Command
         /// </summary>
         public bool SendIndicatorShutterCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_shutter_com((byte)cam, data, com);
         }
 
@@ -514,7 +514,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Fan Command
         /// </summary>
         public bool SendIndicatorFanCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_fan_com((byte)cam, data, com);
         }
 
@@ -531,7 +531,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Extender Command
         /// </summary>
         public bool SendIndicatorExtenderCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_extender_com((byte)cam, data, com);
         }
 
@@ -548,7 +548,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// Send Indicator 16chSegmentLED Format Command
         /// </summary>
         public bool SendIndicatorFormatCom(bool all, byte data, byte[] com, bool gall = true) {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_indicator_format_com((byte)cam, data, com);
         }
 
@@ -580,7 +580,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSceneRequestCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_scene_request_com((byte)cam, com);
         }
 
@@ -599,7 +599,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSceneFileNoCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_scene_file_no_com((byte)cam, com);
         }
 
@@ -618,7 +618,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSceneRecallCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_scene_recall_com((byte)cam, file_no, null);
         }
 
@@ -637,7 +637,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSceneRecallCancelCom(bool all, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_scene_recall_cancel_com((byte)cam, null);
         }
 
@@ -656,7 +656,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSceneStoreCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_scene_store_com((byte)cam, file_no, null);
         }
 
@@ -690,7 +690,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendPresetMatrixFileNoCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_preset_matrix_file_no_com((byte)cam, com);
         }
 
@@ -709,7 +709,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendPresetMatrixStoreCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_preset_matrix_store_com((byte)cam, file_no, null);
         }
 
@@ -728,7 +728,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSeparateCameraFormReqCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_separate_camera_form_req_com((byte)cam, com);
         }
 
@@ -747,7 +747,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendBpuSentOpticalLevelReqCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_bpu_sent_optical_level_req_com((byte)cam, com);
         }
 
@@ -766,7 +766,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendBpuRcvOpticalLevelReqCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_bpu_rcv_optical_level_req_com((byte)cam, com);
         }
 
@@ -785,7 +785,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendBpuMfVersionReqCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_BPU_MF_version_req_com((byte)cam, com);
         }
 
@@ -804,7 +804,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendLensRequestCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_lens_request_com((byte)cam, com);
         }
 
@@ -823,7 +823,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendLensFileNoCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_lens_file_no_com((byte)cam, com);
         }
 
@@ -842,7 +842,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendLensRecallCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_lens_recall_com((byte)cam, file_no, null);
         }
 
@@ -861,7 +861,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendLensRecallCancelCom(bool all, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_lens_recall_cancel_com((byte)cam, null);
         }
 
@@ -880,7 +880,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendLensStoreCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_lens_store_com((byte)cam, file_no, null);
         }
 
@@ -899,7 +899,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendLensNameCom(bool all, byte file_no, string file_name, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_lens_name_com((byte)cam, file_no, file_name.ToCharArray(), (byte)file_name.ToCharArray().Length, com);
         }
 
@@ -918,7 +918,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendLensNameLenReqCom(bool all, byte file_no, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_lens_name_len_req_com((byte)cam, file_no, com);
         }
 
@@ -937,7 +937,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendUserGammaFileNoCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_user_gamma_file_no_com((byte)cam, com);
         }
 
@@ -956,7 +956,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendUserGammaFileNameReqCom(bool all, byte file_no, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_user_gamma_file_name_req_com((byte)cam, file_no, com);
         }
 
@@ -975,7 +975,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendUserGammaFileNameLenReqCom(bool all, byte file_no, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_user_gamma_file_name_len_req_com((byte)cam, file_no, com);
         }
 
@@ -994,7 +994,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendReferenceStoreCom(bool all, AutoSetupStatus stat, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_reference_store_com((byte)cam, (byte)stat, com);
         }
 
@@ -1013,7 +1013,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendOhbStoreCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_ohb_store_com((byte)cam, file_no, null);
         }
 
@@ -1041,7 +1041,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendConverterFileRequestCom(bool all, byte file_no, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_converter_file_request_com((byte)cam, file_no, com);
         }
 
@@ -1060,7 +1060,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendConverterFileNoCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_converter_file_no_com((byte)cam, com);
         }
 
@@ -1079,7 +1079,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendConverterFileRecallCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_converter_file_recall_com((byte)cam, file_no, null);
         }
 
@@ -1098,7 +1098,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendConverterFileRecallCancelCom(bool all, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_converter_file_recall_cancel_com((byte)cam, null);
         }
 
@@ -1117,7 +1117,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendConverterFileStoreCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_converter_file_store_com((byte)cam, file_no, null);
         }
 
@@ -1136,7 +1136,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendConverterFileNameCom(bool all, byte file_no, string file_name, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_converter_file_name_com((byte)cam, file_no, file_name.ToCharArray(), (byte)file_name.ToCharArray().Length, com);
         }
 
@@ -1155,7 +1155,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendConverterFileNameLenReqCom(bool all, byte file_no, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_converter_file_name_len_req_com((byte)cam, file_no, com);
         }
 
@@ -1174,7 +1174,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendHdrUserGammaFileNoCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_hdr_user_gamma_file_no_com((byte)cam, com);
         }
 
@@ -1193,7 +1193,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSrLiveMetadataFileRequestCom(bool all, byte file_no, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_sr_live_metadata_file_request_com((byte)cam, file_no, com);
         }
 
@@ -1212,7 +1212,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSrLiveMetadataFileNoCom(bool all, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_sr_live_metadata_file_no_com((byte)cam, com);
         }
 
@@ -1231,7 +1231,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSrLiveMetadataFileRecallCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_sr_live_metadata_file_recall_com((byte)cam, file_no, null);
         }
 
@@ -1250,7 +1250,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSrLiveMetadataFileRecallCancelCom(bool all, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_sr_live_metadata_file_recall_cancel_com((byte)cam, null);
         }
 
@@ -1269,7 +1269,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSrLiveMetadataFileStoreCom(bool all, byte file_no, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_sr_live_metadata_file_store_com((byte)cam, file_no, null);
         }
 
@@ -1288,7 +1288,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSrLiveMetadataFileNameCom(bool all, byte file_no, string file_name, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_sr_live_metadata_file_name_com((byte)cam, file_no, file_name.ToCharArray(), (byte)file_name.ToCharArray().Length, com);
         }
 
@@ -1307,7 +1307,7 @@ namespace Telririx.Common.CnaClassLibrary {
         /// </summary>
         public bool SendSrLiveMetadataFileNameLenReqCom(bool all, byte file_no, byte[] com, bool gall = true)
         {
-            var cam = all & gall ? 98 : all ? CNU_SWITCH_ABS : 0;
+            var cam = all & gall ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             return send_sr_live_metadata_file_name_len_req_com((byte)cam, file_no, com);
         }
         public bool CheckSrLiveMetadataFileFormat(string file_path)

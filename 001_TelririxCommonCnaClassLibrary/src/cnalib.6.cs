@@ -23,7 +23,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFilter5600kOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_filter_5600k_on_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -38,7 +38,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendIrisCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_iris_com(am, (Byte)cmod, data, com));
         }
 
@@ -49,7 +49,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendIrisAutoIrisOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_iris_auto_iris_on_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -69,7 +69,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendLensExtenderCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_lens_extender_com(am, (Byte)cmod, data, com));
         }
 
@@ -84,7 +84,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendDigitalExtenderCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_digital_extender_com(am, (Byte)cmod, data, com));
         }
         #endregion
@@ -117,7 +117,7 @@ namespace Telririx.Common.CnaClassLibrary
                 return (false);
             }
 
-            AddressModifier amod = (AddressModifier)((all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0);
+            AddressModifier amod = (all && gall) ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             Byte[] buf = new Byte[CHU_EXT_ANALOG_ABS];
             buf[0] = 0;
 
@@ -175,7 +175,7 @@ namespace Telririx.Common.CnaClassLibrary
                 return (false);
             }
 
-            AddressModifier amod = (AddressModifier)((all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0);
+            AddressModifier amod = (all && gall) ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             Byte[] buf = new Byte[CHU_EXT_ANALOG_ABS];
             buf[0] = 0;
 
@@ -233,7 +233,7 @@ namespace Telririx.Common.CnaClassLibrary
                 return (false);
             }
 
-            AddressModifier amod = (AddressModifier)((all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0);
+            AddressModifier amod = (all && gall) ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             Byte[] buf = new Byte[CHU_EXT_ANALOG_ABS];
             buf[0] = 0;
 
@@ -276,7 +276,7 @@ namespace Telririx.Common.CnaClassLibrary
         public bool SendShutterModeCom(bool all, ShutterModeType mode, bool gall = true)
         {
             bool rtn = false;
-            AddressModifier amod = (AddressModifier)((all && gall) ? (byte)98 : all ? CNU_SWITCH_ABS : (byte)0);
+            AddressModifier amod = (all && gall) ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
             // Sls/Ecs/Shutterオフ
             switch (mode)
             {
@@ -353,7 +353,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterSEvsOnCom(bool all, CommandModifier cmod, bool on_off, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_shutter_s_evs_on_com(am, (Byte)cmod, on_off, com));
         }
 
@@ -364,7 +364,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterSlsSelectCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_shutter_sls_select_com(am, (Byte)cmod, data, com));
         }
 
@@ -375,7 +375,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterSelectCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_shutter_select_com(am, (Byte)cmod, data, com));
         }
 
@@ -386,7 +386,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterEcsFrequencyCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_shutter_ecs_frequency_com(am, (Byte)cmod, data, com));
         }
 
@@ -397,7 +397,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendShutterEvsDataCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_shutter_evs_data_com(am, (Byte)cmod, data, com));
         }
 
@@ -552,7 +552,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendAutoIrisLevelCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_atiris_level_com(am, (Byte)cmod, data, com));
         }
 
@@ -563,7 +563,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendAutoIrisAplRatioCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_atiris_apl_ratio_com(am, (Byte)cmod, data, com));
         }
 
@@ -574,7 +574,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendAutoIrisGainPCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_atiris_gain_P_com(am, (Byte)cmod, data, com));
         }
 
@@ -585,7 +585,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendAutoIrisWindowPatternCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_atiris_window_pattern_com(am, (Byte)cmod, data, com));
         }
 
@@ -605,7 +605,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_on_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -616,7 +616,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionPowerFrequencyCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_pw_freq_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -627,7 +627,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionModeCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_mode_com(am, (Byte)cmod, data, com));
         }
 
@@ -638,7 +638,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionAreaCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_area_com(am, (Byte)cmod, data, com));
         }
 
@@ -649,7 +649,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionAverageModeCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_average_mode_com(am, (Byte)cmod, data, com));
         }
 
@@ -660,7 +660,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionGainMasterCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_gain_master_com(am, (Byte)cmod, data, com));
         }
 
@@ -671,7 +671,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionOffsetMasterCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_offset_master_com(am, (Byte)cmod, data, com));
         }
 
@@ -682,7 +682,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionACMCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_acm_com(am, (Byte)cmod, data, com));
         }
 
@@ -693,7 +693,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendFlickerReductionLightCom(bool all, CommandModifier cmod, Byte data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_flreduct_light_com(am, (Byte)cmod, data, com));
         }
 
@@ -712,7 +712,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDGammaOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_gamma_on_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -723,7 +723,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDGammaMasterCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_gamma_master_gamma_com(am, (Byte)cmod, data, com));
         }
         #endregion
@@ -737,7 +737,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_on_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -748,7 +748,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixPresetMatrixOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_preset_matrix_on_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -759,7 +759,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixUserMatrixOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_user_matrix_on_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -770,7 +770,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixRGCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_RG_G_com(am, (Byte)cmod, data, com));
         }
 
@@ -781,7 +781,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixGBCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_GB_B_com(am, (Byte)cmod, data, com));
         }
 
@@ -792,7 +792,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixBRCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_BR_R_com(am, (Byte)cmod, data, com));
         }
 
@@ -803,7 +803,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixRBCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_RB_B_com(am, (Byte)cmod, data, com));
         }
 
@@ -814,7 +814,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixGRCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_GR_R_com(am, (Byte)cmod, data, com));
         }
 
@@ -825,7 +825,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixBGCom(bool all, CommandModifier cmod, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_BG_G_com(am, (Byte)cmod, data, com));
         }
 
@@ -836,7 +836,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixMultiMatrixOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_multi_matrix_on_com(am, (Byte)cmod, on_off, null));
         }
 
@@ -849,7 +849,7 @@ namespace Telririx.Common.CnaClassLibrary
         public bool SendSDMatrixPhaseCom(bool all, CommandModifier cmod, Byte data, bool gall = true)
         {
             SD_MatrixPhase = data;
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_phase_com(am, (Byte)cmod, data, null));
         }
 
@@ -860,7 +860,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixHueCom(bool all, CommandModifier cmod, Byte phase, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_hue_com(am, (Byte)cmod, phase, data, com));
         }
 
@@ -871,7 +871,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixSaturationCom(bool all, CommandModifier cmod, Byte phase, Int16 data, Byte[] com, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_saturation_com(am, (Byte)cmod, phase, data, com));
         }
 
@@ -882,7 +882,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDMatrixAllClearCom(bool all, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_matrix_all_clear_com(am, null));
         }
 
@@ -901,7 +901,7 @@ namespace Telririx.Common.CnaClassLibrary
 
         public bool SendSDDetailOnCom(bool all, CommandModifier cmod, bool on_off, bool gall = true)
         {
-            byte am = (all && gall) ? (byte)98 : all ? (byte)CNU_SWITCH_ABS : (byte)0;
+            byte am = (all && gall) ? (byte)AddressModifier.ADR_BROADCAST : all ? (byte)AddressModifier.ADR_SEL_BROADCAST : (byte)AddressModifier.NONE;
             return (send_SD_detail_on_com(am, (Byte)cmod, on_off, null));
         }
 
