@@ -69,7 +69,7 @@ namespace Telririx.Common.CnaClassLibrary
             
             //MultiFormatNewStatusTypeと構成Ⅱ対応頭出し制御メイン戻り先一覧の
             //順序が同じ前提、34入力目以降に追加された場合は考慮されていない点注意
-            if (0 <= index && index <= CHU_SWITCH_ABS)
+            if (0 <= index && index <= (int)MultiFormatNewStatusType.MFN_OUTPUT32_STATUS)
             {
                 result = (MultiFormatNewStatusType)index;
             }

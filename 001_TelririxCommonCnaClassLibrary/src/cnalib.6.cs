@@ -118,7 +118,7 @@ namespace Telririx.Common.CnaClassLibrary
             }
 
             AddressModifier amod = (all && gall) ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
-            Byte[] buf = new Byte[CHU_EXT_ANALOG_ABS];
+            Byte[] buf = new Byte[MAX_COMMAND_LENGTH + 1];
             buf[0] = 0;
 
             if (on_off)
@@ -176,7 +176,7 @@ namespace Telririx.Common.CnaClassLibrary
             }
 
             AddressModifier amod = (all && gall) ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
-            Byte[] buf = new Byte[CHU_EXT_ANALOG_ABS];
+            Byte[] buf = new Byte[MAX_COMMAND_LENGTH + 1];
             buf[0] = 0;
 
             if (on_off)
@@ -234,7 +234,7 @@ namespace Telririx.Common.CnaClassLibrary
             }
 
             AddressModifier amod = (all && gall) ? AddressModifier.ADR_BROADCAST : all ? AddressModifier.ADR_SEL_BROADCAST : AddressModifier.NONE;
-            Byte[] buf = new Byte[CHU_EXT_ANALOG_ABS];
+            Byte[] buf = new Byte[MAX_COMMAND_LENGTH + 1];
             buf[0] = 0;
 
             if (on_off)
