@@ -701,7 +701,7 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_SKINDETAILGATECH, (c, a, com) => c.SendSkindetailGateChCom(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.Skindetail1GateChOn), 0x01), M(nameof(CnaValue.Skindetail2GateChOn), 0x02), M(nameof(CnaValue.Skindetail3GateChOn), 0x04)),
                 // 0x29/0x90 CHU_SW_MODE_SW_05 (送信がないのでコマンドで照合する)
-                A(CommandId.CMDID_CHUMODE05, (c, a, com) => AskSwitch(c, a, 0x29, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, com),
+                A(CommandId.CMDID_CHUMODE05, (c, a, com) => AskSwitch(c, a, (byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, com),
                     M(nameof(CnaValue.SoftKneeOn), 0x80)),
                 // 0x29/0x99 CHU_SW_FLICKER_REDUCE_SW [0x02, 0x04 コンバーターモード: 設定画面がこのバイトと 9D を照合する]
                 A(CommandId.CMDID_CHUFLICKERREDUCE, (c, a, com) => c.SendChuFlickerReduceCom(a, CommandModifier.CM_REL, 0, 0, com),
