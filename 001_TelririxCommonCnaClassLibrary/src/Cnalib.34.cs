@@ -40,67 +40,67 @@ namespace Telririx.Common.CnaClassLibrary
         {
             switch (group)
             {
-                case util._GROUP_CHU_SW:
+                case (byte)CommandGroups.CHU_SWITCH_ABS:
                     {
                         m_chu_sw_data[address].m_exist = true;
                         m_chu_sw_data[address].m_data0 = data0;
                         return true;
                     }
-                case util._GROUP_CHU_AN:
+                case (byte)CommandGroups.CHU_ANALOG_ABS:
                     {
                         m_chu_an_data[address].m_exist = true;
                         m_chu_an_data[address].m_data0 = data0;
                         m_chu_an_data[address].m_data1 = data1;
                         return true;
                     }
-                case util._GROUP_CHU_TRIM:
+                case (byte)CommandGroups.CHU_ANALOG_TRIMMING_ABS:
                     {
                         m_chu_an_trim_data[address].m_exist = true;
                         m_chu_an_trim_data[address].m_data0 = data0;
                         m_chu_an_trim_data[address].m_data1 = data1;
                         return true;
                     }
-                case util._GROUP_CHU_EXT:
+                case (byte)CommandGroups.CHU_EXT_ANALOG_ABS:
                     {
                         m_chu_an_ext_data[address].m_exist = true;
                         m_chu_an_ext_data[address].m_data0 = data0;
                         m_chu_an_ext_data[address].m_data1 = data1;
                         return true;
                     }
-                case util._GROUP_CCU_SW:
+                case (byte)CommandGroups.CCU_SWITCH_ABS:
                     {
                         m_ccu_sw_data[address].m_exist = true;
                         m_ccu_sw_data[address].m_data0 = data0;
                         return true;
                     }
-                case util._GROUP_CCU_AN:
+                case (byte)CommandGroups.CCU_ANALOG_ABS:
                     {
                         m_ccu_an_data[address].m_exist = true;
                         m_ccu_an_data[address].m_data0 = data0;
                         m_ccu_an_data[address].m_data1 = data1;
                         return true;
                     }
-                case util._GROUP_CCU_TRIM:
+                case (byte)CommandGroups.CCU_ANALOG_TRIMMING_ABS:
                     {
                         m_ccu_an_trim_data[address].m_exist = true;
                         m_ccu_an_trim_data[address].m_data0 = data0;
                         m_ccu_an_trim_data[address].m_data1 = data1;
                         return true;
                     }
-                case util._GROUP_CCU_EXT:
+                case (byte)CommandGroups.CCU_EXT_ANALOG_ABS:
                     {
                         m_ccu_an_ext_data[address].m_exist = true;
                         m_ccu_an_ext_data[address].m_data0 = data0;
                         m_ccu_an_ext_data[address].m_data1 = data1;
                         return true;
                     }
-                case util._GROUP_CNU_SW:
+                case (byte)CommandGroups.CNU_SWITCH_ABS:
                     {
                         m_cnu_sw_data[address].m_exist = true;
                         m_cnu_sw_data[address].m_data0 = data0;
                         return true;
                     }
-                case util._GROUP_CNU_AN:
+                case (byte)CommandGroups.CNU_ANALOG_ABS:
                     {
                         m_cnu_an_data[address].m_exist = true;
                         m_cnu_an_data[address].m_data0 = data0;
@@ -118,7 +118,7 @@ namespace Telririx.Common.CnaClassLibrary
         {
             switch (group)
             {
-                case util._GROUP_CHU_SW:
+                case (byte)CommandGroups.CHU_SWITCH_ABS:
                     {
                         if (m_chu_sw_data[address].m_exist)
                         {
@@ -126,7 +126,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_chu_sw_data[address].m_exist;
                     }
-                case util._GROUP_CHU_AN:
+                case (byte)CommandGroups.CHU_ANALOG_ABS:
                     {
                         if (m_chu_an_data[address].m_exist)
                         {
@@ -135,7 +135,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_chu_an_data[address].m_exist;
                     }
-                case util._GROUP_CHU_TRIM:
+                case (byte)CommandGroups.CHU_ANALOG_TRIMMING_ABS:
                     {
                         if (m_chu_an_trim_data[address].m_exist)
                         {
@@ -144,7 +144,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_chu_an_trim_data[address].m_exist;
                     }
-                case util._GROUP_CHU_EXT:
+                case (byte)CommandGroups.CHU_EXT_ANALOG_ABS:
                     {
                         if (m_chu_an_ext_data[address].m_exist)
                         {
@@ -153,7 +153,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_chu_an_ext_data[address].m_exist;
                     }
-                case util._GROUP_CCU_SW:
+                case (byte)CommandGroups.CCU_SWITCH_ABS:
                     {
                         if (m_ccu_sw_data[address].m_exist)
                         {
@@ -161,7 +161,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_ccu_sw_data[address].m_exist;
                     }
-                case util._GROUP_CCU_AN:
+                case (byte)CommandGroups.CCU_ANALOG_ABS:
                     {
                         if (m_ccu_an_data[address].m_exist)
                         {
@@ -170,7 +170,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_ccu_an_data[address].m_exist;
                     }
-                case util._GROUP_CCU_TRIM:
+                case (byte)CommandGroups.CCU_ANALOG_TRIMMING_ABS:
                     {
                         if (m_ccu_an_trim_data[address].m_exist)
                         {
@@ -179,7 +179,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_ccu_an_trim_data[address].m_exist;
                     }
-                case util._GROUP_CCU_EXT:
+                case (byte)CommandGroups.CCU_EXT_ANALOG_ABS:
                     {
                         if (m_ccu_an_ext_data[address].m_exist)
                         {
@@ -188,7 +188,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_ccu_an_ext_data[address].m_exist;
                     }
-                case util._GROUP_CNU_SW:
+                case (byte)CommandGroups.CNU_SWITCH_ABS:
                     {
                         if (m_cnu_sw_data[address].m_exist)
                         {
@@ -196,7 +196,7 @@ namespace Telririx.Common.CnaClassLibrary
                         }
                         return m_cnu_sw_data[address].m_exist;
                     }
-                case util._GROUP_CNU_AN:
+                case (byte)CommandGroups.CNU_ANALOG_ABS:
                     {
                         if (m_cnu_an_data[address].m_exist)
                         {
