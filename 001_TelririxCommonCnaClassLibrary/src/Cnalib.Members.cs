@@ -33,23 +33,6 @@ namespace Telririx.Common.CnaClassLibrary
         CNS_MCS_CLIENT
     }
 
-    /// <summary>
-    /// キャプチャデータのグループ(コマンドアドレス)
-    /// </summary>
-    public static class util
-    {
-        public const byte _GROUP_CHU_SW = 33;
-        public const byte _GROUP_CHU_AN = 35;
-        public const byte _GROUP_CHU_TRIM = 59;
-        public const byte _GROUP_CHU_EXT = 61;
-        public const byte _GROUP_CCU_SW = 65;
-        public const byte _GROUP_CCU_AN = 67;
-        public const byte _GROUP_CCU_TRIM = 91;
-        public const byte _GROUP_CCU_EXT = 93;
-        public const byte _GROUP_CNU_SW = 97;
-        public const byte _GROUP_CNU_AN = 99;
-    }
-
     public partial class Cnalib
     {
         private CnsConnectionSetting m_cns_mode;
