@@ -25,35 +25,35 @@ namespace Telririx.Common.CnaClassLibrary
         private void UpdateBpuMfCurrentColorSpace(int cam_no, bool new_ver)
         {
             // These are the starting values for the transmit block. When new_ver is false they are
-            // never replaced, so nama stays empty, the check below fails and the entry is marked
-            // invalid. In that case the -1 is never stored anywhere.
-            int resulta = -1;
-            string nama = string.Empty;
+            // never replaced, so transmitName stays empty, the check below fails and the entry is
+            // marked invalid. In that case the -1 is never stored anywhere.
+            int transmitNum = -1;
+            string transmitName = string.Empty;
             // This local is never reassigned, so an entry made valid by this method always carries
             // MF_PL_UNKNOWN as its permission, whatever permission it held before. The same holds
             // for every permission local in the later blocks.
-            MultiFormatPermissionLevel permissiona = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            MultiFormatPermissionLevel transmitPermission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             // The status number must be read before the name, because GetBpuColorSpaceStatusName
             // takes that number as its second argument, together with the same status type.
             if (new_ver) {
                 // The camera transmit status feeds entry 1. Every later block is shifted by one,
                 // so output N feeds entry N+1.
-                resulta = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_CAMERA_TRANSMIT);
-                nama = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_CAMERA_TRANSMIT, resulta);
+                transmitNum = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_CAMERA_TRANSMIT);
+                transmitName = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_CAMERA_TRANSMIT, transmitNum);
             }
             // Validity rests on the name alone: null or empty means invalid, and any other string
             // means valid. The number is stored exactly as returned and is not range-checked. For
             // example, a status of 7 with a non-empty name is stored as 7 and marked valid, while
             // any number paired with an empty name leaves the entry on the invalid path.
-            if (!string.IsNullOrEmpty(nama))
+            if (!string.IsNullOrEmpty(transmitName))
             {
                 // The entry is read into a local, its fields are changed on that local, and the
                 // local is then assigned back. The assignment at the end of this branch is what
                 // puts the changed entry into the record, so it must stay after the field writes.
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace1CurrentFormat;
-                formatValue.m_value.m_num = resulta;
-                formatValue.m_value.m_name = nama;
-                formatValue.m_value.m_permission = permissiona;
+                formatValue.m_value.m_num = transmitNum;
+                formatValue.m_value.m_name = transmitName;
+                formatValue.m_value.m_permission = transmitPermission;
                 // m_valid is set in the same step as the number, name and permission. A valid
                 // entry therefore always holds the values read during this call, never a mix of
                 // old and new values.
@@ -70,20 +70,20 @@ namespace Telririx.Common.CnaClassLibrary
             // are offset by one from the output numbers: MF2_OUTPUT1_STATUS is written to
             // BpuMfColorSpace2CurrentFormat, and the same shift holds through MF2_OUTPUT32_STATUS
             // and BpuMfColorSpace33CurrentFormat.
-            int resultb = -1;
-            string namb = string.Empty;
-            MultiFormatPermissionLevel permissionb = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out1Num = -1;
+            string out1Name = string.Empty;
+            MultiFormatPermissionLevel out1Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultb = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT1_STATUS);
-                namb = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT1_STATUS, resultb);
+                out1Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT1_STATUS);
+                out1Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT1_STATUS, out1Num);
             }
             // Each block judges only its own name. If the transmit name came back empty but this
             // one did not, entry 1 ends on the invalid path and entry 2 ends valid.
-            if( !string.IsNullOrEmpty(namb) ) {
+            if( !string.IsNullOrEmpty(out1Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace2CurrentFormat;
-                formatValue.m_value.m_num = resultb;
-                formatValue.m_value.m_name = namb;
-                formatValue.m_value.m_permission = permissionb;
+                formatValue.m_value.m_num = out1Num;
+                formatValue.m_value.m_name = out1Name;
+                formatValue.m_value.m_permission = out1Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace2CurrentFormat = formatValue;
             }
@@ -93,22 +93,22 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace2CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace2CurrentFormat.Valid(false);
             }
             // Output 2 is read here and written to BpuMfColorSpace3CurrentFormat.
-            int resultc = -1;
-            string namc = string.Empty;
-            MultiFormatPermissionLevel permissionc = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out2Num = -1;
+            string out2Name = string.Empty;
+            MultiFormatPermissionLevel out2Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultc = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT2_STATUS);
+                out2Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT2_STATUS);
                 // The name request reuses the status type from the line above and the number just
                 // returned, so the two values stored together always come from the same status
                 // type.
-                namc = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT2_STATUS, resultc);
+                out2Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT2_STATUS, out2Num);
             }
-            if (!string.IsNullOrEmpty(namc))
+            if (!string.IsNullOrEmpty(out2Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace3CurrentFormat;
-                formatValue.m_value.m_num = resultc;
-                formatValue.m_value.m_name = namc;
-                formatValue.m_value.m_permission = permissionc;
+                formatValue.m_value.m_num = out2Num;
+                formatValue.m_value.m_name = out2Name;
+                formatValue.m_value.m_permission = out2Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace3CurrentFormat = formatValue;
             }
@@ -117,42 +117,40 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace3CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace3CurrentFormat.Valid(false);
             }
             // Output 3 lands in BpuMfColorSpace4CurrentFormat, one above its own number.
-            int resultd = -1;
-            string namd = string.Empty;
-            MultiFormatPermissionLevel permissiond = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out3Num = -1;
+            string out3Name = string.Empty;
+            MultiFormatPermissionLevel out3Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultd = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT3_STATUS);
-                namd = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT3_STATUS, resultd);
+                out3Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT3_STATUS);
+                out3Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT3_STATUS, out3Num);
 			}
-            // Only namd decides this branch. resultd is stored as returned when namd is non-empty,
-            // and is discarded otherwise.
-            if( !string.IsNullOrEmpty(namd)) {
+            // Only out3Name decides this branch. out3Num is stored as returned when out3Name is
+            // non-empty, and is discarded otherwise.
+            if( !string.IsNullOrEmpty(out3Name)) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace4CurrentFormat;
-                formatValue.m_value.m_num = resultd;
-                formatValue.m_value.m_name = namd;
-                formatValue.m_value.m_permission = permissiond;
+                formatValue.m_value.m_num = out3Num;
+                formatValue.m_value.m_name = out3Name;
+                formatValue.m_value.m_permission = out3Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace4CurrentFormat = formatValue;
             }
             else {
                 CnaValueArray[cam_no].BpuMfColorSpace4CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace4CurrentFormat.Valid(false);
             }
-            // Output 4's name is held in the local name. Keep it paired with resulte and
-            // BpuMfColorSpace5CurrentFormat when editing, because each block's locals are used
-            // only inside that block.
-            int resulte = -1;
-            string name = string.Empty;
-            MultiFormatPermissionLevel permissione = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            // Output 4 is written to BpuMfColorSpace5CurrentFormat.
+            int out4Num = -1;
+            string out4Name = string.Empty;
+            MultiFormatPermissionLevel out4Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resulte = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT4_STATUS);
-                name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT4_STATUS, resulte);
+                out4Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT4_STATUS);
+                out4Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT4_STATUS, out4Num);
 			}
-            if (!string.IsNullOrEmpty(name))
+            if (!string.IsNullOrEmpty(out4Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace5CurrentFormat;
-                formatValue.m_value.m_num = resulte;
-                formatValue.m_value.m_name = name;
-                formatValue.m_value.m_permission = permissione;
+                formatValue.m_value.m_num = out4Num;
+                formatValue.m_value.m_name = out4Name;
+                formatValue.m_value.m_permission = out4Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace5CurrentFormat = formatValue;
             }
@@ -161,19 +159,19 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace5CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace5CurrentFormat.Valid(false);
             }
             // Output 5 is written to BpuMfColorSpace6CurrentFormat.
-            int resultf = -1;
-            string namf = string.Empty;
-            MultiFormatPermissionLevel permissionf = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out5Num = -1;
+            string out5Name = string.Empty;
+            MultiFormatPermissionLevel out5Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultf = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT5_STATUS);
-                namf = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT5_STATUS, resultf);
+                out5Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT5_STATUS);
+                out5Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT5_STATUS, out5Num);
 			}
-            if (!string.IsNullOrEmpty(namf))
+            if (!string.IsNullOrEmpty(out5Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace6CurrentFormat;
-                formatValue.m_value.m_num = resultf;
-                formatValue.m_value.m_name = namf;
-                formatValue.m_value.m_permission = permissionf;
+                formatValue.m_value.m_num = out5Num;
+                formatValue.m_value.m_name = out5Name;
+                formatValue.m_value.m_permission = out5Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace6CurrentFormat = formatValue;
             }
@@ -184,19 +182,19 @@ namespace Telririx.Common.CnaClassLibrary
             // Nothing in this method catches exceptions. If either Get call throws here, entries 1
             // to 6 keep the values just written, and entries 7 to 33 keep whatever they held
             // before this call.
-            int resultg = -1;
-            string namg = string.Empty;
-            MultiFormatPermissionLevel permissiong = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out6Num = -1;
+            string out6Name = string.Empty;
+            MultiFormatPermissionLevel out6Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultg = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT6_STATUS);
-                namg = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT6_STATUS, resultg);
+                out6Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT6_STATUS);
+                out6Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT6_STATUS, out6Num);
 			}
-            if (!string.IsNullOrEmpty(namg))
+            if (!string.IsNullOrEmpty(out6Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace7CurrentFormat;
-                formatValue.m_value.m_num = resultg;
-                formatValue.m_value.m_name = namg;
-                formatValue.m_value.m_permission = permissiong;
+                formatValue.m_value.m_num = out6Num;
+                formatValue.m_value.m_name = out6Name;
+                formatValue.m_value.m_permission = out6Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace7CurrentFormat = formatValue;
             }
@@ -205,19 +203,19 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace7CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace7CurrentFormat.Valid(false);
             }
             // Output 7 is written to BpuMfColorSpace8CurrentFormat.
-            int resulth = -1;
-            string namh = string.Empty;
-            MultiFormatPermissionLevel permissionh = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out7Num = -1;
+            string out7Name = string.Empty;
+            MultiFormatPermissionLevel out7Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resulth = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT7_STATUS);
-                namh = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT7_STATUS, resulth);
+                out7Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT7_STATUS);
+                out7Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT7_STATUS, out7Num);
 			}
-            if (!string.IsNullOrEmpty(namh))
+            if (!string.IsNullOrEmpty(out7Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace8CurrentFormat;
-                formatValue.m_value.m_num = resulth;
-                formatValue.m_value.m_name = namh;
-                formatValue.m_value.m_permission = permissionh;
+                formatValue.m_value.m_num = out7Num;
+                formatValue.m_value.m_name = out7Name;
+                formatValue.m_value.m_permission = out7Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace8CurrentFormat = formatValue;
             }
@@ -226,19 +224,19 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace8CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace8CurrentFormat.Valid(false);
             }
             // Output 8 is written to BpuMfColorSpace9CurrentFormat.
-            int resulti = -1;
-            string nami = string.Empty;
-            MultiFormatPermissionLevel permissioni = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out8Num = -1;
+            string out8Name = string.Empty;
+            MultiFormatPermissionLevel out8Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resulti = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT8_STATUS);
-                nami = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT8_STATUS, resulti);
+                out8Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT8_STATUS);
+                out8Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT8_STATUS, out8Num);
 			}
-            if (!string.IsNullOrEmpty(nami))
+            if (!string.IsNullOrEmpty(out8Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace9CurrentFormat;
-                formatValue.m_value.m_num = resulti;
-                formatValue.m_value.m_name = nami;
-                formatValue.m_value.m_permission = permissioni;
+                formatValue.m_value.m_num = out8Num;
+                formatValue.m_value.m_name = out8Name;
+                formatValue.m_value.m_permission = out8Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace9CurrentFormat = formatValue;
             }
@@ -249,18 +247,18 @@ namespace Telririx.Common.CnaClassLibrary
             // The entry number reaches two digits here: output 9 is written to
             // BpuMfColorSpace10CurrentFormat, and output 10 goes to BpuMfColorSpace11CurrentFormat
             // in the next block.
-            int resultj = -1;
-            string namj = string.Empty;
-            MultiFormatPermissionLevel permissionj = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out9Num = -1;
+            string out9Name = string.Empty;
+            MultiFormatPermissionLevel out9Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultj = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT9_STATUS);
-                namj = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT9_STATUS, resultj);
+                out9Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT9_STATUS);
+                out9Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT9_STATUS, out9Num);
             }
-            if( !string.IsNullOrEmpty(namj)) {
+            if( !string.IsNullOrEmpty(out9Name)) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace10CurrentFormat;
-                formatValue.m_value.m_num = resultj;
-                formatValue.m_value.m_name = namj;
-                formatValue.m_value.m_permission = permissionj;
+                formatValue.m_value.m_num = out9Num;
+                formatValue.m_value.m_name = out9Name;
+                formatValue.m_value.m_permission = out9Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace10CurrentFormat = formatValue;
             }
@@ -269,18 +267,18 @@ namespace Telririx.Common.CnaClassLibrary
             }
             // Output 10 is read here and goes to entry 11 through the same copy, change and
             // assign-back steps.
-            int resultk = -1;
-            string namk = string.Empty;
-            MultiFormatPermissionLevel permissionk = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out10Num = -1;
+            string out10Name = string.Empty;
+            MultiFormatPermissionLevel out10Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultk = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT10_STATUS);
-                namk = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT10_STATUS, resultk);
+                out10Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT10_STATUS);
+                out10Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT10_STATUS, out10Num);
 			}
-            if( !string.IsNullOrEmpty(namk) ) {
+            if( !string.IsNullOrEmpty(out10Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace11CurrentFormat;
-                formatValue.m_value.m_num = resultk;
-                formatValue.m_value.m_name = namk;
-                formatValue.m_value.m_permission = permissionk;
+                formatValue.m_value.m_num = out10Num;
+                formatValue.m_value.m_name = out10Name;
+                formatValue.m_value.m_permission = out10Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace11CurrentFormat = formatValue;
             }
@@ -288,18 +286,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace11CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace11CurrentFormat.Valid(false);
             }
             // Output 11 is written to BpuMfColorSpace12CurrentFormat.
-            int resultl = -1;
-            string naml = string.Empty;
-            MultiFormatPermissionLevel permissionl = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out11Num = -1;
+            string out11Name = string.Empty;
+            MultiFormatPermissionLevel out11Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultl = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT11_STATUS);
-                naml = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT11_STATUS, resultl);
+                out11Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT11_STATUS);
+                out11Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT11_STATUS, out11Num);
             }
-            if( !string.IsNullOrEmpty(naml) ) {
+            if( !string.IsNullOrEmpty(out11Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace12CurrentFormat;
-                formatValue.m_value.m_num = resultl;
-                formatValue.m_value.m_name = naml;
-                formatValue.m_value.m_permission = permissionl;
+                formatValue.m_value.m_num = out11Num;
+                formatValue.m_value.m_name = out11Name;
+                formatValue.m_value.m_permission = out11Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace12CurrentFormat = formatValue;
             }
@@ -307,18 +305,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace12CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace12CurrentFormat.Valid(false);
             }
             // Output 12 is written to BpuMfColorSpace13CurrentFormat.
-            int resultm = -1;
-            string namm = string.Empty;
-            MultiFormatPermissionLevel permissionm = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out12Num = -1;
+            string out12Name = string.Empty;
+            MultiFormatPermissionLevel out12Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultm = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT12_STATUS);
-                namm = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT12_STATUS, resultm);
+                out12Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT12_STATUS);
+                out12Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT12_STATUS, out12Num);
             }
-            if( !string.IsNullOrEmpty(namm)) {
+            if( !string.IsNullOrEmpty(out12Name)) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace13CurrentFormat;
-                formatValue.m_value.m_num = resultm;
-                formatValue.m_value.m_name = namm;
-                formatValue.m_value.m_permission = permissionm;
+                formatValue.m_value.m_num = out12Num;
+                formatValue.m_value.m_name = out12Name;
+                formatValue.m_value.m_permission = out12Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace13CurrentFormat = formatValue;
             }
@@ -326,18 +324,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace13CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace13CurrentFormat.Valid(false);
             }
             // Output 13 is written to BpuMfColorSpace14CurrentFormat.
-            int resultn = -1;
-            string namn = string.Empty;
-            MultiFormatPermissionLevel permissionn = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out13Num = -1;
+            string out13Name = string.Empty;
+            MultiFormatPermissionLevel out13Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultn = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT13_STATUS);
-                namn = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT13_STATUS, resultn);
+                out13Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT13_STATUS);
+                out13Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT13_STATUS, out13Num);
             }
-            if( !string.IsNullOrEmpty(namn)) {
+            if( !string.IsNullOrEmpty(out13Name)) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace14CurrentFormat;
-                formatValue.m_value.m_num = resultn;
-                formatValue.m_value.m_name = namn;
-                formatValue.m_value.m_permission = permissionn;
+                formatValue.m_value.m_num = out13Num;
+                formatValue.m_value.m_name = out13Name;
+                formatValue.m_value.m_permission = out13Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace14CurrentFormat = formatValue;
             }
@@ -345,18 +343,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace14CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace14CurrentFormat.Valid(false);
             }
             // Output 14 is written to BpuMfColorSpace15CurrentFormat.
-            int resulto = -1;
-            string namo = string.Empty;
-            MultiFormatPermissionLevel permissiono = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out14Num = -1;
+            string out14Name = string.Empty;
+            MultiFormatPermissionLevel out14Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resulto = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT14_STATUS);
-                namo = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT14_STATUS, resulto);
+                out14Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT14_STATUS);
+                out14Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT14_STATUS, out14Num);
 			}
-            if( !string.IsNullOrEmpty(namo) ) {
+            if( !string.IsNullOrEmpty(out14Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace15CurrentFormat;
-                formatValue.m_value.m_num = resulto;
-                formatValue.m_value.m_name = namo;
-                formatValue.m_value.m_permission = permissiono;
+                formatValue.m_value.m_num = out14Num;
+                formatValue.m_value.m_name = out14Name;
+                formatValue.m_value.m_permission = out14Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace15CurrentFormat = formatValue;
             }
@@ -364,18 +362,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace15CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace15CurrentFormat.Valid(false);
             }
             // Output 15 is written to BpuMfColorSpace16CurrentFormat.
-            int resultp = -1;
-            string namp = string.Empty;
-            MultiFormatPermissionLevel permissionp = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out15Num = -1;
+            string out15Name = string.Empty;
+            MultiFormatPermissionLevel out15Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultp = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT15_STATUS);
-                namp = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT15_STATUS, resultp);
+                out15Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT15_STATUS);
+                out15Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT15_STATUS, out15Num);
             }
-            if( !string.IsNullOrEmpty(namp) ) {
+            if( !string.IsNullOrEmpty(out15Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace16CurrentFormat;
-                formatValue.m_value.m_num = resultp;
-                formatValue.m_value.m_name = namp;
-                formatValue.m_value.m_permission = permissionp;
+                formatValue.m_value.m_num = out15Num;
+                formatValue.m_value.m_name = out15Name;
+                formatValue.m_value.m_permission = out15Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace16CurrentFormat = formatValue;
             }
@@ -384,19 +382,19 @@ namespace Telririx.Common.CnaClassLibrary
             }
             // Output 16 is written to BpuMfColorSpace17CurrentFormat, about halfway through the
             // thirty-three entries.
-            int resultq = -1;
-            string namq = string.Empty;
-            MultiFormatPermissionLevel permissionq = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out16Num = -1;
+            string out16Name = string.Empty;
+            MultiFormatPermissionLevel out16Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultq = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT16_STATUS);
-                namq = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT16_STATUS, resultq);
+                out16Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT16_STATUS);
+                out16Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT16_STATUS, out16Num);
             }
-            if (!string.IsNullOrEmpty(namq))
+            if (!string.IsNullOrEmpty(out16Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace17CurrentFormat;
-                formatValue.m_value.m_num = resultq;
-                formatValue.m_value.m_name = namq;
-                formatValue.m_value.m_permission = permissionq;
+                formatValue.m_value.m_num = out16Num;
+                formatValue.m_value.m_name = out16Name;
+                formatValue.m_value.m_permission = out16Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace17CurrentFormat = formatValue;
             }
@@ -405,19 +403,19 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace17CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace17CurrentFormat.Valid(false);
             }
             // Output 17 is written to BpuMfColorSpace18CurrentFormat.
-            int resultr = -1;
-            string namr = string.Empty;
-            MultiFormatPermissionLevel permissionr = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out17Num = -1;
+            string out17Name = string.Empty;
+            MultiFormatPermissionLevel out17Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultr = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT17_STATUS);
-                namr = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT17_STATUS, resultr);
+                out17Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT17_STATUS);
+                out17Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT17_STATUS, out17Num);
             }
-            if (!string.IsNullOrEmpty(namr))
+            if (!string.IsNullOrEmpty(out17Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace18CurrentFormat;
-                formatValue.m_value.m_num = resultr;
-                formatValue.m_value.m_name = namr;
-                formatValue.m_value.m_permission = permissionr;
+                formatValue.m_value.m_num = out17Num;
+                formatValue.m_value.m_name = out17Name;
+                formatValue.m_value.m_permission = out17Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace18CurrentFormat = formatValue;
             }
@@ -425,21 +423,20 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 CnaValueArray[cam_no].BpuMfColorSpace18CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace18CurrentFormat.Valid(false);
             }
-            // Output 18 is written to BpuMfColorSpace19CurrentFormat. Here results and permissions
-            // are plain locals of this block.
-            int results = -1;
-            string nams = string.Empty;
-            MultiFormatPermissionLevel permissions = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            // Output 18 is written to BpuMfColorSpace19CurrentFormat.
+            int out18Num = -1;
+            string out18Name = string.Empty;
+            MultiFormatPermissionLevel out18Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                results = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT18_STATUS);
-                nams = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT18_STATUS, results);
+                out18Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT18_STATUS);
+                out18Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT18_STATUS, out18Num);
             }
-            if (!string.IsNullOrEmpty(nams))
+            if (!string.IsNullOrEmpty(out18Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace19CurrentFormat;
-                formatValue.m_value.m_num = results;
-                formatValue.m_value.m_name = nams;
-                formatValue.m_value.m_permission = permissions;
+                formatValue.m_value.m_num = out18Num;
+                formatValue.m_value.m_name = out18Name;
+                formatValue.m_value.m_permission = out18Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace19CurrentFormat = formatValue;
             }
@@ -448,19 +445,19 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace19CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace19CurrentFormat.Valid(false);
             }
             // Output 19 is written to BpuMfColorSpace20CurrentFormat.
-            int resultt = -1;
-            string namt = string.Empty;
-            MultiFormatPermissionLevel permissiont = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out19Num = -1;
+            string out19Name = string.Empty;
+            MultiFormatPermissionLevel out19Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultt = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT19_STATUS);
-                namt = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT19_STATUS, resultt);
+                out19Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT19_STATUS);
+                out19Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT19_STATUS, out19Num);
             }
-            if (!string.IsNullOrEmpty(namt))
+            if (!string.IsNullOrEmpty(out19Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace20CurrentFormat;
-                formatValue.m_value.m_num = resultt;
-                formatValue.m_value.m_name = namt;
-                formatValue.m_value.m_permission = permissiont;
+                formatValue.m_value.m_num = out19Num;
+                formatValue.m_value.m_name = out19Name;
+                formatValue.m_value.m_permission = out19Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace20CurrentFormat = formatValue;
             }
@@ -469,19 +466,19 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace20CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace20CurrentFormat.Valid(false);
             }
             // Output 20 is written to BpuMfColorSpace21CurrentFormat.
-            int resultu = -1;
-            string namu = string.Empty;
-            MultiFormatPermissionLevel permissionu = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out20Num = -1;
+            string out20Name = string.Empty;
+            MultiFormatPermissionLevel out20Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultu = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT20_STATUS);
-                namu = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT20_STATUS, resultu);
+                out20Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT20_STATUS);
+                out20Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT20_STATUS, out20Num);
             }
-            if (!string.IsNullOrEmpty(namu))
+            if (!string.IsNullOrEmpty(out20Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace21CurrentFormat;
-                formatValue.m_value.m_num = resultu;
-                formatValue.m_value.m_name = namu;
-                formatValue.m_value.m_permission = permissionu;
+                formatValue.m_value.m_num = out20Num;
+                formatValue.m_value.m_name = out20Name;
+                formatValue.m_value.m_permission = out20Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace21CurrentFormat = formatValue;
             }
@@ -490,18 +487,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace21CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace21CurrentFormat.Valid(false);
             }
             // Output 21 is written to BpuMfColorSpace22CurrentFormat.
-            int resultv = -1;
-            string namv = string.Empty;
-            MultiFormatPermissionLevel permissionv = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out21Num = -1;
+            string out21Name = string.Empty;
+            MultiFormatPermissionLevel out21Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultv = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT21_STATUS);
-                namv = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT21_STATUS, resultv);
+                out21Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT21_STATUS);
+                out21Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT21_STATUS, out21Num);
             }
-            if( !string.IsNullOrEmpty(namv) ) {
+            if( !string.IsNullOrEmpty(out21Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace22CurrentFormat;
-                formatValue.m_value.m_num = resultv;
-                formatValue.m_value.m_name = namv;
-                formatValue.m_value.m_permission = permissionv;
+                formatValue.m_value.m_num = out21Num;
+                formatValue.m_value.m_name = out21Name;
+                formatValue.m_value.m_permission = out21Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace22CurrentFormat = formatValue;
             }
@@ -509,19 +506,19 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace22CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace22CurrentFormat.Valid(false);
             }
             // Output 22 is written to BpuMfColorSpace23CurrentFormat.
-            int resultw = -1;
-            string namw = string.Empty;
-            MultiFormatPermissionLevel permissionw = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out22Num = -1;
+            string out22Name = string.Empty;
+            MultiFormatPermissionLevel out22Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultw = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT22_STATUS);
-                namw = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT22_STATUS, resultw);
+                out22Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT22_STATUS);
+                out22Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT22_STATUS, out22Num);
             }
-            if (!string.IsNullOrEmpty(namw))
+            if (!string.IsNullOrEmpty(out22Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace23CurrentFormat;
-                formatValue.m_value.m_num = resultw;
-                formatValue.m_value.m_name = namw;
-                formatValue.m_value.m_permission = permissionw;
+                formatValue.m_value.m_num = out22Num;
+                formatValue.m_value.m_name = out22Name;
+                formatValue.m_value.m_permission = out22Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace23CurrentFormat = formatValue;
             }
@@ -530,19 +527,19 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace23CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace23CurrentFormat.Valid(false);
             }
             // Output 23 is written to BpuMfColorSpace24CurrentFormat.
-            int resultx = -1;
-            string namx = string.Empty;
-            MultiFormatPermissionLevel permissionx = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out23Num = -1;
+            string out23Name = string.Empty;
+            MultiFormatPermissionLevel out23Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultx = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT23_STATUS);
-                namx = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT23_STATUS, resultx);
+                out23Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT23_STATUS);
+                out23Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT23_STATUS, out23Num);
             }
-            if (!string.IsNullOrEmpty(namx))
+            if (!string.IsNullOrEmpty(out23Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace24CurrentFormat;
-                formatValue.m_value.m_num = resultx;
-                formatValue.m_value.m_name = namx;
-                formatValue.m_value.m_permission = permissionx;
+                formatValue.m_value.m_num = out23Num;
+                formatValue.m_value.m_name = out23Name;
+                formatValue.m_value.m_permission = out23Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace24CurrentFormat = formatValue;
             }
@@ -550,20 +547,19 @@ namespace Telririx.Common.CnaClassLibrary
             {
                 CnaValueArray[cam_no].BpuMfColorSpace24CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace24CurrentFormat.Valid(false);
             }
-            // The name local for output 24 is naay. The check and the write below both use it, and
-            // the entry written is BpuMfColorSpace25CurrentFormat.
-            int resulty = -1;
-            string naay = string.Empty;
-            MultiFormatPermissionLevel permissiony = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            // Output 24 is written to BpuMfColorSpace25CurrentFormat.
+            int out24Num = -1;
+            string out24Name = string.Empty;
+            MultiFormatPermissionLevel out24Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resulty = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT24_STATUS);
-                naay = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT24_STATUS, resulty);
+                out24Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT24_STATUS);
+                out24Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT24_STATUS, out24Num);
             }
-            if( !string.IsNullOrEmpty(naay) ) {
+            if( !string.IsNullOrEmpty(out24Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace25CurrentFormat;
-                formatValue.m_value.m_num = resulty;
-                formatValue.m_value.m_name = naay;
-                formatValue.m_value.m_permission = permissiony;
+                formatValue.m_value.m_num = out24Num;
+                formatValue.m_value.m_name = out24Name;
+                formatValue.m_value.m_permission = out24Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace25CurrentFormat = formatValue;
             }
@@ -571,38 +567,37 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace25CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace25CurrentFormat.Valid(false);
             }
             // Output 25 is written to BpuMfColorSpace26CurrentFormat.
-            int resultz = -1;
-            string namz = string.Empty;
-            MultiFormatPermissionLevel permissionz = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out25Num = -1;
+            string out25Name = string.Empty;
+            MultiFormatPermissionLevel out25Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultz = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT25_STATUS);
-                namz = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT25_STATUS, resultz);
+                out25Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT25_STATUS);
+                out25Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT25_STATUS, out25Num);
             }
-           if( !string.IsNullOrEmpty(namz) ) {
+           if( !string.IsNullOrEmpty(out25Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace26CurrentFormat;
-                formatValue.m_value.m_num = resultz;
-                formatValue.m_value.m_name = namz;
-                formatValue.m_value.m_permission = permissionz;
+                formatValue.m_value.m_num = out25Num;
+                formatValue.m_value.m_name = out25Name;
+                formatValue.m_value.m_permission = out25Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace26CurrentFormat = formatValue;
             }
             else {
                 CnaValueArray[cam_no].BpuMfColorSpace26CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace26CurrentFormat.Valid(false);
             }
-            // A run of locals with a 2 suffix begins here. They are new locals, separate from
-            // resulta and nama in the transmit block, and output 26 goes to entry 27.
-            int resulta2 = -1;
-            string nama2 = string.Empty;
-            MultiFormatPermissionLevel permissiona2 = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            // Output 26 is written to BpuMfColorSpace27CurrentFormat.
+            int out26Num = -1;
+            string out26Name = string.Empty;
+            MultiFormatPermissionLevel out26Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resulta2 = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT26_STATUS);
-                nama2 = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT26_STATUS, resulta2);
+                out26Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT26_STATUS);
+                out26Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT26_STATUS, out26Num);
             }
-            if( !string.IsNullOrEmpty(nama2) ) {
+            if( !string.IsNullOrEmpty(out26Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace27CurrentFormat;
-                formatValue.m_value.m_num = resulta2;
-                formatValue.m_value.m_name = nama2;
-                formatValue.m_value.m_permission = permissiona2;
+                formatValue.m_value.m_num = out26Num;
+                formatValue.m_value.m_name = out26Name;
+                formatValue.m_value.m_permission = out26Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace27CurrentFormat = formatValue;
             }
@@ -610,18 +605,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace27CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace27CurrentFormat.Valid(false);
             }
             // Output 27 is written to BpuMfColorSpace28CurrentFormat.
-            int resultb2 = -1;
-            string namb2 = string.Empty;
-            MultiFormatPermissionLevel permissionb2 = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out27Num = -1;
+            string out27Name = string.Empty;
+            MultiFormatPermissionLevel out27Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultb2 = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT27_STATUS);
-                namb2 = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT27_STATUS, resultb2);
+                out27Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT27_STATUS);
+                out27Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT27_STATUS, out27Num);
             }
-            if( !string.IsNullOrEmpty(namb2) ) {
+            if( !string.IsNullOrEmpty(out27Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace28CurrentFormat;
-                formatValue.m_value.m_num = resultb2;
-                formatValue.m_value.m_name = namb2;
-                formatValue.m_value.m_permission = permissionb2;
+                formatValue.m_value.m_num = out27Num;
+                formatValue.m_value.m_name = out27Name;
+                formatValue.m_value.m_permission = out27Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace28CurrentFormat = formatValue;
             }
@@ -629,18 +624,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace28CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace28CurrentFormat.Valid(false);
             }
             // Output 28 is written to BpuMfColorSpace29CurrentFormat.
-            int resultc2 = -1;
-            string namc2 = string.Empty;
-            MultiFormatPermissionLevel permissionc2 = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out28Num = -1;
+            string out28Name = string.Empty;
+            MultiFormatPermissionLevel out28Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultc2 = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT28_STATUS);
-                namc2 = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT28_STATUS, resultc2);
+                out28Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT28_STATUS);
+                out28Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT28_STATUS, out28Num);
             }
-            if( !string.IsNullOrEmpty(namc2)) {
+            if( !string.IsNullOrEmpty(out28Name)) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace29CurrentFormat;
-                formatValue.m_value.m_num = resultc2;
-                formatValue.m_value.m_name = namc2;
-                formatValue.m_value.m_permission = permissionc2;
+                formatValue.m_value.m_num = out28Num;
+                formatValue.m_value.m_name = out28Name;
+                formatValue.m_value.m_permission = out28Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace29CurrentFormat = formatValue;
             }
@@ -648,38 +643,37 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace29CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace29CurrentFormat.Valid(false);
             }
             // Output 29 is written to BpuMfColorSpace30CurrentFormat.
-            int resultd2 = -1;
-            string namd2 = string.Empty;
-            MultiFormatPermissionLevel permissiond2 = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out29Num = -1;
+            string out29Name = string.Empty;
+            MultiFormatPermissionLevel out29Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultd2 = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT29_STATUS);
-                namd2 = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT29_STATUS, resultd2);
+                out29Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT29_STATUS);
+                out29Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT29_STATUS, out29Num);
             }
-            if( !string.IsNullOrEmpty(namd2) ) {
+            if( !string.IsNullOrEmpty(out29Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace30CurrentFormat;
-                formatValue.m_value.m_num = resultd2;
-                formatValue.m_value.m_name = namd2;
-                formatValue.m_value.m_permission = permissiond2;
+                formatValue.m_value.m_num = out29Num;
+                formatValue.m_value.m_name = out29Name;
+                formatValue.m_value.m_permission = out29Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace30CurrentFormat = formatValue;
             }
             else {
                 CnaValueArray[cam_no].BpuMfColorSpace30CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace30CurrentFormat.Valid(false);
             }
-            // Output 30 is written to BpuMfColorSpace31CurrentFormat, and this block's name is
-            // held in name2.
-            int resulte2 = -1;
-            string name2 = string.Empty;
-            MultiFormatPermissionLevel permissione2 = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            // Output 30 is written to BpuMfColorSpace31CurrentFormat.
+            int out30Num = -1;
+            string out30Name = string.Empty;
+            MultiFormatPermissionLevel out30Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resulte2 = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT30_STATUS);
-                name2 = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT30_STATUS, resulte2);
+                out30Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT30_STATUS);
+                out30Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT30_STATUS, out30Num);
             }
-            if( !string.IsNullOrEmpty(name2) ) {
+            if( !string.IsNullOrEmpty(out30Name) ) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace31CurrentFormat;
-                formatValue.m_value.m_num = resulte2;
-                formatValue.m_value.m_name = name2;
-                formatValue.m_value.m_permission = permissione2;
+                formatValue.m_value.m_num = out30Num;
+                formatValue.m_value.m_name = out30Name;
+                formatValue.m_value.m_permission = out30Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace31CurrentFormat = formatValue;
             }
@@ -687,18 +681,18 @@ namespace Telririx.Common.CnaClassLibrary
                 CnaValueArray[cam_no].BpuMfColorSpace31CurrentFormat = CnaValueArray[cam_no].BpuMfColorSpace31CurrentFormat.Valid(false);
             }
             // Output 31 is written to BpuMfColorSpace32CurrentFormat.
-            int resultf2 = -1;
-            string namf2 = string.Empty;
-            MultiFormatPermissionLevel permissionf2 = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out31Num = -1;
+            string out31Name = string.Empty;
+            MultiFormatPermissionLevel out31Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultf2 = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT31_STATUS);
-                namf2 = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT31_STATUS, resultf2);
+                out31Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT31_STATUS);
+                out31Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT31_STATUS, out31Num);
             }
-            if( !string.IsNullOrEmpty(namf2)) {
+            if( !string.IsNullOrEmpty(out31Name)) {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace32CurrentFormat;
-                formatValue.m_value.m_num = resultf2;
-                formatValue.m_value.m_name = namf2;
-                formatValue.m_value.m_permission = permissionf2;
+                formatValue.m_value.m_num = out31Num;
+                formatValue.m_value.m_name = out31Name;
+                formatValue.m_value.m_permission = out31Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace32CurrentFormat = formatValue;
             }
@@ -707,21 +701,21 @@ namespace Telririx.Common.CnaClassLibrary
             }
             // This is the last block: output 32 goes to BpuMfColorSpace33CurrentFormat, the
             // highest entry this method writes.
-            int resultg2 = -1;
-            string namg2 = string.Empty;
-            MultiFormatPermissionLevel permissiong2 = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
+            int out32Num = -1;
+            string out32Name = string.Empty;
+            MultiFormatPermissionLevel out32Permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
             if (new_ver) {
-                resultg2 = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT32_STATUS);
-                namg2 = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT32_STATUS, resultg2);
+                out32Num = this.GetBpuColorSpaceStatus(MultiFormat2StatusType.MF2_OUTPUT32_STATUS);
+                out32Name = this.GetBpuColorSpaceStatusName(MultiFormat2StatusType.MF2_OUTPUT32_STATUS, out32Num);
             }
             // As in every block, a name from the final call alone decides whether entry 33 is
             // rewritten with the new number, name and MF_PL_UNKNOWN permission.
-            if (!string.IsNullOrEmpty(namg2))
+            if (!string.IsNullOrEmpty(out32Name))
             {
                 CnaMultiFormatValue formatValue = CnaValueArray[cam_no].BpuMfColorSpace33CurrentFormat;
-                formatValue.m_value.m_num = resultg2;
-                formatValue.m_value.m_name = namg2;
-                formatValue.m_value.m_permission = permissiong2;
+                formatValue.m_value.m_num = out32Num;
+                formatValue.m_value.m_name = out32Name;
+                formatValue.m_value.m_permission = out32Permission;
                 formatValue.m_valid = true;
                 CnaValueArray[cam_no].BpuMfColorSpace33CurrentFormat = formatValue;
             }
