@@ -20,12 +20,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf1_name))
             {
-                var manufacturer_ccu_mf_oetf_1_list = CnaValueArray[cam_no].CcuMfOetf1CurrentFormat;
-                manufacturer_ccu_mf_oetf_1_list.m_value.m_num = oetf1_num;
-                manufacturer_ccu_mf_oetf_1_list.m_value.m_name = oetf1_name;
-                manufacturer_ccu_mf_oetf_1_list.m_value.m_permission = oetf1_permission;
-                manufacturer_ccu_mf_oetf_1_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf1CurrentFormat = manufacturer_ccu_mf_oetf_1_list;
+                var oetf1_format = CnaValueArray[cam_no].CcuMfOetf1CurrentFormat;
+                oetf1_format.m_value.m_num = oetf1_num;
+                oetf1_format.m_value.m_name = oetf1_name;
+                oetf1_format.m_value.m_permission = oetf1_permission;
+                oetf1_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf1CurrentFormat = oetf1_format;
             }
             else
             {
@@ -46,12 +46,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf2_name))
             {
-                var manufacturer_ccu_mf_oetf_2_list = CnaValueArray[cam_no].CcuMfOetf2CurrentFormat;
-                manufacturer_ccu_mf_oetf_2_list.m_value.m_num = oetf2_num;
-                manufacturer_ccu_mf_oetf_2_list.m_value.m_name = oetf2_name;
-                manufacturer_ccu_mf_oetf_2_list.m_value.m_permission = oetf2_permission;
-                manufacturer_ccu_mf_oetf_2_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf2CurrentFormat = manufacturer_ccu_mf_oetf_2_list;
+                var oetf2_format = CnaValueArray[cam_no].CcuMfOetf2CurrentFormat;
+                oetf2_format.m_value.m_num = oetf2_num;
+                oetf2_format.m_value.m_name = oetf2_name;
+                oetf2_format.m_value.m_permission = oetf2_permission;
+                oetf2_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf2CurrentFormat = oetf2_format;
             }
             else
             {
@@ -72,12 +72,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf3_name))
             {
-                var manufacturer_ccu_mf_oetf_3_list = CnaValueArray[cam_no].CcuMfOetf3CurrentFormat;
-                manufacturer_ccu_mf_oetf_3_list.m_value.m_num = oetf3_num;
-                manufacturer_ccu_mf_oetf_3_list.m_value.m_name = oetf3_name;
-                manufacturer_ccu_mf_oetf_3_list.m_value.m_permission = oetf3_permission;
-                manufacturer_ccu_mf_oetf_3_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf3CurrentFormat = manufacturer_ccu_mf_oetf_3_list;
+                var oetf3_format = CnaValueArray[cam_no].CcuMfOetf3CurrentFormat;
+                oetf3_format.m_value.m_num = oetf3_num;
+                oetf3_format.m_value.m_name = oetf3_name;
+                oetf3_format.m_value.m_permission = oetf3_permission;
+                oetf3_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf3CurrentFormat = oetf3_format;
             }
             else
             {
@@ -98,12 +98,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf4_name))
             {
-                var manufacturer_ccu_mf_oetf_4_list = CnaValueArray[cam_no].CcuMfOetf4CurrentFormat;
-                manufacturer_ccu_mf_oetf_4_list.m_value.m_num = oetf4_num;
-                manufacturer_ccu_mf_oetf_4_list.m_value.m_name = oetf4_name;
-                manufacturer_ccu_mf_oetf_4_list.m_value.m_permission = oetf4_permission;
-                manufacturer_ccu_mf_oetf_4_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf4CurrentFormat = manufacturer_ccu_mf_oetf_4_list;
+                var oetf4_format = CnaValueArray[cam_no].CcuMfOetf4CurrentFormat;
+                oetf4_format.m_value.m_num = oetf4_num;
+                oetf4_format.m_value.m_name = oetf4_name;
+                oetf4_format.m_value.m_permission = oetf4_permission;
+                oetf4_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf4CurrentFormat = oetf4_format;
             }
             else
             {
@@ -124,12 +124,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf5_name))
             {
-                var manufacturer_ccu_mf_oetf_5_list = CnaValueArray[cam_no].CcuMfOetf5CurrentFormat;
-                manufacturer_ccu_mf_oetf_5_list.m_value.m_num = oetf5_num;
-                manufacturer_ccu_mf_oetf_5_list.m_value.m_name = oetf5_name;
-                manufacturer_ccu_mf_oetf_5_list.m_value.m_permission = oetf5_permission;
-                manufacturer_ccu_mf_oetf_5_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf5CurrentFormat = manufacturer_ccu_mf_oetf_5_list;
+                var oetf5_format = CnaValueArray[cam_no].CcuMfOetf5CurrentFormat;
+                oetf5_format.m_value.m_num = oetf5_num;
+                oetf5_format.m_value.m_name = oetf5_name;
+                oetf5_format.m_value.m_permission = oetf5_permission;
+                oetf5_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf5CurrentFormat = oetf5_format;
             }
             else
             {
@@ -150,12 +150,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf6_name))
             {
-                var manufacturer_ccu_mf_oetf_6_list = CnaValueArray[cam_no].CcuMfOetf6CurrentFormat;
-                manufacturer_ccu_mf_oetf_6_list.m_value.m_num = oetf6_num;
-                manufacturer_ccu_mf_oetf_6_list.m_value.m_name = oetf6_name;
-                manufacturer_ccu_mf_oetf_6_list.m_value.m_permission = oetf6_permission;
-                manufacturer_ccu_mf_oetf_6_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf6CurrentFormat = manufacturer_ccu_mf_oetf_6_list;
+                var oetf6_format = CnaValueArray[cam_no].CcuMfOetf6CurrentFormat;
+                oetf6_format.m_value.m_num = oetf6_num;
+                oetf6_format.m_value.m_name = oetf6_name;
+                oetf6_format.m_value.m_permission = oetf6_permission;
+                oetf6_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf6CurrentFormat = oetf6_format;
             }
             else
             {
@@ -176,12 +176,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf7_name))
             {
-                var manufacturer_ccu_mf_oetf_7_list = CnaValueArray[cam_no].CcuMfOetf7CurrentFormat;
-                manufacturer_ccu_mf_oetf_7_list.m_value.m_num = oetf7_num;
-                manufacturer_ccu_mf_oetf_7_list.m_value.m_name = oetf7_name;
-                manufacturer_ccu_mf_oetf_7_list.m_value.m_permission = oetf7_permission;
-                manufacturer_ccu_mf_oetf_7_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf7CurrentFormat = manufacturer_ccu_mf_oetf_7_list;
+                var oetf7_format = CnaValueArray[cam_no].CcuMfOetf7CurrentFormat;
+                oetf7_format.m_value.m_num = oetf7_num;
+                oetf7_format.m_value.m_name = oetf7_name;
+                oetf7_format.m_value.m_permission = oetf7_permission;
+                oetf7_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf7CurrentFormat = oetf7_format;
             }
             else
             {
@@ -202,12 +202,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf8_name))
             {
-                var manufacturer_ccu_mf_oetf_8_list = CnaValueArray[cam_no].CcuMfOetf8CurrentFormat;
-                manufacturer_ccu_mf_oetf_8_list.m_value.m_num = oetf8_num;
-                manufacturer_ccu_mf_oetf_8_list.m_value.m_name = oetf8_name;
-                manufacturer_ccu_mf_oetf_8_list.m_value.m_permission = oetf8_permission;
-                manufacturer_ccu_mf_oetf_8_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf8CurrentFormat = manufacturer_ccu_mf_oetf_8_list;
+                var oetf8_format = CnaValueArray[cam_no].CcuMfOetf8CurrentFormat;
+                oetf8_format.m_value.m_num = oetf8_num;
+                oetf8_format.m_value.m_name = oetf8_name;
+                oetf8_format.m_value.m_permission = oetf8_permission;
+                oetf8_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf8CurrentFormat = oetf8_format;
             }
             else
             {
@@ -228,12 +228,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf9_name))
             {
-                var manufacturer_ccu_mf_oetf_9_list = CnaValueArray[cam_no].CcuMfOetf9CurrentFormat;
-                manufacturer_ccu_mf_oetf_9_list.m_value.m_num = oetf9_num;
-                manufacturer_ccu_mf_oetf_9_list.m_value.m_name = oetf9_name;
-                manufacturer_ccu_mf_oetf_9_list.m_value.m_permission = oetf9_permission;
-                manufacturer_ccu_mf_oetf_9_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf9CurrentFormat = manufacturer_ccu_mf_oetf_9_list;
+                var oetf9_format = CnaValueArray[cam_no].CcuMfOetf9CurrentFormat;
+                oetf9_format.m_value.m_num = oetf9_num;
+                oetf9_format.m_value.m_name = oetf9_name;
+                oetf9_format.m_value.m_permission = oetf9_permission;
+                oetf9_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf9CurrentFormat = oetf9_format;
             }
             else
             {
@@ -254,12 +254,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf10_name))
             {
-                var manufacturer_ccu_mf_oetf_10_list = CnaValueArray[cam_no].CcuMfOetf10CurrentFormat;
-                manufacturer_ccu_mf_oetf_10_list.m_value.m_num = oetf10_num;
-                manufacturer_ccu_mf_oetf_10_list.m_value.m_name = oetf10_name;
-                manufacturer_ccu_mf_oetf_10_list.m_value.m_permission = oetf10_permission;
-                manufacturer_ccu_mf_oetf_10_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf10CurrentFormat = manufacturer_ccu_mf_oetf_10_list;
+                var oetf10_format = CnaValueArray[cam_no].CcuMfOetf10CurrentFormat;
+                oetf10_format.m_value.m_num = oetf10_num;
+                oetf10_format.m_value.m_name = oetf10_name;
+                oetf10_format.m_value.m_permission = oetf10_permission;
+                oetf10_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf10CurrentFormat = oetf10_format;
             }
             else
             {
@@ -280,12 +280,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf11_name))
             {
-                var manufacturer_ccu_mf_oetf_11_list = CnaValueArray[cam_no].CcuMfOetf11CurrentFormat;
-                manufacturer_ccu_mf_oetf_11_list.m_value.m_num = oetf11_num;
-                manufacturer_ccu_mf_oetf_11_list.m_value.m_name = oetf11_name;
-                manufacturer_ccu_mf_oetf_11_list.m_value.m_permission = oetf11_permission;
-                manufacturer_ccu_mf_oetf_11_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf11CurrentFormat = manufacturer_ccu_mf_oetf_11_list;
+                var oetf11_format = CnaValueArray[cam_no].CcuMfOetf11CurrentFormat;
+                oetf11_format.m_value.m_num = oetf11_num;
+                oetf11_format.m_value.m_name = oetf11_name;
+                oetf11_format.m_value.m_permission = oetf11_permission;
+                oetf11_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf11CurrentFormat = oetf11_format;
             }
             else
             {
@@ -306,12 +306,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf12_name))
             {
-                var manufacturer_ccu_mf_oetf_12_list = CnaValueArray[cam_no].CcuMfOetf12CurrentFormat;
-                manufacturer_ccu_mf_oetf_12_list.m_value.m_num = oetf12_num;
-                manufacturer_ccu_mf_oetf_12_list.m_value.m_name = oetf12_name;
-                manufacturer_ccu_mf_oetf_12_list.m_value.m_permission = oetf12_permission;
-                manufacturer_ccu_mf_oetf_12_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf12CurrentFormat = manufacturer_ccu_mf_oetf_12_list;
+                var oetf12_format = CnaValueArray[cam_no].CcuMfOetf12CurrentFormat;
+                oetf12_format.m_value.m_num = oetf12_num;
+                oetf12_format.m_value.m_name = oetf12_name;
+                oetf12_format.m_value.m_permission = oetf12_permission;
+                oetf12_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf12CurrentFormat = oetf12_format;
             }
             else
             {
@@ -332,12 +332,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf13_name))
             {
-                var manufacturer_ccu_mf_oetf_13_list = CnaValueArray[cam_no].CcuMfOetf13CurrentFormat;
-                manufacturer_ccu_mf_oetf_13_list.m_value.m_num = oetf13_num;
-                manufacturer_ccu_mf_oetf_13_list.m_value.m_name = oetf13_name;
-                manufacturer_ccu_mf_oetf_13_list.m_value.m_permission = oetf13_permission;
-                manufacturer_ccu_mf_oetf_13_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf13CurrentFormat = manufacturer_ccu_mf_oetf_13_list;
+                var oetf13_format = CnaValueArray[cam_no].CcuMfOetf13CurrentFormat;
+                oetf13_format.m_value.m_num = oetf13_num;
+                oetf13_format.m_value.m_name = oetf13_name;
+                oetf13_format.m_value.m_permission = oetf13_permission;
+                oetf13_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf13CurrentFormat = oetf13_format;
             }
             else
             {
@@ -358,12 +358,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf14_name))
             {
-                var manufacturer_ccu_mf_oetf_14_list = CnaValueArray[cam_no].CcuMfOetf14CurrentFormat;
-                manufacturer_ccu_mf_oetf_14_list.m_value.m_num = oetf14_num;
-                manufacturer_ccu_mf_oetf_14_list.m_value.m_name = oetf14_name;
-                manufacturer_ccu_mf_oetf_14_list.m_value.m_permission = oetf14_permission;
-                manufacturer_ccu_mf_oetf_14_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf14CurrentFormat = manufacturer_ccu_mf_oetf_14_list;
+                var oetf14_format = CnaValueArray[cam_no].CcuMfOetf14CurrentFormat;
+                oetf14_format.m_value.m_num = oetf14_num;
+                oetf14_format.m_value.m_name = oetf14_name;
+                oetf14_format.m_value.m_permission = oetf14_permission;
+                oetf14_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf14CurrentFormat = oetf14_format;
             }
             else
             {
@@ -384,12 +384,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf15_name))
             {
-                var manufacturer_ccu_mf_oetf_15_list = CnaValueArray[cam_no].CcuMfOetf15CurrentFormat;
-                manufacturer_ccu_mf_oetf_15_list.m_value.m_num = oetf15_num;
-                manufacturer_ccu_mf_oetf_15_list.m_value.m_name = oetf15_name;
-                manufacturer_ccu_mf_oetf_15_list.m_value.m_permission = oetf15_permission;
-                manufacturer_ccu_mf_oetf_15_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf15CurrentFormat = manufacturer_ccu_mf_oetf_15_list;
+                var oetf15_format = CnaValueArray[cam_no].CcuMfOetf15CurrentFormat;
+                oetf15_format.m_value.m_num = oetf15_num;
+                oetf15_format.m_value.m_name = oetf15_name;
+                oetf15_format.m_value.m_permission = oetf15_permission;
+                oetf15_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf15CurrentFormat = oetf15_format;
             }
             else
             {
@@ -410,12 +410,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf16_name))
             {
-                var manufacturer_ccu_mf_oetf_16_list = CnaValueArray[cam_no].CcuMfOetf16CurrentFormat;
-                manufacturer_ccu_mf_oetf_16_list.m_value.m_num = oetf16_num;
-                manufacturer_ccu_mf_oetf_16_list.m_value.m_name = oetf16_name;
-                manufacturer_ccu_mf_oetf_16_list.m_value.m_permission = oetf16_permission;
-                manufacturer_ccu_mf_oetf_16_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf16CurrentFormat = manufacturer_ccu_mf_oetf_16_list;
+                var oetf16_format = CnaValueArray[cam_no].CcuMfOetf16CurrentFormat;
+                oetf16_format.m_value.m_num = oetf16_num;
+                oetf16_format.m_value.m_name = oetf16_name;
+                oetf16_format.m_value.m_permission = oetf16_permission;
+                oetf16_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf16CurrentFormat = oetf16_format;
             }
             else
             {
@@ -436,12 +436,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf17_name))
             {
-                var manufacturer_ccu_mf_oetf_17_list = CnaValueArray[cam_no].CcuMfOetf17CurrentFormat;
-                manufacturer_ccu_mf_oetf_17_list.m_value.m_num = oetf17_num;
-                manufacturer_ccu_mf_oetf_17_list.m_value.m_name = oetf17_name;
-                manufacturer_ccu_mf_oetf_17_list.m_value.m_permission = oetf17_permission;
-                manufacturer_ccu_mf_oetf_17_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf17CurrentFormat = manufacturer_ccu_mf_oetf_17_list;
+                var oetf17_format = CnaValueArray[cam_no].CcuMfOetf17CurrentFormat;
+                oetf17_format.m_value.m_num = oetf17_num;
+                oetf17_format.m_value.m_name = oetf17_name;
+                oetf17_format.m_value.m_permission = oetf17_permission;
+                oetf17_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf17CurrentFormat = oetf17_format;
             }
             else
             {
@@ -462,12 +462,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf18_name))
             {
-                var manufacturer_ccu_mf_oetf_18_list = CnaValueArray[cam_no].CcuMfOetf18CurrentFormat;
-                manufacturer_ccu_mf_oetf_18_list.m_value.m_num = oetf18_num;
-                manufacturer_ccu_mf_oetf_18_list.m_value.m_name = oetf18_name;
-                manufacturer_ccu_mf_oetf_18_list.m_value.m_permission = oetf18_permission;
-                manufacturer_ccu_mf_oetf_18_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf18CurrentFormat = manufacturer_ccu_mf_oetf_18_list;
+                var oetf18_format = CnaValueArray[cam_no].CcuMfOetf18CurrentFormat;
+                oetf18_format.m_value.m_num = oetf18_num;
+                oetf18_format.m_value.m_name = oetf18_name;
+                oetf18_format.m_value.m_permission = oetf18_permission;
+                oetf18_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf18CurrentFormat = oetf18_format;
             }
             else
             {
@@ -488,12 +488,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf19_name))
             {
-                var manufacturer_ccu_mf_oetf_19_list = CnaValueArray[cam_no].CcuMfOetf19CurrentFormat;
-                manufacturer_ccu_mf_oetf_19_list.m_value.m_num = oetf19_num;
-                manufacturer_ccu_mf_oetf_19_list.m_value.m_name = oetf19_name;
-                manufacturer_ccu_mf_oetf_19_list.m_value.m_permission = oetf19_permission;
-                manufacturer_ccu_mf_oetf_19_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf19CurrentFormat = manufacturer_ccu_mf_oetf_19_list;
+                var oetf19_format = CnaValueArray[cam_no].CcuMfOetf19CurrentFormat;
+                oetf19_format.m_value.m_num = oetf19_num;
+                oetf19_format.m_value.m_name = oetf19_name;
+                oetf19_format.m_value.m_permission = oetf19_permission;
+                oetf19_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf19CurrentFormat = oetf19_format;
             }
             else
             {
@@ -514,12 +514,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf20_name))
             {
-                var manufacturer_ccu_mf_oetf_20_list = CnaValueArray[cam_no].CcuMfOetf20CurrentFormat;
-                manufacturer_ccu_mf_oetf_20_list.m_value.m_num = oetf20_num;
-                manufacturer_ccu_mf_oetf_20_list.m_value.m_name = oetf20_name;
-                manufacturer_ccu_mf_oetf_20_list.m_value.m_permission = oetf20_permission;
-                manufacturer_ccu_mf_oetf_20_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf20CurrentFormat = manufacturer_ccu_mf_oetf_20_list;
+                var oetf20_format = CnaValueArray[cam_no].CcuMfOetf20CurrentFormat;
+                oetf20_format.m_value.m_num = oetf20_num;
+                oetf20_format.m_value.m_name = oetf20_name;
+                oetf20_format.m_value.m_permission = oetf20_permission;
+                oetf20_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf20CurrentFormat = oetf20_format;
             }
             else
             {
@@ -540,12 +540,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf21_name))
             {
-                var manufacturer_ccu_mf_oetf_21_list = CnaValueArray[cam_no].CcuMfOetf21CurrentFormat;
-                manufacturer_ccu_mf_oetf_21_list.m_value.m_num = oetf21_num;
-                manufacturer_ccu_mf_oetf_21_list.m_value.m_name = oetf21_name;
-                manufacturer_ccu_mf_oetf_21_list.m_value.m_permission = oetf21_permission;
-                manufacturer_ccu_mf_oetf_21_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf21CurrentFormat = manufacturer_ccu_mf_oetf_21_list;
+                var oetf21_format = CnaValueArray[cam_no].CcuMfOetf21CurrentFormat;
+                oetf21_format.m_value.m_num = oetf21_num;
+                oetf21_format.m_value.m_name = oetf21_name;
+                oetf21_format.m_value.m_permission = oetf21_permission;
+                oetf21_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf21CurrentFormat = oetf21_format;
             }
             else
             {
@@ -566,12 +566,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf22_name))
             {
-                var manufacturer_ccu_mf_oetf_22_list = CnaValueArray[cam_no].CcuMfOetf22CurrentFormat;
-                manufacturer_ccu_mf_oetf_22_list.m_value.m_num = oetf22_num;
-                manufacturer_ccu_mf_oetf_22_list.m_value.m_name = oetf22_name;
-                manufacturer_ccu_mf_oetf_22_list.m_value.m_permission = oetf22_permission;
-                manufacturer_ccu_mf_oetf_22_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf22CurrentFormat = manufacturer_ccu_mf_oetf_22_list;
+                var oetf22_format = CnaValueArray[cam_no].CcuMfOetf22CurrentFormat;
+                oetf22_format.m_value.m_num = oetf22_num;
+                oetf22_format.m_value.m_name = oetf22_name;
+                oetf22_format.m_value.m_permission = oetf22_permission;
+                oetf22_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf22CurrentFormat = oetf22_format;
             }
             else
             {
@@ -592,12 +592,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf23_name))
             {
-                var manufacturer_ccu_mf_oetf_23_list = CnaValueArray[cam_no].CcuMfOetf23CurrentFormat;
-                manufacturer_ccu_mf_oetf_23_list.m_value.m_num = oetf23_num;
-                manufacturer_ccu_mf_oetf_23_list.m_value.m_name = oetf23_name;
-                manufacturer_ccu_mf_oetf_23_list.m_value.m_permission = oetf23_permission;
-                manufacturer_ccu_mf_oetf_23_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf23CurrentFormat = manufacturer_ccu_mf_oetf_23_list;
+                var oetf23_format = CnaValueArray[cam_no].CcuMfOetf23CurrentFormat;
+                oetf23_format.m_value.m_num = oetf23_num;
+                oetf23_format.m_value.m_name = oetf23_name;
+                oetf23_format.m_value.m_permission = oetf23_permission;
+                oetf23_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf23CurrentFormat = oetf23_format;
             }
             else
             {
@@ -618,12 +618,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf24_name))
             {
-                var manufacturer_ccu_mf_oetf_24_list = CnaValueArray[cam_no].CcuMfOetf24CurrentFormat;
-                manufacturer_ccu_mf_oetf_24_list.m_value.m_num = oetf24_num;
-                manufacturer_ccu_mf_oetf_24_list.m_value.m_name = oetf24_name;
-                manufacturer_ccu_mf_oetf_24_list.m_value.m_permission = oetf24_permission;
-                manufacturer_ccu_mf_oetf_24_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf24CurrentFormat = manufacturer_ccu_mf_oetf_24_list;
+                var oetf24_format = CnaValueArray[cam_no].CcuMfOetf24CurrentFormat;
+                oetf24_format.m_value.m_num = oetf24_num;
+                oetf24_format.m_value.m_name = oetf24_name;
+                oetf24_format.m_value.m_permission = oetf24_permission;
+                oetf24_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf24CurrentFormat = oetf24_format;
             }
             else
             {
@@ -644,12 +644,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf25_name))
             {
-                var manufacturer_ccu_mf_oetf_25_list = CnaValueArray[cam_no].CcuMfOetf25CurrentFormat;
-                manufacturer_ccu_mf_oetf_25_list.m_value.m_num = oetf25_num;
-                manufacturer_ccu_mf_oetf_25_list.m_value.m_name = oetf25_name;
-                manufacturer_ccu_mf_oetf_25_list.m_value.m_permission = oetf25_permission;
-                manufacturer_ccu_mf_oetf_25_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf25CurrentFormat = manufacturer_ccu_mf_oetf_25_list;
+                var oetf25_format = CnaValueArray[cam_no].CcuMfOetf25CurrentFormat;
+                oetf25_format.m_value.m_num = oetf25_num;
+                oetf25_format.m_value.m_name = oetf25_name;
+                oetf25_format.m_value.m_permission = oetf25_permission;
+                oetf25_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf25CurrentFormat = oetf25_format;
             }
             else
             {
@@ -670,12 +670,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf26_name))
             {
-                var manufacturer_ccu_mf_oetf_26_list = CnaValueArray[cam_no].CcuMfOetf26CurrentFormat;
-                manufacturer_ccu_mf_oetf_26_list.m_value.m_num = oetf26_num;
-                manufacturer_ccu_mf_oetf_26_list.m_value.m_name = oetf26_name;
-                manufacturer_ccu_mf_oetf_26_list.m_value.m_permission = oetf26_permission;
-                manufacturer_ccu_mf_oetf_26_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf26CurrentFormat = manufacturer_ccu_mf_oetf_26_list;
+                var oetf26_format = CnaValueArray[cam_no].CcuMfOetf26CurrentFormat;
+                oetf26_format.m_value.m_num = oetf26_num;
+                oetf26_format.m_value.m_name = oetf26_name;
+                oetf26_format.m_value.m_permission = oetf26_permission;
+                oetf26_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf26CurrentFormat = oetf26_format;
             }
             else
             {
@@ -696,12 +696,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf27_name))
             {
-                var manufacturer_ccu_mf_oetf_27_list = CnaValueArray[cam_no].CcuMfOetf27CurrentFormat;
-                manufacturer_ccu_mf_oetf_27_list.m_value.m_num = oetf27_num;
-                manufacturer_ccu_mf_oetf_27_list.m_value.m_name = oetf27_name;
-                manufacturer_ccu_mf_oetf_27_list.m_value.m_permission = oetf27_permission;
-                manufacturer_ccu_mf_oetf_27_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf27CurrentFormat = manufacturer_ccu_mf_oetf_27_list;
+                var oetf27_format = CnaValueArray[cam_no].CcuMfOetf27CurrentFormat;
+                oetf27_format.m_value.m_num = oetf27_num;
+                oetf27_format.m_value.m_name = oetf27_name;
+                oetf27_format.m_value.m_permission = oetf27_permission;
+                oetf27_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf27CurrentFormat = oetf27_format;
             }
             else
             {
@@ -722,12 +722,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf28_name))
             {
-                var manufacturer_ccu_mf_oetf_28_list = CnaValueArray[cam_no].CcuMfOetf28CurrentFormat;
-                manufacturer_ccu_mf_oetf_28_list.m_value.m_num = oetf28_num;
-                manufacturer_ccu_mf_oetf_28_list.m_value.m_name = oetf28_name;
-                manufacturer_ccu_mf_oetf_28_list.m_value.m_permission = oetf28_permission;
-                manufacturer_ccu_mf_oetf_28_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf28CurrentFormat = manufacturer_ccu_mf_oetf_28_list;
+                var oetf28_format = CnaValueArray[cam_no].CcuMfOetf28CurrentFormat;
+                oetf28_format.m_value.m_num = oetf28_num;
+                oetf28_format.m_value.m_name = oetf28_name;
+                oetf28_format.m_value.m_permission = oetf28_permission;
+                oetf28_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf28CurrentFormat = oetf28_format;
             }
             else
             {
@@ -748,12 +748,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf29_name))
             {
-                var manufacturer_ccu_mf_oetf_29_list = CnaValueArray[cam_no].CcuMfOetf29CurrentFormat;
-                manufacturer_ccu_mf_oetf_29_list.m_value.m_num = oetf29_num;
-                manufacturer_ccu_mf_oetf_29_list.m_value.m_name = oetf29_name;
-                manufacturer_ccu_mf_oetf_29_list.m_value.m_permission = oetf29_permission;
-                manufacturer_ccu_mf_oetf_29_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf29CurrentFormat = manufacturer_ccu_mf_oetf_29_list;
+                var oetf29_format = CnaValueArray[cam_no].CcuMfOetf29CurrentFormat;
+                oetf29_format.m_value.m_num = oetf29_num;
+                oetf29_format.m_value.m_name = oetf29_name;
+                oetf29_format.m_value.m_permission = oetf29_permission;
+                oetf29_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf29CurrentFormat = oetf29_format;
             }
             else
             {
@@ -774,12 +774,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf30_name))
             {
-                var manufacturer_ccu_mf_oetf_30_list = CnaValueArray[cam_no].CcuMfOetf30CurrentFormat;
-                manufacturer_ccu_mf_oetf_30_list.m_value.m_num = oetf30_num;
-                manufacturer_ccu_mf_oetf_30_list.m_value.m_name = oetf30_name;
-                manufacturer_ccu_mf_oetf_30_list.m_value.m_permission = oetf30_permission;
-                manufacturer_ccu_mf_oetf_30_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf30CurrentFormat = manufacturer_ccu_mf_oetf_30_list;
+                var oetf30_format = CnaValueArray[cam_no].CcuMfOetf30CurrentFormat;
+                oetf30_format.m_value.m_num = oetf30_num;
+                oetf30_format.m_value.m_name = oetf30_name;
+                oetf30_format.m_value.m_permission = oetf30_permission;
+                oetf30_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf30CurrentFormat = oetf30_format;
             }
             else
             {
@@ -800,12 +800,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf31_name))
             {
-                var manufacturer_ccu_mf_oetf_31_list = CnaValueArray[cam_no].CcuMfOetf31CurrentFormat;
-                manufacturer_ccu_mf_oetf_31_list.m_value.m_num = oetf31_num;
-                manufacturer_ccu_mf_oetf_31_list.m_value.m_name = oetf31_name;
-                manufacturer_ccu_mf_oetf_31_list.m_value.m_permission = oetf31_permission;
-                manufacturer_ccu_mf_oetf_31_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf31CurrentFormat = manufacturer_ccu_mf_oetf_31_list;
+                var oetf31_format = CnaValueArray[cam_no].CcuMfOetf31CurrentFormat;
+                oetf31_format.m_value.m_num = oetf31_num;
+                oetf31_format.m_value.m_name = oetf31_name;
+                oetf31_format.m_value.m_permission = oetf31_permission;
+                oetf31_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf31CurrentFormat = oetf31_format;
             }
             else
             {
@@ -826,12 +826,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf32_name))
             {
-                var manufacturer_ccu_mf_oetf_32_list = CnaValueArray[cam_no].CcuMfOetf32CurrentFormat;
-                manufacturer_ccu_mf_oetf_32_list.m_value.m_num = oetf32_num;
-                manufacturer_ccu_mf_oetf_32_list.m_value.m_name = oetf32_name;
-                manufacturer_ccu_mf_oetf_32_list.m_value.m_permission = oetf32_permission;
-                manufacturer_ccu_mf_oetf_32_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf32CurrentFormat = manufacturer_ccu_mf_oetf_32_list;
+                var oetf32_format = CnaValueArray[cam_no].CcuMfOetf32CurrentFormat;
+                oetf32_format.m_value.m_num = oetf32_num;
+                oetf32_format.m_value.m_name = oetf32_name;
+                oetf32_format.m_value.m_permission = oetf32_permission;
+                oetf32_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf32CurrentFormat = oetf32_format;
             }
             else
             {
@@ -852,12 +852,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf33_name))
             {
-                var manufacturer_ccu_mf_oetf_33_list = CnaValueArray[cam_no].CcuMfOetf33CurrentFormat;
-                manufacturer_ccu_mf_oetf_33_list.m_value.m_num = oetf33_num;
-                manufacturer_ccu_mf_oetf_33_list.m_value.m_name = oetf33_name;
-                manufacturer_ccu_mf_oetf_33_list.m_value.m_permission = oetf33_permission;
-                manufacturer_ccu_mf_oetf_33_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf33CurrentFormat = manufacturer_ccu_mf_oetf_33_list;
+                var oetf33_format = CnaValueArray[cam_no].CcuMfOetf33CurrentFormat;
+                oetf33_format.m_value.m_num = oetf33_num;
+                oetf33_format.m_value.m_name = oetf33_name;
+                oetf33_format.m_value.m_permission = oetf33_permission;
+                oetf33_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf33CurrentFormat = oetf33_format;
             }
             else
             {
@@ -877,12 +877,12 @@ namespace Telririx.Common.CnaClassLibrary
 
             if (!string.IsNullOrEmpty(oetf34_name))
             {
-                var manufacturer_ccu_mf_oetf_34_list = CnaValueArray[cam_no].CcuMfOetf34CurrentFormat;
-                manufacturer_ccu_mf_oetf_34_list.m_value.m_num = oetf34_num;
-                manufacturer_ccu_mf_oetf_34_list.m_value.m_name = oetf34_name;
-                manufacturer_ccu_mf_oetf_34_list.m_value.m_permission = oetf34_permission;
-                manufacturer_ccu_mf_oetf_34_list.m_valid = true;
-                CnaValueArray[cam_no].CcuMfOetf34CurrentFormat = manufacturer_ccu_mf_oetf_34_list;
+                var oetf34_format = CnaValueArray[cam_no].CcuMfOetf34CurrentFormat;
+                oetf34_format.m_value.m_num = oetf34_num;
+                oetf34_format.m_value.m_name = oetf34_name;
+                oetf34_format.m_value.m_permission = oetf34_permission;
+                oetf34_format.m_valid = true;
+                CnaValueArray[cam_no].CcuMfOetf34CurrentFormat = oetf34_format;
             }
             else
             {
