@@ -20,10 +20,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfSystemEnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfSystemEnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfSystemEnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfSystemEnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfSystemEnableFormat = this.CnaValueArray[cam_no].MfSystemEnableFormat.Valid(false);
 			}
@@ -36,10 +36,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfCameraTransmitEnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfCameraTransmitEnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfCameraTransmitEnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfCameraTransmitEnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfCameraTransmitEnableFormat = this.CnaValueArray[cam_no].MfCameraTransmitEnableFormat.Valid(false);
 			}
@@ -52,10 +52,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput1EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput1EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput1EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput1EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput1EnableFormat = this.CnaValueArray[cam_no].MfOutput1EnableFormat.Valid(false);
 			}
@@ -68,10 +68,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput2EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput2EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput2EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput2EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput2EnableFormat = this.CnaValueArray[cam_no].MfOutput2EnableFormat.Valid(false);
 			}
@@ -84,10 +84,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput3EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput3EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput3EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput3EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput3EnableFormat = this.CnaValueArray[cam_no].MfOutput3EnableFormat.Valid(false);
 			}
@@ -100,10 +100,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput4EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput4EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput4EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput4EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput4EnableFormat = this.CnaValueArray[cam_no].MfOutput4EnableFormat.Valid(false);
 			}
@@ -116,10 +116,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput5EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput5EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput5EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput5EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput5EnableFormat = this.CnaValueArray[cam_no].MfOutput5EnableFormat.Valid(false);
 			}
@@ -132,10 +132,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput6EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput6EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput6EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput6EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput6EnableFormat = this.CnaValueArray[cam_no].MfOutput6EnableFormat.Valid(false);
 			}
@@ -148,10 +148,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput7EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput7EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput7EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput7EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput7EnableFormat = this.CnaValueArray[cam_no].MfOutput7EnableFormat.Valid(false);
 			}
@@ -164,10 +164,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput8EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput8EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput8EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput8EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput8EnableFormat = this.CnaValueArray[cam_no].MfOutput8EnableFormat.Valid(false);
 			}
@@ -180,10 +180,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput9EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput9EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput9EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput9EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput9EnableFormat = this.CnaValueArray[cam_no].MfOutput9EnableFormat.Valid(false);
 			}
@@ -196,10 +196,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput10EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput10EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput10EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput10EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput10EnableFormat = this.CnaValueArray[cam_no].MfOutput10EnableFormat.Valid(false);
 			}
@@ -212,10 +212,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput11EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput11EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput11EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput11EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput11EnableFormat = this.CnaValueArray[cam_no].MfOutput11EnableFormat.Valid(false);
 			}
@@ -228,10 +228,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput12EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput12EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput12EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput12EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput12EnableFormat = this.CnaValueArray[cam_no].MfOutput12EnableFormat.Valid(false);
 			}
@@ -244,10 +244,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput13EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput13EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput13EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput13EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput13EnableFormat = this.CnaValueArray[cam_no].MfOutput13EnableFormat.Valid(false);
 			}
@@ -260,10 +260,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput14EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput14EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput14EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput14EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput14EnableFormat = this.CnaValueArray[cam_no].MfOutput14EnableFormat.Valid(false);
 			}
@@ -276,10 +276,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput15EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput15EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput15EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput15EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput15EnableFormat = this.CnaValueArray[cam_no].MfOutput15EnableFormat.Valid(false);
 			}
@@ -292,10 +292,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput16EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput16EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput16EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput16EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput16EnableFormat = this.CnaValueArray[cam_no].MfOutput16EnableFormat.Valid(false);
 			}
@@ -308,10 +308,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput17EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput17EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput17EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput17EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput17EnableFormat = this.CnaValueArray[cam_no].MfOutput17EnableFormat.Valid(false);
 			}
@@ -324,10 +324,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput18EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput18EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput18EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput18EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput18EnableFormat = this.CnaValueArray[cam_no].MfOutput18EnableFormat.Valid(false);
 			}
@@ -340,10 +340,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput19EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput19EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput19EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput19EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput19EnableFormat = this.CnaValueArray[cam_no].MfOutput19EnableFormat.Valid(false);
 			}
@@ -356,10 +356,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput20EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput20EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput20EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput20EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput20EnableFormat = this.CnaValueArray[cam_no].MfOutput20EnableFormat.Valid(false);
 			}
@@ -372,10 +372,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput21EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput21EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput21EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput21EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput21EnableFormat = this.CnaValueArray[cam_no].MfOutput21EnableFormat.Valid(false);
 			}
@@ -388,10 +388,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput22EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput22EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput22EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput22EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput22EnableFormat = this.CnaValueArray[cam_no].MfOutput22EnableFormat.Valid(false);
 			}
@@ -404,10 +404,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput23EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput23EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput23EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput23EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput23EnableFormat = this.CnaValueArray[cam_no].MfOutput23EnableFormat.Valid(false);
 			}
@@ -420,10 +420,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput24EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput24EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput24EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput24EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput24EnableFormat = this.CnaValueArray[cam_no].MfOutput24EnableFormat.Valid(false);
 			}
@@ -436,10 +436,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput25EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput25EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput25EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput25EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput25EnableFormat = this.CnaValueArray[cam_no].MfOutput25EnableFormat.Valid(false);
 			}
@@ -452,10 +452,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput26EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput26EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput26EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput26EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput26EnableFormat = this.CnaValueArray[cam_no].MfOutput26EnableFormat.Valid(false);
 			}
@@ -468,10 +468,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput27EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput27EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput27EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput27EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput27EnableFormat = this.CnaValueArray[cam_no].MfOutput27EnableFormat.Valid(false);
 			}
@@ -484,10 +484,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput28EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput28EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput28EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput28EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput28EnableFormat = this.CnaValueArray[cam_no].MfOutput28EnableFormat.Valid(false);
 			}
@@ -500,10 +500,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput29EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput29EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput29EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput29EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput29EnableFormat = this.CnaValueArray[cam_no].MfOutput29EnableFormat.Valid(false);
 			}
@@ -516,10 +516,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput30EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput30EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput30EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput30EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput30EnableFormat = this.CnaValueArray[cam_no].MfOutput30EnableFormat.Valid(false);
 			}
@@ -532,10 +532,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput31EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput31EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput31EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput31EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput31EnableFormat = this.CnaValueArray[cam_no].MfOutput31EnableFormat.Valid(false);
 			}
@@ -548,10 +548,10 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( mfas != null ) {
-				CnaMultiFormatArrayValue wk3 = this.CnaValueArray[cam_no].MfOutput32EnableFormat;
-				wk3.m_value = mfas;
-				wk3.m_valid = true;
-				this.CnaValueArray[cam_no].MfOutput32EnableFormat = wk3;
+				CnaMultiFormatArrayValue enable_format = this.CnaValueArray[cam_no].MfOutput32EnableFormat;
+				enable_format.m_value = mfas;
+				enable_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfOutput32EnableFormat = enable_format;
 			} else {
 				this.CnaValueArray[cam_no].MfOutput32EnableFormat = this.CnaValueArray[cam_no].MfOutput32EnableFormat.Valid(false);
 			}
@@ -580,12 +580,12 @@ namespace Telririx.Common.CnaClassLibrary
 			}
 
 			if ( !String.IsNullOrEmpty(mf_name) ) {
-				CnaMultiFormatValue wk1 = this.CnaValueArray[cam_no].MfSystemCurrentFormat;
-				wk1.m_value.m_num = mf_status;
-				wk1.m_value.m_name = mf_name;
-				wk1.m_value.m_permission = mf_permission;
-				wk1.m_valid = true;
-				this.CnaValueArray[cam_no].MfSystemCurrentFormat = wk1;
+				CnaMultiFormatValue current_format = this.CnaValueArray[cam_no].MfSystemCurrentFormat;
+				current_format.m_value.m_num = mf_status;
+				current_format.m_value.m_name = mf_name;
+				current_format.m_value.m_permission = mf_permission;
+				current_format.m_valid = true;
+				this.CnaValueArray[cam_no].MfSystemCurrentFormat = current_format;
 			} else {
 				this.CnaValueArray[cam_no].MfSystemCurrentFormat = this.CnaValueArray[cam_no].MfSystemCurrentFormat.Valid(false);
 			}
@@ -597,10 +597,10 @@ namespace Telririx.Common.CnaClassLibrary
 			if ( this.CnaValueArray[cam_no].ReturnSettingVersion.m_valid ) {
 				if ( FormatControlExtVersionType.FCE_VER_1 <= this.CnaValueArray[cam_no].ReturnSettingVersion.m_value ) {
 					Int32 rs_extnumofenableslot = this.GetCcuFcExtNumOfEnbSlot();
-					CnaIntValue wk2 = this.CnaValueArray[cam_no].ReturnSettingNumberOfSlot;
-					wk2.m_value = rs_extnumofenableslot;
-					wk2.m_valid = true;
-					this.CnaValueArray[cam_no].ReturnSettingNumberOfSlot = wk2;
+					CnaIntValue slot_count = this.CnaValueArray[cam_no].ReturnSettingNumberOfSlot;
+					slot_count.m_value = rs_extnumofenableslot;
+					slot_count.m_valid = true;
+					this.CnaValueArray[cam_no].ReturnSettingNumberOfSlot = slot_count;
 				}
 			}
 		}
@@ -613,10 +613,10 @@ namespace Telririx.Common.CnaClassLibrary
 					// Slot A
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN1);
 					if ( !String.IsNullOrEmpty(work_name) ) {
-						CnaStringValue wk1 = this.CnaValueArray[cam_no].ReturnSettingModuleName1;
-						wk1.m_value = work_name;
-						wk1.m_valid = true;
-						this.CnaValueArray[cam_no].ReturnSettingModuleName1 = wk1;
+						CnaStringValue module_name = this.CnaValueArray[cam_no].ReturnSettingModuleName1;
+						module_name.m_value = work_name;
+						module_name.m_valid = true;
+						this.CnaValueArray[cam_no].ReturnSettingModuleName1 = module_name;
 					} else {
 						this.CnaValueArray[cam_no].ReturnSettingModuleName1 = this.CnaValueArray[cam_no].ReturnSettingModuleName1.Valid(false);
 					}
@@ -624,10 +624,10 @@ namespace Telririx.Common.CnaClassLibrary
 					// Slot B
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN2);
 					if ( !String.IsNullOrEmpty(work_name) ) {
-						CnaStringValue wk2 = this.CnaValueArray[cam_no].ReturnSettingModuleName2;
-						wk2.m_value = work_name;
-						wk2.m_valid = true;
-						this.CnaValueArray[cam_no].ReturnSettingModuleName2 = wk2;
+						CnaStringValue module_name = this.CnaValueArray[cam_no].ReturnSettingModuleName2;
+						module_name.m_value = work_name;
+						module_name.m_valid = true;
+						this.CnaValueArray[cam_no].ReturnSettingModuleName2 = module_name;
 					} else {
 						this.CnaValueArray[cam_no].ReturnSettingModuleName2 = this.CnaValueArray[cam_no].ReturnSettingModuleName2.Valid(false);
 					}
@@ -635,10 +635,10 @@ namespace Telririx.Common.CnaClassLibrary
 					// Slot C
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN3);
 					if ( !String.IsNullOrEmpty(work_name) ) {
-						CnaStringValue wk3 = this.CnaValueArray[cam_no].ReturnSettingModuleName3;
-						wk3.m_value = work_name;
-						wk3.m_valid = true;
-						this.CnaValueArray[cam_no].ReturnSettingModuleName3 = wk3;
+						CnaStringValue module_name = this.CnaValueArray[cam_no].ReturnSettingModuleName3;
+						module_name.m_value = work_name;
+						module_name.m_valid = true;
+						this.CnaValueArray[cam_no].ReturnSettingModuleName3 = module_name;
 					} else {
 						this.CnaValueArray[cam_no].ReturnSettingModuleName3 = this.CnaValueArray[cam_no].ReturnSettingModuleName3.Valid(false);
 					}
@@ -646,10 +646,10 @@ namespace Telririx.Common.CnaClassLibrary
 					// Slot D
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN4);
 					if ( !String.IsNullOrEmpty(work_name) ) {
-						CnaStringValue wk4 = this.CnaValueArray[cam_no].ReturnSettingModuleName4;
-						wk4.m_value = work_name;
-						wk4.m_valid = true;
-						this.CnaValueArray[cam_no].ReturnSettingModuleName4 = wk4;
+						CnaStringValue module_name = this.CnaValueArray[cam_no].ReturnSettingModuleName4;
+						module_name.m_value = work_name;
+						module_name.m_valid = true;
+						this.CnaValueArray[cam_no].ReturnSettingModuleName4 = module_name;
 					} else {
 						this.CnaValueArray[cam_no].ReturnSettingModuleName4 = this.CnaValueArray[cam_no].ReturnSettingModuleName4.Valid(false);
 					}
@@ -657,10 +657,10 @@ namespace Telririx.Common.CnaClassLibrary
 					// Slot E
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN5);
 					if ( !String.IsNullOrEmpty(work_name) ) {
-						CnaStringValue wk5 = this.CnaValueArray[cam_no].ReturnSettingModuleName5;
-						wk5.m_value = work_name;
-						wk5.m_valid = true;
-						this.CnaValueArray[cam_no].ReturnSettingModuleName5 = wk5;
+						CnaStringValue module_name = this.CnaValueArray[cam_no].ReturnSettingModuleName5;
+						module_name.m_value = work_name;
+						module_name.m_valid = true;
+						this.CnaValueArray[cam_no].ReturnSettingModuleName5 = module_name;
 					} else {
 						this.CnaValueArray[cam_no].ReturnSettingModuleName5 = this.CnaValueArray[cam_no].ReturnSettingModuleName5.Valid(false);
 					}
@@ -668,10 +668,10 @@ namespace Telririx.Common.CnaClassLibrary
 					// Slot F
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN6);
 					if ( !String.IsNullOrEmpty(work_name) ) {
-						CnaStringValue wk6 = this.CnaValueArray[cam_no].ReturnSettingModuleName6;
-						wk6.m_value = work_name;
-						wk6.m_valid = true;
-						this.CnaValueArray[cam_no].ReturnSettingModuleName6 = wk6;
+						CnaStringValue module_name = this.CnaValueArray[cam_no].ReturnSettingModuleName6;
+						module_name.m_value = work_name;
+						module_name.m_valid = true;
+						this.CnaValueArray[cam_no].ReturnSettingModuleName6 = module_name;
 					} else {
 						this.CnaValueArray[cam_no].ReturnSettingModuleName6 = this.CnaValueArray[cam_no].ReturnSettingModuleName6.Valid(false);
 					}
@@ -679,10 +679,10 @@ namespace Telririx.Common.CnaClassLibrary
 					// Slot G
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN7);
 					if ( !String.IsNullOrEmpty(work_name) ) {
-						CnaStringValue wk7 = this.CnaValueArray[cam_no].ReturnSettingModuleName7;
-						wk7.m_value = work_name;
-						wk7.m_valid = true;
-						this.CnaValueArray[cam_no].ReturnSettingModuleName7 = wk7;
+						CnaStringValue module_name = this.CnaValueArray[cam_no].ReturnSettingModuleName7;
+						module_name.m_value = work_name;
+						module_name.m_valid = true;
+						this.CnaValueArray[cam_no].ReturnSettingModuleName7 = module_name;
 					} else {
 						this.CnaValueArray[cam_no].ReturnSettingModuleName7 = this.CnaValueArray[cam_no].ReturnSettingModuleName7.Valid(false);
 					}
@@ -690,10 +690,10 @@ namespace Telririx.Common.CnaClassLibrary
 					// Slot H
 					work_name = this.GetRsExtModuleName(ReturnSettingStatusType.RSS_RETURN8);
 					if ( !String.IsNullOrEmpty(work_name) ) {
-						CnaStringValue wk8 = this.CnaValueArray[cam_no].ReturnSettingModuleName8;
-						wk8.m_value = work_name;
-						wk8.m_valid = true;
-						this.CnaValueArray[cam_no].ReturnSettingModuleName8 = wk8;
+						CnaStringValue module_name = this.CnaValueArray[cam_no].ReturnSettingModuleName8;
+						module_name.m_value = work_name;
+						module_name.m_valid = true;
+						this.CnaValueArray[cam_no].ReturnSettingModuleName8 = module_name;
 					} else {
 						this.CnaValueArray[cam_no].ReturnSettingModuleName8 = this.CnaValueArray[cam_no].ReturnSettingModuleName8.Valid(false);
 					}
