@@ -154,12 +154,12 @@ namespace Telririx.Common.CnaClassLibrary
                         case CnsConnectionSetting.CNS_ACTIVE:
                             set_NetworkSystemMode((int)CnsIpConnectMode.CNS_BRIDGE);
                             set_BridgeMode((int)CnsBridgeMode.CNS_BRIDGE_ACTIVE);
-                            set_TargetIp((string)m_target_ip);
+                            set_TargetIp(m_target_ip);
                             break;
                         case CnsConnectionSetting.CNS_SEMIAUTO:
                             set_NetworkSystemMode((int)CnsIpConnectMode.CNS_BRIDGE);
                             set_BridgeMode((int)CnsBridgeMode.CNS_BRIDGE_SEMI_AUTO);
-                            set_TargetIp((string)m_target_ip);
+                            set_TargetIp(m_target_ip);
                             break;
                     }
                     break;
@@ -175,7 +175,7 @@ namespace Telririx.Common.CnaClassLibrary
                         case CnsConnectionSetting.CNS_CLIENT:
                             set_NetworkSystemMode((int)CnsIpConnectMode.CNS_MCS);
                             set_McsMode((int)CnsMcsMode.CNS_MCS_CLIENT);
-                            set_MasterIp((string)m_master_ip);
+                            set_MasterIp(m_master_ip);
                             break;
                     }
                     break;

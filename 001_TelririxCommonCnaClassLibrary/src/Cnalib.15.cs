@@ -367,8 +367,8 @@ namespace Telririx.Common.CnaClassLibrary
             for (var i = 0; i < num; i++)
             {
                 MultiFormatValue oetf = new MultiFormatValue();
-                oetf.m_num = (int)i;
-                oetf.m_name = this.GetCcuRsExtSlotOetfStatusName((ReturnSettingStatusType)(type), (int)i);
+                oetf.m_num = i;
+                oetf.m_name = this.GetCcuRsExtSlotOetfStatusName((ReturnSettingStatusType)(type), i);
                 oetf.m_permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
 
                 ret_val.Add(oetf);
@@ -533,8 +533,8 @@ namespace Telririx.Common.CnaClassLibrary
             for (var i = 0; i < num; i++)
             {
                 MultiFormatValue look = new MultiFormatValue();
-                look.m_num = (int)i;
-                look.m_name = this.GetCcuRsExtSlotLookStatusName((ReturnSettingStatusType)(type), (int)i);
+                look.m_num = i;
+                look.m_name = this.GetCcuRsExtSlotLookStatusName((ReturnSettingStatusType)(type), i);
                 look.m_permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
 
                 ret_val.Add(look);
@@ -695,8 +695,8 @@ namespace Telririx.Common.CnaClassLibrary
             for (var i = 0; i < num; i++)
             {
                 MultiFormatValue look = new MultiFormatValue();
-                look.m_num = (int)i;
-                look.m_name = this.GetCcuRsExtSlotColorSpaceStatusName((ReturnSettingStatusType)(type), (int)i);
+                look.m_num = i;
+                look.m_name = this.GetCcuRsExtSlotColorSpaceStatusName((ReturnSettingStatusType)(type), i);
                 look.m_permission = MultiFormatPermissionLevel.MF_PL_UNKNOWN;
 
                 ret_val.Add(look);

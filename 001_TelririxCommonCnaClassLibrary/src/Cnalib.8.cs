@@ -488,7 +488,7 @@ namespace Telririx.Common.CnaClassLibrary
         /// <param name="on_off">ON/OFF</param>
         public bool SendAspectRatioCropCenterLockCom(bool all, CommandModifier mod, bool on_off, bool gall = true)
         {
-            return SendCcuCropControlCom(all, mod, (Byte)(on_off ? (Byte)1 : (Byte)0), (Byte)1, null, gall);
+            return SendCcuCropControlCom(all, mod, (on_off ? (Byte)1 : (Byte)0), (Byte)1, null, gall);
         }
 
 

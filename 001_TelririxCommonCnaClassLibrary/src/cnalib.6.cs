@@ -512,7 +512,7 @@ namespace Telririx.Common.CnaClassLibrary
             if ((CameraNo.m_valid == true) && (CameraNo.m_value >= 0))
             {
                 rtn = true;
-                for (int i = 0; i < Math.Min((int)BARS_CHAR_MAX_ROW, data.Count<string>()); i++)
+                for (int i = 0; i < Math.Min(BARS_CHAR_MAX_ROW, data.Count<string>()); i++)
                 {
                     if (data[i] != null)
                     {
