@@ -800,7 +800,7 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_CALL, null, M(nameof(CnaValue.Call))),
                 A(CommandId.CMDID_TALLY, null, M(nameof(CnaValue.TallyR), 0x01), M(nameof(CnaValue.TallyG), 0x02), M(nameof(CnaValue.TallyY), 0x04)),
                 A(CommandId.CMDID_PARALLEL, null, M(nameof(CnaValue.Parallel))),
-                // [操作権: SendActiveCom はパネルとアイリス・MB の両方 (Cnalib.3.cs)]
+                // [操作権: SendActiveCom はパネルとアイリス・MB の両方 (Cnalib.RequestsAndPaintSends.cs)]
                 A(CommandId.CMDID_ACTIVE, null, M(nameof(CnaValue.PanelActive), 0x01), M(nameof(CnaValue.IrisMbActive), 0x02)),
                 // ---- システム管理 ----
                 // 診断 (値: 基板 << 16 | 状態 << 8 | 詳細)、装置別の名前・シリアルNo.・版・稼働時間 (値: 装置 << 24 | 値)
