@@ -701,7 +701,7 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_SKINDETAILGATECH, (c, a, com) => c.SendSkindetailGateChCom(a, CommandModifier.CM_REL, 0, 0, com),
                     M(nameof(CnaValue.Skindetail1GateChOn), 0x01), M(nameof(CnaValue.Skindetail2GateChOn), 0x02), M(nameof(CnaValue.Skindetail3GateChOn), 0x04)),
                 // 0x29/0x90 CHU_SW_MODE_SW_05 (送信がないのでコマンドで照合する)
-                A(CommandId.CMDID_CHUMODE05, (c, a, com) => AskSwitch(c, a, 0x29, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, com),
+                A(CommandId.CMDID_CHUMODE05, (c, a, com) => AskSwitch(c, a, (byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, com),
                     M(nameof(CnaValue.SoftKneeOn), 0x80)),
                 // 0x29/0x99 CHU_SW_FLICKER_REDUCE_SW [0x02, 0x04 コンバーターモード: 設定画面がこのバイトと 9D を照合する]
                 A(CommandId.CMDID_CHUFLICKERREDUCE, (c, a, com) => c.SendChuFlickerReduceCom(a, CommandModifier.CM_REL, 0, 0, com),
@@ -800,7 +800,7 @@ namespace Telririx.Common.CnaClassLibrary
                 A(CommandId.CMDID_CALL, null, M(nameof(CnaValue.Call))),
                 A(CommandId.CMDID_TALLY, null, M(nameof(CnaValue.TallyR), 0x01), M(nameof(CnaValue.TallyG), 0x02), M(nameof(CnaValue.TallyY), 0x04)),
                 A(CommandId.CMDID_PARALLEL, null, M(nameof(CnaValue.Parallel))),
-                // [操作権: SendActiveCom はパネルとアイリス・MB の両方 (Cnalib.3.cs)]
+                // [操作権: SendActiveCom はパネルとアイリス・MB の両方 (Cnalib.RequestsAndPaintSends.cs)]
                 A(CommandId.CMDID_ACTIVE, null, M(nameof(CnaValue.PanelActive), 0x01), M(nameof(CnaValue.IrisMbActive), 0x02)),
                 // ---- システム管理 ----
                 // 診断 (値: 基板 << 16 | 状態 << 8 | 詳細)、装置別の名前・シリアルNo.・版・稼働時間 (値: 装置 << 24 | 値)
