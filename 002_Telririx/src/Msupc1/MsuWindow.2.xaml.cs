@@ -428,8 +428,8 @@ namespace Telririx.Msupc1
         void AutoCallTimer_Tick(object sender, EventArgs e)
         {
             App app = (App)Application.Current;
-            DispatcherTimer dtNotUse = sender as DispatcherTimer;
-            dtNotUse.Stop();
+            DispatcherTimer timer = sender as DispatcherTimer;
+            timer.Stop();
 
             StopCallTimer();
             app.Cna.SendCallCom(false);

@@ -20,7 +20,7 @@ namespace Telririx.Msupc1
 	{
 		private void ExpandCollapseAllOverview(bool expand)
 		{
-			m_blEventstp = true;
+			IsOverviewExpandCollapseAllRunning = true;
 			for (int i = 0; i < spOverviewLeft.Children.Count; i++)
 			{
 				if (spOverviewLeft.Children[i].GetType() == typeof(CustomExpander))
@@ -33,10 +33,10 @@ namespace Telririx.Msupc1
 					((CustomExpander)spOverviewLeft.Children[i]).IsExpanded = expand;
 				}
 			}
-			m_blEventstp = false;
+			IsOverviewExpandCollapseAllRunning = false;
 		}
 
-		private bool m_blEventstp
+		private bool IsOverviewExpandCollapseAllRunning
 		{
 			get;
 			set;
@@ -49,7 +49,7 @@ namespace Telririx.Msupc1
 		/// <param name="e"></param>
 		private void OverviewCenterExpander_IsExpandedChanged(object sender, RoutedEventArgs e)
 		{
-			if (!m_blEventstp)
+			if (!IsOverviewExpandCollapseAllRunning)
 			{
 				CustomExpander expander = sender as CustomExpander;
 				if (expander != null)
