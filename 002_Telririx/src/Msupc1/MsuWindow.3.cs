@@ -17,7 +17,6 @@ using Telririx.Common.OverviewIF;
 using Telririx.Common.MsuDispatcher;
 using Telririx.Controls.MsuOverviewAbsolute;
 using Telririx.CommonControls;
-using Packaging = System.IO.Packaging;
 
 namespace Telririx.Msupc1
 {
