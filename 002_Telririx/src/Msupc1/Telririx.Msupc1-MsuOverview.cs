@@ -33,14 +33,12 @@ namespace Telririx.Msupc1
         private void SetCameraNo(int cam_no)
         {
             App cApp = (App)Application.Current;
-            // LC26K UFuncCamera 2024/11/26
             StopCallTimer();
 
             if (MsuCameraNo != cam_no)
             {
                 MsuSceneSyncCamNo = -1;
             }
-            // APPALL-49
             MsuCameraNo = cam_no;
             itmCamNo.CameraNo = MsuCameraNo;
 
@@ -55,7 +53,7 @@ namespace Telririx.Msupc1
                 }
             }
 
-            // 170816 20190103 カメラNo変更＆カメラ選択で呼び出たら BindingをCnaClassLibrary.MsuCnaに付け替え
+            // カメラNo変更＆カメラ選択で呼び出たら BindingをCnaClassLibrary.MsuCnaに付け替え
             if (BindingOperations.IsDataBound(this, ConnectProperty))
             {
                 BindingOperations.ClearBinding(this, ConnectProperty);
@@ -189,7 +187,7 @@ namespace Telririx.Msupc1
                 BindingOperations.SetBinding(btnOverviewAbsolutePanelActive, FrameworkElement.StyleProperty, bindObj);
             }
 
-            // 170816 20190103 カメラNo変更＆カメラ選択で呼び出たら BindingをCnaClassLibrary.MsuCnaに付け替え
+            // カメラNo変更＆カメラ選択で呼び出たら BindingをCnaClassLibrary.MsuCnaに付け替え
             if (BindingOperations.IsDataBound(btnCall, FrameworkElement.StyleProperty))
             {
                 BindingOperations.ClearBinding(btnCall, FrameworkElement.StyleProperty);
@@ -212,7 +210,7 @@ namespace Telririx.Msupc1
                 BindingOperations.SetBinding(btnBridgeCall, FrameworkElement.StyleProperty, bindObj);
             }
 
-            // 170816 20190103 カメラNo変更＆カメラ選択で呼び出たら BindingをCnaClassLibrary.MsuCnaに付け替え
+            // カメラNo変更＆カメラ選択で呼び出たら BindingをCnaClassLibrary.MsuCnaに付け替え
             if (BindingOperations.IsDataBound(this, TallyProperty))
             {
                 BindingOperations.ClearBinding(this, TallyProperty);
@@ -259,7 +257,7 @@ namespace Telririx.Msupc1
                 bindObj.Converter = new BoolToRedCustomButtonStyleConverter();
                 BindingOperations.SetBinding(btnSceneStore, FrameworkElement.StyleProperty, bindObj);
 
-                // V5.0 SyncScene Start
+                // SyncScene
                 MultiBinding multibindObj = new MultiBinding();
                 AddSceneSyncBindingCollection(multibindObj.Bindings);
                 multibindObj.Converter = new SyncSceneMultiValueConverter();
@@ -268,12 +266,10 @@ namespace Telririx.Msupc1
                 BindingOperations.SetBinding(btnSceneStore, UIElement.IsEnabledProperty, multibindObj);
             }
 
-            // 170816 Ae380
             if (BindingOperations.IsDataBound(lblSceneCamCode, ContentControl.ContentProperty))
             {
                 BindingOperations.ClearBinding(lblSceneCamCode, ContentControl.ContentProperty);
             }
-            // ch20210208 New GUI
             if (MsuCameraNo >= 0)
             {
                 Binding bindObj = new Binding("ChuName");
@@ -283,7 +279,6 @@ namespace Telririx.Msupc1
                 BindingOperations.SetBinding(lblSceneCamCode, ContentControl.ContentProperty, bindObj);
             }
 
-            // 2010/06/09 0.8.3.26 Add
             if (BindingOperations.IsDataBound(btnSceneCamToPc, FrameworkElement.StyleProperty))
             {
                 BindingOperations.ClearBinding(btnSceneCamToPc, FrameworkElement.StyleProperty);
@@ -301,13 +296,12 @@ namespace Telririx.Msupc1
                 BindingOperations.SetBinding(btnSceneCamToPc, FrameworkElement.StyleProperty, bindObj);
 
                 MultiBinding multibindObj = new MultiBinding();
-                AddFileTransBindingCollection(multibindObj.Bindings, "LoadFromCameraSceneFileStatus", "ScenefileCount", null, null); // 0530
+                AddFileTransBindingCollection(multibindObj.Bindings, "LoadFromCameraSceneFileStatus", "ScenefileCount", null, null);
                 multibindObj.Converter = new FileTransMultiValueConverter();
                 multibindObj.Mode = BindingMode.OneWay;
                 BindingOperations.SetBinding(btnSceneCamToPc, UIElement.IsEnabledProperty, multibindObj);
             }
 
-            // 2010/06/09 0.8.3.26 Add
             if (BindingOperations.IsDataBound(btnScenePcToCam, FrameworkElement.StyleProperty))
             {
                 BindingOperations.ClearBinding(btnScenePcToCam, FrameworkElement.StyleProperty);
@@ -325,7 +319,7 @@ namespace Telririx.Msupc1
                 BindingOperations.SetBinding(btnScenePcToCam, FrameworkElement.StyleProperty, bindObj);
 
                 MultiBinding multibindObj = new MultiBinding();
-                AddFileTransBindingCollection(multibindObj.Bindings, "SaveToCameraSceneFileStatus", "ScenefileCount", "ExtModelCode", "MsuSceneGroup"); // 0530, Ver.0.7.3
+                AddFileTransBindingCollection(multibindObj.Bindings, "SaveToCameraSceneFileStatus", "ScenefileCount", "ExtModelCode", "MsuSceneGroup");
                 multibindObj.Converter = new FileTransMultiValueConverter();
                 multibindObj.Mode = BindingMode.OneWay;
                 BindingOperations.SetBinding(btnScenePcToCam, UIElement.IsEnabledProperty, multibindObj);
