@@ -656,50 +656,50 @@ namespace Telririx.Msupc1
             if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {
                 app.Cna.SendCcuCameraNumberReqCom(false, null, true);
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 app.Cna.SendChuCameraNumberReqCom(false, null, true);
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 app.Cna.SendModelNameReqComBridge(null);
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             }
             else
             {
                 app.Cna.SendModelNameReqCom(bUse0xFF, null, true);
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
                 if (app.Cna.SysaCcuAllListRecved == false)
                 {
                     app.Cna.SendCcuListRequestCom();
-                    System.Threading.Thread.Sleep(18);
+                    System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 }
             }
 
             app.Cna.SendCcuMode00Com(true, CommandModifier.CM_REL, (byte)0, (byte)0, null, true);
-            System.Threading.Thread.Sleep(18);
+            System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendSystemSerNoReqCom(true, (byte)0, null, true);
-            System.Threading.Thread.Sleep(18);
+            System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendSystemSoftVerReqCom(true, (byte)0, null, true);
-            System.Threading.Thread.Sleep(18);
+            System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendOperationHoursReqCom(true, (byte)0, null, true);
-            System.Threading.Thread.Sleep(18);
+            System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             if (app.Cna.CcuDiagRequestJudge() == true)
             {
                 app.Cna.SendCcuDiagnosisPlusReqCom(bUse0xFF, null, true);
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             }
             if (app.Cna.ChuDiagRequestJudge() == true)
             {
                 app.Cna.SendChuDiagnosisPlusReqCom(bUse0xFF, null, true);
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             }
             if (app.Cna.BpuDiagRequestJudge() == true)
             {
                 app.Cna.SendBpuDiagnosisReqCom(bUse0xFF, null, true);
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             }
 
             app.Cna.SendCcuIncomCtrlCom(bUse0xFF, CommandModifier.CM_REL, 0x00, 0x00, null, true);
-            System.Threading.Thread.Sleep(18);
+            System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             if (DiagnosisScanning == false)
             {

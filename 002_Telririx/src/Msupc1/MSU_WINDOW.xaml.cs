@@ -353,21 +353,21 @@ namespace Telririx.Msupc1
                     app.Cna.CnaValueArray[camIndex].PanelActive)
                 {
                     msuWindow.SetPanelActive(app.Cna.CnaValueArray[camIndex].ReservePanelActive);
-                    Thread.Sleep(18);
+                    Thread.Sleep(CncsCore.Cnalib.SEND_COMMAND_WAIT_TIME);
                 }
                 // IrisMbActive が変更された
                 if (app.Cna.CnaValueArray[camIndex].ReserveIrisMbActive !=
                     app.Cna.CnaValueArray[camIndex].IrisMbActive)
                 {
                     msuWindow.SetIrisMbActive(app.Cna.CnaValueArray[camIndex].ReserveIrisMbActive);
-                    Thread.Sleep(18);
+                    Thread.Sleep(CncsCore.Cnalib.SEND_COMMAND_WAIT_TIME);
                 }
                 // Parallel が変更された
                 if (app.Cna.CnaValueArray[camIndex].ReserveParallel !=
                     app.Cna.CnaValueArray[camIndex].Parallel)
                 {
                     msuWindow.SetParallel(app.Cna.CnaValueArray[camIndex].ReserveParallel);
-                    Thread.Sleep(18);
+                    Thread.Sleep(CncsCore.Cnalib.SEND_COMMAND_WAIT_TIME);
                 }
 
                 /* 各モードはinitializeで監視を行うので、ここでは変更後にすぐ監視の1回目が行われるよう、
@@ -381,10 +381,10 @@ namespace Telririx.Msupc1
 			            {
                             // HybridCam(SCS-710E/800シリーズ カメラ) 有効に変更
                             app.Cna.SendCamPwCtrlCom(false, CncsCore.CommandModifier.CM_REL, 0, 0, null, true);
-                            Thread.Sleep(18);
+                            Thread.Sleep(CncsCore.Cnalib.SEND_COMMAND_WAIT_TIME);
                             // CCU カメラ番号要求
                             app.Cna.SendCcuCameraNumberReqCom(false, null, true);
-                            Thread.Sleep(18);
+                            Thread.Sleep(CncsCore.Cnalib.SEND_COMMAND_WAIT_TIME);
                             // CHU カメラ番号要求
                             app.Cna.SendChuCameraNumberReqCom(false, null, true);
 			            }

@@ -38,17 +38,17 @@ namespace Telririx.Msupc1
             Thread.Sleep(300);
 
             app.Cna.SendModelNameReqCom(true, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendSystemSerNoReqCom(true, 0, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendSystemSoftVerReqCom(true, 0, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendOperationHoursReqCom(true, 0, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendChuOperationHoursReqCom(true, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendCcuDiagnosisReqCom(true, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendChuDiagnosisReqCom(true, null);
         }
         #endregion

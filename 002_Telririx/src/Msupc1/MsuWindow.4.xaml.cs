@@ -757,22 +757,22 @@ namespace Telririx.Msupc1
         {
           // CCU/CHU Camera Number情報取得
           app.Cna.SendCcuCameraNumberReqCom(false, null, true);
-          Thread.Sleep(18);
+          Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
           app.Cna.SendChuCameraNumberReqCom(false, null, true);
-          Thread.Sleep(18);
+          Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         }
 
         // CAMERA_POWER取得
         app.Cna.SendCamPwCtrlCom(
           AddressModifier.NONE,
           CommandModifier.CM_REL, 0, 0, null);
-        Thread.Sleep(18);
+        Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
         // FirmModel
         // (CAMERA Ex Model Code)取得
         app.Cna.SendExtModelCodeReqCom(
           AddressModifier.NONE, null);
-        Thread.Sleep(18);
+        Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
         List<byte[]> comlist = new List<byte[]>();
 

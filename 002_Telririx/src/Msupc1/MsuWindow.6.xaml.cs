@@ -413,7 +413,7 @@ namespace Telririx.Msupc1
 			{
 				if (isEvent)
 				{
-					System.Threading.Thread.Sleep(18);	// スキャンする前にわずかに待つ（送信成功率向上）
+					System.Threading.Thread.Sleep(Telririx.Common.CnaClassLibrary.Cnalib.SEND_COMMAND_WAIT_TIME);	// スキャンする前にわずかに待つ（送信成功率向上）
 				}
                 app.Cna.SendCcuListRequestCom();	//タイマースキャンは事実上リスナ通信用ポート
 				isEvent = true;

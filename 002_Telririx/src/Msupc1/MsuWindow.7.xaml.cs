@@ -303,7 +303,7 @@ namespace Telririx.Msupc1 {
 
             if (app.Cna.SysaPanelAllListRecved == false) {
                 if (need_wait) {
-                    Thread.Sleep(18);
+                    Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 }
 
                 app.Cna.SendPanelListRequestCom();

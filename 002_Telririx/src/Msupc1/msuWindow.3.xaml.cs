@@ -279,7 +279,7 @@ namespace Telririx.Msupc1
                 bool bpuLanConnected = (app.CnsMode == CnsConnectionSetting.CNS_MCS);
 
                 app.Cna.SendCcuMode00Com(bpuLanConnected, CommandModifier.CM_REL, 0, 0, null);
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
                 if (app.Cna.CcuDiagRequestJudge() == true)
                 {
@@ -371,19 +371,19 @@ namespace Telririx.Msupc1
                 {
                     #region Ccu/Chu 現在のCamera Noを取得して以降のコマンドに適切なnoを使用する
                     app.Cna.SendCcuCameraNumberReqCom(false, null, true);
-                    Thread.Sleep(18);
+                    Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
                     app.Cna.SendChuCameraNumberReqCom(false, null, true);
-                    Thread.Sleep(18);
+                    Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                     #endregion  // Ccu/Chu 現在のCamera Noを取得して以降のコマンドに適切なnoを使用する
                 }
 
                 #region Control Panel Configuration Scan 追加 全カメラ共通コマンドの送信
                 app.Cna.SendCamPwCtrlCom(AddressModifier.NONE, CommandModifier.CM_REL, 0, 0, null);
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
                 app.Cna.SendBarsCharacterSizeReqCom(false, null);
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 #endregion  // Control Panel Configuration Scan 追加 全カメラ共通コマンドの送信
 
 #region BPULAN追加
@@ -615,7 +615,7 @@ namespace Telririx.Msupc1
                     {
                         app.Cna.SendCcuListRequestCom();
                         // 単独要求後は応答待ち
-                        Thread.Sleep(18);
+                        Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                     }
                 }
             }
