@@ -651,7 +651,7 @@ namespace Telririx.Msupc1
             bool bUse0xFF = (app.CnsMode == CnsConnectionSetting.CNS_LEGACY) ? true : false;
 
             app.Cna.SendCamPwCtrlCom(bUse0xFF, CommandModifier.CM_REL, 0x00, 0x00, null, true);
-            System.Threading.Thread.Sleep(300);
+            System.Threading.Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
 
             if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
             {

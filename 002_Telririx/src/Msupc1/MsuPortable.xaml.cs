@@ -159,7 +159,7 @@ namespace Telririx.Msupc1
             }
 
             _app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null, true);
-            Thread.Sleep(300);
+            Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
             _app.Cna.SendExtModelCodeReqCom(true, null, true);
             Thread.Sleep(300);
 

@@ -35,7 +35,7 @@ namespace Telririx.Msupc1
             App app = (App)App.Current;
             app.Cna.SendCamPwCtrlCom(true, 0, 0, 0, null);
 
-            Thread.Sleep(300);
+            Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
 
             app.Cna.SendModelNameReqCom(true, null);
             Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);

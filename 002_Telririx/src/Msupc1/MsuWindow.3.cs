@@ -577,7 +577,7 @@ namespace Telririx.Msupc1
                             #region 基板読み込み
 
                             app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null);
-                            System.Threading.Thread.Sleep(300);
+                            System.Threading.Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
                             for (int ii = 0; ii < scanCommandArray.Count(); )
                             {
                                 if (bw.CancellationPending == true || app.Cna.CameraScan(ref ii, scanCommandArray, null, true) == true)

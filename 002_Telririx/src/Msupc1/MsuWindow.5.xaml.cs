@@ -229,7 +229,7 @@ namespace Telririx.Msupc1
 
                             // 前処理
                             app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null, true);
-                            System.Threading.Thread.Sleep(300);
+                            System.Threading.Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
 
                             // 走査
                             int index = 0;
@@ -727,7 +727,7 @@ namespace Telririx.Msupc1
 
             // 前処理
             app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null, true);
-            System.Threading.Thread.Sleep(300);
+            System.Threading.Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
 
             /* タイマーイベント初期化 */
             if (m_overviewAbsoluteCsvExportScanTimer == null)

@@ -151,7 +151,7 @@ namespace Telririx.Msupc1
                 return;
             }
             app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0x00, null, true);
-            System.Threading.Thread.Sleep(300);
+            System.Threading.Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
             int c_index = 0;
             while (true)
             {

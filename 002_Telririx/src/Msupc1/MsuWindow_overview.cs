@@ -276,7 +276,7 @@ namespace Telririx.Msupc1
 				ExportOverview_btnSbCancel_Click,
 				0d, scanCmd.Length, 0d);
 			app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0x00, 0x00, null, true);
-			Thread.Sleep(300);
+			Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
 			if (null == m_overviewCsvExportScanTimer)
 			{
 				m_overviewCsvExportScanTimer = new DispatcherTimer();
