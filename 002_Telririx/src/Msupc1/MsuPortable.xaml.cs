@@ -125,7 +125,7 @@ namespace Telririx.Msupc1
                         {
                             continue;
                         }
-                        for (int t = 0; t < 96; t++)
+                        for (int t = 0; t < (int)SettingLimit.SL_MAX_CAMERA_COUNT; t++)
                         {
                             IMiniSnap snap = panel.GetControl(t);
                             if (snap != null && snap.Editable && _app.SnapFileVisiblity[(int)snap.PanelId].m_visible)

@@ -104,7 +104,7 @@ namespace Telririx.Msupc1
                     if (panel != null)
                     {
                         panel.SniValue = value;
-                        for (int t = 0; t < 96; t++)
+                        for (int t = 0; t < (int)SettingLimit.SL_MAX_CAMERA_COUNT; t++)
                         {
                             IMiniSnap snap = panel.GetControl(t);
                             if (snap != null)
@@ -170,7 +170,7 @@ namespace Telririx.Msupc1
         {
             foreach (IMiniSnapPanel panel in m_aryMiniSnapPanel)
             {
-                for (int t = 0; panel != null && t < 96; t++)
+                for (int t = 0; panel != null && t < (int)SettingLimit.SL_MAX_CAMERA_COUNT; t++)
                 {
                     IMiniSnap snap = panel.GetControl(t);
                     if (snap != null && snap.Select)
@@ -186,7 +186,7 @@ namespace Telririx.Msupc1
         {
             foreach (IMiniSnapPanel panel in m_aryMiniSnapPanel)
             {
-                for (int t = 0; panel != null && t < 96; t++)
+                for (int t = 0; panel != null && t < (int)SettingLimit.SL_MAX_CAMERA_COUNT; t++)
                 {
                     IMiniSnap snap = panel.GetControl(t);
                     if (snap != null)

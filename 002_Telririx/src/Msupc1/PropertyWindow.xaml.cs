@@ -1125,7 +1125,7 @@ namespace Telririx.Msupc1
                 }
             }
             // Camera and RCP counts are checked in every mode, each 1 to 96.
-            if ((txtCameraCount < 1) || (txtCameraCount > 96))
+            if ((txtCameraCount < 1) || (txtCameraCount > (int)SettingLimit.SL_MAX_CAMERA_COUNT))
             {
                 Telririx.CommonControls.MessageBoxBlackWindow.Show(errorMessageCameraCount, caption, MessageBoxButton.OK);
                 return;
