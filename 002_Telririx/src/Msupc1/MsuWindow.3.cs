@@ -715,7 +715,7 @@ namespace Telririx.Msupc1
                 List<byte[]> comBufs = new List<byte[]>();
                 if (app.Cna.CnaValueArray[MsuCameraNo].Connect)
                 {
-                    byte[] data = new byte[61];
+                    byte[] data = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                     {
                         data[0] = 0;
                         foreach (UIElement ui in spOverviewAbsoluteCenter.Children)

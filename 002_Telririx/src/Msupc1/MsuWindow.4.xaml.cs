@@ -776,7 +776,7 @@ namespace Telririx.Msupc1
 
         List<byte[]> comlist = new List<byte[]>();
 
-        byte[] file_com = new byte[61];
+        byte[] file_com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
         file_com[0] = 0;
         List<string[]> num_array = new List<string[]>();
 

@@ -389,7 +389,7 @@ namespace Telririx.Msupc1
 #region BPULAN追加
 
                 List<byte[]> commandList = new List<byte[]>();
-                byte[] packedCommands = new byte[61];
+                byte[] packedCommands = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 
                 packedCommands[0] = 0;
 
