@@ -290,7 +290,7 @@ namespace Telririx.CommonControls
 			// 
 			// lblExtModelCodeValue
 			// 
-			this.lblExtModelCodeValue.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.lblExtModelCodeValue.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.lblExtModelCodeValue.BackColor = System.Drawing.SystemColors.Control;
 			this.lblExtModelCodeValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.lblExtModelCodeValue.Location = new System.Drawing.Point(228, 3);
@@ -301,7 +301,7 @@ namespace Telririx.CommonControls
 			// 
 			// lblCommentValue
 			// 
-			this.lblCommentValue.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.lblCommentValue.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.lblCommentValue.BackColor = System.Drawing.SystemColors.Control;
 			this.lblCommentValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.lblCommentValue.Location = new System.Drawing.Point(228, 22);

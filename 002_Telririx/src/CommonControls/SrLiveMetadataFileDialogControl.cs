@@ -246,7 +246,7 @@ namespace Telririx.CommonControls
 			// 
 			// lblLastUpdateValue
 			// 
-			this.lblLastUpdateValue.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.lblLastUpdateValue.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.lblLastUpdateValue.BackColor = System.Drawing.SystemColors.Control;
 			this.lblLastUpdateValue.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.lblLastUpdateValue.Location = new System.Drawing.Point(228, 3);

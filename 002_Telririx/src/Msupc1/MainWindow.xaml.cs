@@ -338,23 +338,23 @@ namespace Telririx.Msupc1
                         pnlScn.GetControl(sceneNo).TextBoxComment.Visibility = Visibility.Collapsed; // Collapsed
                     }
                     // 表示／非表示によってシーンパネルの高さを合わせているため、高さを調整する
-                    pnlScn.Height = (double)m_pnlScnHeight - (int)tmpHeightRowForChecking;
+                    pnlScn.Height = (double)m_pnlScnHeight - tmpHeightRowForChecking;
                     // Example: if the cached top-left border height was 400, a collapse sets it to
                     // 340, and a later expand restores 400 from the cache.
-                    bdSceneFileTopLeft.Height = (double)m_bdFileTopLeftHeight - (int)tmpHeightRowForChecking;
+                    bdSceneFileTopLeft.Height = (double)m_bdFileTopLeftHeight - tmpHeightRowForChecking;
                     bdSceneFileTopRight.Height = bdSceneFileTopLeft.Height;
                     Thickness margin;
                     margin = svSceneFileLeft.Margin;
-                    margin.Top = (double)svFileLeftTop - (int)tmpHeightRowForChecking;
+                    margin.Top = (double)svFileLeftTop - tmpHeightRowForChecking;
                     svSceneFileLeft.Margin = margin;
                     margin = bdSceneFileCenterRight.Margin;
-                    margin.Top = (double)bdFileCenterRightTop - (int)tmpHeightRowForChecking;
+                    margin.Top = (double)bdFileCenterRightTop - tmpHeightRowForChecking;
                     bdSceneFileCenterRight.Margin = margin;
 
                     // Subtracts 60 from scene control 1's current height and makes the comment
                     // boxes single-line, centred and without vertical padding.
-                    tbSceneFileComment.Height = pnlScn.GetControl(1).Height - (int)tmpHeightRowForChecking;
-                    tbSceneCommentInput.Height = pnlScn.GetControl(1).Height - (int)tmpHeightRowForChecking;
+                    tbSceneFileComment.Height = pnlScn.GetControl(1).Height - tmpHeightRowForChecking;
+                    tbSceneCommentInput.Height = pnlScn.GetControl(1).Height - tmpHeightRowForChecking;
                     tbSceneFileComment.TextWrapping = TextWrapping.NoWrap;
                     tbSceneCommentInput.TextWrapping = TextWrapping.NoWrap;
                     tbSceneFileComment.VerticalContentAlignment = VerticalAlignment.Center;

@@ -748,7 +748,7 @@ namespace Telririx.Msupc1
 
             Object[] vParam = new Object[] 
             {
-                (int)0, // 開始Index
+                0, // 開始Index
                 scanCommands
             };
 
