@@ -1,792 +1,524 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
-
-using System.Windows;
-using Telririx.Common.CnaClassLibrary;
-using Telririx.Controls;
-using System.Windows.Input;
-using System.Windows.Controls;
-using System.Windows.Threading;
-using System.Threading;
-using System.Windows.Interop;
-using System.Security.Principal;
-using Telririx.Controls.MsuDiagnosis;
-using Telririx.CommonControls;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Media;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Threading;
+using Microsoft.Win32;
+using Telririx.Common.CnaClassLibrary;
+using Telririx.Common.CommandPanelIF;
+using Telririx.Common.MiniSnapIF;
+using Telririx.Common.OverviewIF;
 
 namespace Telririx.Msupc1
 {
-    public partial class MsuWindow : Window
+    /// <summary>
+    /// アプリケーションクラス
+    /// </summary>
+    public partial class App : Application, System.ComponentModel.INotifyPropertyChanged
     {
-        private bool GetConnect()
+        /// <summary>ボタンの動作タイミング (PropertyWindow で選択)</summary>
+        public enum ButtonExecType
         {
-            App app = App.Current as App;
-            bool ret = false;
-            for (int i = 0; i <= app.Cna.CameraCount; i++)
+            Click,  ///< ボタンを離した時に動作
+            Down    ///< ボタンを押した時に動作
+        }
+
+        /// <summary>メインタブ</summary>
+        public enum TabControlId
+        {
+            CONTROL_PANEL,
+            FILE_MANAGE,
+            SYSTEM_MANAGE
+        }
+
+        public enum CableConditionNumberDisplayType
+        {
+            CAM,
+            CAM_AND_CCU
+        }
+
+        public enum CableConditionNumberSortType
+        {
+            CAM,
+            CCU
+        }
+
+        public enum PlaySoundTarget
+        {
+            unit = 1
+        }
+
+        private const string RegistryPath = @"Software\Telririx\Msupc1";
+
+        public Cnalib Cna { get; private set; }
+        public CnsConnectionSetting CnsMode { get; private set; }
+        public int CameraCount { get; private set; }
+        public int PanelCount { get; private set; }
+        public bool AppExiting { get; set; }
+        public bool AppRestart { get; set; }
+        public bool RunAdmin { get; private set; }
+        public ProductSettings Csm10ProductSettings { get; private set; }
+        public CultureInfo SysCulture { get; private set; }
+        public TabInfoData TabInfomation { get; set; }
+        public List<IpValue> RegTargetIpAddr { get; set; }
+        public List<IpValue> RegMasterIpAddr { get; set; }
+        public UnmanagedMemoryStream[] CallSoundList { get; private set; }
+        public bool ContinueWaitCursorTimer { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        private int m_zoomSpeed = 16384;
+        /// <summary>ズームの速度 (表示にバインドされる)</summary>
+        public int ZoomSpeed
+        {
+            get { return m_zoomSpeed; }
+            set { m_zoomSpeed = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("ZoomSpeed")); }
+        }
+
+        // 保存する設定 (レジストリ)
+        public string InstallKey { get; set; }
+        public CnsConnectionSetting ReserveCnsMode { get; set; }
+        public CnsConnectionSetting ReserveCnsMasterClientMode { get; set; }
+        public string ReserveCnsTargetIpAddr { get; set; }
+        public string ReserveCnsMasterIpAddr { get; set; }
+        public string CnsTargetIpCmt { get; set; }
+        public string CnsMasterIpCmt { get; set; }
+        public int ReserveCnsMsuNo { get; set; }
+        public int ReserveCameraCount { get; set; }
+        public int ReservePanelCount { get; set; }
+        public bool ReserveInterfaceAddressAll { get; set; }
+        public string ReserveInterfaceAddressIp { get; set; }
+        public bool SendActiveOff { get; set; }
+        public ButtonExecType ButtonTrigger { get; set; }
+        public bool RcpaAutoModeOn { get; set; }
+        public int RcpaAutoModeRcpNo { get; set; }
+        public bool CallSoundOn { get; set; }
+        public int CallSoundSelect { get; set; }
+        public bool AllDialogShowing { get; set; }
+        public bool StandardDialogShowing { get; set; }
+        public bool AutoSetupDialogShowing { get; set; }
+        public int ScanInterval { get; set; }
+        public bool EnablePermission { get; set; }
+        public string StartPageSelect { get; set; }
+        public CableConditionNumberDisplayType CableConditionNumberDisplay { get; set; }
+        public CableConditionNumberSortType CableConditionNumberSort { get; set; }
+        // 概略表示の選択・比較 (COMPARE/SELECT ボタンにバインドされる)
+        private bool m_overviewSelect;
+        public bool OverviewSelect
+        {
+            get { return m_overviewSelect; }
+            set { m_overviewSelect = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("OverviewSelect")); }
+        }
+        private bool m_overviewCompare;
+        public bool OverviewCompare
+        {
+            get { return m_overviewCompare; }
+            set { m_overviewCompare = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("OverviewCompare")); }
+        }
+        private bool m_overviewAbsoluteSelect;
+        public bool OverviewAbsoluteSelect
+        {
+            get { return m_overviewAbsoluteSelect; }
+            set { m_overviewAbsoluteSelect = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("OverviewAbsoluteSelect")); }
+        }
+        private bool m_overviewAbsoluteCompare;
+        public bool OverviewAbsoluteCompare
+        {
+            get { return m_overviewAbsoluteCompare; }
+            set { m_overviewAbsoluteCompare = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("OverviewAbsoluteCompare")); }
+        }
+        public string SnapFileFolder { get; set; }
+        public string ReferenceFileFolder { get; set; }
+        public string PresetMatrixFileFolder { get; set; }
+        public string ConverterFileFolder { get; set; }
+        public string SrLiveMetadataFileFolder { get; set; }
+        public string UserGammaFileFolder { get; set; }
+        public string HdrUserGammaFileFolder { get; set; }
+        public double OperationScale { get; set; }
+        public double PaintScale { get; set; }
+        public double MaintenanceScale { get; set; }
+        public double ConfigScale { get; set; }
+        public double SceneFileScale { get; set; }
+        public double SnapFileScale { get; set; }
+        public double OtherFilesScale { get; set; }
+        public double OverviewScale { get; set; }
+        public double OverviewAbsoluteScale { get; set; }
+        public double OpticalLevelScale { get; set; }
+        public double RcpaScale { get; set; }
+        public double CcuaScale { get; set; }
+        public double DiagnosisScale { get; set; }
+        public double SystemConfigScale { get; set; }
+        public int ConfigWindowSizeW { get; set; }
+        public int ConfigWindowSizeH { get; set; }
+        public WindowState WindowState { get; set; }
+        public int WindowPosX { get; set; }
+        public int WindowPosY { get; set; }
+        public int WindowSizeW { get; set; }
+        public int WindowSizeH { get; set; }
+        public int CameraNo { get; set; }
+        public bool PanelActive { get; set; }
+        public bool IrisMbActive { get; set; }
+        public bool CameraPanelExpandStatus { get; set; }
+        public bool ScenePanelExpandStatus { get; set; }
+        public int MainTabSelectIndex { get; set; }
+        public int ControlPanelTabSelectIndex { get; set; }
+        public int FileManageTabSelectIndex { get; set; }
+        public int SystemManageTabSelectIndex { get; set; }
+        public VisibleCommandlPanelData[] CommandPanelVisiblity { get; set; }
+        public VisibleOverviewData[] OverviewVisiblity { get; set; }
+        public VisibleConfigData[] SnapFileVisiblity { get; set; }
+        public VisibleConfigData[] OverviewCameraVisiblity { get; set; }
+        // 再代入で通知し、バインド先 (ALL ボタン等) を更新する
+        private VisibleConfigData[] m_hdrSdrRelationItemsCameraVisiblity;
+        public VisibleConfigData[] HdrSdrRelationItemsCameraVisiblity
+        {
+            get { return m_hdrSdrRelationItemsCameraVisiblity; }
+            set { m_hdrSdrRelationItemsCameraVisiblity = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("HdrSdrRelationItemsCameraVisiblity")); }
+        }
+        private VisibleConfigData[] m_allTargetVisiblity;
+        public VisibleConfigData[] AllTargetVisiblity
+        {
+            get { return m_allTargetVisiblity; }
+            set { m_allTargetVisiblity = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("AllTargetVisiblity")); }
+        }
+
+        private readonly Dictionary<int, SoundPlayer> m_soundPlayers = new Dictionary<int, SoundPlayer>();
+        private DispatcherTimer m_waitCursorTimer;
+
+        public App()
+        {
+            SysCulture = CultureInfo.CurrentUICulture;
+            ReserveCnsMode = CnsConnectionSetting.CNS_MCS;
+            ReserveCnsMasterClientMode = CnsConnectionSetting.CNS_MASTER;
+            ReserveCnsTargetIpAddr = ReserveCnsMasterIpAddr = ReserveInterfaceAddressIp = string.Empty;
+            CnsTargetIpCmt = CnsMasterIpCmt = InstallKey = string.Empty;
+            ReserveCnsMsuNo = 1;
+            ReserveCameraCount = 12;
+            ReservePanelCount = 12;
+            ReserveInterfaceAddressAll = true;
+            ButtonTrigger = ButtonExecType.Click;
+            RcpaAutoModeRcpNo = 1;
+            CallSoundSelect = 1;
+            AllDialogShowing = StandardDialogShowing = AutoSetupDialogShowing = true;
+            ScanInterval = 2;
+            StartPageSelect = "tabDefault";
+            string docs = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            SnapFileFolder = ReferenceFileFolder = PresetMatrixFileFolder = ConverterFileFolder = docs;
+            SrLiveMetadataFileFolder = UserGammaFileFolder = HdrUserGammaFileFolder = docs;
+            OperationScale = PaintScale = MaintenanceScale = ConfigScale = SceneFileScale = SnapFileScale = 1.0;
+            OtherFilesScale = OverviewScale = OverviewAbsoluteScale = OpticalLevelScale = 1.0;
+            RcpaScale = CcuaScale = DiagnosisScale = SystemConfigScale = 1.0;
+            ConfigWindowSizeW = 640;
+            ConfigWindowSizeH = 480;
+            WindowState = WindowState.Normal;
+            WindowSizeW = 1280;
+            WindowSizeH = 1024;
+            CameraNo = -1;  // 保存されるまでは、ウィンドウと同じく未選択
+            CameraPanelExpandStatus = ScenePanelExpandStatus = true;
+            RegTargetIpAddr = new List<IpValue>();
+            RegMasterIpAddr = new List<IpValue>();
+            CallSoundList = new UnmanagedMemoryStream[]
             {
-                if (app.Cna.CnaValueArray[i].Connect)
+                Msupc1.Properties.Resources._01, Msupc1.Properties.Resources._02, Msupc1.Properties.Resources._03, Msupc1.Properties.Resources._04,
+                Msupc1.Properties.Resources._05, Msupc1.Properties.Resources._06, Msupc1.Properties.Resources._07, Msupc1.Properties.Resources._08,
+                Msupc1.Properties.Resources._09, Msupc1.Properties.Resources._10, Msupc1.Properties.Resources._11, Msupc1.Properties.Resources._12,
+                Msupc1.Properties.Resources._13, Msupc1.Properties.Resources._14, Msupc1.Properties.Resources._15,
+            };
+            TabInfomation = new TabInfoData(null, true, false, "msuTabControl", new TabInfoData[]
+            {
+                new TabInfoData("tabControlPanel", true, false, "ControlPanelTabControl", new TabInfoData[]
                 {
-                    ret = true;
+                    new TabInfoData("tabOperation", true, false, null, null),
+                    new TabInfoData("tabPaint", true, false, null, null),
+                    new TabInfoData("tabMaintenance", true, false, null, null),
+                    new TabInfoData("tabConfig", true, false, null, null),
+                }),
+                new TabInfoData("tabFileManage", true, false, "FileManageTabControl", new TabInfoData[]
+                {
+                    new TabInfoData("tabSceneFile", true, false, null, null),
+                    new TabInfoData("tabSnapFile", true, false, null, null),
+                    new TabInfoData("tabOtherFiles", true, false, null, null),
+                }),
+                new TabInfoData("tabSystemManage", true, false, "SystemManageTabControl", new TabInfoData[]
+                {
+                    new TabInfoData("tabOverview", true, true, null, null),
+                    new TabInfoData("tabOverviewAbsolute", true, true, null, null),
+                    new TabInfoData("tabOpticalLevel", true, false, null, null),
+                    new TabInfoData("tabRCPAssignment", true, true, null, null),
+                    new TabInfoData("tabCCUAssignment", true, true, null, null),
+                    new TabInfoData("tabDiagnosis", true, false, null, null),
+                    new TabInfoData("tabSystemConfig", true, false, null, null),
+                }),
+            });
+        }
+
+        // 設定として保存するプロパティ
+        private static readonly string[] s_settingNames =
+        {
+            "InstallKey", "ReserveCnsMode", "ReserveCnsMasterClientMode", "ReserveCnsTargetIpAddr", "ReserveCnsMasterIpAddr",
+            "CnsTargetIpCmt", "CnsMasterIpCmt", "ReserveCnsMsuNo", "ReserveCameraCount", "ReservePanelCount",
+            "ReserveInterfaceAddressAll", "ReserveInterfaceAddressIp", "SendActiveOff", "ButtonTrigger", "RcpaAutoModeOn",
+            "RcpaAutoModeRcpNo", "CallSoundOn", "CallSoundSelect", "AllDialogShowing", "StandardDialogShowing",
+            "AutoSetupDialogShowing", "ScanInterval", "EnablePermission", "StartPageSelect", "CableConditionNumberDisplay",
+            "CableConditionNumberSort", "SnapFileFolder", "ReferenceFileFolder", "PresetMatrixFileFolder", "ConverterFileFolder",
+            "SrLiveMetadataFileFolder", "UserGammaFileFolder", "HdrUserGammaFileFolder", "OperationScale", "PaintScale",
+            "MaintenanceScale", "ConfigScale", "SceneFileScale", "SnapFileScale", "OtherFilesScale", "OverviewScale",
+            "OverviewAbsoluteScale", "OpticalLevelScale", "RcpaScale", "CcuaScale", "DiagnosisScale", "SystemConfigScale",
+            "ConfigWindowSizeW", "ConfigWindowSizeH", "WindowState", "WindowPosX", "WindowPosY", "WindowSizeW", "WindowSizeH",
+            "CameraNo", "PanelActive", "IrisMbActive", "CameraPanelExpandStatus", "ScenePanelExpandStatus",
+            "MainTabSelectIndex", "ControlPanelTabSelectIndex", "FileManageTabSelectIndex", "SystemManageTabSelectIndex", "ZoomSpeed",
+        };
+
+        /// <summary>
+        /// 設定をレジストリから読み込む
+        /// </summary>
+        public void ReadSettings(RegistryKey key)
+        {
+            foreach (string name in s_settingNames)
+            {
+                object value = key.GetValue(name);
+                if (value == null)
+                {
+                    continue;
+                }
+                PropertyInfo pi = GetType().GetProperty(name);
+                Type t = pi.PropertyType;
+                pi.SetValue(this, t.IsEnum ? Enum.Parse(t, value.ToString()) : Convert.ChangeType(value, t, CultureInfo.InvariantCulture));
+            }
+            RegTargetIpAddr = ((key.GetValue("RegTargetIpAddr") as string[]) ?? new string[0]).Select(s => new IpValue(s)).ToList();
+            RegMasterIpAddr = ((key.GetValue("RegMasterIpAddr") as string[]) ?? new string[0]).Select(s => new IpValue(s)).ToList();
+            using (RegistryKey tabs = key.CreateSubKey("TabVisible"))
+            {
+                TabInfomation.ReadConfig(tabs);
+            }
+            // Config ウィンドウの表示設定: 全て表示で作り、保存された選択を読み込む
+            CommandPanelVisiblity = Enum.GetValues(typeof(PanelId)).Cast<PanelId>().Select(id => new VisibleCommandlPanelData(true, string.Empty, id)).ToArray();
+            OverviewVisiblity = Enum.GetValues(typeof(OverviewId)).Cast<OverviewId>().Select(id => new VisibleOverviewData(id, true, string.Empty)).ToArray();
+            SnapFileVisiblity = Enum.GetValues(typeof(MiniSnapId)).Cast<MiniSnapId>().Select(id => new VisibleConfigData(true, string.Empty)).ToArray();
+            OverviewCameraVisiblity = Enumerable.Range(1, ReserveCameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            HdrSdrRelationItemsCameraVisiblity = Enumerable.Range(1, ReserveCameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            AllTargetVisiblity = Enumerable.Range(1, ReserveCameraCount).Select(i => new VisibleConfigData(true, i.ToString())).ToArray();
+            VisibleConfig(key, false);
+        }
+
+        /// <summary>
+        /// 設定をレジストリに書き込む
+        /// </summary>
+        public void WriteSettings(RegistryKey key)
+        {
+            foreach (string name in s_settingNames)
+            {
+                object value = GetType().GetProperty(name).GetValue(this);
+                key.SetValue(name, Convert.ToString(value ?? string.Empty, CultureInfo.InvariantCulture));
+            }
+            key.SetValue("RegTargetIpAddr", RegTargetIpAddr.Select(ip => ip.Entry).ToArray(), RegistryValueKind.MultiString);
+            key.SetValue("RegMasterIpAddr", RegMasterIpAddr.Select(ip => ip.Entry).ToArray(), RegistryValueKind.MultiString);
+            using (RegistryKey tabs = key.CreateSubKey("TabVisible"))
+            {
+                TabInfomation.WriteConfig(tabs);
+            }
+            VisibleConfig(key, true);
+        }
+
+        /// <summary>
+        /// Config ウィンドウの表示設定を読み書きする (一覧ごとのサブキーに 項目名 = 1/0、TabVisible と同じ形)
+        /// </summary>
+        private void VisibleConfig(RegistryKey key, bool write)
+        {
+            using (RegistryKey sub = key.CreateSubKey("CommandPanelVisible"))
+            {
+                foreach (VisibleCommandlPanelData item in CommandPanelVisiblity)
+                {
+                    item.m_visible = VisibleValue(sub, item.m_panel_id.ToString(), item.m_visible, write);
                 }
             }
-            return ret;
-        }
-        #region tabselect
-        private void btnTabSelect_Click(object sender, RoutedEventArgs e)
-        {
-            if ((App.Current as App).ButtonTrigger == App.ButtonExecType.Click)
+            using (RegistryKey sub = key.CreateSubKey("OverviewVisible"))
             {
-                Telririx.Common.MsuResources.CustomButton btn = sender as Telririx.Common.MsuResources.CustomButton;
-                if (btn != null)
+                foreach (VisibleOverviewData item in OverviewVisiblity)
                 {
-                    try
-                    {
-                        App.TabControlId selecttabindex = (App.TabControlId)(int.Parse(btn.Tag.ToString()));
-                        if (msuTabControl.SelectedIndex != (int)selecttabindex)
-                        {
-                            msuTabControl.SelectedIndex = (int)selecttabindex;
-                        }
-                    }
-                    catch
-                    {
-                    }
+                    item.m_visible = VisibleValue(sub, item.m_overview_id.ToString(), item.m_visible, write);
+                }
+            }
+            // スナップファイルは MiniSnapId の順、カメラは 1 からの番号
+            VisibleList(key, "SnapFileVisible", SnapFileVisiblity, i => ((MiniSnapId)i).ToString(), write);
+            VisibleList(key, "OverviewCameraVisible", OverviewCameraVisiblity, i => (i + 1).ToString(), write);
+            VisibleList(key, "HdrSdrRelationItemsCameraVisible", HdrSdrRelationItemsCameraVisiblity, i => (i + 1).ToString(), write);
+            VisibleList(key, "AllTargetVisible", AllTargetVisiblity, i => (i + 1).ToString(), write);
+        }
+
+        private static void VisibleList(RegistryKey key, string subName, VisibleConfigData[] items, Func<int, string> name, bool write)
+        {
+            using (RegistryKey sub = key.CreateSubKey(subName))
+            {
+                for (int i = 0; i < items.Length; i++)
+                {
+                    items[i].m_visible = VisibleValue(sub, name(i), items[i].m_visible, write);
                 }
             }
         }
-        private void btnTabSelect_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+
+        private static bool VisibleValue(RegistryKey sub, string name, bool visible, bool write)
         {
-            if ((App.Current as App).ButtonTrigger == App.ButtonExecType.Down)
+            if (write)
             {
-                Telririx.Common.MsuResources.CustomButton btn = sender as Telririx.Common.MsuResources.CustomButton;
-                if (btn != null)
-                {
-                    try
-                    {
-                        App.TabControlId selecttabindex = (App.TabControlId)(int.Parse(btn.Tag.ToString()));
-                        if (msuTabControl.SelectedIndex != (int)selecttabindex)
-                        {
-                            msuTabControl.SelectedIndex = (int)selecttabindex;
-                        }
-                    }
-                    catch
-                    {
-                    }
-                }
+                sub.SetValue(name, visible ? 1 : 0, RegistryValueKind.DWord);
+                return visible;
             }
+            return 0 != (int)sub.GetValue(name, visible ? 1 : 0);
         }
-        private void SelectMainTabSelectButton(App.TabControlId tab)
+
+        private void Application_Startup(object sender, StartupEventArgs e)
         {
-            switch (tab)
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
             {
-                case App.TabControlId.CONTROL_PANEL:
-                    btnControlPanel.Style = Application.Current.FindResource("BlueCustomButtonSelectedStyle") as Style;
-                    btnFileManage.Style = Application.Current.FindResource("BlueCustomButtonStrongUnselectedStyle") as Style;
-                    btnSystemManage.Style = Application.Current.FindResource("BlueCustomButtonStrongUnselectedStyle") as Style;
-                    imgControlPanel.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/ControlPanel_selected.png", UriKind.Relative));
-                    imgFileManage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/FileManege_unselected.png", UriKind.Relative));
-                    imgSystemManage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/SystemManege_unselected.png", UriKind.Relative));
-                    break;
-                case App.TabControlId.FILE_MANAGE:
-                    btnControlPanel.Style = Application.Current.FindResource("BlueCustomButtonStrongUnselectedStyle") as Style;
-                    btnFileManage.Style = Application.Current.FindResource("BlueCustomButtonSelectedStyle") as Style;
-                    btnSystemManage.Style = Application.Current.FindResource("BlueCustomButtonStrongUnselectedStyle") as Style;
-                    imgControlPanel.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/ControlPanel_unselected.png", UriKind.Relative));
-                    imgFileManage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/FileManege_selected.png", UriKind.Relative));
-                    imgSystemManage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/SystemManege_unselected.png", UriKind.Relative));
-                    break;
-                case App.TabControlId.SYSTEM_MANAGE:
-                    btnControlPanel.Style = Application.Current.FindResource("BlueCustomButtonStrongUnselectedStyle") as Style;
-                    btnFileManage.Style = Application.Current.FindResource("BlueCustomButtonStrongUnselectedStyle") as Style;
-                    btnSystemManage.Style = Application.Current.FindResource("BlueCustomButtonSelectedStyle") as Style;
-                    imgControlPanel.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/ControlPanel_unselected.png", UriKind.Relative));
-                    imgFileManage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/FileManege_unselected.png", UriKind.Relative));
-                    imgSystemManage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Image/SystemManege_selected.png", UriKind.Relative));
-                    break;
-                default:
-                    break;
+                ReadSettings(key);
             }
-        }
-        #endregion tabselect        
-        #region diagnosis
-        private bool DiagnosisScanning { get; set; }
-        private bool IsDiagnosisMode
-        {
-            get
+            RunAdmin = new System.Security.Principal.WindowsPrincipal(System.Security.Principal.WindowsIdentity.GetCurrent())
+                .IsInRole(System.Security.Principal.WindowsBuiltInRole.Administrator);
+            string productSettings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProductSettings.xml");
+            if (File.Exists(productSettings))
             {
-                App app = App.Current as App;
-
-                if (msuTabControl != null && tabSystemManage != null
-                    && msuTabControl.SelectedItem == tabSystemManage
-                    && tabSystemManage.Visibility == Visibility.Visible
-                    && SystemManageTabControl != null && tabDiagnosis != null
-                    && SystemManageTabControl.Visibility == Visibility.Visible
-                    && SystemManageTabControl.SelectedItem == tabDiagnosis
-                    && tabDiagnosis.Visibility == Visibility.Visible)
-                {
-                    return true;
-                }
-
-                return false;
+                Csm10ProductSettings = ProductSettings.Deserialize(productSettings);
             }
-        }
-        private bool IsDiagnosisInitialized { get; set; }
-        private void InitializeDiagnosis()
-        {
-            if (IsDiagnosisInitialized == false)
+
+            // ライセンス(インストールキー)の確認
+            if (!Cnalib.check_install_key(Environment.MachineName, InstallKey))
             {
-                App app = App.Current as App;
-                if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
-                {
-                    //カメラ番号
-                    m_listDiagnosisCameraNoControl.Add(new MsuDiagnosisCameraNoControl(app.Cna, 0));
-                    //カメラヘッド
-                    m_listDiagnosisCameraHeadHeaderControl.Add(new MsuDiagnosisCameraHeadHeaderControl(app.Cna, 0));
-                    m_listDiagnosisCameraHeadControl.Add(new MsuDiagnosisCameraHeadControl(app.Cna, 0));
-                    //BPU
-                    m_listDiagnosisBpuHeaderControl.Add(new MsuDiagnosisBPUHeaderControl(app.Cna, 0));
-                    m_listDiagnosisBpuControl.Add(new MsuDiagnosisBPUControl(app.Cna, 0));
-                    //CCU
-                    m_listDiagnosisCcuHeaderControl.Add(new MsuDiagnosisCCUHeaderControl(app.Cna, 0));
-                    m_listDiagnosisCcuControl.Add(new MsuDiagnosisCCUControl(app.Cna, 0));
-                }
-                else
-                {
-                    for (int i = 0; i < app.Cna.CameraCount; i++)
-                    {
-
-                        Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                        //カメラ番号
-                        m_listDiagnosisCameraNoControl.Add(new MsuDiagnosisCameraNoControl(app.Cna, i + 1));
-
-                        //カメラヘッド
-                        m_listDiagnosisCameraHeadHeaderControl.Add(new MsuDiagnosisCameraHeadHeaderControl(app.Cna, i + 1));
-                        m_listDiagnosisCameraHeadControl.Add(new MsuDiagnosisCameraHeadControl(app.Cna, i + 1));
-
-                        //BPU
-                        m_listDiagnosisBpuHeaderControl.Add(new MsuDiagnosisBPUHeaderControl(app.Cna, i + 1));
-                        m_listDiagnosisBpuControl.Add(new MsuDiagnosisBPUControl(app.Cna, i + 1));
-
-                        //CCU
-                        m_listDiagnosisCcuHeaderControl.Add(new MsuDiagnosisCCUHeaderControl(app.Cna, i + 1));
-                        m_listDiagnosisCcuControl.Add(new MsuDiagnosisCCUControl(app.Cna, i + 1));
-                    }
-                }
-
-                //カメラ番号
-                foreach (MsuDiagnosisCameraNoControl control in m_listDiagnosisCameraNoControl)
-                {
-                    spDiagnosisTopRight.Children.Add(control);
-                }
-
-                Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                //カメラヘッド
-                foreach (MsuDiagnosisCameraHeadHeaderControl control in m_listDiagnosisCameraHeadHeaderControl)
-                {
-                    spDiagnosisCameraHeadHeader.Children.Add(control);
-                }
-
-                Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                foreach (MsuDiagnosisCameraHeadControl control in m_listDiagnosisCameraHeadControl)
-                {
-                    spDiagnosisCameraHead.Children.Add(control);
-                }
-
-                Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                //BPU
-                foreach (MsuDiagnosisBPUHeaderControl control in m_listDiagnosisBpuHeaderControl)
-                {
-                    spDiagnosisBpuHeader.Children.Add(control);
-                }
-
-                Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                foreach (MsuDiagnosisBPUControl control in m_listDiagnosisBpuControl)
-                {
-                    spDiagnosisBpu.Children.Add(control);
-                }
-
-                Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                //CCU
-                foreach (MsuDiagnosisCCUHeaderControl control in m_listDiagnosisCcuHeaderControl)
-                {
-                    spDiagnosisCcuHeader.Children.Add(control);
-                }
-
-                Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                foreach (MsuDiagnosisCCUControl control in m_listDiagnosisCcuControl)
-                {
-                    spDiagnosisCcu.Children.Add(control);
-                }
-
-                Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                IsDiagnosisInitialized = true;
-            }
-        }
-
-
-
-        private void ExportDiagnosisCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = IsDiagnosisMode && GetConnect();
-        }
-        private void ExportDiagnosisCommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            App app = App.Current as App;
-            System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
-            saveFileDialog.Filter = "CSV file (*.csv)|*.csv";
-            saveFileDialog.RestoreDirectory = true;
-            saveFileDialog.AddExtension = true;
-            saveFileDialog.OverwritePrompt = true;
-            saveFileDialog.FileName = "Untitled.csv";
-
-            if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                string filename = saveFileDialog.FileName;
-                if (string.IsNullOrEmpty(filename))
-                {
-                    saveFileDialog.Dispose();
-                    return;
-                }
-
-                StreamWriter sw = null;
-
-                try
-                {
-                    sw = new StreamWriter(filename);
-                    DiagnosisCsvSerialize(app.Cna, sw);
-                    return;
-                }
-                catch (System.InvalidOperationException ex)
-                {
-                    string title = Application.Current.FindResource("ErrorCaption").ToString();
-                    Telririx.CommonControls.MessageBoxBlackWindow.Show(ex.Message, title, MessageBoxButton.OK);
-                    return;
-                }
-                catch (Exception ex)
-                {
-                    string title = (string)Application.Current.TryFindResource("ErrorCaption");
-                    if (title != null)
-                    {
-                        Telririx.CommonControls.MessageBoxBlackWindow.Show(ex.Message, title, MessageBoxButton.OK);
-                    }
-                    return;
-                }
-                finally
-                {
-                    saveFileDialog.Dispose();
-                    if (sw != null)
-                    {
-                        sw.Close();
-                    }
-                }
-            }
-            saveFileDialog.Dispose();
-        }
-
-        private void DiagnosisCsvSerialize(Cnalib cna, System.IO.StreamWriter sw)
-        {
-            App app = App.Current as App;
-
-            if (cna == null || sw == null || !GetConnect())
-            {
+                MessageBox.Show("The install key is not valid. The program cannot start.", "Telririx", MessageBoxButton.OK, MessageBoxImage.Error);
+                Shutdown(1);
                 return;
             }
 
-            string[] csvlines = new string[18];
-
-            csvlines[0] = string.Format("\"{0}\"", "Camera No");
-
-            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
+            // 予約された接続設定で通信を開始する
+            CnsMode = ReserveCnsMode;
+            CameraCount = ReserveCameraCount;
+            PanelCount = ReservePanelCount;
+            Cna = new Cnalib(CameraCount, PanelCount);
+            Cna.SendActiveOff = SendActiveOff;
+            // ブリッジ接続: 接続先の指定があれば能動接続、なければ受動接続
+            CnsConnectionSetting bridgeMode = string.IsNullOrEmpty(ReserveCnsTargetIpAddr) ? CnsConnectionSetting.CNS_PASSIVE : CnsConnectionSetting.CNS_ACTIVE;
+            if (!Cna.InitCna((uint)ReserveCnsMsuNo, CnsMode, bridgeMode, ReserveCnsMasterClientMode,
+                ReserveCnsTargetIpAddr, ReserveCnsMasterIpAddr, ReserveCnsMsuNo, ReserveInterfaceAddressAll ? string.Empty : ReserveInterfaceAddressIp))
             {
-                Telririx.Common.MsuConverter.BridgeCameraNoStringMultiValueConverter c = new Telririx.Common.MsuConverter.BridgeCameraNoStringMultiValueConverter();
-                string camerano = c.Convert(new object[] { cna.CnaValueArray[0].CcuCameraNo, cna.CnaValueArray[0].ChuCameraNo }, null, null, null) as string;
-                csvlines[0] += string.Format(",\"{0}\"", camerano);
-            }
-            else
-            {
-                for (int i = 0; i < cna.CameraCount; i++)
-                {
-                    csvlines[0] += string.Format(",\"{0}\"", (i + 1).ToString());
-                }
+                MessageBox.Show("The camera network could not be started.", "Telririx", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
-            //カメラヘッド
-            csvlines[1] = string.Format("\"{0}\"", "Camera Head Name");
-            csvlines[2] = string.Format("\"{0}\"", "Camera Head Serial Number");
-            csvlines[3] = string.Format("\"{0}\"", "Camera Head Firmware");
-            csvlines[4] = string.Format("\"{0}\"", "Camera Head Operation Hours");
-            csvlines[5] = string.Format("\"{0}\"", "Camera Head Intercom Mic Eng");
-            csvlines[6] = string.Format("\"{0}\"", "Camera Head Intercom Mic Prod");
-            foreach (var item in m_listDiagnosisCameraHeadHeaderControl)
-            {
-                csvlines[1] += string.Format(",\"{0}\"", item.CameraNameData);
-            }
-            foreach (var item in m_listDiagnosisCameraHeadControl)
-            {
-                csvlines[2] += string.Format(",\"{0}\"", item.SerNoData);
-                csvlines[3] += string.Format(",\"{0}\"", item.FirmwareData);
-                csvlines[4] += string.Format(",\"{0}\"", item.OperationHoursData);
-                csvlines[5] += string.Format(",\"{0}\"", item.IntercomMic1Data);
-                csvlines[6] += string.Format(",\"{0}\"", item.IntercomMic2Data);
-            }
+            m_waitCursorTimer = new DispatcherTimer() { Interval = TimeSpan.FromMilliseconds(500) };
+            m_waitCursorTimer.Tick += WaitCursorTimer_Tick;
 
-            //基板
-            csvlines[7] = string.Format("\"{0}\"", "Camera Head Board Status");
-            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
+            MsuWindow window = new MsuWindow();
+            MainWindow = window;
+            // 終了時に保存したウィンドウの状態を戻す
+            window.WindowPosX = WindowPosX;
+            window.WindowPosY = WindowPosY;
+            window.WindowSizeW = WindowSizeW;
+            window.WindowSizeH = WindowSizeH;
+            window.WindowState = WindowState;
+            window.CameraPanelExpandStatus = CameraPanelExpandStatus;
+            window.ScenePanelExpandStatus = ScenePanelExpandStatus;
+            // 全カメラ対象リストを送る
+            window.SetAllList();
+            // 終了時のカメラを、その動作状態とともに選択する (カメラパネルの ACTIVE 付き選択と同じ順)
+            if (0 <= CameraNo && CameraNo <= CameraCount)
             {
-                csvlines[7] += GetBoardStatusString(DiagType.Chu_Diag, cna.CnaValueArray[0].ChuDiagnosisStatus);
+                window.SetPanelActive(CameraNo, PanelActive);
+                window.SetIrisMbActive(CameraNo, IrisMbActive);
+                window.CameraSelect(CameraNo);
             }
-            else
-            {
-                for (int i = 0; i < cna.CameraCount; i++)
-                {
-                    csvlines[7] += GetBoardStatusString(DiagType.Chu_Diag, cna.CnaValueArray[i + 1].ChuDiagnosisStatus);
-                }
-            }
-
-
-            //BPU
-            csvlines[8] = string.Format("\"{0}\"", "BPU Name");
-            csvlines[9] = string.Format("\"{0}\"", "BPU Serial Number");
-            csvlines[10] = string.Format("\"{0}\"", "BPU Firmware");
-            csvlines[11] = string.Format("\"{0}\"", "BPU Operation Hours");
-            foreach (var item in m_listDiagnosisBpuHeaderControl)
-            {
-                csvlines[8] += string.Format(",\"{0}\"", item.BpuNameData);
-            }
-            foreach (var item in m_listDiagnosisBpuControl)
-            {
-                csvlines[9] += string.Format(",\"{0}\"", item.SerNoData);
-                csvlines[10] += string.Format(",\"{0}\"", item.FirmwareData);
-                csvlines[11] += string.Format(",\"{0}\"", item.OperationHoursData);
-            }
-            //基板
-            csvlines[12] = string.Format("\"{0}\"", "BPU Board Status");
-            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
-            {
-                csvlines[12] += GetBoardStatusString(DiagType.Bpu_Diag, cna.CnaValueArray[0].BpuDiagnosisStatus);
-            }
-            else
-            {
-                for (int i = 0; i < cna.CameraCount; i++)
-                {
-                    csvlines[12] += GetBoardStatusString(DiagType.Bpu_Diag, cna.CnaValueArray[i + 1].BpuDiagnosisStatus);
-                }
-            }
-            //CCU
-            csvlines[13] = string.Format("\"{0}\"", "CCU Name");
-            csvlines[14] = string.Format("\"{0}\"", "CCU Serial Number");
-            csvlines[15] = string.Format("\"{0}\"", "CCU Firmware");
-            csvlines[16] = string.Format("\"{0}\"", "CCU Operation Hours");
-            foreach (var item in m_listDiagnosisCcuHeaderControl)
-            {
-                csvlines[13] += string.Format(",\"{0}\"", item.CcuNameData);
-            }
-            foreach (var item in m_listDiagnosisCcuControl)
-            {
-                csvlines[14] += string.Format(",\"{0}\"", item.SerNoData);
-                csvlines[15] += string.Format(",\"{0}\"", item.FirmwareData);
-                csvlines[16] += string.Format(",\"{0}\"", item.OperationHoursData);
-            }
-            //基板
-            csvlines[17] = string.Format("\"{0}\"", "CCU Board Status");
-            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
-            {
-                csvlines[17] += GetBoardStatusString(DiagType.Ccu_Diag, cna.CnaValueArray[0].CcuDiagnosisStatus);
-            }
-            else
-            {
-                for (int i = 0; i < cna.CameraCount; i++)
-                {
-                    csvlines[17] += GetBoardStatusString(DiagType.Ccu_Diag, cna.CnaValueArray[i + 1].CcuDiagnosisStatus);
-                }
-            }
-
-            foreach (var item in csvlines)
-            {
-                sw.WriteLine(item);
-            }
+            window.Show();
         }
 
-        private String GetBoardStatusString(DiagType type, CnaDiagnosisStatusArrayValue val)
+        private void Application_Exit(object sender, ExitEventArgs e)
         {
-            String ret = string.Empty;
-            if (val.m_valid == true)
-            {
-                for (int j = 0; j < val.m_value.Length; j++)
-                {
-                    bool bOK = false;
-                    bool bCableStat = false;
-                    bool bCableOpen = false;
-                    bool bCableShort = false;
-                    if (type == DiagType.Chu_Diag)
-                    {
-                        bOK = (j == 0 && val.m_value[j].m_status == DiagnosisStatus.DIAG_OK);
-                    }
-                    else
-                    {
-                        bOK = (j == 0 && val.m_value[j].m_status == DiagnosisStatus.DIAG_OK);
-                        bCableStat = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.DIAG_NG);
-                        bCableOpen = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.DIAG_NG && (val.m_value[j].m_detail & 0x01) != 0);
-                        bCableShort = (j == 15 && val.m_value[j].m_status == DiagnosisStatus.DIAG_NG && (val.m_value[j].m_detail & 0x02) != 0);
-                    }
-
-                    if (bOK
-                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_NG
-                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_ALL_REQ
-                        || val.m_value[j].m_status == DiagnosisStatus.DIAG_WARNING)
-                    {
-                        if (!string.IsNullOrEmpty(ret))
-                        {
-                            ret += ";";
-                        }
-                        if (bCableStat)
-                        {
-                            ret += "Cable ";
-                            if (bCableOpen)
-                            {
-                                ret += "Open";
-                            }
-                            else if (bCableShort)
-                            {
-                                ret += "Short";
-                            }
-                            else
-                            {
-                                Telririx.Common.MsuConverter.DiagnosisStatusToStringConverter converter = new Telririx.Common.MsuConverter.DiagnosisStatusToStringConverter();
-                                String temp = converter.Convert(val.m_value[j].m_status, null, null, null) as String;
-                                ret += temp;
-                            }
-                        }
-                        else
-                        {
-                            Telririx.Common.MsuConverter.SpecialBoardStatusData[] specialdata;
-                            if (type == DiagType.Chu_Diag)
-                            {
-                                specialdata = m_chu_diag;
-                            }
-                            else if (type == DiagType.Bpu_Diag)
-                            {
-                                specialdata = m_bpu_diag;
-                            }
-                            else
-                            {
-                                specialdata = m_ccu_diag;
-                            }
-
-                            bool bSpecial = false;
-                            byte detail = val.m_value[j].m_detail;
-                            Telririx.Common.MsuConverter.DiagnosisStatusToStringConverter converter = new Telririx.Common.MsuConverter.DiagnosisStatusToStringConverter();
-                            string s = string.Empty;
-                            foreach (var item in specialdata)
-                            {
-                                if (item.m_value == j)
-                                {
-                                    if ((detail & item.m_mask) != 0 || ((detail | item.m_mask) == 0))
-                                    {
-                                        if (!string.IsNullOrEmpty(s))
-                                        {
-                                            s += ";";
-                                        }
-
-                                        s += item.m_label;
-                                        if (item.m_status)
-                                        {
-                                            s += converter.Convert(val.m_value[j].m_status, null, null, null) as String;
-                                        }
-
-                                        detail ^= item.m_mask;
-                                        bSpecial = true;
-                                    }
-                                }
-                            }
-                            if (bSpecial)
-                            {
-                                ret += s;
-                            }
-                            else
-                            {
-                                if (type == DiagType.Chu_Diag)
-                                {
-                                    Telririx.Common.MsuConverter.ByteToChuBoardNameConverter converter2 = new Telririx.Common.MsuConverter.ByteToChuBoardNameConverter();
-                                    s = converter2.Convert((byte)j, null, null, null) as String;
-                                }
-                                else if (type == DiagType.Bpu_Diag)
-                                {
-                                    Telririx.Common.MsuConverter.ByteToBpuBoardNameConverter converter2 = new Telririx.Common.MsuConverter.ByteToBpuBoardNameConverter();
-                                    s = converter2.Convert((byte)j, null, null, null) as String;
-                                }
-                                else
-                                {
-                                    Telririx.Common.MsuConverter.ByteToCcuBoardNameConverter converter2 = new Telririx.Common.MsuConverter.ByteToCcuBoardNameConverter();
-                                    s = converter2.Convert((byte)j, null, null, null) as String;
-                                }
-
-                                if (!string.IsNullOrEmpty(s))
-                                {
-                                    if (s.EndsWith(":"))
-                                    {
-                                        s = s.Remove(s.Length - 1);
-                                    }
-                                    s += " ";
-                                }
-                                ret += s;
-                                s = converter.Convert(val.m_value[j].m_status, null, null, null) as String;
-                                ret += s;
-                            }
-                        }
-
-                        if (bOK)
-                        {
-                            break;
-                        }
-                    }
-                }
-            }
-
-            ret = string.Format(",\"{0}\"", ret);
-            return ret;
-        }
-
-
-        private void ExpandAllDiagnosisCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = true;
-        }
-        private void ExpandAllDiagnosisCommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            ExpandCollapseAllDiagnosis(true);
-        }
-        private void CollapseAllDiagnosisCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = true;
-        }
-        private void CollapseAllDiagnosisCommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            ExpandCollapseAllDiagnosis(false);
-        }
-
-        private void ExpandCollapseAllDiagnosis(bool expand)
-        {
-            for (int i = 0; i < spDiagnosisLeft.Children.Count; i++)
-            {
-                if (spDiagnosisLeft.Children[i].GetType() == typeof(Telririx.Common.MsuResources.CustomExpander))
-                {
-                    //ここで処理するとUIスレッドが塞がる
-                    if (expand == true)
-                    {
-                        Telririx.Common.MsuDispatcher.EventDispatcher.DoEvents();
-
-                        App app = App.Current as App;
-                        if (app == null || app.AppExiting == true)
-                        {
-                            break;
-                        }
-                    }
-                    (spDiagnosisLeft.Children[i] as Telririx.Common.MsuResources.CustomExpander).IsExpanded = expand;
-                }
-            }
-        }
-
-        public bool IsEnableDiagnosisScanTimer
-        {
-            get { return m_diagnosisScanTimer != null && m_diagnosisScanTimer.IsEnabled; }
-        }
-
-        public bool StopDiagnosisScanTimer()
-        {
-            bool result = false;
-
-            if (m_diagnosisScanTimer != null && IsEnableDiagnosisScanTimer == true)
-            {
-                m_diagnosisScanTimer.Stop();
-                DiagnosisScanning = false;
-                result = true;
-            }
-
-            return result;
-        }
-
-        public void StartDiagnosisScanTimer()
-        {
-            App app = App.Current as App;
-
-            if (m_diagnosisScanTimer == null)
-            {
-                m_diagnosisScanTimer = new DispatcherTimer();
-                m_diagnosisScanTimer.Tick += DiagnosisScanTimer_Tick;
-            }
-            else if (IsEnableDiagnosisScanTimer == true)
-            {
-                m_diagnosisScanTimer.Stop();
-                DiagnosisScanning = false;
-            }
-
-            DiagnosisScanning = true;
-
-            m_diagnosisScanTimer.Interval = TimeSpan.FromMilliseconds(10);
-            m_diagnosisScanTimer.Start();
-        }
-
-
-        private void DiagnosisScanTimer_Tick(object sender, EventArgs e)
-        {
-            DispatcherTimer timer = sender as DispatcherTimer;
-            timer.Stop();
-
-            if (DiagnosisScanning == false)
+            if (Cna == null)
             {
                 return;
             }
-
-            App app = App.Current as App;
-            bool bUse0xFF = (app.CnsMode == CnsConnectionSetting.CNS_LEGACY) ? true : false;
-
-            app.Cna.SendCamPwCtrlCom(bUse0xFF, CommandModifier.CM_REL, 0x00, 0x00, null, true);
-            System.Threading.Thread.Sleep(300);
-
-            if (app.CnsMode == CnsConnectionSetting.CNS_BRIDGE)
+            AppExiting = true;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
             {
-                app.Cna.SendCcuCameraNumberReqCom(false, null, true);
-                System.Threading.Thread.Sleep(18);
-                app.Cna.SendChuCameraNumberReqCom(false, null, true);
-                System.Threading.Thread.Sleep(18);
-                app.Cna.SendModelNameReqComBridge(null);
-                System.Threading.Thread.Sleep(18);
+                WriteSettings(key);
+            }
+            Cna.TermCna();
+            if (AppRestart)
+            {
+                Process.Start(Assembly.GetEntryAssembly().Location);
+            }
+        }
+
+        /// <summary>
+        /// アプリケーションを終了する
+        /// </summary>
+        public void Quit()
+        {
+            if (MainWindow != null)
+            {
+                MainWindow.Close();
             }
             else
             {
-                app.Cna.SendModelNameReqCom(bUse0xFF, null, true);
-                System.Threading.Thread.Sleep(18);
-
-                if (app.Cna.SysaCcuAllListRecved == false)
-                {
-                    app.Cna.SendCcuListRequestCom();
-                    System.Threading.Thread.Sleep(18);
-                }
+                Shutdown();
             }
+        }
 
-            app.Cna.SendCcuMode00Com(true, CommandModifier.CM_REL, (byte)0, (byte)0, null, true);
-            System.Threading.Thread.Sleep(18);
-            app.Cna.SendSystemSerNoReqCom(true, (byte)0, null, true);
-            System.Threading.Thread.Sleep(18);
-            app.Cna.SendSystemSoftVerReqCom(true, (byte)0, null, true);
-            System.Threading.Thread.Sleep(18);
-            app.Cna.SendOperationHoursReqCom(true, (byte)0, null, true);
-            System.Threading.Thread.Sleep(18);
-            if (app.Cna.CcuDiagRequestJudge() == true)
-            {
-                app.Cna.SendCcuDiagnosisPlusReqCom(bUse0xFF, null, true);
-                System.Threading.Thread.Sleep(18);
-            }
-            if (app.Cna.ChuDiagRequestJudge() == true)
-            {
-                app.Cna.SendChuDiagnosisPlusReqCom(bUse0xFF, null, true);
-                System.Threading.Thread.Sleep(18);
-            }
-            if (app.Cna.BpuDiagRequestJudge() == true)
-            {
-                app.Cna.SendBpuDiagnosisReqCom(bUse0xFF, null, true);
-                System.Threading.Thread.Sleep(18);
-            }
+        public void PlaySound(int target, UnmanagedMemoryStream sound)
+        {
+            StopSound(target);
+            sound.Position = 0;
+            SoundPlayer player = new SoundPlayer(sound);
+            m_soundPlayers[target] = player;
+            player.Play();
+        }
 
-            app.Cna.SendCcuIncomCtrlCom(bUse0xFF, CommandModifier.CM_REL, 0x00, 0x00, null, true);
-            System.Threading.Thread.Sleep(18);
-
-            if (DiagnosisScanning == false)
+        public void StopSound(int target)
+        {
+            SoundPlayer player;
+            if (m_soundPlayers.TryGetValue(target, out player))
             {
+                player.Stop();
+                m_soundPlayers.Remove(target);
+            }
+        }
+
+        /// <summary>
+        /// 処理が続く間、待ちカーソルを表示する
+        /// </summary>
+        public void ShowWaitCursor()
+        {
+            Mouse.OverrideCursor = Cursors.Wait;
+            ContinueWaitCursorTimer = true;
+            m_waitCursorTimer.Start();
+        }
+
+        private void WaitCursorTimer_Tick(object sender, EventArgs e)
+        {
+            if (ContinueWaitCursorTimer)
+            {
+                ContinueWaitCursorTimer = false;
                 return;
             }
-
-            timer.Interval = TimeSpan.FromMilliseconds(10000);
-            timer.Start();
+            m_waitCursorTimer.Stop();
+            Mouse.OverrideCursor = null;
         }
 
-
-        private void svDiagnosisCenter_ScrollChanged(object sender, ScrollChangedEventArgs e)
+        /// <summary>
+        /// 他のウインドウのシーン同期を解除する
+        /// </summary>
+        public void ClearSceneSync(MsuWindow sender, int cam_no)
         {
-            svDiagnosisLeft.ScrollToVerticalOffset(svDiagnosisCenter.VerticalOffset);
-            svDiagnosisTopRight.ScrollToHorizontalOffset(svDiagnosisCenter.HorizontalOffset);
-        }
-
-        private void svDiagnosisLeft_ScrollChanged(object sender, ScrollChangedEventArgs e)
-        {
-            svDiagnosisCenter.ScrollToVerticalOffset(svDiagnosisLeft.VerticalOffset);
-        }
-
-        private void svDiagnosisTopRight_ScrollChanged(object sender, ScrollChangedEventArgs e)
-        {
-            svDiagnosisCenter.ScrollToHorizontalOffset(svDiagnosisTopRight.HorizontalOffset);
-        }
-
-        private void DiagnosisExpander_IsExpandedChanged(object sender, RoutedEventArgs e)
-        {
-            Telririx.Common.MsuResources.CustomExpander expDiagnosis = e.Source as Telririx.Common.MsuResources.CustomExpander;
-
-            if (expDiagnosis == expDiagnosisCameraHeadLeft)
+            foreach (Window w in Windows)
             {
-                expDiagnosisCameraHeadRight.IsExpanded = expDiagnosisCameraHeadLeft.IsExpanded;
-            }
-            else if (expDiagnosis == expDiagnosisBpuLeft)
-            {
-                expDiagnosisBpuRight.IsExpanded = expDiagnosisBpuLeft.IsExpanded;
-            }
-            else if (expDiagnosis == expDiagnosisCcuLeft)
-            {
-                expDiagnosisCcuRight.IsExpanded = expDiagnosisCcuLeft.IsExpanded;
-            }
-        }
-
-        private void DiagnosisCenterExpander_SizeChanged(object sender, SizeChangedEventArgs e)
-        {
-            Telririx.Common.MsuResources.CustomExpander expDiagnosis = e.Source as Telririx.Common.MsuResources.CustomExpander;
-
-            if (expDiagnosis == expDiagnosisCameraHeadRight)
-            {
-                expDiagnosisCameraHeadLeft.Height = expDiagnosisCameraHeadRight.ActualHeight;
-            }
-            if (expDiagnosis == expDiagnosisBpuRight)
-            {
-                expDiagnosisBpuLeft.Height = expDiagnosisBpuRight.ActualHeight;
-            }
-            if (expDiagnosis == expDiagnosisCcuRight)
-            {
-                expDiagnosisCcuLeft.Height = expDiagnosisCcuRight.ActualHeight;
-            }
-        }
-
-        private void spDiagnosisTopRight_SizeChanged(object sender, SizeChangedEventArgs e)
-        {
-        }
-        #endregion diagnosis
-
-        private void DiagAlarm_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            App app = App.Current as App;
-
-            //診断モードでないなら、診断モードに切り替える
-            if (msuTabControl.Visibility == Visibility.Visible
-                && tabSystemManage.Visibility == Visibility.Visible
-                && tabDiagnosis.Visibility == Visibility.Visible
-                && !IsDiagnosisMode)
-            {
-                if (msuTabControl.SelectedItem != tabSystemManage)
+                MsuWindow msu = w as MsuWindow;
+                if (msu != null && msu != sender && msu.MsuSceneSyncCamNo == cam_no)
                 {
-                    msuTabControl.SelectedItem = tabSystemManage;
-                }
-                if (SystemManageTabControl.SelectedItem != tabDiagnosis)
-                {
-                    SystemManageTabControl.SelectedItem = tabDiagnosis;
+                    msu.MsuSceneSyncCamNo = -1;
                 }
             }
         }
-    }//end class
-}//end namespace
+    }
+}

@@ -757,26 +757,26 @@ namespace Telririx.Msupc1
         {
           // CCU/CHU Camera Number情報取得
           app.Cna.SendCcuCameraNumberReqCom(false, null, true);
-          Thread.Sleep(18);
+          Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
           app.Cna.SendChuCameraNumberReqCom(false, null, true);
-          Thread.Sleep(18);
+          Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         }
 
         // CAMERA_POWER取得
         app.Cna.SendCamPwCtrlCom(
           AddressModifier.NONE,
           CommandModifier.CM_REL, 0, 0, null);
-        Thread.Sleep(18);
+        Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
         // FirmModel
         // (CAMERA Ex Model Code)取得
         app.Cna.SendExtModelCodeReqCom(
           AddressModifier.NONE, null);
-        Thread.Sleep(18);
+        Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
         List<byte[]> comlist = new List<byte[]>();
 
-        byte[] file_com = new byte[61];
+        byte[] file_com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
         file_com[0] = 0;
         List<string[]> num_array = new List<string[]>();
 

@@ -35,20 +35,20 @@ namespace Telririx.Msupc1
             App app = (App)App.Current;
             app.Cna.SendCamPwCtrlCom(true, 0, 0, 0, null);
 
-            Thread.Sleep(300);
+            Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
 
             app.Cna.SendModelNameReqCom(true, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendSystemSerNoReqCom(true, 0, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendSystemSoftVerReqCom(true, 0, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendOperationHoursReqCom(true, 0, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendChuOperationHoursReqCom(true, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendCcuDiagnosisReqCom(true, null);
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             app.Cna.SendChuDiagnosisReqCom(true, null);
         }
         #endregion

@@ -20,7 +20,7 @@ namespace Telririx.Msupc1
 	{
 		private void ExpandCollapseAllOverview(bool expand)
 		{
-			m_blEventstp = true;
+			IsOverviewExpandCollapseAllRunning = true;
 			for (int i = 0; i < spOverviewLeft.Children.Count; i++)
 			{
 				if (spOverviewLeft.Children[i].GetType() == typeof(CustomExpander))
@@ -33,10 +33,10 @@ namespace Telririx.Msupc1
 					((CustomExpander)spOverviewLeft.Children[i]).IsExpanded = expand;
 				}
 			}
-			m_blEventstp = false;
+			IsOverviewExpandCollapseAllRunning = false;
 		}
 
-		private bool m_blEventstp
+		private bool IsOverviewExpandCollapseAllRunning
 		{
 			get;
 			set;
@@ -49,7 +49,7 @@ namespace Telririx.Msupc1
 		/// <param name="e"></param>
 		private void OverviewCenterExpander_IsExpandedChanged(object sender, RoutedEventArgs e)
 		{
-			if (!m_blEventstp)
+			if (!IsOverviewExpandCollapseAllRunning)
 			{
 				CustomExpander expander = sender as CustomExpander;
 				if (expander != null)
@@ -276,7 +276,7 @@ namespace Telririx.Msupc1
 				ExportOverview_btnSbCancel_Click,
 				0d, scanCmd.Length, 0d);
 			app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0x00, 0x00, null, true);
-			Thread.Sleep(300);
+			Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
 			if (null == m_overviewCsvExportScanTimer)
 			{
 				m_overviewCsvExportScanTimer = new DispatcherTimer();

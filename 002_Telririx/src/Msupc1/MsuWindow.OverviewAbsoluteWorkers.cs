@@ -17,7 +17,6 @@ using Telririx.Common.OverviewIF;
 using Telririx.Common.MsuDispatcher;
 using Telririx.Controls.MsuOverviewAbsolute;
 using Telririx.CommonControls;
-using Packaging = System.IO.Packaging;
 
 namespace Telririx.Msupc1
 {
@@ -578,7 +577,7 @@ namespace Telririx.Msupc1
                             #region 基板読み込み
 
                             app.Cna.SendCamPwCtrlCom(true, CommandModifier.CM_REL, 0, 0, null);
-                            System.Threading.Thread.Sleep(300);
+                            System.Threading.Thread.Sleep(Cnalib.CAMPW_REPLY_WAIT_TIME);
                             for (int ii = 0; ii < scanCommandArray.Count(); )
                             {
                                 if (bw.CancellationPending == true || app.Cna.CameraScan(ref ii, scanCommandArray, null, true) == true)
@@ -716,7 +715,7 @@ namespace Telririx.Msupc1
                 List<byte[]> comBufs = new List<byte[]>();
                 if (app.Cna.CnaValueArray[MsuCameraNo].Connect)
                 {
-                    byte[] data = new byte[61];
+                    byte[] data = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                     {
                         data[0] = 0;
                         foreach (UIElement ui in spOverviewAbsoluteCenter.Children)
