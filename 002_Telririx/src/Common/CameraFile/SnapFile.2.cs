@@ -206,8 +206,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d1 = new SnapData(0x49, 0x12, buff, mask);
-                    list.Add(d1);
+                    list.Add(new SnapData(0x49, 0x12, buff, mask));
                 }
             #endregion
 
@@ -224,8 +223,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d1 = new SnapData(0x49, 0xc1, buff, mask);
-                    list.Add(d1);
+                    list.Add(new SnapData(0x49, 0xc1, buff, mask));
                 }
             #endregion
 
@@ -255,8 +253,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d1 = new SnapData(0x49, 0xc2, buff, mask);
-                    list.Add(d1);
+                    list.Add(new SnapData(0x49, 0xc2, buff, mask));
                 }
             #endregion
 
@@ -280,8 +277,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d2 = new SnapData(0x49, 0xc3, buff, mask);
-                    list.Add(d2);
+                    list.Add(new SnapData(0x49, 0xc3, buff, mask));
                 }
             #endregion
 
@@ -297,8 +293,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d2 = new SnapData(0x49, 0xcb, buff, mask);
-                    list.Add(d2);
+                    list.Add(new SnapData(0x49, 0xcb, buff, mask));
                 }
             #endregion
 
@@ -365,8 +360,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x81, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x81, buff, mask));
                 }
             #endregion
 
@@ -434,8 +428,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x82, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x82, buff, mask));
                 }
             #endregion
 
@@ -488,8 +481,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x83, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x83, buff, mask));
                 }
             #endregion
 
@@ -514,8 +506,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x84, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x84, buff, mask));
                 }
             #endregion
 
@@ -556,8 +547,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x87, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x87, buff, mask));
                 }
             #endregion
 
@@ -574,8 +564,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x89, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x89, buff, mask));
                 }
             #endregion
 
@@ -600,8 +589,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x8b, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x8b, buff, mask));
                 }
             #endregion
 
@@ -618,8 +606,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x94, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x94, buff, mask));
                 }
             #endregion
 
@@ -636,8 +623,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0xa0, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0xa0, buff, mask));
                 }
             #endregion
 
@@ -653,8 +639,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0xa3, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0xa3, buff, mask));
                 }
             #endregion
 
@@ -671,8 +656,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0xa4, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0xa4, buff, mask));
                 }
             #endregion
 
@@ -689,8 +673,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x90, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x90, buff, mask));
                 }
             #endregion
 
@@ -729,8 +712,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    SnapData d3 = new SnapData(0x29, 0x85, buff, mask);
-                    list.Add(d3);
+                    list.Add(new SnapData(0x29, 0x85, buff, mask));
                 }
             #endregion
             #endregion
@@ -741,8 +723,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoIrisAplRatio.m_valid)
             {
                 s = cv.AutoIrisAplRatio.m_value;
-                SnapData d4 = new SnapData(0x23, 0x40, s);
-                list.Add(d4);
+                list.Add(new SnapData(0x23, 0x40, s));
             }
             #endregion
 
@@ -751,8 +732,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoIrisGainP.m_valid)
             {
                 s = cv.AutoIrisGainP.m_value;
-                SnapData d4 = new SnapData(0x23, 0x4d, s);
-                list.Add(d4);
+                list.Add(new SnapData(0x23, 0x4d, s));
             }
             #endregion
 
@@ -761,8 +741,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoIrisLevel.m_valid)
             {
                 s = cv.AutoIrisLevel.m_value;
-                SnapData d4 = new SnapData(0x23, 0x50, s);
-                list.Add(d4);
+                list.Add(new SnapData(0x23, 0x50, s));
             }
             #endregion
 
@@ -772,8 +751,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.AutoIrisWindowPattern.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d4 = new SnapData(0x29, 0x0a, buff, mask);
-                list.Add(d4);
+                list.Add(new SnapData(0x29, 0x0a, buff, mask));
             }
             #endregion
 
@@ -782,8 +760,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoKneePointLimit.m_valid)
             {
                 s = cv.AutoKneePointLimit.m_value;
-                SnapData d5 = new SnapData(0x23, 0xc4, s);
-                list.Add(d5);
+                list.Add(new SnapData(0x23, 0xc4, s));
             }
             #endregion
 
@@ -792,8 +769,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoKneeSlope.m_valid)
             {
                 s = cv.AutoKneeSlope.m_value;
-                SnapData d5 = new SnapData(0x23, 0xc5, s);
-                list.Add(d5);
+                list.Add(new SnapData(0x23, 0xc5, s));
             }
             #endregion
 
@@ -802,8 +778,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SoftKneeRadius.m_valid)
             {
                 s = cv.SoftKneeRadius.m_value;
-                SnapData d5 = new SnapData(0x23, 0xfb, s);
-                list.Add(d5);
+                list.Add(new SnapData(0x23, 0xfb, s));
             }
             #endregion
 
@@ -812,8 +787,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackR.m_valid)
             {
                 s = cv.BlackR.m_value;
-                SnapData d6 = new SnapData(0x23, 0xaa, s);
-                list.Add(d6);
+                list.Add(new SnapData(0x23, 0xaa, s));
             }
             #endregion
 
@@ -822,8 +796,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackG.m_valid)
             {
                 s = cv.BlackG.m_value;
-                SnapData d6 = new SnapData(0x23, 0xab, s);
-                list.Add(d6);
+                list.Add(new SnapData(0x23, 0xab, s));
             }
             #endregion
 
@@ -832,8 +805,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackB.m_valid)
             {
                 s = cv.BlackB.m_value;
-                SnapData d6 = new SnapData(0x23, 0xac, s);
-                list.Add(d6);
+                list.Add(new SnapData(0x23, 0xac, s));
             }
             #endregion
 
@@ -842,8 +814,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackMaster.m_valid)
             {
                 s = cv.BlackMaster.m_value;
-                SnapData d6 = new SnapData(0x23, 0xa9, s);
-                list.Add(d6);
+                list.Add(new SnapData(0x23, 0xa9, s));
             }
             #endregion
 
@@ -852,8 +823,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackgammaR.m_valid)
             {
                 s = cv.BlackgammaR.m_value;
-                SnapData d7 = new SnapData(0x23, 0x11, s);
-                list.Add(d7);
+                list.Add(new SnapData(0x23, 0x11, s));
             }
             #endregion
 
@@ -862,8 +832,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackgammaG.m_valid)
             {
                 s = cv.BlackgammaG.m_value;
-                SnapData d7 = new SnapData(0x23, 0x12, s);
-                list.Add(d7);
+                list.Add(new SnapData(0x23, 0x12, s));
             }
             #endregion
 
@@ -872,8 +841,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackgammaB.m_valid)
             {
                 s = cv.BlackgammaB.m_value;
-                SnapData d7 = new SnapData(0x23, 0x13, s);
-                list.Add(d7);
+                list.Add(new SnapData(0x23, 0x13, s));
             }
             #endregion
 
@@ -882,8 +850,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackgammaMaster.m_valid)
             {
                 s = cv.BlackgammaMaster.m_value;
-                SnapData d7 = new SnapData(0x23, 0x10, s);
-                list.Add(d7);
+                list.Add(new SnapData(0x23, 0x10, s));
             }
             #endregion
 
@@ -893,8 +860,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.BlackgammaRgbRange.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d7 = new SnapData(0x29, 0x18, buff, mask);
-                list.Add(d7);
+                list.Add(new SnapData(0x29, 0x18, buff, mask));
             }
             #endregion
 
@@ -903,8 +869,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SaturationCcuSat.m_valid)
             {
                 s = cv.SaturationCcuSat.m_value;
-                SnapData d8 = new SnapData(0x43, 0x09, s);
-                list.Add(d8);
+                list.Add(new SnapData(0x43, 0x09, s));
             }
             #endregion
 
@@ -913,8 +878,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SaturationChuSat.m_valid)
             {
                 s = cv.SaturationChuSat.m_value;
-                SnapData d8 = new SnapData(0x23, 0xd2, s);
-                list.Add(d8);
+                list.Add(new SnapData(0x23, 0xd2, s));
             }
             #endregion
 
@@ -935,8 +899,7 @@ namespace Telririx.Common.CameraFile
 
             if (mask != 0x00)
             {
-                SnapData d8 = new SnapData(0x29, 0x91, buff, mask);
-                list.Add(d8);
+                list.Add(new SnapData(0x29, 0x91, buff, mask));
             }
             #endregion
 
@@ -952,8 +915,7 @@ namespace Telririx.Common.CameraFile
             }
             if (mask != 0x00)
             {
-                SnapData d8 = new SnapData(0x29, 0x99, buff, mask);
-                list.Add(d8);
+                list.Add(new SnapData(0x29, 0x99, buff, mask));
             }
             #endregion
 
@@ -962,8 +924,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SD_DetailCrsColCoring.m_valid)
             {
                 s = cv.SD_DetailCrsColCoring.m_value;
-                SnapData d9 = new SnapData(0x43, 0xe3, s);
-                list.Add(d9);
+                list.Add(new SnapData(0x43, 0xe3, s));
             }
             #endregion
 
@@ -972,8 +933,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SD_DetailCrsColLevel.m_valid)
             {
                 s = cv.SD_DetailCrsColLevel.m_value;
-                SnapData d9 = new SnapData(0x43, 0xe2, s);
-                list.Add(d9);
+                list.Add(new SnapData(0x43, 0xe2, s));
             }
             #endregion
 
@@ -982,8 +942,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailBLimiter.m_valid)
             {
                 s = cv.DetailBLimiter.m_value;
-                SnapData d10 = new SnapData(0x23, 0x0e, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0x0e, s));
             }
             #endregion
 
@@ -992,8 +951,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailCrispening.m_valid)
             {
                 s = cv.DetailCrispening.m_value;
-                SnapData d10 = new SnapData(0x23, 0x9c, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0x9c, s));
             }
             #endregion
 
@@ -1002,8 +960,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailFrequency.m_valid)
             {
                 s = cv.DetailFrequency.m_value;
-                SnapData d10 = new SnapData(0x23, 0x9f, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0x9f, s));
             }
             #endregion
 
@@ -1012,8 +969,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailHvRatio.m_valid)
             {
                 s = cv.DetailHvRatio.m_value;
-                SnapData d10 = new SnapData(0x23, 0x9e, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0x9e, s));
             }
             #endregion
 
@@ -1022,8 +978,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailKneeAperture.m_valid)
             {
                 s = cv.DetailKneeAperture.m_value;
-                SnapData d10 = new SnapData(0x23, 0xaf, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0xaf, s));
             }
             #endregion
 
@@ -1032,8 +987,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailLevel.m_valid)
             {
                 s = cv.DetailLevel.m_value;
-                SnapData d10 = new SnapData(0x23, 0x9b, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0x9b, s));
             }
             #endregion
 
@@ -1042,8 +996,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailLevelDep.m_valid)
             {
                 s = cv.DetailLevelDep.m_value;
-                SnapData d10 = new SnapData(0x23, 0xa0, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0xa0, s));
             }
             #endregion
 
@@ -1052,8 +1005,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailLimiter.m_valid)
             {
                 s = cv.DetailLimiter.m_value;
-                SnapData d10 = new SnapData(0x23, 0x0c, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0x0c, s));
             }
             #endregion
 
@@ -1062,8 +1014,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailMixRatio.m_valid)
             {
                 s = cv.DetailMixRatio.m_value;
-                SnapData d10 = new SnapData(0x23, 0x9d, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0x9d, s));
             }
             #endregion
 
@@ -1072,8 +1023,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailWLimiter.m_valid)
             {
                 s = cv.DetailWLimiter.m_value;
-                SnapData d10 = new SnapData(0x23, 0x0d, s);
-                list.Add(d10);
+                list.Add(new SnapData(0x23, 0x0d, s));
             }
             #endregion
 
@@ -1083,8 +1033,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FilterCC.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x04, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x04, buff, mask));
             }
             #endregion
 
@@ -1094,8 +1043,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FilterND.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d12 = new SnapData(0x29, 0x03, buff, mask);
-                list.Add(d12);
+                list.Add(new SnapData(0x29, 0x03, buff, mask));
             }
             #endregion
 
@@ -1104,8 +1052,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlareR.m_valid)
             {
                 s = cv.FlareR.m_value;
-                SnapData d13 = new SnapData(0x23, 0x09, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x09, s));
             }
             #endregion
 
@@ -1114,8 +1061,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlareG.m_valid)
             {
                 s = cv.FlareG.m_value;
-                SnapData d13 = new SnapData(0x23, 0x0a, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x0a, s));
             }
             #endregion
 
@@ -1124,8 +1070,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlareB.m_valid)
             {
                 s = cv.FlareB.m_value;
-                SnapData d13 = new SnapData(0x23, 0x0b, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x0b, s));
             }
             #endregion
 
@@ -1134,8 +1079,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlareMaster.m_valid)
             {
                 s = cv.FlareMaster.m_value;
-                SnapData d13 = new SnapData(0x23, 0x08, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x08, s));
             }
             #endregion
 
@@ -1145,8 +1089,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = (byte)(cv.FlickerReductionMode.m_value ? 1 : 0);        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x33, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x33, buff, mask));
             }
             #endregion
 
@@ -1156,8 +1099,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FlickerReductionArea.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x28, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x28, buff, mask));
             }
             #endregion
 
@@ -1167,8 +1109,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FlickerReductionAverageMode.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x2d, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x2d, buff, mask));
             }
             #endregion
 
@@ -1177,8 +1118,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlickerReductionGainMaster.m_valid)
             {
                 s = cv.FlickerReductionGainMaster.m_value;
-                SnapData d13 = new SnapData(0x23, 0x24, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x24, s));
             }
             #endregion
 
@@ -1187,8 +1127,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlickerReductionOffsetMaster.m_valid)
             {
                 s = cv.FlickerReductionOffsetMaster.m_value;
-                SnapData d13 = new SnapData(0x23, 0x28, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x28, s));
             }
             #endregion
 
@@ -1198,8 +1137,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FlickerReductionACM.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x36, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x36, buff, mask));
             }
             #endregion
 
@@ -1209,8 +1147,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FlickerReductionLight.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x35, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x35, buff, mask));
             }
             #endregion
 
@@ -1220,8 +1157,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.GainMaster.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x01, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x01, buff, mask));
             }
             #endregion
 
@@ -1230,8 +1166,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GainMasterDb.m_valid)
             {
                 s = cv.GainMasterDb.m_value;
-                SnapData d13 = new SnapData(0x23, 0xf2, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xf2, s));
             }
             #endregion
 
@@ -1240,8 +1175,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GammaR.m_valid)
             {
                 s = cv.GammaR.m_value;
-                SnapData d13 = new SnapData(0x23, 0x1d, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x1d, s));
             }
             #endregion
 
@@ -1250,8 +1184,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GammaG.m_valid)
             {
                 s = cv.GammaG.m_value;
-                SnapData d13 = new SnapData(0x23, 0x1e, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x1e, s));
             }
             #endregion
 
@@ -1260,8 +1193,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GammaB.m_valid)
             {
                 s = cv.GammaB.m_value;
-                SnapData d13 = new SnapData(0x23, 0x1f, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x1f, s));
             }
             #endregion
 
@@ -1270,8 +1202,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GammaMaster.m_valid)
             {
                 s = cv.GammaMaster.m_value;
-                SnapData d13 = new SnapData(0x23, 0x1c, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x1c, s));
             }
             #endregion
             #region Gam_Stp/0x29.0x06
@@ -1281,8 +1212,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammaStep.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    SnapData d11 = new SnapData(0x29, 0x06, buff, mask);
-                    list.Add(d11);
+                    list.Add(new SnapData(0x29, 0x06, buff, mask));
                 }
             }
             #endregion
@@ -1294,8 +1224,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableHyper.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    SnapData d11 = new SnapData(0x29, 0x16, buff, mask);
-                    list.Add(d11);
+                    list.Add(new SnapData(0x29, 0x16, buff, mask));
                 }
             }
             #endregion
@@ -1307,8 +1236,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableSpecial.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    SnapData d11 = new SnapData(0x29, 0x15, buff, mask);
-                    list.Add(d11);
+                    list.Add(new SnapData(0x29, 0x15, buff, mask));
                 }
             }
             #endregion
@@ -1319,8 +1247,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableStandard.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    SnapData d11 = new SnapData(0x29, 0x14, buff, mask);
-                    list.Add(d11);
+                    list.Add(new SnapData(0x29, 0x14, buff, mask));
                 }
             }
             #endregion
@@ -1332,8 +1259,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableType.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    SnapData d11 = new SnapData(0x29, 0x13, buff, mask);
-                    list.Add(d11);
+                    list.Add(new SnapData(0x29, 0x13, buff, mask));
                 }
             }
             #endregion
@@ -1345,8 +1271,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableUser.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    SnapData d11 = new SnapData(0x29, 0x17, buff, mask);
-                    list.Add(d11);
+                    list.Add(new SnapData(0x29, 0x17, buff, mask));
                 }
             }
             #endregion
@@ -1356,8 +1281,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Iris.m_valid)
             {
                 s = cv.Iris.m_value;
-                SnapData d13 = new SnapData(0x23, 0x60, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x60, s));
             }
             #endregion
 
@@ -1366,8 +1290,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneepointR.m_valid)
             {
                 s = cv.KneepointR.m_value;
-                SnapData d13 = new SnapData(0x23, 0x15, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x15, s));
             }
             #endregion
 
@@ -1376,8 +1299,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneepointG.m_valid)
             {
                 s = cv.KneepointG.m_value;
-                SnapData d13 = new SnapData(0x23, 0x16, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x16, s));
             }
             #endregion
 
@@ -1386,8 +1308,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneepointB.m_valid)
             {
                 s = cv.KneepointB.m_value;
-                SnapData d13 = new SnapData(0x23, 0x17, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x17, s));
             }
             #endregion
 
@@ -1396,8 +1317,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneepointMaster.m_valid)
             {
                 s = cv.KneepointMaster.m_value;
-                SnapData d13 = new SnapData(0x23, 0x14, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x14, s));
             }
             #endregion
 
@@ -1406,8 +1326,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeSat.m_valid)
             {
                 s = cv.KneeSat.m_value;
-                SnapData d13 = new SnapData(0x23, 0xae, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xae, s));
             }
             #endregion
 
@@ -1416,8 +1335,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeslopeR.m_valid)
             {
                 s = cv.KneeslopeR.m_value;
-                SnapData d13 = new SnapData(0x23, 0x19, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x19, s));
             }
             #endregion
 
@@ -1426,8 +1344,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeslopeG.m_valid)
             {
                 s = cv.KneeslopeG.m_value;
-                SnapData d13 = new SnapData(0x23, 0x1a, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x1a, s));
             }
             #endregion
 
@@ -1436,8 +1353,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeslopeB.m_valid)
             {
                 s = cv.KneeslopeB.m_value;
-                SnapData d13 = new SnapData(0x23, 0x1b, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x1b, s));
             }
             #endregion
 
@@ -1446,8 +1362,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeslopeMaster.m_valid)
             {
                 s = cv.KneeslopeMaster.m_value;
-                SnapData d13 = new SnapData(0x23, 0x18, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x18, s));
             }
             #endregion
 
@@ -1456,8 +1371,7 @@ namespace Telririx.Common.CameraFile
             if (cv.LowkeysatLevel.m_valid)
             {
                 s = cv.LowkeysatLevel.m_value;
-                SnapData d13 = new SnapData(0x23, 0xb7, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xb7, s));
             }
             #endregion
 
@@ -1468,8 +1382,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.LowkeysatRange.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    SnapData d11 = new SnapData(0x29, 0x1d, buff, mask);
-                    list.Add(d11);
+                    list.Add(new SnapData(0x29, 0x1d, buff, mask));
                 }
             }
             #endregion
@@ -1481,8 +1394,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.MatrixPresetMatrix.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    SnapData d11 = new SnapData(0x29, 0x0d, buff, mask);
-                    list.Add(d11);
+                    list.Add(new SnapData(0x29, 0x0d, buff, mask));
                 }
             }
             #endregion
@@ -1492,8 +1404,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixBG.m_valid)
             {
                 s = cv.MatrixBG.m_value;
-                SnapData d13 = new SnapData(0x23, 0xa6, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xa6, s));
             }
             #endregion
 
@@ -1502,8 +1413,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixBR.m_valid)
             {
                 s = cv.MatrixBR.m_value;
-                SnapData d13 = new SnapData(0x23, 0xa4, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xa4, s));
             }
             #endregion
 
@@ -1512,8 +1422,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixGB.m_valid)
             {
                 s = cv.MatrixGB.m_value;
-                SnapData d13 = new SnapData(0x23, 0xa8, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xa8, s));
             }
             #endregion
 
@@ -1522,8 +1431,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixGR.m_valid)
             {
                 s = cv.MatrixGR.m_value;
-                SnapData d13 = new SnapData(0x23, 0xa3, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xa3, s));
             }
             #endregion
 
@@ -1532,8 +1440,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixRB.m_valid)
             {
                 s = cv.MatrixRB.m_value;
-                SnapData d13 = new SnapData(0x23, 0xa7, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xa7, s));
             }
             #endregion
 
@@ -1542,8 +1449,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixRG.m_valid)
             {
                 s = cv.MatrixRG.m_value;
-                SnapData d13 = new SnapData(0x23, 0xa5, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xa5, s));
             }
             #endregion
 
@@ -1552,8 +1458,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix1Hue.m_valid)
             {
                 s = cv.Matrix1Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x00, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x00, s));
             }
             #endregion
 
@@ -1562,8 +1467,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix2Hue.m_valid)
             {
                 s = cv.Matrix2Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x01, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x01, s));
             }
             #endregion
 
@@ -1572,8 +1476,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix3Hue.m_valid)
             {
                 s = cv.Matrix3Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x02, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x02, s));
             }
             #endregion
 
@@ -1582,8 +1485,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix4Hue.m_valid)
             {
                 s = cv.Matrix4Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x03, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x03, s));
             }
             #endregion
 
@@ -1592,8 +1494,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix5Hue.m_valid)
             {
                 s = cv.Matrix5Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x04, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x04, s));
             }
             #endregion
 
@@ -1602,8 +1503,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix6Hue.m_valid)
             {
                 s = cv.Matrix6Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x05, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x05, s));
             }
             #endregion
 
@@ -1612,8 +1512,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix7Hue.m_valid)
             {
                 s = cv.Matrix7Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x06, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x06, s));
             }
             #endregion
 
@@ -1622,8 +1521,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix8Hue.m_valid)
             {
                 s = cv.Matrix8Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x07, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x07, s));
             }
             #endregion
 
@@ -1632,8 +1530,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix9Hue.m_valid)
             {
                 s = cv.Matrix9Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x08, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x08, s));
             }
             #endregion
 
@@ -1642,8 +1539,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix10Hue.m_valid)
             {
                 s = cv.Matrix10Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x09, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x09, s));
             }
             #endregion
 
@@ -1652,8 +1548,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix11Hue.m_valid)
             {
                 s = cv.Matrix11Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x0a, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x0a, s));
             }
             #endregion
 
@@ -1662,8 +1557,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix12Hue.m_valid)
             {
                 s = cv.Matrix12Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x0b, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x0b, s));
             }
             #endregion
 
@@ -1672,8 +1566,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix13Hue.m_valid)
             {
                 s = cv.Matrix13Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x0c, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x0c, s));
             }
             #endregion
 
@@ -1682,8 +1575,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix14Hue.m_valid)
             {
                 s = cv.Matrix14Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x0d, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x0d, s));
             }
             #endregion
 
@@ -1692,8 +1584,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix15Hue.m_valid)
             {
                 s = cv.Matrix15Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x0e, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x0e, s));
             }
             #endregion
 
@@ -1702,8 +1593,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix16Hue.m_valid)
             {
                 s = cv.Matrix16Hue.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x0f, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x0f, s));
             }
             #endregion
 
@@ -1712,8 +1602,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix1Saturation.m_valid)
             {
                 s = cv.Matrix1Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x10, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x10, s));
             }
             #endregion
 
@@ -1722,8 +1611,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix2Saturation.m_valid)
             {
                 s = cv.Matrix2Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x11, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x11, s));
             }
             #endregion
 
@@ -1732,8 +1620,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix3Saturation.m_valid)
             {
                 s = cv.Matrix3Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x12, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x12, s));
             }
             #endregion
 
@@ -1742,8 +1629,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix4Saturation.m_valid)
             {
                 s = cv.Matrix4Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x13, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x13, s));
             }
             #endregion
 
@@ -1752,8 +1638,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix5Saturation.m_valid)
             {
                 s = cv.Matrix5Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x14, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x14, s));
             }
             #endregion
 
@@ -1762,8 +1647,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix6Saturation.m_valid)
             {
                 s = cv.Matrix6Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x15, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x15, s));
             }
             #endregion
 
@@ -1772,8 +1656,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix7Saturation.m_valid)
             {
                 s = cv.Matrix7Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x16, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x16, s));
             }
             #endregion
 
@@ -1782,8 +1665,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix8Saturation.m_valid)
             {
                 s = cv.Matrix8Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x17, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x17, s));
             }
             #endregion
 
@@ -1792,8 +1674,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix9Saturation.m_valid)
             {
                 s = cv.Matrix9Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x18, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x18, s));
             }
             #endregion
 
@@ -1802,8 +1683,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix10Saturation.m_valid)
             {
                 s = cv.Matrix10Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x19, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x19, s));
             }
             #endregion
 
@@ -1812,8 +1692,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix11Saturation.m_valid)
             {
                 s = cv.Matrix11Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x1a, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x1a, s));
             }
             #endregion
 
@@ -1822,8 +1701,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix12Saturation.m_valid)
             {
                 s = cv.Matrix12Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x1b, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x1b, s));
             }
             #endregion
 
@@ -1832,8 +1710,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix13Saturation.m_valid)
             {
                 s = cv.Matrix13Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x1c, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x1c, s));
             }
             #endregion
 
@@ -1842,8 +1719,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix14Saturation.m_valid)
             {
                 s = cv.Matrix14Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x1d, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x1d, s));
             }
             #endregion
 
@@ -1852,8 +1728,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix15Saturation.m_valid)
             {
                 s = cv.Matrix15Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x1e, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x1e, s));
             }
             #endregion
 
@@ -1862,8 +1737,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix16Saturation.m_valid)
             {
                 s = cv.Matrix16Saturation.m_value;
-                SnapData d13 = new SnapData(0x3d, 0x1f, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x3d, 0x1f, s));
             }
             #endregion
 
@@ -1873,8 +1747,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.MicrophoneGainChannel1.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x08, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x08, buff, mask));
             }
             #endregion
             #region MIC_Gin2/0x29.0x09
@@ -1883,8 +1756,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.MicrophoneGainChannel2.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x09, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x09, buff, mask));
             }
             #endregion
 
@@ -1894,8 +1766,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.MonocolorHue.m_valid)
                 {
                     s = cv.MonocolorHue.m_value;
-                    SnapData d13 = new SnapData(0x43, 0x08, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0x08, s));
                 }
             }
             #endregion
@@ -1906,8 +1777,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.MonocolorSat.m_valid)
                 {
                     s = cv.MonocolorSat.m_value;
-                    SnapData d13 = new SnapData(0x43, 0x07, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0x07, s));
                 }
             }
             #endregion
@@ -1918,8 +1788,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.NsLevel.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x2a, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x2a, buff, mask));
             }
             #endregion
 
@@ -1929,8 +1798,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailBlackLimiter.m_valid)
                 {
                     s = cv.SD_DetailBlackLimiter.m_value;
-                    SnapData d13 = new SnapData(0x43, 0x8e, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0x8e, s));
                 }
             }
             #endregion
@@ -1941,8 +1809,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailWhiteLimiter.m_valid)
                 {
                     s = cv.SD_DetailWhiteLimiter.m_value;
-                    SnapData d13 = new SnapData(0x43, 0x8d, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0x8d, s));
                 }
             }
             #endregion
@@ -1953,8 +1820,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailLimiter.m_valid)
                 {
                     s = cv.SD_DetailLimiter.m_value;
-                    SnapData d13 = new SnapData(0x43, 0x8c, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0x8c, s));
                 }
             }
             #endregion
@@ -1965,8 +1831,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailComb.m_valid)
                 {
                     s = cv.SD_DetailComb.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xb0, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xb0, s));
                 }
             }
             #endregion
@@ -1977,8 +1842,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailCrispening.m_valid)
                 {
                     s = cv.SD_DetailCrispening.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xdc, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xdc, s));
                 }
             }
             #endregion
@@ -1989,8 +1853,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailFrequency.m_valid)
                 {
                     s = cv.SD_DetailFrequency.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xdf, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xdf, s));
                 }
             }
             #endregion
@@ -2001,8 +1864,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailHvRatio.m_valid)
                 {
                     s = cv.SD_DetailHvRatio.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xde, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xde, s));
                 }
             }
             #endregion
@@ -2013,8 +1875,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailLevel.m_valid)
                 {
                     s = cv.SD_DetailLevel.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xdb, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xdb, s));
                 }
             }
             #endregion
@@ -2025,8 +1886,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailLevelDepend.m_valid)
                 {
                     s = cv.SD_DetailLevelDepend.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xe0, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xe0, s));
                 }
             }
             #endregion
@@ -2037,8 +1897,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_GammaMaster.m_valid)
                 {
                     s = cv.SD_GammaMaster.m_value;
-                    SnapData d13 = new SnapData(0x43, 0x9c, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0x9c, s));
                 }
             }
             #endregion
@@ -2049,8 +1908,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixBG.m_valid)
                 {
                     s = cv.SD_MatrixBG.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xa6, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xa6, s));
                 }
             }
             #endregion
@@ -2061,8 +1919,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixBR.m_valid)
                 {
                     s = cv.SD_MatrixBR.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xa4, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xa4, s));
                 }
             }
             #endregion
@@ -2073,8 +1930,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixGB.m_valid)
                 {
                     s = cv.SD_MatrixGB.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xa8, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xa8, s));
                 }
             }
             #endregion
@@ -2085,8 +1941,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixGR.m_valid)
                 {
                     s = cv.SD_MatrixGR.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xa3, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xa3, s));
                 }
             }
             #endregion
@@ -2097,8 +1952,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixRB.m_valid)
                 {
                     s = cv.SD_MatrixRB.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xa7, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xa7, s));
                 }
             }
             #endregion
@@ -2109,8 +1963,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixRG.m_valid)
                 {
                     s = cv.SD_MatrixRG.m_value;
-                    SnapData d13 = new SnapData(0x43, 0xa5, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x43, 0xa5, s));
                 }
             }
             #endregion
@@ -2121,8 +1974,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix1Hue.m_valid)
                 {
                     s = cv.SD_Matrix1Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x00, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x00, s));
                 }
             }
             #endregion
@@ -2133,8 +1985,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix2Hue.m_valid)
                 {
                     s = cv.SD_Matrix2Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x01, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x01, s));
                 }
             }
             #endregion
@@ -2145,8 +1996,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix3Hue.m_valid)
                 {
                     s = cv.SD_Matrix3Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x02, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x02, s));
                 }
             }
             #endregion
@@ -2157,8 +2007,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix4Hue.m_valid)
                 {
                     s = cv.SD_Matrix4Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x03, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x03, s));
                 }
             }
             #endregion
@@ -2169,8 +2018,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix5Hue.m_valid)
                 {
                     s = cv.SD_Matrix5Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x04, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x04, s));
                 }
             }
             #endregion
@@ -2181,8 +2029,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix6Hue.m_valid)
                 {
                     s = cv.SD_Matrix6Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x05, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x05, s));
                 }
             }
             #endregion
@@ -2193,8 +2040,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix7Hue.m_valid)
                 {
                     s = cv.SD_Matrix7Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x06, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x06, s));
                 }
             }
             #endregion
@@ -2205,8 +2051,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix8Hue.m_valid)
                 {
                     s = cv.SD_Matrix8Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x07, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x07, s));
                 }
             }
             #endregion
@@ -2217,8 +2062,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix9Hue.m_valid)
                 {
                     s = cv.SD_Matrix9Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x08, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x08, s));
                 }
             }
             #endregion
@@ -2229,8 +2073,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix10Hue.m_valid)
                 {
                     s = cv.SD_Matrix10Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x09, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x09, s));
                 }
             }
             #endregion
@@ -2241,8 +2084,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix11Hue.m_valid)
                 {
                     s = cv.SD_Matrix11Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x0a, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x0a, s));
                 }
             }
             #endregion
@@ -2253,8 +2095,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix12Hue.m_valid)
                 {
                     s = cv.SD_Matrix12Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x0b, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x0b, s));
                 }
             }
             #endregion
@@ -2265,8 +2106,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix13Hue.m_valid)
                 {
                     s = cv.SD_Matrix13Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x0c, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x0c, s));
                 }
             }
             #endregion
@@ -2277,8 +2117,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix14Hue.m_valid)
                 {
                     s = cv.SD_Matrix14Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x0d, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x0d, s));
                 }
             }
             #endregion
@@ -2289,8 +2128,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix15Hue.m_valid)
                 {
                     s = cv.SD_Matrix15Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x0e, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x0e, s));
                 }
             }
             #endregion
@@ -2301,8 +2139,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix16Hue.m_valid)
                 {
                     s = cv.SD_Matrix16Hue.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x0f, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x0f, s));
                 }
             }
             #endregion
@@ -2313,8 +2150,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix1Saturation.m_valid)
                 {
                     s = cv.SD_Matrix1Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x10, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x10, s));
                 }
             }
             #endregion
@@ -2325,8 +2161,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix2Saturation.m_valid)
                 {
                     s = cv.SD_Matrix2Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x11, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x11, s));
                 }
             }
             #endregion
@@ -2337,8 +2172,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix3Saturation.m_valid)
                 {
                     s = cv.SD_Matrix3Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x12, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x12, s));
                 }
             }
             #endregion
@@ -2349,8 +2183,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix4Saturation.m_valid)
                 {
                     s = cv.SD_Matrix4Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x13, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x13, s));
                 }
             }
             #endregion
@@ -2361,8 +2194,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix5Saturation.m_valid)
                 {
                     s = cv.SD_Matrix5Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x14, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x14, s));
                 }
             }
             #endregion
@@ -2372,8 +2204,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix6Saturation.m_valid)
                 {
                     s = cv.SD_Matrix6Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x15, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x15, s));
                 }
             }
             #endregion
@@ -2383,8 +2214,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix7Saturation.m_valid)
                 {
                     s = cv.SD_Matrix7Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x16, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x16, s));
                 }
             }
             #endregion
@@ -2395,8 +2225,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix8Saturation.m_valid)
                 {
                     s = cv.SD_Matrix8Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x17, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x17, s));
                 }
             }
             #endregion
@@ -2406,8 +2235,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix9Saturation.m_valid)
                 {
                     s = cv.SD_Matrix9Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x18, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x18, s));
                 }
             }
             #endregion
@@ -2417,8 +2245,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix10Saturation.m_valid)
                 {
                     s = cv.SD_Matrix10Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x19, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x19, s));
                 }
             }
             #endregion
@@ -2428,8 +2255,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix11Saturation.m_valid)
                 {
                     s = cv.SD_Matrix11Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x1a, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x1a, s));
                 }
             }
             #endregion
@@ -2439,8 +2265,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix12Saturation.m_valid)
                 {
                     s = cv.SD_Matrix12Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x1b, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x1b, s));
                 }
             }
             #endregion
@@ -2450,8 +2275,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix13Saturation.m_valid)
                 {
                     s = cv.SD_Matrix13Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x1c, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x1c, s));
                 }
             }
             #endregion
@@ -2461,8 +2285,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix14Saturation.m_valid)
                 {
                     s = cv.SD_Matrix14Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x1d, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x1d, s));
                 }
             }
             #endregion
@@ -2472,8 +2295,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix15Saturation.m_valid)
                 {
                     s = cv.SD_Matrix15Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x1e, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x1e, s));
                 }
             }
             #endregion
@@ -2484,8 +2306,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix16Saturation.m_valid)
                 {
                     s = cv.SD_Matrix16Saturation.m_value;
-                    SnapData d13 = new SnapData(0x5d, 0x1f, s);
-                    list.Add(d13);
+                    list.Add(new SnapData(0x5d, 0x1f, s));
                 }
             }
             #endregion
@@ -2495,8 +2316,7 @@ namespace Telririx.Common.CameraFile
             if (cv.ShutterEcs.m_valid)
             {
                 s = cv.ShutterEcs.m_value;
-                SnapData d13 = new SnapData(0x23, 0x41, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x41, s));
             }
             #endregion
 
@@ -2506,8 +2326,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.Shutter.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x00, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x00, buff, mask));
             }
             #endregion
 
@@ -2517,8 +2336,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.ShutterSls.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                SnapData d11 = new SnapData(0x29, 0x20, buff, mask);
-                list.Add(d11);
+                list.Add(new SnapData(0x29, 0x20, buff, mask));
             }
             #endregion
 
@@ -2527,8 +2345,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail1Level.m_valid)
             {
                 s = cv.Skindetail1Level.m_value;
-                SnapData d13 = new SnapData(0x23, 0xa1, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xa1, s));
             }
             #endregion
 
@@ -2537,8 +2354,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail1Phase.m_valid)
             {
                 s = cv.Skindetail1Phase.m_value;
-                SnapData d13 = new SnapData(0x23, 0x43, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x43, s));
             }
             #endregion
 
@@ -2547,8 +2363,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail1Saturation.m_valid)
             {
                 s = cv.Skindetail1Saturation.m_value;
-                SnapData d13 = new SnapData(0x23, 0xa2, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xa2, s));
             }
             #endregion
 
@@ -2557,8 +2372,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail1Width.m_valid)
             {
                 s = cv.Skindetail1Width.m_value;
-                SnapData d13 = new SnapData(0x23, 0x44, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x44, s));
             }
             #endregion
 
@@ -2567,8 +2381,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail2Level.m_valid)
             {
                 s = cv.Skindetail2Level.m_value;
-                SnapData d13 = new SnapData(0x23, 0xc7, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xc7, s));
             }
             #endregion
 
@@ -2577,8 +2390,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail2Phase.m_valid)
             {
                 s = cv.Skindetail2Phase.m_value;
-                SnapData d13 = new SnapData(0x23, 0x54, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x54, s));
             }
             #endregion
 
@@ -2587,8 +2399,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail2Saturation.m_valid)
             {
                 s = cv.Skindetail2Saturation.m_value;
-                SnapData d13 = new SnapData(0x23, 0xc8, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xc8, s));
             }
             #endregion
 
@@ -2597,8 +2408,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail2Width.m_valid)
             {
                 s = cv.Skindetail2Width.m_value;
-                SnapData d13 = new SnapData(0x23, 0x55, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x55, s));
             }
             #endregion
 
@@ -2607,8 +2417,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail3Level.m_valid)
             {
                 s = cv.Skindetail3Level.m_value;
-                SnapData d13 = new SnapData(0x23, 0xc9, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xc9, s));
             }
             #endregion
 
@@ -2617,8 +2426,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail3Phase.m_valid)
             {
                 s = cv.Skindetail3Phase.m_value;
-                SnapData d13 = new SnapData(0x23, 0x56, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x56, s));
             }
             #endregion
 
@@ -2627,8 +2435,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail3Saturation.m_valid)
             {
                 s = cv.Skindetail3Saturation.m_value;
-                SnapData d13 = new SnapData(0x23, 0xca, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0xca, s));
             }
             #endregion
 
@@ -2637,8 +2444,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail3Width.m_valid)
             {
                 s = cv.Skindetail3Width.m_value;
-                SnapData d13 = new SnapData(0x23, 0x57, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x57, s));
             }
             #endregion
 
@@ -2678,8 +2484,7 @@ namespace Telririx.Common.CameraFile
             }
             if (mask != 0)
             {
-                SnapData d3 = new SnapData(0x29, 0x8d, buff, mask);
-                list.Add(d3);
+                list.Add(new SnapData(0x29, 0x8d, buff, mask));
             }
             #endregion
 
@@ -2688,8 +2493,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteR.m_valid)
             {
                 s = cv.WhiteR.m_value;
-                SnapData d13 = new SnapData(0x23, 0x01, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x01, s));
             }
             #endregion
 
@@ -2698,8 +2502,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteG.m_valid)
             {
                 s = cv.WhiteG.m_value;
-                SnapData d13 = new SnapData(0x23, 0x02, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x02, s));
             }
             #endregion
 
@@ -2708,8 +2511,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteB.m_valid)
             {
                 s = cv.WhiteB.m_value;
-                SnapData d13 = new SnapData(0x23, 0x03, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x03, s));
             }
             #endregion
 
@@ -2718,8 +2520,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteclipR.m_valid)
             {
                 s = cv.WhiteclipR.m_value;
-                SnapData d13 = new SnapData(0x23, 0x21, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x21, s));
             }
             #endregion
 
@@ -2728,8 +2529,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteclipG.m_valid)
             {
                 s = cv.WhiteclipG.m_value;
-                SnapData d13 = new SnapData(0x23, 0x22, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x22, s));
             }
             #endregion
             #region CC_WCL_B/0x23.0x23
@@ -2737,8 +2537,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteclipB.m_valid)
             {
                 s = cv.WhiteclipB.m_value;
-                SnapData d13 = new SnapData(0x23, 0x23, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x23, s));
             }
             #endregion
             #region CC_WCL_Ma/0x23.0x20
@@ -2746,8 +2545,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteclipMaster.m_valid)
             {
                 s = cv.WhiteclipMaster.m_value;
-                SnapData d13 = new SnapData(0x23, 0x20, s);
-                list.Add(d13);
+                list.Add(new SnapData(0x23, 0x20, s));
             }
             #endregion
 
