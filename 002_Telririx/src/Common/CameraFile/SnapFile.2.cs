@@ -206,7 +206,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x49, 0x12, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, buff, mask));
                 }
             #endregion
 
@@ -223,7 +223,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x49, 0xc1, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, buff, mask));
                 }
             #endregion
 
@@ -253,7 +253,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x49, 0xc2, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, buff, mask));
                 }
             #endregion
 
@@ -277,7 +277,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x49, 0xc3, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, buff, mask));
                 }
             #endregion
 
@@ -293,7 +293,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x49, 0xcb, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, buff, mask));
                 }
             #endregion
 
@@ -360,7 +360,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x81, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, buff, mask));
                 }
             #endregion
 
@@ -428,7 +428,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x82, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, buff, mask));
                 }
             #endregion
 
@@ -481,7 +481,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x83, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, buff, mask));
                 }
             #endregion
 
@@ -506,7 +506,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x84, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, buff, mask));
                 }
             #endregion
 
@@ -547,7 +547,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x87, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, buff, mask));
                 }
             #endregion
 
@@ -564,7 +564,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x89, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, buff, mask));
                 }
             #endregion
 
@@ -589,7 +589,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x8b, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, buff, mask));
                 }
             #endregion
 
@@ -606,7 +606,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x94, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, buff, mask));
                 }
             #endregion
 
@@ -623,7 +623,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0xa0, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, buff, mask));
                 }
             #endregion
 
@@ -639,7 +639,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0xa3, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, buff, mask));
                 }
             #endregion
 
@@ -656,7 +656,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0xa4, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_04, buff, mask));
                 }
             #endregion
 
@@ -673,7 +673,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x90, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, buff, mask));
                 }
             #endregion
 
@@ -712,7 +712,7 @@ namespace Telririx.Common.CameraFile
 
                 if (mask != 0x00)
                 {
-                    list.Add(new SnapData(0x29, 0x85, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SYSTEM_MODE_00, buff, mask));
                 }
             #endregion
             #endregion
@@ -723,7 +723,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoIrisAplRatio.m_valid)
             {
                 s = cv.AutoIrisAplRatio.m_value;
-                list.Add(new SnapData(0x23, 0x40, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, s));
             }
             #endregion
 
@@ -732,7 +732,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoIrisGainP.m_valid)
             {
                 s = cv.AutoIrisGainP.m_value;
-                list.Add(new SnapData(0x23, 0x4d, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, s));
             }
             #endregion
 
@@ -741,7 +741,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoIrisLevel.m_valid)
             {
                 s = cv.AutoIrisLevel.m_value;
-                list.Add(new SnapData(0x23, 0x50, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, s));
             }
             #endregion
 
@@ -751,7 +751,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.AutoIrisWindowPattern.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x0a, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, buff, mask));
             }
             #endregion
 
@@ -760,7 +760,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoKneePointLimit.m_valid)
             {
                 s = cv.AutoKneePointLimit.m_value;
-                list.Add(new SnapData(0x23, 0xc4, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, s));
             }
             #endregion
 
@@ -769,7 +769,7 @@ namespace Telririx.Common.CameraFile
             if (cv.AutoKneeSlope.m_valid)
             {
                 s = cv.AutoKneeSlope.m_value;
-                list.Add(new SnapData(0x23, 0xc5, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, s));
             }
             #endregion
 
@@ -778,7 +778,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SoftKneeRadius.m_valid)
             {
                 s = cv.SoftKneeRadius.m_value;
-                list.Add(new SnapData(0x23, 0xfb, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, s));
             }
             #endregion
 
@@ -787,7 +787,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackR.m_valid)
             {
                 s = cv.BlackR.m_value;
-                list.Add(new SnapData(0x23, 0xaa, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, s));
             }
             #endregion
 
@@ -796,7 +796,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackG.m_valid)
             {
                 s = cv.BlackG.m_value;
-                list.Add(new SnapData(0x23, 0xab, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, s));
             }
             #endregion
 
@@ -805,7 +805,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackB.m_valid)
             {
                 s = cv.BlackB.m_value;
-                list.Add(new SnapData(0x23, 0xac, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, s));
             }
             #endregion
 
@@ -814,7 +814,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackMaster.m_valid)
             {
                 s = cv.BlackMaster.m_value;
-                list.Add(new SnapData(0x23, 0xa9, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, s));
             }
             #endregion
 
@@ -823,7 +823,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackgammaR.m_valid)
             {
                 s = cv.BlackgammaR.m_value;
-                list.Add(new SnapData(0x23, 0x11, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R, s));
             }
             #endregion
 
@@ -832,7 +832,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackgammaG.m_valid)
             {
                 s = cv.BlackgammaG.m_value;
-                list.Add(new SnapData(0x23, 0x12, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G, s));
             }
             #endregion
 
@@ -841,7 +841,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackgammaB.m_valid)
             {
                 s = cv.BlackgammaB.m_value;
-                list.Add(new SnapData(0x23, 0x13, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B, s));
             }
             #endregion
 
@@ -850,7 +850,7 @@ namespace Telririx.Common.CameraFile
             if (cv.BlackgammaMaster.m_valid)
             {
                 s = cv.BlackgammaMaster.m_value;
-                list.Add(new SnapData(0x23, 0x10, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA, s));
             }
             #endregion
 
@@ -860,7 +860,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.BlackgammaRgbRange.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x18, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, buff, mask));
             }
             #endregion
 
@@ -869,7 +869,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SaturationCcuSat.m_valid)
             {
                 s = cv.SaturationCcuSat.m_value;
-                list.Add(new SnapData(0x43, 0x09, s));
+                list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0x09, s));
             }
             #endregion
 
@@ -878,7 +878,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SaturationChuSat.m_valid)
             {
                 s = cv.SaturationChuSat.m_value;
-                list.Add(new SnapData(0x23, 0xd2, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, s));
             }
             #endregion
 
@@ -899,7 +899,7 @@ namespace Telririx.Common.CameraFile
 
             if (mask != 0x00)
             {
-                list.Add(new SnapData(0x29, 0x91, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_BC_FORMAT_MODE, buff, mask));
             }
             #endregion
 
@@ -915,7 +915,7 @@ namespace Telririx.Common.CameraFile
             }
             if (mask != 0x00)
             {
-                list.Add(new SnapData(0x29, 0x99, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, buff, mask));
             }
             #endregion
 
@@ -924,7 +924,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SD_DetailCrsColCoring.m_valid)
             {
                 s = cv.SD_DetailCrsColCoring.m_value;
-                list.Add(new SnapData(0x43, 0xe3, s));
+                list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xe3, s));
             }
             #endregion
 
@@ -933,7 +933,7 @@ namespace Telririx.Common.CameraFile
             if (cv.SD_DetailCrsColLevel.m_valid)
             {
                 s = cv.SD_DetailCrsColLevel.m_value;
-                list.Add(new SnapData(0x43, 0xe2, s));
+                list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xe2, s));
             }
             #endregion
 
@@ -942,7 +942,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailBLimiter.m_valid)
             {
                 s = cv.DetailBLimiter.m_value;
-                list.Add(new SnapData(0x23, 0x0e, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, s));
             }
             #endregion
 
@@ -951,7 +951,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailCrispening.m_valid)
             {
                 s = cv.DetailCrispening.m_value;
-                list.Add(new SnapData(0x23, 0x9c, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, s));
             }
             #endregion
 
@@ -960,7 +960,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailFrequency.m_valid)
             {
                 s = cv.DetailFrequency.m_value;
-                list.Add(new SnapData(0x23, 0x9f, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, s));
             }
             #endregion
 
@@ -969,7 +969,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailHvRatio.m_valid)
             {
                 s = cv.DetailHvRatio.m_value;
-                list.Add(new SnapData(0x23, 0x9e, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, s));
             }
             #endregion
 
@@ -978,7 +978,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailKneeAperture.m_valid)
             {
                 s = cv.DetailKneeAperture.m_value;
-                list.Add(new SnapData(0x23, 0xaf, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, s));
             }
             #endregion
 
@@ -987,7 +987,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailLevel.m_valid)
             {
                 s = cv.DetailLevel.m_value;
-                list.Add(new SnapData(0x23, 0x9b, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, s));
             }
             #endregion
 
@@ -996,7 +996,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailLevelDep.m_valid)
             {
                 s = cv.DetailLevelDep.m_value;
-                list.Add(new SnapData(0x23, 0xa0, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, s));
             }
             #endregion
 
@@ -1005,7 +1005,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailLimiter.m_valid)
             {
                 s = cv.DetailLimiter.m_value;
-                list.Add(new SnapData(0x23, 0x0c, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, s));
             }
             #endregion
 
@@ -1014,7 +1014,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailMixRatio.m_valid)
             {
                 s = cv.DetailMixRatio.m_value;
-                list.Add(new SnapData(0x23, 0x9d, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, s));
             }
             #endregion
 
@@ -1023,7 +1023,7 @@ namespace Telririx.Common.CameraFile
             if (cv.DetailWLimiter.m_valid)
             {
                 s = cv.DetailWLimiter.m_value;
-                list.Add(new SnapData(0x23, 0x0d, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, s));
             }
             #endregion
 
@@ -1033,7 +1033,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FilterCC.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x04, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, buff, mask));
             }
             #endregion
 
@@ -1043,7 +1043,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FilterND.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x03, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, buff, mask));
             }
             #endregion
 
@@ -1052,7 +1052,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlareR.m_valid)
             {
                 s = cv.FlareR.m_value;
-                list.Add(new SnapData(0x23, 0x09, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, s));
             }
             #endregion
 
@@ -1061,7 +1061,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlareG.m_valid)
             {
                 s = cv.FlareG.m_value;
-                list.Add(new SnapData(0x23, 0x0a, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, s));
             }
             #endregion
 
@@ -1070,7 +1070,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlareB.m_valid)
             {
                 s = cv.FlareB.m_value;
-                list.Add(new SnapData(0x23, 0x0b, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, s));
             }
             #endregion
 
@@ -1079,7 +1079,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlareMaster.m_valid)
             {
                 s = cv.FlareMaster.m_value;
-                list.Add(new SnapData(0x23, 0x08, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, s));
             }
             #endregion
 
@@ -1089,7 +1089,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = (byte)(cv.FlickerReductionMode.m_value ? 1 : 0);        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x33, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, buff, mask));
             }
             #endregion
 
@@ -1099,7 +1099,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FlickerReductionArea.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x28, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, buff, mask));
             }
             #endregion
 
@@ -1109,7 +1109,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FlickerReductionAverageMode.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x2d, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, buff, mask));
             }
             #endregion
 
@@ -1118,7 +1118,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlickerReductionGainMaster.m_valid)
             {
                 s = cv.FlickerReductionGainMaster.m_value;
-                list.Add(new SnapData(0x23, 0x24, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_GAIN_MASTER, s));
             }
             #endregion
 
@@ -1127,7 +1127,7 @@ namespace Telririx.Common.CameraFile
             if (cv.FlickerReductionOffsetMaster.m_valid)
             {
                 s = cv.FlickerReductionOffsetMaster.m_value;
-                list.Add(new SnapData(0x23, 0x28, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_OFFSET_MASTER, s));
             }
             #endregion
 
@@ -1137,7 +1137,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FlickerReductionACM.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x36, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, buff, mask));
             }
             #endregion
 
@@ -1147,7 +1147,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.FlickerReductionLight.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x35, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, buff, mask));
             }
             #endregion
 
@@ -1157,7 +1157,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.GainMaster.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x01, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, buff, mask));
             }
             #endregion
 
@@ -1166,7 +1166,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GainMasterDb.m_valid)
             {
                 s = cv.GainMasterDb.m_value;
-                list.Add(new SnapData(0x23, 0xf2, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, 0xf2, s));
             }
             #endregion
 
@@ -1175,7 +1175,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GammaR.m_valid)
             {
                 s = cv.GammaR.m_value;
-                list.Add(new SnapData(0x23, 0x1d, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, s));
             }
             #endregion
 
@@ -1184,7 +1184,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GammaG.m_valid)
             {
                 s = cv.GammaG.m_value;
-                list.Add(new SnapData(0x23, 0x1e, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, s));
             }
             #endregion
 
@@ -1193,7 +1193,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GammaB.m_valid)
             {
                 s = cv.GammaB.m_value;
-                list.Add(new SnapData(0x23, 0x1f, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, s));
             }
             #endregion
 
@@ -1202,7 +1202,7 @@ namespace Telririx.Common.CameraFile
             if (cv.GammaMaster.m_valid)
             {
                 s = cv.GammaMaster.m_value;
-                list.Add(new SnapData(0x23, 0x1c, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, s));
             }
             #endregion
             #region Gam_Stp/0x29.0x06
@@ -1212,7 +1212,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammaStep.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    list.Add(new SnapData(0x29, 0x06, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, buff, mask));
                 }
             }
             #endregion
@@ -1224,7 +1224,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableHyper.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    list.Add(new SnapData(0x29, 0x16, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, buff, mask));
                 }
             }
             #endregion
@@ -1236,7 +1236,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableSpecial.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    list.Add(new SnapData(0x29, 0x15, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, buff, mask));
                 }
             }
             #endregion
@@ -1247,7 +1247,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableStandard.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    list.Add(new SnapData(0x29, 0x14, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, buff, mask));
                 }
             }
             #endregion
@@ -1259,7 +1259,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableType.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    list.Add(new SnapData(0x29, 0x13, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, buff, mask));
                 }
             }
             #endregion
@@ -1271,7 +1271,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.GammatableUser.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    list.Add(new SnapData(0x29, 0x17, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, buff, mask));
                 }
             }
             #endregion
@@ -1281,7 +1281,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Iris.m_valid)
             {
                 s = cv.Iris.m_value;
-                list.Add(new SnapData(0x23, 0x60, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS, s));
             }
             #endregion
 
@@ -1290,7 +1290,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneepointR.m_valid)
             {
                 s = cv.KneepointR.m_value;
-                list.Add(new SnapData(0x23, 0x15, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, s));
             }
             #endregion
 
@@ -1299,7 +1299,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneepointG.m_valid)
             {
                 s = cv.KneepointG.m_value;
-                list.Add(new SnapData(0x23, 0x16, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, s));
             }
             #endregion
 
@@ -1308,7 +1308,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneepointB.m_valid)
             {
                 s = cv.KneepointB.m_value;
-                list.Add(new SnapData(0x23, 0x17, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, s));
             }
             #endregion
 
@@ -1317,7 +1317,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneepointMaster.m_valid)
             {
                 s = cv.KneepointMaster.m_value;
-                list.Add(new SnapData(0x23, 0x14, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, s));
             }
             #endregion
 
@@ -1326,7 +1326,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeSat.m_valid)
             {
                 s = cv.KneeSat.m_value;
-                list.Add(new SnapData(0x23, 0xae, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, s));
             }
             #endregion
 
@@ -1335,7 +1335,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeslopeR.m_valid)
             {
                 s = cv.KneeslopeR.m_value;
-                list.Add(new SnapData(0x23, 0x19, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, s));
             }
             #endregion
 
@@ -1344,7 +1344,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeslopeG.m_valid)
             {
                 s = cv.KneeslopeG.m_value;
-                list.Add(new SnapData(0x23, 0x1a, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, s));
             }
             #endregion
 
@@ -1353,7 +1353,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeslopeB.m_valid)
             {
                 s = cv.KneeslopeB.m_value;
-                list.Add(new SnapData(0x23, 0x1b, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, s));
             }
             #endregion
 
@@ -1362,7 +1362,7 @@ namespace Telririx.Common.CameraFile
             if (cv.KneeslopeMaster.m_valid)
             {
                 s = cv.KneeslopeMaster.m_value;
-                list.Add(new SnapData(0x23, 0x18, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, s));
             }
             #endregion
 
@@ -1371,7 +1371,7 @@ namespace Telririx.Common.CameraFile
             if (cv.LowkeysatLevel.m_valid)
             {
                 s = cv.LowkeysatLevel.m_value;
-                list.Add(new SnapData(0x23, 0xb7, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, s));
             }
             #endregion
 
@@ -1382,7 +1382,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.LowkeysatRange.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    list.Add(new SnapData(0x29, 0x1d, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, buff, mask));
                 }
             }
             #endregion
@@ -1394,7 +1394,7 @@ namespace Telririx.Common.CameraFile
                 {
                     buff = cv.MatrixPresetMatrix.m_value;        // 値そのものをセット
                     mask = 0x3f;
-                    list.Add(new SnapData(0x29, 0x0d, buff, mask));
+                    list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, buff, mask));
                 }
             }
             #endregion
@@ -1404,7 +1404,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixBG.m_valid)
             {
                 s = cv.MatrixBG.m_value;
-                list.Add(new SnapData(0x23, 0xa6, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, s));
             }
             #endregion
 
@@ -1413,7 +1413,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixBR.m_valid)
             {
                 s = cv.MatrixBR.m_value;
-                list.Add(new SnapData(0x23, 0xa4, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, s));
             }
             #endregion
 
@@ -1422,7 +1422,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixGB.m_valid)
             {
                 s = cv.MatrixGB.m_value;
-                list.Add(new SnapData(0x23, 0xa8, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, s));
             }
             #endregion
 
@@ -1431,7 +1431,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixGR.m_valid)
             {
                 s = cv.MatrixGR.m_value;
-                list.Add(new SnapData(0x23, 0xa3, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, s));
             }
             #endregion
 
@@ -1440,7 +1440,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixRB.m_valid)
             {
                 s = cv.MatrixRB.m_value;
-                list.Add(new SnapData(0x23, 0xa7, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, s));
             }
             #endregion
 
@@ -1449,7 +1449,7 @@ namespace Telririx.Common.CameraFile
             if (cv.MatrixRG.m_valid)
             {
                 s = cv.MatrixRG.m_value;
-                list.Add(new SnapData(0x23, 0xa5, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, s));
             }
             #endregion
 
@@ -1458,7 +1458,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix1Hue.m_valid)
             {
                 s = cv.Matrix1Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x00, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, s));
             }
             #endregion
 
@@ -1467,7 +1467,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix2Hue.m_valid)
             {
                 s = cv.Matrix2Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x01, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, s));
             }
             #endregion
 
@@ -1476,7 +1476,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix3Hue.m_valid)
             {
                 s = cv.Matrix3Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x02, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, s));
             }
             #endregion
 
@@ -1485,7 +1485,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix4Hue.m_valid)
             {
                 s = cv.Matrix4Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x03, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, s));
             }
             #endregion
 
@@ -1494,7 +1494,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix5Hue.m_valid)
             {
                 s = cv.Matrix5Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x04, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, s));
             }
             #endregion
 
@@ -1503,7 +1503,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix6Hue.m_valid)
             {
                 s = cv.Matrix6Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x05, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, s));
             }
             #endregion
 
@@ -1512,7 +1512,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix7Hue.m_valid)
             {
                 s = cv.Matrix7Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x06, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, s));
             }
             #endregion
 
@@ -1521,7 +1521,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix8Hue.m_valid)
             {
                 s = cv.Matrix8Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x07, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, s));
             }
             #endregion
 
@@ -1530,7 +1530,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix9Hue.m_valid)
             {
                 s = cv.Matrix9Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x08, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, s));
             }
             #endregion
 
@@ -1539,7 +1539,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix10Hue.m_valid)
             {
                 s = cv.Matrix10Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x09, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, s));
             }
             #endregion
 
@@ -1548,7 +1548,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix11Hue.m_valid)
             {
                 s = cv.Matrix11Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x0a, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, s));
             }
             #endregion
 
@@ -1557,7 +1557,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix12Hue.m_valid)
             {
                 s = cv.Matrix12Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x0b, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, s));
             }
             #endregion
 
@@ -1566,7 +1566,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix13Hue.m_valid)
             {
                 s = cv.Matrix13Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x0c, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, s));
             }
             #endregion
 
@@ -1575,7 +1575,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix14Hue.m_valid)
             {
                 s = cv.Matrix14Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x0d, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, s));
             }
             #endregion
 
@@ -1584,7 +1584,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix15Hue.m_valid)
             {
                 s = cv.Matrix15Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x0e, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, s));
             }
             #endregion
 
@@ -1593,7 +1593,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix16Hue.m_valid)
             {
                 s = cv.Matrix16Hue.m_value;
-                list.Add(new SnapData(0x3d, 0x0f, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, s));
             }
             #endregion
 
@@ -1602,7 +1602,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix1Saturation.m_valid)
             {
                 s = cv.Matrix1Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x10, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, s));
             }
             #endregion
 
@@ -1611,7 +1611,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix2Saturation.m_valid)
             {
                 s = cv.Matrix2Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x11, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, s));
             }
             #endregion
 
@@ -1620,7 +1620,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix3Saturation.m_valid)
             {
                 s = cv.Matrix3Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x12, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, s));
             }
             #endregion
 
@@ -1629,7 +1629,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix4Saturation.m_valid)
             {
                 s = cv.Matrix4Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x13, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, s));
             }
             #endregion
 
@@ -1638,7 +1638,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix5Saturation.m_valid)
             {
                 s = cv.Matrix5Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x14, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, s));
             }
             #endregion
 
@@ -1647,7 +1647,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix6Saturation.m_valid)
             {
                 s = cv.Matrix6Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x15, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, s));
             }
             #endregion
 
@@ -1656,7 +1656,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix7Saturation.m_valid)
             {
                 s = cv.Matrix7Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x16, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, s));
             }
             #endregion
 
@@ -1665,7 +1665,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix8Saturation.m_valid)
             {
                 s = cv.Matrix8Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x17, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, s));
             }
             #endregion
 
@@ -1674,7 +1674,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix9Saturation.m_valid)
             {
                 s = cv.Matrix9Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x18, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, s));
             }
             #endregion
 
@@ -1683,7 +1683,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix10Saturation.m_valid)
             {
                 s = cv.Matrix10Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x19, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, s));
             }
             #endregion
 
@@ -1692,7 +1692,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix11Saturation.m_valid)
             {
                 s = cv.Matrix11Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x1a, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, s));
             }
             #endregion
 
@@ -1701,7 +1701,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix12Saturation.m_valid)
             {
                 s = cv.Matrix12Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x1b, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, s));
             }
             #endregion
 
@@ -1710,7 +1710,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix13Saturation.m_valid)
             {
                 s = cv.Matrix13Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x1c, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, s));
             }
             #endregion
 
@@ -1719,7 +1719,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix14Saturation.m_valid)
             {
                 s = cv.Matrix14Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x1d, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, s));
             }
             #endregion
 
@@ -1728,7 +1728,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix15Saturation.m_valid)
             {
                 s = cv.Matrix15Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x1e, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, s));
             }
             #endregion
 
@@ -1737,7 +1737,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Matrix16Saturation.m_valid)
             {
                 s = cv.Matrix16Saturation.m_value;
-                list.Add(new SnapData(0x3d, 0x1f, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, s));
             }
             #endregion
 
@@ -1747,7 +1747,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.MicrophoneGainChannel1.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x08, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, buff, mask));
             }
             #endregion
             #region MIC_Gin2/0x29.0x09
@@ -1756,7 +1756,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.MicrophoneGainChannel2.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x09, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, buff, mask));
             }
             #endregion
 
@@ -1766,7 +1766,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.MonocolorHue.m_valid)
                 {
                     s = cv.MonocolorHue.m_value;
-                    list.Add(new SnapData(0x43, 0x08, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0x08, s));
                 }
             }
             #endregion
@@ -1777,7 +1777,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.MonocolorSat.m_valid)
                 {
                     s = cv.MonocolorSat.m_value;
-                    list.Add(new SnapData(0x43, 0x07, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0x07, s));
                 }
             }
             #endregion
@@ -1788,7 +1788,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.NsLevel.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x2a, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, buff, mask));
             }
             #endregion
 
@@ -1798,7 +1798,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailBlackLimiter.m_valid)
                 {
                     s = cv.SD_DetailBlackLimiter.m_value;
-                    list.Add(new SnapData(0x43, 0x8e, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8e, s));
                 }
             }
             #endregion
@@ -1809,7 +1809,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailWhiteLimiter.m_valid)
                 {
                     s = cv.SD_DetailWhiteLimiter.m_value;
-                    list.Add(new SnapData(0x43, 0x8d, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8d, s));
                 }
             }
             #endregion
@@ -1820,7 +1820,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailLimiter.m_valid)
                 {
                     s = cv.SD_DetailLimiter.m_value;
-                    list.Add(new SnapData(0x43, 0x8c, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8c, s));
                 }
             }
             #endregion
@@ -1831,7 +1831,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailComb.m_valid)
                 {
                     s = cv.SD_DetailComb.m_value;
-                    list.Add(new SnapData(0x43, 0xb0, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xb0, s));
                 }
             }
             #endregion
@@ -1842,7 +1842,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailCrispening.m_valid)
                 {
                     s = cv.SD_DetailCrispening.m_value;
-                    list.Add(new SnapData(0x43, 0xdc, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xdc, s));
                 }
             }
             #endregion
@@ -1853,7 +1853,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailFrequency.m_valid)
                 {
                     s = cv.SD_DetailFrequency.m_value;
-                    list.Add(new SnapData(0x43, 0xdf, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xdf, s));
                 }
             }
             #endregion
@@ -1864,7 +1864,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailHvRatio.m_valid)
                 {
                     s = cv.SD_DetailHvRatio.m_value;
-                    list.Add(new SnapData(0x43, 0xde, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xde, s));
                 }
             }
             #endregion
@@ -1875,7 +1875,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailLevel.m_valid)
                 {
                     s = cv.SD_DetailLevel.m_value;
-                    list.Add(new SnapData(0x43, 0xdb, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xdb, s));
                 }
             }
             #endregion
@@ -1886,7 +1886,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_DetailLevelDepend.m_valid)
                 {
                     s = cv.SD_DetailLevelDepend.m_value;
-                    list.Add(new SnapData(0x43, 0xe0, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xe0, s));
                 }
             }
             #endregion
@@ -1897,7 +1897,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_GammaMaster.m_valid)
                 {
                     s = cv.SD_GammaMaster.m_value;
-                    list.Add(new SnapData(0x43, 0x9c, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, s));
                 }
             }
             #endregion
@@ -1908,7 +1908,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixBG.m_valid)
                 {
                     s = cv.SD_MatrixBG.m_value;
-                    list.Add(new SnapData(0x43, 0xa6, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xa6, s));
                 }
             }
             #endregion
@@ -1919,7 +1919,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixBR.m_valid)
                 {
                     s = cv.SD_MatrixBR.m_value;
-                    list.Add(new SnapData(0x43, 0xa4, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xa4, s));
                 }
             }
             #endregion
@@ -1930,7 +1930,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixGB.m_valid)
                 {
                     s = cv.SD_MatrixGB.m_value;
-                    list.Add(new SnapData(0x43, 0xa8, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xa8, s));
                 }
             }
             #endregion
@@ -1941,7 +1941,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixGR.m_valid)
                 {
                     s = cv.SD_MatrixGR.m_value;
-                    list.Add(new SnapData(0x43, 0xa3, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xa3, s));
                 }
             }
             #endregion
@@ -1952,7 +1952,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixRB.m_valid)
                 {
                     s = cv.SD_MatrixRB.m_value;
-                    list.Add(new SnapData(0x43, 0xa7, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xa7, s));
                 }
             }
             #endregion
@@ -1963,7 +1963,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_MatrixRG.m_valid)
                 {
                     s = cv.SD_MatrixRG.m_value;
-                    list.Add(new SnapData(0x43, 0xa5, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_ANALOG_ABS, 0xa5, s));
                 }
             }
             #endregion
@@ -1974,7 +1974,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix1Hue.m_valid)
                 {
                     s = cv.SD_Matrix1Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x00, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_HUE, s));
                 }
             }
             #endregion
@@ -1985,7 +1985,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix2Hue.m_valid)
                 {
                     s = cv.SD_Matrix2Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x01, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_HUE, s));
                 }
             }
             #endregion
@@ -1996,7 +1996,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix3Hue.m_valid)
                 {
                     s = cv.SD_Matrix3Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x02, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_HUE, s));
                 }
             }
             #endregion
@@ -2007,7 +2007,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix4Hue.m_valid)
                 {
                     s = cv.SD_Matrix4Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x03, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_HUE, s));
                 }
             }
             #endregion
@@ -2018,7 +2018,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix5Hue.m_valid)
                 {
                     s = cv.SD_Matrix5Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x04, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_HUE, s));
                 }
             }
             #endregion
@@ -2029,7 +2029,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix6Hue.m_valid)
                 {
                     s = cv.SD_Matrix6Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x05, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_HUE, s));
                 }
             }
             #endregion
@@ -2040,7 +2040,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix7Hue.m_valid)
                 {
                     s = cv.SD_Matrix7Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x06, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_HUE, s));
                 }
             }
             #endregion
@@ -2051,7 +2051,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix8Hue.m_valid)
                 {
                     s = cv.SD_Matrix8Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x07, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_HUE, s));
                 }
             }
             #endregion
@@ -2062,7 +2062,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix9Hue.m_valid)
                 {
                     s = cv.SD_Matrix9Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x08, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_HUE, s));
                 }
             }
             #endregion
@@ -2073,7 +2073,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix10Hue.m_valid)
                 {
                     s = cv.SD_Matrix10Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x09, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_HUE, s));
                 }
             }
             #endregion
@@ -2084,7 +2084,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix11Hue.m_valid)
                 {
                     s = cv.SD_Matrix11Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x0a, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_HUE, s));
                 }
             }
             #endregion
@@ -2095,7 +2095,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix12Hue.m_valid)
                 {
                     s = cv.SD_Matrix12Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x0b, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_HUE, s));
                 }
             }
             #endregion
@@ -2106,7 +2106,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix13Hue.m_valid)
                 {
                     s = cv.SD_Matrix13Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x0c, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_HUE, s));
                 }
             }
             #endregion
@@ -2117,7 +2117,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix14Hue.m_valid)
                 {
                     s = cv.SD_Matrix14Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x0d, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_HUE, s));
                 }
             }
             #endregion
@@ -2128,7 +2128,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix15Hue.m_valid)
                 {
                     s = cv.SD_Matrix15Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x0e, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_HUE, s));
                 }
             }
             #endregion
@@ -2139,7 +2139,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix16Hue.m_valid)
                 {
                     s = cv.SD_Matrix16Hue.m_value;
-                    list.Add(new SnapData(0x5d, 0x0f, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_HUE, s));
                 }
             }
             #endregion
@@ -2150,7 +2150,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix1Saturation.m_valid)
                 {
                     s = cv.SD_Matrix1Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x10, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_SAT, s));
                 }
             }
             #endregion
@@ -2161,7 +2161,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix2Saturation.m_valid)
                 {
                     s = cv.SD_Matrix2Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x11, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_SAT, s));
                 }
             }
             #endregion
@@ -2172,7 +2172,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix3Saturation.m_valid)
                 {
                     s = cv.SD_Matrix3Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x12, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_SAT, s));
                 }
             }
             #endregion
@@ -2183,7 +2183,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix4Saturation.m_valid)
                 {
                     s = cv.SD_Matrix4Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x13, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_SAT, s));
                 }
             }
             #endregion
@@ -2194,7 +2194,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix5Saturation.m_valid)
                 {
                     s = cv.SD_Matrix5Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x14, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_SAT, s));
                 }
             }
             #endregion
@@ -2204,7 +2204,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix6Saturation.m_valid)
                 {
                     s = cv.SD_Matrix6Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x15, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_SAT, s));
                 }
             }
             #endregion
@@ -2214,7 +2214,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix7Saturation.m_valid)
                 {
                     s = cv.SD_Matrix7Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x16, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_SAT, s));
                 }
             }
             #endregion
@@ -2225,7 +2225,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix8Saturation.m_valid)
                 {
                     s = cv.SD_Matrix8Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x17, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_SAT, s));
                 }
             }
             #endregion
@@ -2235,7 +2235,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix9Saturation.m_valid)
                 {
                     s = cv.SD_Matrix9Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x18, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_SAT, s));
                 }
             }
             #endregion
@@ -2245,7 +2245,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix10Saturation.m_valid)
                 {
                     s = cv.SD_Matrix10Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x19, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_SAT, s));
                 }
             }
             #endregion
@@ -2255,7 +2255,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix11Saturation.m_valid)
                 {
                     s = cv.SD_Matrix11Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x1a, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_SAT, s));
                 }
             }
             #endregion
@@ -2265,7 +2265,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix12Saturation.m_valid)
                 {
                     s = cv.SD_Matrix12Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x1b, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_SAT, s));
                 }
             }
             #endregion
@@ -2275,7 +2275,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix13Saturation.m_valid)
                 {
                     s = cv.SD_Matrix13Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x1c, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_SAT, s));
                 }
             }
             #endregion
@@ -2285,7 +2285,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix14Saturation.m_valid)
                 {
                     s = cv.SD_Matrix14Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x1d, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_SAT, s));
                 }
             }
             #endregion
@@ -2295,7 +2295,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix15Saturation.m_valid)
                 {
                     s = cv.SD_Matrix15Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x1e, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_SAT, s));
                 }
             }
             #endregion
@@ -2306,7 +2306,7 @@ namespace Telririx.Common.CameraFile
                 if (cv.SD_Matrix16Saturation.m_valid)
                 {
                     s = cv.SD_Matrix16Saturation.m_value;
-                    list.Add(new SnapData(0x5d, 0x1f, s));
+                    list.Add(new SnapData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_SAT, s));
                 }
             }
             #endregion
@@ -2316,7 +2316,7 @@ namespace Telririx.Common.CameraFile
             if (cv.ShutterEcs.m_valid)
             {
                 s = cv.ShutterEcs.m_value;
-                list.Add(new SnapData(0x23, 0x41, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, s));
             }
             #endregion
 
@@ -2326,7 +2326,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.Shutter.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x00, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, buff, mask));
             }
             #endregion
 
@@ -2336,7 +2336,7 @@ namespace Telririx.Common.CameraFile
             {
                 buff = cv.ShutterSls.m_value;        // 値そのものをセット
                 mask = 0x3f;
-                list.Add(new SnapData(0x29, 0x20, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, buff, mask));
             }
             #endregion
 
@@ -2345,7 +2345,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail1Level.m_valid)
             {
                 s = cv.Skindetail1Level.m_value;
-                list.Add(new SnapData(0x23, 0xa1, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, s));
             }
             #endregion
 
@@ -2354,7 +2354,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail1Phase.m_valid)
             {
                 s = cv.Skindetail1Phase.m_value;
-                list.Add(new SnapData(0x23, 0x43, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, s));
             }
             #endregion
 
@@ -2363,7 +2363,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail1Saturation.m_valid)
             {
                 s = cv.Skindetail1Saturation.m_value;
-                list.Add(new SnapData(0x23, 0xa2, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, s));
             }
             #endregion
 
@@ -2372,7 +2372,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail1Width.m_valid)
             {
                 s = cv.Skindetail1Width.m_value;
-                list.Add(new SnapData(0x23, 0x44, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, s));
             }
             #endregion
 
@@ -2381,7 +2381,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail2Level.m_valid)
             {
                 s = cv.Skindetail2Level.m_value;
-                list.Add(new SnapData(0x23, 0xc7, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, s));
             }
             #endregion
 
@@ -2390,7 +2390,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail2Phase.m_valid)
             {
                 s = cv.Skindetail2Phase.m_value;
-                list.Add(new SnapData(0x23, 0x54, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, s));
             }
             #endregion
 
@@ -2399,7 +2399,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail2Saturation.m_valid)
             {
                 s = cv.Skindetail2Saturation.m_value;
-                list.Add(new SnapData(0x23, 0xc8, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, s));
             }
             #endregion
 
@@ -2408,7 +2408,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail2Width.m_valid)
             {
                 s = cv.Skindetail2Width.m_value;
-                list.Add(new SnapData(0x23, 0x55, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, s));
             }
             #endregion
 
@@ -2417,7 +2417,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail3Level.m_valid)
             {
                 s = cv.Skindetail3Level.m_value;
-                list.Add(new SnapData(0x23, 0xc9, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, s));
             }
             #endregion
 
@@ -2426,7 +2426,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail3Phase.m_valid)
             {
                 s = cv.Skindetail3Phase.m_value;
-                list.Add(new SnapData(0x23, 0x56, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, s));
             }
             #endregion
 
@@ -2435,7 +2435,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail3Saturation.m_valid)
             {
                 s = cv.Skindetail3Saturation.m_value;
-                list.Add(new SnapData(0x23, 0xca, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, s));
             }
             #endregion
 
@@ -2444,7 +2444,7 @@ namespace Telririx.Common.CameraFile
             if (cv.Skindetail3Width.m_valid)
             {
                 s = cv.Skindetail3Width.m_value;
-                list.Add(new SnapData(0x23, 0x57, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, s));
             }
             #endregion
 
@@ -2484,7 +2484,7 @@ namespace Telririx.Common.CameraFile
             }
             if (mask != 0)
             {
-                list.Add(new SnapData(0x29, 0x8d, buff, mask));
+                list.Add(new SnapData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, buff, mask));
             }
             #endregion
 
@@ -2493,7 +2493,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteR.m_valid)
             {
                 s = cv.WhiteR.m_value;
-                list.Add(new SnapData(0x23, 0x01, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_R, s));
             }
             #endregion
 
@@ -2502,7 +2502,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteG.m_valid)
             {
                 s = cv.WhiteG.m_value;
-                list.Add(new SnapData(0x23, 0x02, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_G, s));
             }
             #endregion
 
@@ -2511,7 +2511,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteB.m_valid)
             {
                 s = cv.WhiteB.m_value;
-                list.Add(new SnapData(0x23, 0x03, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_B, s));
             }
             #endregion
 
@@ -2520,7 +2520,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteclipR.m_valid)
             {
                 s = cv.WhiteclipR.m_value;
-                list.Add(new SnapData(0x23, 0x21, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, s));
             }
             #endregion
 
@@ -2529,7 +2529,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteclipG.m_valid)
             {
                 s = cv.WhiteclipG.m_value;
-                list.Add(new SnapData(0x23, 0x22, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, s));
             }
             #endregion
             #region CC_WCL_B/0x23.0x23
@@ -2537,7 +2537,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteclipB.m_valid)
             {
                 s = cv.WhiteclipB.m_value;
-                list.Add(new SnapData(0x23, 0x23, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, s));
             }
             #endregion
             #region CC_WCL_Ma/0x23.0x20
@@ -2545,7 +2545,7 @@ namespace Telririx.Common.CameraFile
             if (cv.WhiteclipMaster.m_valid)
             {
                 s = cv.WhiteclipMaster.m_value;
-                list.Add(new SnapData(0x23, 0x20, s));
+                list.Add(new SnapData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, s));
             }
             #endregion
 
