@@ -510,7 +510,7 @@ namespace Telririx.Common.CameraFile
                         // Unlike ReadFromFile, a repeated command whose first two bytes are 0x23
                         // and 0xFD keeps its first occurrence; any other repeat is replaced by the
                         // later entry.
-                        if (!(data_hdr.m_command[0] == 0x23 && data_hdr.m_command[1] == 0xFD))
+                        if (!(data_hdr.m_command[0] == (byte)CommandGroups.CHU_ANALOG_ABS && data_hdr.m_command[1] == (byte)CHU_AN_Address.CHU_AN_CHU_UNIT_ID))
                         {
                             sceneFromFile[index] = data_hdr;
                         }
