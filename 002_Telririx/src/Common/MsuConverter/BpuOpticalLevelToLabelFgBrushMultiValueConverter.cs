@@ -35,7 +35,7 @@ namespace Telririx.Common.MsuConverter {
                 CnaBoolValue enable = (CnaBoolValue)values[4];
 
                 // 電源断＞正常以下＞異常
-                DiagnosisStatus resultItems = (DiagnosisStatus)(-1);
+                DiagnosisStatus resultItems = DiagnosisStatus.DIAG_UNDEF;
                 if (res.m_valid) {
                     resultItems = DiagnosisStatus.DIAG_OK;
                     // POWER_STABLE gates the rest: when it is DIAG_OK, the array yields DIAG_OK
@@ -64,7 +64,7 @@ namespace Telririx.Common.MsuConverter {
 
                 // Example: resultItems DIAG_UNKNOWN with a valid sts of DIAG_NG gives DIAG_NG. An invalid
                 // sts is ignored, so resultItems alone then decides.
-                DiagnosisStatus resultMulti = (DiagnosisStatus)(-1);
+                DiagnosisStatus resultMulti = DiagnosisStatus.DIAG_UNDEF;
                 if (((resultItems == DiagnosisStatus.DIAG_NG) || ((sts.m_valid == true) && (sts.m_value == DiagnosisStatus.DIAG_NG))) ||
                     (resultItems == DiagnosisStatus.DIAG_NG)) {
                     resultMulti = DiagnosisStatus.DIAG_NG;

@@ -871,7 +871,7 @@ namespace Telririx.Common.MsuConverter
             CnaShortValue ecs_value = (CnaShortValue)values[0];
             // Placeholder only; both branches below overwrite it before it is read.
             CHU_BloadCastFormatType ecs_format_type =
-                (CHU_BloadCastFormatType)(-1);
+                CHU_BloadCastFormatType.BCF_UNKNOWN;
             // Stays empty when the setting is flagged invalid, because only the valid branch
             // assigns it. The format is still read before that check.
             string res_str = "";

@@ -31,7 +31,7 @@ namespace Telririx.Common.MsuConverter {
 
 
                 // 電源断＞正常以下＞異常
-                DiagnosisStatus resultItems = (DiagnosisStatus)(-1);
+                DiagnosisStatus resultItems = DiagnosisStatus.DIAG_UNDEF;
                 // When the array is invalid, resultItems keeps the -1 set above instead of
                 // becoming DIAG_OK.
                 if (res.m_valid) {
@@ -66,7 +66,7 @@ namespace Telririx.Common.MsuConverter {
                 // The merged status takes the most severe of resultItems and sts, and sts counts
                 // only when its m_valid is true. Example: resultItems DIAG_OK with a valid sts of
                 // DIAG_CARE gives DIAG_CARE.
-                DiagnosisStatus resultMulti = (DiagnosisStatus)(-1);
+                DiagnosisStatus resultMulti = DiagnosisStatus.DIAG_UNDEF;
                 if (((resultItems == DiagnosisStatus.DIAG_NG) || ((sts.m_valid == true) && (sts.m_value == DiagnosisStatus.DIAG_NG))) ||
                     (resultItems == DiagnosisStatus.DIAG_NG)) {
                     resultMulti = DiagnosisStatus.DIAG_NG;

@@ -41,7 +41,7 @@ namespace Telririx.Common.MsuConverter
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
             CnaShortValue c_sevs = (CnaShortValue)values[0];
-            CHU_BloadCastFormatType codec = (CHU_BloadCastFormatType)(-1);
+            CHU_BloadCastFormatType codec = CHU_BloadCastFormatType.BCF_UNKNOWN;
             if (parameter != null)
                 codec = (CHU_BloadCastFormatType)parameter;
             else

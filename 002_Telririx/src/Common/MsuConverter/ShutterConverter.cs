@@ -69,7 +69,7 @@ namespace Telririx.Common.MsuConverter
 			CnaByteValue sval = (CnaByteValue)values[0];
 			bool detail = (bool)values[1];
 
-			CHU_BloadCastFormatType format = (CHU_BloadCastFormatType)(-1);
+			CHU_BloadCastFormatType format = CHU_BloadCastFormatType.BCF_UNKNOWN;
 			if (parameter != null)
 			{
 				format =  (CHU_BloadCastFormatType)parameter;
