@@ -246,10 +246,10 @@ namespace Telririx.Common.CameraFile
 						buff[3 + index] = num;
 						index++;
 						//分割番号 (1バイト)
-						buff[3 + index] = (byte)snd_index;
+						buff[3 + index] = snd_index;
 						index++;
 						//今回送信するアドレス数 (1バイト)
-						buff[3 + index] = (byte)cur_num;
+						buff[3 + index] = cur_num;
 						index++;
 						// 送信データ 1～6件
 						int send_no = 0;
@@ -275,7 +275,7 @@ namespace Telririx.Common.CameraFile
 						}
 
 						// データ長
-						buff[2] = (byte)index;
+						buff[2] = index;
 
 						bw.Write(buff, 1, 2 + index);
 					}

@@ -19,7 +19,7 @@ namespace Telririx.Common.MsuConverter
 			{
 				if (sval.m_value < 0)
 				{
-					strF = IrisData.fno_str[(int)0];
+					strF = IrisData.fno_str[0];
 				}
 				else
 				{
@@ -42,11 +42,11 @@ namespace Telririx.Common.MsuConverter
 			try
 			{
 				int f_no = -1;
-				if (string.Compare(strF, IrisData.fno_str[(int)0], true) == 0)
+				if (string.Compare(strF, IrisData.fno_str[0], true) == 0)
 				{
 					f_no = 0;
 				}
-				else if (string.Compare(strF, IrisData.fno_str[(int)1], true) == 0)
+				else if (string.Compare(strF, IrisData.fno_str[1], true) == 0)
 				{
 					f_no = 1;
 				}

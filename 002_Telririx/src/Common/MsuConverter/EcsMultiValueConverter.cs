@@ -901,12 +901,12 @@ namespace Telririx.Common.MsuConverter
                 {
                     // ECSのNULL
                     case CHU_BloadCastFormatType.BCF_UNDEFINITION:
-                        res_str = (string)ecs_null_str;
+                        res_str = ecs_null_str;
                         break;
 
                     // UNKNOWN/収束しない
                     case CHU_BloadCastFormatType.BCF_UNKNOWN:
-                        res_str = (string)ecs_unknown_str;
+                        res_str = ecs_unknown_str;
                         break;
 
                     // ECS値からの 周波数算出:NTSC
@@ -921,11 +921,11 @@ namespace Telririx.Common.MsuConverter
                             && (ecs_value.m_value < ecs_freq_ntsc.Length)) 
                         {
                             // 所定のECS範囲内→周波数化して文字列化
-                            res_str = (string)ecs_freq_ntsc[ecs_value.m_value];
+                            res_str = ecs_freq_ntsc[ecs_value.m_value];
                         }
                         else
                         {
-                            res_str = (string)ecs_irregular_str;
+                            res_str = ecs_irregular_str;
                         }
 
                         break;
@@ -938,11 +938,11 @@ namespace Telririx.Common.MsuConverter
                             && (ecs_value.m_value <= (int)ECS_RANGE.ECS_PAL_MAX)) 
                         {
                             // 所定のECS範囲内→周波数化して文字列化
-                            res_str = (string)ecs_freq_pal[ecs_value.m_value];
+                            res_str = ecs_freq_pal[ecs_value.m_value];
                         }
                         else
                         {
-                            res_str = (string)ecs_irregular_str;
+                            res_str = ecs_irregular_str;
                         }
 
                         break;
@@ -955,7 +955,7 @@ namespace Telririx.Common.MsuConverter
                         // before the computation block runs.
                         if(((int)ecs_format_type < 0) || ((int)ecs_format_type >= 22))
                         {
-                            res_str = (string)ecs_unknown_str;
+                            res_str = ecs_unknown_str;
                             break;
                         }
                     
@@ -968,7 +968,7 @@ namespace Telririx.Common.MsuConverter
                             // as "******" and never formatted as a number.
                             if (0 == freq)
                             {
-                                res_str = (string)ecs_irregular_str;
+                                res_str = ecs_irregular_str;
                             }
                             else
                             {
@@ -976,7 +976,7 @@ namespace Telririx.Common.MsuConverter
                                 // already rounded value; for example, 59913 becomes 59910.
                                 uint freq_round = round_mf_ecs_frequency(freq); 
                                 
-                                res_str = (string)ltoa_mf_ecs_frequency (freq_round);
+                                res_str = ltoa_mf_ecs_frequency (freq_round);
                             }
                         }
                         break;
@@ -1058,7 +1058,7 @@ namespace Telririx.Common.MsuConverter
                     {
                         // Returned without the formula, but Convert still rounds it. Round values
                         // such as 60000 come through unchanged: (60000 + 5) / 10 * 10 = 60000.
-                        return (uint)info.singular_table[i].freq;
+                        return info.singular_table[i].freq;
                     }
                 }
 
@@ -1073,8 +1073,8 @@ namespace Telririx.Common.MsuConverter
                 {
                     // Frame example for CHU_UBC_1080I60 with d = 562: the divisor is 2475679 -
                     // 2200 * 562 = 1239279, and the result is 59913 (59.913 Hz).
-                    return calc_mf_ecs_frequency ((uint)d, (uint)info.frame.sys_clock,
-                                       (uint)info.frame.H_clock, (uint)info.frame.offset,
+                    return calc_mf_ecs_frequency ((uint)d, info.frame.sys_clock,
+                                       info.frame.H_clock, info.frame.offset,
                                        (uint)ECS_RATE.ECS_FREQ_RATE);
                 }
 
@@ -1089,8 +1089,8 @@ namespace Telririx.Common.MsuConverter
                 {
                     // Field example for CHU_UBC_PAL_50I with d = 314: the divisor is 1441342 -
                     // 2304 * 314 = 717886, and the result is 50147 (50.147 Hz).
-                    return calc_mf_ecs_frequency ((uint)d, (uint)info.field.sys_clock,
-                                       (uint)info.field.H_clock, (uint)info.field.offset,
+                    return calc_mf_ecs_frequency ((uint)d, info.field.sys_clock,
+                                       info.field.H_clock, info.field.offset,
                                        (uint)ECS_RATE.ECS_FREQ_RATE);
                 }
             }			
@@ -1142,38 +1142,38 @@ namespace Telririx.Common.MsuConverter
             {
                 // Example: 59913 gives (59913 + 5) / 10 = 5991, times 10 is 59910. By the same
                 // rule, 59915 would give 59920.
-                freq_round = (uint)((freq + 5) / 10);   // 四捨五入
+                freq_round = (freq + 5) / 10;   // 四捨五入
                 freq_round *= 10;
             }
             else if (freq < 200000)
             {
                 // Example: 150149 gives (150149 + 50) / 100 = 1501, so 150100 (150.1 Hz).
-                freq_round = (uint)((freq + 50) / 100);  // 四捨五入
+                freq_round = (freq + 50) / 100;  // 四捨五入
                 freq_round *= 100;
             }
             else if (freq < 600000)
             {
                 // Example: 250500 becomes 251000, while 250499 becomes 250000.
-                freq_round = (uint)((freq + 500) / 1000);   // 四捨五入
+                freq_round = (freq + 500) / 1000;   // 四捨五入
                 freq_round *= 1000;
             }
             else if (freq < 2000000)
             {
                 // Example: 1234567 gives (1234567 + 5000) / 10000 = 123, so 1230000 (1230 Hz).
-                freq_round = (uint)((freq + 5000) / 10000);  // 四捨五入
+                freq_round = (freq + 5000) / 10000;  // 四捨五入
                 freq_round *= 10000;
             }
             else if (freq < 5000000)
             {
                 // Example: 3456789 gives (3456789 + 50000) / 100000 = 35, so 3500000 (3500 Hz).
-                freq_round = (uint)((freq + 50000) / 100000);  // 四捨五入
+                freq_round = (freq + 50000) / 100000;  // 四捨五入
                 freq_round *= 100000;
             }
             else
             {
                 // Example from 1080I60 at d = 1125 (divisor 1779): 41736930 gives (41736930 +
                 // 500000) / 1000000 = 42, so 42000000 (42000 Hz).
-                freq_round = (uint)((freq + 500000) / 1000000); // 四捨五入
+                freq_round = (freq + 500000) / 1000000; // 四捨五入
                 freq_round *= 1000000;
             }		
 

@@ -19,7 +19,7 @@ namespace Telririx.Common.MsuConverter
             if (val.m_valid)
             {
                 int x = val.m_value;
-                x = (int)((x / 128) * 100 / 256);
+                x = (x / 128) * 100 / 256;
                 if (x < -99) x = -99;
                 if (x > 99) x = 99;
 

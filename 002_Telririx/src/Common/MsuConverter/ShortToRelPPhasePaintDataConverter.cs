@@ -26,7 +26,7 @@ namespace Telririx.Common.MsuConverter
             if (val.m_valid)
             {
                 int x = val.m_value;
-                x = (int)(((ushort)x) / 128 * 90/128);
+                x = ((ushort)x) / 128 * 90/128;
                 outVal = x.ToString();
             }
             return outVal;
@@ -43,7 +43,7 @@ namespace Telririx.Common.MsuConverter
 
                 if (0<=x && x<=359)
                 {
-                    x = (int)(x * 128/90 * 128);
+                    x = x * 128/90 * 128;
                     if (x > 0)
                         x += 182;
                     else if (x < 0)
