@@ -637,14 +637,14 @@ namespace Telririx.Common.MsuConverter
                 Telririx.Common.CnaClassLibrary.CnaByteValue bcformat = (Telririx.Common.CnaClassLibrary.CnaByteValue)values[5];
                 byte adjust_bcformat = (byte)values[6];
 
-                bool temp1 = (searchAE1.m_valid == true) && (searchAE2.m_valid == true);
-                bool temp2 = searchAE1.m_value && searchAE2.m_value;
+                bool searchAEValid = (searchAE1.m_valid == true) && (searchAE2.m_valid == true);
+                bool searchAEOn = searchAE1.m_value && searchAE2.m_value;
 
-                if (temp1 && temp2 && bcformat.m_valid && adjust_bcformat != bcformat.m_value)
+                if (searchAEValid && searchAEOn && bcformat.m_valid && adjust_bcformat != bcformat.m_value)
                 {
                     retValue = (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushPanelIndicator");
                 }
-                else if (temp1 && connected && isPanelDet)
+                else if (searchAEValid && connected && isPanelDet)
                 {
                     retValue = System.Windows.Media.Brushes.Black;
                 }
