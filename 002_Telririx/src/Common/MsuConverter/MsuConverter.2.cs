@@ -9,9 +9,9 @@ using Telririx.Msupc1;
 using System.Windows.Media;
 
 namespace Telririx.Common.MsuConverter {
-    // 追加 ;part13.4(2013/03/15) Pattern情報.ファイル
+    // Pattern情報.ファイル
     public class ConverterfileNameToStepDataArrayMultiValueConverter : IMultiValueConverter {
-        // 追加 ;part13.4(2013/03/15) Pattern情報.ファイル
+        // Pattern情報.ファイル
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
 
             CnaByteValue nowNum = (CnaByteValue)values[0];     // 保存パターン番号
@@ -50,9 +50,9 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 
-    // 追加 ;part13.4(2013/03/15) Pattern情報.ファイル
+    // Pattern情報.ファイル
     public class ConverterfileNameMultiValueConverter : IMultiValueConverter {
-        // 追加 ;part13.4(2013/03/15) Pattern情報.ファイル
+        // Pattern情報.ファイル
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
             CnaByteValue nowNum = (CnaByteValue)values[0];
             CnaStringValue[] fileNames = (CnaStringValue[])values[1];
@@ -75,9 +75,9 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 
-    // 追加 ;part13.4(2013/03/20) Pattern情報.ファイル
+    // Pattern情報.ファイル
     public class ConverterfileNameAndNumberMultiValueConverter : IMultiValueConverter {
-        // 追加 ;part13.4(2013/03/20) Pattern情報.ファイル
+        // Pattern情報.ファイル
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
             CnaStringValue[] fileNames = (CnaStringValue[])values[0];
             byte iNumber = (byte)values[1];
@@ -147,7 +147,6 @@ namespace Telririx.Common.MsuConverter {
         /// <summary>
         /// 固定値.
         /// </summary>
-        // 変更 ;part12.6-r2
         public static StepData[] m_steps = new StepData[] {
 			new StepData { m_value = 1, m_label = "Squeeze" },
 			new StepData { m_value = 2, m_label = "Crop" },
@@ -176,15 +175,12 @@ namespace Telririx.Common.MsuConverter {
 
             if (returnSettingNumValue.m_valid) {
 
-				// 変更 ;part12.6-r2
 				if (returnSettingNumValue.m_value == m_steps.Count()) {
 					result = m_steps;
 				}
-				// 変更 ;part12.6-r2
 				else if (0 < returnSettingNumValue.m_value) {
                     result = new StepData[returnSettingNumValue.m_value];
 
-                    // 変更 ;part12.6-r2
                     for (int i = 0; i < returnSettingNumValue.m_value && i < m_steps.Count(); i++) {
                         StepData tmp = new StepData();
                         tmp.m_label = m_steps[i].m_label;
@@ -220,7 +216,6 @@ namespace Telririx.Common.MsuConverter {
         /// <summary>
         /// 固定値.
         /// </summary>
-		// 変更 ;part12.6-r2
 		public static StepData[] m_steps = new StepData[] {
 			new StepData { m_value = 0, m_label = "16:9" },
 			new StepData { m_value = 1, m_label = "15:9" },
@@ -252,16 +247,13 @@ namespace Telririx.Common.MsuConverter {
 
                 // 16:9, 15:9, 14:9, 13:9, 12:9
                 // 16:9, 15:9, 14:9 のみ存在するものもあり
-				// 変更 ;part12.6-r2
 				int val = returnSettingNumValue.m_value + 1;
 				if (val == m_steps.Count()) {
 					result = m_steps;
 				}
-				// 変更 ;part12.6-r2
 				else if (0 < val ) {
                     result = new StepData[val];
 
-                    // 変更 ;part12.6-r2
                     for (int i = 0; i < val && i < m_steps.Count(); i++) {
                         StepData tmp = new StepData();
                         tmp.m_label = m_steps[i].m_label;
@@ -300,7 +292,6 @@ namespace Telririx.Common.MsuConverter {
                 result = tmp.m_value.Replace("\n", "").Replace("\r", "");
             } else {
 
-                // 追加 ;part9.14d(2012/02/09)
                 if (parameter != null) {
                     switch (((int)parameter)) {
                         case 0:
@@ -327,7 +318,6 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 	
-	// 追加 ;part12.10.3(2012/12/04)
     [ValueConversion(typeof(CnaStringValue), typeof(string))]
     public class BpuMultiFormatCnaStringValueToStringConverter : IValueConverter {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
@@ -374,7 +364,6 @@ namespace Telririx.Common.MsuConverter {
 		}
 	}
 
-    // ;part9.14d(2012/02/09)
     public class MultiFormatVisibilityMultiValueConverter : IMultiValueConverter {
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
@@ -400,7 +389,6 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 
-    // ;part9.14d(2012/02/09)
     public class BpuMultiFormatVisibilityMultiValueConverter : IMultiValueConverter {
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
@@ -432,7 +420,7 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 
-    // 削除 ;part9.10(2012/02/16) IsEnableプロパティの変更で呼び出し回数を削減する
+    // 削除 IsEnableプロパティの変更で呼び出し回数を削減する
     /// <summary>
     /// リターン設定を有効にするかどうか判定する MultiValueConverter
     /// </summary>
@@ -476,7 +464,6 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 
-    // 追加 ;part9.14d(2012/02/09)
     public class ReturnSettingVisibilityMultiValueConverter : IMultiValueConverter {
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
@@ -503,7 +490,6 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 
-    // 追加 ;part9.12b(2012/03/13)
     public class OverviewContentBackgroundConverter : IMultiValueConverter {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
             bool selected = (bool)values[0];
@@ -567,7 +553,6 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 
-    // ;part9.14e(2012/02/17)
     public class OverviewAbsoluteContentForegroundConverter : IMultiValueConverter {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
             string valueVariant = (string)values[0];
@@ -600,7 +585,7 @@ namespace Telririx.Common.MsuConverter {
         }
     }
 
-    // 追加 ;part12.5(2013/02/08) :result warningのコンバータ
+    // result warningのコンバータ
     public class OverviewPatternContentForegroundConverter : IMultiValueConverter {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
             CnaByteValue valueVariant = (CnaByteValue)values[0];
