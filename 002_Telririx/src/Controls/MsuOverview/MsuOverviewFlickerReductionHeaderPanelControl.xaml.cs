@@ -15,8 +15,6 @@ using System.Windows.Controls;
 using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
 using Telririx.Msupc1;
-using CVALUE = System.UInt16;
-using U4VALUE = System.UInt32;
 using System;
 
 namespace Telririx.Controls.MsuOverview

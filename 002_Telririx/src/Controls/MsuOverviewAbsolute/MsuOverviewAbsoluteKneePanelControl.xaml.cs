@@ -18,8 +18,6 @@ using System.ComponentModel;
 
 using tmI = Telririx.Msupc1.App;
 
-using UInt32 = System.UInt32;
-
 namespace Telririx.Controls.MsuOverviewAbsolute
 {
 	/// <summary>
