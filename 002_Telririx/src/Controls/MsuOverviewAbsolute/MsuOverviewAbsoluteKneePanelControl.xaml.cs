@@ -16,7 +16,7 @@ using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
 using System.ComponentModel;
 
-using tmI = Telririx.Msupc1.App;
+using Telririx.Msupc1;
 
 namespace Telririx.Controls.MsuOverviewAbsolute
 {
@@ -125,7 +125,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			// The application object supplies the grouping mode and per-camera visibility flags
 			// used below.
-			var app = (tmI)Application.Current;
+			var app = (App)Application.Current;
 			// 各カメラ毎に作成
 			for (int no = 0; no < m_cna.CameraCount; no++)
 			{
@@ -406,7 +406,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// Values come from the application-wide data object rather than m_cna. cam_no indexes
 			// the value array directly. Items are appended in a fixed order, and each is included
 			// only when its m_valid flag is set.
-			var mcna = ((tmI)Application.Current).Cna;
+			var mcna = ((App)Application.Current).Cna;
 
 			// Knee
 			if (mcna.CnaValueArray[cam_no].KneeOn.m_valid)
