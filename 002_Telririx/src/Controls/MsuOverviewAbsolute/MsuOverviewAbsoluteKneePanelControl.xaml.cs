@@ -351,8 +351,6 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// SetupControl.
 		/// </summary>
 		private int m_selectCameraNo = -1;
-		/// <summary>配信コマンドのアドレス</summary>
-		private const int DISTRIBUTE_ADDRESS = 97;
 
 		/// <summary>IOverviewAbsoluteParameter制御</summary>
 		/// <param name="cam_no"></param>
@@ -415,7 +413,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 				// when the item did not fit. The full buffer is then queued in coms, and the call
 				// is retried on a fresh one. The last, partly filled buffer is never queued here;
 				// it stays in com for the caller.
-				while (mcna.SendKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeOn.m_value, com, true) == false)
 				{
 					// A zero first byte is the state AddComsAndNewCom leaves a new buffer in. If
@@ -430,7 +428,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// address and modifier, so items spill across as many buffers as needed.
 			if (mcna.CnaValueArray[cam_no].KneepointMaster.m_valid)
 			{
-				while (mcna.SendKneepointMasterCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneepointMasterCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointMaster.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -440,7 +438,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointR.m_valid)
 			{
-				while (mcna.SendKneepointRCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneepointRCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointR.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -450,7 +448,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointG.m_valid)
 			{
-				while (mcna.SendKneepointGCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneepointGCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointG.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -460,7 +458,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointB.m_valid)
 			{
-				while (mcna.SendKneepointBCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneepointBCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointB.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -472,7 +470,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// never receives a later item.
 			if (mcna.CnaValueArray[cam_no].KneeMaxOn.m_valid)
 			{
-				while (mcna.SendKneeMaxOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeMaxOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeMaxOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -482,7 +480,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeMaster.m_valid)
 			{
-				while (mcna.SendKneeslopeMasterCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeslopeMasterCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeMaster.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -492,7 +490,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeR.m_valid)
 			{
-				while (mcna.SendKneeslopeRCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeslopeRCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeR.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -502,7 +500,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeG.m_valid)
 			{
-				while (mcna.SendKneeslopeGCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeslopeGCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeG.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -512,7 +510,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeB.m_valid)
 			{
-				while (mcna.SendKneeslopeBCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeslopeBCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeB.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -524,7 +522,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// manual point and slope items above.
 			if (mcna.CnaValueArray[cam_no].AutoKneeOn.m_valid)
 			{
-				while (mcna.SendAutoKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendAutoKneeOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneeOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -534,7 +532,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].AutoKneePointLimit.m_valid)
 			{
-				while (mcna.SendAutokneePointLimitCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendAutokneePointLimitCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneePointLimit.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -544,7 +542,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].AutoKneeSlope.m_valid)
 			{
-				while (mcna.SendAutokneeSlopeCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendAutokneeSlopeCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneeSlope.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -554,7 +552,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].SoftKneeOn.m_valid)
 			{
-				while (mcna.SendSoftKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendSoftKneeOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].SoftKneeOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -565,7 +563,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// This is the last item, and its buffer may be left partly filled in com.
 			if (mcna.CnaValueArray[cam_no].SoftKneeRadius.m_valid)
 			{
-				while (mcna.SendSoftKneeRadiusCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendSoftKneeRadiusCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].SoftKneeRadius.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
