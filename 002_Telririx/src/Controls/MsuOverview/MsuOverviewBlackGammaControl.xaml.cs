@@ -42,7 +42,7 @@ namespace Telririx.Controls.MsuOverview
 		public static readonly DependencyProperty BasisCameraNoProperty =
 			DependencyProperty.Register("BasisCameraNo", typeof(int),
 			typeof(MsuOverviewBlackGammaControl),
-			new PropertyMetadata((int)(-1), OnBasisCameraNoChanged));
+			new PropertyMetadata(-1, OnBasisCameraNoChanged));
 
 		private static void OnBasisCameraNoChanged(
 			DependencyObject obj, DependencyPropertyChangedEventArgs args)

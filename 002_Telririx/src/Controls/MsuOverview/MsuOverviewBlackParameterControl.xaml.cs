@@ -482,7 +482,7 @@ namespace Telririx.Controls.MsuOverview
             // All level helpers send to m_cna.AllOn, not to m_cameraNo, with no caller buffer
             // (null) and false as the last argument; a relative command passes the value as given,
             // e.g. -5.
-            m_cna.SendBlackMasterCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_REL, value, null, false);
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         #endregion Master_ChangeRel
         #region Master_ChangeAbs
@@ -493,7 +493,7 @@ namespace Telririx.Controls.MsuOverview
         private void Master_ChangeAbs(short value)
         {
             // Absolute form of the master command; value is passed through unchanged.
-            m_cna.SendBlackMasterCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_ABS, value, null, false);
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         #endregion Master_ChangeAbs
         #region Master_Clear
@@ -503,7 +503,7 @@ namespace Telririx.Controls.MsuOverview
         private void Master_Clear()
         {
             // The clear form always passes 0 as the value.
-            m_cna.SendBlackMasterCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_CLEAR, 0, null, false);
+            m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion Master_Clear
         #region Red_ChangeRel
@@ -515,7 +515,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // The red, green and blue helpers below follow the same pattern as the master ones,
             // through SendBlackRCom, SendBlackGCom and SendBlackBCom.
-            m_cna.SendBlackRCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_REL, value, null, false);
+            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         #endregion Red_ChangeRel
         #region Red_ChangeAbs
@@ -525,7 +525,7 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value">value</param>
         private void Red_ChangeAbs(short value)
         {
-            m_cna.SendBlackRCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_ABS, value, null, false);
+            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         #endregion Red_ChangeAbs
         #region Red_Clear
@@ -534,7 +534,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Red_Clear()
         {
-            m_cna.SendBlackRCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_CLEAR, 0, null, false);
+            m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion Red_Clear
         #region Green_ChangeRel
@@ -544,7 +544,7 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value">value</param>
         private void Green_ChangeRel(short value)
         {
-            m_cna.SendBlackGCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_REL, value, null, false);
+            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         #endregion Green_ChangeRel
         #region Green_ChangeAbs
@@ -554,7 +554,7 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value">value</param>
         private void Green_ChangeAbs(short value)
         {
-            m_cna.SendBlackGCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_ABS, value, null, false);
+            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         #endregion Green_ChangeAbs
         #region Green_Clear
@@ -563,7 +563,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Green_Clear()
         {
-            m_cna.SendBlackGCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_CLEAR, 0, null, false);
+            m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion Green_Clear
         #region Blue_ChangeRel
@@ -573,7 +573,7 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value">value</param>
         private void Blue_ChangeRel(short value)
         {
-            m_cna.SendBlackBCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_REL, value, null, false);
+            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_REL, value, null, false);
         }
         #endregion Blue_ChangeRel
         #region Blue_ChangeAbs
@@ -583,7 +583,7 @@ namespace Telririx.Controls.MsuOverview
         /// <param name="value">value</param>
         private void Blue_ChangeAbs(short value)
         {
-            m_cna.SendBlackBCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_ABS, value, null, false);
+            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_ABS, value, null, false);
         }
         #endregion Blue_ChangeAbs
         #region Blue_Clear
@@ -592,7 +592,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Blue_Clear()
         {
-            m_cna.SendBlackBCom(m_cna.AllOn, (CommandModifier)CommandModifier.CM_CLEAR, 0, null, false);
+            m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
         }
         #endregion Blue_Clear
         #region ClearPanel

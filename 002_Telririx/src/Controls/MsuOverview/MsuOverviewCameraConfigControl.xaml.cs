@@ -568,7 +568,7 @@ namespace Telririx.Controls.MsuOverview
 			"BasisCameraNo",
 			typeof(int),
 			typeof(MsuOverviewCameraConfigControl),
-			new PropertyMetadata((Int32)(-1), OnBasisCameraNoChanged)
+			new PropertyMetadata(-1, OnBasisCameraNoChanged)
 		);
 
 

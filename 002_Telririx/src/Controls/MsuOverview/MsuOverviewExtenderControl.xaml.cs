@@ -281,7 +281,7 @@ namespace Telririx.Controls.MsuOverview
 
         public static readonly DependencyProperty BasisCameraNoProperty =
             DependencyProperty.Register("BasisCameraNo", typeof(int), typeof(MsuOverviewExtenderControl),
-                                        new PropertyMetadata((int)-1, OnBasisCameraNoChanged));
+                                        new PropertyMetadata(-1, OnBasisCameraNoChanged));
 
         /// <summary>
         /// プロパティの値が更新されたとき呼ばれるコールバック

@@ -293,7 +293,7 @@ namespace Telririx.Controls.MsuOverview
 
         public static readonly DependencyProperty BasisCameraNoProperty =
             DependencyProperty.Register("BasisCameraNo", typeof(int), typeof(MsuOverviewExtenderHeaderControl),
-                                        new PropertyMetadata((int)-1, OnBasisCameraNoChanged));
+                                        new PropertyMetadata(-1, OnBasisCameraNoChanged));
 
         /// <summary>
         /// プロパティの値が更新されたとき呼ばれるコールバック
@@ -319,7 +319,7 @@ namespace Telririx.Controls.MsuOverview
 
         public static readonly DependencyProperty SelectCameraNoProperty =
             DependencyProperty.Register("SelectCameraNo", typeof(int), typeof(MsuOverviewExtenderHeaderControl),
-                                        new PropertyMetadata((int)-1, OnSelectCameraNoChanged));
+                                        new PropertyMetadata(-1, OnSelectCameraNoChanged));
 
         /// <summary>
         /// プロパティの値が更新されたとき呼ばれるコールバック

@@ -18,7 +18,7 @@ namespace Telririx.Controls.MsuOverview
                 typeof(int),
                 typeof(MsuOverviewFlareControl),
                 new PropertyMetadata(
-                    (int)-1,
+                    -1,
                     new PropertyChangedCallback(OnBasisCameraNoChanged)));
 
         public static readonly DependencyProperty FlareValueProperty =

@@ -31,7 +31,7 @@ namespace Telririx.Controls.MsuOverview
 				"BasisCameraNo",
 				typeof(int),
 				typeof(MsuOverviewGammaControl),
-				new PropertyMetadata((int)-1, new PropertyChangedCallback(OnBasisCameraNoChanged))
+				new PropertyMetadata(-1, new PropertyChangedCallback(OnBasisCameraNoChanged))
 			);
 
 		public static readonly DependencyProperty GammaValueProperty =
@@ -39,7 +39,7 @@ namespace Telririx.Controls.MsuOverview
 				"GammaValue",
 				typeof(string),
 				typeof(MsuOverviewGammaControl),
-				new PropertyMetadata((string)string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+				new PropertyMetadata(string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 					{ ((MsuOverviewGammaControl)obj).SetBasisValue(args.Property.GlobalIndex); })
 						);
 
@@ -48,7 +48,7 @@ namespace Telririx.Controls.MsuOverview
 				"StepValue",
 				typeof(string),
 				typeof(MsuOverviewGammaControl),
-				new PropertyMetadata((string)string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+				new PropertyMetadata(string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 					{ ((MsuOverviewGammaControl)obj).SetBasisValue(args.Property.GlobalIndex); })
 						);
 
@@ -57,7 +57,7 @@ namespace Telririx.Controls.MsuOverview
 				"MasterValue",
 				typeof(string),
 				typeof(MsuOverviewGammaControl),
-				new PropertyMetadata((string)string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+				new PropertyMetadata(string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 					{ ((MsuOverviewGammaControl)obj).SetBasisValue(args.Property.GlobalIndex); })
 						);
 
@@ -66,7 +66,7 @@ namespace Telririx.Controls.MsuOverview
 				"RedValue",
 				typeof(string),
 				typeof(MsuOverviewGammaControl),
-				new PropertyMetadata((string)string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+				new PropertyMetadata(string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 					{ ((MsuOverviewGammaControl)obj).SetBasisValue(args.Property.GlobalIndex); })
 						);
 
@@ -75,7 +75,7 @@ namespace Telririx.Controls.MsuOverview
 				"GreenValue",
 				typeof(string),
 				typeof(MsuOverviewGammaControl),
-				new PropertyMetadata((string)string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+				new PropertyMetadata(string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 					{ ((MsuOverviewGammaControl)obj).SetBasisValue(args.Property.GlobalIndex); })
 						);
 
@@ -84,7 +84,7 @@ namespace Telririx.Controls.MsuOverview
 				"BlueValue",
 				typeof(string),
 				typeof(MsuOverviewGammaControl),
-				new PropertyMetadata((string)string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
+				new PropertyMetadata(string.Empty, delegate(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 					{ ((MsuOverviewGammaControl)obj).SetBasisValue(args.Property.GlobalIndex); })
 						);
 		#endregion

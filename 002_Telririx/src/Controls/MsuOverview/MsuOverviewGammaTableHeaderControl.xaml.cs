@@ -116,13 +116,13 @@ namespace Telririx.Controls.MsuOverview
         public static readonly DependencyProperty BasisCameraNoProperty
             = DependencyProperty.Register("BasisCameraNo", typeof(int),
                 typeof(MsuOverviewGammaTableHeaderControl),
-                    new PropertyMetadata((int)-1, OnBasisCameraNoChanged));
+                    new PropertyMetadata(-1, OnBasisCameraNoChanged));
 
         /// <summary>SelectCameraNo</summary>
         public static readonly DependencyProperty SelectCameraNoProperty
             = DependencyProperty.Register("SelectCameraNo", typeof(int),
                 typeof(MsuOverviewGammaTableHeaderControl),
-                    new PropertyMetadata((int)-1, OnSelectCameraNoChanged));
+                    new PropertyMetadata(-1, OnSelectCameraNoChanged));
 
         /// <summary>GammaTable種類</summary>
         public static readonly DependencyProperty GammaTypeValueProperty

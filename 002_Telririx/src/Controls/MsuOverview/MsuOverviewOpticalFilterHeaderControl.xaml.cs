@@ -165,7 +165,7 @@ namespace Telririx.Controls.MsuOverview
                 filterForeBinding.Bindings.Add(new Binding() { Source = m_panel, Path = new PropertyPath("BasisValueFilter"), Mode = BindingMode.OneWay });
                 //親パネルの基準カメラ番号
                 filterForeBinding.Bindings.Add(new Binding() { Source = m_panel, Path = new PropertyPath("BasisCameraNo"), Mode = BindingMode.OneWay });
-                filterForeBinding.ConverterParameter = (int)CameraNo;
+                filterForeBinding.ConverterParameter = CameraNo;
                 filterForeBinding.Converter = new OverviewContentForegroundConverter();
                 filterForeBinding.Mode = BindingMode.OneWay;
                 BindingOperations.SetBinding(Filter, ContentControl.ForegroundProperty, filterForeBinding);
@@ -278,7 +278,7 @@ namespace Telririx.Controls.MsuOverview
             opticalFilterForegroundMultiBinding.Bindings.Add(new Binding("ReservePanelActive") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay });
             opticalFilterForegroundMultiBinding.Bindings.Add(new Binding("Parallel") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay });
             opticalFilterForegroundMultiBinding.Bindings.Add(new Binding("SelectCameraNo") { Source = m_panel, Mode = BindingMode.OneWay });
-            opticalFilterForegroundMultiBinding.ConverterParameter = (int)m_cameraNo;
+            opticalFilterForegroundMultiBinding.ConverterParameter = m_cameraNo;
             opticalFilterForegroundMultiBinding.Converter = new OverviewContentBackgroundConverter();
             opticalFilterForegroundMultiBinding.Mode = BindingMode.OneWay;
             BindingOperations.SetBinding(Filter, BackgroundProperty, opticalFilterForegroundMultiBinding);

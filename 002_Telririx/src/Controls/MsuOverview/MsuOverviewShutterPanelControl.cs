@@ -411,7 +411,7 @@ namespace Telririx.Controls.MsuOverview
         private string m_basisValueShutter;
         public string BasisValueShutter
         {
-            get { return (string)m_basisValueShutter; }
+            get { return m_basisValueShutter; }
             set
             {
                 m_basisValueShutter = value;
@@ -426,7 +426,7 @@ namespace Telririx.Controls.MsuOverview
         private string m_basisValueShutterSpeed;
         public string BasisValueShutterSpeed
         {
-            get { return (string)m_basisValueShutterSpeed; }
+            get { return m_basisValueShutterSpeed; }
             set
             {
                 m_basisValueShutterSpeed = value;
@@ -437,7 +437,7 @@ namespace Telririx.Controls.MsuOverview
         private string m_basisValueEcs;
         public string BasisValueEcs
         {
-            get { return (string)m_basisValueEcs; }
+            get { return m_basisValueEcs; }
             set
             {
                 m_basisValueEcs = value;
@@ -448,7 +448,7 @@ namespace Telririx.Controls.MsuOverview
         private string m_basisValueEcsFreq;
         public string BasisValueEcsFreq
         {
-            get { return (string)m_basisValueEcsFreq; }
+            get { return m_basisValueEcsFreq; }
             set
             {
                 m_basisValueEcsFreq = value;
@@ -459,7 +459,7 @@ namespace Telririx.Controls.MsuOverview
         private string m_basisValueSlowShutter;
         public string BasisValueSlowShutter
         {
-            get { return (string)m_basisValueSlowShutter; }
+            get { return m_basisValueSlowShutter; }
             set
             {
                 m_basisValueSlowShutter = value;
@@ -470,7 +470,7 @@ namespace Telririx.Controls.MsuOverview
         private string m_basisValueSlowShutterFlame;
         public string BasisValueSlowShutterFlame
         {
-            get { return (string)m_basisValueSlowShutterFlame; }
+            get { return m_basisValueSlowShutterFlame; }
             set
             {
                 m_basisValueSlowShutterFlame = value;

@@ -780,8 +780,8 @@ namespace Telririx.Controls.MsuOverview
             // A click sends an ABS command carrying the new on/off state. The address comes from
             // m_cna.AllOn rather than m_cameraNo, and the return value is not examined; the item's
             // displayed State changes only once the bound property on the camera's entry changes.
-            m_cna.SendSkindetailNaturalSkinDetailOnCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), on_off, (Boolean)false);
+            m_cna.SendSkindetailNaturalSkinDetailOnCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, on_off, false);
         }
 
 
@@ -792,8 +792,8 @@ namespace Telririx.Controls.MsuOverview
         private void btnSkinDetail_RadioButtonClick(Boolean on_off)
         {
             // Same ABS pattern for the skin detail switch.
-            m_cna.SendSkindetailSkinDetailOnCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), on_off, (Boolean)false);
+            m_cna.SendSkindetailSkinDetailOnCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, on_off, false);
         }
 
         #region Skindetail1
@@ -807,8 +807,8 @@ namespace Telririx.Controls.MsuOverview
         {
             // Area 1 switch; as with the others, the address comes from m_cna.AllOn, not from the
             // selected camera number.
-            m_cna.SendSkindetail1SkinDetailChOnCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), on_off, (Boolean)false);
+            m_cna.SendSkindetail1SkinDetailChOnCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, on_off, false);
         }
         #endregion
 
@@ -821,8 +821,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level1_ChangeRel(short value)
         {
-            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1LevelCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -830,8 +830,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level1_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1LevelCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -841,8 +841,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level1_Clear()
         {
-            m_cna.SendSkindetail1LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1LevelCom(m_cna.AllOn,
+                                                CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -853,8 +853,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase1_ChangeRel(short value)
         {
-            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                      (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn,
+                                                      CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -862,8 +862,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase1_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                      (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn,
+                                                      CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -871,8 +871,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase1_Clear()
         {
-            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1PhaseCom(m_cna.AllOn,
+                                                CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -882,8 +882,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width1_ChangeRel(short value)
         {
-            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                      (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1WidthCom(m_cna.AllOn,
+                                                      CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -891,8 +891,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width1_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                      (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1WidthCom(m_cna.AllOn,
+                                                      CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -900,8 +900,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width1_Clear()
         {
-            m_cna.SendSkindetail1WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1WidthCom(m_cna.AllOn,
+                                                CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -911,8 +911,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation1_ChangeRel(short value)
         {
-            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                           (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn,
+                                                           CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -920,8 +920,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation1_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                           (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn,
+                                                           CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -929,8 +929,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation1_Clear()
         {
-            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail1SaturationCom(m_cna.AllOn,
+                                                CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -947,8 +947,8 @@ namespace Telririx.Controls.MsuOverview
         private void btnSkinDetail2_RadioButtonClick(Boolean on_off)
         {
             // Area 2 switch, same ABS on/off command as area 1 with the Skindetail2 send method.
-            m_cna.SendSkindetail2SkinDetailChOnCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), on_off, (Boolean)false);
+            m_cna.SendSkindetail2SkinDetailChOnCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, on_off, false);
         }
         #endregion
 
@@ -959,8 +959,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level2_ChangeRel(short value)
         {
-            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2LevelCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -968,8 +968,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level2_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2LevelCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -977,8 +977,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level2_Clear()
         {
-            m_cna.SendSkindetail2LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                  (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2LevelCom(m_cna.AllOn,
+                                                  CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -988,8 +988,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase2_ChangeRel(short value)
         {
-            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -997,8 +997,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase2_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1006,8 +1006,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase2_Clear()
         {
-            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2PhaseCom(m_cna.AllOn,
+                                                CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -1017,8 +1017,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width2_ChangeRel(short value)
         {
-            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2WidthCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1026,8 +1026,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width2_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2WidthCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1035,8 +1035,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width2_Clear()
         {
-            m_cna.SendSkindetail2WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                  (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2WidthCom(m_cna.AllOn,
+                                                  CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -1046,8 +1046,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation2_ChangeRel(short value)
         {
-            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                           (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn,
+                                                           CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1055,8 +1055,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation2_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                           (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn,
+                                                           CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1064,8 +1064,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation2_Clear()
         {
-            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                  (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail2SaturationCom(m_cna.AllOn,
+                                                  CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -1082,8 +1082,8 @@ namespace Telririx.Controls.MsuOverview
         private void btnSkinDetail3_RadioButtonClick(Boolean on_off)
         {
             // Area 3 switch, same ABS on/off command with the Skindetail3 send method.
-            m_cna.SendSkindetail3SkinDetailChOnCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), on_off, (Boolean)false);
+            m_cna.SendSkindetail3SkinDetailChOnCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, on_off, false);
         }
         #endregion
 
@@ -1093,8 +1093,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level3_ChangeRel(short value)
         {
-            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3LevelCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1102,8 +1102,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level3_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3LevelCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1111,8 +1111,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Level3_Clear()
         {
-            m_cna.SendSkindetail3LevelCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                  (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3LevelCom(m_cna.AllOn,
+                                                  CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -1122,8 +1122,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase3_ChangeRel(short value)
         {
-            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1131,8 +1131,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase3_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1140,8 +1140,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Phase3_Clear()
         {
-            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3PhaseCom(m_cna.AllOn,
+                                                CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -1151,8 +1151,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width3_ChangeRel(short value)
         {
-            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3WidthCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1160,8 +1160,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width3_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3WidthCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1169,8 +1169,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Width3_Clear()
         {
-            m_cna.SendSkindetail3WidthCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                  (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3WidthCom(m_cna.AllOn,
+                                                  CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -1180,8 +1180,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation3_ChangeRel(short value)
         {
-            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                           (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn,
+                                                           CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1189,8 +1189,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation3_ChangeAbs(short value)
         {
-            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                           (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn,
+                                                           CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1198,8 +1198,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void Saturation3_Clear()
         {
-            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                  (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetail3SaturationCom(m_cna.AllOn,
+                                                  CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
         #endregion
@@ -1213,8 +1213,8 @@ namespace Telririx.Controls.MsuOverview
         private void btnZoomLinkOn_RadioButtonClick(Boolean on_off)
         {
             // Zoom link switch; like every switch, ClearPanel leaves it as it is.
-            m_cna.SendSkindetailZoomLinkOnCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), on_off, (Boolean)false);
+            m_cna.SendSkindetailZoomLinkOnCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, on_off, false);
         }
         #endregion
 
@@ -1224,8 +1224,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void ZoomLinkTele_ChangeRel(short value)
         {
-            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1233,8 +1233,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void ZoomLinkTele_ChangeAbs(short value)
         {
-            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1242,8 +1242,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void ZoomLinkTele_Clear()
         {
-            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                  (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetailZoomLinkTeleCom(m_cna.AllOn,
+                                                  CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
 
@@ -1253,8 +1253,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void ZoomLinkWide_ChangeRel(short value)
         {
-            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_REL)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_REL, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1262,8 +1262,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void ZoomLinkWide_ChangeAbs(short value)
         {
-            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                        (CnaClassLibrary.CommandModifier.CM_ABS)), value, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn,
+                                                        CnaClassLibrary.CommandModifier.CM_ABS, value, (byte[])null, false);
         }
 
         /// <summary>
@@ -1271,8 +1271,8 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         private void ZoomLinkWide_Clear()
         {
-            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn, ((CnaClassLibrary.CommandModifier)
-                                                  (CnaClassLibrary.CommandModifier.CM_CLEAR)), (short)0, (byte[])null, (Boolean)false);
+            m_cna.SendSkindetailZoomLinkWideCom(m_cna.AllOn,
+                                                  CnaClassLibrary.CommandModifier.CM_CLEAR, (short)0, (byte[])null, false);
         }
         #endregion
         #endregion
@@ -1407,7 +1407,7 @@ namespace Telririx.Controls.MsuOverview
                                     // nonzero, the buffer moves into coms, com becomes a fresh
                                     // buffer and the same value is tried again.
                                     while (m_cna.SendSkindetailNaturalSkinDetailOnCom((CnaClassLibrary.AddressModifier)m_cameraNo, 
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS), 
+                                                            CnaClassLibrary.CommandModifier.CM_ABS, 
                                                             m_cna.CnaValueArray[m_cameraNo].SkindetailNaturalSkinDetailOn.m_value, com) == false)
                                     {
                                         // Example: the call returns false with com[0] = 7;
@@ -1436,7 +1436,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].SkindetailSkinDetailOn.m_valid)
                                 {
                                     while (m_cna.SendSkindetailSkinDetailOnCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].SkindetailSkinDetailOn.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1457,7 +1457,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail1SkinDetailChOn.m_valid)
                                 {
                                     while (m_cna.SendSkindetail1SkinDetailChOnCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail1SkinDetailChOn.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1477,7 +1477,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail1Level.m_valid)
                                 {
                                     while (m_cna.SendSkindetail1LevelCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail1Level.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1497,7 +1497,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail1Phase.m_valid)
                                 {
                                     while (m_cna.SendSkindetail1PhaseCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail1Phase.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1517,7 +1517,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail1Width.m_valid)
                                 {
                                     while (m_cna.SendSkindetail1WidthCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail1Width.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1537,7 +1537,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail1Saturation.m_valid)
                                 {
                                     while (m_cna.SendSkindetail1SaturationCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail1Saturation.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1557,7 +1557,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail2SkinDetailChOn.m_valid)
                                 {
                                     while (m_cna.SendSkindetail2SkinDetailChOnCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail2SkinDetailChOn.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1577,7 +1577,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail2Level.m_valid)
                                 {
                                     while (m_cna.SendSkindetail2LevelCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail2Level.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1597,7 +1597,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail2Phase.m_valid)
                                 {
                                     while (m_cna.SendSkindetail2PhaseCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail2Phase.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1617,7 +1617,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail2Width.m_valid)
                                 {
                                     while (m_cna.SendSkindetail2WidthCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail2Width.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1637,7 +1637,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail2Saturation.m_valid)
                                 {
                                     while (m_cna.SendSkindetail2SaturationCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail2Saturation.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1657,7 +1657,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail3SkinDetailChOn.m_valid)
                                 {
                                     while (m_cna.SendSkindetail3SkinDetailChOnCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail3SkinDetailChOn.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1677,7 +1677,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail3Level.m_valid)
                                 {
                                     while (m_cna.SendSkindetail3LevelCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail3Level.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1697,7 +1697,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail3Phase.m_valid)
                                 {
                                     while (m_cna.SendSkindetail3PhaseCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail3Phase.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1717,7 +1717,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail3Width.m_valid)
                                 {
                                     while (m_cna.SendSkindetail3WidthCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail3Width.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1737,7 +1737,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].Skindetail3Saturation.m_valid)
                                 {
                                     while (m_cna.SendSkindetail3SaturationCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].Skindetail3Saturation.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1757,7 +1757,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].SkindetailZoomLinkOn.m_valid)
                                 {
                                     while (m_cna.SendSkindetailZoomLinkOnCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].SkindetailZoomLinkOn.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1777,7 +1777,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].SkindetailZoomLinkTele.m_valid)
                                 {
                                     while (m_cna.SendSkindetailZoomLinkTeleCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].SkindetailZoomLinkTele.m_value, com) == false)
                                     {
                                         if (com[0] > 0)
@@ -1797,7 +1797,7 @@ namespace Telririx.Controls.MsuOverview
                                 if (m_cna.CnaValueArray[m_cameraNo].SkindetailZoomLinkWide.m_valid)
                                 {
                                     while (m_cna.SendSkindetailZoomLinkWideCom((CnaClassLibrary.AddressModifier)m_cameraNo,
-                                                            (CnaClassLibrary.CommandModifier)(CnaClassLibrary.CommandModifier.CM_ABS),
+                                                            CnaClassLibrary.CommandModifier.CM_ABS,
                                                             m_cna.CnaValueArray[m_cameraNo].SkindetailZoomLinkWide.m_value, com) == false)
                                     {
                                         if (com[0] > 0)

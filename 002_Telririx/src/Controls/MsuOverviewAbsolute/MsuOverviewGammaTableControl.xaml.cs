@@ -31,7 +31,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute {
                 "BasisCameraNo",
                 typeof(int),
                 typeof(MsuOverviewAbsoluteGammaTableControl),
-                new PropertyMetadata((int)(-1), new PropertyChangedCallback(OnBasisCameraNoChanged))
+                new PropertyMetadata(-1, new PropertyChangedCallback(OnBasisCameraNoChanged))
             );
 
         /// <summary>
