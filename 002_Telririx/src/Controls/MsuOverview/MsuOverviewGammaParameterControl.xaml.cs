@@ -211,8 +211,8 @@ namespace Telririx.Controls.MsuOverview
                             // value. The change reaches the camera only through
                             // btnGammaOff_RadioButtonClick, and the shown state follows once
                             // GammaOn is updated.
-                            Binding tmpBinding = new Binding("GammaOn") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new CnaBoolValueToRadioStateConverter() };
-                            BindingOperations.SetBinding(btnGammaOff, MsuRadioItem.MsuRadioItemControl.StateProperty, tmpBinding);
+                            Binding gammaOnBinding = new Binding("GammaOn") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new CnaBoolValueToRadioStateConverter() };
+                            BindingOperations.SetBinding(btnGammaOff, MsuRadioItem.MsuRadioItemControl.StateProperty, gammaOnBinding);
 
                             // Enable is derived from six values: the five camera-state flags added
                             // by AddBindingCollection, then GammaOn itself.
@@ -232,8 +232,8 @@ namespace Telririx.Controls.MsuOverview
                     {
                         // The step value is shown through ByteToMasterGammaSelectConverter. Its
                         // Enable follows the same six-value pattern with GammaStep last.
-                        Binding tmpBinding = new Binding("GammaStep") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ByteToMasterGammaSelectConverter() };
-                        BindingOperations.SetBinding(GammaStep.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaStepBinding = new Binding("GammaStep") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ByteToMasterGammaSelectConverter() };
+                        BindingOperations.SetBinding(GammaStep.TextBoxControl, TextBox.TextProperty, gammaStepBinding);
 
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -251,8 +251,8 @@ namespace Telririx.Controls.MsuOverview
                         // Red, Green, Blue and Master repeat this pattern. Each shows its level
                         // through ShortToNormalPaintDataConverter, and its Enable combines the
                         // state flags with its own property.
-                        Binding tmpBinding = new Binding("GammaR") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
-                        BindingOperations.SetBinding(Red.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaRBinding = new Binding("GammaR") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
+                        BindingOperations.SetBinding(Red.TextBoxControl, TextBox.TextProperty, gammaRBinding);
 
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -267,8 +267,8 @@ namespace Telririx.Controls.MsuOverview
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBinding = new Binding("GammaG") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
-                        BindingOperations.SetBinding(Green.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaGBinding = new Binding("GammaG") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
+                        BindingOperations.SetBinding(Green.TextBoxControl, TextBox.TextProperty, gammaGBinding);
     
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -283,8 +283,8 @@ namespace Telririx.Controls.MsuOverview
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBinding = new Binding("GammaB") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
-                        BindingOperations.SetBinding(Blue.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaBBinding = new Binding("GammaB") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
+                        BindingOperations.SetBinding(Blue.TextBoxControl, TextBox.TextProperty, gammaBBinding);
     
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -299,8 +299,8 @@ namespace Telririx.Controls.MsuOverview
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBinding = new Binding("GammaMaster") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
-                        BindingOperations.SetBinding(Master.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaMasterBinding = new Binding("GammaMaster") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
+                        BindingOperations.SetBinding(Master.TextBoxControl, TextBox.TextProperty, gammaMasterBinding);
 
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -337,8 +337,8 @@ namespace Telririx.Controls.MsuOverview
                 bindings.Add(reserveIrisMbActiveBinding);
                 if (!String.IsNullOrEmpty(propertyName))
                 {
-                    Binding tmpBinding = new Binding(propertyName) { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay };
-                    bindings.Add(tmpBinding);
+                    Binding propertyBinding = new Binding(propertyName) { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay };
+                    bindings.Add(propertyBinding);
                 }
             }
         }

@@ -210,25 +210,25 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                     // binds to that newer camera.
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBind = new Binding("GammatableType");
+                        Binding typeBinding = new Binding("GammatableType");
                         // Source is the selected camera's state object; OneWay means the row only
                         // displays the value and never writes its text back.
-                        tmpBind.Source = m_cna.CnaValueArray[m_cameraNo];
-                        tmpBind.Mode = BindingMode.OneWay;
+                        typeBinding.Source = m_cna.CnaValueArray[m_cameraNo];
+                        typeBinding.Mode = BindingMode.OneWay;
                         // Only the type row uses this converter; the other four rows show their
                         // value through CnaByteValueToDecStringConverter.
-                        tmpBind.Converter = new CnaByteValueToGammaTableTypeConverter();
+                        typeBinding.Converter = new CnaByteValueToGammaTableTypeConverter();
 
-                        BindingOperations.SetBinding(GammaType.TextBoxControl, TextBox.TextProperty, tmpBind);
+                        BindingOperations.SetBinding(GammaType.TextBoxControl, TextBox.TextProperty, typeBinding);
 
                         // Enable comes from a MultiBinding, so it is re-evaluated whenever any of
                         // the bound camera properties changes.
                         MultiBinding mBind = new MultiBinding();
-                        Collection<BindingBase> tmpBindColl = mBind.Bindings;
+                        Collection<BindingBase> enableBindings = mBind.Bindings;
 
                         // Passing the row's own property adds it as the last source, after the
                         // five shared state properties.
-                        AddBindingCollection(tmpBindColl, "GammatableType");
+                        AddBindingCollection(enableBindings, "GammatableType");
 
                         // EnableMultiValueConverter receives the values in the order
                         // AddBindingCollection adds them, so changing that order changes what each
@@ -246,17 +246,17 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBind = new Binding("GammatableStandard");
-                        tmpBind.Source = m_cna.CnaValueArray[m_cameraNo];
-                        tmpBind.Mode = BindingMode.OneWay;
-                        tmpBind.Converter = new CnaByteValueToDecStringConverter();
+                        Binding standardBinding = new Binding("GammatableStandard");
+                        standardBinding.Source = m_cna.CnaValueArray[m_cameraNo];
+                        standardBinding.Mode = BindingMode.OneWay;
+                        standardBinding.Converter = new CnaByteValueToDecStringConverter();
 
-                        BindingOperations.SetBinding(Standard.TextBoxControl, TextBox.TextProperty, tmpBind);
+                        BindingOperations.SetBinding(Standard.TextBoxControl, TextBox.TextProperty, standardBinding);
 
                         MultiBinding mBind = new MultiBinding();
-                        Collection<BindingBase> tmpBindColl = mBind.Bindings;
+                        Collection<BindingBase> enableBindings = mBind.Bindings;
 
-                        AddBindingCollection(tmpBindColl, "GammatableStandard");
+                        AddBindingCollection(enableBindings, "GammatableStandard");
 
                         mBind.Converter = new EnableMultiValueConverter();
                         mBind.Mode = BindingMode.OneWay;
@@ -271,17 +271,17 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBind = new Binding("GammatableHyper");
-                        tmpBind.Source = m_cna.CnaValueArray[m_cameraNo];
-                        tmpBind.Mode = BindingMode.OneWay;
-                        tmpBind.Converter = new CnaByteValueToDecStringConverter();
+                        Binding hyperBinding = new Binding("GammatableHyper");
+                        hyperBinding.Source = m_cna.CnaValueArray[m_cameraNo];
+                        hyperBinding.Mode = BindingMode.OneWay;
+                        hyperBinding.Converter = new CnaByteValueToDecStringConverter();
 
-                        BindingOperations.SetBinding(Hyper.TextBoxControl, TextBox.TextProperty, tmpBind);
+                        BindingOperations.SetBinding(Hyper.TextBoxControl, TextBox.TextProperty, hyperBinding);
 
                         MultiBinding mBind = new MultiBinding();
-                        Collection<BindingBase> tmpBindColl = mBind.Bindings;
+                        Collection<BindingBase> enableBindings = mBind.Bindings;
 
-                        AddBindingCollection(tmpBindColl, "GammatableHyper");
+                        AddBindingCollection(enableBindings, "GammatableHyper");
 
                         mBind.Converter = new EnableMultiValueConverter();
                         mBind.Mode = BindingMode.OneWay;
@@ -296,17 +296,17 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBind = new Binding("GammatableSpecial");
-                        tmpBind.Source = m_cna.CnaValueArray[m_cameraNo];
-                        tmpBind.Mode = BindingMode.OneWay;
-                        tmpBind.Converter = new CnaByteValueToDecStringConverter();
+                        Binding specialBinding = new Binding("GammatableSpecial");
+                        specialBinding.Source = m_cna.CnaValueArray[m_cameraNo];
+                        specialBinding.Mode = BindingMode.OneWay;
+                        specialBinding.Converter = new CnaByteValueToDecStringConverter();
 
-                        BindingOperations.SetBinding(Special.TextBoxControl, TextBox.TextProperty, tmpBind);
+                        BindingOperations.SetBinding(Special.TextBoxControl, TextBox.TextProperty, specialBinding);
 
                         MultiBinding mBind = new MultiBinding();
-                        Collection<BindingBase> tmpBindColl = mBind.Bindings;
+                        Collection<BindingBase> enableBindings = mBind.Bindings;
 
-                        AddBindingCollection(tmpBindColl, "GammatableSpecial");
+                        AddBindingCollection(enableBindings, "GammatableSpecial");
 
                         mBind.Converter = new EnableMultiValueConverter();
                         mBind.Mode = BindingMode.OneWay;
@@ -321,17 +321,17 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBind = new Binding("GammatableUser");
-                        tmpBind.Source = m_cna.CnaValueArray[m_cameraNo];
-                        tmpBind.Mode = BindingMode.OneWay;
-                        tmpBind.Converter = new CnaByteValueToDecStringConverter();
+                        Binding userBinding = new Binding("GammatableUser");
+                        userBinding.Source = m_cna.CnaValueArray[m_cameraNo];
+                        userBinding.Mode = BindingMode.OneWay;
+                        userBinding.Converter = new CnaByteValueToDecStringConverter();
 
-                        BindingOperations.SetBinding(User.TextBoxControl, TextBox.TextProperty, tmpBind);
+                        BindingOperations.SetBinding(User.TextBoxControl, TextBox.TextProperty, userBinding);
 
                         MultiBinding mBind = new MultiBinding();
-                        Collection<BindingBase> tmpBindColl = mBind.Bindings;
+                        Collection<BindingBase> enableBindings = mBind.Bindings;
 
-                        AddBindingCollection(tmpBindColl, "GammatableUser");
+                        AddBindingCollection(enableBindings, "GammatableUser");
 
                         mBind.Converter = new EnableMultiValueConverter();
                         mBind.Mode = BindingMode.OneWay;
