@@ -559,9 +559,9 @@ namespace Telririx.Controls.MsuOverview
                 Level_Clear();
                 // The pauses block the calling thread for 18 ms between resets, so the three
                 // commands go out spaced apart, in the order Level, APL, Gain.
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 APL_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Gain_Clear();
             }
         }

@@ -605,11 +605,11 @@ namespace Telririx.Controls.MsuOverview
                 // Master, Red, Green and Blue are cleared in that order with an 18 ms pause
                 // between sends, which blocks the calling thread for about 54 ms in all.
                 this.Master_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Red_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Green_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Blue_Clear();
             }
         }

@@ -616,12 +616,12 @@ namespace Telririx.Controls.MsuOverview
                     Master_Clear();
                     // The 18 ms pauses space the clear commands apart; Thread.Sleep blocks the
                     // thread that called ClearPanel for up to about 54 ms in total.
-                    System.Threading.Thread.Sleep(18);
+                    System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 }
                 Red_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Green_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Blue_Clear();
             }
         }

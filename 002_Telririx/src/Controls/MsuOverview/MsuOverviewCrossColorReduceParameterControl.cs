@@ -307,7 +307,7 @@ namespace Telririx.Controls.MsuOverview
 			if (MessageBoxBlackWindow.Show((string)App.Current.FindResource("AnalogClearPanelInquireMessage"), caption, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
 			{
 				Level_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				Coring_Clear();
 			}
 

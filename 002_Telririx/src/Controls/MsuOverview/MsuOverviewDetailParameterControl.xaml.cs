@@ -981,23 +981,23 @@ namespace Telririx.Controls.MsuOverview
                 Level_Clear();
                 // The 18 ms pauses space out the ten reset commands. Nine pauses block the calling
                 // thread for about 162 ms in all. The three on/off switches are not reset here.
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Limiter_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 WLimiter_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BLimiter_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Crispening_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 LevelDep_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HVRatio_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Frequency_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 MixRatio_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 // Last reset, with no pause after it.
                 KneeAperture_Clear();
             }

@@ -423,13 +423,13 @@ namespace Telririx.Controls.MsuOverview
                 // between them. The pauses run on the UI thread, which is held for about 54 ms in
                 // total.
                 this.Master_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
                 this.Red_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
                 this.Green_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
                 this.Blue_Clear();
             }

@@ -708,7 +708,7 @@ namespace Telririx.Controls.MsuOverview
                 // Gain is cleared before Offset. Thread.Sleep(18) between the two sends blocks the
                 // calling thread for 18 milliseconds. Cancel sends nothing.
                 this.Gain_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Offset_Clear();
             }
         }

@@ -445,11 +445,11 @@ namespace Telririx.Controls.MsuOverview
             if (MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), caption, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
                 Master_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Red_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Green_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Blue_Clear();
             }
         }

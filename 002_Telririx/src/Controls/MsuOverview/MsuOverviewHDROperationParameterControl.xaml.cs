@@ -603,15 +603,15 @@ namespace Telririx.Controls.MsuOverview
 			{
 				// コマンドの送信間隔を18msにする（必ずしも正確でない）
 				this.HDRBlackOffset_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.HDRSDRGain_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.HDRKneePoint_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.HDRKneeSlope_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.HDRWhiteClipLevel_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.HDRTargetWhite_Clear();
 			}
 		}

@@ -210,7 +210,7 @@ namespace Telririx.Controls.MsuOverview
 				for (int i = 0; i < clears.Length; i++)
 				{
 					if (i > 0)
-						Thread.Sleep(18);
+						Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 					clears[i]();
 				}
 			}

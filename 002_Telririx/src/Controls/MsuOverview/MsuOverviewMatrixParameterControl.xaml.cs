@@ -2295,24 +2295,24 @@ namespace Telririx.Controls.MsuOverview
         {
             RG_Clear();
             // Each pause follows a send, so successive clear commands go out at least 18 ms apart.
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             GB_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             BR_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             RB_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             GR_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             BG_Clear();
             // This routine also sleeps after its last clear. When ClearPanel runs the two clear
             // routines back to back, Hue1's clear therefore still comes at least 18 ms after BG's.
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         }
 
         /// <summary>
@@ -2323,99 +2323,99 @@ namespace Telririx.Controls.MsuOverview
         private void _MultiMatrixClearPanel()
         {
             Hue1_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue2_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue3_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue4_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue5_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue6_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue7_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue8_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue9_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue10_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue11_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue12_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue13_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue14_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue15_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue16_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             // The saturation clears begin after the sixteenth pause, about 16 × 18 = 288 ms after
             // the first hue clear.
             Saturation1_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation2_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation3_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation4_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation5_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation6_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation7_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation8_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation9_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation10_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation11_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation12_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation13_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation14_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation15_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             // No sleep follows the final clear; the routine returns right after sending it.
             Saturation16_Clear();

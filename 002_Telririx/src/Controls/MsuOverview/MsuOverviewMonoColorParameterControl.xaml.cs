@@ -374,7 +374,7 @@ namespace Telririx.Controls.MsuOverview
 				this.Saturation_Clear();
 				// The calling thread sleeps for 18 ms between the saturation clear and the hue
 				// clear.
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.Hue_Clear();
 			}
 		}

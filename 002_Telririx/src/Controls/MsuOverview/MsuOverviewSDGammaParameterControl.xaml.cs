@@ -272,7 +272,7 @@ namespace Telririx.Controls.MsuOverview
             if(MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), caption, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
                 this.Master_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             }
         }
         #endregion

@@ -1332,23 +1332,23 @@ namespace Telririx.Controls.MsuOverview
 		private void _UserMatrixClearPanel()
 		{
 			RG_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			GB_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			BR_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			RB_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			GR_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			BG_Clear();
 			// This routine also pauses after its last command, unlike _MultiMatrixClearPanel.
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 		}
 
 		/// <summary>
@@ -1359,98 +1359,98 @@ namespace Telririx.Controls.MsuOverview
 		private void _MultiMatrixClearPanel()
 		{
 			Hue1_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue2_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue3_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue4_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue5_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue6_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue7_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue8_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue9_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue10_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue11_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue12_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue13_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue14_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue15_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Hue16_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			// Saturations start only after all sixteen hues have been cleared.
 			Saturation1_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation2_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation3_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation4_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation5_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation6_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation7_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation8_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation9_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation10_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation11_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation12_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation13_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation14_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			Saturation15_Clear();
-			Thread.Sleep(18);
+			Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 			// No pause follows the last command.
 			Saturation16_Clear();

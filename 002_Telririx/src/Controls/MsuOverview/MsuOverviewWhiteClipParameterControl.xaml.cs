@@ -397,12 +397,12 @@ namespace Telririx.Controls.MsuOverview
                 // calling thread pauses 18 ms between them, so one full clear takes at least 54
                 // ms.
                 this.Master_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
                 this.Red_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Green_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Blue_Clear();
             }
         }

@@ -528,11 +528,11 @@ namespace Telririx.Controls.MsuOverview
                 Red_Clear();
 
                 // ウェイトをいれないとずっこけるぞー
-                Thread.Sleep(18); // Wait
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME); // Wait
                 Green_Clear();
 
                 // ウェイトをいれないとずっこけるぞー
-                Thread.Sleep(18); // Wait
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME); // Wait
                 Blue_Clear();
             }
         }

@@ -539,12 +539,12 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                     // before the next send, so the commands go out spaced apart. With Master
                     // enabled that is four clears and three pauses, 54 ms in all; with it disabled
                     // it is three clears and two pauses, 36 ms.
-                    Thread.Sleep(18);
+                    Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 }
                 Red_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Green_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 // Blue is the last clear, so no pause follows it.
                 Blue_Clear();
             }

@@ -628,15 +628,15 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			{
 				Master_Clear();
 
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Red_Clear();
 
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Green_Clear();
 
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Blue_Clear();
 			}

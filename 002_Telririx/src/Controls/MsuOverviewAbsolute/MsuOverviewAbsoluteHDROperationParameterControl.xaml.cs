@@ -551,13 +551,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 // The four 18 ms pauses block the calling thread for 4 × 18 = 72 ms in total. They
                 // space the clear commands apart, which go out in the order black offset, SDR
                 // gain, knee point, knee slope, target white.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HDRSDRGain_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HDRKneePoint_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HDRKneeSlope_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HDRTargetWhite_Clear();
             }
         }

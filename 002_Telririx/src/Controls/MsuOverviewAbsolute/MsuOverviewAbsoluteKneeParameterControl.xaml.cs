@@ -165,7 +165,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 for (int i = 0; i < clears.Length; i++)
                 {
                     if (i > 0)
-                        Thread.Sleep(18);
+                        Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                     clears[i]();
                 }
             }
