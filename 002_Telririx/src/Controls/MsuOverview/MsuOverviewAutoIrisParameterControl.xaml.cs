@@ -614,7 +614,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     // Commands are packed into 61-byte buffers with com[0] starting at 0. A buffer
                     // is kept only if com[0] is above zero when it is stored.
-                    byte[] com = new byte[61];
+                    byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                     com[0] = 0;
 
                     // AutoIris ON
@@ -714,7 +714,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

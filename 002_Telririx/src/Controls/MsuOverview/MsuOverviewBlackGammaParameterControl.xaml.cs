@@ -658,7 +658,7 @@ namespace Telririx.Controls.MsuOverview
                         {
                             // Buffers are fixed at 61 bytes; com[0] starts at zero, and the loops
                             // treat a nonzero com[0] as a buffer that holds data.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
                             // Only values whose m_valid flag is set are copied, each as an
                             // absolute command built with the source camera number as address.
@@ -794,7 +794,7 @@ namespace Telririx.Controls.MsuOverview
             coms.Add(com);
             // Setting com[0] to zero marks the new buffer as empty, which the loop condition and
             // the final com[0] > 0 check depend on.
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

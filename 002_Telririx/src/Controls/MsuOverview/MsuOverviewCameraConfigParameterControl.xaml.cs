@@ -735,7 +735,7 @@ namespace Telririx.Controls.MsuOverview
                         if (m_cna.CnaValueArray[m_cameraNo].Connect)
                         {
                             // セットアップモード
-                            byte[] b_com = new byte[61];
+                            byte[] b_com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             // b_com[0] is treated as the fill marker of the working buffer: 0
                             // means nothing is waiting in it, and a value above 0 means it holds
                             // content that must be kept.
@@ -927,7 +927,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -351,7 +351,7 @@ namespace Telririx.Controls.MsuOverview
 						{
 							// A buffer whose first byte is 0 counts as empty; only buffers with a
 							// first byte above 0 are stored or sent.
-							byte[] com = new byte[61];
+							byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 							com[0] = 0;
 
 							if (m_cna.CnaValueArray[m_cameraNo].CrossColorReduceOn.m_valid)
@@ -426,7 +426,7 @@ namespace Telririx.Controls.MsuOverview
 		private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
 		{
 			coms.Add(com);
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			com[0] = 0;
 		}
 	}

@@ -1051,7 +1051,7 @@ namespace Telririx.Controls.MsuOverview
                             // Commands accumulate in 61-byte buffers. A new array is already
                             // zeroed; the code treats com[0] above zero as a buffer holding data
                             // and zero as an empty one.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
 
                             // バリッドで
@@ -1311,7 +1311,7 @@ namespace Telririx.Controls.MsuOverview
             coms.Add(com);
             // Same 61 bytes as the buffer allocated when collection starts, so every stored buffer
             // has one length.
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // Explicit even though a new array is already zeroed. A zero here is what the
             // collection loops and the final check read as an empty buffer.
             com[0] = 0;

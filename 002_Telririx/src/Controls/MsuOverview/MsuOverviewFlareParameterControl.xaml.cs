@@ -481,7 +481,7 @@ namespace Telririx.Controls.MsuOverview
                             // Each buffer is 61 bytes with com[0] starting at 0. The loops below
                             // treat com[0] > 0 as meaning the buffer already holds command data.
                             // Nothing is packed unless this camera is connected.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0x00;
 
                             //Flare機能 オン／オフ
@@ -637,7 +637,7 @@ namespace Telririx.Controls.MsuOverview
             coms.Add(com);
             // The caller's variable is replaced through ref, so the array already stored in coms
             // is not written over by the commands that follow.
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0x00;
         }
         #endregion

@@ -761,7 +761,7 @@ namespace Telririx.Controls.MsuOverview
                             // Each buffer is 61 bytes with byte 0 starting at zero. The Send calls
                             // below are given this buffer and address the source camera, not
                             // AllOn.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0x00;
 
                             // Settings whose m_valid is false are skipped, so a target keeps its
@@ -918,7 +918,7 @@ namespace Telririx.Controls.MsuOverview
             // 61-byte array through ref. The retried Send call then writes into fresh storage, and
             // the stored buffer is not changed.
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // The new buffer's first byte is zero, so CopyPanel's final check stores it only if a
             // later call sets that byte above zero.
             com[0x00] = 0x00;

@@ -492,7 +492,7 @@ namespace Telririx.Controls.MsuOverview
                         {
                             // A fresh 61-byte buffer starts with com[0] = 0. Each Send...Com
                             // overload that takes a buffer is handed this one.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0x00;
                             // Only values marked valid are copied, so an invalid GammaOn is
                             // skipped rather than sent.
@@ -604,7 +604,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // リザーブCOMがいっぱいになったので、リストに登録し、新規にリザーブCOM申請します。
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0x00;
         }
     }

@@ -431,7 +431,7 @@ namespace Telririx.Controls.MsuOverview
             if (m_cna.CnaValueArray[m_cameraNo].Connect) {
               // Commands build up in a 61-byte buffer; the code treats com[0] as its fill marker,
               // with 0 meaning the buffer is empty.
-              byte[] com = new byte[61];
+              byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
               com[0] = 0;
 
               // Only values marked m_valid are copied, so a field the camera has not reported is
@@ -510,7 +510,7 @@ namespace Telririx.Controls.MsuOverview
     {
       coms.Add(com);
       // The new buffer starts with com[0] at 0, so the copy loop treats it as empty.
-      com = new byte[61];
+      com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
       com[0] = 0;
     }
 

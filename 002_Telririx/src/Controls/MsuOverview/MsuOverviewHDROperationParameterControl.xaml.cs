@@ -665,7 +665,7 @@ namespace Telririx.Controls.MsuOverview
 							// Commands are packed into 61-byte buffers; the code treats a zero
 							// first byte as an empty buffer, both when deciding to keep the last
 							// buffer and when deciding whether to start a new one.
-							byte[] com = new byte[61];
+							byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 							com[0] = 0;
 
 							if (m_cna.CnaValueArray[m_cameraNo].HdrBlackOffset.m_valid)
@@ -861,7 +861,7 @@ namespace Telririx.Controls.MsuOverview
 		private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
 		{
 			coms.Add(com);
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			com[0] = 0;
 		}
 	}

@@ -391,7 +391,7 @@ namespace Telririx.Controls.MsuOverview
                             List<byte[]> coms = new List<byte[]>();
                             if (cna.CnaValueArray[cameraNo].Connect)
                             {
-                                byte[] c = new byte[61];
+                                byte[] c = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                                 c[0] = 0;
 
                                 // Only settings whose m_valid is set are copied. If none is valid,
@@ -470,7 +470,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] c)
         {
             coms.Add(c);
-            c = new byte[61];
+            c = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             c[0] = 0;
         }
         #endregion

@@ -244,7 +244,7 @@ namespace Telririx.Controls.MsuOverview
 							List<byte[]> coms = new List<byte[]>();
 							if (src.Connect)
 							{
-								byte[] com = new byte[61];
+								byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 								AddCom(coms, ref com, src.KneeOn.m_valid, c => m_cna.SendKneeOnCom(adr, CommandModifier.CM_ABS, src.KneeOn.m_value, c));
 								AddCom(coms, ref com, src.KneeMaxOn.m_valid, c => m_cna.SendKneeMaxOnCom(adr, CommandModifier.CM_ABS, src.KneeMaxOn.m_value, c));
 								AddCom(coms, ref com, src.AutoKneeOn.m_valid, c => m_cna.SendAutoKneeOnCom(adr, CommandModifier.CM_ABS, src.AutoKneeOn.m_value, c));
@@ -292,7 +292,7 @@ namespace Telririx.Controls.MsuOverview
 				while (!send(com) && com[0] > 0)
 				{
 					coms.Add(com);
-					com = new byte[61];
+					com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 				}
 			}
 		}

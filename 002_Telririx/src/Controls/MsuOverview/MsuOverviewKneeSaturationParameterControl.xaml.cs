@@ -307,7 +307,7 @@ namespace Telririx.Controls.MsuOverview
                             // Each command buffer is 61 bytes with byte 0 cleared; the loops below
                             // check byte 0 after each call to tell whether the buffer holds
                             // command data.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
 
                             // Only values marked valid are copied, so an unread value is never
@@ -382,7 +382,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // コメと追加してnewを新調
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

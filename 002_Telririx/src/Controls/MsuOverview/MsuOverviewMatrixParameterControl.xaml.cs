@@ -2530,7 +2530,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     // The working buffer. Its first byte starts at 0, and the loops below treat a
                     // non-zero first byte as a buffer that holds data.
-                    var com = new byte[61];
+                    var com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                     com[0] = 0x00; // NUM:連結コマンド使用.
                     {
                         // A setting is packed only while the source reports Connect and the
@@ -3475,7 +3475,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0x00; // NUM:連結コマンド使用.
         }
         #endregion

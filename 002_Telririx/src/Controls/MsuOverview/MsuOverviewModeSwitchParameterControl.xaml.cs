@@ -356,7 +356,7 @@ namespace Telririx.Controls.MsuOverview
                         {
                             // A first byte of zero marks an empty buffer; only buffers whose first
                             // byte has become positive are kept.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
                             // Only values flagged m_valid are packed, so a mode the source camera
                             // has not reported is left as it is on the targets.
@@ -446,7 +446,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
         #endregion

@@ -418,7 +418,7 @@ namespace Telririx.Controls.MsuOverview
 							// with com[0] above 0, the filled buffer is stored and the same value
 							// is retried in a fresh one. If the call returns false with com[0]
 							// still 0, the loop simply ends.
-							byte[] com = new byte[61];
+							byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 							{
 								com[0] = 0;
 								// Only values whose m_valid is set are packed, each addressed to
@@ -500,7 +500,7 @@ namespace Telririx.Controls.MsuOverview
 			coms.Add(com);
 
 			// 新しいChainComの追加
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			// com is passed by ref, so the caller's loop carries on filling this new buffer while
 			// the previous one stays in coms.
 			com[0] = 0;

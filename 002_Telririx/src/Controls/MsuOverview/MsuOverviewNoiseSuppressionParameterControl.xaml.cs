@@ -275,7 +275,7 @@ namespace Telririx.Controls.MsuOverview
                                 // com[0] above zero marks a buffer holding data. Each 61-byte
                                 // buffer is filled by the Send...Com overloads that take a byte
                                 // array instead of sending.
-                                byte[] com = new byte[61];
+                                byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                                 com[0] = 0;
                                 if (m_cna.CnaValueArray[m_cameraNo].NsOn.m_valid)
                                 {
@@ -345,7 +345,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(System.Collections.Generic.List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

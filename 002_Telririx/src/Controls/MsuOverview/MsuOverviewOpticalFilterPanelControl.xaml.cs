@@ -886,7 +886,7 @@ namespace Telririx.Controls.MsuOverview
 							// call is given the buffer; while the call returns false with a
 							// nonzero first byte, the buffer is saved to coms and the call is
 							// repeated with a fresh one.
-							byte[] com = new byte[61];
+							byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 							com[0] = 0x00;
 
 							if(m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_valid == true)
@@ -970,7 +970,7 @@ namespace Telririx.Controls.MsuOverview
 			// Saves the current buffer and gives the caller a new, empty 61-byte one through the
 			// ref parameter.
 			coms.Add(com);
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			com[0] = 0x00;
 		}
 

@@ -917,7 +917,7 @@ namespace Telririx.Controls.MsuOverview
                         {
                             // Working buffer of 61 bytes. The loops below treat a nonzero first
                             // byte as meaning the buffer holds content worth keeping.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
 
                             // オンオフ
@@ -1167,7 +1167,7 @@ namespace Telririx.Controls.MsuOverview
             // owns that array.
             coms.Add(com);
             // Same size as the buffer CopyPanel first creates, so every buffer sent has 61 bytes.
-            byte[] comx = new byte[61];
+            byte[] comx = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             comx[0] = 0;
             // Writing through ref replaces the caller's variable. The next Send in CopyPanel fills
             // this empty array, not the one just stored.

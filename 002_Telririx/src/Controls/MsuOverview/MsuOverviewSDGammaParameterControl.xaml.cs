@@ -314,7 +314,7 @@ namespace Telririx.Controls.MsuOverview
                             // fresh one. The loop ends when the call returns true or com[0] stays
                             // 0, so both values may end up in one buffer. The last buffer is kept
                             // only if com[0] is positive.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
                             if (m_cna.CnaValueArray[m_cameraNo].SD_GammaOn.m_valid)
                             {
@@ -368,7 +368,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
         #endregion

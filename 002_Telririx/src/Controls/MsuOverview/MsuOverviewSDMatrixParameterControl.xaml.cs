@@ -1555,7 +1555,7 @@ namespace Telririx.Controls.MsuOverview
 							// Working buffer of 61 bytes. The code treats com[0] as its fill
 							// marker: 0 means nothing has been written yet, and a positive value
 							// means it holds content worth keeping.
-							byte[] com = new byte[61];
+							byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 							com[0] = 0;
 
 							// Only values whose m_valid flag is set are copied; an invalid value
@@ -2079,7 +2079,7 @@ namespace Telririx.Controls.MsuOverview
 			coms.Add(com);
 			// A new array is allocated instead of clearing the old one, because coms still refers
 			// to the old array.
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			com[0] = 0;
 		}
 

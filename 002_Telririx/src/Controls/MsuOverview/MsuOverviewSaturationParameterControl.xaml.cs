@@ -574,7 +574,7 @@ namespace Telririx.Controls.MsuOverview
                         {
                             // Each command is written into a 61-byte buffer whose first byte
                             // starts at 0; one buffer can hold several commands.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
                             // For copying, CHU versus CCU depends only on ChuSaturationEnable, not
                             // on CameraPower, unlike the direct send handlers.
@@ -676,7 +676,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -681,7 +681,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 // Each buffer starts with its first byte at 0; that byte is what
                                 // the loops and the final check below test.
-                                byte[] com = new byte[61];
+                                byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                                 com[0] = 0x00;
 
                                 // シャッターデータがONかどうかを確認
@@ -801,7 +801,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0x00;
         }
         #endregion

@@ -1389,7 +1389,7 @@ namespace Telririx.Controls.MsuOverview
                                 // Working buffer the Send...Com overloads write into. Its first
                                 // byte is the marker every loop tests: nonzero means the buffer is
                                 // kept, zero means it is not.
-                                byte[] com = new byte[61];
+                                byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                                 // A new byte array is already zeroed, so this only makes the
                                 // starting marker explicit.
                                 com[0] = 0;
@@ -1878,7 +1878,7 @@ namespace Telririx.Controls.MsuOverview
             coms.Add(com);
             // Same 61-byte size as the buffer CopyPanel starts with, so every array in coms has
             // that length.
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // Zero marker: the new buffer counts as empty until a Send...Com call writes to it.
             com[0] = 0;
         }

@@ -447,7 +447,7 @@ namespace Telririx.Controls.MsuOverview
                         {
                             // Commands build up in a 61-byte buffer instead of being sent. The
                             // code reads com[0] greater than zero to mean the buffer holds data.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = (byte)0;
 
                             if (m_cna.CnaValueArray[m_cameraNo].WhiteclipOn.m_valid)
@@ -551,7 +551,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = (byte)0;
         }
     }

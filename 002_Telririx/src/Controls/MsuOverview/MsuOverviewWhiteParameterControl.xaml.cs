@@ -578,7 +578,7 @@ namespace Telririx.Controls.MsuOverview
                         // disconnected, coms stays empty and the method returns below.
                         if (m_cna.CnaValueArray[m_cameraNo].Connect)
                         {
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
 
                             // Each value is packed only when its m_valid flag is set, using
@@ -702,7 +702,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -534,7 +534,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             coms.Add(com);
 
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
         #endregion

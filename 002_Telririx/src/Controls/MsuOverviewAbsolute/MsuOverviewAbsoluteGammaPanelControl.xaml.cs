@@ -526,7 +526,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             //値のついたcomをバッファに格納
             coms.Add(com);
             //含まれない残りの値を新しいバッファに移す用の新規バッファ
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // A new array is already zero-filled; the first byte is set to 0 explicitly because
             // the loops test it.
             com[0] = 0;

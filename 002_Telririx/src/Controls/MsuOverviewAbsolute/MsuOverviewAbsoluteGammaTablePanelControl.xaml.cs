@@ -577,7 +577,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             coms.Add(com);
 
             // 全00で初期化する
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -579,7 +579,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			coms.Add(com);
 			// The fresh buffer is always 61 bytes long. Its first byte being zero is what the
 			// callers' com[0] test relies on.
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			com[0] = 0;
 		}
 
