@@ -251,7 +251,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Accepts camera numbers 1 to 96 that also fit the array. Any other number, or a
             // camera without a row, gives null.
-            if( 1 <= cam_no && cam_no <= 96 && cam_no-1 < m_controls.Count() ) {
+            if( 1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no-1 < m_controls.Count() ) {
                 return m_controls[cam_no-1];
             }
             else {

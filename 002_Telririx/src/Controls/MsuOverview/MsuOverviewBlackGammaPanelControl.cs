@@ -295,7 +295,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Returns null for numbers outside 1 to 96, for numbers past the array length (camera
             // 10 with 8 cameras), and for cameras without a block.
-            if (0 < cam_no && cam_no <= 96) {
+            if (0 < cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT) {
                 if (cam_no - 1 < this.m_controls.Count()) {
                     return this.m_controls[cam_no - 1];
                 }

@@ -271,7 +271,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Accepts camera numbers 1 to 96 that also fall inside the slot array; with
             // CameraCount 8, camera 9 returns null, as does a camera whose slot is empty.
-            if (1 <= cam_no && cam_no <= 96 && cam_no - 1 < m_controls.Count())
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < m_controls.Count())
             {
                 return m_controls[cam_no - 1];
             }

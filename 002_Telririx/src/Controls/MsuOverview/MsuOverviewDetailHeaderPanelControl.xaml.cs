@@ -187,7 +187,7 @@ namespace Telririx.Controls.MsuOverview
 		{
 			// Returns null for numbers outside 1 to 96, numbers beyond the slot array, or a slot
 			// with no control.
-			if ( ( 1 <= cam_no && cam_no <= 96 ) && ( cam_no - 1 < m_controls.Count() ) ) {
+			if ( ( 1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT ) && ( cam_no - 1 < m_controls.Count() ) ) {
 				return m_controls[ cam_no - 1 ];
 			}
 			return null;

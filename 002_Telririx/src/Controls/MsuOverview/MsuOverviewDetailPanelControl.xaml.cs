@@ -273,7 +273,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         public IOverviewCtrl GetControl(int cam_no)
         {
-            if (cam_no < 1 || cam_no > 96 ||
+            if (cam_no < 1 || cam_no > (int)SettingLimit.SL_MAX_CAMERA_COUNT ||
                 cam_no - 1 >= this.m_controls.Count()) return null;
             return m_controls[cam_no - 1];
         }

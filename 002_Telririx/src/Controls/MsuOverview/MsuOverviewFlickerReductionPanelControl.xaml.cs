@@ -380,7 +380,7 @@ namespace Telririx.Controls.MsuOverview
 		{
 			int cam_ix = cam_no - 1;
 			// Valid camera numbers are 1 to 96; 0 gives index -1 and returns null.
-			if (!((0 <= cam_ix) && (cam_ix < 96)))
+			if (!((0 <= cam_ix) && (cam_ix < (int)SettingLimit.SL_MAX_CAMERA_COUNT)))
 			{
 				// カメラ番号がおかしいなら
 				return null;

@@ -258,7 +258,7 @@ namespace Telririx.Controls.MsuOverview
             // any other number, or an empty slot, yields null. Initialize must run first, because
             // Count() on a null m_controls throws.
             if ((1 <= cam_no) &&
-                (cam_no <= 96) &&
+                (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT) &&
                 (cam_no - 1) < this.m_controls.Count())
             {
                 return m_controls[cam_no - 1];

@@ -250,7 +250,7 @@ namespace Telririx.Controls.MsuOverview
 		{
 			// Outside 1..96 or beyond the array this returns null, as it also does for a camera
 			// that has no control.
-			if ((1 <= cam_no && cam_no <= 96) && (cam_no - 1) < m_controls.Count()) {
+			if ((1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT) && (cam_no - 1) < m_controls.Count()) {
 				return m_controls[cam_no - 1];
 			}
 			return null;

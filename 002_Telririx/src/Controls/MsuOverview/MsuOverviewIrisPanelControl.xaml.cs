@@ -381,7 +381,7 @@ namespace Telririx.Controls.MsuOverview
             // Accepts only 1 to 96 and only numbers that have a slot, so camera 5 with three slots
             // gives null, and so does an empty slot. m_controls must exist, so the panel must be
             // initialized.
-            if (1 <= cam_no && cam_no <= 96 && (cam_no - 1) < m_controls.Count())
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && (cam_no - 1) < m_controls.Count())
             {
                 return m_controls[cam_no - 1];
             }

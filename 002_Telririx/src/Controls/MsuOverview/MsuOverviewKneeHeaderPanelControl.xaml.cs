@@ -272,7 +272,7 @@ namespace Telririx.Controls.MsuOverview
     {
       // Accepts numbers from 1 to 96 that also fit the slot array: with 8 slots, camera 8 returns
       // slot 7, while 0 or 9 return null. A camera without a header also returns null.
-      if ( 1 <= cam_no && cam_no <= 96 && cam_no -1 < m_controls.Count() )
+      if ( 1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no -1 < m_controls.Count() )
       {
         return m_controls[ cam_no - 1 ];
       }

@@ -271,7 +271,7 @@ namespace Telririx.Controls.MsuOverview
 			// Accepts 1 to 96 and also bounds the number by the slot array length. Example: with a
 			// camera count of 8, camera 10 gives index 9, which is not below 8, so the result is
 			// null. An empty slot also yields null.
-			if ((1 <= cam_no) && cam_no <= 96)
+			if ((1 <= cam_no) && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT)
 			{
 				if (cam_no - 1 < this.m_controls.Count())
 				{

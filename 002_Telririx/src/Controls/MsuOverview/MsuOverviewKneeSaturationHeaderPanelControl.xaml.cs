@@ -259,7 +259,7 @@ namespace Telririx.Controls.MsuOverview
             // Accepts camera numbers 1 to 96 that also fit the slot array: with eight slots, 8
             // returns slot 7, while 0, 9 or 97 return null. A camera without a row also gives
             // null.
-            if (1 <= cam_no && cam_no <= 96 && cam_no - 1 < m_controls.Count())
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < m_controls.Count())
             {
                 return m_controls[cam_no - 1];
             }

@@ -295,7 +295,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Returns a row only for camera numbers 1 to 96 that fall inside the slot array,
             // otherwise null.
-            if (1 <= cam_no && cam_no <= 96 && cam_no - 1 < m_controls.Count())
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < m_controls.Count())
             {
                 return m_controls[cam_no - 1];
             }

@@ -286,7 +286,7 @@ namespace Telririx.Controls.MsuOverview
 		/// the slot for cam_no - 1, which can itself be null when that camera has no control. For
 		/// example, cam_no 3 returns m_controls[2].
 		/// </summary>
-		public IOverviewCtrl GetControl(int cam_no) => (1 <= cam_no && cam_no <= 96 && (cam_no - 1) < m_controls.Count()) ? m_controls[cam_no - 1] : null;
+		public IOverviewCtrl GetControl(int cam_no) => (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && (cam_no - 1) < m_controls.Count()) ? m_controls[cam_no - 1] : null;
 		/// <summary>
 		/// Builds 44 CSV rows, each starting with a quoted label. It then adds one quoted column
 		/// per filled slot, in slot order, which is ascending camera number. Empty slots add no

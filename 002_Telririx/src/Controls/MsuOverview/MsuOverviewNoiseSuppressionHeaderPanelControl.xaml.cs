@@ -273,7 +273,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         public IOverviewCtrl GetControl( int cam_no )
         {
-            if ( 1 <= cam_no && cam_no <= 96 && ( (cam_no - 1) < m_controls.Count() ) )
+            if ( 1 <= cam_no && cam_no <= (int)Common.CnaClassLibrary.SettingLimit.SL_MAX_CAMERA_COUNT && ( (cam_no - 1) < m_controls.Count() ) )
             {
                 return m_controls[cam_no - 1];
             }

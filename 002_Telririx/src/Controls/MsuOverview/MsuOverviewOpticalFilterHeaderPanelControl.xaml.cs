@@ -230,7 +230,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // The number must be 1 to 96 and fit the array. With 3 cameras, cam_no 4 fails the
             // check (3 > 3 is false) and returns null. An empty slot also returns null.
-            if (1 <= cam_no && cam_no <= 96 && m_controls.Count() > cam_no - 1) {
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && m_controls.Count() > cam_no - 1) {
                 return m_controls[cam_no - 1];
             }
             return null;

@@ -357,7 +357,7 @@ namespace Telririx.Controls.MsuOverview
 		{
 			// Accepts 1 to 96, and only within the array; with 8 cameras, 9 returns null, as does
 			// 0.
-			if( 1 <= cam_no && cam_no <= 96 && cam_no - 1 < m_controls.Count())
+			if( 1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < m_controls.Count())
 			{
 				return m_controls[cam_no - 1];
 			}

@@ -283,7 +283,7 @@ namespace Telririx.Controls.MsuOverview
             // Returns the slot only for numbers 1-96 that also fall inside the array. For example,
             // with 16 cameras, camera 17 gives null, and so does a valid number whose camera has
             // no control.
-            if (1 <= cam_no && cam_no <= 96 && (cam_no - 1) < m_controls.Count())
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && (cam_no - 1) < m_controls.Count())
                 return m_controls[cam_no - 1];
             else
                 return null;

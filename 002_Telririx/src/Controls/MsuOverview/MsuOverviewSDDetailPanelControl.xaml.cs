@@ -364,7 +364,7 @@ namespace Telririx.Controls.MsuOverview
         public IOverviewCtrl GetControl(int cam_no)
         {
             //範囲内の場合
-            if ((1 <= cam_no) && (cam_no <= 96) && ((cam_no - 1) < m_controls.Count()))
+            if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT) && ((cam_no - 1) < m_controls.Count()))
                 return m_controls[cam_no - 1];
 
             // Reached for numbers below 1, above 96 or beyond the array; an in-range camera

@@ -211,7 +211,7 @@ namespace Telririx.Controls.MsuOverview
         /// </summary>
         public IOverviewCtrl GetControl(int cam_no)
         {
-            if (1 <= cam_no && cam_no <= 96
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT
             && ((cam_no - 1) < this.m_controls.Count()))
             {
                 return this.m_controls[cam_no - 1];

@@ -339,7 +339,7 @@ namespace Telririx.Controls.MsuOverview
             // but fails the array-length check and gets null. A valid slot can still be null when
             // no header exists for that camera. The method reads m_controls, so it needs
             // Initialize to have run first.
-            if (1 <= cam_no && cam_no <= 96 && cam_no - 1 < m_controls.Count())
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < m_controls.Count())
             {
                 return m_controls[cam_no - 1];
             }

@@ -302,7 +302,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Returns null outside 1..96, beyond the slot array, or for a camera whose slot is
             // empty.
-            if ((1 <= cam_no) && (cam_no <= 96))
+            if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT))
             {
                 if ((cam_no - 1) < m_controls.Count())
                 {

@@ -242,7 +242,7 @@ namespace Telririx.Controls.MsuOverview
             // A camera number must be in 1..96 and also fit the slot array, or null is returned.
             // For example, cam_no 5 with four slots gives index 4, which is not below 4, so the
             // result is null. An empty slot also returns null.
-            if ((1 <= cam_no) && (cam_no <= 96)) {
+            if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT)) {
                 if ((cam_no - 1) < m_controls.Count())
                 {
                     return m_controls[cam_no - 1];

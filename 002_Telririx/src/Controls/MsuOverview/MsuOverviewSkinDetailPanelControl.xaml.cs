@@ -341,7 +341,7 @@ namespace Telririx.Controls.MsuOverview
         public IOverviewCtrl GetControl(int cam_no)
         {
             // カメラNoに対応したコントロールを返す
-            if (1 <= cam_no && cam_no <= 96)
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT)
             {
                 // Numbers outside 1..96 or beyond the array length return null, as do cameras
                 // whose slot is empty because they are disconnected or hidden. m_controls must

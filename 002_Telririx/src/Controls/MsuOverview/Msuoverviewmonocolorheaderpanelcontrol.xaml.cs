@@ -212,7 +212,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Accepts camera numbers 1 to 96 that also fall inside the slot array; camera 3
             // returns slot 2, while 0 or a number past the camera count returns null.
-            if (cam_no >= 1 && cam_no <= 96 && (cam_no - 1 < m_controls.Count()))
+            if (cam_no >= 1 && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && (cam_no - 1 < m_controls.Count()))
                 return m_controls[cam_no - 1];
             return null;
         }

@@ -246,7 +246,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // Valid range is 1 to 96 and within the slot array; camera 2 returns slot 1, and
             // anything else returns null.
-            if (cam_no >= 1 && cam_no <= 96 && (cam_no - 1 < m_controls.Count()))
+            if (cam_no >= 1 && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && (cam_no - 1 < m_controls.Count()))
                 return m_controls[cam_no - 1];
             return null;
         }

@@ -391,7 +391,7 @@ namespace Telririx.Controls.MsuOverview
             // The number must be in 1..96 and also fall inside the array. Example: with 8 cameras,
             // cam_no 9 passes the first test but fails 8 < 8, so null is returned. Null is also
             // returned for an in-range camera whose slot is empty.
-            if ((1 <= cam_no && cam_no <= 96) && cam_no - 1 < this.m_controls.Count())
+            if ((1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT) && cam_no - 1 < this.m_controls.Count())
             {
                 return this.m_controls[cam_no - 1];
             }

@@ -246,7 +246,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Accepts camera numbers 1 to 96 that also fit the slot array; for example, with 8
             // cameras, cam_no 9 returns null, as does a camera with no header.
-            if (1 <= cam_no && cam_no <= 96 && (cam_no - 1) < m_controls.Count())
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && (cam_no - 1) < m_controls.Count())
             {
                 return m_controls[cam_no - 1];
             }

@@ -282,7 +282,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Accepts camera numbers 1 to 96 that also fit the array, so camera 3 returns slot 2.
             // Returns null for numbers out of range and for cameras without a control.
-            if(1 <= cam_no && cam_no <= 96 && cam_no - 1 < this.m_controls.Count())
+            if(1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < this.m_controls.Count())
             {
                 return this.m_controls[cam_no-1];
             }

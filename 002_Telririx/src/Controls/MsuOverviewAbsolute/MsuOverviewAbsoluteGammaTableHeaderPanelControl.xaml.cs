@@ -278,7 +278,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             // Returns null when cam_no is outside 1..96, past the slot array (CameraCount 4,
             // cam_no 5: 4 < 4 fails), or the slot is empty.
             if (1 <= cam_no &&
-                cam_no <= 96 &&
+                cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT &&
                 (cam_no - 1) < this.m_controls.Count())
             {
                 return this.m_controls[cam_no - 1];

@@ -283,7 +283,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Returns null for numbers outside 1 to 96, for numbers beyond the camera count, or
             // for a camera without a row.
-            if ((1 <= cam_no) && (cam_no <= 96) && ((cam_no - 1) < m_controls.Count()))
+            if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT) && ((cam_no - 1) < m_controls.Count()))
             {
                 return m_controls[cam_no - 1];
             }

@@ -204,7 +204,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		{
 			// Needs the slot array from Initialize; camera 5 returns slot 4, while 0, above 96 or
 			// past the array returns null.
-			if (1 <= cam_no && cam_no <= 96 && cam_no - 1 < m_controls.Count())
+			if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < m_controls.Count())
 				return m_controls[cam_no - 1];
 			else
 				return null;

@@ -242,7 +242,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// Accepts camera numbers 1 to 96 that fall within the slot array. Example: cam_no 5
 			// returns slot 4. It returns null when the number is out of range or that camera has
 			// no row.
-			if ((1 <= cam_no) && (cam_no <= 96) && (cam_no - 1 < m_controls.Count()))
+			if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT) && (cam_no - 1 < m_controls.Count()))
 				return m_controls[cam_no - 1];
 			return null;
 		}

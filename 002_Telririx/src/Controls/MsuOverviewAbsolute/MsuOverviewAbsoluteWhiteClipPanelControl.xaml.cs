@@ -181,7 +181,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
         public IOverviewCtrl GetControl(int cam_no)		// 1から始まる
         {
-            if ((1 <= cam_no) && (cam_no <= 96))
+            if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT))
             {
                 if ((cam_no - 1) < m_controls.Count())
                 {

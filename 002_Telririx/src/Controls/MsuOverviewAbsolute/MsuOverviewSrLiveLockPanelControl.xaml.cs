@@ -331,7 +331,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Accepts camera numbers 1 to 96 that also fall inside the array; any other number, or
             // a camera without a row, returns null.
-            if (1 <= cam_no && cam_no <= 96)
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT)
             {
                 if ((cam_no - 1) < m_controls.Count())
                 {

@@ -233,7 +233,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Accepts camera numbers from 1 to 96 that also fall inside the slot array; any other
             // number returns null, and so does a slot that holds no tile.
-            if ((1 <= cam_no) && (cam_no <= 96)
+            if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT)
                 && (cam_no - 1) < m_controls.Count())
             {
                 return m_controls[cam_no - 1];
