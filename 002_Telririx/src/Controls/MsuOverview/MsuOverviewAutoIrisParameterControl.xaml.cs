@@ -538,11 +538,11 @@ namespace Telririx.Controls.MsuOverview
             // than CM_REL. A step of +1 or +5 sends 128, and a step of 0 or -1 sends 64.
             if (value > 0)
             {
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 

@@ -634,11 +634,11 @@ namespace Telririx.Controls.MsuOverview
             // itself is never sent.
             if (value > 0)
             {
-                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -648,11 +648,11 @@ namespace Telririx.Controls.MsuOverview
             // Uses the same rule as the fan mode: a positive value sends 0x80, otherwise 0x40.
             if (value > 0)
             {
-                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -676,11 +676,11 @@ namespace Telririx.Controls.MsuOverview
             // Uses the same rule as the fan mode: a positive value sends 0x80, otherwise 0x40.
             if (value > 0)
             {
-                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 

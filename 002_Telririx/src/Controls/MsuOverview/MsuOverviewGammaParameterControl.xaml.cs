@@ -358,11 +358,11 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 

@@ -350,10 +350,10 @@ namespace Telririx.Controls.MsuOverview
       // Every camera addressed by AllOn gets byte 128 when value is positive and byte 64 when it
       // is zero or negative; the size of value is ignored.
       if (value > 0) {
-        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
     /// <summary>
@@ -363,37 +363,37 @@ namespace Telririx.Controls.MsuOverview
     private void Standard_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
     private void Hyper_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
     private void Special_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
     private void User_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
 

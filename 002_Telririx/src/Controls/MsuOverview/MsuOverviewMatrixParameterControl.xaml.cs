@@ -838,14 +838,14 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.SendMatrixPresetMatrixCom(
                    m_cna.AllOn,
                    CommandModifier.CM_ABS,
-                   128, null);
+                   (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
                 m_cna.SendMatrixPresetMatrixCom(
                    m_cna.AllOn,
                    CommandModifier.CM_ABS,
-                   64, null);
+                   (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 

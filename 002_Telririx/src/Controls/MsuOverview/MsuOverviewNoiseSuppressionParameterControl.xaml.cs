@@ -236,11 +236,11 @@ namespace Telririx.Controls.MsuOverview
             // negative value sends 0x40. For example, +3 and +1 send the same command.
             if(value > 0)
             {
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 

@@ -788,11 +788,11 @@ namespace Telririx.Controls.MsuOverview
 			// negative sends the other. Both go to m_cna.AllOn, not only to the shown camera.
 			if (value > 0)
 			{
-				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
 			}
 			else
 			{
-				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
 			}
 		}
 
@@ -805,11 +805,11 @@ namespace Telririx.Controls.MsuOverview
 			// Same sign rule as ND, sent as a CC command to m_cna.AllOn.
 			if (value > 0)
 			{
-				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
 			}
 			else
 			{
-				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
 			}
 		}
 

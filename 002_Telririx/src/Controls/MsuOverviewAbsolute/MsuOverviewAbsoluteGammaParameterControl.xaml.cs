@@ -473,11 +473,11 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// zero goes the same way as a negative value.
 			if ( 0 < value )
 			{
-				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
 			}
 			else
 			{
-				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
 			}
 		}
 		#endregion

@@ -413,13 +413,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 // m_cameraNo; the last two arguments are always null and false.
                 m_cna.SendGammatableTypeCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)128, null, false);
+                            (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
                 m_cna.SendGammatableTypeCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)64, null, false);
+                            (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -433,13 +433,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             {
                 m_cna.SendGammatableStandardCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)128, null, false);
+                            (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
                 m_cna.SendGammatableStandardCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)64, null, false);
+                            (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -453,13 +453,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             {
                 m_cna.SendGammatableHyperCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)128, null, false);
+                            (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
                 m_cna.SendGammatableHyperCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)64, null, false);
+                            (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -473,13 +473,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             {
                 m_cna.SendGammatableSpecialCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)128, null, false);
+                            (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
                 m_cna.SendGammatableSpecialCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)64, null, false);
+                            (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -493,13 +493,13 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             {
                 m_cna.SendGammatableUserCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)128, null, false);
+                            (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
                 m_cna.SendGammatableUserCom(m_cna.AllOn,
                             CommandModifier.CM_ABS,
-                            (byte)64, null, false);
+                            (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
