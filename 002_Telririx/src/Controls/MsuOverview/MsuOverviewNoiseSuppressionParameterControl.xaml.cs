@@ -104,7 +104,7 @@ namespace Telririx.Controls.MsuOverview
                 BindingOperations.ClearBinding(NoiseSup, MsuNormalItem.MsuNormalItemControl.EnableProperty);
 
             // 他CnaValueArrayとのバインディングによって引き起こされるアプリケーションクラッシュ問題対応
-            // 別スレッドでバインディングするようにしてUX向上も(bb #2879, #3008)
+            // 別スレッドでバインディングするようにしてUX向上も
             ThreadPool.QueueUserWorkItem(obj =>
             {
                 // btnNoiseSup
