@@ -26,7 +26,7 @@ using Telririx.Msupc1;
 namespace Telririx.Controls.MsuOverview
 {
     /// <summary>
-    /// MsuOverviewShutterParamterControl.xaml の相互作用ロジック
+    /// MsuOverviewShutterParameterControl.xaml の相互作用ロジック
     /// </summary>
     public partial class MsuOverviewShutterParameterControl : UserControl, ICommandPanel
     {

@@ -10,7 +10,7 @@ using System.Windows.Input;
 namespace Telririx.Controls.MsuOverviewAbsolute {
 
     /// <summary>
-    /// Interaction logic for MsuOverviewGammaTableControl.xaml
+    /// Interaction logic for MsuOverviewAbsoluteGammaTableControl.xaml
     /// </summary>
     public partial class MsuOverviewAbsoluteGammaTableControl : UserControl, IOverviewCtrl {
 
