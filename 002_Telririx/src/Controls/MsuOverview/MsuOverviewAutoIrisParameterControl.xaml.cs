@@ -538,11 +538,11 @@ namespace Telririx.Controls.MsuOverview
             // than CM_REL. A step of +1 or +5 sends 128, and a step of 0 or -1 sends 64.
             if (value > 0)
             {
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 
@@ -559,9 +559,9 @@ namespace Telririx.Controls.MsuOverview
                 Level_Clear();
                 // The pauses block the calling thread for 18 ms between resets, so the three
                 // commands go out spaced apart, in the order Level, APL, Gain.
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 APL_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Gain_Clear();
             }
         }
@@ -614,7 +614,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     // Commands are packed into 61-byte buffers with com[0] starting at 0. A buffer
                     // is kept only if com[0] is above zero when it is stored.
-                    byte[] com = new byte[61];
+                    byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                     com[0] = 0;
 
                     // AutoIris ON
@@ -714,7 +714,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -634,11 +634,11 @@ namespace Telririx.Controls.MsuOverview
             // itself is never sent.
             if (value > 0)
             {
-                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendCameraFanModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -648,11 +648,11 @@ namespace Telririx.Controls.MsuOverview
             // Uses the same rule as the fan mode: a positive value sends 0x80, otherwise 0x40.
             if (value > 0)
             {
-                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendVDetailCreationModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -676,11 +676,11 @@ namespace Telririx.Controls.MsuOverview
             // Uses the same rule as the fan mode: a positive value sends 0x80, otherwise 0x40.
             if (value > 0)
             {
-                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendChromaBwMngCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -735,7 +735,7 @@ namespace Telririx.Controls.MsuOverview
                         if (m_cna.CnaValueArray[m_cameraNo].Connect)
                         {
                             // セットアップモード
-                            byte[] b_com = new byte[61];
+                            byte[] b_com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             // b_com[0] is treated as the fill marker of the working buffer: 0
                             // means nothing is waiting in it, and a value above 0 means it holds
                             // content that must be kept.
@@ -927,7 +927,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -981,23 +981,23 @@ namespace Telririx.Controls.MsuOverview
                 Level_Clear();
                 // The 18 ms pauses space out the ten reset commands. Nine pauses block the calling
                 // thread for about 162 ms in all. The three on/off switches are not reset here.
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Limiter_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 WLimiter_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BLimiter_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Crispening_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 LevelDep_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HVRatio_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Frequency_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 MixRatio_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 // Last reset, with no pause after it.
                 KneeAperture_Clear();
             }
@@ -1051,7 +1051,7 @@ namespace Telririx.Controls.MsuOverview
                             // Commands accumulate in 61-byte buffers. A new array is already
                             // zeroed; the code treats com[0] above zero as a buffer holding data
                             // and zero as an empty one.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0;
 
                             // バリッドで
@@ -1311,7 +1311,7 @@ namespace Telririx.Controls.MsuOverview
             coms.Add(com);
             // Same 61 bytes as the buffer allocated when collection starts, so every stored buffer
             // has one length.
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // Explicit even though a new array is already zeroed. A zero here is what the
             // collection loops and the final check read as an empty buffer.
             com[0] = 0;

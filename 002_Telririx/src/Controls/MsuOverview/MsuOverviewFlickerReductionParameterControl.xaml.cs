@@ -571,11 +571,11 @@ namespace Telririx.Controls.MsuOverview
             // -1 and 0 both send 0x40.
             if (value > 0)
             {
-                this.m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null);
+                this.m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                this.m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null);
+                this.m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 
@@ -589,11 +589,11 @@ namespace Telririx.Controls.MsuOverview
             // 0x40.
             if (value > 0)
             {
-                this.m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null);
+                this.m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                this.m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null);
+                this.m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 
@@ -668,11 +668,11 @@ namespace Telririx.Controls.MsuOverview
             // 0x80, and zero or a negative value sends 0x40.
             if (value > 0)
             {
-                this.m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null);
+                this.m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                this.m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null);
+                this.m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 
@@ -684,11 +684,11 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                this.m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null);
+                this.m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                this.m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null);
+                this.m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 
@@ -708,7 +708,7 @@ namespace Telririx.Controls.MsuOverview
                 // Gain is cleared before Offset. Thread.Sleep(18) between the two sends blocks the
                 // calling thread for 18 milliseconds. Cancel sends nothing.
                 this.Gain_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Offset_Clear();
             }
         }
@@ -761,7 +761,7 @@ namespace Telririx.Controls.MsuOverview
                             // Each buffer is 61 bytes with byte 0 starting at zero. The Send calls
                             // below are given this buffer and address the source camera, not
                             // AllOn.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0x00;
 
                             // Settings whose m_valid is false are skipped, so a target keeps its
@@ -918,7 +918,7 @@ namespace Telririx.Controls.MsuOverview
             // 61-byte array through ref. The retried Send call then writes into fresh storage, and
             // the stored buffer is not changed.
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // The new buffer's first byte is zero, so CopyPanel's final check stores it only if a
             // later call sets that byte above zero.
             com[0x00] = 0x00;

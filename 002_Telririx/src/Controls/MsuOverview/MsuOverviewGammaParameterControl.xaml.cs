@@ -211,8 +211,8 @@ namespace Telririx.Controls.MsuOverview
                             // value. The change reaches the camera only through
                             // btnGammaOff_RadioButtonClick, and the shown state follows once
                             // GammaOn is updated.
-                            Binding tmpBinding = new Binding("GammaOn") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new CnaBoolValueToRadioStateConverter() };
-                            BindingOperations.SetBinding(btnGammaOff, MsuRadioItem.MsuRadioItemControl.StateProperty, tmpBinding);
+                            Binding gammaOnBinding = new Binding("GammaOn") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new CnaBoolValueToRadioStateConverter() };
+                            BindingOperations.SetBinding(btnGammaOff, MsuRadioItem.MsuRadioItemControl.StateProperty, gammaOnBinding);
 
                             // Enable is derived from six values: the five camera-state flags added
                             // by AddBindingCollection, then GammaOn itself.
@@ -232,8 +232,8 @@ namespace Telririx.Controls.MsuOverview
                     {
                         // The step value is shown through ByteToMasterGammaSelectConverter. Its
                         // Enable follows the same six-value pattern with GammaStep last.
-                        Binding tmpBinding = new Binding("GammaStep") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ByteToMasterGammaSelectConverter() };
-                        BindingOperations.SetBinding(GammaStep.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaStepBinding = new Binding("GammaStep") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ByteToMasterGammaSelectConverter() };
+                        BindingOperations.SetBinding(GammaStep.TextBoxControl, TextBox.TextProperty, gammaStepBinding);
 
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -251,8 +251,8 @@ namespace Telririx.Controls.MsuOverview
                         // Red, Green, Blue and Master repeat this pattern. Each shows its level
                         // through ShortToNormalPaintDataConverter, and its Enable combines the
                         // state flags with its own property.
-                        Binding tmpBinding = new Binding("GammaR") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
-                        BindingOperations.SetBinding(Red.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaRBinding = new Binding("GammaR") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
+                        BindingOperations.SetBinding(Red.TextBoxControl, TextBox.TextProperty, gammaRBinding);
 
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -267,8 +267,8 @@ namespace Telririx.Controls.MsuOverview
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBinding = new Binding("GammaG") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
-                        BindingOperations.SetBinding(Green.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaGBinding = new Binding("GammaG") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
+                        BindingOperations.SetBinding(Green.TextBoxControl, TextBox.TextProperty, gammaGBinding);
     
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -283,8 +283,8 @@ namespace Telririx.Controls.MsuOverview
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBinding = new Binding("GammaB") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
-                        BindingOperations.SetBinding(Blue.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaBBinding = new Binding("GammaB") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
+                        BindingOperations.SetBinding(Blue.TextBoxControl, TextBox.TextProperty, gammaBBinding);
     
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -299,8 +299,8 @@ namespace Telririx.Controls.MsuOverview
                 {
                     if (m_cameraNo >= 0)
                     {
-                        Binding tmpBinding = new Binding("GammaMaster") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
-                        BindingOperations.SetBinding(Master.TextBoxControl, TextBox.TextProperty, tmpBinding);
+                        Binding gammaMasterBinding = new Binding("GammaMaster") { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay, Converter = new ShortToNormalPaintDataConverter() };
+                        BindingOperations.SetBinding(Master.TextBoxControl, TextBox.TextProperty, gammaMasterBinding);
 
                         MultiBinding enableMultiBinding = new MultiBinding();
                         Collection<BindingBase> enableBindings = enableMultiBinding.Bindings;
@@ -337,8 +337,8 @@ namespace Telririx.Controls.MsuOverview
                 bindings.Add(reserveIrisMbActiveBinding);
                 if (!String.IsNullOrEmpty(propertyName))
                 {
-                    Binding tmpBinding = new Binding(propertyName) { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay };
-                    bindings.Add(tmpBinding);
+                    Binding propertyBinding = new Binding(propertyName) { Source = m_cna.CnaValueArray[m_cameraNo], Mode = BindingMode.OneWay };
+                    bindings.Add(propertyBinding);
                 }
             }
         }
@@ -358,11 +358,11 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 
@@ -445,11 +445,11 @@ namespace Telririx.Controls.MsuOverview
             if (MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), caption, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
                 Master_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Red_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Green_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Blue_Clear();
             }
         }
@@ -492,7 +492,7 @@ namespace Telririx.Controls.MsuOverview
                         {
                             // A fresh 61-byte buffer starts with com[0] = 0. Each Send...Com
                             // overload that takes a buffer is handed this one.
-                            byte[] com = new byte[61];
+                            byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                             com[0] = 0x00;
                             // Only values marked valid are copied, so an invalid GammaOn is
                             // skipped rather than sent.
@@ -604,7 +604,7 @@ namespace Telririx.Controls.MsuOverview
         {
             // リザーブCOMがいっぱいになったので、リストに登録し、新規にリザーブCOM申請します。
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0x00;
         }
     }

@@ -350,10 +350,10 @@ namespace Telririx.Controls.MsuOverview
       // Every camera addressed by AllOn gets byte 128 when value is positive and byte 64 when it
       // is zero or negative; the size of value is ignored.
       if (value > 0) {
-        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableTypeCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
     /// <summary>
@@ -363,37 +363,37 @@ namespace Telririx.Controls.MsuOverview
     private void Standard_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableStandardCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
     private void Hyper_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableHyperCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
     private void Special_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableSpecialCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
     private void User_ChangeRel(short value)
     {
       if (value > 0) {
-        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
       }
       else {
-        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+        this.m_cna.SendGammatableUserCom(this.m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
       }
     }
 
@@ -431,7 +431,7 @@ namespace Telririx.Controls.MsuOverview
             if (m_cna.CnaValueArray[m_cameraNo].Connect) {
               // Commands build up in a 61-byte buffer; the code treats com[0] as its fill marker,
               // with 0 meaning the buffer is empty.
-              byte[] com = new byte[61];
+              byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
               com[0] = 0;
 
               // Only values marked m_valid are copied, so a field the camera has not reported is
@@ -510,7 +510,7 @@ namespace Telririx.Controls.MsuOverview
     {
       coms.Add(com);
       // The new buffer starts with com[0] at 0, so the copy loop treats it as empty.
-      com = new byte[61];
+      com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
       com[0] = 0;
     }
 

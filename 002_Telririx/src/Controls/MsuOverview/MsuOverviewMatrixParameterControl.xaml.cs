@@ -838,14 +838,14 @@ namespace Telririx.Controls.MsuOverview
                 m_cna.SendMatrixPresetMatrixCom(
                    m_cna.AllOn,
                    CommandModifier.CM_ABS,
-                   128, null);
+                   (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
                 m_cna.SendMatrixPresetMatrixCom(
                    m_cna.AllOn,
                    CommandModifier.CM_ABS,
-                   64, null);
+                   (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 
@@ -2295,24 +2295,24 @@ namespace Telririx.Controls.MsuOverview
         {
             RG_Clear();
             // Each pause follows a send, so successive clear commands go out at least 18 ms apart.
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             GB_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             BR_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             RB_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             GR_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             BG_Clear();
             // This routine also sleeps after its last clear. When ClearPanel runs the two clear
             // routines back to back, Hue1's clear therefore still comes at least 18 ms after BG's.
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         }
 
         /// <summary>
@@ -2323,99 +2323,99 @@ namespace Telririx.Controls.MsuOverview
         private void _MultiMatrixClearPanel()
         {
             Hue1_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue2_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue3_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue4_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue5_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue6_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue7_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue8_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue9_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue10_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue11_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue12_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue13_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue14_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue15_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Hue16_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             // The saturation clears begin after the sixteenth pause, about 16 × 18 = 288 ms after
             // the first hue clear.
             Saturation1_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation2_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation3_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation4_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation5_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation6_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation7_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation8_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation9_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation10_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation11_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation12_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation13_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation14_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             Saturation15_Clear();
-            Thread.Sleep(18);
+            Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
             // No sleep follows the final clear; the routine returns right after sending it.
             Saturation16_Clear();
@@ -2530,7 +2530,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     // The working buffer. Its first byte starts at 0, and the loops below treat a
                     // non-zero first byte as a buffer that holds data.
-                    var com = new byte[61];
+                    var com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                     com[0] = 0x00; // NUM:連結コマンド使用.
                     {
                         // A setting is packed only while the source reports Connect and the
@@ -3475,7 +3475,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0x00; // NUM:連結コマンド使用.
         }
         #endregion

@@ -104,7 +104,7 @@ namespace Telririx.Controls.MsuOverview
                 BindingOperations.ClearBinding(NoiseSup, MsuNormalItem.MsuNormalItemControl.EnableProperty);
 
             // 他CnaValueArrayとのバインディングによって引き起こされるアプリケーションクラッシュ問題対応
-            // 別スレッドでバインディングするようにしてUX向上も(bb #2879, #3008)
+            // 別スレッドでバインディングするようにしてUX向上も
             ThreadPool.QueueUserWorkItem(obj =>
             {
                 // btnNoiseSup
@@ -236,11 +236,11 @@ namespace Telririx.Controls.MsuOverview
             // negative value sends 0x40. For example, +3 and +1 send the same command.
             if(value > 0)
             {
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -275,7 +275,7 @@ namespace Telririx.Controls.MsuOverview
                                 // com[0] above zero marks a buffer holding data. Each 61-byte
                                 // buffer is filled by the Send...Com overloads that take a byte
                                 // array instead of sending.
-                                byte[] com = new byte[61];
+                                byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                                 com[0] = 0;
                                 if (m_cna.CnaValueArray[m_cameraNo].NsOn.m_valid)
                                 {
@@ -345,7 +345,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(System.Collections.Generic.List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -357,7 +357,7 @@ namespace Telririx.Controls.MsuOverview
 		{
 			// Accepts 1 to 96, and only within the array; with 8 cameras, 9 returns null, as does
 			// 0.
-			if( 1 <= cam_no && cam_no <= 96 && cam_no - 1 < m_controls.Count())
+			if( 1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < m_controls.Count())
 			{
 				return m_controls[cam_no - 1];
 			}
@@ -788,11 +788,11 @@ namespace Telririx.Controls.MsuOverview
 			// negative sends the other. Both go to m_cna.AllOn, not only to the shown camera.
 			if (value > 0)
 			{
-				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
 			}
 			else
 			{
-				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+				m_cna.SendFilterNdCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
 			}
 		}
 
@@ -805,11 +805,11 @@ namespace Telririx.Controls.MsuOverview
 			// Same sign rule as ND, sent as a CC command to m_cna.AllOn.
 			if (value > 0)
 			{
-				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
 			}
 			else
 			{
-				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+				m_cna.SendFilterCcCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
 			}
 		}
 
@@ -886,7 +886,7 @@ namespace Telririx.Controls.MsuOverview
 							// call is given the buffer; while the call returns false with a
 							// nonzero first byte, the buffer is saved to coms and the call is
 							// repeated with a fresh one.
-							byte[] com = new byte[61];
+							byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 							com[0] = 0x00;
 
 							if(m_cna.CnaValueArray[m_cameraNo].FilterCtrlOn.m_valid == true)
@@ -970,7 +970,7 @@ namespace Telririx.Controls.MsuOverview
 			// Saves the current buffer and gives the caller a new, empty 61-byte one through the
 			// ref parameter.
 			coms.Add(com);
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			com[0] = 0x00;
 		}
 

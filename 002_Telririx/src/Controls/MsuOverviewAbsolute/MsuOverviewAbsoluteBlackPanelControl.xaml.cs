@@ -298,7 +298,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         public IOverviewCtrl GetControl(int cam_no)		// 1から始まる
         {
-            if ((1 <= cam_no) && (cam_no <= 96))
+            if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT))
             {
                 if ((cam_no - 1) < m_controls.Count())
                 {
@@ -534,7 +534,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             coms.Add(com);
 
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
         #endregion

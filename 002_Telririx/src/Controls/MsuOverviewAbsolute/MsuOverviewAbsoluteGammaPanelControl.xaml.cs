@@ -282,7 +282,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         {
             // Accepts camera numbers 1 to 96 that also fit the array, so camera 3 returns slot 2.
             // Returns null for numbers out of range and for cameras without a control.
-            if(1 <= cam_no && cam_no <= 96 && cam_no - 1 < this.m_controls.Count())
+            if(1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT && cam_no - 1 < this.m_controls.Count())
             {
                 return this.m_controls[cam_no-1];
             }
@@ -526,7 +526,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
             //値のついたcomをバッファに格納
             coms.Add(com);
             //含まれない残りの値を新しいバッファに移す用の新規バッファ
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // A new array is already zero-filled; the first byte is set to 0 explicitly because
             // the loops test it.
             com[0] = 0;

@@ -473,11 +473,11 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// zero goes the same way as a negative value.
 			if ( 0 < value )
 			{
-				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
 			}
 			else
 			{
-				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+				m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
 			}
 		}
 		#endregion
@@ -628,15 +628,15 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			{
 				Master_Clear();
 
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Red_Clear();
 
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Green_Clear();
 
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Blue_Clear();
 			}

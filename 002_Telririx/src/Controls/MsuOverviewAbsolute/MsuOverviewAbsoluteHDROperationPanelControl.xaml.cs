@@ -246,7 +246,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         /// </summary>
         public IOverviewCtrl GetControl(int cam_no)
         {
-            if (1 <= cam_no && cam_no <= 96)
+            if (1 <= cam_no && cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT)
             {
                 if (cam_no - 1 < m_controls.Count())
                     return m_controls[cam_no - 1];
@@ -485,7 +485,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
         void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -16,9 +16,7 @@ using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.OverviewIF;
 using System.ComponentModel;
 
-using tmI = Telririx.Msupc1.App;
-
-using UInt32 = System.UInt32;
+using Telririx.Msupc1;
 
 namespace Telririx.Controls.MsuOverviewAbsolute
 {
@@ -127,7 +125,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			// The application object supplies the grouping mode and per-camera visibility flags
 			// used below.
-			var app = (tmI)Application.Current;
+			var app = (App)Application.Current;
 			// 各カメラ毎に作成
 			for (int no = 0; no < m_cna.CameraCount; no++)
 			{
@@ -244,7 +242,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// Accepts camera numbers 1 to 96 that fall within the slot array. Example: cam_no 5
 			// returns slot 4. It returns null when the number is out of range or that camera has
 			// no row.
-			if ((1 <= cam_no) && (cam_no <= 96) && (cam_no - 1 < m_controls.Count()))
+			if ((1 <= cam_no) && (cam_no <= (int)SettingLimit.SL_MAX_CAMERA_COUNT) && (cam_no - 1 < m_controls.Count()))
 				return m_controls[cam_no - 1];
 			return null;
 		}
@@ -353,8 +351,6 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 		/// SetupControl.
 		/// </summary>
 		private int m_selectCameraNo = -1;
-		/// <summary>配信コマンドのアドレス</summary>
-		private const int DISTRIBUTE_ADDRESS = 97;
 
 		/// <summary>IOverviewAbsoluteParameter制御</summary>
 		/// <param name="cam_no"></param>
@@ -408,7 +404,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// Values come from the application-wide data object rather than m_cna. cam_no indexes
 			// the value array directly. Items are appended in a fixed order, and each is included
 			// only when its m_valid flag is set.
-			var mcna = ((tmI)Application.Current).Cna;
+			var mcna = ((App)Application.Current).Cna;
 
 			// Knee
 			if (mcna.CnaValueArray[cam_no].KneeOn.m_valid)
@@ -417,7 +413,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 				// when the item did not fit. The full buffer is then queued in coms, and the call
 				// is retried on a fresh one. The last, partly filled buffer is never queued here;
 				// it stays in com for the caller.
-				while (mcna.SendKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeOn.m_value, com, true) == false)
 				{
 					// A zero first byte is the state AddComsAndNewCom leaves a new buffer in. If
@@ -432,7 +428,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// address and modifier, so items spill across as many buffers as needed.
 			if (mcna.CnaValueArray[cam_no].KneepointMaster.m_valid)
 			{
-				while (mcna.SendKneepointMasterCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneepointMasterCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointMaster.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -442,7 +438,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointR.m_valid)
 			{
-				while (mcna.SendKneepointRCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneepointRCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointR.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -452,7 +448,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointG.m_valid)
 			{
-				while (mcna.SendKneepointGCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneepointGCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointG.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -462,7 +458,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneepointB.m_valid)
 			{
-				while (mcna.SendKneepointBCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneepointBCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneepointB.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -474,7 +470,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// never receives a later item.
 			if (mcna.CnaValueArray[cam_no].KneeMaxOn.m_valid)
 			{
-				while (mcna.SendKneeMaxOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeMaxOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeMaxOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -484,7 +480,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeMaster.m_valid)
 			{
-				while (mcna.SendKneeslopeMasterCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeslopeMasterCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeMaster.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -494,7 +490,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeR.m_valid)
 			{
-				while (mcna.SendKneeslopeRCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeslopeRCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeR.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -504,7 +500,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeG.m_valid)
 			{
-				while (mcna.SendKneeslopeGCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeslopeGCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeG.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -514,7 +510,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].KneeslopeB.m_valid)
 			{
-				while (mcna.SendKneeslopeBCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendKneeslopeBCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].KneeslopeB.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -526,7 +522,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// manual point and slope items above.
 			if (mcna.CnaValueArray[cam_no].AutoKneeOn.m_valid)
 			{
-				while (mcna.SendAutoKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendAutoKneeOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneeOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -536,7 +532,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].AutoKneePointLimit.m_valid)
 			{
-				while (mcna.SendAutokneePointLimitCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendAutokneePointLimitCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneePointLimit.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -546,7 +542,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].AutoKneeSlope.m_valid)
 			{
-				while (mcna.SendAutokneeSlopeCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendAutokneeSlopeCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].AutoKneeSlope.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -556,7 +552,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
 			if (mcna.CnaValueArray[cam_no].SoftKneeOn.m_valid)
 			{
-				while (mcna.SendSoftKneeOnCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendSoftKneeOnCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].SoftKneeOn.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -567,7 +563,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			// This is the last item, and its buffer may be left partly filled in com.
 			if (mcna.CnaValueArray[cam_no].SoftKneeRadius.m_valid)
 			{
-				while (mcna.SendSoftKneeRadiusCom((AddressModifier)DISTRIBUTE_ADDRESS, CommandModifier.CM_ABS,
+				while (mcna.SendSoftKneeRadiusCom(AddressModifier.ADR_SEL_BROADCAST, CommandModifier.CM_ABS,
 					mcna.CnaValueArray[cam_no].SoftKneeRadius.m_value, com, true) == false)
 				{
 					if (com[0] <= 0) break;
@@ -583,7 +579,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 			coms.Add(com);
 			// The fresh buffer is always 61 bytes long. Its first byte being zero is what the
 			// callers' com[0] test relies on.
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			com[0] = 0;
 		}
 

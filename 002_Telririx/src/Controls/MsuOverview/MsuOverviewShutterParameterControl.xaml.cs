@@ -26,7 +26,7 @@ using Telririx.Msupc1;
 namespace Telririx.Controls.MsuOverview
 {
     /// <summary>
-    /// MsuOverviewShutterParamterControl.xaml の相互作用ロジック
+    /// MsuOverviewShutterParameterControl.xaml の相互作用ロジック
     /// </summary>
     public partial class MsuOverviewShutterParameterControl : UserControl, ICommandPanel
     {
@@ -529,11 +529,11 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendShutterSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -617,11 +617,11 @@ namespace Telririx.Controls.MsuOverview
         {
             if (value > 0)
             {
-                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendShutterSlsSelectCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -681,7 +681,7 @@ namespace Telririx.Controls.MsuOverview
                             {
                                 // Each buffer starts with its first byte at 0; that byte is what
                                 // the loops and the final check below test.
-                                byte[] com = new byte[61];
+                                byte[] com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
                                 com[0] = 0x00;
 
                                 // シャッターデータがONかどうかを確認
@@ -801,7 +801,7 @@ namespace Telririx.Controls.MsuOverview
         private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
         {
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0x00;
         }
         #endregion

@@ -10,7 +10,7 @@ using System.Windows.Input;
 namespace Telririx.Controls.MsuOverviewAbsolute {
 
     /// <summary>
-    /// Interaction logic for MsuOverviewGammaTableControl.xaml
+    /// Interaction logic for MsuOverviewAbsoluteGammaTableControl.xaml
     /// </summary>
     public partial class MsuOverviewAbsoluteGammaTableControl : UserControl, IOverviewCtrl {
 
@@ -31,7 +31,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute {
                 "BasisCameraNo",
                 typeof(int),
                 typeof(MsuOverviewAbsoluteGammaTableControl),
-                new PropertyMetadata((int)(-1), new PropertyChangedCallback(OnBasisCameraNoChanged))
+                new PropertyMetadata(-1, new PropertyChangedCallback(OnBasisCameraNoChanged))
             );
 
         /// <summary>
