@@ -12,7 +12,6 @@ using Telririx.Common.MiniSceneIF;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.CnaClassLibrary;
-using Telririx.Common.CameraUtil;
 
 namespace Telririx.Controls.MsuMiniSceneKnee
 {
@@ -207,8 +206,8 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             {
                 if (m_scnFile != null)
                 {
-                    if ((m_scnFile.GetBitCommandData((int)ParamId.KNEE_FUNC_1_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_ID, 5, ref bSetting) >= 0) ||
-                        (m_scnFile.GetBitCommandData((int)ParamId.KNEE_FUNC_1_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_BASE_ID, 5, ref bSetting) >= 0))
+                    if ((m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref bSetting) >= 0) ||
+                        (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref bSetting) >= 0))
                     {
                         if (bSetting)
                         {
@@ -234,8 +233,8 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             {
                 if (m_scnFile != null)
                 {
-                    if ((m_scnFile.GetBitCommandData((int)ParamId.KNEE_FUNC_1_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_ID, 6, ref bSetting) >= 0) ||
-                        (m_scnFile.GetBitCommandData((int)ParamId.KNEE_FUNC_1_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_BASE_ID, 6, ref bSetting) >= 0))
+                    if ((m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref bSetting) >= 0) ||
+                        (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref bSetting) >= 0))
                     {
                         if (bSetting)
                         {
@@ -261,8 +260,8 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             {
                 if (m_scnFile != null)
                 {
-                    if ((m_scnFile.GetBitCommandData((int)ParamId.KNEE_FUNC_4_ID, (int)ParamItem.BitItem.KNEE_FUNC_4_ID, 7, ref bSetting) >= 0) ||
-                        (m_scnFile.GetBitCommandData((int)ParamId.KNEE_FUNC_4_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_4_BASE_ID, 7, ref bSetting) >= 0))
+                    if ((m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref bSetting) >= 0) ||
+                        (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref bSetting) >= 0))
                     {
                         if (bSetting)
                         {
@@ -286,7 +285,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1312 Point
             short nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_POINT_ID, (int)ParamItem.AnItem.KNEE_POINT_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     MasterPoint.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -299,7 +298,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1313 R Point
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_POINT_RED_ID, (int)ParamItem.AnItem.KNEE_POINT_RED_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     RPoint.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -312,7 +311,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1314 G Point
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_POINT_GREEN_ID, (int)ParamItem.AnItem.KNEE_POINT_GREEN_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     GPoint.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -325,7 +324,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1315 B Point
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_POINT_BLUE_ID, (int)ParamItem.AnItem.KNEE_POINT_BLUE_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     BPoint.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -338,7 +337,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1316 Master Slope
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_SLOPE_ID, (int)ParamItem.AnItem.KNEE_SLOPE_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     MasterSlope.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -351,7 +350,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1317 R Slope
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_SLOPE_RED_ID, (int)ParamItem.AnItem.KNEE_SLOPE_RED_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     RSlope.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -364,7 +363,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1318 G Slope
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_SLOPE_GREEN_ID, (int)ParamItem.AnItem.KNEE_SLOPE_GREEN_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     GSlope.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -377,7 +376,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1319 B Slope
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_SLOPE_BLUE_ID, (int)ParamItem.AnItem.KNEE_SLOPE_BLUE_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     BSlope.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -390,7 +389,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1389 Point Limit
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_POINT_LIMIT_ID, (int)ParamItem.AnItem.KNEE_POINT_LIMIT_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     PointLimit.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -403,7 +402,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1390 Auto Slope
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_SLOPE_AUTO_ID, (int)ParamItem.AnItem.KNEE_SLOPE_AUTO_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     AutoSlope.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -416,7 +415,7 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             // No.1414 Soft Knee Radius
             nSetting = 0;
             {
-                if (m_scnFile != null && m_scnFile.GetAnCommandData((int)ParamId.KNEE_FUNC_8_ID, (int)ParamItem.AnItem.KNEE_FUNC_8_ID, ref nSetting) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, ref nSetting) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     SoftKneeRadius.Content = (string)converter.Convert(new CnaShortValue(){m_valid = true, m_value = nSetting}, null, null, null);
@@ -466,11 +465,11 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             bool bChanged = false;
             // No.1331 Knee回路ON_OFF
             bool bSetting = false;
-            if ((cb_data.GetBitCommandData((int)ParamId.KNEE_FUNC_1_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_ID, 5, ref bSetting) >= 0) ||
-                (cb_data.GetBitCommandData((int)ParamId.KNEE_FUNC_1_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_BASE_ID, 5, ref bSetting) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref bSetting) >= 0) ||
+                (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref bSetting) >= 0))
             {
-                if ((m_scnFile.SetBitCommandData((int)ParamId.KNEE_FUNC_1_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_ID, 5, bSetting) >= 0) ||
-                    (m_scnFile.SetBitCommandData((int)ParamId.KNEE_FUNC_1_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_BASE_ID, 5, bSetting) >= 0))
+                if ((m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, bSetting) >= 0) ||
+                    (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, bSetting) >= 0))
                 {
                     bChanged = true;
                     KneeOff.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
@@ -478,11 +477,11 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             }
             // No.1332 Auto Knee回路ON_OFF
             bSetting = false;
-            if ((cb_data.GetBitCommandData((int)ParamId.KNEE_FUNC_1_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_ID, 6, ref bSetting) >= 0) ||
-                (cb_data.GetBitCommandData((int)ParamId.KNEE_FUNC_1_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_BASE_ID, 6, ref bSetting) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref bSetting) >= 0) ||
+                (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref bSetting) >= 0))
             {
-                if ((m_scnFile.SetBitCommandData((int)ParamId.KNEE_FUNC_1_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_ID, 6, bSetting) >= 0) ||
-                    (m_scnFile.SetBitCommandData((int)ParamId.KNEE_FUNC_1_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_BASE_ID, 6, bSetting) >= 0))
+                if ((m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, bSetting) >= 0) ||
+                    (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, bSetting) >= 0))
                 {
                     bChanged = true;
                     AutoKnee.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
@@ -490,11 +489,11 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             }
             // No.1337 Soft KneeのON/OFF
             bSetting = false;
-            if ((cb_data.GetBitCommandData((int)ParamId.KNEE_FUNC_4_ID, (int)ParamItem.BitItem.KNEE_FUNC_4_ID, 7, ref bSetting) >= 0) ||
-                (cb_data.GetBitCommandData((int)ParamId.KNEE_FUNC_4_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_4_BASE_ID, 7, ref bSetting) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref bSetting) >= 0) ||
+                (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref bSetting) >= 0))
             {
-                if ((m_scnFile.SetBitCommandData((int)ParamId.KNEE_FUNC_4_ID, (int)ParamItem.BitItem.KNEE_FUNC_4_ID, 7, bSetting) >= 0) ||
-                    (m_scnFile.SetBitCommandData((int)ParamId.KNEE_FUNC_4_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_4_BASE_ID, 7, bSetting) >= 0))
+                if ((m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, bSetting) >= 0) ||
+                    (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, bSetting) >= 0))
                 {
                     bChanged = true;
                     SoftKnee.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
@@ -502,88 +501,88 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             }
             // No.1312 Point
             short nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_POINT_ID, (int)ParamItem.AnItem.KNEE_POINT_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_POINT_ID, (int)ParamItem.AnItem.KNEE_POINT_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, nSetting) >= 0))
             {
                 bChanged = true;
                 MasterPoint.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1313 R Point
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_POINT_RED_ID, (int)ParamItem.AnItem.KNEE_POINT_RED_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_POINT_RED_ID, (int)ParamItem.AnItem.KNEE_POINT_RED_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, nSetting) >= 0))
             {
                 bChanged = true;
                 RPoint.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1314 G Point
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_POINT_GREEN_ID, (int)ParamItem.AnItem.KNEE_POINT_GREEN_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_POINT_GREEN_ID, (int)ParamItem.AnItem.KNEE_POINT_GREEN_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, nSetting) >= 0))
             {
                 bChanged = true;
                 GPoint.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1315 B Point
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_POINT_BLUE_ID, (int)ParamItem.AnItem.KNEE_POINT_BLUE_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_POINT_BLUE_ID, (int)ParamItem.AnItem.KNEE_POINT_BLUE_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, nSetting) >= 0))
             {
                 bChanged = true;
                 BPoint.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1316 Master Slope
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_SLOPE_ID, (int)ParamItem.AnItem.KNEE_SLOPE_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_SLOPE_ID, (int)ParamItem.AnItem.KNEE_SLOPE_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, nSetting) >= 0))
             {
                 bChanged = true;
                 MasterSlope.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1317 R Slope
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_SLOPE_RED_ID, (int)ParamItem.AnItem.KNEE_SLOPE_RED_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_SLOPE_RED_ID, (int)ParamItem.AnItem.KNEE_SLOPE_RED_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, nSetting) >= 0))
             {
                 bChanged = true;
                 RSlope.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1318 G Slope
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_SLOPE_GREEN_ID, (int)ParamItem.AnItem.KNEE_SLOPE_GREEN_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_SLOPE_GREEN_ID, (int)ParamItem.AnItem.KNEE_SLOPE_GREEN_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, nSetting) >= 0))
             {
                 bChanged = true;
                 GSlope.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1319 B Slope
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_SLOPE_BLUE_ID, (int)ParamItem.AnItem.KNEE_SLOPE_BLUE_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_SLOPE_BLUE_ID, (int)ParamItem.AnItem.KNEE_SLOPE_BLUE_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, nSetting) >= 0))
             {
                 bChanged = true;
                 BSlope.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1389 Point Limit
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_POINT_LIMIT_ID, (int)ParamItem.AnItem.KNEE_POINT_LIMIT_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_POINT_LIMIT_ID, (int)ParamItem.AnItem.KNEE_POINT_LIMIT_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, nSetting) >= 0))
             {
                 bChanged = true;
                 PointLimit.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1390 Auto Slope
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_SLOPE_AUTO_ID, (int)ParamItem.AnItem.KNEE_SLOPE_AUTO_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_SLOPE_AUTO_ID, (int)ParamItem.AnItem.KNEE_SLOPE_AUTO_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, nSetting) >= 0))
             {
                 bChanged = true;
                 AutoSlope.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
             // No.1414 Soft Knee Radius
             nSetting = 0;
-            if ((cb_data.GetAnCommandData((int)ParamId.KNEE_FUNC_8_ID, (int)ParamItem.AnItem.KNEE_FUNC_8_ID, ref nSetting) >= 0)
-                && (m_scnFile.SetAnCommandData((int)ParamId.KNEE_FUNC_8_ID, (int)ParamItem.AnItem.KNEE_FUNC_8_ID, nSetting) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, ref nSetting) >= 0)
+                && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, nSetting) >= 0))
             {
                 bChanged = true;
                 SoftKneeRadius.BorderBrush = (IsDirty) ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
@@ -1022,75 +1021,75 @@ namespace Telririx.Controls.MsuMiniSceneKnee
             List<SceneData> lstData = new List<SceneData>();
             // No.1331 Knee回路ON_OFF
             SceneData data = null;
-            if ((m_scnFile.GetCommandData((int)ParamId.KNEE_FUNC_1_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_ID, ref data) >= 0) ||
-                (m_scnFile.GetCommandData((int)ParamId.KNEE_FUNC_1_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_BASE_ID, ref data) >= 0))
+            if ((m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0) ||
+                (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0))
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1332 Auto Knee回路ON_OFF
-            if ((m_scnFile.GetCommandData((int)ParamId.KNEE_FUNC_1_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_ID, ref data) >= 0) ||
-                (m_scnFile.GetCommandData((int)ParamId.KNEE_FUNC_1_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_1_BASE_ID, ref data) >= 0))
+            if ((m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0) ||
+                (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0))
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1337 Soft KneeのON/OFF
-            if ((m_scnFile.GetCommandData((int)ParamId.KNEE_FUNC_4_ID, (int)ParamItem.BitItem.KNEE_FUNC_4_ID, ref data) >= 0) ||
-                (m_scnFile.GetCommandData((int)ParamId.KNEE_FUNC_4_BASE_ID, (int)ParamItem.BitItem.KNEE_FUNC_4_BASE_ID, ref data) >= 0))
+            if ((m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, ref data) >= 0) ||
+                (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, ref data) >= 0))
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1312 Point
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_POINT_ID, (int)ParamItem.AnItem.KNEE_POINT_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1313 R Point
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_POINT_RED_ID, (int)ParamItem.AnItem.KNEE_POINT_RED_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1314 G Point
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_POINT_GREEN_ID, (int)ParamItem.AnItem.KNEE_POINT_GREEN_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1315 B Point
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_POINT_BLUE_ID, (int)ParamItem.AnItem.KNEE_POINT_BLUE_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1316 Master Slope
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_SLOPE_ID, (int)ParamItem.AnItem.KNEE_SLOPE_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1317 R Slope
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_SLOPE_RED_ID, (int)ParamItem.AnItem.KNEE_SLOPE_RED_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1318 G Slope
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_SLOPE_GREEN_ID, (int)ParamItem.AnItem.KNEE_SLOPE_GREEN_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1319 B Slope
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_SLOPE_BLUE_ID, (int)ParamItem.AnItem.KNEE_SLOPE_BLUE_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1389 Point Limit
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_POINT_LIMIT_ID, (int)ParamItem.AnItem.KNEE_POINT_LIMIT_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1390 Auto Slope
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_SLOPE_AUTO_ID, (int)ParamItem.AnItem.KNEE_SLOPE_AUTO_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
             // No.1414 Soft Knee Radius
-            if (m_scnFile.GetCommandData((int)ParamId.KNEE_FUNC_8_ID, (int)ParamItem.AnItem.KNEE_FUNC_8_ID, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, ref data) >= 0)
             {
                 lstData.Add(new SceneData(data));
             }
