@@ -155,12 +155,12 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             bool bits = false;
             if (this.m_scnFile != null)
             {
-                if ((this.m_scnFile.GetBitCommandData(MsuCommandGroup.MSU_CMD_GR_PIX_SHIFT,
-                                                     (byte)MsuPixShiftChCode.PXS_SW_BITS,
+                if ((this.m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                                                     (byte)CHU_SW_Address.CHU_SW_FUNCTION_02,
                                                      (byte)MsuBitIndexCode.BIT_B_GAMMA,
                                                      ref bits) < 0) &&
-                    (this.m_scnFile.GetBitCommandData(MsuCommandGroup.MSU_CMD_GR_EXTENDED_PIXEL,
-                                                      (byte)MsuExdPixelChCode.EXD_PIX_SW_BITS,
+                    (this.m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS,
+                                                      (byte)CHU_SW_Address.CHU_SW_FUNCTION_02,
                                                       (byte)MsuBitIndexCode.BIT_B_GAMMA,
                                                       ref bits) < 0))
                 {
@@ -187,11 +187,11 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             byte po = 0;
             if (this.m_scnFile != null)
             {
-                if ((this.m_scnFile.GetSwCommandData(MsuCommandGroup.MSU_CMD_GR_PIX_SHIFT,
-                                                     (byte)MsuPixShiftChCode.PXS_BLACK_GAMMA,
+                if ((this.m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                                                     (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE,
                                                      ref ct, ref po) < 0) &&
-                    (this.m_scnFile.GetSwCommandData(MsuCommandGroup.MSU_CMD_GR_EXTENDED_PIXEL,
-                                                     (byte)MsuExdPixelChCode.EXD_PIX_BLACK_GAMMA,
+                    (this.m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS,
+                                                     (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE,
                                                      ref ct, ref po) < 0))
                 {
                     this.Range.Content = "";
@@ -208,8 +208,8 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             }
 
             short dt = 0;
-            if ((this.m_scnFile != null) && (this.m_scnFile.GetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                                                             (byte)MsuBrightChCode.BRI_BLACK_GAMMA,
+            if ((this.m_scnFile != null) && (this.m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                                                             (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA,
                                                                              ref dt) >= 0))
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
@@ -221,8 +221,8 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             }
 
             short dr = 0;
-            if ((this.m_scnFile != null) && (this.m_scnFile.GetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                                                             (byte)MsuBrightChCode.BRI_R_BLACK_GAMMA,
+            if ((this.m_scnFile != null) && (this.m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                                                             (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R,
                                                                              ref dr) >= 0))
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
@@ -234,8 +234,8 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             }
 
             short dg = 0;
-            if ((this.m_scnFile != null) && (this.m_scnFile.GetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                                                             (byte)MsuBrightChCode.BRI_G_BLACK_GAMMA,
+            if ((this.m_scnFile != null) && (this.m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                                                             (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G,
                                                                              ref dg) >= 0))
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
@@ -247,8 +247,8 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             }
 
             short db = 0;
-            if ((this.m_scnFile != null) && (this.m_scnFile.GetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                                                             (byte)MsuBrightChCode.BRI_B_BLACK_GAMMA,
+            if ((this.m_scnFile != null) && (this.m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                                                             (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B,
                                                                              ref db) >= 0))
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
@@ -289,56 +289,56 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             List<SceneData> list = new List<SceneData>();
             SceneData data = null;
             if ((this.m_scnFile.GetCommandData(
-                    MsuCommandGroup.MSU_CMD_GR_PIX_SHIFT,
-                    (byte)MsuPixShiftChCode.PXS_SW_BITS,
+                    (byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                    (byte)CHU_SW_Address.CHU_SW_FUNCTION_02,
                     ref data) >= 0) ||
                 (this.m_scnFile.GetCommandData(
-                    MsuCommandGroup.MSU_CMD_GR_EXTENDED_PIXEL,
-                    (byte)MsuExdPixelChCode.EXD_PIX_SW_BITS,
+                    (byte)CommandGroups.CHU_SWITCH_ABS,
+                    (byte)CHU_SW_Address.CHU_SW_FUNCTION_02,
                     ref data) >= 0))
             {
                 list.Add(new SceneData(data));
             }
 
             if ((this.m_scnFile.GetCommandData(
-                    MsuCommandGroup.MSU_CMD_GR_PIX_SHIFT,
-                    (byte)MsuPixShiftChCode.PXS_BLACK_GAMMA,
+                    (byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                    (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE,
                     ref data) >= 0) ||
                 (this.m_scnFile.GetCommandData(
-                    MsuCommandGroup.MSU_CMD_GR_EXTENDED_PIXEL,
-                    (byte)MsuExdPixelChCode.EXD_PIX_BLACK_GAMMA,
+                    (byte)CommandGroups.CHU_SWITCH_ABS,
+                    (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE,
                     ref data) >= 0))
             {
                 list.Add(new SceneData(data));
             }
 
             if (this.m_scnFile.GetCommandData(
-                    MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                    (byte)MsuBrightChCode.BRI_BLACK_GAMMA,
+                    (byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA,
                     ref data) >= 0)
             {
                 list.Add(new SceneData(data));
             }
 
             if (this.m_scnFile.GetCommandData(
-                    MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                    (byte)MsuBrightChCode.BRI_R_BLACK_GAMMA,
+                    (byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R,
                     ref data) >= 0)
             {
                 list.Add(new SceneData(data));
             }
  
             if (this.m_scnFile.GetCommandData(
-                    MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                    (byte)MsuBrightChCode.BRI_G_BLACK_GAMMA,
+                    (byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G,
                     ref data) >= 0)
             {
                 list.Add(new SceneData(data));
             }
 
             if (this.m_scnFile.GetCommandData(
-                    MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                    (byte)MsuBrightChCode.BRI_B_BLACK_GAMMA,
+                    (byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B,
                     ref data) >= 0)
             {
                 list.Add(new SceneData(data));
@@ -374,24 +374,24 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             bool status = false;
             bool bits = false;
             if ((cb_data.GetBitCommandData(
-                          MsuCommandGroup.MSU_CMD_GR_PIX_SHIFT,
-                          (byte)MsuPixShiftChCode.PXS_SW_BITS,
+                          (byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                          (byte)CHU_SW_Address.CHU_SW_FUNCTION_02,
                           (byte)MsuBitIndexCode.BIT_B_GAMMA,
                           ref bits) >= 0) ||
                 (cb_data.GetBitCommandData(
-                          MsuCommandGroup.MSU_CMD_GR_EXTENDED_PIXEL,
-                          (byte)MsuExdPixelChCode.EXD_PIX_SW_BITS,
+                          (byte)CommandGroups.CHU_SWITCH_ABS,
+                          (byte)CHU_SW_Address.CHU_SW_FUNCTION_02,
                           (byte)MsuBitIndexCode.BIT_B_GAMMA,
                           ref bits) >= 0))
             {
                 if ((m_scnFile.SetBitCommandData(
-                         MsuCommandGroup.MSU_CMD_GR_PIX_SHIFT,
-                         (byte)MsuPixShiftChCode.PXS_SW_BITS,
+                         (byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                         (byte)CHU_SW_Address.CHU_SW_FUNCTION_02,
                          (byte)MsuBitIndexCode.BIT_B_GAMMA,
                          bits) >= 0) ||
                     (m_scnFile.SetBitCommandData(
-                         MsuCommandGroup.MSU_CMD_GR_EXTENDED_PIXEL,
-                         (byte)MsuExdPixelChCode.EXD_PIX_SW_BITS,
+                         (byte)CommandGroups.CHU_SWITCH_ABS,
+                         (byte)CHU_SW_Address.CHU_SW_FUNCTION_02,
                          (byte)MsuBitIndexCode.BIT_B_GAMMA,
                          bits) >= 0))
                 {
@@ -406,21 +406,21 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             byte ct = 0;
             byte po = 0;
             if ((cb_data.GetSwCommandData(
-                          MsuCommandGroup.MSU_CMD_GR_PIX_SHIFT,
-                          (byte)MsuPixShiftChCode.PXS_BLACK_GAMMA,
+                          (byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                          (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE,
                           ref ct, ref po) >= 0) ||
                 (cb_data.GetSwCommandData(
-                          MsuCommandGroup.MSU_CMD_GR_EXTENDED_PIXEL,
-                          (byte)MsuExdPixelChCode.EXD_PIX_BLACK_GAMMA,
+                          (byte)CommandGroups.CHU_SWITCH_ABS,
+                          (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE,
                           ref ct, ref po) >= 0))
             {
                 if ((m_scnFile.SetSwCommandData(
-                         MsuCommandGroup.MSU_CMD_GR_PIX_SHIFT,
-                         (byte)MsuPixShiftChCode.PXS_BLACK_GAMMA,
+                         (byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                         (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE,
                          ct, po) >= 0) ||
                     (m_scnFile.SetSwCommandData(
-                         MsuCommandGroup.MSU_CMD_GR_EXTENDED_PIXEL,
-                         (byte)MsuExdPixelChCode.EXD_PIX_BLACK_GAMMA,
+                         (byte)CommandGroups.CHU_SWITCH_ABS,
+                         (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE,
                          ct, po) >= 0))
                 {
                     status = true;
@@ -432,10 +432,10 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             }
 
             short dt = 0;
-            if ((cb_data.GetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                          (byte)MsuBrightChCode.BRI_BLACK_GAMMA, ref dt) >= 0) &&
-                (m_scnFile.SetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT, 
-                                            (byte)MsuBrightChCode.BRI_BLACK_GAMMA, dt) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                          (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA, ref dt) >= 0) &&
+                (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, 
+                                            (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA, dt) >= 0))
             {
                 status = true;
 
@@ -445,10 +445,10 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             }
 
             short dr = 0;
-            if ((cb_data.GetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                          (byte)MsuBrightChCode.BRI_R_BLACK_GAMMA, ref dr) >= 0) &&
-                (m_scnFile.SetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                            (byte)MsuBrightChCode.BRI_R_BLACK_GAMMA, dr) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                          (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R, ref dr) >= 0) &&
+                (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                            (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R, dr) >= 0))
             {
                 status = true;
 
@@ -458,10 +458,10 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             }
 
             short dg = 0;
-            if ((cb_data.GetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                          (byte)MsuBrightChCode.BRI_G_BLACK_GAMMA, ref dg) >= 0) &&
-                (m_scnFile.SetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                            (byte)MsuBrightChCode.BRI_G_BLACK_GAMMA, dg) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                          (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G, ref dg) >= 0) &&
+                (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                            (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G, dg) >= 0))
             {
                 status = true;
 
@@ -471,10 +471,10 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
             }
 
             short db = 0;
-            if ((cb_data.GetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                          (byte)MsuBrightChCode.BRI_B_BLACK_GAMMA, ref db) >= 0) &&
-                (m_scnFile.SetAnCommandData(MsuCommandGroup.MSU_CMD_GR_BRIGHT,
-                                            (byte)MsuBrightChCode.BRI_B_BLACK_GAMMA, db) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                          (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B, ref db) >= 0) &&
+                (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                                            (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B, db) >= 0))
             {
                 status = true;
 
@@ -797,38 +797,8 @@ namespace Telririx.Controls.MsuMiniSceneBlackGamma
 
     }
 
-    /// <summary>
-    /// シーンファイルのコマンドグループ（ブラックガンマ）
-    /// </summary>
-    internal static class MsuCommandGroup
-    {
-        public const byte MSU_CMD_GR_PIX_SHIFT = 0x29;
-        public const byte MSU_CMD_GR_EXTENDED_PIXEL = 0x21;
-        public const byte MSU_CMD_GR_BRIGHT = 0x23;
-    }
-
-    internal enum MsuPixShiftChCode
-    {
-        PXS_BLACK_GAMMA = 0x18,
-        PXS_SW_BITS = 0x82,
-    }
-
-    internal enum MsuExdPixelChCode
-    {
-        EXD_PIX_BLACK_GAMMA = 0x18,
-        EXD_PIX_SW_BITS = 0x82,
-    }
-
     internal enum MsuBitIndexCode
     {
         BIT_B_GAMMA = 2,
-    }
-
-    internal enum MsuBrightChCode
-    {
-        BRI_BLACK_GAMMA = 0x10,
-        BRI_R_BLACK_GAMMA = 0x11,
-        BRI_G_BLACK_GAMMA = 0x12,
-        BRI_B_BLACK_GAMMA = 0x13,
     }
 }
