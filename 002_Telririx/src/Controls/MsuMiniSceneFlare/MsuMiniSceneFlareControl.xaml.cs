@@ -1,5 +1,5 @@
 /*
- * Shows one scene's flare switch and four pedestal values as text labels, and moves those values
+ * Shows one scene's flare switch and four flare levels as text labels, and moves those values
  * between scenes. The host sets Scene, and Show then reads the values from the scene file. Export
  * and Import copy the values out of and into the scene file as a SceneDataCB, and Import also
  * fills undo data with the values it overwrites. CheckVariant colours each label against a
@@ -18,6 +18,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Telririx.Common.MiniSceneIF;
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneFlare
 {
@@ -27,18 +28,10 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 	public partial class MsuMiniSceneFlareControl : UserControl, IMiniScene
 	{
 		/// <summary>
-		/// Command and item ids passed to the scene file accessors. The flare bit is looked up
-		/// under EC_IMAGE first and EC_FM_IMAGE second, and the pedestals under EC_FLARE.
+		/// Bit of the flare switch in CHU_SW_FUNCTION_01. The flare bit is looked up under
+		/// CHU_SWITCH_WITH_MASK first and CHU_SWITCH_ABS second, and the flare levels under CHU_ANALOG_ABS.
 		/// </summary>
-		private const int EC_IMAGE = 41;
-		private const int EC_FM_IMAGE = 33;
-		private const int EC_FLARE = 35;
-		private const int ESD_FLARED = 129;
 		private const int EBI_FLARED = 3;
-		private const int ESD_MASTER_PED = 8;
-		private const int ESD_RED_PED_OFF = 9;
-		private const int ESD_GREEN_PED_OFF = 10;
-		private const int ESD_BLUE_PED_OFF = 11;
 		/// <summary>
 		/// Clipboard and drag format name. PreviewDragOver accepts a drag only when data in this
 		/// format is present.
@@ -88,26 +81,26 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 			List<SceneData> lstScene = new List<SceneData>();
 
 			SceneData scn = null;
-			// The flare item is read from EC_IMAGE, and only if that lookup fails from
-			// EC_FM_IMAGE, so at most one flare entry is added.
-			if (m_scnFile.GetCommandData(EC_IMAGE, ESD_FLARED, ref scn) >= 0 ||
-				m_scnFile.GetCommandData(EC_FM_IMAGE, ESD_FLARED, ref scn) >= 0)
+			// The flare item is read from CHU_SWITCH_WITH_MASK, and only if that lookup fails from
+			// CHU_SWITCH_ABS, so at most one flare entry is added.
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref scn) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref scn) >= 0)
 			{
 				lstScene.Add(new SceneData(scn));
 			}
-			if (m_scnFile.GetCommandData(EC_FLARE, ESD_MASTER_PED, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, ref scn) >= 0)
 			{
 				lstScene.Add(new SceneData(scn));
 			}
-			if (m_scnFile.GetCommandData(EC_FLARE, ESD_RED_PED_OFF, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, ref scn) >= 0)
 			{
 				lstScene.Add(new SceneData(scn));
 			}
-			if (m_scnFile.GetCommandData(EC_FLARE, ESD_GREEN_PED_OFF, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, ref scn) >= 0)
 			{
 				lstScene.Add(new SceneData(scn));
 			}
-			if (m_scnFile.GetCommandData(EC_FLARE, ESD_BLUE_PED_OFF, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, ref scn) >= 0)
 			{
 				lstScene.Add(new SceneData(scn));
 			}
@@ -250,11 +243,11 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 		public bool Show()
 		{
 			bool bVal = false;
-			// The flare bit is read from EC_IMAGE, falling back to EC_FM_IMAGE. A true bVal shows
+			// The flare bit is read from CHU_SWITCH_WITH_MASK, falling back to CHU_SWITCH_ABS. A true bVal shows
 			// ON and a false one shows OFF.
 			if (m_scnFile != null && (
-				m_scnFile.GetBitCommandData(EC_IMAGE, ESD_FLARED, EBI_FLARED, ref bVal) >= 0 || 
-				m_scnFile.GetBitCommandData(EC_FM_IMAGE, ESD_FLARED, EBI_FLARED, ref bVal) >= 0))
+				m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, EBI_FLARED, ref bVal) >= 0 || 
+				m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, EBI_FLARED, ref bVal) >= 0))
 			{
 				if (bVal)
 				{
@@ -271,10 +264,10 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 			}
 
 			short m = 0;
-			// Each pedestal value is wrapped as a valid CnaShortValue and formatted by
+			// Each flare level is wrapped as a valid CnaShortValue and formatted by
 			// ShortToNormalPaintDataConverter. CheckVariant later compares these formatted
 			// strings, not the raw shorts.
-			if (m_scnFile != null && m_scnFile.GetAnCommandData(EC_FLARE, ESD_MASTER_PED, ref m) >= 0)
+			if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, ref m) >= 0)
 			{
 				Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter conv = new Common.MsuConverter.ShortToNormalPaintDataConverter();
 				Master.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = m }, null, null, null);
@@ -284,7 +277,7 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 				Master.Content = "";
 			}
 			short r = 0;
-			if (m_scnFile != null && m_scnFile.GetAnCommandData(EC_FLARE, ESD_RED_PED_OFF, ref r) >= 0)
+			if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, ref r) >= 0)
 			{
 				Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter conv = new Common.MsuConverter.ShortToNormalPaintDataConverter();
 				Red.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = r}, null, null, null);
@@ -294,7 +287,7 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 				Red.Content = "";
 			}
 			short g = 0;
-			if (m_scnFile != null && m_scnFile.GetAnCommandData(EC_FLARE, ESD_GREEN_PED_OFF, ref g) >= 0)
+			if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, ref g) >= 0)
 			{
 				Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter conv = new Common.MsuConverter.ShortToNormalPaintDataConverter();
 				Green.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = g }, null, null, null);
@@ -304,7 +297,7 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 				Green.Content = "";
 			}
 			short b = 0;
-			if (m_scnFile != null && m_scnFile.GetAnCommandData(EC_FLARE, ESD_BLUE_PED_OFF, ref b) >= 0)
+			if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, ref b) >= 0)
 			{
 				Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter conv = new Common.MsuConverter.ShortToNormalPaintDataConverter();
 				Blue.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = b }, null, null, null);
@@ -355,13 +348,13 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 			bool bResult = false;
 
 			bool bFlare = false;
-			if (cb_data.GetBitCommandData(EC_IMAGE, ESD_FLARED, EBI_FLARED, ref bFlare) >= 0 ||
-				cb_data.GetBitCommandData(EC_FM_IMAGE, ESD_FLARED, EBI_FLARED, ref bFlare) >= 0)
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, EBI_FLARED, ref bFlare) >= 0 ||
+				cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, EBI_FLARED, ref bFlare) >= 0)
 			{
-				// The write goes to EC_IMAGE if possible, else to EC_FM_IMAGE, whichever command
+				// The write goes to CHU_SWITCH_WITH_MASK if possible, else to CHU_SWITCH_ABS, whichever command
 				// the clip held the bit under.
-				if (m_scnFile.SetBitCommandData(EC_IMAGE, ESD_FLARED, EBI_FLARED, bFlare) >= 0 ||
-					m_scnFile.SetBitCommandData(EC_FM_IMAGE, ESD_FLARED, EBI_FLARED, bFlare) >= 0)
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, EBI_FLARED, bFlare) >= 0 ||
+					m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, EBI_FLARED, bFlare) >= 0)
 				{
 					bResult = true;
 					// A written cell gets the comp border while the panel is dirty and the normal
@@ -373,9 +366,9 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 				}
 			}
 			short m = 0;
-			if (cb_data.GetAnCommandData(EC_FLARE, ESD_MASTER_PED, ref m) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, ref m) >= 0)
 			{
-				if (m_scnFile.SetAnCommandData(EC_FLARE, ESD_MASTER_PED, m) >= 0)
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, m) >= 0)
 				{
 					bResult = true;
 					if (IsDirty)
@@ -385,9 +378,9 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 				}
 			}
 			short r = 0;
-			if (cb_data.GetAnCommandData(EC_FLARE, ESD_RED_PED_OFF, ref r) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, ref r) >= 0)
 			{
-				if (m_scnFile.SetAnCommandData(EC_FLARE, ESD_RED_PED_OFF, r) >= 0)
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, r) >= 0)
 				{
 					bResult = true;
 					if (IsDirty)
@@ -397,9 +390,9 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 				}
 			}
 			short g = 0;
-			if (cb_data.GetAnCommandData(EC_FLARE, ESD_GREEN_PED_OFF, ref g) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, ref g) >= 0)
 			{
-				if (m_scnFile.SetAnCommandData(EC_FLARE, ESD_GREEN_PED_OFF, g) >= 0)
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, g) >= 0)
 				{
 					bResult = true;
 					if (IsDirty)
@@ -409,9 +402,9 @@ namespace Telririx.Controls.MsuMiniSceneFlare
 				}
 			}
 			short b = 0;
-			if (cb_data.GetAnCommandData(EC_FLARE, ESD_BLUE_PED_OFF, ref b) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, ref b) >= 0)
 			{
-				if (m_scnFile.SetAnCommandData(EC_FLARE, ESD_BLUE_PED_OFF, b) >= 0)
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, b) >= 0)
 				{
 					bResult = true;
 					if (IsDirty)
