@@ -16,12 +16,6 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSup {
 	/// </summary>
 	public partial class MsuMiniSceneNoiseSupControl : UserControl, IMiniScene {
 		#region Constant
-		// 命令
-		private const int INSTRUCTION_NOISE_SUPPRESSION = 41;
-		private const int INSTRUCTION_NOISE_SUPPRESSION_EXPANSION = 33;
-		// 定義
-		private const int DEFINE_NOISE_SUPPRESSION_ON_OFF = 163;
-		private const int DEFINE_NOISE_SUPPRESSION_LEVEL = 42;
 		// ビット位置
 		private const int NOISE_SUPPRESSION_BIT_POSITION = 4;
 		#endregion
@@ -52,12 +46,12 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSup {
 
 			// ノイズサプレッサ
 
-			if (m_scnFile.GetCommandData(INSTRUCTION_NOISE_SUPPRESSION, DEFINE_NOISE_SUPPRESSION_ON_OFF, ref data) >= 0 ||
-				m_scnFile.GetCommandData(INSTRUCTION_NOISE_SUPPRESSION_EXPANSION, DEFINE_NOISE_SUPPRESSION_ON_OFF, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, ref data) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, ref data) >= 0) {
 				data_arr.Add(new SceneData(data));
 			}
-			if (m_scnFile.GetCommandData(INSTRUCTION_NOISE_SUPPRESSION, DEFINE_NOISE_SUPPRESSION_LEVEL, ref data) >= 0 ||
-				m_scnFile.GetCommandData(INSTRUCTION_NOISE_SUPPRESSION_EXPANSION, DEFINE_NOISE_SUPPRESSION_LEVEL, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref data) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref data) >= 0) {
 				data_arr.Add(new SceneData(data));
 			}
 
@@ -170,8 +164,8 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSup {
 			bool onoff = false;
 
 			if (m_scnFile != null &&
-				(m_scnFile.GetBitCommandData(INSTRUCTION_NOISE_SUPPRESSION, DEFINE_NOISE_SUPPRESSION_ON_OFF, NOISE_SUPPRESSION_BIT_POSITION, ref onoff) >= 0 ||
-				 m_scnFile.GetBitCommandData(INSTRUCTION_NOISE_SUPPRESSION_EXPANSION, DEFINE_NOISE_SUPPRESSION_ON_OFF, NOISE_SUPPRESSION_BIT_POSITION, ref onoff) >= 0)) {
+				(m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, NOISE_SUPPRESSION_BIT_POSITION, ref onoff) >= 0 ||
+				 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, NOISE_SUPPRESSION_BIT_POSITION, ref onoff) >= 0)) {
 				if (onoff) {
 					NoiseSupbtn.Content = "ON";
 				} else {
@@ -184,8 +178,8 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSup {
 			byte byte_data = 0;
 
 			if (m_scnFile != null &&
-				(m_scnFile.GetSwCommandData(INSTRUCTION_NOISE_SUPPRESSION, DEFINE_NOISE_SUPPRESSION_LEVEL, ref byte_count, ref byte_data) >= 0 ||
-				 m_scnFile.GetSwCommandData(INSTRUCTION_NOISE_SUPPRESSION_EXPANSION, DEFINE_NOISE_SUPPRESSION_LEVEL, ref byte_count, ref byte_data) >= 0)) {
+				(m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref byte_count, ref byte_data) >= 0 ||
+				 m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref byte_count, ref byte_data) >= 0)) {
 				CnaByteValueToNsLevelConverter cl = new CnaByteValueToNsLevelConverter();
 				NoiseSup.Content = (string)cl.Convert(new CnaByteValue() { m_valid = true, m_value = byte_count }, null, null, null);
 			} else {
@@ -231,10 +225,10 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSup {
 
 			// ノイズサプレッサ
 			bool onoff = false;
-			if (cb_data.GetBitCommandData(INSTRUCTION_NOISE_SUPPRESSION, DEFINE_NOISE_SUPPRESSION_ON_OFF, NOISE_SUPPRESSION_BIT_POSITION, ref onoff) >= 0 ||
-				cb_data.GetBitCommandData(INSTRUCTION_NOISE_SUPPRESSION_EXPANSION, DEFINE_NOISE_SUPPRESSION_ON_OFF, NOISE_SUPPRESSION_BIT_POSITION, ref onoff) >= 0) {
-				if (m_scnFile.SetBitCommandData(INSTRUCTION_NOISE_SUPPRESSION, DEFINE_NOISE_SUPPRESSION_ON_OFF, NOISE_SUPPRESSION_BIT_POSITION, onoff) >= 0 ||
-					m_scnFile.SetBitCommandData(INSTRUCTION_NOISE_SUPPRESSION_EXPANSION, DEFINE_NOISE_SUPPRESSION_ON_OFF, NOISE_SUPPRESSION_BIT_POSITION, onoff) >= 0) {
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, NOISE_SUPPRESSION_BIT_POSITION, ref onoff) >= 0 ||
+				cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, NOISE_SUPPRESSION_BIT_POSITION, ref onoff) >= 0) {
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, NOISE_SUPPRESSION_BIT_POSITION, onoff) >= 0 ||
+					m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, NOISE_SUPPRESSION_BIT_POSITION, onoff) >= 0) {
 					updated = true;
 					NoiseSupbtn.BorderBrush = ( IsDirty ? 
 											   (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : 
@@ -243,10 +237,10 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSup {
 			}
 			byte byte_count = 0;
 			byte byte_data = 0;
-			if (cb_data.GetSwCommandData(INSTRUCTION_NOISE_SUPPRESSION, DEFINE_NOISE_SUPPRESSION_LEVEL, ref byte_count, ref byte_data) >= 0 ||
-				cb_data.GetSwCommandData(INSTRUCTION_NOISE_SUPPRESSION_EXPANSION, DEFINE_NOISE_SUPPRESSION_LEVEL, ref byte_count, ref byte_data) >= 0) {
-				if (m_scnFile.SetSwCommandData(INSTRUCTION_NOISE_SUPPRESSION, DEFINE_NOISE_SUPPRESSION_LEVEL, byte_count, byte_data) >= 0 ||
-					m_scnFile.SetSwCommandData(INSTRUCTION_NOISE_SUPPRESSION_EXPANSION, DEFINE_NOISE_SUPPRESSION_LEVEL, byte_count, byte_data) >= 0) {
+			if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref byte_count, ref byte_data) >= 0 ||
+				cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref byte_count, ref byte_data) >= 0) {
+				if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, byte_count, byte_data) >= 0 ||
+					m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, byte_count, byte_data) >= 0) {
 					updated = true;
 					NoiseSup.BorderBrush = ( IsDirty ? 
 											 (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : 
