@@ -191,8 +191,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
         {
             // マトリクス演算
             bool onoff = false;
-            if ((m_scnFile != null && (m_scnFile.GetBitCommandData(0x29, 0x83, 4, ref onoff) >= 0
-                                    || m_scnFile.GetBitCommandData(0x21, 0x83, 4, ref onoff) >= 0)))
+            if ((m_scnFile != null && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, ref onoff) >= 0
+                                    || m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, ref onoff) >= 0)))
             {
                 if (onoff)
                 {
@@ -210,8 +210,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // プリセットマトリクス
             onoff = false;
-            if ((m_scnFile != null && (m_scnFile.GetBitCommandData(0x29, 0x82, 4, ref onoff) >= 0
-                                    || m_scnFile.GetBitCommandData(0x21, 0x82, 4, ref onoff) >= 0)))
+            if ((m_scnFile != null && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, ref onoff) >= 0
+                                    || m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, ref onoff) >= 0)))
             {
                 if (onoff)
                 {
@@ -230,8 +230,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             // プリセットタイプ
             byte valueLower = 0;
             byte valueUpper = 0;
-            if (m_scnFile != null && (m_scnFile.GetSwCommandData(0x29, 0x0D, ref valueLower, ref valueUpper) >= 0 ||
-                                      m_scnFile.GetSwCommandData(0x21, 0x0D, ref valueLower, ref valueUpper) >= 0))
+            if (m_scnFile != null && (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref valueLower, ref valueUpper) >= 0 ||
+                                      m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref valueLower, ref valueUpper) >= 0))
             {
                 ByteToPresetMatrixConverter matrixConvert = new ByteToPresetMatrixConverter();
                 PresetMatrixType.Content = (string)matrixConvert.Convert(new CnaByteValue() { m_valid = true, m_value = valueLower }, null, null, null);
@@ -243,8 +243,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // ユーザーマトリクス
             onoff = false;
-            if ((m_scnFile != null && (m_scnFile.GetBitCommandData(0x29, 0x82, 5, ref onoff) >= 0
-                                    || m_scnFile.GetBitCommandData(0x21, 0x82, 5, ref onoff) >= 0)))
+            if ((m_scnFile != null && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, ref onoff) >= 0
+                                    || m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, ref onoff) >= 0)))
             {
                 if (onoff)
                 {
@@ -262,7 +262,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクスRGデータ
             short shortValue = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0xA5, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 RG.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -273,7 +273,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             // マトリクスGBデータ
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0xA8, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 GB.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -284,7 +284,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             // マトリクスBRデータ
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0xA4, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 BR.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -295,7 +295,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             // マトリクスRBデータ
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0xA7, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 RB.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -306,7 +306,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             // マトリクスGRデータ
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0xA3, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 GR.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -317,7 +317,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             // マトリクスBGデータ
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0xA6, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 BG.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -329,8 +329,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの演算がONかどうか
             onoff = false;
-            if ((m_scnFile != null && (m_scnFile.GetBitCommandData(0x29, 0x83, 6, ref onoff) >= 0
-                                    || m_scnFile.GetBitCommandData(0x21, 0x83, 6, ref onoff) >= 0)))
+            if ((m_scnFile != null && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, ref onoff) >= 0
+                                    || m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, ref onoff) >= 0)))
             {
                 if (onoff)
                 {
@@ -347,7 +347,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //      マルチマトリクスの色(Hue1)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x00, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue1.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -358,7 +358,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation1)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x10, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation1.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -369,7 +369,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue2)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x01, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue2.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -380,7 +380,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation2)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x11, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation2.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -391,7 +391,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue3)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x02, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue3.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -402,7 +402,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation3)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x12, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation3.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -413,7 +413,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue4)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x03, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue4.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -424,7 +424,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation4)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x13, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation4.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -435,7 +435,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue5)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x04, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue5.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -446,7 +446,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation5)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x14, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation5.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -457,7 +457,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue6)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x05, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue6.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -468,7 +468,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation6)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x15, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation6.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -479,7 +479,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue7)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x06, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue7.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -490,7 +490,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation7)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x16, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation7.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -501,7 +501,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue8)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x07, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue8.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -512,7 +512,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation8)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x17, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation8.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -523,7 +523,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue9)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x08, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue9.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -534,7 +534,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation9)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x18, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation9.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -545,7 +545,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue10)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x09, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue10.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -556,7 +556,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation10)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x19, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation10.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -567,7 +567,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue11)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x0A, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue11.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -578,7 +578,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation11)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x1A, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation11.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -589,7 +589,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue12)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x0B, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue12.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -600,7 +600,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation12)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x1B, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation12.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -611,7 +611,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue13)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x0C, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue13.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -622,7 +622,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation13)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x1C, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation13.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -633,7 +633,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue14)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x0D, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue14.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -644,7 +644,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation14)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x1D, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation14.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -655,7 +655,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue15)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x0E, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue15.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -666,7 +666,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation15)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x1E, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation15.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -677,7 +677,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Hue16)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x0F, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Hue16.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -688,7 +688,7 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             }
 
             //　マルチマトリクスの色(Saturation16)
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x3D, 0x1F, ref shortValue) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, ref shortValue) >= 0)
             {
                 ShortToNormalPaintDataConverter normalPaintDataConvert = new ShortToNormalPaintDataConverter();
                 Saturation16.Content = (string)normalPaintDataConvert.Convert(new CnaShortValue() { m_valid = true, m_value = shortValue }, null, null, null);
@@ -729,10 +729,10 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクス演算
             bool matrixCalcOnOff = false;
-            if ((cb_data.GetBitCommandData(0x29, 0x83, 4, ref matrixCalcOnOff) >= 0
-                || cb_data.GetBitCommandData(0x21, 0x83, 4, ref matrixCalcOnOff) >= 0)
-                && (m_scnFile.SetBitCommandData(0x29, 0x83, 4, matrixCalcOnOff) >= 0
-                    || m_scnFile.SetBitCommandData(0x21, 0x83, 4, matrixCalcOnOff) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, ref matrixCalcOnOff) >= 0
+                || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, ref matrixCalcOnOff) >= 0)
+                && (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, matrixCalcOnOff) >= 0
+                    || m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, matrixCalcOnOff) >= 0))
             {
                 MatrixOff.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -740,10 +740,10 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // プリセットマトリクス
             bool matrixPresetOnOff = false;
-            if ((cb_data.GetBitCommandData(0x29, 0x82, 4, ref matrixPresetOnOff) >= 0
-                || cb_data.GetBitCommandData(0x21, 0x82, 4, ref matrixPresetOnOff) >= 0)
-                && (m_scnFile.SetBitCommandData(0x29, 0x82, 4, matrixPresetOnOff) >= 0
-                    || m_scnFile.SetBitCommandData(0x21, 0x82, 4, matrixPresetOnOff) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, ref matrixPresetOnOff) >= 0
+                || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, ref matrixPresetOnOff) >= 0)
+                && (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, matrixPresetOnOff) >= 0
+                    || m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, matrixPresetOnOff) >= 0))
             {
                 PresetMatrix.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -752,10 +752,10 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             // プリセットマトリクスタイプ
             byte matrixPresetTypeLower = 0;
             byte matrixPresetTypeUpper = 0;
-            if ((cb_data.GetSwCommandData(0x29, 0x0D, ref matrixPresetTypeLower, ref matrixPresetTypeUpper) >= 0
-                || cb_data.GetSwCommandData(0x21, 0x0D, ref matrixPresetTypeLower, ref matrixPresetTypeUpper) >= 0)
-                && (m_scnFile.SetSwCommandData(0x29, 0x0D, matrixPresetTypeLower, matrixPresetTypeUpper) >= 0
-                    || m_scnFile.SetSwCommandData(0x21, 0x0D, matrixPresetTypeLower, matrixPresetTypeUpper) >= 0))
+            if ((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref matrixPresetTypeLower, ref matrixPresetTypeUpper) >= 0
+                || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref matrixPresetTypeLower, ref matrixPresetTypeUpper) >= 0)
+                && (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, matrixPresetTypeLower, matrixPresetTypeUpper) >= 0
+                    || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, matrixPresetTypeLower, matrixPresetTypeUpper) >= 0))
             {
                 PresetMatrixType.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -763,10 +763,10 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクスユーザー
             bool matrixUserOnOff = false;
-            if ((cb_data.GetBitCommandData(0x29, 0x82, 5, ref matrixUserOnOff) >= 0
-                || cb_data.GetBitCommandData(0x21, 0x82, 5, ref matrixUserOnOff) >= 0)
-                && (m_scnFile.SetBitCommandData(0x29, 0x82, 5, matrixUserOnOff) >= 0
-                    || m_scnFile.SetBitCommandData(0x21, 0x82, 5, matrixUserOnOff) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, ref matrixUserOnOff) >= 0
+                || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, ref matrixUserOnOff) >= 0)
+                && (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, matrixUserOnOff) >= 0
+                    || m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, matrixUserOnOff) >= 0))
             {
                 UserMatrix.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -774,8 +774,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクスRGデータ
             short matrixRGdata = 0;
-            if (cb_data.GetAnCommandData(0x23, 0xA5, ref matrixRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x23, 0xA5, matrixRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, ref matrixRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, matrixRGdata) >= 0)
             {
                 RG.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -783,8 +783,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクスGBデータ
             short matrixGBdata = 0;
-            if (cb_data.GetAnCommandData(0x23, 0xA8, ref matrixGBdata) >= 0
-                && m_scnFile.SetAnCommandData(0x23, 0xA8, matrixGBdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, ref matrixGBdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, matrixGBdata) >= 0)
             {
                 GB.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -792,8 +792,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクスBRデータ
             short matrixBRdata = 0;
-            if (cb_data.GetAnCommandData(0x23, 0xA4, ref matrixBRdata) >= 0
-                && m_scnFile.SetAnCommandData(0x23, 0xA4, matrixBRdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, ref matrixBRdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, matrixBRdata) >= 0)
             {
                 BR.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -801,8 +801,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクスRBデータ
             short matrixRBdata = 0;
-            if (cb_data.GetAnCommandData(0x23, 0xA7, ref matrixRBdata) >= 0
-                && m_scnFile.SetAnCommandData(0x23, 0xA7, matrixRBdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, ref matrixRBdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, matrixRBdata) >= 0)
             {
                 RB.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -810,8 +810,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクスGRデータ
             short matrixGRdata = 0;
-            if (cb_data.GetAnCommandData(0x23, 0xA3, ref matrixGRdata) >= 0
-                && m_scnFile.SetAnCommandData(0x23, 0xA3, matrixGRdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, ref matrixGRdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, matrixGRdata) >= 0)
             {
                 GR.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -819,8 +819,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マトリクスBGデータ
             short matrixBGdata = 0;
-            if (cb_data.GetAnCommandData(0x23, 0xA6, ref matrixBGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x23, 0xA6, matrixBGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, ref matrixBGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, matrixBGdata) >= 0)
             {
                 BG.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -828,10 +828,10 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの演算がONかどうか
             bool multiMatrixOnOff = false;
-            if ((cb_data.GetBitCommandData(0x29, 0x83, 6, ref multiMatrixOnOff) >= 0
-                || cb_data.GetBitCommandData(0x21, 0x83, 6, ref multiMatrixOnOff) >= 0)
-                && (m_scnFile.SetBitCommandData(0x29, 0x83, 6, multiMatrixOnOff) >= 0
-                    || m_scnFile.SetBitCommandData(0x21, 0x83, 6, multiMatrixOnOff) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, ref multiMatrixOnOff) >= 0
+                || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, ref multiMatrixOnOff) >= 0)
+                && (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, multiMatrixOnOff) >= 0
+                    || m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, multiMatrixOnOff) >= 0))
             {
                 MultiMatrix.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -839,8 +839,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue1)
             short HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x00, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x00, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, HueRGdata) >= 0)
             {
                 Hue1.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -848,8 +848,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation1)
             short SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x10, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x10, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation1.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -857,8 +857,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue2)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x01, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x01, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, HueRGdata) >= 0)
             {
                 Hue2.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -866,8 +866,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation2)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x11, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x11, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation2.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -875,16 +875,16 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue3)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x02, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x02, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, HueRGdata) >= 0)
             {
                 Hue3.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
             }
             // マルチマトリクスの色(Saturation3)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x12, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x12, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation3.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -892,8 +892,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue4)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x03, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x03, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, HueRGdata) >= 0)
             {
                 Hue4.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -901,8 +901,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation4)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x13, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x13, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation4.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -910,8 +910,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue5)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x04, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x04, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, HueRGdata) >= 0)
             {
                 Hue5.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -919,16 +919,16 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation5)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x14, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x14, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation5.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
             }
             // マルチマトリクスの色(Hue6)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x05, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x05, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, HueRGdata) >= 0)
             {
                 Hue6.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -936,8 +936,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation6)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x15, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x15, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation6.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -945,8 +945,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue7)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x06, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x06, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, HueRGdata) >= 0)
             {
                 Hue7.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -954,16 +954,16 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation7)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x16, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x16, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation7.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
             }
             // マルチマトリクスの色(Hue8)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x07, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x07, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, HueRGdata) >= 0)
             {
                 Hue8.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -971,8 +971,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation8)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x17, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x17, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation8.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -980,8 +980,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue9)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x08, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x08, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, HueRGdata) >= 0)
             {
                 Hue9.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -989,16 +989,16 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation9)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x18, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x18, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation9.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
             }
             // マルチマトリクスの色(Hue10)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x09, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x09, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, HueRGdata) >= 0)
             {
                 Hue10.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1006,8 +1006,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation10)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x19, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x19, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation10.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1015,8 +1015,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue11)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x0A, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x0A, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, HueRGdata) >= 0)
             {
                 Hue11.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1024,16 +1024,16 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation11)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x1A, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x1A, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation11.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
             }
             // マルチマトリクスの色(Hue12)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x0B, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x0B, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, HueRGdata) >= 0)
             {
                 Hue12.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1041,8 +1041,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation12)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x1B, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x1B, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation12.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1050,8 +1050,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue13)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x0C, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x0C, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, HueRGdata) >= 0)
             {
                 Hue13.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1059,16 +1059,16 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation13)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x1C, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x1C, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation13.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
             }
             // マルチマトリクスの色(Hue14)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x0D, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x0D, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, HueRGdata) >= 0)
             {
                 Hue14.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1076,8 +1076,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation14)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x1D, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x1D, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation14.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1085,8 +1085,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Hue15)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x0E, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x0E, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, HueRGdata) >= 0)
             {
                 Hue15.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1094,16 +1094,16 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation15)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x1E, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x1E, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation15.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
             }
             // マルチマトリクスの色(Hue16)
             HueRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x0F, ref HueRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x0F, HueRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, ref HueRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, HueRGdata) >= 0)
             {
                 Hue16.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -1111,8 +1111,8 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
 
             // マルチマトリクスの色(Saturation16)
             SaturationdRGdata = 0;
-            if (cb_data.GetAnCommandData(0x3D, 0x1F, ref SaturationdRGdata) >= 0
-                && m_scnFile.SetAnCommandData(0x3D, 0x1F, SaturationdRGdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, ref SaturationdRGdata) >= 0
+                && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, SaturationdRGdata) >= 0)
             {
                 Saturation16.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
                 dirtyFlag = true;
@@ -2192,180 +2192,180 @@ namespace Telririx.Controls.MsuMiniSceneMatrix
             List<SceneData> data = new List<SceneData>();
             SceneData scene = null;
 
-            if (m_scnFile.GetCommandData(0x29, 0x83, ref scene) >= 0
-                || m_scnFile.GetCommandData(0x21, 0x83, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref scene) >= 0
+                || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x29, 0x82, ref scene) >= 0
-                || m_scnFile.GetCommandData(0x21, 0x82, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref scene) >= 0
+                || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x29, 0x0D, ref scene) >= 0
-                || m_scnFile.GetCommandData(0x21, 0x0D, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref scene) >= 0
+                || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x29, 0x82, ref scene) >= 0
-                || m_scnFile.GetCommandData(0x21, 0x82, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref scene) >= 0
+                || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x23, 0xA5, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x23, 0xA8, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x23, 0xA4, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x23, 0xA7, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x23, 0xA3, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x23, 0xA6, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x29, 0x83, ref scene) >= 0
-                || m_scnFile.GetCommandData(0x21, 0x83, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref scene) >= 0
+                || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x00, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x10, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x01, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x11, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x02, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x12, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x03, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x13, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x04, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x14, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x05, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x15, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x06, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x16, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x07, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x17, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x08, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x18, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x09, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x19, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x0A, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x1A, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x0B, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x1B, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x0C, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x1C, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x0D, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x1D, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x0E, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x1E, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x0F, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }
-            if (m_scnFile.GetCommandData(0x3D, 0x1F, ref scene) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, ref scene) >= 0)
             {
                 data.Add(new SceneData(scene));
             }

@@ -38,171 +38,171 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             List<SceneData> dat = new List<SceneData>();
             SceneData sd = null;
 
-            if (m_scnFile.GetCommandData((byte)0x49, (byte)0xC3, ref sd) >= 0 || m_scnFile.GetCommandData((byte)0x41, (byte)0xC3, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, ref sd) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x49, (byte)0xC2, ref sd) >= 0 || m_scnFile.GetCommandData((byte)0x41, (byte)0xC2, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, ref sd) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x49, (byte)0xC2, ref sd) >= 0 || m_scnFile.GetCommandData((byte)0x41, (byte)0xC2, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, ref sd) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x43, (byte)0xA5, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA5, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x43, (byte)0xA8, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA8, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x43, (byte)0xA4, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA4, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x43, (byte)0xA7, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA7, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x43, (byte)0xA3, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA3, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x43, (byte)0xA6, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA6, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x49, (byte)0xC3, ref sd) >= 0 || m_scnFile.GetCommandData((byte)0x41, (byte)0xC3, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, ref sd) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x00, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x10, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x01, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x11, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x02, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x12, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x03, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x13, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x04, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x14, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x05, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x15, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x06, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x16, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x07, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x17, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x08, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x18, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x09, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x19, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x0A, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x1A, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x0B, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x1B, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x0C, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x1C, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x0D, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x1D, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x0E, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x1E, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x0F, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_HUE, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
-            if (m_scnFile.GetCommandData((byte)0x5D, (byte)0x1F, ref sd) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_SAT, ref sd) >= 0)
             {
                 dat.Add(new SceneData(sd));
             }
@@ -467,8 +467,8 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             short wval = 0;
 
             if (m_scnFile != null &&
-                (m_scnFile.GetBitCommandData((byte)0x49, (byte)0xC3, 4, ref bval) >= 0 ||
-                 m_scnFile.GetBitCommandData((byte)0x41, (byte)0xC3, 4, ref bval) >= 0))
+                (m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 4, ref bval) >= 0 ||
+                 m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 4, ref bval) >= 0))
             {
                 SDMatrixOff.Content = bval ? "ON" : "OFF";
             }
@@ -477,8 +477,8 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
                 SDMatrixOff.Content = "";
             }
             if (m_scnFile != null &&
-                (m_scnFile.GetBitCommandData((byte)0x49, (byte)0xC2, 4, ref bval) >= 0 ||
-                 m_scnFile.GetBitCommandData((byte)0x41, (byte)0xC2, 4, ref bval) >= 0))
+                (m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 4, ref bval) >= 0 ||
+                 m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 4, ref bval) >= 0))
             {
                 PresetMatrix.Content = bval ? "ON" : "OFF";
             }
@@ -487,8 +487,8 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
                 PresetMatrix.Content = "";
             }
             if (m_scnFile != null &&
-                (m_scnFile.GetBitCommandData((byte)0x49, (byte)0xC2, 5, ref bval) >= 0 ||
-                 m_scnFile.GetBitCommandData((byte)0x41, (byte)0xC2, 5, ref bval) >= 0))
+                (m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 5, ref bval) >= 0 ||
+                 m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 5, ref bval) >= 0))
             {
                 UserMatrix.Content = bval ? "ON" : "OFF";
             }
@@ -496,7 +496,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 UserMatrix.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x43, (byte)0xA5, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA5, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 RG.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -505,7 +505,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 RG.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x43, (byte)0xA8, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA8, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 GB.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -514,7 +514,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 GB.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x43, (byte)0xA4, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA4, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 BR.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -523,7 +523,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 BR.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x43, (byte)0xA7, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA7, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 RB.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -532,7 +532,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 RB.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x43, (byte)0xA3, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA3, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 GR.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -541,7 +541,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 GR.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x43, (byte)0xA6, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA6, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 BG.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -551,8 +551,8 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
                 BG.Content = "";
             }
             if (m_scnFile != null &&
-                (m_scnFile.GetBitCommandData((byte)0x49, (byte)0xC3, 6, ref bval) >= 0 ||
-                 m_scnFile.GetBitCommandData((byte)0x41, (byte)0xC3, 6, ref bval) >= 0))
+                (m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 6, ref bval) >= 0 ||
+                 m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 6, ref bval) >= 0))
             {
                 MultiMatrix.Content = bval ? "ON" : "OFF";
             }
@@ -560,7 +560,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 MultiMatrix.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x00, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue1.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -569,7 +569,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue1.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x10, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation1.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -578,7 +578,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation1.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x01, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue2.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -587,7 +587,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue2.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x11, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation2.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -596,7 +596,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation2.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x02, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue3.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -605,7 +605,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue3.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x12, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation3.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -614,7 +614,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation3.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x03, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue4.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -623,7 +623,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue4.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x13, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation4.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -632,7 +632,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation4.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x04, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue5.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -641,7 +641,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue5.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x14, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation5.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -650,7 +650,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation5.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x05, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue6.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -659,7 +659,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue6.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x15, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation6.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -668,7 +668,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation6.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x06, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue7.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -677,7 +677,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue7.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x16, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation7.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -686,7 +686,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation7.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x07, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue8.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -695,7 +695,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue8.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x17, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation8.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -704,7 +704,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation8.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x08, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue9.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -713,7 +713,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue9.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x18, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation9.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -722,7 +722,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation9.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x09, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue10.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -731,7 +731,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue10.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x19, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation10.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -740,7 +740,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation10.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x0A, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue11.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -749,7 +749,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue11.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x1A, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation11.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -758,7 +758,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation11.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x0B, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue12.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -767,7 +767,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue12.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x1B, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation12.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -776,7 +776,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation12.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x0C, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue13.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -785,7 +785,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue13.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x1C, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation13.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -794,7 +794,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation13.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x0D, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue14.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -803,7 +803,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue14.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x1D, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation14.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -812,7 +812,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation14.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x0E, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue15.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -821,7 +821,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue15.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x1E, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation15.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -830,7 +830,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Saturation15.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x0F, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_HUE, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Hue16.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -839,7 +839,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
             {
                 Hue16.Content = "";
             }
-            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)0x5D, (byte)0x1F, ref wval) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_SAT, ref wval) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Saturation16.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = wval }, null, null, null);
@@ -883,224 +883,224 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrix
 
             bool bval = false;
             short wval = 0;
-            if (cb_data.GetBitCommandData((byte)0x49, (byte)0xC3, 4, ref bval) >= 0 || cb_data.GetBitCommandData((byte)0x41, (byte)0xC3, 4, ref bval) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 4, ref bval) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 4, ref bval) >= 0)
             {
-                if (m_scnFile.SetBitCommandData((byte)0x49, (byte)0xC3, 4, bval) >= 0 || m_scnFile.SetBitCommandData((byte)0x41, (byte)0xC3, 4, bval) >= 0)
+                if (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 4, bval) >= 0 || m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 4, bval) >= 0)
                 {
                     updated = true;
                     SDMatrixOff.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
                 }
             }
-            if (cb_data.GetBitCommandData((byte)0x49, (byte)0xC2, 4, ref bval) >= 0 || cb_data.GetBitCommandData((byte)0x41, (byte)0xC2, 4, ref bval) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 4, ref bval) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 4, ref bval) >= 0)
             {
-                if (m_scnFile.SetBitCommandData((byte)0x49, (byte)0xC2, 4, bval) >= 0 || m_scnFile.SetBitCommandData((byte)0x41, (byte)0xC2, 4, bval) >= 0)
+                if (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 4, bval) >= 0 || m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 4, bval) >= 0)
                 {
                     updated = true;
                     PresetMatrix.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
                 }
             }
-            if (cb_data.GetBitCommandData((byte)0x49, (byte)0xC2, 5, ref bval) >= 0 || cb_data.GetBitCommandData((byte)0x41, (byte)0xC2, 5, ref bval) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 5, ref bval) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 5, ref bval) >= 0)
             {
-                if (m_scnFile.SetBitCommandData((byte)0x49, (byte)0xC2, 5, bval) >= 0 || m_scnFile.SetBitCommandData((byte)0x41, (byte)0xC2, 5, bval) >= 0)
+                if (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 5, bval) >= 0 || m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 5, bval) >= 0)
                 {
                     updated = true;
                     UserMatrix.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
                 }
             }
-            if (cb_data.GetAnCommandData((byte)0x43, (byte)0xA5, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x43, (byte)0xA5, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA5, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA5, wval) >= 0)
             {
                 updated = true;
                 RG.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x43, (byte)0xA8, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x43, (byte)0xA8, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA8, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA8, wval) >= 0)
             {
                 updated = true;
                 GB.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x43, (byte)0xA4, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x43, (byte)0xA4, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA4, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA4, wval) >= 0)
             {
                 updated = true;
                 BR.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x43, (byte)0xA7, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x43, (byte)0xA7, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA7, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA7, wval) >= 0)
             {
                 updated = true;
                 RB.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x43, (byte)0xA3, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x43, (byte)0xA3, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA3, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA3, wval) >= 0)
             {
                 updated = true;
                 GR.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x43, (byte)0xA6, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x43, (byte)0xA6, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA6, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)0xA6, wval) >= 0)
             {
                 updated = true;
                 BG.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetBitCommandData((byte)0x49, (byte)0xC3, 6, ref bval) >= 0 || cb_data.GetBitCommandData((byte)0x41, (byte)0xC3, 6, ref bval) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 6, ref bval) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 6, ref bval) >= 0)
             {
-                if (m_scnFile.SetBitCommandData((byte)0x49, (byte)0xC3, 6, bval) >= 0 || m_scnFile.SetBitCommandData((byte)0x41, (byte)0xC3, 6, bval) >= 0)
+                if (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 6, bval) >= 0 || m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_03, 6, bval) >= 0)
                 {
                     updated = true;
                     MultiMatrix.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
                 }
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x00, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x00, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue1.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x10, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x10, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_1_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation1.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x01, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x01, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue2.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x11, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x11, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_2_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation2.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x02, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x02, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue3.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x12, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x12, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_3_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation3.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x03, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x03, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue4.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x13, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x13, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_4_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation4.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x04, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x04, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue5.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x14, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x14, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_5_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation5.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x05, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x05, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue6.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x15, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x15, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_6_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation6.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x06, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x06, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue7.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x16, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x16, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_7_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation7.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x07, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x07, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue8.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x17, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x17, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_8_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation8.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x08, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x08, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue9.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x18, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x18, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_9_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation9.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x09, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x09, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue10.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x19, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x19, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_10_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation10.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x0A, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x0A, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue11.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x1A, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x1A, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_11_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation11.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x0B, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x0B, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue12.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x1B, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x1B, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_12_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation12.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x0C, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x0C, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue13.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x1C, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x1C, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_13_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation13.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x0D, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x0D, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue14.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x1D, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x1D, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_14_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation14.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x0E, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x0E, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue15.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x1E, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x1E, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_15_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation15.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x0F, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x0F, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_HUE, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_HUE, wval) >= 0)
             {
                 updated = true;
                 Hue16.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
             }
-            if (cb_data.GetAnCommandData((byte)0x5D, (byte)0x1F, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)0x5D, (byte)0x1F, wval) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_SAT, ref wval) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_EXT_ANALOG_ABS, (byte)CCU_EXT_AN_Address.CCU_EXT_AN_SD_MULTI_MATRIX_16_SAT, wval) >= 0)
             {
                 updated = true;
                 Saturation16.BorderBrush = IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush;
