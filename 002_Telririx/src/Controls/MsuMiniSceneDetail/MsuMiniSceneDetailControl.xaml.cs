@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneDetail
 {
@@ -99,66 +100,66 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			System.Collections.Generic.List<Telririx.Common.CameraFile.SceneData> scds = new System.Collections.Generic.List<Telririx.Common.CameraFile.SceneData>();
 			Telririx.Common.CameraFile.SceneData data = null;
 
-			if (m_scnFile.GetCommandData((byte)41, 130, ref data) >= 0 ||
-				m_scnFile.GetCommandData((byte)33, 130, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)41, 130, ref data) >= 0 ||
-				m_scnFile.GetCommandData((byte)33, 130, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)41, 130, ref data) >= 0 ||
-				m_scnFile.GetCommandData((byte)33, 130, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 155, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 12, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 13, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 14, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 156, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 160, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 158, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 159, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 157, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
-			if (m_scnFile.GetCommandData((byte)35, 176, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_COMB_FILTER, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 			
-			if (m_scnFile.GetCommandData((byte)35, 198, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FINE_DETAIL, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 			
-			if (m_scnFile.GetCommandData((byte)35, 175, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, ref data) >= 0) {
 				scds.Add(new Telririx.Common.CameraFile.SceneData(data));
 			}
 
@@ -200,8 +201,8 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 		{
 			bool bVal = false;
 			if (m_scnFile != null && 
-				(m_scnFile.GetBitCommandData((byte)41, 130, 6, ref bVal) >= 0 ||
-				 m_scnFile.GetBitCommandData((byte)33, 130, 6, ref bVal) >= 0)) {
+				(m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, ref bVal) >= 0 ||
+				 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, ref bVal) >= 0)) {
 				if (bVal)	this.DetailOff.Content = "ON";
 				else		this.DetailOff.Content = "OFF";
 			}
@@ -211,8 +212,8 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			bVal = false;
 			if (m_scnFile != null && 
-				(m_scnFile.GetBitCommandData((byte)41, 130, 7, ref bVal) >= 0 ||
-				 m_scnFile.GetBitCommandData((byte)33, 130, 7, ref bVal) >= 0)) {
+				(m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, ref bVal) >= 0 ||
+				 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, ref bVal) >= 0)) {
 				if (bVal)	this.LevelDepOff.Content = "ON";
 				else		this.LevelDepOff.Content = "OFF";
 			}
@@ -222,8 +223,8 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			bVal = false;
 			if (m_scnFile != null && 
-				(m_scnFile.GetBitCommandData((byte)41, 130, 0, ref bVal) >= 0 ||
-				 m_scnFile.GetBitCommandData((byte)33, 130, 0, ref bVal) >= 0)) {
+				(m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, ref bVal) >= 0 ||
+				 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, ref bVal) >= 0)) {
 				if (bVal)	this.KneeApt.Content = "ON";
 				else		this.KneeApt.Content = "OFF";
 			}
@@ -232,7 +233,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 level = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 155, ref level) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, ref level) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.Level.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = level}, null, null, null);
 			}
@@ -241,7 +242,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 limiter = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 12, ref limiter) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, ref limiter) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.Limiter.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = limiter}, null, null, null);
 			}
@@ -250,7 +251,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 wlimiter = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 13, ref wlimiter) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, ref wlimiter) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.WLimiter.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = wlimiter}, null, null, null);
 			}
@@ -259,7 +260,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 blimiter = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 14, ref blimiter) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, ref blimiter) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.BLimiter.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = blimiter}, null, null, null);
 			}
@@ -268,7 +269,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 crispenig = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 156, ref crispenig) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, ref crispenig) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.Crispening.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = crispenig}, null, null, null);
 			}
@@ -277,7 +278,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 leveldep = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 160, ref leveldep) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, ref leveldep) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.LevelDep.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = leveldep}, null, null, null);
 			}
@@ -286,7 +287,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 hvratio = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 158, ref hvratio) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, ref hvratio) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.HVRatio.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = hvratio}, null, null, null);
 			}
@@ -295,7 +296,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 frequency = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 159, ref frequency) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, ref frequency) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.Frequency.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = frequency}, null, null, null);
 			}
@@ -304,7 +305,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 mixratio = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 157, ref mixratio) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, ref mixratio) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.MixRatio.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = mixratio}, null, null, null);
 			}
@@ -313,7 +314,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			}
 
 			Int16 aperture = 0;
-			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)35, 175, ref aperture) >= 0)) {
+			if (m_scnFile != null && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, ref aperture) >= 0)) {
 				var cvt = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.KneeAperture.Content = (String)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue {m_valid = true, m_value = aperture}, null, null, null);
 			}
@@ -346,108 +347,108 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 			bool bRet = false;
 
 			bool bValue = false;
-			if (cb_data.GetBitCommandData((byte)41, 130, 6, ref bValue) >= 0 ||
-				cb_data.GetBitCommandData((byte)33, 130, 6, ref bValue) >= 0) {
-				if (m_scnFile.SetBitCommandData((byte)41, 130, 6, bValue) >= 0 ||
-					m_scnFile.SetBitCommandData((byte)33, 130, 6, bValue) >= 0) {
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, ref bValue) >= 0 ||
+				cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, ref bValue) >= 0) {
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, bValue) >= 0 ||
+					m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, bValue) >= 0) {
 					bRet = true;
 					this.DetailOff.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 			bValue = false;
-			if (cb_data.GetBitCommandData((byte)41, 130, 7, ref bValue) >= 0 ||
-				cb_data.GetBitCommandData((byte)33, 130, 7, ref bValue) >= 0) {
-				if (m_scnFile.SetBitCommandData((byte)41, 130, 7, bValue) >= 0 ||
-					m_scnFile.SetBitCommandData((byte)33, 130, 7, bValue) >= 0) {
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, ref bValue) >= 0 ||
+				cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, ref bValue) >= 0) {
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, bValue) >= 0 ||
+					m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, bValue) >= 0) {
 					bRet = true;
 					this.LevelDepOff.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 			bValue = false;
-			if (cb_data.GetBitCommandData((byte)41, 130, 0, ref bValue) >= 0 ||
-				cb_data.GetBitCommandData((byte)33, 130, 0, ref bValue) >= 0) {
-				if (m_scnFile.SetBitCommandData((byte)41, 130, 0, bValue) >= 0 ||
-					m_scnFile.SetBitCommandData((byte)33, 130, 0, bValue) >= 0) {
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, ref bValue) >= 0 ||
+				cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, ref bValue) >= 0) {
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, bValue) >= 0 ||
+					m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, bValue) >= 0) {
 					bRet = true;
 					this.KneeApt.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			Int16 anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 155, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 155, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.Level.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 12, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 12, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.Limiter.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 13, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 13, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.WLimiter.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 14, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 14, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.BLimiter.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 156, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 156, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.Crispening.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 160, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 160, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.LevelDep.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 158, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 158, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.HVRatio.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 159, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 159, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.Frequency.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 157, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 157, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.MixRatio.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
 			}
 
 			anValue = 0;
-			if (cb_data.GetAnCommandData((byte)35, 175, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)35, 175, (Int16)anValue) >= 0) {
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, ref anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, (Int16)anValue) >= 0) {
 					bRet = true;
 					this.KneeAperture.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}

@@ -166,8 +166,8 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
         {
             bool bitData = false;
             if (m_scnFile != null &&
-                    (m_scnFile.GetBitCommandData(0x49, 0xC2, 0x06, ref bitData) >= 0 ||
-                    m_scnFile.GetBitCommandData(0x41, 0xC2, 0x06, ref bitData) >= 0))
+                    (m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 0x06, ref bitData) >= 0 ||
+                    m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 0x06, ref bitData) >= 0))
             {
                 if (bitData)
                 {
@@ -184,7 +184,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             short v16 = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0xDB, ref v16) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDB, ref v16) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Level.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = v16 }, null, null, null);
@@ -196,7 +196,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             short in_st = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0x8C, ref in_st) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8C, ref in_st) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Limiter.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = in_st }, null, null, null);
@@ -209,7 +209,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
 
             short s16;
             s16 = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0x8D, ref s16) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8D, ref s16) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 WLimiter.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = s16 }, null, null, null);
@@ -221,7 +221,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             s16 = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0x8E, ref s16) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8E, ref s16) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 BLimiter.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = s16 }, null, null, null);
@@ -233,7 +233,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             s16 = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0xDC, ref s16) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDC, ref s16) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Crispening.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = s16 }, null, null, null);
@@ -245,7 +245,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             s16 = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0xDF, ref s16) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDF, ref s16) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 HFreq.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = s16 }, null, null, null);
@@ -257,7 +257,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             s16 = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0xDE, ref s16) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDE, ref s16) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 HVRatio.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = s16 }, null, null, null);
@@ -269,7 +269,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             s16 = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0xE0, ref s16) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE0, ref s16) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 LevelDep.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = s16 }, null, null, null);
@@ -281,7 +281,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             s16 = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 0xB0, ref s16) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xB0, ref s16) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Comb.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = s16 }, null, null, null);
@@ -330,11 +330,11 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             bool isUpdate = false;
 
             bool bitData = false;
-            if (cb_data.GetBitCommandData(0x49, 0xC2, 0x06, ref bitData) >= 0 ||
-                    cb_data.GetBitCommandData(0x41, 0xC2, 0x06, ref bitData) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 0x06, ref bitData) >= 0 ||
+                    cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 0x06, ref bitData) >= 0)
             {
-                if (m_scnFile.SetBitCommandData(0x49, 0xC2, 0x06, bitData) >= 0 ||
-                    m_scnFile.SetBitCommandData(0x41, 0xC2, 0x06, bitData) >= 0)
+                if (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 0x06, bitData) >= 0 ||
+                    m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 0x06, bitData) >= 0)
                 {
                     isUpdate = true;
                     SDDetailOff.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -342,72 +342,72 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             }
 
             short v16 = 0;
-            if (cb_data.GetAnCommandData(0x43, 0xDB, ref v16) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0xDB, v16) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDB, ref v16) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDB, v16) >= 0)
             {
                 isUpdate = true;
                 Level.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             short in_st = 0;
-            if (cb_data.GetAnCommandData(0x43, 0x8C, ref in_st) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0x8C, in_st) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8C, ref in_st) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8C, in_st) >= 0)
             {
                 isUpdate = true;
                 Limiter.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             short s16 = 0;
-            if (cb_data.GetAnCommandData(0x43, 0x8D, ref s16) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0x8D, s16) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8D, ref s16) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8D, s16) >= 0)
             {
                 isUpdate = true;
                 WLimiter.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             s16 = 0;
-            if (cb_data.GetAnCommandData(0x43, 0x8E, ref s16) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0x8E, s16) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8E, ref s16) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8E, s16) >= 0)
             {
                 isUpdate = true;
                 BLimiter.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             s16 = 0;
-            if (cb_data.GetAnCommandData(0x43, 0xDC, ref s16) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0xDC, s16) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDC, ref s16) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDC, s16) >= 0)
             {
                 isUpdate = true;
                 Crispening.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             s16 = 0;
-            if (cb_data.GetAnCommandData(0x43, 0xDF, ref s16) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0xDF, s16) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDF, ref s16) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDF, s16) >= 0)
             {
                 isUpdate = true;
                 HFreq.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             s16 = 0;
-            if (cb_data.GetAnCommandData(0x43, 0xDE, ref s16) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0xDE, s16) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDE, ref s16) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDE, s16) >= 0)
             {
                 isUpdate = true;
                 HVRatio.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             s16 = 0;
-            if (cb_data.GetAnCommandData(0x43, 0xE0, ref s16) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0xE0, s16) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE0, ref s16) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE0, s16) >= 0)
             {
                 isUpdate = true;
                 LevelDep.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             s16 = 0;
-            if (cb_data.GetAnCommandData(0x43, 0xB0, ref s16) >= 0 &&
-                m_scnFile.SetAnCommandData(0x43, 0xB0, s16) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xB0, ref s16) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xB0, s16) >= 0)
             {
                 isUpdate = true;
                 Comb.BorderBrush = (IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -726,53 +726,53 @@ namespace Telririx.Controls.MsuMiniSceneSDDetail
             List<SceneData> exp_data = new List<SceneData>();
             SceneData data = null;
 
-            if (m_scnFile.GetCommandData(0x49, 0xC2, ref data) >= 0 ||
-                m_scnFile.GetCommandData(0x41, 0xC2, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, ref data) >= 0 ||
+                m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0xDB, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDB, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0x8C, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8C, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0x8D, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8D, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0x8E, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x8E, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0xDC, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDC, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0xDF, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDF, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0xDE, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xDE, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0xE0, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE0, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(0x43, 0xB0, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xB0, ref data) >= 0)
             {
                 exp_data.Add(new SceneData(data));
             }

@@ -8,6 +8,7 @@ using System.Windows.Media;
 
 using Telririx.Common.MiniSceneIF;
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneSkinDetail
 {
@@ -143,8 +144,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				bool val = false;
 				if (m_scnFile != null &&
-					(m_scnFile.GetBitCommandData(41, 131, 1, ref val) >= 0 ||
-					 m_scnFile.GetBitCommandData(33, 131, 1, ref val) >= 0))
+					(m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, ref val) >= 0 ||
+					 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, ref val) >= 0))
 				{
 					if (val)
 					{
@@ -165,8 +166,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				bool val = false;
 				if (m_scnFile != null &&
-					(m_scnFile.GetBitCommandData(41, 141, 0, ref val) >= 0 ||
-					 m_scnFile.GetBitCommandData(33, 141, 0, ref val) >= 0))
+					(m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, ref val) >= 0 ||
+					 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, ref val) >= 0))
 				{
 					if (val)
 					{
@@ -187,7 +188,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 161, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 					this.Level1.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -202,7 +203,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 67, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToAbsPPhasePaintDataConverter();
 					this.Phase1.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -217,7 +218,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 68, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToRelPPhasePaintDataConverter();
 					this.Width1.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -232,7 +233,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 162, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 					this.Saturation1.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -247,8 +248,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				bool val = false;
 				if (m_scnFile != null &&
-					(m_scnFile.GetBitCommandData(41, 141, 1, ref val) >= 0 ||
-					 m_scnFile.GetBitCommandData(33, 141, 1, ref val) >= 0))
+					(m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, ref val) >= 0 ||
+					 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, ref val) >= 0))
 				{
 					if (val)
 					{
@@ -269,7 +270,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 199, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 					this.Level2.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -284,7 +285,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 84, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToAbsPPhasePaintDataConverter();
 					this.Phase2.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -299,7 +300,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 85, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToRelPPhasePaintDataConverter();
 					this.Width2.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -314,7 +315,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 200, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 					this.Saturation2.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -329,8 +330,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				bool val = false;
 				if (m_scnFile != null &&
-					(m_scnFile.GetBitCommandData(41, 141, 2, ref val) >= 0 ||
-					 m_scnFile.GetBitCommandData(33, 141, 2, ref val) >= 0))
+					(m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, ref val) >= 0 ||
+					 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, ref val) >= 0))
 				{
 					if (val)
 					{
@@ -351,7 +352,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 201, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 					this.Level3.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -366,7 +367,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 86, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToAbsPPhasePaintDataConverter();
 					this.Phase3.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -381,7 +382,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 87, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToRelPPhasePaintDataConverter();
 					this.Width3.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -396,7 +397,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			{
 				short val = 0;
 				if (m_scnFile != null &&
-					(m_scnFile.GetAnCommandData(35, 202, ref val) >= 0))
+					(m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, ref val) >= 0))
 				{
 					var conv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 					this.Saturation3.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = val }, null, null, null);
@@ -444,10 +445,10 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示有効設定0
 			{
 				bool val = false;
-				if ((cb_data.GetBitCommandData(41, 131, 1, ref val) >= 0 ||
-					 cb_data.GetBitCommandData(33, 131, 1, ref val) >= 0) &&
-					(m_scnFile.SetBitCommandData(41, 131, 1, val) >= 0 ||
-					 m_scnFile.SetBitCommandData(33, 131, 1, val) >= 0))
+				if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, ref val) >= 0 ||
+					 cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, ref val) >= 0) &&
+					(m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, val) >= 0 ||
+					 m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, val) >= 0))
 				{
 					ret = true;
 					this.SkinDetail.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -457,10 +458,10 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示有効設定1
 			{
 				bool val = false;
-				if ((cb_data.GetBitCommandData(41, 141, 0, ref val) >= 0 ||
-					 cb_data.GetBitCommandData(33, 141, 0, ref val) >= 0) &&
-					(m_scnFile.SetBitCommandData(41, 141, 0, val) >= 0 ||
-					 m_scnFile.SetBitCommandData(33, 141, 0, val) >= 0))
+				if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, ref val) >= 0 ||
+					 cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, ref val) >= 0) &&
+					(m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, val) >= 0 ||
+					 m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, val) >= 0))
 				{
 					ret = true;
 					this.SkinDetail1.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -470,8 +471,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキンレベル変更時レベルＨ選択時の基準画像データの検出レベルを設定１
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 161, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 161, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, val) >= 0)
 				{
 					ret = true;
 					this.Level1.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -481,8 +482,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示変更時の基準画像の基準位相点を設定１
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 67, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 67, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, val) >= 0)
 				{
 					ret = true;
 					this.Phase1.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -492,8 +493,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示時と非表示時の検出位相画素データの幅を設定１
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 68, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 68, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, val) >= 0)
 				{
 					ret = true;
 					this.Width1.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -503,8 +504,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン彩度変更時レベルＨ選択時の基準画像データの彩度を設定１
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 162, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 162, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, val) >= 0)
 				{
 					ret = true;
 					this.Saturation1.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -514,10 +515,10 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示有効設定2
 			{
 				bool val = false;
-				if ((cb_data.GetBitCommandData(41, 141, 1, ref val) >= 0 ||
-					 cb_data.GetBitCommandData(33, 141, 1, ref val) >= 0) &&
-					(m_scnFile.SetBitCommandData(41, 141, 1, val) >= 0 ||
-					 m_scnFile.SetBitCommandData(33, 141, 1, val) >= 0))
+				if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, ref val) >= 0 ||
+					 cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, ref val) >= 0) &&
+					(m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, val) >= 0 ||
+					 m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, val) >= 0))
 				{
 					ret = true;
 					this.SkinDetail2.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -527,8 +528,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキンレベル変更時レベルＭ選択時の基準画像データの検出レベルを設定２
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 199, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 199, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, val) >= 0)
 				{
 					ret = true;
 					this.Level2.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -538,8 +539,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示変更時の基準画像の基準位相点を設定２
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 84, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 84, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, val) >= 0)
 				{
 					ret = true;
 					this.Phase2.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -549,8 +550,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示時と非表示時の検出位相画素データの幅を設定２
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 85, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 85, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, val) >= 0)
 				{
 					ret = true;
 					this.Width2.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -560,8 +561,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン彩度変更時レベルＭ選択時の基準画像データの彩度を設定２
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 200, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 200, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, val) >= 0)
 				{
 					ret = true;
 					this.Saturation2.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -571,10 +572,10 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示有効設定3
 			{
 				bool val = false;
-				if ((cb_data.GetBitCommandData(41, 141, 2, ref val) >= 0 ||
-					 cb_data.GetBitCommandData(33, 141, 2, ref val) >= 0) &&
-					(m_scnFile.SetBitCommandData(41, 141, 2, val) >= 0 ||
-					 m_scnFile.SetBitCommandData(33, 141, 2, val) >= 0))
+				if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, ref val) >= 0 ||
+					 cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, ref val) >= 0) &&
+					(m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, val) >= 0 ||
+					 m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, val) >= 0))
 				{
 					ret = true;
 					this.SkinDetail3.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -584,8 +585,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキンレベル変更時レベルＬ選択時の基準画像データの検出レベルを設定３
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 201, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 201, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, val) >= 0)
 				{
 					ret = true;
 					this.Level3.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -595,8 +596,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示変更時の基準画像の基準位相点を設定３
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 86, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 86, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, val) >= 0)
 				{
 					ret = true;
 					this.Phase3.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -606,8 +607,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン表示時と非表示時の検出位相画素データの幅を設定３
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 87, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 87, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, val) >= 0)
 				{
 					ret = true;
 					this.Width3.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -617,8 +618,8 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			//	スキン彩度変更時レベルＬ選択時の基準画像データの彩度を設定３
 			{
 				short val = 0;
-				if (cb_data.GetAnCommandData(35, 202, ref val) >= 0 &&
-					m_scnFile.SetAnCommandData(35, 202, val) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, ref val) >= 0 &&
+					m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, val) >= 0)
 				{
 					ret = true;
 					this.Saturation3.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -1020,101 +1021,101 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetail
 			SceneData scn = null;
 
 			//	スキン表示有効設定0
-			if (m_scnFile.GetCommandData(41, 131, ref scn) >= 0 ||
-				m_scnFile.GetCommandData(33, 131, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref scn) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示有効設定1
-			if (m_scnFile.GetCommandData(41, 141, ref scn) >= 0 ||
-				m_scnFile.GetCommandData(33, 141, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref scn) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキンレベル変更時レベルＨ選択時の基準画像データの検出レベルを設定１
-			if (m_scnFile.GetCommandData(35, 161, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示変更時の基準画像の基準位相点を設定１
-			if (m_scnFile.GetCommandData(35, 67, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示時と非表示時の検出位相画素データの幅を設定１
-			if (m_scnFile.GetCommandData(35, 68, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン彩度変更時レベルＨ選択時の基準画像データの彩度を設定１
-			if (m_scnFile.GetCommandData(35, 162, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示有効設定2
-			if (m_scnFile.GetCommandData(41, 141, ref scn) >= 0 ||
-				m_scnFile.GetCommandData(33, 141, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref scn) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキンレベル変更時レベルＭ選択時の基準画像データの検出レベルを設定２
-			if (m_scnFile.GetCommandData(35, 199, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示変更時の基準画像の基準位相点を設定２
-			if (m_scnFile.GetCommandData(35, 84, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示時と非表示時の検出位相画素データの幅を設定２
-			if (m_scnFile.GetCommandData(35, 85, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン彩度変更時レベルＭ選択時の基準画像データの彩度を設定２
-			if (m_scnFile.GetCommandData(35, 200, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示有効設定3
-			if (m_scnFile.GetCommandData(41, 141, ref scn) >= 0 ||
-				m_scnFile.GetCommandData(33, 141, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref scn) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキンレベル変更時レベルＬ選択時の基準画像データの検出レベルを設定３
-			if (m_scnFile.GetCommandData(35, 201, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示変更時の基準画像の基準位相点を設定３
-			if (m_scnFile.GetCommandData(35, 86, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン表示時と非表示時の検出位相画素データの幅を設定３
-			if (m_scnFile.GetCommandData(35, 87, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
 
 			//	スキン彩度変更時レベルＬ選択時の基準画像データの彩度を設定３
-			if (m_scnFile.GetCommandData(35, 202, ref scn) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, ref scn) >= 0)
 			{
 				slist.Add(new SceneData(scn));
 			}
