@@ -159,8 +159,8 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
             {
                 // [CommandGroup(41) Command1(131) Bit_位置(3)]
                 // [CommandGroup(33) Command1(131) Bit_位置(3)]
-                if ( m_scnFile.GetBitCommandData(41, 131, 3, ref enable) >= 0 ||
-                     m_scnFile.GetBitCommandData(33, 131, 3, ref enable) >= 0)
+                if ( m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, ref enable) >= 0 ||
+                     m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, ref enable) >= 0)
                 {
                     if (enable)
                         AutoIris.Content = "ON";
@@ -179,7 +179,7 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
 
             short level = 0;
             // [CommandGroup(35) Command1(80) An_アイリスレベル]
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 80, ref level) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, ref level) >= 0)
             {
                 ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                 CnaShortValue value = new CnaShortValue() { m_valid = true, m_value = level };
@@ -190,7 +190,7 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
 
             short apl = 0;
             // [CommandGroup(35) Command1(64) An_APL値]
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 64, ref apl) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, ref apl) >= 0)
             {
                 ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                 CnaShortValue value = new CnaShortValue() { m_valid = true, m_value = apl };
@@ -201,7 +201,7 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
 
             short gain = 0;
             // [CommandGroup(35) Command1(77) An_ゲイン値]
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 77, ref gain) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, ref gain) >= 0)
             {
                 ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                 CnaShortValue value = new CnaShortValue() { m_valid = true, m_value = gain };
@@ -213,8 +213,8 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
             // [CommandGroup(41) Command1(10) Sw_矩形No.+Sw_矩形表示]
             // [CommandGroup(33) Command1(10) Sw_矩形No.+Sw_矩形表示]
             byte rectNo = 0, rectIndicate = 0;
-            if (m_scnFile != null && (m_scnFile.GetSwCommandData(41, 10, ref rectNo, ref rectIndicate) >= 0 ||
-                m_scnFile.GetSwCommandData(33, 10, ref rectNo, ref rectIndicate) >= 0))
+            if (m_scnFile != null && (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref rectNo, ref rectIndicate) >= 0 ||
+                m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref rectNo, ref rectIndicate) >= 0))
             {
                 CnaByteValueToAutoIrisWindowPatternGraphicConverter converter = new CnaByteValueToAutoIrisWindowPatternGraphicConverter();
                 CnaByteValue value = new CnaByteValue() { m_valid = true, m_value = rectNo };
@@ -271,11 +271,11 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
             bool enable = false;
             // [CommandGroup(41) Command1(131) Bit_位置(3)]
             // [CommandGroup(33) Command1(131) Bit_位置(3)]
-            if ( cb_data.GetBitCommandData(41, 131, 3, ref enable) >= 0 ||
-                 cb_data.GetBitCommandData(33, 131, 3, ref enable) >= 0 )
+            if ( cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, ref enable) >= 0 ||
+                 cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, ref enable) >= 0 )
             {
-                if (m_scnFile.SetBitCommandData(41, 131, 3, enable) >= 0 ||
-                    m_scnFile.SetBitCommandData(33, 131, 3, enable) >= 0)
+                if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, enable) >= 0 ||
+                    m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, enable) >= 0)
                 {
                     write = true;
                     AutoIris.BorderBrush = this.IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -284,7 +284,7 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
 
             short level = 0;
             // [CommandGroup(35) Command1(80) An_アイリスレベル]
-            if (cb_data.GetAnCommandData(35, 80, ref level) >= 0 && m_scnFile.SetAnCommandData(35, 80, level) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, ref level) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, level) >= 0)
             {
                 write = true;
                 Level.BorderBrush = this.IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -292,7 +292,7 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
 
             short apl = 0;
             // [CommandGroup(35) Command1(64) An_APL値]
-            if (cb_data.GetAnCommandData(35, 64, ref apl) >= 0 && m_scnFile.SetAnCommandData(35, 64, apl) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, ref apl) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, apl) >= 0)
             {
                 write = true;
                 APL.BorderBrush = this.IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -300,7 +300,7 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
 
             short gain = 0;
             // [CommandGroup(35) Command1(77) An_ゲイン値]
-            if (cb_data.GetAnCommandData(35, 77, ref gain) >= 0 && m_scnFile.SetAnCommandData(35, 77, gain) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, ref gain) >= 0 && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, gain) >= 0)
             {
                 write = true;
                 Gain.BorderBrush = this.IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -310,11 +310,11 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
             byte rectIndicate = 0;
             // [CommandGroup(41) Command1(10) Sw_矩形No.+Sw_矩形表示]
             // [CommandGroup(33) Command1(10) Sw_矩形No.+Sw_矩形表示]
-            if (cb_data.GetSwCommandData(41, 10, ref rectNo, ref rectIndicate) >= 0 ||
-                cb_data.GetSwCommandData(33, 10, ref rectNo, ref rectIndicate) >= 0)
+            if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref rectNo, ref rectIndicate) >= 0 ||
+                cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref rectNo, ref rectIndicate) >= 0)
             {
-                if (m_scnFile.SetSwCommandData(41, 10, rectNo, rectIndicate) >= 0 ||
-                    m_scnFile.SetSwCommandData(33, 10, rectNo, rectIndicate) >= 0)
+                if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, rectNo, rectIndicate) >= 0 ||
+                    m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, rectNo, rectIndicate) >= 0)
                 {
                     write = true;
                     DetectPattern.BorderBrush = this.IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -410,8 +410,8 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
             else if (variantCtrl != null &&
                     variantCtrl.Scene != null &&
                     this.Scene != null &&
-                    (variantCtrl.Scene.GetSwCommandData(41, 10, ref vRectNo, ref vRectOn) >= 0 || variantCtrl.Scene.GetSwCommandData(33, 10, ref vRectNo, ref vRectOn) >= 0) &&
-                    (this.Scene.GetSwCommandData(41, 10, ref rectNo, ref rectOn) >= 0 || this.Scene.GetSwCommandData(33, 10, ref rectNo, ref rectOn) >= 0) &&
+                    (variantCtrl.Scene.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref vRectNo, ref vRectOn) >= 0 || variantCtrl.Scene.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref vRectNo, ref vRectOn) >= 0) &&
+                    (this.Scene.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref rectNo, ref rectOn) >= 0 || this.Scene.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref rectNo, ref rectOn) >= 0) &&
                     vRectNo != rectNo)
             {
                 SetDetectPatternColor((SolidColorBrush)Application.Current.FindResource("brushSceneVariant"));
@@ -506,32 +506,32 @@ namespace Telririx.Controls.MsuMiniSceneAutoIris
             // アイリスON/OFF関連を保存しておく
             // [CommandGroup(41) Command1(131) Bit_位置(3)]
             // [CommandGroup(33) Command1(131) Bit_位置(3)]
-            if (m_scnFile.GetCommandData(41, 131, ref command) >= 0 ||
-                m_scnFile.GetCommandData(33, 131, ref command) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref command) >= 0 ||
+                m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref command) >= 0)
             {
                 listData.Add(new SceneData(command));
             }
 
             // [CommandGroup(35) Command1(80) An_アイリスレベル]
-            if (m_scnFile.GetCommandData(35, 80, ref command) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, ref command) >= 0)
             {
                 listData.Add(new SceneData(command));
             }
             // [CommandGroup(35) Command1(64) An_APL値]
-            if (m_scnFile.GetCommandData(35, 64, ref command) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, ref command) >= 0)
             {
                 listData.Add(new SceneData(command));
             }
             // [CommandGroup(35) Command1(77) An_ゲイン値]
-            if (m_scnFile.GetCommandData(35, 77, ref command) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, ref command) >= 0)
             {
                 listData.Add(new SceneData(command));
             }
 
             // [CommandGroup(41) Command1(10) Sw_矩形No.+Sw_矩形表示]
             // [CommandGroup(33) Command1(10) Sw_矩形No.+Sw_矩形表示]
-            if ( m_scnFile.GetCommandData(41, 10, ref command) >= 0 ||
-                 m_scnFile.GetCommandData(33, 10, ref command) >= 0)
+            if ( m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref command) >= 0 ||
+                 m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref command) >= 0)
             {
                 listData.Add(new SceneData(command));
             }

@@ -10,6 +10,7 @@ using Telririx.Common.CameraFile;
 using Telririx.Common;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneBlack
 {
@@ -190,7 +191,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Master Black-Paint.
                 short paintData = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 169, ref paintData) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, ref paintData) >= 0)
                 {
                     // Normal data.
                     ShortToMasterBlackPaintDataConverter conv = new ShortToMasterBlackPaintDataConverter();
@@ -206,7 +207,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Red Black-Paint.
                 short paintData = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 170, ref paintData) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, ref paintData) >= 0)
                 {
                     // Normal data.
                     ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
@@ -222,7 +223,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Green Black-Paint.
                 short paintData = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 171, ref paintData) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, ref paintData) >= 0)
                 {
                     // Normal data.
                     ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
@@ -238,7 +239,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Blue Black-Paint.
                 short paintData = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 172, ref paintData) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, ref paintData) >= 0)
                 {
                     // Normal data.
                     ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
@@ -290,9 +291,9 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Master Black-Paint.
                 short data = 0;
-                if (cb_data.GetAnCommandData(35, 169, ref data) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, ref data) >= 0)
                 {
-                    if (m_scnFile.SetAnCommandData(35, 169, data) >= 0)
+                    if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, data) >= 0)
                     {
                         ret = true;
                         this.Master.BorderBrush = (this.IsDirty == true) ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
@@ -302,9 +303,9 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Red Black-Paint
                 short data = 0;
-                if (cb_data.GetAnCommandData(35, 170, ref data) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, ref data) >= 0)
                 {
-                    if (m_scnFile.SetAnCommandData(35, 170, data) >= 0)
+                    if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, data) >= 0)
                     {
                         ret = true;
                         this.Red.BorderBrush = (this.IsDirty == true) ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
@@ -314,9 +315,9 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Green Black-Paint
                 short data = 0;
-                if (cb_data.GetAnCommandData(35, 171, ref data) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, ref data) >= 0)
                 {
-                    if (m_scnFile.SetAnCommandData(35, 171, data) >= 0)
+                    if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, data) >= 0)
                     {
                         ret = true;
                         this.Green.BorderBrush = (this.IsDirty == true) ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
@@ -326,9 +327,9 @@ namespace Telririx.Controls.MsuMiniSceneBlack
             {
                 // Blue Black-Paint
                 short data = 0;
-                if (cb_data.GetAnCommandData(35, 172, ref data) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, ref data) >= 0)
                 {
-                    if (m_scnFile.SetAnCommandData(35, 172, data) >= 0)
+                    if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, data) >= 0)
                     {
                         ret = true;
                         this.Blue.BorderBrush = (this.IsDirty == true) ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
@@ -470,19 +471,19 @@ namespace Telririx.Controls.MsuMiniSceneBlack
         {
             List<SceneData> cb_list = new List<SceneData>();
             SceneData scn_data = null;
-            if (m_scnFile.GetCommandData(35, 169, ref scn_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, ref scn_data) >= 0)
             {
                 cb_list.Add(new SceneData(scn_data));
             }
-            if (m_scnFile.GetCommandData(35, 170, ref scn_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, ref scn_data) >= 0)
             {
                 cb_list.Add(new SceneData(scn_data));
             }
-            if (m_scnFile.GetCommandData(35, 171, ref scn_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, ref scn_data) >= 0)
             {
                 cb_list.Add(new SceneData(scn_data));
             }
-            if (m_scnFile.GetCommandData(35, 172, ref scn_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, ref scn_data) >= 0)
             {
                 cb_list.Add(new SceneData(scn_data));
             }

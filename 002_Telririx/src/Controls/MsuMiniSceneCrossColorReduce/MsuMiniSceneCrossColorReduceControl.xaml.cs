@@ -38,18 +38,18 @@ namespace Telririx.Controls.MsuMiniSceneCrossColorReduce
             SceneData       scn_data = null;
 
             //出射光掛け算 掛け算処理回路
-            if (m_scnFile.GetCommandData(0x49, 203, ref scn_data) >= 0
-             || m_scnFile.GetCommandData(0x41, 203, ref scn_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, ref scn_data) >= 0
+             || m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, ref scn_data) >= 0)
             {
                 scn_data_list.Add(new SceneData(scn_data));
             }
             //掛け算用補正レベル
-            if (m_scnFile.GetCommandData(0x43, 226, ref scn_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 226, ref scn_data) >= 0)
             {
                 scn_data_list.Add(new SceneData(scn_data));
             }
             //掛け算コリング
-            if (m_scnFile.GetCommandData(0x43, 227, ref scn_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 227, ref scn_data) >= 0)
             {
                 scn_data_list.Add(new SceneData(scn_data));
             }
@@ -164,8 +164,8 @@ namespace Telririx.Controls.MsuMiniSceneCrossColorReduce
             bool bit_value = false;
 
             if (m_scnFile != null
-             && (m_scnFile.GetBitCommandData(0x49, 203, 5, ref bit_value) >= 0
-              || m_scnFile.GetBitCommandData(0x41, 203, 5, ref bit_value) >= 0))
+             && (m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, ref bit_value) >= 0
+              || m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, ref bit_value) >= 0))
             {
                 if (bit_value)
                 {
@@ -182,7 +182,7 @@ namespace Telririx.Controls.MsuMiniSceneCrossColorReduce
             }
             {
                 short   an_val = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 226, ref an_val) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 226, ref an_val) >= 0)
                 {
                     ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                     Level.Content = conv.Convert(new CnaShortValue() { m_valid = true, m_value = an_val }, null, null, null) as string;
@@ -194,7 +194,7 @@ namespace Telririx.Controls.MsuMiniSceneCrossColorReduce
             }
             {
                 short   an_val = 0;
-                if (m_scnFile != null && m_scnFile.GetAnCommandData(0x43, 227, ref an_val) >= 0)
+                if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 227, ref an_val) >= 0)
                 {
                     ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                     Coring.Content = conv.Convert(new CnaShortValue() { m_valid = true, m_value = an_val }, null, null, null) as string;
@@ -239,25 +239,25 @@ namespace Telririx.Controls.MsuMiniSceneCrossColorReduce
             bool    bit_value = false;
 
             //出射光掛け算 掛け算処理回路
-            if (cb_data.GetBitCommandData(0x49, 203, 5, ref bit_value) >= 0
-             || cb_data.GetBitCommandData(0x41, 203, 5, ref bit_value) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, ref bit_value) >= 0
+             || cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, ref bit_value) >= 0)
             {
-                if (m_scnFile.SetBitCommandData(0x49, 203, 5, bit_value) >= 0
-                 || m_scnFile.SetBitCommandData(0x41, 203, 5, bit_value) >= 0)
+                if (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, bit_value) >= 0
+                 || m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, bit_value) >= 0)
                 {
                     set_flag = true;
                     CCReduce.BorderBrush = (((IMiniScene)this).IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush);
                 }
             }
             short   an_val = 0;
-            if (cb_data.GetAnCommandData(0x43, 226, ref an_val) >= 0
-             && m_scnFile.SetAnCommandData(0x43, 226, an_val) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 226, ref an_val) >= 0
+             && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 226, an_val) >= 0)
             {
                 set_flag = true;
                 Level.BorderBrush = (((IMiniScene)this).IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush);
             }
-            if (cb_data.GetAnCommandData(0x43, 227, ref an_val) >= 0
-             && m_scnFile.SetAnCommandData(0x43, 227, an_val) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 227, ref an_val) >= 0
+             && m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 227, an_val) >= 0)
             {
                 set_flag = true;
                 Coring.BorderBrush = (((IMiniScene)this).IsDirty ? Application.Current.FindResource("brushSceneComp") as SolidColorBrush : Application.Current.FindResource("brushSceneNormalCellBg") as SolidColorBrush);

@@ -1,4 +1,5 @@
 using System.Windows.Input;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneGamma
 {
@@ -101,27 +102,27 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 			Telririx.Common.CameraFile.SceneData sd = null;
 
 			// γ OFF/ON
-			if(m_scnFile.GetCommandData(0x29, 0x81, ref sd) >= 0 || m_scnFile.GetCommandData(0x21, 0x81, ref sd) >= 0) {
+			if(m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref sd) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref sd) >= 0) {
 				sd_list.Add(new Telririx.Common.CameraFile.SceneData(sd));
 			}
 			// γ 1/2.2 or 1/1.8
-			if(m_scnFile.GetCommandData(0x29, 0x06, ref sd) >= 0 || m_scnFile.GetCommandData(0x21, 0x06, ref sd) >= 0) {
+			if(m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref sd) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref sd) >= 0) {
 				sd_list.Add(new Telririx.Common.CameraFile.SceneData(sd));
 			}
 			// 色調調整(マスター)
-			if(m_scnFile.GetCommandData(0x23, 0x1C, ref sd) >= 0) {
+			if(m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, ref sd) >= 0) {
 				sd_list.Add(new Telririx.Common.CameraFile.SceneData(sd));
 			}
 			// 色調調整(R)
-			if(m_scnFile.GetCommandData(0x23, 0x1D, ref sd) >= 0) {
+			if(m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, ref sd) >= 0) {
 				sd_list.Add(new Telririx.Common.CameraFile.SceneData(sd));
 			}
 			// 色調調整(G)
-			if(m_scnFile.GetCommandData(0x23, 0x1E, ref sd) >= 0) {
+			if(m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, ref sd) >= 0) {
 				sd_list.Add(new Telririx.Common.CameraFile.SceneData(sd));
 			}
 			// 色調調整(B)
-			if(m_scnFile.GetCommandData(0x23, 0x1F, ref sd) >= 0) {
+			if(m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, ref sd) >= 0) {
 				sd_list.Add(new Telririx.Common.CameraFile.SceneData(sd));
 			}
 
@@ -170,7 +171,7 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 		public bool Show() {
 			bool rvalbit = false;
 			// γ OFF/ON
-			if(m_scnFile != null && (m_scnFile.GetBitCommandData(0x29, 0x81, 0x04, ref rvalbit) >= 0 || m_scnFile.GetBitCommandData(0x21, 0x81, 0x04, ref rvalbit) >= 0)) {
+			if(m_scnFile != null && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0x04, ref rvalbit) >= 0 || m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0x04, ref rvalbit) >= 0)) {
 				if(rvalbit) {
 					GammaOff.Content = "ON";
 				}
@@ -183,7 +184,7 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 			}
 			// γ 1/2.2 or 1/1.8
 			byte db = 0x00, uc = 0x00;	// データ
-			if(m_scnFile != null && (m_scnFile.GetSwCommandData(0x29, 0x06, ref db, ref uc) >= 0 || m_scnFile.GetSwCommandData(0x21, 0x06, ref db, ref uc) >= 0)) {
+			if(m_scnFile != null && (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref db, ref uc) >= 0 || m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref db, ref uc) >= 0)) {
 				// γ 変換器
 				Telririx.Common.MsuConverter.ByteToMasterGammaSelectConverter γ = new Telririx.Common.MsuConverter.ByteToMasterGammaSelectConverter();
 				GammaStep.Content = (string)γ.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue() { m_valid=true, m_value=db }, null, null, null);
@@ -193,7 +194,7 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 			}
 			// 色調調整(マスター)
 			short rvalsw = 0x0000;
-			if(m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0x1C, ref rvalsw) >= 0) {
+			if(m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, ref rvalsw) >= 0) {
 				Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter ct = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				Master.Content = (string)ct.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = rvalsw }, null, null, null);
 			}
@@ -202,7 +203,7 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 			}
 
 			// 色調調整(R)
-			if(m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0x1D, ref rvalsw) >= 0) {
+			if(m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, ref rvalsw) >= 0) {
 				Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter ct = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				Red.Content = (string)ct.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = rvalsw }, null, null, null);
 			}
@@ -210,7 +211,7 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 				Red.Content = "";
 			}
 			// 色調調整(G)
-			if(m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0x1E, ref rvalsw) >= 0) {
+			if(m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, ref rvalsw) >= 0) {
 				Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter ct = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				Green.Content = (string)ct.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = rvalsw }, null, null, null);
 			}
@@ -218,7 +219,7 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 				Green.Content = "";
 			}
 			// 色調調整(B)
-			if(m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0x1F, ref rvalsw) >= 0) {
+			if(m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, ref rvalsw) >= 0) {
 				Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter ct = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				Blue.Content = (string)ct.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = rvalsw }, null, null, null);
 			}
@@ -255,16 +256,16 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 			bool result = false;
 			// γ OFF/ON
 			bool bit = false;
-			if(cb_data.GetBitCommandData(0x29, 0x81, 0x04, ref bit) >= 0 || cb_data.GetBitCommandData(0x21, 0x81, 0x04, ref bit) >= 0) {
-				if(m_scnFile.SetBitCommandData(0x29, 0x81, 0x04, bit) >= 0 || m_scnFile.SetBitCommandData(0x21, 0x81, 0x04, bit) >= 0) {
+			if(cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0x04, ref bit) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0x04, ref bit) >= 0) {
+				if(m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0x04, bit) >= 0 || m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0x04, bit) >= 0) {
 					result = true;
 					GammaOff.BorderBrush = IsDirty ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
 				}
 			}
 			// γ 1/2.2 or 1/1.8
 			byte db = 0x00, uc = 0x00;
-			if(cb_data.GetSwCommandData(0x29, 0x06, ref db, ref uc) >= 0 || cb_data.GetSwCommandData(0x21, 0x06, ref db, ref uc) >= 0) {
-				if(m_scnFile.SetSwCommandData(0x29, 0x06, db, uc) >= 0 || m_scnFile.SetSwCommandData(0x21, 0x06, db, uc) >= 0) {
+			if(cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref db, ref uc) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref db, ref uc) >= 0) {
+				if(m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, db, uc) >= 0 || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, db, uc) >= 0) {
 					result = true;
 					GammaStep.BorderBrush = IsDirty ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
 				}
@@ -272,30 +273,30 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 
 			//色調調整（マスター）
 			short sw = 0x00;
-			if(cb_data.GetAnCommandData(0x23, 0x1C, ref sw) >= 0) {
-				if(m_scnFile.SetAnCommandData(0x23, 0x1C, sw) >= 0) {
+			if(cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, ref sw) >= 0) {
+				if(m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, sw) >= 0) {
 					result = true;
 					Master.BorderBrush = IsDirty ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
 				}
 			}
 			// 色調調整（R）
-			if(cb_data.GetAnCommandData(0x23, 0x1D, ref sw) >= 0) {
-				if(m_scnFile.SetAnCommandData(0x23, 0x1D, sw) >= 0) {
+			if(cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, ref sw) >= 0) {
+				if(m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, sw) >= 0) {
 					result = true;
 					Red.BorderBrush = IsDirty ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
 				}
 			}
 
 			// 色調調整（Ｇ）
-			if(cb_data.GetAnCommandData(0x23, 0x1E, ref sw) >= 0) {
-				if(m_scnFile.SetAnCommandData(0x23, 0x1E, sw) >= 0) {
+			if(cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, ref sw) >= 0) {
+				if(m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, sw) >= 0) {
 					result = true;
 					Green.BorderBrush = IsDirty ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
 				}
 			}
 			// 色調調整（Ｂ）
-			if(cb_data.GetAnCommandData(0x23, 0x1F, ref sw) >= 0) {
-				if(m_scnFile.SetAnCommandData(0x23, 0x1F, sw) >= 0) {
+			if(cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, ref sw) >= 0) {
+				if(m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, sw) >= 0) {
 					result = true;
 					Blue.BorderBrush = IsDirty ? (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)System.Windows.Application.Current.FindResource("brushSceneNormalCellBg");
 				}

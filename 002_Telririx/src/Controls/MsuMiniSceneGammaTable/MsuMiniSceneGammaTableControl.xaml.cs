@@ -177,8 +177,8 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 			byte sw_type = 0;
 			byte sw_data = 0;
 			if ((m_scnFile != null) &&
-				((0 <= m_scnFile.GetSwCommandData(0x29, 0x13, ref sw_type, ref sw_data)) ||
-				 (0 <= m_scnFile.GetSwCommandData(0x21, 0x13, ref sw_type, ref sw_data))))
+				((0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref sw_type, ref sw_data)) ||
+				 (0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref sw_type, ref sw_data))))
 			{
 				var conv = new CnaByteValueToGammaTableTypeConverter();
 				GammaType.Content = (string)conv.Convert(
@@ -190,8 +190,8 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 			}
 
 			if ((m_scnFile != null) &&
-				((0 <= m_scnFile.GetSwCommandData(0x29, 0x14, ref sw_type, ref sw_data)) ||
-				 (0 <= m_scnFile.GetSwCommandData(0x21, 0x14, ref sw_type, ref sw_data))))
+				((0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref sw_type, ref sw_data)) ||
+				 (0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref sw_type, ref sw_data))))
 			{
 				var conv = new CnaByteValueToDecStringConverter();
 				Standard.Content = (string)conv.Convert(
@@ -203,8 +203,8 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 			}
 
 			if ((m_scnFile != null) &&
-				((0 <= m_scnFile.GetSwCommandData(0x29, 0x16, ref sw_type, ref sw_data)) ||
-				 (0 <= m_scnFile.GetSwCommandData(0x21, 0x16, ref sw_type, ref sw_data))))
+				((0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref sw_type, ref sw_data)) ||
+				 (0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref sw_type, ref sw_data))))
 			{
 				var conv = new CnaByteValueToDecStringConverter();
 				Hyper.Content = (string)conv.Convert(
@@ -216,8 +216,8 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 			}
 
 			if ((m_scnFile != null) &&
-				((0 <= m_scnFile.GetSwCommandData(0x29, 0x15, ref sw_type, ref sw_data)) ||
-				 (0 <= m_scnFile.GetSwCommandData(0x21, 0x15, ref sw_type, ref sw_data))))
+				((0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref sw_type, ref sw_data)) ||
+				 (0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref sw_type, ref sw_data))))
 			{
 				var conv = new CnaByteValueToDecStringConverter();
 				Special.Content = (string)conv.Convert(
@@ -229,8 +229,8 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 			}
 
 			if ((m_scnFile != null) &&
-				((0 <= m_scnFile.GetSwCommandData(0x29, 0x17, ref sw_type, ref sw_data)) ||
-				 (0 <= m_scnFile.GetSwCommandData(0x21, 0x17, ref sw_type, ref sw_data))))
+				((0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref sw_type, ref sw_data)) ||
+				 (0 <= m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref sw_type, ref sw_data))))
 			{
 				var conv = new CnaByteValueToDecStringConverter();
 				User.Content = (string)conv.Convert(
@@ -298,11 +298,11 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 				byte sw_data = 0;
 
 				// セット値が更新されていれば
-				if ((0 <= cb_data.GetSwCommandData(0x29, 0x13, ref sw_type, ref sw_data)) ||
-					(0 <= cb_data.GetSwCommandData(0x21, 0x13, ref sw_type, ref sw_data)))
+				if ((0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref sw_type, ref sw_data)) ||
+					(0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref sw_type, ref sw_data)))
 				{
-					if ((0 <= m_scnFile.SetSwCommandData(0x29, 0x13, sw_type, sw_data)) ||
-						 (0 <= m_scnFile.SetSwCommandData(0x21, 0x13, sw_type, sw_data)))
+					if ((0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, sw_type, sw_data)) ||
+						 (0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, sw_type, sw_data)))
 					{
 						// パネルを再描画対象とする
 						is_changed = true;
@@ -312,11 +312,11 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 					}
 				}
 				// セット値が更新されていれば
-				if ((0 <= cb_data.GetSwCommandData(0x29, 0x14, ref sw_type, ref sw_data)) ||
-					(0 <= cb_data.GetSwCommandData(0x21, 0x14, ref sw_type, ref sw_data)))
+				if ((0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref sw_type, ref sw_data)) ||
+					(0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref sw_type, ref sw_data)))
 				{
-					if ((0 <= m_scnFile.SetSwCommandData(0x29, 0x14, sw_type, sw_data)) ||
-						 (0 <= m_scnFile.SetSwCommandData(0x21, 0x14, sw_type, sw_data)))
+					if ((0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, sw_type, sw_data)) ||
+						 (0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, sw_type, sw_data)))
 					{
 						// パネルを再描画対象とする
 						is_changed = true;
@@ -326,11 +326,11 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 					}
 				}
 				// セット値が更新されていれば
-				if ((0 <= cb_data.GetSwCommandData(0x29, 0x16, ref sw_type, ref sw_data)) ||
-					(0 <= cb_data.GetSwCommandData(0x21, 0x16, ref sw_type, ref sw_data)))
+				if ((0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref sw_type, ref sw_data)) ||
+					(0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref sw_type, ref sw_data)))
 				{
-					if ((0 <= m_scnFile.SetSwCommandData(0x29, 0x16, sw_type, sw_data)) ||
-						 (0 <= m_scnFile.SetSwCommandData(0x21, 0x16, sw_type, sw_data)))
+					if ((0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, sw_type, sw_data)) ||
+						 (0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, sw_type, sw_data)))
 					{
 						// パネルを再描画対象とする
 						is_changed = true;
@@ -340,11 +340,11 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 					}
 				}
 				// セット値が更新されていれば
-				if ((0 <= cb_data.GetSwCommandData(0x29, 0x15, ref sw_type, ref sw_data)) ||
-					(0 <= cb_data.GetSwCommandData(0x21, 0x15, ref sw_type, ref sw_data)))
+				if ((0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref sw_type, ref sw_data)) ||
+					(0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref sw_type, ref sw_data)))
 				{
-					if ((0 <= m_scnFile.SetSwCommandData(0x29, 0x15, sw_type, sw_data)) ||
-						 (0 <= m_scnFile.SetSwCommandData(0x21, 0x15, sw_type, sw_data)))
+					if ((0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, sw_type, sw_data)) ||
+						 (0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, sw_type, sw_data)))
 					{
 						// パネルを再描画対象とする
 						is_changed = true;
@@ -354,11 +354,11 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 					}
 				}
 				// セット値が更新されていれば
-				if ((0 <= cb_data.GetSwCommandData(0x29, 0x17, ref sw_type, ref sw_data)) ||
-					(0 <= cb_data.GetSwCommandData(0x21, 0x17, ref sw_type, ref sw_data)))
+				if ((0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref sw_type, ref sw_data)) ||
+					(0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref sw_type, ref sw_data)))
 				{
-					if ((0 <= m_scnFile.SetSwCommandData(0x29, 0x17, sw_type, sw_data)) ||
-						 (0 <= m_scnFile.SetSwCommandData(0x21, 0x17, sw_type, sw_data)))
+					if ((0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, sw_type, sw_data)) ||
+						 (0 <= m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, sw_type, sw_data)))
 					{
 						// パネルを再描画対象とする
 						is_changed = true;
@@ -553,28 +553,28 @@ namespace Telririx.Controls.MsuMiniSceneGammaTable
 
 				SceneData data = null;
 
-				if ((0 <= m_scnFile.GetCommandData(0x29, 0x13, ref data)) ||
-					(0 <= m_scnFile.GetCommandData(0x21, 0x13, ref data)))
+				if ((0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref data)) ||
+					(0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref data)))
 				{
 					rec.Add(new SceneData(data));
 				}
-				if ((0 <= m_scnFile.GetCommandData(0x29, 0x14, ref data)) ||
-					(0 <= m_scnFile.GetCommandData(0x21, 0x14, ref data)))
+				if ((0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref data)) ||
+					(0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref data)))
 				{
 					rec.Add(new SceneData(data));
 				}
-				if ((0 <= m_scnFile.GetCommandData(0x29, 0x16, ref data)) ||
-					(0 <= m_scnFile.GetCommandData(0x21, 0x16, ref data)))
+				if ((0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref data)) ||
+					(0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref data)))
 				{
 					rec.Add(new SceneData(data));
 				}
-				if ((0 <= m_scnFile.GetCommandData(0x29, 0x15, ref data)) ||
-					(0 <= m_scnFile.GetCommandData(0x21, 0x15, ref data)))
+				if ((0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref data)) ||
+					(0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref data)))
 				{
 					rec.Add(new SceneData(data));
 				}
-				if ((0 <= m_scnFile.GetCommandData(0x29, 0x17, ref data)) ||
-					(0 <= m_scnFile.GetCommandData(0x21, 0x17, ref data)))
+				if ((0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref data)) ||
+					(0 <= m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref data)))
 				{
 					rec.Add(new SceneData(data));
 				}

@@ -34,12 +34,12 @@ namespace Telririx.Controls.MsuMiniSceneKneeSat
 			SceneData data = null;
 
 			// 0x0229(kneesatbtn1)を出力
-			if (m_scnFile.GetCommandData(0x29, 0x81, ref data) >= 0
-				|| m_scnFile.GetCommandData(0x21, 0x81, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0
+				|| m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0) {
 				sceneDatas.Add(new SceneData(data));
 			}
 			// 0x23ae(kneesat1)を出力
-			if (m_scnFile.GetCommandData(0x23, 0xae, ref data) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, ref data) >= 0) {
 				sceneDatas.Add(new SceneData(data));
 			}
 
@@ -150,8 +150,8 @@ namespace Telririx.Controls.MsuMiniSceneKneeSat
 		{
 			bool b = false;
 			if (m_scnFile != null
-				&& (m_scnFile.GetBitCommandData(0x29, 0x81, 7, ref b) >= 0
-					|| m_scnFile.GetBitCommandData(0x21, 0x81, 7, ref b) >= 0))
+				&& (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, ref b) >= 0
+					|| m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, ref b) >= 0))
 			{
 				if (b)
 					KneeSatbtn.Content = "ON";
@@ -164,7 +164,7 @@ namespace Telririx.Controls.MsuMiniSceneKneeSat
 			}
 
 			short kneesat=0;
-			if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 0xae, ref kneesat) >= 0)
+			if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, ref kneesat) >= 0)
 			{
 				ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
 				KneeSat.Content = (string)conv.Convert(new CnaShortValue { m_valid=true, m_value=kneesat }, null, null, null);
@@ -203,11 +203,11 @@ namespace Telririx.Controls.MsuMiniSceneKneeSat
 			bool bSetMiniScene=false;
 
 			bool b = false;
-			if (cb_data.GetBitCommandData(0x29, 0x81, 7, ref b) >= 0
-				|| cb_data.GetBitCommandData(0x21, 0x81, 7, ref b) >= 0)
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, ref b) >= 0
+				|| cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, ref b) >= 0)
 			{
-				if (m_scnFile.SetBitCommandData(0x29, 0x81, 7, b) >= 0
-					|| m_scnFile.SetBitCommandData(0x21, 0x81, 7, b) >= 0)
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, b) >= 0
+					|| m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, b) >= 0)
 				{
 					bSetMiniScene=true;
 					KneeSatbtn.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -215,8 +215,8 @@ namespace Telririx.Controls.MsuMiniSceneKneeSat
 			}
 
 			short kneesat=0;
-			if (cb_data.GetAnCommandData(0x23, 0xae, ref kneesat) >= 0
-				&& m_scnFile.SetAnCommandData(0x23, 0xae, kneesat) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, ref kneesat) >= 0
+				&& m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, kneesat) >= 0)
 			{
 				bSetMiniScene=true;
 				KneeSat.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");

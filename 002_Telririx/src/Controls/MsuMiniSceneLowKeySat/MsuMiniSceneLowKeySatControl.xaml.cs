@@ -10,6 +10,7 @@ using System.Windows.Media;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MiniSceneIF;
 using Telririx.Common.MsuConverter;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneLowKeySat
 {
@@ -96,7 +97,7 @@ namespace Telririx.Controls.MsuMiniSceneLowKeySat
 		public bool Show()
 		{
 			bool tmpbool = false;
-			if ((m_scnFile != null) && ((m_scnFile.GetBitCommandData(0x29, 0x8B, 0, ref tmpbool) >= 0) || (m_scnFile.GetBitCommandData(0x21, 0x8B, 0, ref tmpbool) >= 0)))
+			if ((m_scnFile != null) && ((m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, ref tmpbool) >= 0) || (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, ref tmpbool) >= 0)))
 			{// 彩度（弱）バイオレット補正丸め SW シーン別 D 29/139.0 0-01 <== こんなのだった。
 				this.LowKeySatbtn.Content = (tmpbool) ? "ON" : "OFF";
 			}
@@ -106,7 +107,7 @@ namespace Telririx.Controls.MsuMiniSceneLowKeySat
 			}
 			byte bRange = 0;
 			byte bDetail = 0;
-			if ((m_scnFile != null) && ((m_scnFile.GetSwCommandData(0x29, 0x1D, ref bRange, ref bDetail) >= 0) || (m_scnFile.GetSwCommandData(0x21, 0x1D, ref bRange, ref bDetail) >= 0)))
+			if ((m_scnFile != null) && ((m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref bRange, ref bDetail) >= 0) || (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref bRange, ref bDetail) >= 0)))
 			{// 彩度（弱）バイオレット補正範囲 SW シーン別 D 29/29.0 0-1 単位は<<No.>>
 				ByteToRangeConverter cnvRange = new ByteToRangeConverter();
 				this.Range.Content = (string)cnvRange.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue { m_valid = true, m_value = bRange }, null, null, null);
@@ -116,7 +117,7 @@ namespace Telririx.Controls.MsuMiniSceneLowKeySat
 				this.Range.Content = "";
 			}
 			short bValue = 0;
-			if ((m_scnFile != null) && (m_scnFile.GetAnCommandData(0x23, 0xB7, ref bValue) >= 0))
+			if ((m_scnFile != null) && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, ref bValue) >= 0))
 			{// 彩度（弱）秋色温度補正量 AN シーン別 D 23/183.0 -255-+255 大量化分は調整　▼
 				ShortToNormalPaintDataConverter cnvValue = new ShortToNormalPaintDataConverter();
 				this.LowKeySat.Content = (string)cnvValue.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue { m_valid = true, m_value = bValue }, null, null, null);
@@ -160,20 +161,20 @@ namespace Telririx.Controls.MsuMiniSceneLowKeySat
 			this.IsDirty = (this.IsDirty) ? cb_data.IsDirty : true;
 			bool bIsExport = false;
 			bool bFlag = false;
-			if (((cb_data.GetBitCommandData(0x29, 0x8B, 0, ref bFlag) >= 0) || (cb_data.GetBitCommandData(0x21, 0x8B, 0, ref bFlag) >= 0)) && ((m_scnFile.SetBitCommandData(0x29, 0x8B, 0, bFlag) >= 0) || (m_scnFile.SetBitCommandData(0x21, 0x8B, 0, bFlag) >= 0)))
+			if (((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, ref bFlag) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, ref bFlag) >= 0)) && ((m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, bFlag) >= 0) || (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, bFlag) >= 0)))
 			{
 				bIsExport = true;
 				this.LowKeySatbtn.BorderBrush = (this.IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
 			}
 			byte bRange = 0;
 			byte bDetail = 0;
-			if (((cb_data.GetSwCommandData(0x29, 0x1D, ref bRange, ref bDetail) >= 0) || (cb_data.GetSwCommandData(0x21, 0x1D, ref bRange, ref bDetail) >= 0)) && ((m_scnFile.SetSwCommandData(0x29, 0x1D, bRange, bDetail) >= 0) || (m_scnFile.SetSwCommandData(0x21, 0x1D, bRange, bDetail) >= 0)))
+			if (((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref bRange, ref bDetail) >= 0) || (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref bRange, ref bDetail) >= 0)) && ((m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, bRange, bDetail) >= 0) || (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, bRange, bDetail) >= 0)))
 			{
 				bIsExport = true;
 				this.Range.BorderBrush = (this.IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
 			}
 			short bValue = 0;
-			if ((cb_data.GetAnCommandData(0x23, 0xB7, ref bValue) >= 0) && (m_scnFile.SetAnCommandData(0x23, 0xB7, bValue) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, ref bValue) >= 0) && (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, bValue) >= 0))
 			{
 				bIsExport = true;
 				this.LowKeySat.BorderBrush = (this.IsDirty) ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -289,15 +290,15 @@ namespace Telririx.Controls.MsuMiniSceneLowKeySat
 		{
 			List<SceneData> listAry = new List<SceneData>();
 			SceneData data = null;
-			if ((m_scnFile.GetCommandData(0x29, 0x8B, ref data) >= 0) || (m_scnFile.GetCommandData(0x21, 0x8B, ref data) >= 0))
+			if ((m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, ref data) >= 0) || (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, ref data) >= 0))
 			{
 				listAry.Add(new SceneData(data));
 			}
-			if ((m_scnFile.GetCommandData(0x29, 0x1D, ref data) >= 0) || (m_scnFile.GetCommandData(0x21, 0x1D, ref data) >= 0))
+			if ((m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref data) >= 0) || (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref data) >= 0))
 			{
 				listAry.Add(new SceneData(data));
 			}
-			if (m_scnFile.GetCommandData(0x23, 0xB7, ref data) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, ref data) >= 0)
 			{
 				listAry.Add(new SceneData(data));
 			}

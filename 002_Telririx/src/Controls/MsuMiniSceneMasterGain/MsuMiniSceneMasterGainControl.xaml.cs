@@ -145,9 +145,9 @@ namespace Telririx.Controls.MsuMiniSceneMasterGain {
 			byte	v1 = 0, v2 = 0;
 			bool	ret = false;
 			if(m_scnFile != null){
-				if(m_scnFile.GetSwCommandData(41, 1, ref v1, ref v2) < 0) {
+				if(m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref v1, ref v2) < 0) {
 					// 後方互換性からコマンド33も調べる
-					ret = m_scnFile.GetSwCommandData(33, 1, ref v1, ref v2) >= 0;
+					ret = m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref v1, ref v2) >= 0;
 				}
 				else ret = true;
 			}
@@ -197,8 +197,8 @@ namespace Telririx.Controls.MsuMiniSceneMasterGain {
 			// 指定されたシーン情報を設定する
 			bool	ret = false;
 			byte	v1 = 0, v2 = 0;
-			if(cb_data.GetSwCommandData(41, 1, ref v1, ref v2) >= 0 || cb_data.GetSwCommandData(33, 1, ref v1, ref v2) >= 0) {
-				if(m_scnFile.SetSwCommandData(41, 1, v1, v2) >= 0 || m_scnFile.SetSwCommandData(33, 1, v1, v2) >= 0) {
+			if(cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref v1, ref v2) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref v1, ref v2) >= 0) {
+				if(m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, v1, v2) >= 0 || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, v1, v2) >= 0) {
 					ret = true;
 					MasterGain.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
 				}
@@ -258,7 +258,7 @@ namespace Telririx.Controls.MsuMiniSceneMasterGain {
 		private void SetSceneData(out SceneDataCB cb_data) {
 			List<SceneData>	lst = new List<SceneData>();
 			SceneData d = null;
-			if(m_scnFile.GetCommandData(41, 1, ref d) >= 0 || m_scnFile.GetCommandData(33, 1, ref d) >= 0) {
+			if(m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref d) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref d) >= 0) {
 				// マスターゲイン
 				lst.Add(new SceneData(d));
 			}

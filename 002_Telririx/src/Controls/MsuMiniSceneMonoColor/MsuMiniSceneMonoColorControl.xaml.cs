@@ -190,8 +190,8 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
       // モノカラー
       bool mono = false;
       if (m_scnFile != null) {
-        if (m_scnFile.GetBitCommandData((byte)0x49, (byte)18, (byte)2, ref mono) >= 0 ||
-            m_scnFile.GetBitCommandData((byte)0x41, (byte)18, (byte)2, ref mono) >= 0) {
+        if (m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, (byte)2, ref mono) >= 0 ||
+            m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, (byte)2, ref mono) >= 0) {
           if (mono) {
             MonoColor.Content = "ON";
           } else {
@@ -207,7 +207,7 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
       // 彩度
       paint = 0;
       if (m_scnFile != null &&
-          m_scnFile.GetAnCommandData((byte)0x43, (byte)7, ref paint) >= 0) {
+          m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)7, ref paint) >= 0) {
         ShortToNormalPaintDataConverter convertSaturation = new ShortToNormalPaintDataConverter();
         CnaShortValue svSaturation = new CnaShortValue() { m_valid = true, m_value = paint };
         this.Saturation.Content = (string)convertSaturation.Convert(svSaturation, null, null, null);
@@ -218,7 +218,7 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
       // 色相
       paint = 0;
       if (m_scnFile != null &&
-          m_scnFile.GetAnCommandData((byte)0x43, (byte)8, ref paint) >= 0) {
+          m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)8, ref paint) >= 0) {
         ShortToAbsPPhasePaintDataConverter convertHue = new ShortToAbsPPhasePaintDataConverter();
         CnaShortValue svHue = new CnaShortValue() { m_valid = true, m_value = paint };
         this.Hue.Content = (string)convertHue.Convert(svHue, null, null, null);
@@ -266,10 +266,10 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
 
       // モノカラー
       bool mono = false;
-      if (cb_data.GetBitCommandData((byte)0x49, (byte)18, (byte)2, ref mono) >= 0 ||
-          cb_data.GetBitCommandData((byte)0x41, (byte)18, (byte)2, ref mono) >= 0) {
-        if (m_scnFile.SetBitCommandData((byte)0x49, (byte)18, (byte)2, mono) >= 0 ||
-            m_scnFile.SetBitCommandData((byte)0x41, (byte)18, (byte)2, mono) >= 0) {
+      if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, (byte)2, ref mono) >= 0 ||
+          cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, (byte)2, ref mono) >= 0) {
+        if (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, (byte)2, mono) >= 0 ||
+            m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, (byte)2, mono) >= 0) {
           ret = true;
           if (IsDirty) {
             MonoColor.BorderBrush = (SolidColorBrush)App.Current.FindResource("brushSceneComp");
@@ -281,8 +281,8 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
 
       // 彩度
       short sat = 0;
-      if (cb_data.GetAnCommandData((byte)0x43, (byte)7, ref sat) >= 0) {
-        if (m_scnFile.SetAnCommandData((byte)0x43, (byte)7, sat) >= 0) {
+      if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)7, ref sat) >= 0) {
+        if (m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)7, sat) >= 0) {
           ret = true;
           if (IsDirty) {
             Saturation.BorderBrush = (SolidColorBrush)App.Current.FindResource("brushSceneComp");
@@ -294,8 +294,8 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
 
       // 色相
       short hue = 0;
-      if (cb_data.GetAnCommandData((byte)0x43, (byte)8, ref hue) >= 0) {
-        if (m_scnFile.SetAnCommandData((byte)0x43, (byte)8, hue) >= 0) {
+      if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)8, ref hue) >= 0) {
+        if (m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)8, hue) >= 0) {
           ret = true;
           if (IsDirty) {
             Hue.BorderBrush = (SolidColorBrush)App.Current.FindResource("brushSceneComp");
@@ -398,18 +398,18 @@ namespace Telririx.Controls.MsuMiniSceneMonoColor
       SceneData data = null;
 
       // モノカラー
-      if (m_scnFile.GetCommandData((byte)0x49, (byte)18, ref data) >= 0 ||
-          m_scnFile.GetCommandData((byte)0x41, (byte)18, ref data) >= 0) {
+      if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, ref data) >= 0 ||
+          m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, ref data) >= 0) {
         data_list.Add(new SceneData(data));
       }
 
       // 彩度
-      if (m_scnFile.GetCommandData((byte)0x43, (byte)7, ref data) >= 0) {
+      if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)7, ref data) >= 0) {
         data_list.Add(new SceneData(data));
       }
 
       // 色相
-      if (m_scnFile.GetCommandData((byte)0x43, (byte)8, ref data) >= 0) {
+      if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, (byte)8, ref data) >= 0) {
         data_list.Add(new SceneData(data));
       }
 

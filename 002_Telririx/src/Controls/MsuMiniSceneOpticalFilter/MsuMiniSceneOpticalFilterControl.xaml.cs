@@ -10,6 +10,7 @@ using System.Windows.Media;
 using Telririx.Common.MiniSceneIF;
 using Telririx.Common.CameraFile;
 using Telririx.Common.MsuConverter;
+using Telririx.Common.CnaClassLibrary;
 
 
 
@@ -153,7 +154,7 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             {
                 byte nd = 0;
                 byte dmy = 0;
-                if (m_scnFile != null && (m_scnFile.GetSwCommandData(41, 3, ref nd, ref dmy) >= 0 || m_scnFile.GetSwCommandData(33, 3, ref nd, ref dmy) >= 0))
+                if (m_scnFile != null && (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref nd, ref dmy) >= 0 || m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref nd, ref dmy) >= 0))
                 {
                     ByteToNdFilterConverter cnv = new ByteToNdFilterConverter();
                     FilterND.Content = (string)cnv.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue() { m_valid=true, m_value=nd }, null, null, null);
@@ -168,7 +169,7 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             {
                 byte cc = 0;
                 byte dmy = 0;
-                if (m_scnFile != null && (m_scnFile.GetSwCommandData(41, 4, ref cc, ref dmy) >= 0 || m_scnFile.GetSwCommandData(33, 4, ref cc, ref dmy) >= 0))
+                if (m_scnFile != null && (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref cc, ref dmy) >= 0 || m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref cc, ref dmy) >= 0))
                 {
                     ByteToCcFilterConverter cnv = new ByteToCcFilterConverter();
                     FilterCC.Content = (string)cnv.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue() { m_valid = true, m_value = cc }, null, null, null);
@@ -182,7 +183,7 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             // Correlated color temperature Filter
             {
                 bool v = false;
-                if (m_scnFile != null && (m_scnFile.GetBitCommandData(41, 135, 2, ref v) >= 0 || m_scnFile.GetBitCommandData(33, 135, 2, ref v) >= 0))
+                if (m_scnFile != null && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 2, ref v) >= 0 || m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 2, ref v) >= 0))
                 {
                     if (v != false)
                     {
@@ -246,9 +247,9 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             {
                 byte nd = 0;
                 byte dmy = 0;
-                if (cb_data.GetSwCommandData(41, 3, ref nd, ref dmy) >= 0 || cb_data.GetSwCommandData(33, 3, ref nd, ref dmy) >= 0)
+                if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref nd, ref dmy) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref nd, ref dmy) >= 0)
                 {
-                    if (m_scnFile.SetSwCommandData(41, 3, nd, dmy) >= 0 || m_scnFile.SetSwCommandData(33, 3, nd, dmy) >= 0)
+                    if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, nd, dmy) >= 0 || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, nd, dmy) >= 0)
                     {
                         modified = true;
                         FilterND.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -260,9 +261,9 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             {
                 byte cc = 0;
                 byte dmy = 0;
-                if (cb_data.GetSwCommandData(41, 4, ref cc, ref dmy) >= 0 || cb_data.GetSwCommandData(33, 4, ref cc, ref dmy) >= 0)
+                if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref cc, ref dmy) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref cc, ref dmy) >= 0)
                 {
-                    if (m_scnFile.SetSwCommandData(41, 4, cc, dmy) >= 0 || m_scnFile.SetSwCommandData(33, 4, cc, dmy) >= 0)
+                    if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, cc, dmy) >= 0 || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, cc, dmy) >= 0)
                     {
                         modified = true;
                         FilterCC.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -273,9 +274,9 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             // Correlated color temperature Filter
             {
                 bool v = false;
-                if (cb_data.GetBitCommandData(41, 135, 2, ref v) >= 0 || cb_data.GetBitCommandData(33, 135, 2, ref v) >= 0)
+                if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 2, ref v) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 2, ref v) >= 0)
                 {
-                    if (m_scnFile.SetBitCommandData(41, 135, 2, v) >= 0 || m_scnFile.SetBitCommandData(33, 135, 2, v) >= 0)
+                    if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 2, v) >= 0 || m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 2, v) >= 0)
                     {
                         modified = true;
                         Filter5600k.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -415,19 +416,19 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             SceneData tmp_data = null;
             
             // ND Filter
-            if (m_scnFile.GetCommandData(41, 3, ref tmp_data) >= 0 || m_scnFile.GetCommandData(33, 3, ref tmp_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref tmp_data) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref tmp_data) >= 0)
             {
                 data_list.Add(new SceneData(tmp_data));
             }
             
             // CC Filter
-            if (m_scnFile.GetCommandData(41, 4, ref tmp_data) >= 0 || m_scnFile.GetCommandData(33, 4, ref tmp_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref tmp_data) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref tmp_data) >= 0)
             {
                 data_list.Add(new SceneData(tmp_data));
             }
             
             // Correlated color temperature Filter
-            if (m_scnFile.GetCommandData(41, 135, ref tmp_data) >= 0 || m_scnFile.GetCommandData(33, 135, ref tmp_data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, ref tmp_data) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, ref tmp_data) >= 0)
             {
                 data_list.Add(new SceneData(tmp_data));
             }

@@ -117,8 +117,8 @@ namespace Telririx.Controls.MsuMiniSceneSDGamma {
 			// SDガンマ OFF/ON -------------------------------
 			bool bval = false;
 			if (m_scnFile != null 
-				&& (m_scnFile.GetBitCommandData(0x49, 0xc1, 4, ref bval) >= 0
-				|| m_scnFile.GetBitCommandData(0x41, 0xc1, 4, ref bval) >= 0)) {
+				&& (m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, ref bval) >= 0
+				|| m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, ref bval) >= 0)) {
 				if (bval == true) {
 					SDGammaOff.Content = "ON";
 				} else {
@@ -132,7 +132,7 @@ namespace Telririx.Controls.MsuMiniSceneSDGamma {
 			// SDガンマ値 ------------------------
 			short snval = 0;
 			if (m_scnFile != null
-				&& m_scnFile.GetAnCommandData(0x43, 0x9c, ref snval) >= 0) {
+				&& m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, ref snval) >= 0) {
 
 				ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
 				SDGamma.Content = (string)cnv.Convert(new CnaShortValue { m_valid = true, m_value = snval }, null, null, null);
@@ -172,10 +172,10 @@ namespace Telririx.Controls.MsuMiniSceneSDGamma {
 			bool bval = false;
 
 			// SDガンマ OFF/ON ---------------------------
-			if (cb_data.GetBitCommandData(0x49, 0xc1, 4, ref bval) >= 0
-				|| cb_data.GetBitCommandData(0x41, 0xc1, 4, ref bval) >= 0) {
-				if (m_scnFile.SetBitCommandData(0x49, 0xc1, 4, bval) >= 0
-					|| m_scnFile.SetBitCommandData(0x41, 0xc1, 4, bval) >= 0) {
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, ref bval) >= 0
+				|| cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, ref bval) >= 0) {
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, bval) >= 0
+					|| m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, bval) >= 0) {
 
 					bupdate = true;
 
@@ -185,8 +185,8 @@ namespace Telririx.Controls.MsuMiniSceneSDGamma {
 
 			// SDガンマ
 			short snval = 0;
-			if (cb_data.GetAnCommandData(0x43, 0x9c, ref snval) >= 0
-				&& m_scnFile.SetAnCommandData(0x43, 0x9c, snval) >= 0) {	
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, ref snval) >= 0
+				&& m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, snval) >= 0) {	
 
 				bupdate = true;
 
@@ -261,13 +261,13 @@ namespace Telririx.Controls.MsuMiniSceneSDGamma {
 			SceneData unit = null;
 
 			// SDガンマ OFF/ON -----------------------
-			if (m_scnFile.GetCommandData(0x49, 0xc1, ref unit) >= 0 ||
-				m_scnFile.GetCommandData(0x41, 0xc1, ref unit) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, ref unit) >= 0 ||
+				m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, ref unit) >= 0) {
 				data.Add(new SceneData(unit));
 			}
 
 			// SDガンマ
-			if (m_scnFile.GetCommandData(0x43, 0x9c, ref unit) >= 0) {
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, ref unit) >= 0) {
 				data.Add(new SceneData(unit));
 			}
 

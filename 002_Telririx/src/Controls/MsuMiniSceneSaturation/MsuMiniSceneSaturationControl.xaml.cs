@@ -180,10 +180,10 @@ namespace Telririx.Controls.MsuMiniSceneSaturation
         {
             bool onOff = false;
             if (m_scnFile != null &&
-                (m_scnFile.GetBitCommandData(41, 148, 0, ref onOff) >= 0 ||
-                 m_scnFile.GetBitCommandData(33, 148, 0, ref onOff) >= 0 ||
-                 m_scnFile.GetBitCommandData(73, 18, 0, ref onOff) >= 0 ||
-                 m_scnFile.GetBitCommandData(65, 18, 0, ref onOff) >= 0))
+                (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, ref onOff) >= 0 ||
+                 m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, ref onOff) >= 0 ||
+                 m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, ref onOff) >= 0 ||
+                 m_scnFile.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, ref onOff) >= 0))
             {
                 if (onOff == true)
                 {
@@ -201,8 +201,8 @@ namespace Telririx.Controls.MsuMiniSceneSaturation
 
             short saturation = 0;
             if (m_scnFile != null &&
-                (m_scnFile.GetAnCommandData(35, 210, ref saturation) >= 0 ||
-                 m_scnFile.GetAnCommandData(67, 9, ref saturation) >= 0))
+                (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, ref saturation) >= 0 ||
+                 m_scnFile.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 9, ref saturation) >= 0))
             {
                 ShortToNormalPaintDataConverter ptConv = new ShortToNormalPaintDataConverter();
 
@@ -250,32 +250,32 @@ namespace Telririx.Controls.MsuMiniSceneSaturation
 
             bool complete = false;
             bool onOff = false;
-            if ((cb_data.GetBitCommandData(41, 148, 0, ref onOff) >= 0 ||
-                 cb_data.GetBitCommandData(33, 148, 0, ref onOff) >= 0) &&
-                (m_scnFile.SetBitCommandData(41, 148, 0, onOff) >= 0 ||
-                 m_scnFile.SetBitCommandData(33, 148, 0, onOff) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, ref onOff) >= 0 ||
+                 cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, ref onOff) >= 0) &&
+                (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, onOff) >= 0 ||
+                 m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, onOff) >= 0))
             {
                 complete = true;
                 Satbtn.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
-            else if ((cb_data.GetBitCommandData(73, 18, 0, ref onOff) >= 0 ||
-                      cb_data.GetBitCommandData(65, 18, 0, ref onOff) >= 0) &&
-                     (m_scnFile.SetBitCommandData(73, 18, 0, onOff) >= 0 ||
-                      m_scnFile.SetBitCommandData(65, 18, 0, onOff) >= 0))
+            else if ((cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, ref onOff) >= 0 ||
+                      cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, ref onOff) >= 0) &&
+                     (m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, onOff) >= 0 ||
+                      m_scnFile.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, onOff) >= 0))
             {
                 complete = true;
                 Satbtn.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
 
             short saturation = 0;
-            if (cb_data.GetAnCommandData(35, 210, ref saturation) >= 0 &&
-                m_scnFile.SetAnCommandData(35, 210, saturation) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, ref saturation) >= 0 &&
+                m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, saturation) >= 0)
             {
                 complete = true;
                 Saturation.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
             }
-            else if (cb_data.GetAnCommandData(67, 9, ref saturation) >= 0 &&
-                     m_scnFile.SetAnCommandData(67, 9, saturation) >= 0)
+            else if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 9, ref saturation) >= 0 &&
+                     m_scnFile.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 9, saturation) >= 0)
             {
                 complete = true;
                 Saturation.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -370,22 +370,22 @@ namespace Telririx.Controls.MsuMiniSceneSaturation
             List<CameraFile.SceneData> scDt = new List<CameraFile.SceneData>();
 
             CameraFile.SceneData data = null;
-            if (m_scnFile.GetCommandData(41, 148, ref data) >= 0 ||
-                m_scnFile.GetCommandData(33, 148, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, ref data) >= 0 ||
+                m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, ref data) >= 0)
             {
                 scDt.Add(new CameraFile.SceneData(data));
             }
-            else if (m_scnFile.GetCommandData(73, 18, ref data) >= 0 ||
-                     m_scnFile.GetCommandData(65, 18, ref data) >= 0)
+            else if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, ref data) >= 0 ||
+                     m_scnFile.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, ref data) >= 0)
             {
                 scDt.Add(new CameraFile.SceneData(data));
             }
 
-            if (m_scnFile.GetCommandData(35, 210, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, ref data) >= 0)
             {
                 scDt.Add(new CameraFile.SceneData(data));
             }
-            else if (m_scnFile.GetCommandData(67, 9, ref data) >= 0)
+            else if (m_scnFile.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 9, ref data) >= 0)
             {
                 scDt.Add(new CameraFile.SceneData(data));
             }

@@ -96,18 +96,18 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			Boolean on = false;
 			if (m_scnFile != null)
 			{
-				if (m_scnFile.GetBitCommandData(41, 129, 0, ref on) >= 0 ||
-					m_scnFile.GetBitCommandData(33, 129, 0, ref on) >= 0)
+				if (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref on) >= 0 ||
+					m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref on) >= 0)
 				{
 					Boolean effOff = false;
 					bool over = false;
-					if (m_scnFile.GetBitCommandData(41, 129, 1, ref effOff) < 0)
+					if (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref effOff) < 0)
 					{
-						m_scnFile.GetBitCommandData(33, 129, 1, ref effOff);
+						m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref effOff);
 					}
-					if (m_scnFile.GetBitCommandData(41, 137, 4, ref over) < 0)
+					if (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref over) < 0)
 					{
-						m_scnFile.GetBitCommandData(33, 137, 4, ref over);
+						m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref over);
 					}
 					on = on && !effOff && !over;
 					if (on)
@@ -130,8 +130,8 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			}
 
 			byte value1 = 0; byte value2 = 0;
-			if ((m_scnFile != null) && (m_scnFile.GetSwCommandData(41, 0, ref value1, ref value2) >= 0 ||
-				m_scnFile.GetSwCommandData(33, 0, ref value1, ref value2) >= 0))
+			if ((m_scnFile != null) && (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref value1, ref value2) >= 0 ||
+				m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref value1, ref value2) >= 0))
 			{
 				var conv = new ShutterMultiValueConverter();
 				ShutterSpeed.Content = (string)conv.Convert(new object[]
@@ -147,13 +147,13 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			do
 			{
 				bool effon = false;
-				if (m_scnFile != null && (m_scnFile.GetBitCommandData(41, 129, 1, ref effon) >= 0 ||
-					m_scnFile.GetBitCommandData(33, 129, 1, ref effon) >= 0))
+				if (m_scnFile != null && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref effon) >= 0 ||
+					m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref effon) >= 0))
 				{
 					Boolean av = false;
-					if (m_scnFile.GetBitCommandData(41, 129, 0, ref av) < 0)
+					if (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref av) < 0)
 					{
-						m_scnFile.GetBitCommandData(33, 129, 0, ref av);
+						m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref av);
 					}
 					effon = effon && av;
 					if (effon)
@@ -172,7 +172,7 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			}
 			while (false);
 			Int16 value = 0;
-			if ((m_scnFile != null) && (m_scnFile.GetAnCommandData(35, 65, ref value) >= 0))
+			if ((m_scnFile != null) && (m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, ref value) >= 0))
 			{
 				var conv = new EcsMultiValueConverter();
 				ECSFreq.Content = (string)conv.Convert(new object[]
@@ -187,13 +187,13 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			do
 			{
 				bool slson = false;
-				if (m_scnFile != null && (m_scnFile.GetBitCommandData(41, 137, 4, ref slson) >= 0 ||
-					m_scnFile.GetBitCommandData(33, 137, 4, ref slson) >= 0))
+				if (m_scnFile != null && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slson) >= 0 ||
+					m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slson) >= 0))
 				{
 					Boolean av = false;
-					if (m_scnFile.GetBitCommandData(41, 129, 0, ref av) < 0)
+					if (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref av) < 0)
 					{
-						m_scnFile.GetBitCommandData(33, 129, 0, ref av);
+						m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref av);
 					}
 					slson = slson && av;
 					if (slson)
@@ -212,8 +212,8 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			}
 			while (false);
 			byte v1 = 0; byte v2 = 0;
-			if ((m_scnFile != null) && (m_scnFile.GetSwCommandData(41, 32, ref v1, ref v2) >= 0 ||
-				m_scnFile.GetSwCommandData(33, 32, ref v1, ref v2) >= 0))
+			if ((m_scnFile != null) && (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref v1, ref v2) >= 0 ||
+				m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref v1, ref v2) >= 0))
 			{
 				CnaByteValueToSlowShutterConverter conv = new
 									CnaByteValueToSlowShutterConverter();
@@ -252,11 +252,11 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			IsDirty = IsDirty ? cb_data.IsDirty : true;
 			bool result = false;
 			bool onOff = false;
-			if (cb_data.GetBitCommandData(41, 129, 0, ref onOff) >= 0 ||
-				cb_data.GetBitCommandData(33, 129, 0, ref onOff) >= 0)
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref onOff) >= 0 ||
+				cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref onOff) >= 0)
 			{
-				if (m_scnFile.SetBitCommandData(41, 129, 0, onOff) >= 0 ||
-					m_scnFile.SetBitCommandData(33, 129, 0, onOff) >= 0)
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, onOff) >= 0 ||
+					m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, onOff) >= 0)
 				{
 					result = true;
 					Shutter.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -264,42 +264,42 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			}
 			byte angle = 0;
 			byte slowPhase = 0;
-			if (cb_data.GetSwCommandData(41, 0, ref angle, ref slowPhase) >= 0 ||
-				cb_data.GetSwCommandData(33, 0, ref angle, ref slowPhase) >= 0)
+			if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref angle, ref slowPhase) >= 0 ||
+				cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref angle, ref slowPhase) >= 0)
 			{
-				if (m_scnFile.SetSwCommandData(41, 0, angle, slowPhase) >= 0 ||
-					m_scnFile.SetSwCommandData(33, 0, angle, slowPhase) >= 0)
+				if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, angle, slowPhase) >= 0 ||
+					m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, angle, slowPhase) >= 0)
 				{
 					result = true;
 					ShutterSpeed.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
 				}
 			}
 			bool eis = false;
-			if (cb_data.GetBitCommandData(41, 129, 1, ref eis) >= 0 ||
-				cb_data.GetBitCommandData(33, 129, 1, ref eis) >= 0)
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref eis) >= 0 ||
+				cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref eis) >= 0)
 			{
-				if (m_scnFile.SetBitCommandData(41, 129, 1, eis) >= 0 ||
-					m_scnFile.SetBitCommandData(33, 129, 1, eis) >= 0)
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, eis) >= 0 ||
+					m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, eis) >= 0)
 				{
 					result = true;
 					ECS.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
 				}
 			}
 			Int16 freq = 0;
-			if (cb_data.GetAnCommandData(35, 65, ref freq) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, ref freq) >= 0)
 			{
-				if (m_scnFile.SetAnCommandData(35, 65, freq) >= 0)
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, freq) >= 0)
 				{
 					result = true;
 					ECSFreq.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
 				}
 			}
 			bool slson = false;
-			if (cb_data.GetBitCommandData(41, 137, 4, ref slson) >= 0 ||
-				cb_data.GetBitCommandData(33, 137, 4, ref slson) >= 0)
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slson) >= 0 ||
+				cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slson) >= 0)
 			{
-				if (m_scnFile.SetBitCommandData(41, 137, 4, slson) >= 0 ||
-					m_scnFile.SetBitCommandData(33, 137, 4, slson) >= 0)
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, slson) >= 0 ||
+					m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, slson) >= 0)
 				{
 					result = true;
 					Sls.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -307,11 +307,11 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			}
 			byte slsFlame = 0;
 			byte slsPhase = 0;
-			if (cb_data.GetSwCommandData(41, 32, ref slsFlame, ref slsPhase) >= 0 ||
-				cb_data.GetSwCommandData(33, 32, ref slsFlame, ref slsPhase) >= 0)
+			if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsFlame, ref slsPhase) >= 0 ||
+				cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsFlame, ref slsPhase) >= 0)
 			{
-				if (m_scnFile.SetSwCommandData(41, 32, slsFlame, slsPhase) >= 0 ||
-					m_scnFile.SetSwCommandData(33, 32, slsFlame, slsPhase) >= 0)
+				if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, slsFlame, slsPhase) >= 0 ||
+					m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, slsFlame, slsPhase) >= 0)
 				{
 					result = true;
 					SlsFlame.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -501,17 +501,17 @@ namespace Telririx.Controls.MsuMiniSceneShutter
 			List<SceneData> data_list = new List<SceneData>();
 			SceneData data = null;
 
-			if (m_scnFile.GetCommandData(41, 129, ref data) >= 0 || m_scnFile.GetCommandData(33, 129, ref data) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0)
 				data_list.Add(new SceneData(data));
-			if (m_scnFile.GetCommandData(41, 0, ref data) >= 0 || m_scnFile.GetCommandData(33, 0, ref data) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref data) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref data) >= 0)
 				data_list.Add(new SceneData(data));
-			if (m_scnFile.GetCommandData(41, 129, ref data) >= 0 || m_scnFile.GetCommandData(33, 129, ref data) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0)
 				data_list.Add(new SceneData(data));
-			if (m_scnFile.GetCommandData(35, 65, ref data) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, ref data) >= 0)
 				data_list.Add(new SceneData(data));
-			if (m_scnFile.GetCommandData(41, 137, ref data) >= 0 || m_scnFile.GetCommandData(33, 137, ref data) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, ref data) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, ref data) >= 0)
 				data_list.Add(new SceneData(data));
-			if (m_scnFile.GetCommandData(41, 32, ref data) >= 0 || m_scnFile.GetCommandData(33, 32, ref data) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref data) >= 0 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref data) >= 0)
 				data_list.Add(new SceneData(data));
 
 			cb_data = new SceneDataCB(PanelId, data_list.ToArray());

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneWhite
 {
@@ -159,8 +160,8 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			bool value = false;
 
 			if (m_scnFile != null
-			 && (m_scnFile.GetBitCommandData(41, 132, 6, ref value) >= 0
-			  || m_scnFile.GetBitCommandData(33, 132, 6, ref value) >= 0))
+			 && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, ref value) >= 0
+			  || m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, ref value) >= 0))
 			{
 				if (value)
 					Atw.Content = "ON";
@@ -173,7 +174,7 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 			
 			short red = 0;
-			if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 1, ref red) >= 0)
+			if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_R, ref red) >= 0)
 			{
 				var cv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
 				this.Red.Content = (string)cv.Convert(new Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = red }, null, null, null);
@@ -184,7 +185,7 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 			
 			short green = 0;
-			if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 2, ref green) >= 0)
+			if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_G, ref green) >= 0)
 			{
 				Green.Content = green.ToString("x4");
 				var cv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
@@ -196,7 +197,7 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 			
 			short blue = 0;
-			if (m_scnFile != null && m_scnFile.GetAnCommandData(35, 3, ref blue) >= 0)
+			if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_B, ref blue) >= 0)
 			{
 				Blue.Content = blue.ToString("x4");
 				var cv = new Telririx.Common.MsuConverter.ShortToNormalPaintDataConverter();
@@ -240,11 +241,11 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			bool valid = false;
 
 			bool awb = false;
-			if (cb_data.GetBitCommandData(41, 132, 6, ref awb) >= 0
-			|| cb_data.GetBitCommandData(33, 132, 6, ref awb) >= 0)
+			if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, ref awb) >= 0
+			|| cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, ref awb) >= 0)
 			{
-				if (m_scnFile.SetBitCommandData(41, 132, 6, awb) >= 0
-				|| m_scnFile.SetBitCommandData(33, 132, 6, awb) >= 0)
+				if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, awb) >= 0
+				|| m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, awb) >= 0)
 				{
 					valid = true;
 					Atw.BorderBrush = IsDirty
@@ -254,8 +255,8 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 
 			short red = 0;
-			if (cb_data.GetAnCommandData(35, 1, ref red) >= 0
-			 && m_scnFile.SetAnCommandData(35, 1, red) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_R, ref red) >= 0
+			 && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_R, red) >= 0)
 			{
 				valid = true;
 				Red.BorderBrush = IsDirty
@@ -264,8 +265,8 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 
 			short green = 0;
-			if (cb_data.GetAnCommandData(35, 2, ref green) >= 0
-			 && m_scnFile.SetAnCommandData(35, 2, green) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_G, ref green) >= 0
+			 && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_G, green) >= 0)
 			{
 				valid = true;
 				Green.BorderBrush = IsDirty
@@ -274,8 +275,8 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 			}
 			
 			short blue = 0;
-			if (cb_data.GetAnCommandData(35, 3, ref blue) >= 0
-			 && m_scnFile.SetAnCommandData(35, 3, blue) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_B, ref blue) >= 0
+			 && m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_B, blue) >= 0)
 			{
 				valid = true;
 				Blue.BorderBrush = IsDirty
@@ -404,23 +405,23 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 
 			Telririx.Common.CameraFile.SceneData sceneData = null;
 
-			if (m_scnFile.GetCommandData(41, 132, ref sceneData) >= 0
-			 || m_scnFile.GetCommandData(33, 132, ref sceneData) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, ref sceneData) >= 0
+			 || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, ref sceneData) >= 0)
 			{
 				sceneDataList.Add(new Telririx.Common.CameraFile.SceneData(sceneData));
 			}
 
-			if (m_scnFile.GetCommandData(35, 1, ref sceneData) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_R, ref sceneData) >= 0)
 			{
 				sceneDataList.Add(new Telririx.Common.CameraFile.SceneData(sceneData));
 			}
 
-			if (m_scnFile.GetCommandData(35, 2, ref sceneData) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_G, ref sceneData) >= 0)
 			{
 				sceneDataList.Add(new Telririx.Common.CameraFile.SceneData(sceneData));
 			}
 
-			if (m_scnFile.GetCommandData(35, 3, ref sceneData) >= 0)
+			if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_B, ref sceneData) >= 0)
 			{
 				sceneDataList.Add(new Telririx.Common.CameraFile.SceneData(sceneData));
 			}

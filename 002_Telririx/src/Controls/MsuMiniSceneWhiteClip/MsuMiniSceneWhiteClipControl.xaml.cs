@@ -164,8 +164,8 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
             // overwritten. Example: the first lookup returns -1 and the second returns 0 with
             // true, so the row shows "ON". If both are negative, the row is blank.
             if (m_scnFile != null
-                && (m_scnFile.GetBitCommandData(0x29, 130, 1, ref data) >= 0
-                || m_scnFile.GetBitCommandData(33, 130, 1, ref data) >= 0))
+                && (m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, ref data) >= 0
+                || m_scnFile.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, ref data) >= 0))
             {
                 if (data)
                     WhiteClipOff.Content = "ON";
@@ -182,7 +182,7 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
             // the label text. A failed read or a missing scene leaves the row empty, which
             // CheckVariant later treats as "no value".
             short mdata = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 32, ref mdata) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, ref mdata) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 // The converter is called directly rather than through a binding, so its target
@@ -194,7 +194,7 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
                 Master.Content = "";
             }
             short rdata = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 33, ref rdata) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, ref rdata) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Red.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = rdata }, null, null, null);
@@ -204,7 +204,7 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
                 Red.Content = "";
             }
             short gdata = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 34, ref gdata) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, ref gdata) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Green.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = gdata }, null, null, null);
@@ -214,7 +214,7 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
                 Green.Content = "";
             }
             short bdata = 0;
-            if (m_scnFile != null && m_scnFile.GetAnCommandData(0x23, 35, ref bdata) >= 0)
+            if (m_scnFile != null && m_scnFile.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, ref bdata) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Blue.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = bdata }, null, null, null);
@@ -278,11 +278,11 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
                 // two || pairs short-circuit independently. Example: the packet has only the
                 // second command and the file has the first, so the read uses the second and the
                 // write succeeds on the first.
-                if (cb_data.GetBitCommandData(0x29, 130, 1, ref f) >= 0
-                    || cb_data.GetBitCommandData(33, 130, 1, ref f) >= 0)
+                if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, ref f) >= 0
+                    || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, ref f) >= 0)
                 {
-                    if (m_scnFile.SetBitCommandData(0x29, 130, 1, f) >= 0
-                        || m_scnFile.SetBitCommandData(33, 130, 1, f) >= 0)
+                    if (m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, f) >= 0
+                        || m_scnFile.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, f) >= 0)
                     {
                         ret = true;
                         // Marks the pasted row with the changed-value colour while dirty, and with
@@ -297,9 +297,9 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
                 short value = 0;
                 // A level missing from the packet, or one the scene refuses, keeps its old value
                 // and its old border.
-                if (cb_data.GetAnCommandData(0x23, 32, ref value) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, ref value) >= 0)
                 {
-                    if (m_scnFile.SetAnCommandData(0x23, 32, value) >= 0)
+                    if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, value) >= 0)
                     {
                         ret = true;
                         Master.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -310,9 +310,9 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
             // Rペイント
             {
                 short value = 0;
-                if (cb_data.GetAnCommandData(0x23, 33, ref value) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, ref value) >= 0)
                 {
-                    if (m_scnFile.SetAnCommandData(0x23, 33, value) >= 0)
+                    if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, value) >= 0)
                     {
                         ret = true;
                         Red.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -323,9 +323,9 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
             // Gペイント
             {
                 short value = 0;
-                if (cb_data.GetAnCommandData(0x23, 34, ref value) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, ref value) >= 0)
                 {
-                    if (m_scnFile.SetAnCommandData(0x23, 34, value) >= 0)
+                    if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, value) >= 0)
                     {
                         ret = true;
                         Green.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -336,9 +336,9 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
             // Bペイント
             {
                 short value = 0;
-                if (cb_data.GetAnCommandData(0x23, 35, ref value) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, ref value) >= 0)
                 {
-                    if (m_scnFile.SetAnCommandData(0x23, 35, value) >= 0)
+                    if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, value) >= 0)
                     {
                         ret = true;
                         Blue.BorderBrush = (IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
@@ -366,29 +366,29 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClip
             SceneData data = null;
 
             // ホワイトクリップ
-            if (m_scnFile.GetCommandData(0x29, 130, ref data) >= 0
-                || m_scnFile.GetCommandData(33, 130, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) >= 0
+                || m_scnFile.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) >= 0)
             {
                 lst.Add(new SceneData(data));
             }
 
             // マスターペイント
-            if (m_scnFile.GetCommandData(0x23, 32, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, ref data) >= 0)
             {
                 lst.Add(new SceneData(data));
             }
             // Rペイント
-            if (m_scnFile.GetCommandData(0x23, 33, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, ref data) >= 0)
             {
                 lst.Add(new SceneData(data));
             }
             // Gペイント
-            if (m_scnFile.GetCommandData(0x23, 34, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, ref data) >= 0)
             {
                 lst.Add(new SceneData(data));
             }
             // Bペイント
-            if (m_scnFile.GetCommandData(0x23, 35, ref data) >= 0)
+            if (m_scnFile.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, ref data) >= 0)
             {
                 lst.Add(new SceneData(data));
             }
