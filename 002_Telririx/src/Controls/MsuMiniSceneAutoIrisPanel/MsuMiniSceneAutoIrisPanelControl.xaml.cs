@@ -46,14 +46,14 @@ namespace Telririx.Controls.MsuMiniSceneAutoIrisPanel
             {
                 // Values outside 0 to 32 are ignored, so the count and visibility stay unchanged;
                 // 0 hides every column.
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
 
                     // All 32 are visited, not just the count, so shrinking the count also hides
                     // columns that were shown before; for example, a value of 5 shows indices 0 to
                     // 4 and hides 5 to 31.
-                    for (int i = 0; i < 32; i++)
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
                     {
                         // シーン数文のコントロールを表示する。
                         if (i < m_sceneCount)
@@ -72,7 +72,7 @@ namespace Telririx.Controls.MsuMiniSceneAutoIrisPanel
         /// <summary>
         /// ミニ・シーン・パネルが保持しているコントロール
         /// </summary>
-                private IMiniScene[] m_controls = new IMiniScene[32];
+                private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         /// <summary>
         /// コントロールを引き抜く(1～32)
@@ -80,7 +80,7 @@ namespace Telririx.Controls.MsuMiniSceneAutoIrisPanel
         public IMiniScene GetControl(int scn_no)
         {
             // scn_no is one-based here, so scene 1 is array index 0.
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

@@ -14,6 +14,7 @@ using System.Windows.Controls;
 
 using Telririx.Common.MiniSceneIF;
 using Telririx.Controls.MsuMiniSceneBlackGamma;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneBlackGammaPanel
 {
@@ -39,10 +40,10 @@ namespace Telririx.Controls.MsuMiniSceneBlackGammaPanel
             {
                 // A value above 32 or below 0 is dropped silently; for example, 32 shows all slots
                 // and 0 hides every one.
-                if ((value >= 0) && (value <= 32))
+                if ((value >= 0) && (value <= (int)SettingLimit.SL_MAX_SCENE_COUNT))
                 {
                     m_sceneCount = value;
-                    for (int scn_no = 0; scn_no < 32; scn_no++)
+                    for (int scn_no = 0; scn_no < (int)SettingLimit.SL_MAX_SCENE_COUNT; scn_no++)
                     {
                         if (scn_no < m_sceneCount)
                         {
@@ -62,7 +63,7 @@ namespace Telririx.Controls.MsuMiniSceneBlackGammaPanel
         /// </summary>
         public IMiniScene GetControl(int scn_no)
         {
-            if ((1 <= scn_no) && (scn_no <= 32))
+            if ((1 <= scn_no) && (scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT))
             {
                 return m_controls[scn_no - 1];
             }
@@ -135,7 +136,7 @@ namespace Telririx.Controls.MsuMiniSceneBlackGammaPanel
         /// Indexed by slot; the constructor below fills every entry, so later code assumes no null
         /// slot.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         public MsuMiniSceneBlackGammaPanelControl()
         {
             InitializeComponent();

@@ -14,6 +14,7 @@ using System.Windows.Controls;
 
 using Telririx.Common.MiniSceneIF;
 using Telririx.Controls.MsuMiniSceneBlack;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneBlackPanel
 {
@@ -40,10 +41,10 @@ namespace Telririx.Controls.MsuMiniSceneBlackPanel
             {
                 // Values outside 0 to 32 are ignored and leave both the count and the visibility
                 // as they were; for example, 5 shows slots 0 to 4 and hides the other 27.
-                if ((value >= 0) && (value <= 32))
+                if ((value >= 0) && (value <= (int)SettingLimit.SL_MAX_SCENE_COUNT))
                 {
                     m_sceneCount = value;
-                    for (int scn_no = 0; scn_no < 32; scn_no++)
+                    for (int scn_no = 0; scn_no < (int)SettingLimit.SL_MAX_SCENE_COUNT; scn_no++)
                     {
                         if (scn_no < m_sceneCount)
                         {
@@ -64,7 +65,7 @@ namespace Telririx.Controls.MsuMiniSceneBlackPanel
         /// </summary>
         public IMiniScene GetControl(int scn_no)
         {
-            if ((1 <= scn_no) && (scn_no <= 32))
+            if ((1 <= scn_no) && (scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT))
             {
                 return m_controls[scn_no - 1];
             }
@@ -159,7 +160,7 @@ namespace Telririx.Controls.MsuMiniSceneBlackPanel
         /// <summary>
         /// Slot order is the display order, and a slot's index plus one is its scene number.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         public MsuMiniSceneBlackPanelControl()
         {
             InitializeComponent();

@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneCrossColorReducePanel
 {
@@ -27,7 +28,7 @@ namespace Telririx.Controls.MsuMiniSceneCrossColorReducePanel
         /// <summary>
         /// Filled in the constructor from the named XAML controls, so no entry is null afterwards.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         public MiniSceneId PanelId
         {
@@ -41,7 +42,7 @@ namespace Telririx.Controls.MsuMiniSceneCrossColorReducePanel
             {
                 // A value outside 0..32 is ignored, leaving the previous count and visibility
                 // unchanged.
-                if (value >= 0 && value <= 32)
+                if (value >= 0 && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
                     for (int ii = 0; ii < System.Linq.Enumerable.Count(m_controls); ii++)
@@ -64,7 +65,7 @@ namespace Telririx.Controls.MsuMiniSceneCrossColorReducePanel
         /// </summary>
         public IMiniScene GetControl(int scn_no)
         {
-            if (scn_no >= 1 && scn_no <= 32)
+            if (scn_no >= 1 && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 return m_controls[scn_no - 1];
             else
                 return null;

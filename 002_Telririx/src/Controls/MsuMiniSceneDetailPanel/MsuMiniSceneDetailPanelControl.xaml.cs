@@ -12,6 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Telririx.Controls.MsuMiniSceneDetail;
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneDetailPanel
 {
@@ -28,13 +29,13 @@ namespace Telririx.Controls.MsuMiniSceneDetailPanel
             {
                 // Values outside 0 to 32 are ignored, so the count and every visibility flag stay
                 // as they were.
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
 
                     // Every slot is rewritten, so shrinking the count from 10 to 4 hides positions
                     // 5 through 10 and keeps 1 through 4 shown.
-                    for (var i = 0; i < 32; ++i)
+                    for (var i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; ++i)
                     {
                         if (i < m_sceneCount)
                             m_controls[i].Visible = true;
@@ -50,7 +51,7 @@ namespace Telririx.Controls.MsuMiniSceneDetailPanel
         {
             // Scene numbers are 1-based here, so 1 maps to index 0 and 32 to index 31; any other
             // number yields null.
-            if ((1 <= scn_no) && (scn_no <= 32))
+            if ((1 <= scn_no) && (scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT))
                 return m_controls[scn_no - 1];
             return null;
         }
@@ -113,7 +114,7 @@ namespace Telririx.Controls.MsuMiniSceneDetailPanel
 
         #region ---- private ----
         int m_sceneCount;
-        IMiniScene[] m_controls = new IMiniScene[32];
+        IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         #endregion
 
         /// <summary>

@@ -11,6 +11,7 @@ namespace Telririx.Controls.MsuMiniSceneFlarePanel {
     using System.Windows;
     using System.Windows.Controls;
     using Telririx.Common.MiniSceneIF;
+    using Telririx.Common.CnaClassLibrary;
 
     /// <summary>
     /// MsuMiniSceneFlarePanelControl.xaml に対する相互作用ロジック
@@ -22,7 +23,7 @@ namespace Telririx.Controls.MsuMiniSceneFlarePanel {
         /// may hold Scene5. Must stay in the same order as spScn.Children, because MoveControl
         /// moves both by the same indices.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         private int m_sceneCount = 0;
         #endregion
 
@@ -83,10 +84,10 @@ namespace Telririx.Controls.MsuMiniSceneFlarePanel {
             set {
                 // Values outside 0..32 are ignored and leave both the count and the visibility
                 // unchanged. A value of 0 hides every entry.
-                if ((0 <= value) && (value <= 32)) {
+                if ((0 <= value) && (value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)) {
                     m_sceneCount = value;
 
-                    for (int scn = 0; scn < 32; scn++) {
+                    for (int scn = 0; scn < (int)SettingLimit.SL_MAX_SCENE_COUNT; scn++) {
                         if (scn < m_sceneCount) {
                             m_controls[scn].Visible = true;
                         } else {
@@ -100,7 +101,7 @@ namespace Telririx.Controls.MsuMiniSceneFlarePanel {
         public IMiniScene GetControl(int scn_no) {
             // Takes a 1-based scene number, unlike the 0-based indices of MoveControl.
             // Out-of-range numbers give null.
-            if ((1 <= scn_no) && (scn_no <= 32)) {
+            if ((1 <= scn_no) && (scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)) {
                 return m_controls[scn_no - 1];
             } else {
                 return null;

@@ -14,6 +14,7 @@ namespace Telririx.Controls.MsuMiniSceneGammaPanel
     using System;
     using System.Windows;
     using System.Windows.Controls;
+    using Telririx.Common.CnaClassLibrary;
 
     /// <summary>
     /// MsuMiniSceneGammaPanelControl.xaml の相互作用ロジック
@@ -24,7 +25,7 @@ namespace Telririx.Controls.MsuMiniSceneGammaPanel
         /// <summary>
         /// Scene controls in display order; index i holds the control whose SceneNo is i + 1.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         private int m_sceneCount;
         #endregion
         #region public methods
@@ -40,11 +41,11 @@ namespace Telririx.Controls.MsuMiniSceneGammaPanel
             {
                 // Values outside 0..32 are ignored and leave count and visibility unchanged; 0
                 // hides every entry.
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
 
-                    for (int i = 0; i < 32; i++)
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
                     {
                         if (i < m_sceneCount)
                         {
@@ -63,7 +64,7 @@ namespace Telririx.Controls.MsuMiniSceneGammaPanel
         {
             // Scene numbers are 1-based, so scene 1 maps to index 0; anything outside 1..32 yields
             // null.
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

@@ -15,6 +15,7 @@ namespace Telririx.Controls.MsuMiniSceneGammaTablePanel
     using System.Windows.Controls;
 
     using Telririx.Common.MiniSceneIF;
+    using Telririx.Common.CnaClassLibrary;
 
     /// <summary>
     /// MsuMiniSceneGammaTablePanelControl.xaml の相互作用ロジック
@@ -71,7 +72,7 @@ namespace Telririx.Controls.MsuMiniSceneGammaTablePanel
         /// Index i is always scene i + 1 and the i-th child of spScn; MoveControl keeps this in
         /// step.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         #region public Properites
 
@@ -88,11 +89,11 @@ namespace Telririx.Controls.MsuMiniSceneGammaTablePanel
             {
                 // Values outside 0..32 are ignored and the count stays as it was; 0 hides every
                 // scene.
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
 
-                    for (int i = 0; i < 32; i++)
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
                     {
                         if (i < m_sceneCount)
                         {
@@ -116,7 +117,7 @@ namespace Telririx.Controls.MsuMiniSceneGammaTablePanel
         /// </summary>
         public IMiniScene GetControl(int scn_no)
         {
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

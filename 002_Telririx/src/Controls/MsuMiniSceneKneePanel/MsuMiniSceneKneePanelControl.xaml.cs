@@ -13,6 +13,7 @@ using System.Windows.Controls;
 
 using Telririx.Common.MiniSceneIF;
 using Telririx.Controls.MsuMiniSceneKnee;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneKneePanel
 {
@@ -72,7 +73,7 @@ namespace Telririx.Controls.MsuMiniSceneKneePanel
         /// <summary>
         /// Holds the entries in display order, where SceneNo is always index + 1.
         /// </summary>
-        IMiniScene[] m_controls = new IMiniScene[32];
+        IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         public MiniSceneId PanelId
         {
@@ -86,11 +87,11 @@ namespace Telririx.Controls.MsuMiniSceneKneePanel
             {
                 // A value outside 0..32 is ignored, leaving the count and the visibility
                 // unchanged. A value of 0 hides every entry.
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
 
-                    for (int i = 0; i < 32; ++i)
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; ++i)
                     {
                         if (i < m_sceneCount)
                         {
@@ -111,7 +112,7 @@ namespace Telririx.Controls.MsuMiniSceneKneePanel
         {
             // scn_no is 1-based and is not checked against SceneCount, so hidden entries are
             // returned too.
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

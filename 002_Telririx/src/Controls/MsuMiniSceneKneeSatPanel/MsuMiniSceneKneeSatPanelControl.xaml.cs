@@ -11,6 +11,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneKneeSatPanel
 {
@@ -78,12 +79,12 @@ namespace Telririx.Controls.MsuMiniSceneKneeSatPanel
             {
                 // Values outside 0 to 32 are ignored, so the previous count and visibility stay as
                 // they were.
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
                     // For example, with the value 3, indices 0 to 2 are shown and 3 to 31 are
                     // hidden.
-                    for (int i = 0; i < 32; i++)
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
                     {
                         if (i < m_sceneCount)
                         {
@@ -106,7 +107,7 @@ namespace Telririx.Controls.MsuMiniSceneKneeSatPanel
         /// <summary>
         /// 保持シーンパネル
         /// </summary>
-        IMiniScene[] m_controls = new IMiniScene[32];
+        IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         /// <summary>
         /// シーン番号に対応した制御取得
@@ -116,7 +117,7 @@ namespace Telririx.Controls.MsuMiniSceneKneeSatPanel
         public IMiniScene GetControl(int scn_no)
         {
             // scn_no is 1-based here, so 0 or 33 returns null.
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

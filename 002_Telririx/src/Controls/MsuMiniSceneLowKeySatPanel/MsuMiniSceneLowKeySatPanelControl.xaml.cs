@@ -11,6 +11,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneLowKeySatPanel
 {
@@ -36,12 +37,12 @@ namespace Telririx.Controls.MsuMiniSceneLowKeySatPanel
             set
             {
                 // Out-of-range values are ignored, leaving the count and visibility unchanged.
-                if( 0<= value && value <= 32 )
+                if( 0<= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT )
                 {
                     m_sceneCount = value;
                     // Visibility follows array position, not SceneNo; after moves these stay in
                     // step because MoveControl renumbers by position.
-                    for (int i = 0; i < 32; i++)
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
                     {
                         if (i < m_sceneCount)
                         {
@@ -60,7 +61,7 @@ namespace Telririx.Controls.MsuMiniSceneLowKeySatPanel
         /// Position i holds the control currently numbered i + 1; the constructor fills every
         /// entry.
         /// </summary>
-        IMiniScene[] m_controls = new IMiniScene[32];
+        IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         public MsuMiniSceneLowKeySatPanelControl()
         {
@@ -142,7 +143,7 @@ namespace Telririx.Controls.MsuMiniSceneLowKeySatPanel
         /// </summary>
         public IMiniScene GetControl(int scn_no)
         {
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Telririx.Common.MiniSceneIF;
 using Telririx.Controls.MsuMiniSceneMasterGain;
+using Telririx.Common.CnaClassLibrary;
 
 /// <summary>MsuMiniSceneMasterGainPanelControl.xaml の相互作用ロジック</summary>
 public partial class MsuMiniSceneMasterGainPanelControl : UserControl, IMiniScenePanel {
@@ -33,9 +34,9 @@ public partial class MsuMiniSceneMasterGainPanelControl : UserControl, IMiniScen
         set {
             // Values outside 0..32 are ignored, leaving the count and visibility unchanged; for
             // example, 5 shows array slots 0–4, whichever controls now sit there.
-            if(0 <= value && value <= 32) {
+            if(0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT) {
                 this.m_sceneCount = value;
-                for(int i = 0; i < 32; i++) {
+                for(int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++) {
                     if(i < this.m_sceneCount) {
                         this.m_controls[i].Visible = true;
                     } else {
@@ -54,7 +55,7 @@ public partial class MsuMiniSceneMasterGainPanelControl : UserControl, IMiniScen
     public IMiniScene GetControl(int scn_no) {
         // scn_no is 1-based here, unlike MoveControl's 0-based indices; anything outside 1..32
         // yields null.
-        if(1 <= scn_no && scn_no <= 32) {
+        if(1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT) {
             return this.m_controls[scn_no - 1];
         } else {
             return null;
@@ -140,7 +141,7 @@ public partial class MsuMiniSceneMasterGainPanelControl : UserControl, IMiniScen
     }
 
     /// <summary>シーンコントロール配列</summary>
-    private IMiniScene[] m_controls = new IMiniScene[32];
+    private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
     /// <summary>コンストラクタ</summary>
     public MsuMiniSceneMasterGainPanelControl() {

@@ -13,6 +13,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Telririx.Common.MiniSceneIF;
 using Telririx.Controls.MsuMiniSceneMatrix;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneMatrixPanel
 {
@@ -40,10 +41,10 @@ namespace Telririx.Controls.MsuMiniSceneMatrixPanel
                 // visibility stay as they were. Setting 5 shows slots 0 to 4 (scenes 1 to 5) and
                 // hides slots 5 to 31. Visibility follows array position, so after a move the
                 // shown scenes are the first N in the current order.
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
-                    for (int i = 0; i < 32; ++i)
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; ++i)
                     {
                         if (i < m_sceneCount)
                         {
@@ -62,14 +63,14 @@ namespace Telririx.Controls.MsuMiniSceneMatrixPanel
         /// Slot i holds the control at child index i of spScn, and that control's SceneNo is i + 1.
         /// MoveControl keeps the array, the children and the numbers in step.
         /// </summary>
-        IMiniScene[] m_controls = new IMiniScene[32];
+        IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         /// <summary>
         /// scn_no counts from 1. Zero, a negative number or anything above 32 returns null instead
         /// of throwing.
         /// </summary>
         public IMiniScene GetControl(int scn_no)
         {
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

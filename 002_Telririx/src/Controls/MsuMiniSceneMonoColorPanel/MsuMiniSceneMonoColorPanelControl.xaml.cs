@@ -15,6 +15,7 @@ using System.Windows.Media;
 
 
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneMonoColorPanel
 {
@@ -34,7 +35,7 @@ namespace Telririx.Controls.MsuMiniSceneMonoColorPanel
         /// Its length of 32 is the upper bound every range check in the class uses, and its order
         /// must stay the same as that of spScn.Children.
         /// </summary>
-        IMiniScene[] m_controls = new IMiniScene[32];
+        IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         #endregion フィールド
 
         #region プロパティ

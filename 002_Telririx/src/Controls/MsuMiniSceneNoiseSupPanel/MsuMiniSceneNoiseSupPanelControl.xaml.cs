@@ -13,6 +13,7 @@ using System.Windows.Controls;
 
 using Telririx.Common.MiniSceneIF;
 using Telririx.Controls.MsuMiniSceneNoiseSup;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneNoiseSupPanel
 {
@@ -24,7 +25,7 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSupPanel
         /// <summary>
         ///　シーンコントロールコレクション
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         /// <summary>
         /// パネルID
@@ -44,10 +45,10 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSupPanel
             get { return m_sceneCount; }
             set
             {
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
-                    for (int i = 0; i < 32; i++)
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
                         m_controls[i].Visible = i < m_sceneCount ? true : false;
                 }
             }
@@ -59,7 +60,7 @@ namespace Telririx.Controls.MsuMiniSceneNoiseSupPanel
         public IMiniScene GetControl(int scn_no)
         {
             // シーン番号は1-32
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 return m_controls[scn_no - 1];
             else
                 return null;

@@ -10,6 +10,7 @@ using Telririx.Common.MiniSceneIF;
 using System;
 using System.Linq;
 using System.Windows.Controls;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneOpticalFilterPanel
 {
@@ -21,7 +22,7 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilterPanel
         /// <summary>
         /// The table size, the visibility loop and every range check depend on this count.
         /// </summary>
-        private const int MAX_SCENE = 32;
+        private const int MAX_SCENE = (int)SettingLimit.SL_MAX_SCENE_COUNT;
 
         private int m_sceneCount = 0;
         /// <summary>

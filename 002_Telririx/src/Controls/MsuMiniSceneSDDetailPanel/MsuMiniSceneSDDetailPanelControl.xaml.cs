@@ -14,6 +14,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetailPanel
 	using System.Windows.Controls;
 	using Telririx.Common.MiniSceneIF;
 	using System.Linq;
+	using Telririx.Common.CnaClassLibrary;
 
 	/// <summary>
 	/// MsuMiniSceneSDDetailPanel.xaml の相互作用ロジック
@@ -37,13 +38,13 @@ namespace Telririx.Controls.MsuMiniSceneSDDetailPanel
 			set 
 			{
 				// Values outside 0..32 are ignored, so the count and visibility stay unchanged.
-				if (0 <= value && value <= 32)
+				if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
 				{
 					m_sceneCount = value;
 
 					// Walks all 32 slots, not just up to the new count, so lowering the count
 					// hides the slots above it again.
-					for (int i = 0; i < 32; i++)
+					for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
 					{
 						if (i < m_sceneCount)
 						{
@@ -64,7 +65,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetailPanel
 		public IMiniScene GetControl(int scn_no)
 		{
 			// scn_no is 1-based, so 1 returns slot 0; any number outside 1..32 returns null.
-			if (1 <= scn_no && scn_no <= 32)
+			if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
 			{
 				return m_controls[scn_no - 1];
 			}
@@ -146,7 +147,7 @@ namespace Telririx.Controls.MsuMiniSceneSDDetailPanel
 		// [初期化系メソッド]
 		//==============================================================
 
-		private IMiniScene[] m_controls = new IMiniScene[32];
+		private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
 		/// <summary>
 		/// コンストラクタ．

@@ -15,6 +15,7 @@ using System.Windows.Controls;
 using Telririx.Controls.MsuMiniSceneSDGamma;
 using Telririx.Common.MiniSceneIF;
 using System.Windows.Media.Animation;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneSDGammaPanel
 {
@@ -27,7 +28,7 @@ namespace Telririx.Controls.MsuMiniSceneSDGammaPanel
         /// <summary>
         /// Fixed at 32 entries; after any move, index i holds the slot numbered i + 1.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         private int m_sceneCount;
         
         public MiniSceneId PanelId
@@ -44,12 +45,12 @@ namespace Telririx.Controls.MsuMiniSceneSDGammaPanel
             {
                 // Values outside 0 to 32 are ignored, leaving both the count and every slot's
                 // visibility unchanged.
-                if (0 <= value && value <= 32)
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
 
                     // SDGammaパネル数を制御する
-                    for (int ii = 0; ii < 32; ++ii)
+                    for (int ii = 0; ii < (int)SettingLimit.SL_MAX_SCENE_COUNT; ++ii)
                     {
                         if (ii < m_sceneCount)
                         {
@@ -68,7 +69,7 @@ namespace Telririx.Controls.MsuMiniSceneSDGammaPanel
         /// </summary>
         public IMiniScene GetControl(int scn_no)
         {
-            if (1 <= scn_no && scn_no <= 32)
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

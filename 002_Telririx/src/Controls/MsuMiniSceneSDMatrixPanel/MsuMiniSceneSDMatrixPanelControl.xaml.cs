@@ -12,6 +12,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Telririx.Common.CnaClassLibrary;
 
 
 namespace Telririx.Controls.MsuMiniSceneSDMatrixPanel
@@ -35,7 +36,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrixPanel
         /// every slot, and afterwards the array is only permuted, so every entry is non-null after
         /// construction.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         public int SceneCount
         {
@@ -44,13 +45,13 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrixPanel
             {
                 // Values outside 0 to 32 are ignored and leave both the count and the visibility
                 // unchanged; a value of 0 hides every scene.
-                if( value >= 0 && value <= 32)
+                if( value >= 0 && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
                 {
                     m_sceneCount = value;
                     // Walks all 32 slots rather than only the range that changed, so visibility
                     // always matches the count afterwards. For example, a count of 3 shows indices
                     // 0 to 2 and hides 3 to 31.
-                    for( int ii = 0; ii < 32; ii++ )
+                    for( int ii = 0; ii < (int)SettingLimit.SL_MAX_SCENE_COUNT; ii++ )
                     {
                         if( ii < m_sceneCount )
                         {
@@ -72,7 +73,7 @@ namespace Telririx.Controls.MsuMiniSceneSDMatrixPanel
         /// </summary>
         public IMiniScene GetControl(int scn_no)
         {
-            if (scn_no >= 1 && scn_no <= 32)
+            if (scn_no >= 1 && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
             {
                 return m_controls[scn_no - 1];
             }

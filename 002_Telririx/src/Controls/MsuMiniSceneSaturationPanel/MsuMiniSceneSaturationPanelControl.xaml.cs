@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneSaturationPanel
 {
@@ -40,13 +41,13 @@ namespace Telririx.Controls.MsuMiniSceneSaturationPanel
       set
       {
         // Values outside 0 to 32 are ignored, leaving the count and visibility unchanged.
-        if (0 <= value && value <= 32)
+        if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
         {
           m_sceneCount = value;
 
           // Every slot is visited so lowering the count hides scenes shown earlier; a count of 3
           // shows indices 0 to 2 and hides 3 to 31.
-          for (int i = 0; i < 32; i++)
+          for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
           {
             if (i < m_sceneCount)
             {
@@ -72,7 +73,7 @@ namespace Telririx.Controls.MsuMiniSceneSaturationPanel
     {
       // Scene numbers here are 1-based, unlike MoveControl's 0-based positions; other numbers give
       // null.
-      if (1 <= scn_no && scn_no <= 32)
+      if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT)
       {
         return m_controls[scn_no - 1];
       }
@@ -159,7 +160,7 @@ namespace Telririx.Controls.MsuMiniSceneSaturationPanel
     /// <summary>
     /// シーンパネルコントロールの配列
     /// </summary>
-    private IMiniScene[] m_controls = new IMiniScene[32];
+    private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
     /// <summary>
     /// コンストラクタ

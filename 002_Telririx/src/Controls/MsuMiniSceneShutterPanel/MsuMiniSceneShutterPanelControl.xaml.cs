@@ -27,7 +27,7 @@ namespace Telririx.Controls.MsuMiniSceneShutterPanel {
         /// array and spScn.Children together, or export order and scene numbers drift from what is
         /// displayed.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         public MsuMiniSceneShutterPanelControl() {
             InitializeComponent();
@@ -78,9 +78,9 @@ namespace Telririx.Controls.MsuMiniSceneShutterPanel {
             set {
                 // Values outside 0 to 32 are ignored and the previous count stays. For example,
                 // setting 5 makes slots 0 to 4 visible and hides slots 5 to 31.
-                if (0 <= value && value <= 32) {
+                if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT) {
                     m_sceneCount = value;
-                    for (int i = 0; i < 32; i++) {
+                    for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++) {
                         if (i < m_sceneCount) {
                             m_controls[i].Visible = true;
                         } else {
@@ -96,7 +96,7 @@ namespace Telririx.Controls.MsuMiniSceneShutterPanel {
         /// original XAML name; returns null outside 1 to 32.
         /// </summary>
         public IMiniScene GetControl(int scn_no) {
-            if (1 <= scn_no && scn_no <= 32) {
+            if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT) {
                 return m_controls[scn_no - 1];
             };
             return null;

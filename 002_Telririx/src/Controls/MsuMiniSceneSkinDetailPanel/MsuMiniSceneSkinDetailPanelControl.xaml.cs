@@ -10,6 +10,7 @@
 using System;
 using System.Linq;
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneSkinDetailPanel
 {
@@ -22,7 +23,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetailPanel
         /// The constructor fills all 32 slots; SceneCount, MoveControl and the export read entries
         /// without a null check, while CheckVariant skips null ones.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
         /// <summary>
         /// Number of leading scenes that are shown and exported; it is changed only through
         /// SceneCount, so it stays within 0..32.
@@ -44,12 +45,12 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetailPanel
             {
                 // A value outside 0..32 is ignored, and the count and visibility stay as they
                 // were.
-                if (value < 0 || 32 < value)
+                if (value < 0 || (int)SettingLimit.SL_MAX_SCENE_COUNT < value)
                     return;
                 m_sceneCount = value;
                 // Every slot is visited, so scenes shown by an earlier, larger count are hidden
                 // again; for example, a count of 3 shows indices 0-2 and hides 3-31.
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
                 {
                     if (i < m_sceneCount)
                         m_controls[i].Visible = true;
@@ -66,7 +67,7 @@ namespace Telririx.Controls.MsuMiniSceneSkinDetailPanel
         {
             // Scene numbers are 1-based here, so 0 or 33 returns null instead of reading outside
             // the array.
-            if (scn_no < 1 || 32 < scn_no)
+            if (scn_no < 1 || (int)SettingLimit.SL_MAX_SCENE_COUNT < scn_no)
                 return null;
             return m_controls[scn_no - 1];
         }

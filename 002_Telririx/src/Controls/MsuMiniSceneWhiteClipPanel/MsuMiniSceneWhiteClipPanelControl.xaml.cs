@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneWhiteClipPanel
 {
@@ -24,7 +25,7 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClipPanel
         /// Index i holds the control for scene i + 1, and MoveControl keeps this order equal to the
         /// order of spScn's children.
         /// </summary>
-        private IMiniScene[] m_controls = new IMiniScene[32];
+        private IMiniScene[] m_controls = new IMiniScene[(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
         /// <summary>
         /// コンストラクタ
@@ -65,9 +66,9 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClipPanel
             {
                 // A value outside 0..32 is ignored and leaves the count and visibility as they
                 // were; 0 hides every scene.
-                if (value < 0 || value > 32) return;
+                if (value < 0 || value > (int)SettingLimit.SL_MAX_SCENE_COUNT) return;
                 m_sceneCount = value;
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++)
                 {
                     m_controls[i].Visible =
                         (i < m_sceneCount) ? true : false;
@@ -83,7 +84,7 @@ namespace Telririx.Controls.MsuMiniSceneWhiteClipPanel
         public IMiniScene GetControl(int scn_no)
         {
             // Scene numbers here are 1-based, and any number outside 1..32 returns null.
-            if (scn_no < 1 || scn_no > 32) { return null; }
+            if (scn_no < 1 || scn_no > (int)SettingLimit.SL_MAX_SCENE_COUNT) { return null; }
             return m_controls[scn_no - 1];
         }
 

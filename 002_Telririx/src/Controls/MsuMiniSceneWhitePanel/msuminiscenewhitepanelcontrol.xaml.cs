@@ -12,6 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 
 using Telririx.Common.MiniSceneIF;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuMiniSceneWhitePanel {
   /// <summary>
@@ -22,7 +23,7 @@ namespace Telririx.Controls.MsuMiniSceneWhitePanel {
     /// Slot i holds the scene numbered i+1, and the constructor fills all 32 slots, so later code
     /// indexes the array without null checks.
     /// </summary>
-    private IMiniScene[] m_controls = new IMiniScene [32];
+    private IMiniScene[] m_controls = new IMiniScene [(int)SettingLimit.SL_MAX_SCENE_COUNT];
 
     public MiniSceneId PanelId { get { return MiniSceneId.PI_SCENE_WHITE; } }
 
@@ -34,9 +35,9 @@ namespace Telririx.Controls.MsuMiniSceneWhitePanel {
       set {
         // Values outside 0 to 32 are ignored and leave visibility unchanged; a value of 5 shows
         // slots 0 to 4 and hides slots 5 to 31.
-        if (0 <= value && value <= 32) {
+        if (0 <= value && value <= (int)SettingLimit.SL_MAX_SCENE_COUNT) {
           m_sceneCount = value;
-          for (int i = 0; i < 32; i++) {
+          for (int i = 0; i < (int)SettingLimit.SL_MAX_SCENE_COUNT; i++) {
             if (i < m_sceneCount) {
               m_controls [i].Visible = true;
             }
@@ -53,7 +54,7 @@ namespace Telririx.Controls.MsuMiniSceneWhitePanel {
     /// null.
     /// </summary>
     public IMiniScene GetControl(int scn_no) {
-      if (1 <= scn_no && scn_no <= 32) {
+      if (1 <= scn_no && scn_no <= (int)SettingLimit.SL_MAX_SCENE_COUNT) {
         return m_controls [scn_no -1];
       }
       return null;
