@@ -591,7 +591,7 @@ namespace Telririx.Controls.MsuMiniSceneBlack
         private void UserControl_PreviewDragOver(object sender, DragEventArgs e)
         {
             System.Windows.IDataObject data = e.Data;
-            DataFormat format = (DataFormat)DataFormats.GetDataFormat("PC-MSU SceneData");
+            DataFormat format = DataFormats.GetDataFormat("PC-MSU SceneData");
             if (data != null && data.GetDataPresent(format.Name) == true)
             { // If data is acceptable.
                 e.Effects = DragDropEffects.Copy;

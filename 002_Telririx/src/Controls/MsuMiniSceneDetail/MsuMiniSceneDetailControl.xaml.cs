@@ -376,7 +376,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			Int16 anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, anValue) >= 0) {
 					bRet = true;
 					this.Level.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -384,7 +384,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, anValue) >= 0) {
 					bRet = true;
 					this.Limiter.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -392,7 +392,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, anValue) >= 0) {
 					bRet = true;
 					this.WLimiter.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -400,7 +400,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, anValue) >= 0) {
 					bRet = true;
 					this.BLimiter.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -408,7 +408,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, anValue) >= 0) {
 					bRet = true;
 					this.Crispening.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -416,7 +416,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, anValue) >= 0) {
 					bRet = true;
 					this.LevelDep.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -424,7 +424,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, anValue) >= 0) {
 					bRet = true;
 					this.HVRatio.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -432,7 +432,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, anValue) >= 0) {
 					bRet = true;
 					this.Frequency.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -440,7 +440,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, anValue) >= 0) {
 					bRet = true;
 					this.MixRatio.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}
@@ -448,7 +448,7 @@ namespace Telririx.Controls.MsuMiniSceneDetail
 
 			anValue = 0;
 			if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, ref anValue) >= 0) {
-				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, (Int16)anValue) >= 0) {
+				if (m_scnFile.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, anValue) >= 0) {
 					bRet = true;
 					this.KneeAperture.BorderBrush = (this.IsDirty ? (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (System.Windows.Media.SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg"));
 				}

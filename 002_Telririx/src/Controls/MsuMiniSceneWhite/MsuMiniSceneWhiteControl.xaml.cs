@@ -509,7 +509,7 @@ namespace Telririx.Controls.MsuMiniSceneWhite
 		/// <param name="e">イベントデータ</param>
 		private void UserControl_PreviewDragOver(object sender, DragEventArgs e)
 		{
-			IDataObject data = (IDataObject)e.Data;
+			IDataObject data = e.Data;
 			DataFormat formatSceneDataCB = DataFormats.GetDataFormat("PC-MSU SceneData");
 			if (data != null && data.GetDataPresent(formatSceneDataCB.Name))
 			{
