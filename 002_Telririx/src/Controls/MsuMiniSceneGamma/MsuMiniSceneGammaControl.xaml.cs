@@ -186,8 +186,8 @@ namespace Telririx.Controls.MsuMiniSceneGamma
 			byte db = 0x00, uc = 0x00;	// データ
 			if(m_scnFile != null && (m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref db, ref uc) >= 0 || m_scnFile.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref db, ref uc) >= 0)) {
 				// γ 変換器
-				Telririx.Common.MsuConverter.ByteToMasterGammaSelectConverter γ = new Telririx.Common.MsuConverter.ByteToMasterGammaSelectConverter();
-				GammaStep.Content = (string)γ.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue() { m_valid=true, m_value=db }, null, null, null);
+				Telririx.Common.MsuConverter.ByteToMasterGammaSelectConverter converter = new Telririx.Common.MsuConverter.ByteToMasterGammaSelectConverter();
+				GammaStep.Content = (string)converter.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue() { m_valid=true, m_value=db }, null, null, null);
 			}
 			else {
 				GammaStep.Content = "";
