@@ -111,14 +111,14 @@ namespace Telririx.Controls.MsuCameraPanel
 
 			// IsEnabledプロパティへカメラ切替ボタン番号によって、CNAライブラリの通信状態(On/Off)にて変化する
 			// bindする
-			Binding isBind = new Binding("Connect");
+			Binding enabledBind = new Binding("Connect");
 			// The source is the array entry as it is at construction, so if that slot were later
 			// replaced by another object, this binding and every one below would keep following
 			// the old entry. While Connect is false the button is disabled, which in WPF also
 			// blocks its clicks and, by default, its context menu.
-			isBind.Source = this.m_cna.CnaValueArray[this.m_cameraButtonNo];
-			isBind.Mode = BindingMode.OneWay;
-			BindingOperations.SetBinding(this.btnCamNo, IsEnabledProperty, isBind);
+			enabledBind.Source = this.m_cna.CnaValueArray[this.m_cameraButtonNo];
+			enabledBind.Mode = BindingMode.OneWay;
+			BindingOperations.SetBinding(this.btnCamNo, IsEnabledProperty, enabledBind);
 
 			//----------------------------------------
 			//  カメラ切り替えボタンのデザインバインド

@@ -182,21 +182,21 @@ namespace Telririx.Controls.MsuControls
             {
                 // The step list is built by the converter from the lens file count and the name
                 // array, and updates whenever either changes.
-                MultiBinding stepDataArray = new MultiBinding();
-                stepDataArray.Bindings.Add(new Binding("LensfileCount")
+                MultiBinding stepDataArrayBinding = new MultiBinding();
+                stepDataArrayBinding.Bindings.Add(new Binding("LensfileCount")
                 {
                     Source = m_cna.CnaValueArray[m_cameraNo],
                     Mode = BindingMode.OneWay
                 });
-                stepDataArray.Bindings.Add(new Binding("LensfileName")
+                stepDataArrayBinding.Bindings.Add(new Binding("LensfileName")
                 {
                     Source = m_cna.CnaValueArray[m_cameraNo],
                     Mode = BindingMode.OneWay
                 });
-                stepDataArray.Converter = new LensfileNameToStepDataArrayMultiValueConverter();
-                stepDataArray.Mode = BindingMode.OneWay;
+                stepDataArrayBinding.Converter = new LensfileNameToStepDataArrayMultiValueConverter();
+                stepDataArrayBinding.Mode = BindingMode.OneWay;
                 BindingOperations.SetBinding(LensName,
-                    MsuStepItem.MsuStepItemControl.StepDataArrayProperty, stepDataArray);
+                    MsuStepItem.MsuStepItemControl.StepDataArrayProperty, stepDataArrayBinding);
 
                 // Button text comes from the recalled file number together with the names, so a
                 // rename or a recall refreshes it.
