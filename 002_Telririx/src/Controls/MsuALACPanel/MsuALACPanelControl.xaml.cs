@@ -149,30 +149,30 @@ namespace Telririx.Controls.MsuALACPanel
             {
                 System.Windows.Data.Binding bindDsp;
 
-                bindDsp = new System.Windows.Data.Binding("Connect") as System.Windows.Data.Binding;
+                bindDsp = new System.Windows.Data.Binding("Connect");
                 bindDsp.Source = m_cna.CnaValueArray[m_cameraNo] as object;
                 bindDsp.Mode = System.Windows.Data.BindingMode.OneWay;
                 bindings.Add(bindDsp);
-                bindDsp = new System.Windows.Data.Binding("CameraPower") as System.Windows.Data.Binding;
+                bindDsp = new System.Windows.Data.Binding("CameraPower");
                 bindDsp.Source = m_cna.CnaValueArray[m_cameraNo] as object;
                 bindDsp.Mode = System.Windows.Data.BindingMode.OneWay;
                 bindings.Add(bindDsp);
-                bindDsp = new System.Windows.Data.Binding("ReservePanelActive") as System.Windows.Data.Binding;
+                bindDsp = new System.Windows.Data.Binding("ReservePanelActive");
                 bindDsp.Source = m_cna.CnaValueArray[m_cameraNo] as object;
                 bindDsp.Mode = System.Windows.Data.BindingMode.OneWay;
                 bindings.Add(bindDsp);
-                bindDsp = new System.Windows.Data.Binding("Parallel") as System.Windows.Data.Binding;
+                bindDsp = new System.Windows.Data.Binding("Parallel");
                 bindDsp.Source = m_cna.CnaValueArray[m_cameraNo] as object;
                 bindDsp.Mode = System.Windows.Data.BindingMode.OneWay;
                 bindings.Add(bindDsp);
-                bindDsp = new System.Windows.Data.Binding("ReserveIrisMbActive") as System.Windows.Data.Binding;
+                bindDsp = new System.Windows.Data.Binding("ReserveIrisMbActive");
                 bindDsp.Source = m_cna.CnaValueArray[m_cameraNo] as object;
                 bindDsp.Mode = System.Windows.Data.BindingMode.OneWay;
                 bindings.Add(bindDsp);
 
                 if (!string.IsNullOrEmpty(propertyName))
                 {
-                    bindDsp = new System.Windows.Data.Binding(propertyName) as System.Windows.Data.Binding;
+                    bindDsp = new System.Windows.Data.Binding(propertyName);
                     bindDsp.Source = m_cna.CnaValueArray[m_cameraNo] as object;
                     bindDsp.Mode = System.Windows.Data.BindingMode.OneWay;
                     bindings.Add(bindDsp);

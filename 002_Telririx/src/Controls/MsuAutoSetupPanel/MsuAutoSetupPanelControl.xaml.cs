@@ -147,7 +147,7 @@ namespace Telririx.Controls.MsuAutoSetupPanel
             int nCameraNo = (int)obj.GetValue(CameraNoProperty);
 
             // タイマのTickを捕まえて、１０ｍＳ後にTickイベント（別メソッド）に渡す
-            panel.m_cameraChangeTimer.Tag = (int)nCameraNo;
+            panel.m_cameraChangeTimer.Tag = nCameraNo;
             // Start is called on every change, and the Tag set just before it decides which number
             // the tick applies.
             panel.m_cameraChangeTimer.Start();  

@@ -131,7 +131,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         public string GetPanelName()
         {
             // This fixed text is the name the panel reports through its panel interface.
-            return (String)"Black Set";
+            return "Black Set";
         }
         public Telririx.Common.CommandPanelIF.PanelId GetPanelId()
         {
@@ -629,7 +629,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
             // REL sends value as a step from the current level: ChangeRel(3) sends REL with 3,
             // while ChangeAbs(3) sends ABS with 3 as the new level.
             m_cna.SendBlackSetRCom(m_cna.AllOn, CommandModifier.CM_REL,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// Black設定Redボタンの変更イベント（絶対値）
@@ -638,7 +638,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         {
             // ABS sends value as the target level itself, not as a change.
             m_cna.SendBlackSetRCom(m_cna.AllOn, CommandModifier.CM_ABS,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// Black設定Redボタンのクリアイベント
@@ -657,7 +657,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
             // Green Black Set mirrors the Red handlers but uses SendBlackSetGCom. None of these
             // handlers check m_cameraNo, because every command addresses m_cna.AllOn.
             m_cna.SendBlackSetGCom(m_cna.AllOn, CommandModifier.CM_REL,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// Black設定Greenボタンの変更イベント（絶対値）
@@ -665,7 +665,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlacksetGreen_ChangeAbs(short value)
         {
             m_cna.SendBlackSetGCom(m_cna.AllOn, CommandModifier.CM_ABS,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// Black設定Greenボタンのクリアイベント
@@ -682,7 +682,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         {
             // Blue Black Set mirrors Red through SendBlackSetBCom.
             m_cna.SendBlackSetBCom(m_cna.AllOn, CommandModifier.CM_REL,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// Black設定Blueボタンの変更イベント（絶対値）
@@ -690,7 +690,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlacksetBlue_ChangeAbs(short value)
         {
             m_cna.SendBlackSetBCom(m_cna.AllOn, CommandModifier.CM_ABS,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// Black設定Blueボタンのクリアイベント
@@ -708,7 +708,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
             // The Black R, G and B handlers use the same REL, ABS and CLR pattern as the Black Set
             // handlers, each with its own send method.
             m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_REL,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// BlackRedボタンの変更イベント（絶対値）
@@ -716,7 +716,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlackRed_ChangeAbs(short value)
         {
             m_cna.SendBlackRCom(m_cna.AllOn, CommandModifier.CM_ABS,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// BlackRedボタンのクリアイベント
@@ -733,7 +733,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         {
             // Green Black mirrors Red Black through SendBlackGCom.
             m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_REL,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// BlackGreenボタンの変更イベント（絶対値）
@@ -741,7 +741,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlackGreen_ChangeAbs(short value)
         {
             m_cna.SendBlackGCom(m_cna.AllOn, CommandModifier.CM_ABS,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// BlackGreenボタンのクリアイベント
@@ -758,7 +758,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         {
             // Blue Black mirrors Red Black through SendBlackBCom.
             m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_REL,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// BlackBlueボタンの変更イベント（絶対値）
@@ -766,7 +766,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlackBlue_ChangeAbs(short value)
         {
             m_cna.SendBlackBCom(m_cna.AllOn, CommandModifier.CM_ABS,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// BlackBlueボタンのクリアイベント
@@ -784,7 +784,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
             // Master black sends through SendBlackMasterCom with the same REL, ABS and CLR
             // meanings.
             m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_REL,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// BlackMasterボタンの変更イベント（絶対値）
@@ -792,7 +792,7 @@ namespace Telririx.Controls.MsuBlackSetPanel
         private void BlackMaster_ChangeAbs(short value)
         {
             m_cna.SendBlackMasterCom(m_cna.AllOn, CommandModifier.CM_ABS,
-                (short)value, null, false);
+                value, null, false);
         }
         /// <summary>
         /// BlackMasterボタンのクリアイベント

@@ -29,7 +29,7 @@ namespace Telririx.Controls.MsuItem
         /// </summary>
         public static readonly DependencyProperty CameraNoProperty =
             DependencyProperty.Register("CameraNo", typeof(Int32), typeof(MsuCameraNoItemControl),
-                new FrameworkPropertyMetadata((int)-1, new PropertyChangedCallback(OnCameraNoChanged)));
+                new FrameworkPropertyMetadata(-1, new PropertyChangedCallback(OnCameraNoChanged)));
 
         public int CameraNo
         {

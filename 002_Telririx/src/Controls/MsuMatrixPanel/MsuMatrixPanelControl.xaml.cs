@@ -36,7 +36,7 @@ namespace Telririx.Controls.MsuMatrixPanel
                                                                                     "MsuCameraNo",
 															                            typeof(int),
 															                            typeof(MsuMatrixPanelControl),
-															                            new PropertyMetadata((int)-1,
+															                            new PropertyMetadata(-1,
 															                                                 new PropertyChangedCallback(OnCameraNoChanged)));
         // マトリクス位相依存プロパティ
         public static readonly DependencyProperty MatrixPhaseProperty = DependencyProperty.Register(

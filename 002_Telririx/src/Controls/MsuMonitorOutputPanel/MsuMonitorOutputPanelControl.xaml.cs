@@ -20,7 +20,7 @@ namespace Telririx.Controls.MsuMonitorOutputPanel {
     /// MsuMonitorOutputPanelControl
     /// </summary>
     public partial class MsuMonitorOutputPanelControl : System.Windows.Controls.UserControl, Telririx.Common.CommandPanelIF.ICommandPanel {
-        public static readonly System.Windows.DependencyProperty CameraNoProperty = System.Windows.DependencyProperty.Register("MsuCameraNo", typeof(int), typeof(MsuMonitorOutputPanelControl), new PropertyMetadata((int)-1, OnCameraNoChanged));
+        public static readonly System.Windows.DependencyProperty CameraNoProperty = System.Windows.DependencyProperty.Register("MsuCameraNo", typeof(int), typeof(MsuMonitorOutputPanelControl), new PropertyMetadata(-1, OnCameraNoChanged));
         private Telririx.Common.CnaClassLibrary.Cnalib m_cna;
         private object m_msu;
         private int m_cameraNo = -1;

@@ -157,27 +157,27 @@ namespace Telririx.Controls.MsuSaturationPanel
                     System.Collections.ObjectModel.Collection<BindingBase> bindings = mb0.Bindings;
 
                     System.Windows.Data.Binding target0 = new System.Windows.Data.Binding("Connect");
-                    target0.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target0.Source = m_cna.CnaValueArray[m_cameraNo];
                     target0.Mode = BindingMode.OneWay;
                     bindings.Add(target0);
 
                     System.Windows.Data.Binding target1 = new System.Windows.Data.Binding("CameraPower");
-                    target1.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target1.Source = m_cna.CnaValueArray[m_cameraNo];
                     target1.Mode = BindingMode.OneWay;
                     bindings.Add(target1);
 
                     System.Windows.Data.Binding target3 = new System.Windows.Data.Binding("ChuSaturationEnable");
-                    target3.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target3.Source = m_cna.CnaValueArray[m_cameraNo];
                     target3.Mode = BindingMode.OneWay;
                     bindings.Add(target3);
 
                     System.Windows.Data.Binding target6 = new System.Windows.Data.Binding("SaturationCcuSatOn");
-                    target6.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target6.Source = m_cna.CnaValueArray[m_cameraNo];
                     target6.Mode = BindingMode.OneWay;
                     bindings.Add(target6);
 
                     System.Windows.Data.Binding target7 = new System.Windows.Data.Binding("SaturationChuSatOn");
-                    target7.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target7.Source = m_cna.CnaValueArray[m_cameraNo];
                     target7.Mode = BindingMode.OneWay;
                     bindings.Add(target7);
 
@@ -196,37 +196,37 @@ namespace Telririx.Controls.MsuSaturationPanel
                     System.Collections.ObjectModel.Collection<BindingBase> bindings = mb1.Bindings;
 
                     System.Windows.Data.Binding target0 = new System.Windows.Data.Binding("Connect");
-                    target0.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target0.Source = m_cna.CnaValueArray[m_cameraNo];
                     target0.Mode = BindingMode.OneWay;
                     bindings.Add(target0);
 
                     System.Windows.Data.Binding target1 = new System.Windows.Data.Binding("CameraPower");
-                    target1.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target1.Source = m_cna.CnaValueArray[m_cameraNo];
                     target1.Mode = BindingMode.OneWay;
                     bindings.Add(target1);
 
                     System.Windows.Data.Binding target2 = new System.Windows.Data.Binding("ReservePanelActive");
-                    target2.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target2.Source = m_cna.CnaValueArray[m_cameraNo];
                     target2.Mode = BindingMode.OneWay;
                     bindings.Add(target2);
 
                     System.Windows.Data.Binding target22 = new System.Windows.Data.Binding("Parallel");
-                    target22.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target22.Source = m_cna.CnaValueArray[m_cameraNo];
                     target22.Mode = BindingMode.OneWay;
                     bindings.Add(target22);
 
                     System.Windows.Data.Binding target3 = new System.Windows.Data.Binding("ChuSaturationEnable");
-                    target3.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target3.Source = m_cna.CnaValueArray[m_cameraNo];
                     target3.Mode = BindingMode.OneWay;
                     bindings.Add(target3);
 
                     System.Windows.Data.Binding target5 = new System.Windows.Data.Binding("SaturationCcuSatOn");
-                    target5.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target5.Source = m_cna.CnaValueArray[m_cameraNo];
                     target5.Mode = BindingMode.OneWay;
                     bindings.Add(target5);
 
                     System.Windows.Data.Binding target6 = new System.Windows.Data.Binding("SaturationChuSatOn");
-                    target6.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target6.Source = m_cna.CnaValueArray[m_cameraNo];
                     target6.Mode = BindingMode.OneWay;
                     bindings.Add(target6);
                 }
@@ -247,32 +247,32 @@ namespace Telririx.Controls.MsuSaturationPanel
             {
                 {
                     System.Windows.Data.Binding target = new System.Windows.Data.Binding("Connect");
-                    target.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target.Source = m_cna.CnaValueArray[m_cameraNo];
                     target.Mode = BindingMode.OneWay;
                     bindings.Add(target);
                 }
                 // Power の状態変更時に更新が走るように
                 {
                     System.Windows.Data.Binding target = new System.Windows.Data.Binding("CameraPower");
-                    target.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target.Source = m_cna.CnaValueArray[m_cameraNo];
                     target.Mode = BindingMode.OneWay;
                     bindings.Add(target);
                 }
                 {
                     System.Windows.Data.Binding target = new System.Windows.Data.Binding("ReservePanelActive");
-                    target.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target.Source = m_cna.CnaValueArray[m_cameraNo];
                     target.Mode = BindingMode.OneWay;
                     bindings.Add(target);
                 }
                 {
                     System.Windows.Data.Binding target = new System.Windows.Data.Binding("Parallel");
-                    target.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target.Source = m_cna.CnaValueArray[m_cameraNo];
                     target.Mode = BindingMode.OneWay;
                     bindings.Add(target);
                 }
                 {
                     System.Windows.Data.Binding target = new System.Windows.Data.Binding("ReserveIrisMbActive");
-                    target.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target.Source = m_cna.CnaValueArray[m_cameraNo];
                     target.Mode = BindingMode.OneWay;
                     bindings.Add(target);
                 }
@@ -281,7 +281,7 @@ namespace Telririx.Controls.MsuSaturationPanel
                 if (!string.IsNullOrEmpty(propertyName))
                 {
                     System.Windows.Data.Binding target = new System.Windows.Data.Binding(propertyName);
-                    target.Source = (CnaValue)(m_cna.CnaValueArray[m_cameraNo]);
+                    target.Source = m_cna.CnaValueArray[m_cameraNo];
                     target.Mode = BindingMode.OneWay;
                     bindings.Add(target);
                 }

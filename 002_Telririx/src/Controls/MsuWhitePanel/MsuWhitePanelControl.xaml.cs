@@ -135,7 +135,7 @@ namespace Telririx.Controls.MsuWhitePanel
 
 			// Reads the new value back from the property, so Tag holds the latest number even if
 			// several changes arrive before a tick.
-			int cameraNo = (int)((System.Windows.DependencyObject)obj).GetValue(CameraNoProperty);
+			int cameraNo = (int)obj.GetValue(CameraNoProperty);
             p.m_cameraChangeTimer.Tag = cameraNo;
             p.m_cameraChangeTimer.Start();
             // バインドしている内容が少ないため、高速で変更要求が来ると、何のバインディングも設定されていない
