@@ -327,11 +327,11 @@ namespace Telririx.Controls.MsuARIAPanel
         {
             if (value > 0)
             {
-                m_cna.SendAriaGainLimitCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+                m_cna.SendAriaGainLimitCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendAriaGainLimitCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+                m_cna.SendAriaGainLimitCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
     }

@@ -266,10 +266,10 @@ namespace Telririx.Controls.MsuATWPanel
             // Only the sign counts: +1 and +5 both send 0x80, while zero and any negative step
             // send 0x40, always as an absolute command.
             if (value > 0) {
-                m_cna.SendAtwSpeedCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+                m_cna.SendAtwSpeedCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else {
-                m_cna.SendAtwSpeedCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+                m_cna.SendAtwSpeedCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 

@@ -306,10 +306,10 @@ namespace Telririx.Controls.MsuAspectRatioPanel
             // Only the direction matters: any positive step sends 0x80, and zero or a negative
             // step sends 0x40, always as an absolute command.
             if (value > 0) {
-                m_cna.SendAspectRatioLetterBoxModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+                m_cna.SendAspectRatioLetterBoxModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else {
-                m_cna.SendAspectRatioLetterBoxModeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+                m_cna.SendAspectRatioLetterBoxModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 

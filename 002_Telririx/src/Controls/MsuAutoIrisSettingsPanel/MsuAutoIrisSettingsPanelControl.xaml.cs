@@ -493,9 +493,9 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
             // Only the sign matters, and the command is always Absolute. A positive value such as
             // 1 sends 0x80, and 0 or any negative value sends 0x40.
             if (value > 0)
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             else
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
         }
 
         /// <summary>

@@ -608,11 +608,11 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             // step is not passed on.
             if (value > 0)
             {
-                m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x80, null, false);
+                m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x40, null, false);
+                m_cna.SendFlickerReductionAreaCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -621,11 +621,11 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             // Same sign-to-byte rule as Area_ChangeRel, applied to FlickerReductionAverageMode.
             if (value > 0)
             {
-                m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x80, null, false);
+                m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x40, null, false);
+                m_cna.SendFlickerReductionAverageModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -672,11 +672,11 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             // 0x40.
             if (value > 0)
             {
-                m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x80, null, false);
+                m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x40, null, false);
+                m_cna.SendFlickerReductionACMCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -685,11 +685,11 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             // Same sign rule again, applied to FlickerReductionLight.
             if (value > 0)
             {
-                m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x80, null, false);
+                m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (Byte)0x40, null, false);
+                m_cna.SendFlickerReductionLightCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 

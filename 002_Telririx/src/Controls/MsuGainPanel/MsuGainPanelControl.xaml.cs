@@ -383,7 +383,7 @@ namespace Telririx.Controls.MsuGainPanel
                 m_cna.SendGainMasterCom(
                     m_cna.AllOn,
                     Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
-                    (byte)128,
+                    (byte)CommandBitMask.INC_COM_DATA,
                     null,
                     false);
 
@@ -393,7 +393,7 @@ namespace Telririx.Controls.MsuGainPanel
                 m_cna.SendGainMasterCom(
                     m_cna.AllOn,
                     Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS,
-                    (byte)64,
+                    (byte)CommandBitMask.DEC_COM_DATA,
                     null,
                     false);
             }

@@ -417,11 +417,11 @@ namespace Telririx.Controls.MsuGammaPanel
             {
                 // Only the sign of value matters, and zero counts as Down: 5 sends 0x80, while 0
                 // or -3 sends 0x40, always with the Absolute modifier.
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);   // 0x80 = UP
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);   // 0x80 = UP
             }
             else
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);   // 0x40 = Down
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);   // 0x40 = Down
             }
         }
 

@@ -366,11 +366,11 @@ namespace Telririx.Controls.MsuGammaTablePanel
             // method sends whether or not a camera is selected and always targets m_cna.AllOn.
             if (value > 0)
             {
-                m_cna.SendGammatableTypeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                m_cna.SendGammatableTypeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendGammatableTypeCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                m_cna.SendGammatableTypeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -395,11 +395,11 @@ namespace Telririx.Controls.MsuGammaTablePanel
                                 // m_cna.AllOn.
                                 if (value > 0)
                                 {
-                                    m_cna.SendGammatableStandardCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                                    m_cna.SendGammatableStandardCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
                                 }
                                 else
                                 {
-                                    m_cna.SendGammatableStandardCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                                    m_cna.SendGammatableStandardCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
                                 }
                                 return;
                             }
@@ -407,11 +407,11 @@ namespace Telririx.Controls.MsuGammaTablePanel
                             {
                                 if (value > 0)
                                 {
-                                    m_cna.SendGammatableSpecialCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                                    m_cna.SendGammatableSpecialCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
                                 }
                                 else
                                 {
-                                    m_cna.SendGammatableSpecialCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                                    m_cna.SendGammatableSpecialCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
                                 }
                                 return;
                             }
@@ -419,11 +419,11 @@ namespace Telririx.Controls.MsuGammaTablePanel
                             {
                                 if (value > 0)
                                 {
-                                    m_cna.SendGammatableHyperCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                                    m_cna.SendGammatableHyperCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
                                 }
                                 else
                                 {
-                                    m_cna.SendGammatableHyperCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                                    m_cna.SendGammatableHyperCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
                                 }
                                 return;
                             }
@@ -431,11 +431,11 @@ namespace Telririx.Controls.MsuGammaTablePanel
                             {
                                 if (value > 0)
                                 {
-                                    m_cna.SendGammatableUserCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);
+                                    m_cna.SendGammatableUserCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
                                 }
                                 else
                                 {
-                                    m_cna.SendGammatableUserCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);
+                                    m_cna.SendGammatableUserCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
                                 }
                                 return;
                             }

@@ -288,11 +288,11 @@ namespace Telririx.Controls.MsuHdrUserGammaPanel
 			// MODIFIER_CURRENT.
 			if (value > 0)
 			{
-				m_cna.SendHdrUserGammaTableCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+				m_cna.SendHdrUserGammaTableCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
 			}
 			else
 			{
-				m_cna.SendHdrUserGammaTableCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+				m_cna.SendHdrUserGammaTableCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
 			}
 
 		}

@@ -305,11 +305,11 @@ namespace Telririx.Controls.MsuInterpolationPanel
             // zero or a negative value sends 0x40. The magnitude never changes the command.
             if (value > 0)
             {
-                m_cna.SendInterpolationHCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null, false);
+                m_cna.SendInterpolationHCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendInterpolationHCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null, false);
+                m_cna.SendInterpolationHCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 
@@ -321,11 +321,11 @@ namespace Telririx.Controls.MsuInterpolationPanel
             // Same sign rule as the horizontal handler, sent through SendInterpolationVCom.
             if (value > 0)
             {
-                m_cna.SendInterpolationVCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x80, null, false);
+                m_cna.SendInterpolationVCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                m_cna.SendInterpolationVCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)0x40, null, false);
+                m_cna.SendInterpolationVCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 

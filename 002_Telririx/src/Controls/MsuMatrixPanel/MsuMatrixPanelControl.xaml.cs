@@ -762,11 +762,11 @@ namespace Telririx.Controls.MsuMatrixPanel
             // same command.
             if (value > 0)
             {
-                this.m_cna.SendMatrixPresetMatrixCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, 0x80, null, false);
+                this.m_cna.SendMatrixPresetMatrixCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
-                this.m_cna.SendMatrixPresetMatrixCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, 0x40, null, false);
+                this.m_cna.SendMatrixPresetMatrixCom(this.m_cna.AllOn, Telririx.Common.CnaClassLibrary.CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
 

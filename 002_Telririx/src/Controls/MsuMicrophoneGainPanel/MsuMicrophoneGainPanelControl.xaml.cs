@@ -286,11 +286,11 @@ namespace Telririx.Controls.MsuMicrophoneGainPanel
             // size of the step itself is not sent.
             if (value > 0)
             {
-                m_cna.SendMicrophoneGainChannel1SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+                m_cna.SendMicrophoneGainChannel1SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                m_cna.SendMicrophoneGainChannel1SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+                m_cna.SendMicrophoneGainChannel1SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
 
@@ -304,11 +304,11 @@ namespace Telririx.Controls.MsuMicrophoneGainPanel
             // 0x40 for zero or negative.
             if (value > 0)
             {
-                m_cna.SendMicrophoneGainChannel2SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+                m_cna.SendMicrophoneGainChannel2SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             }
             else
             {
-                m_cna.SendMicrophoneGainChannel2SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+                m_cna.SendMicrophoneGainChannel2SelectCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
             }
         }
         #endregion

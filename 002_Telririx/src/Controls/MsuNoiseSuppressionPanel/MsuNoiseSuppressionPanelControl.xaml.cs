@@ -216,12 +216,12 @@ namespace Telririx.Controls.MsuNoiseSuppressionPanel
             if (value > 0)
             {
                 // increment value
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)128, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);
             }
             else
             {
                 // decrement value
-                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)64, null, false);
+                m_cna.SendNsLevelModeCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);
             }
         }
     }

@@ -421,7 +421,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 				m_cna.SendVirtualIrisGainLimitCom(
 					m_cna.AllOn,
 					CommandModifier.CM_ABS,
-					128,
+					(byte)CommandBitMask.INC_COM_DATA,
 					null,
 					false);
 			}
@@ -430,7 +430,7 @@ namespace Telririx.Controls.MsuVirtualIrisPanel
 				m_cna.SendVirtualIrisGainLimitCom(
 					m_cna.AllOn,
 					CommandModifier.CM_ABS,
-					64,
+					(byte)CommandBitMask.DEC_COM_DATA,
 					null,
 					false);
 			}

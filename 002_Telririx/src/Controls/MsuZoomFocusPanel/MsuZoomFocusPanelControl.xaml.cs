@@ -407,7 +407,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
                 m_cna.SendLensRemoteControlCom(
                     m_cna.AllOn,
                     CommandModifier.CM_ABS,
-                    128,
+                    (byte)CommandBitMask.INC_COM_DATA,
                     null,
                     false);
             }
@@ -416,7 +416,7 @@ namespace Telririx.Controls.MsuZoomFocusPanel
                 m_cna.SendLensRemoteControlCom(
                     m_cna.AllOn,
                     CommandModifier.CM_ABS,
-                    64,
+                    (byte)CommandBitMask.DEC_COM_DATA,
                     null,
                     false);
             }
