@@ -514,10 +514,10 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
                 Level_Clear();
                 // Each pause blocks the UI thread for 18 ms, about 36 ms in total, between the
                 // consecutive clear commands.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 
                 AplRatio_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 
                 // Only the Level, APL ratio and gain clears are sent here. The window pattern is
                 // not part of this sequence.

@@ -769,16 +769,16 @@ namespace Telririx.Controls.MsuBlackPanel
                 // Thread.Sleep runs on the UI thread and spaces the clear commands 18 ms apart, so
                 // the panel does not respond during the waits: 36 ms in total without Master, 54
                 // ms with it.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Green_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Blue_Clear();
                 // Master is cleared only while its analog item is enabled, as its multi-binding
                 // sets it from the camera's state; R, G and B are sent regardless of their own
                 // Enable.
                 if (this.Master.Enable)
                 {
-                    System.Threading.Thread.Sleep(18);
+                    System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                     this.Master_Clear();
                 }
             }

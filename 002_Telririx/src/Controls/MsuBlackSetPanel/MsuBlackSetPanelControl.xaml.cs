@@ -818,22 +818,22 @@ namespace Telririx.Controls.MsuBlackSetPanel
                 // thread. With master enabled that makes six sends and five sleeps inside the
                 // block, 5 × 18 = 90 ms, plus 18 ms before the master clear, 108 ms in total,
                 // during which this thread handles nothing else.
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BlacksetGreen_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BlacksetBlue_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BlackRed_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BlackGreen_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BlackBlue_Clear();
                 // Master is cleared only while its Enable value, the result of its enable
                 // multi-binding, is true. The sleep sits inside the check, so no extra wait
                 // happens when master is skipped.
                 if (BlackMaster.Enable)
                 {
-                    Thread.Sleep(18);
+                    Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                     BlackMaster_Clear();
                 }
             }

@@ -290,7 +290,7 @@ namespace Telririx.Controls.MsuCrossColorReductionPanel
 
                 // Blocks the UI thread for 18 ms so the two preset commands are not sent back to
                 // back.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Telririx.Common.CnaClassLibrary.Cnalib.SEND_COMMAND_WAIT_TIME);
 
                 CCReduction_Clear();
             }

@@ -790,31 +790,31 @@ namespace Telririx.Controls.MsuDetailPanel
 				// Sends one clear at a time with an 18 ms pause between each. Ten commands with
 				// nine pauses block the calling thread for about 162 ms.
 				Level_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Limiter_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Crispening_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				LevelDep_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				HVRatio_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				Frequency_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				MixRatio_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				WLimiter_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				BLimiter_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 
 				// No pause follows the last clear, since nothing is sent after it.
 				KneeAperture_Clear();

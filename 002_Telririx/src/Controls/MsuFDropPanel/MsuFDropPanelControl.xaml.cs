@@ -440,9 +440,9 @@ namespace Telririx.Controls.MsuFDropPanel
 				MaxGain_Clear();
 				// Blocks the UI thread for 18 ms between sends, so the three resets go out about
 				// 18 ms apart and the panel pauses for about 36 ms in total.
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				DropPoint_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				Roundness_Clear();
 			}
 		}

@@ -377,11 +377,11 @@ namespace Telririx.Controls.MsuFlarePanel
             if (result == MessageBoxResult.OK)
             {
                 this.Red_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Green_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Blue_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Master_Clear();
             }
         }

@@ -711,7 +711,7 @@ namespace Telririx.Controls.MsuFlickerReductionPanel
             Gain_Clear();
             // The 18 ms Sleep runs on the calling thread between the two clear commands and holds
             // that thread for the pause.
-            System.Threading.Thread.Sleep(18);
+            System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
             Offset_Clear();
         }
 

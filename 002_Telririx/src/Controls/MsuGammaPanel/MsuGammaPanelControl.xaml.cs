@@ -505,11 +505,11 @@ namespace Telririx.Controls.MsuGammaPanel
                 Red_Clear();
                 // Each Sleep blocks the calling thread for 18 ms, so the four clears go out in the
                 // order red, green, blue, master, at least 18 ms apart and about 54 ms in total.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Green_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Blue_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Master_Clear();
             }
         }

@@ -305,7 +305,7 @@ namespace Telririx.Controls.MsuHDDetailReductionPanel
                 Level_Clear();
                 // Blocks the UI thread for 18 ms between the two clears, so the level and
                 // frequency commands are not sent back to back.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Frequency_Clear();
             }
         }

@@ -1370,21 +1370,21 @@ namespace Telririx.Controls.MsuHDRConversionPanel
                 Point_Clear();
                 // Each Sleep blocks the calling thread for 18 ms. The eight pauses between the
                 // nine resets add up to 144 ms.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Slope_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 InputBlack_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 SDROutputBlack_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HDROutputBlack_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BalanceR_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BalanceG_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BalanceB_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 MasterWhiteGain_Clear();
             }
         }

@@ -945,13 +945,13 @@ namespace Telririx.Controls.MsuHDROperationPanel
                 // Waits 18 ms before the next command so the commands do not go out back to back.
                 // The four pauses add up to at least 72 ms, during which the calling thread is
                 // blocked.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HDRSDRGain_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HDRKneePoint_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 HDRKneeSlope_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 // White clip level is cleared last, after the fourth pause.
                 HDRWhiteClipLevel_Clear();
             }

@@ -342,7 +342,7 @@ namespace Telririx.Controls.MsuHFRDetailRatioPanel
                 Level_Clear();
                 // Sleep blocks the calling UI thread for 18 ms, so the Crispening clear always
                 // follows the Level clear by at least that gap instead of right behind it.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Crispening_Clear();
             }
         }

@@ -482,7 +482,7 @@ namespace Telririx.Controls.MsuIrisPanel
                 {
                     // This blocks the UI thread for 18 ms, so the two clear commands are not sent
                     // back to back.
-                    Thread.Sleep(18);
+                    Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                     this.MasterBlack_Clear();
                 }
             }

@@ -1151,25 +1151,25 @@ namespace Telririx.Controls.MsuKneePanel
 				// The eleven analog clears are sent one by one, with an 18 ms pause between each.
 				// That is 10 pauses, or 180 ms, and the calling thread is blocked for that time.
 				// The three on/off buttons are not reset here.
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				PointGreen_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				PointBlue_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				PointMaster_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				SlopeRed_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				SlopeGreen_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				SlopeBlue_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				SlopeMaster_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				PointLimit_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				AutoSlope_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				// The last clear is followed by no pause, so the method returns straight after
 				// sending it.
 				SoftKneeRadius_Clear();

@@ -1134,35 +1134,35 @@ namespace Telririx.Controls.MsuLiveTone
         // Thread.Sleep blocks the calling thread: the 15 pauses of 18 ms hold it for about 270 ms
         // in total (15 × 18), and each pause spaces one Clear command from the next by at least 18
         // ms.
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.FullRed_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.FullGreen_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.FullBlue_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.FullMaster_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.MiddleWidth_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.MiddleCenter_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.MiddleRed_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.MiddleGreen_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.MiddleBlue_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.MiddleMaster_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.LowWidth_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.LowRed_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.LowGreen_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         this.LowBlue_Clear();
-        System.Threading.Thread.Sleep(18);
+        System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
         // No pause follows the last Clear, so the method returns right after sending it.
         this.LowMaster_Clear();
       }

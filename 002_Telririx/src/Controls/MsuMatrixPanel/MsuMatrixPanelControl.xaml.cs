@@ -1093,15 +1093,15 @@ namespace Telririx.Controls.MsuMatrixPanel
 				this.RG_Clear();
 				// Each clear is separated from the next by an 18 ms Sleep on the calling thread;
 				// five pauses make about 90 ms for the whole sequence.
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.GB_Clear();
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.BR_Clear();
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.GR_Clear();
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.BG_Clear();
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.RB_Clear();
 			}
 		}
@@ -1116,7 +1116,7 @@ namespace Telririx.Controls.MsuMatrixPanel
 			if (MessageBoxBlackWindow.Show((string)Application.Current.FindResource("AnalogClearPanelInquireMessage"), caption, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
 			{
                 this.Hue_Clear();
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.Saturation_Clear();
 			}
 		}

@@ -260,7 +260,7 @@ namespace Telririx.Controls.MsuMonitorOutputPanel {
             string title = ((string)(Application.Current.FindResource("AllClearCaption")));
             if ((Telririx.CommonControls.MessageBoxBlackWindow.Show(((string)(Application.Current.FindResource("AnalogClearPanelInquireMessage"))), title, System.Windows.MessageBoxButton.OKCancel) == System.Windows.MessageBoxResult.OK)) {
                 this.GateMarker_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Telririx.Common.CnaClassLibrary.Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.ModLevel_Clear();
             }
         }

@@ -380,7 +380,7 @@ namespace Telririx.Controls.MsuMonoColorPanel
                 Saturation_Clear();
                 // Blocks the UI thread for 18 ms between the two clear commands, so the saturation
                 // clear goes out and the pause passes before hue is sent.
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Hue_Clear();
             }
         }

@@ -799,15 +799,15 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
             if (msgBoxResult == MessageBoxResult.OK)
             {
                 this.RG_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.GB_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.BR_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.GR_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.BG_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.RB_Clear();
             }
         }
@@ -822,7 +822,7 @@ namespace Telririx.Controls.MsuOHBMatrixPanel
             if (msgBoxResult == MessageBoxResult.OK)
             {
                 this.Hue_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 this.Saturation_Clear();
             }
         }

@@ -444,16 +444,16 @@ namespace Telririx.Controls.MsuPhasePanel
                 this.Hstep_Clear();
                 // Thread.Sleep blocks the calling thread for 18 ms between commands. Four pauses
                 // make about 72 ms in total.
-                System.Threading.Thread.Sleep(18);        //18msec
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);        //18msec
 
                 this.Hcoarse_Clear();
-                System.Threading.Thread.Sleep(18);        //18msec
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);        //18msec
 
                 this.Hfine_Clear();
-                System.Threading.Thread.Sleep(18);        //18msec
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);        //18msec
 
                 this.Sc_Clear();
-                System.Threading.Thread.Sleep(18);        //18msec
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);        //18msec
 
                 // No pause follows the last clear.
                 this.Bf_Clear();

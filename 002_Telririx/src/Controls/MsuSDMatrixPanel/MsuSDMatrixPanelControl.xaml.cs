@@ -1321,15 +1321,15 @@ namespace Telririx.Controls.MsuSDMatrixPanel
                 RG_Clear();
                 // Each Thread.Sleep blocks the calling thread, so the five pauses hold it for
                 // about 5 × 18 = 90 ms in total.
-                Thread.Sleep(18);   	//送受信処理完了待ち
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);   	//送受信処理完了待ち
                 GB_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BR_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 GR_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 BG_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 RB_Clear();
             }
         }
@@ -1352,7 +1352,7 @@ namespace Telririx.Controls.MsuSDMatrixPanel
             )
             {
                 Hue_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Saturation_Clear();
             }
         }

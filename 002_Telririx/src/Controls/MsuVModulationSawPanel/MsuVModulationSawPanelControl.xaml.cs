@@ -309,11 +309,11 @@ namespace Telririx.Controls.MsuVModulationSawPanel
 				// between commands. The pauses run on the UI thread and block it for about 54 ms
 				// in total.
 				Red_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				Green_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				Blue_Clear();
-				Thread.Sleep(18);
+				Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				Master_Clear();
 			}
 		}

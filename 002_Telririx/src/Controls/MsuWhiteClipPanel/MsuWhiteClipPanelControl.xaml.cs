@@ -334,11 +334,11 @@ namespace Telririx.Controls.MsuWhiteClipPanel
                 Red_Clear();
                 // The four clears go out in red, green, blue, master order, 18 ms apart. The
                 // sleeps block the calling thread for about 54 ms in total.
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Green_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Blue_Clear();
-                Thread.Sleep(18);
+                Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Master_Clear();
             }
         }

@@ -705,9 +705,9 @@ namespace Telririx.Controls.MsuWhitePanel
 				this.Red_Clear();
 				// Waits 18 ms between the three clear commands so they go out spaced apart; the
 				// wait blocks the calling thread, about 36 ms in all.
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.Green_Clear();
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.Blue_Clear();
 			}
 		}
