@@ -1616,7 +1616,7 @@ namespace Telririx.Controls.MsuConfigCameraPanel {
             coms.Add(com);
             // New buffers are always 61 bytes, whatever the size of the buffer the caller first
             // passed in.
-            com = new byte[61];
+            com = new byte[Common.CnaClassLibrary.Cnalib.MAX_COMMAND_LENGTH + 1];
             // Marks the new buffer as empty for the com[0] check in CreateScanCommand; a new byte
             // array is already zero-filled.
             com[0] = 0;

@@ -327,7 +327,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
             // reused.
             coms.Add(com);
             // The caller sees the new buffer through ref; it starts with first byte 0.
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -629,7 +629,7 @@ namespace Telririx.Controls.MsuConfigCcuBarsCharacterPanel
             coms.Add(com);
             // Each new buffer is 61 bytes with byte 0 set to 0, the value the loop in
             // CreateScanCommand tests.
-            com = new Byte[61];
+            com = new Byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0x00;
         }
     }

@@ -497,7 +497,7 @@ namespace Telririx.Controls.MsuConfigCcuModePanel
 		    coms.Add(com);
 		    // The fresh buffer is 61 bytes long, with its first byte set to zero so the loops
 		    // above treat it as empty.
-		    com = new byte[61];
+		    com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 		    com[0] = 0;
 	    }
 

@@ -236,7 +236,7 @@ namespace Telririx.Controls.MsuConfigCcuReturnSettingsPanel
             coms.Add(com);
 
             // 送信情報を改めて作成
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // coms keeps the previous array itself, and the ref assignment gives the caller's
             // variable a fresh 61-byte buffer for the next Send call.
             com[0] = 0;  // 1バイト目には0(最大256を示す)を格納

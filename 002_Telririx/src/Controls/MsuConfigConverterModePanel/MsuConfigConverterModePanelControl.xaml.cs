@@ -616,7 +616,7 @@ namespace Telririx.Controls.MsuConfigConverterModePanel
             coms.Add(com);
 
             // 送信情報を改めて作成
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // coms keeps a reference to the previous array, not a copy, and the ref parameter
             // points the caller's variable at this new 61-byte array, so later Send calls write
             // into the new one.

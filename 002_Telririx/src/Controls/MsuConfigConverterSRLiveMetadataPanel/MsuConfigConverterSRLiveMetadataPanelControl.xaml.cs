@@ -375,7 +375,7 @@ namespace Telririx.Controls.MsuConfigConverterSRLiveMetadataPanel
             // fresh zeroed buffer, so later writes through com do not change the entry already
             // stored in coms.
             coms.Add(com);
-            com = new Byte[61];
+            com = new Byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
 

@@ -1654,7 +1654,7 @@ namespace Telririx.Controls.MsuControls
             // variable is then pointed at a new array, so the stored one is never written again.
             coms.Add(com);
             // Each new buffer is 61 bytes, with its first byte set to zero.
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
         #endregion

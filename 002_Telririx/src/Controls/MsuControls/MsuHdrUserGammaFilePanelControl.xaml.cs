@@ -341,7 +341,7 @@ namespace Telririx.Controls.MsuControls
             // The filled buffer itself is added to the list, and the caller's variable, passed by
             // ref, then points at a new 61-byte array.
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             // A new array is already all zeros, so this only states that the new buffer starts
             // with no items.
             com[0] = 0; // Add new command

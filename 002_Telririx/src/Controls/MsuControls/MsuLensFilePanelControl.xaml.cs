@@ -477,7 +477,7 @@ namespace Telririx.Controls.MsuControls
         private void AddComsAndNewCom(List<Byte[]> coms, ref Byte[] com)
         {
             coms.Add(com);
-            com = new Byte[61];
+            com = new Byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

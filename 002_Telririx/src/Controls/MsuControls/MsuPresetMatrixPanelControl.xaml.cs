@@ -602,7 +602,7 @@ namespace Telririx.Controls.MsuControls
 		private void AddComsAndNewCom(List<byte[]> coms, ref byte[] com)
 		{
 			coms.Add(com);
-			com = new byte[61];
+			com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
 			com[0] = 0;
 		}
 	}

@@ -1155,7 +1155,7 @@ namespace Telririx.Controls.MsuControls
             coms.Add(com);
             // coms keeps the old array by reference; replacing com keeps later writes from
             // touching it.
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }

@@ -349,7 +349,7 @@ namespace Telririx.Controls.MsuControls
             // fresh 61-byte buffer starts with com[0] at zero, which is the value the loop's
             // com[0] > 0 test checks.
             coms.Add(com);
-            com = new byte[61];
+            com = new byte[Cnalib.MAX_COMMAND_LENGTH + 1];
             com[0] = 0;
         }
     }
