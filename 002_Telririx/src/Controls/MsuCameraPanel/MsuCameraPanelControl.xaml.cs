@@ -845,7 +845,7 @@ namespace Telririx.Controls.MsuCameraPanel
 			  "Cable",
 			  typeof(DiagnosisStatus),
 			  typeof(MsuCameraPanelControl),
-			  new PropertyMetadata(unchecked((DiagnosisStatus)(-1)), OnCableChanged)
+			  new PropertyMetadata(DiagnosisStatus.DIAG_UNDEF, OnCableChanged)
 			);
 
 		//ケーブルインジケータ
