@@ -76,7 +76,7 @@ namespace Telririx.Controls.MsuBlackShadingPanel
             m_cna = cna;
             m_msu = msu;
 
-            // div start 2019/12/06 number191 CCD切り替え中はボタン等が一時的に使用できる状態であるため修正 
+            // div start 2019/12/06 CCD切り替え中はボタン等が一時的に使用できる状態であるため修正 
             m_cameraChangeTimer = new DispatcherTimer();
             m_cameraChangeTimer.Tick += CameraChangeTimer_Tick;
             // The number is therefore applied on a later dispatcher pass, not inside the
@@ -162,7 +162,7 @@ namespace Telririx.Controls.MsuBlackShadingPanel
             // NewValue holds.
             int cameraNo = (int)args.NewValue;
 
-            // div start 2019/12/06 number191 CCD切り替え中はボタン等が一時的に使用できる状態であるため修正 
+            // div start 2019/12/06 CCD切り替え中はボタン等が一時的に使用できる状態であるため修正 
             MsuBlackShadingPanelControl panelControl = (MsuBlackShadingPanelControl)obj;
             // The number is parked in Tag rather than applied here. Starting the timer hands the
             // rebuild to CameraChangeTimer_Tick once the interval has passed.
@@ -171,7 +171,7 @@ namespace Telririx.Controls.MsuBlackShadingPanel
             // div end 2019/12/06 
         }
 
-        // div start 2019/12/06 number191 CCD切り替え中はボタン等が一時的に使用できる状態であるため修正 
+        // div start 2019/12/06 CCD切り替え中はボタン等が一時的に使用できる状態であるため修正 
         private void CameraChangeTimer_Tick(object sender, EventArgs e)
         {
             // The sender is m_cameraChangeTimer, the only timer this handler is attached to.

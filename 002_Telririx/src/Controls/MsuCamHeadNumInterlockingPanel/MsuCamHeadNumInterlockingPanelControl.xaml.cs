@@ -88,7 +88,7 @@ namespace Telririx.Controls.MsuCamHeadNumInterlockingPanel
 		private void btnCamHeadNumInterlockingOn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			// 仕様：
-			//「カメラヘッド番号連動」ボタンは　5.2.1.1：【ボタン操作】 と同様に PreviewMouseDown を動作が起動契機とする。
+			//「カメラヘッド番号連動」ボタンは　【ボタン操作】 と同様に PreviewMouseDown を動作が起動契機とする。
 			// クリックしただけ＝押したり離したりしただけでは動作しない。コマンドボタンを押し込んだら動作する。
 			if (((Msupc1.App)Application.Current).ButtonTrigger == Msupc1.App.ButtonExecType.Down)
 			{

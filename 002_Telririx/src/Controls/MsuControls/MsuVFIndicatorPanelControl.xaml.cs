@@ -76,7 +76,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="msu"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0 パネル呼び出し処理の変更<br/>
-        ///					 :(REQ-SS1-FNC-164対応）
         /// </remarks>
         public void Initialize(Cnalib cna, object msu)
         {
@@ -220,7 +219,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="args"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					パネル呼び出し処理の変更<br/>
         /// </remarks>
         private static void OnCameraNoChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
@@ -265,7 +263,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="cameraNo"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					パネル呼び出し処理の変更<br/>
         /// </remarks>
         private void SetCameraNo(int cameraNo)
@@ -1389,7 +1386,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoND1_Click(object sender, RoutedEventArgs e)
@@ -1415,7 +1411,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoND2_Click(object sender, RoutedEventArgs e)
@@ -1436,7 +1431,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoND3_Click(object sender, RoutedEventArgs e)
@@ -1457,7 +1451,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoND4_Click(object sender, RoutedEventArgs e)
@@ -1478,7 +1471,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoND5_Click(object sender, RoutedEventArgs e)
@@ -1514,7 +1506,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoCCA_Click(object sender, RoutedEventArgs e)
@@ -1535,7 +1526,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoCCB_Click(object sender, RoutedEventArgs e)
@@ -1556,7 +1546,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoCCC_Click(object sender, RoutedEventArgs e)
@@ -1577,7 +1566,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoCCD_Click(object sender, RoutedEventArgs e)
@@ -1598,7 +1586,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoCCE_Click(object sender, RoutedEventArgs e)
@@ -1633,7 +1620,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoWhiteP_Click(object sender, RoutedEventArgs e)
@@ -1655,7 +1641,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoWhiteA_Click(object sender, RoutedEventArgs e)
@@ -1676,7 +1661,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoWhiteB_Click(object sender, RoutedEventArgs e)
@@ -1711,7 +1695,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdo5600KON_Click(object sender, RoutedEventArgs e)
@@ -1732,7 +1715,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdo5600KOFF_Click(object sender, RoutedEventArgs e)
@@ -1765,7 +1747,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoGainL_Click(object sender, RoutedEventArgs e)
@@ -1786,7 +1767,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoGainM_Click(object sender, RoutedEventArgs e)
@@ -1807,7 +1787,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoGainH_Click(object sender, RoutedEventArgs e)
@@ -1843,7 +1822,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoShutterON_Click(object sender, RoutedEventArgs e)
@@ -1863,7 +1841,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoShutterOFF_Click(object sender, RoutedEventArgs e)
@@ -1896,7 +1873,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoFANAuto1_Click(object sender, RoutedEventArgs e)
@@ -1917,7 +1893,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoFANAuto2_Click(object sender, RoutedEventArgs e)
@@ -1936,7 +1911,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoFANMin_Click(object sender, RoutedEventArgs e)
@@ -1955,7 +1929,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoFANMax_Click(object sender, RoutedEventArgs e)
@@ -1989,7 +1962,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoExtenderON_Click(object sender, RoutedEventArgs e)
@@ -2008,7 +1980,6 @@ namespace Telririx.Controls.MsuControls
         /// <param name="e"></param>
         /// <remarks>履歴
         /// 2013-05-08 Ver.1.1.0				<br/>
-        ///				＞REQ-SS1-FNC-164対応<br/>
         ///					 全てのコマンドに割り込みフラグを付ける<br/>
         /// </remarks>
         private void rdoExtenderOFF_Click(object sender, RoutedEventArgs e)
