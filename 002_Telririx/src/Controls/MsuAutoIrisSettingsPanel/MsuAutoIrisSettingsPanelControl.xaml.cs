@@ -493,9 +493,9 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
             // Only the sign matters, and the command is always Absolute. A positive value such as
             // 1 sends 0x80, and 0 or any negative value sends 0x40.
             if (value > 0)
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null);
             else
-                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null);
+                m_cna.SendAutoIrisWindowPatternCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null);
         }
 
         /// <summary>
@@ -514,10 +514,10 @@ namespace Telririx.Controls.MsuAutoIrisSettingsPanel
                 Level_Clear();
                 // Each pause blocks the UI thread for 18 ms, about 36 ms in total, between the
                 // consecutive clear commands.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 
                 AplRatio_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 
                 // Only the Level, APL ratio and gain clears are sent here. The window pattern is
                 // not part of this sequence.

@@ -417,11 +417,11 @@ namespace Telririx.Controls.MsuGammaPanel
             {
                 // Only the sign of value matters, and zero counts as Down: 5 sends 0x80, while 0
                 // or -3 sends 0x40, always with the Absolute modifier.
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x80, null, false);   // 0x80 = UP
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.INC_COM_DATA, null, false);   // 0x80 = UP
             }
             else
             {
-                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, 0x40, null, false);   // 0x40 = Down
+                m_cna.SendGammaStepCom(m_cna.AllOn, CommandModifier.CM_ABS, (byte)CommandBitMask.DEC_COM_DATA, null, false);   // 0x40 = Down
             }
         }
 
@@ -505,11 +505,11 @@ namespace Telririx.Controls.MsuGammaPanel
                 Red_Clear();
                 // Each Sleep blocks the calling thread for 18 ms, so the four clears go out in the
                 // order red, green, blue, master, at least 18 ms apart and about 54 ms in total.
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Green_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Blue_Clear();
-                System.Threading.Thread.Sleep(18);
+                System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
                 Master_Clear();
             }
         }

@@ -135,7 +135,7 @@ namespace Telririx.Controls.MsuWhitePanel
 
 			// Reads the new value back from the property, so Tag holds the latest number even if
 			// several changes arrive before a tick.
-			int cameraNo = (int)((System.Windows.DependencyObject)obj).GetValue(CameraNoProperty);
+			int cameraNo = (int)obj.GetValue(CameraNoProperty);
             p.m_cameraChangeTimer.Tag = cameraNo;
             p.m_cameraChangeTimer.Start();
             // バインドしている内容が少ないため、高速で変更要求が来ると、何のバインディングも設定されていない
@@ -705,9 +705,9 @@ namespace Telririx.Controls.MsuWhitePanel
 				this.Red_Clear();
 				// Waits 18 ms between the three clear commands so they go out spaced apart; the
 				// wait blocks the calling thread, about 36 ms in all.
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.Green_Clear();
-				System.Threading.Thread.Sleep(18);
+				System.Threading.Thread.Sleep(Cnalib.SEND_COMMAND_WAIT_TIME);
 				this.Blue_Clear();
 			}
 		}
