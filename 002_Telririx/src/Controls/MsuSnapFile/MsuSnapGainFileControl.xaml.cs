@@ -6,6 +6,7 @@ using System.Windows.Input;
 
 namespace Telririx.Controls.MsuSnapFile
 {
+    using Telririx.Common.CnaClassLibrary;
     using Telririx.Common.MiniSnapIF;
 
     // MsuSnapGainFileControl.xaml の相互作用ロジック
@@ -93,8 +94,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             if (SnfValue != null)
             {
-                if (SnfValue.GetSwCommandData((byte)Telririx.Common.CameraFile.MsuBase.SwItemKind.IK_MONITOR_GAIN_MASTER_SELECT_BY_SW, 1, ref master_value, ref master_select) >= 0
-                 || SnfValue.GetSwCommandData((byte)Telririx.Common.CameraFile.MsuBase.SwItemKind.IK_MCE_GRAPHICS_ITEM, 1, ref master_value, ref master_select) >= 0)
+                if (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref master_value, ref master_select) >= 0
+                 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref master_value, ref master_select) >= 0)
                 {
                     Telririx.Common.MsuConverter.ByteToMasterGainSelectConverter converter = new Telririx.Common.MsuConverter.ByteToMasterGainSelectConverter();
                     this.Master.Content = converter.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue() { m_valid=true, m_value=master_value }, null, null, null);
@@ -110,7 +111,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short m_white = 0;
-            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)Telririx.Common.CameraFile.MsuBase.AnItemKind.IK_MONITOR_GAIN_MASTER_WHITE_AN, 242, ref m_white) >= 0))
+            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_COLORTEMP_MASTER, ref m_white) >= 0))
             {
                 Telririx.Common.MsuConverter.ShortToMasterWhiteGainPaintDataConverter converter = new Telririx.Common.MsuConverter.ShortToMasterWhiteGainPaintDataConverter();
                 this.MasterWhite.Content = converter.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid=true, m_value=m_white }, null, null, null);
@@ -157,11 +158,11 @@ namespace Telririx.Controls.MsuSnapFile
             byte master_value = 0;
             byte master_select = 0;
 
-            if ((cb_data.GetSwCommandData((byte)Telririx.Common.CameraFile.MsuBase.SwItemKind.IK_MONITOR_GAIN_MASTER_SELECT_BY_SW, 1, ref master_value, ref master_select) >= 0)
-             || (cb_data.GetSwCommandData((byte)Telririx.Common.CameraFile.MsuBase.SwItemKind.IK_MCE_GRAPHICS_ITEM, 1, ref master_value, ref master_select) >= 0))
+            if ((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref master_value, ref master_select) >= 0)
+             || (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref master_value, ref master_select) >= 0))
             {
-                if ((SnfValue.SetSwCommandData((byte)Telririx.Common.CameraFile.MsuBase.SwItemKind.IK_MONITOR_GAIN_MASTER_SELECT_BY_SW, 1, master_value, master_select) >= 0)
-                 || (SnfValue.SetSwCommandData((byte)Telririx.Common.CameraFile.MsuBase.SwItemKind.IK_MCE_GRAPHICS_ITEM, 1, master_value, master_select) >= 0))
+                if ((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, master_value, master_select) >= 0)
+                 || (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, master_value, master_select) >= 0))
                 {
                     changed = true;
                     SetBasis(this.Basis, 0);
@@ -169,8 +170,8 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short m_white = 0;
-            if ((cb_data.GetAnCommandData((byte)Telririx.Common.CameraFile.MsuBase.AnItemKind.IK_MONITOR_GAIN_MASTER_WHITE_AN, 242, ref m_white) >= 0)
-             && (SnfValue.SetAnCommandData((byte)Telririx.Common.CameraFile.MsuBase.AnItemKind.IK_MONITOR_GAIN_MASTER_WHITE_AN, 242, m_white) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_COLORTEMP_MASTER, ref m_white) >= 0)
+             && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_COLORTEMP_MASTER, m_white) >= 0))
             {
                 changed = true;
                 SetBasis(this.Basis, 1);
@@ -280,13 +281,13 @@ namespace Telririx.Controls.MsuSnapFile
             System.Collections.Generic.List<Telririx.Common.CameraFile.SnapData> snapData = new System.Collections.Generic.List<Telririx.Common.CameraFile.SnapData>();
             Telririx.Common.CameraFile.SnapData snd = null;
             
-            if (SnfValue.GetCommandData((byte)Telririx.Common.CameraFile.MsuBase.SwItemKind.IK_MONITOR_GAIN_MASTER_SELECT_BY_SW, 1, ref snd) >= 0
-             || SnfValue.GetCommandData((byte)Telririx.Common.CameraFile.MsuBase.SwItemKind.IK_MCE_GRAPHICS_ITEM, 1, ref snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref snd) >= 0
+             || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAIN_SELECT, ref snd) >= 0)
             {
                 snapData.Add(new Telririx.Common.CameraFile.SnapData(snd));
             }
 
-            if (SnfValue.GetCommandData((byte)Telririx.Common.CameraFile.MsuBase.AnItemKind.IK_MONITOR_GAIN_MASTER_WHITE_AN, 242, ref snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_COLORTEMP_MASTER, ref snd) >= 0)
             {
                 snapData.Add(new Telririx.Common.CameraFile.SnapData(snd));
             }
@@ -383,26 +384,6 @@ namespace Telririx.Controls.MsuSnapFile
             var d = e.Data;
             FireDroped(d);
             e.Handled = true;
-        }
-    }
-}
-
-namespace Telririx.Common.CameraFile
-{
-    /// <summary>
-    /// スナップファイルのコマンドグループ（ゲイン）：マスク付きスイッチ(0x29)、スイッチ(0x21)、アナログ(0x23)
-    /// </summary>
-    internal static class MsuBase
-    {
-        internal enum SwItemKind
-        {
-            IK_MCE_GRAPHICS_ITEM = 0x21,
-            IK_MONITOR_GAIN_MASTER_SELECT_BY_SW = 0x29,
-        }
-
-        internal enum AnItemKind
-        {
-            IK_MONITOR_GAIN_MASTER_WHITE_AN = 0x23,
         }
     }
 }

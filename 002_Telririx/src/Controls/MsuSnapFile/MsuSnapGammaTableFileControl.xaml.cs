@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuSnapFile
 {
@@ -152,8 +153,8 @@ namespace Telririx.Controls.MsuSnapFile
       byte val = 0, index = 0;
 
       if (SnfValue != null
-          && (SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeType, ref val, ref index) >= 0
-              || SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeType, ref val, ref index) >= 0))
+          && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref val, ref index) >= 0
+              || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref val, ref index) >= 0))
       {
         Telririx.Common.MsuConverter.CnaByteValueToGammaTableTypeConverter CnvT = new Telririx.Common.MsuConverter.CnaByteValueToGammaTableTypeConverter();
         GammaType.Content = (string)CnvT.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue { m_valid = true, m_value = val }, null, null, null);
@@ -166,8 +167,8 @@ namespace Telririx.Controls.MsuSnapFile
       byte val2 = 0, index2 = 0;
 
       if (SnfValue != null
-         && (SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeStandardValue, ref val2, ref index2) >= 0
-              || SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeStandardValue, ref val2, ref index2) >= 0))
+         && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref val2, ref index2) >= 0
+              || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref val2, ref index2) >= 0))
       {
         Telririx.Common.MsuConverter.CnaByteValueToDecStringConverter CnvT = new Telririx.Common.MsuConverter.CnaByteValueToDecStringConverter();
         Standard.Content = (string)CnvT.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue { m_valid = true, m_value = val2 }, null, null, null);
@@ -180,8 +181,8 @@ namespace Telririx.Controls.MsuSnapFile
       byte val3 = 0, index3 = 0;
 
       if (SnfValue != null
-        && (SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeHyperValue, ref val3, ref index3) >= 0
-              || SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeHyperValue, ref val3, ref index3) >= 0))
+        && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref val3, ref index3) >= 0
+              || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref val3, ref index3) >= 0))
       {
         Telririx.Common.MsuConverter.CnaByteValueToDecStringConverter CnvT = new Telririx.Common.MsuConverter.CnaByteValueToDecStringConverter();
         Hyper.Content = (string)CnvT.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue { m_valid = true, m_value = val3 }, null, null, null);
@@ -194,8 +195,8 @@ namespace Telririx.Controls.MsuSnapFile
       byte val4 = 0, index4 = 0;
 
       if (SnfValue != null
-        && (SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeSpecialValue, ref val4, ref index4) >= 0
-              || SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeSpecialValue, ref val4, ref index4) >= 0))
+        && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref val4, ref index4) >= 0
+              || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref val4, ref index4) >= 0))
       {
         Telririx.Common.MsuConverter.CnaByteValueToDecStringConverter CnvT = new Telririx.Common.MsuConverter.CnaByteValueToDecStringConverter();
         Special.Content = (string)CnvT.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue { m_valid = true, m_value = val4 }, null, null, null);
@@ -208,8 +209,8 @@ namespace Telririx.Controls.MsuSnapFile
       byte val5 = 0, index5 = 0;
 
       if (SnfValue != null
-        && (SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeUserValue, ref val5, ref index5) >= 0
-              || SnfValue.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeUserValue, ref val5, ref index5) >= 0))
+        && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref val5, ref index5) >= 0
+              || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref val5, ref index5) >= 0))
       {
         Telririx.Common.MsuConverter.CnaByteValueToDecStringConverter CnvT = new Telririx.Common.MsuConverter.CnaByteValueToDecStringConverter();
         User.Content = (string)CnvT.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue { m_valid = true, m_value = val5 }, null, null, null);
@@ -264,11 +265,11 @@ namespace Telririx.Controls.MsuSnapFile
 
       byte val = 0, index = 0;
 
-      if (cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeType, ref val, ref index) >= 0
-        || cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeType, ref val, ref index) >= 0)
+      if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref val, ref index) >= 0
+        || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref val, ref index) >= 0)
       {
-        if (SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeType, val, index) >= 0
-          || SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeType, val, index) >= 0)
+        if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, val, index) >= 0
+          || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, val, index) >= 0)
         {
           res = true;
           SetBasis(Basis, 0);
@@ -276,11 +277,11 @@ namespace Telririx.Controls.MsuSnapFile
       }
 
       byte val2 = 0, index2 = 0;
-      if (cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeStandardValue, ref val2, ref index2) >= 0
-        || cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeStandardValue, ref val2, ref index2) >= 0)
+      if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref val2, ref index2) >= 0
+        || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref val2, ref index2) >= 0)
       {
-        if (SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeStandardValue, val2, index2) >= 0
-          || SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeStandardValue, val2, index2) >= 0)
+        if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, val2, index2) >= 0
+          || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, val2, index2) >= 0)
         {
           res = true;
           SetBasis(Basis, 1);
@@ -288,11 +289,11 @@ namespace Telririx.Controls.MsuSnapFile
       }
 
       byte val3 = 0, index3 = 0;
-      if (cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeHyperValue, ref val3, ref index3) >= 0
-        || cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeHyperValue, ref val3, ref index3) >= 0)
+      if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref val3, ref index3) >= 0
+        || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref val3, ref index3) >= 0)
       {
-        if (SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeHyperValue, val3, index3) >= 0
-          || SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeHyperValue, val3, index3) >= 0)
+        if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, val3, index3) >= 0
+          || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, val3, index3) >= 0)
         {
           res = true;
           SetBasis(Basis, 2);
@@ -300,11 +301,11 @@ namespace Telririx.Controls.MsuSnapFile
       }
 
       byte val4 = 0, index4 = 0;
-      if (cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeSpecialValue, ref val4, ref index4) >= 0
-        || cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeSpecialValue, ref val4, ref index4) >= 0)
+      if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref val4, ref index4) >= 0
+        || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref val4, ref index4) >= 0)
       {
-        if (SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeSpecialValue, val4, index4) >= 0
-          || SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeSpecialValue, val4, index4) >= 0)
+        if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, val4, index4) >= 0
+          || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, val4, index4) >= 0)
         {
           res = true;
           SetBasis(Basis, 3);
@@ -312,11 +313,11 @@ namespace Telririx.Controls.MsuSnapFile
       }
 
       byte val5 = 0, index5 = 0;
-      if (cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeUserValue, ref val5, ref index5) >= 0
-        || cb_data.GetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeUserValue, ref val5, ref index5) >= 0)
+      if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref val5, ref index5) >= 0
+        || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref val5, ref index5) >= 0)
       {
-        if (SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeUserValue, val5, index5) >= 0
-          || SnfValue.SetSwCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeUserValue, val5, index5) >= 0)
+        if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, val5, index5) >= 0
+          || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, val5, index5) >= 0)
         {
           res = true;
           SetBasis(Basis, 4);
@@ -460,36 +461,36 @@ namespace Telririx.Controls.MsuSnapFile
       var lcd = new List<SnapData>();
 
       SnapData snap0 = null;
-      if (SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeType, ref snap0) >= 0
-          || SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeType, ref snap0) >= 0)
+      if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref snap0) >= 0
+          || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_GAMMA_TABLE_MODE, ref snap0) >= 0)
       {
         lcd.Add(new SnapData(snap0));
       }
 
       SnapData snap2 = null;
-      if (SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeStandardValue, ref snap2) >= 0
-          || SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeStandardValue, ref snap2) >= 0)
+      if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref snap2) >= 0
+          || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_STANDARD_GAMMA_TABLE, ref snap2) >= 0)
       {
         lcd.Add(new SnapData(snap2));
       }
 
       SnapData snap3 = null;
-      if (SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeHyperValue, ref snap3) >= 0
-          || SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeHyperValue, ref snap3) >= 0)
+      if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref snap3) >= 0
+          || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_HYPER_GAMMA_TABLE, ref snap3) >= 0)
       {
         lcd.Add(new SnapData(snap3));
       }
 
       SnapData snap4 = null;
-      if (SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeSpecialValue, ref snap4) >= 0
-          || SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeSpecialValue, ref snap4) >= 0)
+      if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref snap4) >= 0
+          || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SPECIAL_GAMMA_TABLE, ref snap4) >= 0)
       {
         lcd.Add(new SnapData(snap4));
       }
 
       SnapData snap5 = null;
-      if (SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SU_MOTION, (byte)SuMotionSwCategory.SMSC_GammaTableRangeUserValue, ref snap5) >= 0
-          || SnfValue.GetCommandData((byte)CmdCodeB.CMD_CODE_SNAP_MOTION, (byte)SnapMotionSwCategory.GTRC_GammaTableRangeUserValue, ref snap5) >= 0)
+      if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref snap5) >= 0
+          || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_USER_GAMMA_TABLE, ref snap5) >= 0)
       {
         lcd.Add(new SnapData(snap5));
       }
@@ -605,32 +606,5 @@ namespace Telririx.Controls.MsuSnapFile
       FireDroped(data);
       e.Handled = true;
     }
-  }
-
-  /// <summary>
-  /// スナップファイルのコマンドグループ（ガンマテーブル）：SU_MOTION はマスク付き(0x29)、SNAP_MOTION はスイッチ(0x21)
-  /// </summary>
-  internal enum CmdCodeB
-  {
-    CMD_CODE_SNAP_MOTION = 0x21,
-    CMD_CODE_SU_MOTION = 0x29,
-  }
-
-  internal enum SuMotionSwCategory
-  {
-    SMSC_GammaTableRangeType = 0x13,
-    SMSC_GammaTableRangeStandardValue = 0x14,
-    SMSC_GammaTableRangeSpecialValue = 0x15,
-    SMSC_GammaTableRangeHyperValue = 0x16,
-    SMSC_GammaTableRangeUserValue = 0x17,
-  }
-
-  internal enum SnapMotionSwCategory
-  {
-    GTRC_GammaTableRangeType = 0x13,
-    GTRC_GammaTableRangeStandardValue = 0x14,
-    GTRC_GammaTableRangeSpecialValue = 0x15,
-    GTRC_GammaTableRangeHyperValue = 0x16,
-    GTRC_GammaTableRangeUserValue = 0x17,
   }
 }

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Shapes;
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuConverter;
 
@@ -34,21 +35,21 @@ namespace Telririx.Controls.MsuSnapFile
             SnapData data = null;
 
             //絞り位置
-            if (SnfValue.GetCommandData((byte)AnCategory.CAT_IRIS, (byte)PI_IRIS.IRIS_RETURN, ref data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS, ref data) >= 0)
             {
                 list.Add(new SnapData(data));
             }
 
             // 押切り
-            if (SnfValue.GetCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ref data) >= 0 ||
-                SnfValue.GetCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ref data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref data) >= 0 ||
+                SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref data) >= 0)
             {
                 list.Add(new SnapData(data));
             }
 
             // 自動絞り
-            if (SnfValue.GetCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ref data) >= 0 ||
-                SnfValue.GetCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ref data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref data) >= 0 ||
+                SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref data) >= 0)
             {
                 list.Add(new SnapData(data));
             }
@@ -202,7 +203,7 @@ namespace Telririx.Controls.MsuSnapFile
             //絞り位置
             {
                 Int16 value = 0;
-                if (SnfValue != null && SnfValue.GetAnCommandData((byte)AnCategory.CAT_IRIS, (byte)PI_IRIS.IRIS_RETURN, ref value) >= 0)
+                if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS, ref value) >= 0)
                 {
                     ShortToIrisFPaintDataConverter converter = new ShortToIrisFPaintDataConverter();
                     Iris.Content = (string)converter.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = value }, null, null, null);
@@ -216,8 +217,8 @@ namespace Telririx.Controls.MsuSnapFile
             //押切り
             {
                 bool value = false;
-                if (SnfValue != null && (SnfValue.GetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.ON, ref value) >= 0 ||
-                                         SnfValue.GetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, ref value) >= 0))
+                if (SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.ON, ref value) >= 0 ||
+                                         SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.ON, ref value) >= 0))
                 {
                     if (value)
                     {
@@ -237,8 +238,8 @@ namespace Telririx.Controls.MsuSnapFile
             //自動絞り
             {
                 bool value = false;
-                if (SnfValue != null && (SnfValue.GetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, ref value) >= 0 ||
-                                         SnfValue.GetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, ref value) >= 0))
+                if (SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.AUTO_IRIS, ref value) >= 0 ||
+                                         SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.AUTO_IRIS, ref value) >= 0))
                 {
                     if (value)
                     {
@@ -290,8 +291,8 @@ namespace Telririx.Controls.MsuSnapFile
             // 絞り位置
             {
                 Int16 data = 0;
-                if (cb_data.GetAnCommandData((byte)AnCategory.CAT_IRIS, (byte)PI_IRIS.IRIS_RETURN, ref data) >= 0 &&
-                    SnfValue.SetAnCommandData((byte)AnCategory.CAT_IRIS, (byte)PI_IRIS.IRIS_RETURN, data) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS, ref data) >= 0 &&
+                    SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS, data) >= 0)
                 {
                     result = true;
                     SetBasis(Basis, 0);
@@ -301,10 +302,10 @@ namespace Telririx.Controls.MsuSnapFile
             // 押切り
             {
                 bool data = false;
-                if ((cb_data.GetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.ON, ref data) >= 0 ||
-                     cb_data.GetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, ref data) >= 0) &&
-                      (SnfValue.SetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.ON, data) >= 0 ||
-                       SnfValue.SetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.ON, data) >= 0))
+                if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.ON, ref data) >= 0 ||
+                     cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.ON, ref data) >= 0) &&
+                      (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.ON, data) >= 0 ||
+                       SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.ON, data) >= 0))
                 {
                     result = true;
                     SetBasis(Basis, 1);
@@ -314,10 +315,10 @@ namespace Telririx.Controls.MsuSnapFile
             // 自動絞り
             {
                 bool data = false;
-                if ((cb_data.GetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, ref data) >= 0 ||
-                     cb_data.GetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, ref data) >= 0) &&
-                      (SnfValue.SetBitCommandData((byte)AnCategory.CAT_PSR, (byte)BI_PSR.BIT_IRIS, ROR_BIT.AUTO_IRIS, data) >= 0 ||
-                       SnfValue.SetBitCommandData((byte)AnCategory.CAT_AXZOOM, (byte)BI_AXZOOM.BIT_IRIS, ROR_BIT.AUTO_IRIS, data) >= 0))
+                if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.AUTO_IRIS, ref data) >= 0 ||
+                     cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.AUTO_IRIS, ref data) >= 0) &&
+                      (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.AUTO_IRIS, data) >= 0 ||
+                       SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ROR_BIT.AUTO_IRIS, data) >= 0))
                 {
                     result = true;
                     SetBasis(Basis, 2);
@@ -497,31 +498,6 @@ namespace Telririx.Controls.MsuSnapFile
             FireDroped(data);
             e.Handled = true;
         }
-	}
-
-	/// <summary>
-	/// スナップファイルのコマンドグループ（アイリス）：PSR はマスク付き(0x29)、AXZOOM はスイッチ(0x21)、IRIS はアナログ(0x23)
-	/// </summary>
-	internal enum AnCategory
-	{
-		CAT_AXZOOM = 0x21,
-		CAT_IRIS = 0x23,
-		CAT_PSR = 0x29,
-	}
-
-	internal enum PI_IRIS
-	{
-		IRIS_RETURN = 0x60,
-	}
-
-	internal enum BI_PSR
-	{
-		BIT_IRIS = 0x83,
-	}
-
-	internal enum BI_AXZOOM
-	{
-		BIT_IRIS = 0x83,
 	}
 
 	/// <summary>

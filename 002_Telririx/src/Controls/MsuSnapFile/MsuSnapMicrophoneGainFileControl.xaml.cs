@@ -141,16 +141,16 @@ namespace Telririx.Controls.MsuSnapFile
         {
             // 「MIC.GAIN」
             byte value = 0, mode = 0;
-            if (SnfValue != null && (SnfValue.GetSwCommandData((int)ScCmdKind.SwCmdMicSensCtrl, (int)ChId.ChIdMicSens1, ref value, ref mode) >= 0 || SnfValue.GetSwCommandData((int)ScCmdKind.SwCamMicSensCtrl, (int)ChId.ChIdMicSens1, ref value, ref mode) >= 0))
-            {	// ※SwCamMicSensCtrl ←------------------------------------是!!!
+            if (SnfValue != null && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, ref value, ref mode) >= 0 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, ref value, ref mode) >= 0))
+            {	// ※CHU_SWITCH_ABS ←------------------------------------是!!!
                 CnaByteValueToMicGainSelectConverter cnv = new CnaByteValueToMicGainSelectConverter();
                 Channel1.Content = (string)cnv.Convert(new CnaByteValue { m_valid = true, m_value = value }, null, null, null);
             }
             else { Channel1.Content = ""; }
 
             byte value2 = 0, mode2 = 0;
-            if (SnfValue != null && (SnfValue.GetSwCommandData((int)ScCmdKind.SwCmdMicSensCtrl, (int)ChId.ChIdMicSens2, ref value2, ref mode2) >= 0 || SnfValue.GetSwCommandData((int)ScCmdKind.SwCamMicSensCtrl, (int)ChId.ChIdMicSens2, ref value2, ref mode2) >= 0))
-            {	// ※SwCamMicSensCtrl ←------------------------------------是!!!
+            if (SnfValue != null && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, ref value2, ref mode2) >= 0 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, ref value2, ref mode2) >= 0))
+            {	// ※CHU_SWITCH_ABS ←------------------------------------是!!!
                 CnaByteValueToMicGainSelectConverter cnv = new CnaByteValueToMicGainSelectConverter();
                 Channel2.Content = (string)cnv.Convert(new CnaByteValue { m_valid = true, m_value = value2 }, null, null, null);
             }
@@ -189,10 +189,10 @@ namespace Telririx.Controls.MsuSnapFile
             // 値の設定
             bool commit = false;
             byte value = 0, mode = 0;
-            if (cb_data.GetSwCommandData((int)ScCmdKind.SwCmdMicSensCtrl, (int)ChId.ChIdMicSens1, ref value, ref mode) >= 0 || cb_data.GetSwCommandData((int)ScCmdKind.SwCamMicSensCtrl, (int)ChId.ChIdMicSens1, ref value, ref mode) >= 0)
-            {	// ※SwCamMicSensCtrl ←------------------------------------是!!!
-                if (SnfValue.SetSwCommandData((int)ScCmdKind.SwCmdMicSensCtrl, (int)ChId.ChIdMicSens1, value, mode) >= 0 || SnfValue.SetSwCommandData((int)ScCmdKind.SwCamMicSensCtrl, (int)ChId.ChIdMicSens1, value, mode) >= 0)
-                {	// ※SwCamMicSensCtrl ←------------------------------------是!!!
+            if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, ref value, ref mode) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, ref value, ref mode) >= 0)
+            {	// ※CHU_SWITCH_ABS ←------------------------------------是!!!
+                if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, value, mode) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, value, mode) >= 0)
+                {	// ※CHU_SWITCH_ABS ←------------------------------------是!!!
                     commit = true;
 
                     // 表示色の設定
@@ -201,10 +201,10 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             byte value2 = 0, mode2 = 0;
-            if (cb_data.GetSwCommandData((int)ScCmdKind.SwCmdMicSensCtrl, (int)ChId.ChIdMicSens2, ref value2, ref mode2) >= 0 || cb_data.GetSwCommandData((int)ScCmdKind.SwCamMicSensCtrl, (int)ChId.ChIdMicSens2, ref value2, ref mode2) >= 0)
-            {	// ※SwCamMicSensCtrl ←------------------------------------是!!!
-                if (SnfValue.SetSwCommandData((int)ScCmdKind.SwCmdMicSensCtrl, (int)ChId.ChIdMicSens2, value2, mode2) >= 0 || SnfValue.SetSwCommandData((int)ScCmdKind.SwCamMicSensCtrl, (int)ChId.ChIdMicSens2, value2, mode2) >= 0)
-                {	// ※SwCamMicSensCtrl ←------------------------------------是!!!
+            if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, ref value2, ref mode2) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, ref value2, ref mode2) >= 0)
+            {	// ※CHU_SWITCH_ABS ←------------------------------------是!!!
+                if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, value2, mode2) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, value2, mode2) >= 0)
+                {	// ※CHU_SWITCH_ABS ←------------------------------------是!!!
                     commit = true;
 
                     // 表示色の設定
@@ -331,12 +331,12 @@ namespace Telririx.Controls.MsuSnapFile
         {
             List<SnapData> list = new List<SnapData>();
             SnapData snap_data = null;
-            if (SnfValue.GetCommandData((int)ScCmdKind.SwCmdMicSensCtrl, (int)ChId.ChIdMicSens1, ref snap_data) >= 0 || SnfValue.GetCommandData((int)ScCmdKind.SwCamMicSensCtrl, (int)ChId.ChIdMicSens1, ref snap_data) >= 0)
-            {	// ※SwCamMicSensCtrl ←------------------------------------是!!!
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, ref snap_data) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MIC1_GAIN_SELECT, ref snap_data) >= 0)
+            {	// ※CHU_SWITCH_ABS ←------------------------------------是!!!
                 list.Add(new SnapData(snap_data));
             }
-            if (SnfValue.GetCommandData((int)ScCmdKind.SwCmdMicSensCtrl, (int)ChId.ChIdMicSens2, ref snap_data) >= 0 || SnfValue.GetCommandData((int)ScCmdKind.SwCamMicSensCtrl, (int)ChId.ChIdMicSens2, ref snap_data) >= 0)
-            {	// ※SwCamMicSensCtrl ←------------------------------------是!!!
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, ref snap_data) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MIC2_GAIN_SELECT, ref snap_data) >= 0)
+            {	// ※CHU_SWITCH_ABS ←------------------------------------是!!!
                 list.Add(new SnapData(snap_data));
             }
 
@@ -447,20 +447,5 @@ namespace Telririx.Controls.MsuSnapFile
             e.Handled = true;
         }
         #endregion
-    }
-
-    /// <summary>
-    /// スナップファイルのコマンドグループ（マイクゲイン）：SwCmd はマスク付き(0x29)、SwCam はスイッチ(0x21)
-    /// </summary>
-    internal enum ScCmdKind
-    {
-        SwCamMicSensCtrl = 0x21,
-        SwCmdMicSensCtrl = 0x29,
-    }
-
-    internal enum ChId
-    {
-        ChIdMicSens1 = 0x08,
-        ChIdMicSens2 = 0x09,
     }
 }
