@@ -9,14 +9,6 @@ namespace Telririx.Common.CameraFile
     [Serializable]
     public class SnapCommand
     {
-        /// <summary>スナップデータのコマンドグループ(ページ)</summary>
-        public enum PageCode : byte
-        {
-            MachineDependentDataPage6 = 0x21,
-            CommonDataPage5 = 0x23,
-            MachineDependentDataPage7 = 0x29,
-        }
-
         public SnapData[] m_data;                           // SnapDataファイル情報
 
 

@@ -136,8 +136,8 @@ namespace Telririx.Controls.MsuSnapFile
             bool bVal = false;
             if (SnfValue != null)
             {
-                if (SnfValue.GetBitCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x83, 3, ref bVal) >= 0
-                    || SnfValue.GetBitCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x83, 3, ref bVal) >= 0)
+                if (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, ref bVal) >= 0
+                    || SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, ref bVal) >= 0)
                 {
                     if (bVal)
                         AutoIris.Content = "ON";
@@ -156,7 +156,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             short sVal = 0;
             if (SnfValue != null
-                && SnfValue.GetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x50, ref sVal) >= 0)
+                && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, ref sVal) >= 0)
             {
                 ShortToNormalPaintDataConverter con1 = new ShortToNormalPaintDataConverter();
                 CnaShortValue val1 = new CnaShortValue();
@@ -171,7 +171,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             sVal = 0;
             if (SnfValue != null
-                && SnfValue.GetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x40, ref sVal) >= 0)
+                && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, ref sVal) >= 0)
             {
                 ShortToNormalPaintDataConverter con1 = new ShortToNormalPaintDataConverter();
                 CnaShortValue val1 = new CnaShortValue();
@@ -186,7 +186,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             sVal = 0;
             if (SnfValue != null
-                && SnfValue.GetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x4D, ref sVal) >= 0)
+                && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, ref sVal) >= 0)
             {
                 ShortToNormalPaintDataConverter con1 = new ShortToNormalPaintDataConverter();
                 CnaShortValue val1 = new CnaShortValue();
@@ -202,8 +202,8 @@ namespace Telririx.Controls.MsuSnapFile
             byte bFrmkVal = 0;
             byte bWndwVal = 0;
             if (SnfValue != null
-                && (SnfValue.GetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x0A, ref bFrmkVal, ref bWndwVal) >= 0
-                || SnfValue.GetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x0A, ref bFrmkVal, ref bWndwVal) >= 0))
+                && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref bFrmkVal, ref bWndwVal) >= 0
+                || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref bFrmkVal, ref bWndwVal) >= 0))
             {
                 CnaByteValueToAutoIrisWindowPatternGraphicConverter con = new CnaByteValueToAutoIrisWindowPatternGraphicConverter();
                 CnaByteValue val = new CnaByteValue();
@@ -249,11 +249,11 @@ namespace Telririx.Controls.MsuSnapFile
             bool ret = false;
 
             bool bVal = false;
-            if (cb_data.GetBitCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x83, 3, ref bVal) >= 0
-                || cb_data.GetBitCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x83, 3, ref bVal) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, ref bVal) >= 0
+                || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, ref bVal) >= 0)
             {
-                if (SnfValue.SetBitCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x83, 3, bVal) >= 0
-                    || SnfValue.SetBitCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x83, 3, bVal) >= 0)
+                if (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, bVal) >= 0
+                    || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 3, bVal) >= 0)
                 {
                     ret = true;
                     SetBasis(this.Basis, 0);
@@ -261,22 +261,22 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short sVal = 0;
-            if(cb_data.GetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x50, ref sVal) >= 0
-                && SnfValue.SetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x50, sVal) >= 0)
+            if(cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, ref sVal) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, sVal) >= 0)
             {
                 ret = true;
                 SetBasis(this.Basis, 1);
             }
 
-            if(cb_data.GetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x40, ref sVal) >= 0
-                && SnfValue.SetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x40, sVal) >= 0)
+            if(cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, ref sVal) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, sVal) >= 0)
             {
                 ret = true;
                 SetBasis(this.Basis, 2);
             }
 
-            if(cb_data.GetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x4D, ref sVal) >= 0
-                && SnfValue.SetAnCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x4D, sVal) >= 0)
+            if(cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, ref sVal) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, sVal) >= 0)
             {
                 ret = true;
                 SetBasis(this.Basis, 3);
@@ -284,11 +284,11 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte bFrmkVal = 0;
             byte bWndwVal = 0;
-            if (cb_data.GetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x0A, ref bFrmkVal, ref bWndwVal) >= 0
-                || cb_data.GetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x0A, ref bFrmkVal, ref bWndwVal) >= 0)
+            if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref bFrmkVal, ref bWndwVal) >= 0
+                || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref bFrmkVal, ref bWndwVal) >= 0)
             {
-                if (SnfValue.SetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x0A, bFrmkVal, bWndwVal) >= 0
-                    || SnfValue.SetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x0A, bFrmkVal, bWndwVal) >= 0)
+                if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, bFrmkVal, bWndwVal) >= 0
+                    || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, bFrmkVal, bWndwVal) >= 0)
                 {
                     ret = true;
                     SetBasis(this.Basis, 4);
@@ -397,10 +397,10 @@ namespace Telririx.Controls.MsuSnapFile
                 }
                 else if (ctrl != null && basisCtrl.SnfValue != null
                     && SnfValue != null
-                && (basisCtrl.SnfValue.GetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x0A, ref bFrmkVal, ref bWndwVal) >= 0
-                    || basisCtrl.SnfValue.GetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x0A, ref bFrmkVal, ref bWndwVal) >= 0)
-                && (SnfValue.GetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x0A, ref tFrmkVal, ref tWndwVal) >= 0
-                    || SnfValue.GetSwCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x0A, ref tFrmkVal, ref tWndwVal) >= 0)
+                && (basisCtrl.SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref bFrmkVal, ref bWndwVal) >= 0
+                    || basisCtrl.SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref bFrmkVal, ref bWndwVal) >= 0)
+                && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref tFrmkVal, ref tWndwVal) >= 0
+                    || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref tFrmkVal, ref tWndwVal) >= 0)
                 && bFrmkVal != tFrmkVal)
                 {
                     this.Dispatcher.Invoke(
@@ -468,21 +468,21 @@ namespace Telririx.Controls.MsuSnapFile
             List<SnapData> snaps = new List<SnapData>();
             SnapData data = null;
 
-            if (SnfValue.GetCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x83, ref data) >= 0
-                || SnfValue.GetCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x83, ref data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref data) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref data) >= 0)
                 snaps.Add(new SnapData(data));
 
-            if (SnfValue.GetCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x50, ref data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_LEVEL, ref data) >= 0)
                 snaps.Add(new SnapData(data));
 
-            if (SnfValue.GetCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x40, ref data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_IRIS_MIX_RATIO, ref data) >= 0)
                 snaps.Add(new SnapData(data));
 
-            if (SnfValue.GetCommandData((byte)SnapFile.PageCode.CommonDataPage5, (byte)0x4D, ref data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_IRIS_GAIN_P, ref data) >= 0)
                 snaps.Add(new SnapData(data));
 
-            if (SnfValue.GetCommandData((byte)SnapFile.PageCode.MachineDependentDataPage7, (byte)0x0A, ref data) >= 0
-                || SnfValue.GetCommandData((byte)SnapFile.PageCode.MachineDependentDataPage6, (byte)0x0A, ref data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref data) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_AUTO_IRIS_WINDOW_PATTERN, ref data) >= 0)
                 snaps.Add(new SnapData(data));
 
             cb_data = new SnapDataCB(PanelId, snaps.ToArray());
