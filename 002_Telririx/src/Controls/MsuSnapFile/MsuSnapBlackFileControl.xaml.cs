@@ -21,12 +21,6 @@ namespace Telririx.Controls.MsuSnapFile
     /// </summary>
     public partial class MsuSnapBlackFileControl : UserControl, IMiniSnap
     {
-        private const byte DRK_NOFS_COLOR_ID = 35;
-        private const byte SI_PN10_INF_DRK_NOFS_M = 169;
-        private const byte SI_PN10_INF_DRK_NOFS_R = 170;
-        private const byte SI_PN10_INF_DRK_NOFS_G = 171;
-        private const byte SI_PN10_INF_DRK_NOFS_B = 172;
-
         /// <summary>
         /// ミニスナップ
         /// </summary>
@@ -218,7 +212,7 @@ namespace Telririx.Controls.MsuSnapFile
         public bool Show()
         {
             short s16_drk_nofs_m = 0;
-            if (m_snfValue != null && m_snfValue.GetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_M, ref s16_drk_nofs_m) >= 0)
+            if (m_snfValue != null && m_snfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, ref s16_drk_nofs_m) >= 0)
             {
                 ShortToMasterBlackPaintDataConverter converter = new ShortToMasterBlackPaintDataConverter();
                 Master.Content = (string)converter.Convert(new CnaShortValue { m_valid = true, m_value = s16_drk_nofs_m }, null, null, null);
@@ -229,7 +223,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short s16_drk_nofs_r = 0;
-            if (m_snfValue != null && m_snfValue.GetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_R, ref s16_drk_nofs_r) >= 0)
+            if (m_snfValue != null && m_snfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, ref s16_drk_nofs_r) >= 0)
             {
                 ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                 Red.Content = (string)converter.Convert(new CnaShortValue { m_valid = true, m_value = s16_drk_nofs_r }, null, null, null);
@@ -240,7 +234,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short s16_drk_nofs_g = 0;
-            if (m_snfValue != null && m_snfValue.GetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_G, ref s16_drk_nofs_g) >= 0)
+            if (m_snfValue != null && m_snfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, ref s16_drk_nofs_g) >= 0)
             {
                 ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                 Green.Content = (string)converter.Convert(new CnaShortValue { m_valid = true, m_value = s16_drk_nofs_g }, null, null, null);
@@ -251,7 +245,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short s16_drk_nofs_b = 0;
-            if (m_snfValue != null && m_snfValue.GetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_B, ref s16_drk_nofs_b) >= 0)
+            if (m_snfValue != null && m_snfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, ref s16_drk_nofs_b) >= 0)
             {
                 ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                 Blue.Content = (string)converter.Convert(new CnaShortValue { m_valid = true, m_value = s16_drk_nofs_b }, null, null, null);
@@ -304,10 +298,10 @@ namespace Telririx.Controls.MsuSnapFile
             {
 
                 short s16_drk_nofs_m = 0;
-                if (cb_data.GetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_M, ref s16_drk_nofs_m) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, ref s16_drk_nofs_m) >= 0)
                 {
                     // ミニスナップに値設定
-                    if (m_snfValue.SetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_M, s16_drk_nofs_m) >= 0)
+                    if (m_snfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, s16_drk_nofs_m) >= 0)
                     {
                         result = true;
 
@@ -317,10 +311,10 @@ namespace Telririx.Controls.MsuSnapFile
                 }
 
                 short s16_drk_nofs_r = 0;
-                if (cb_data.GetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_R, ref s16_drk_nofs_r) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, ref s16_drk_nofs_r) >= 0)
                 {
                     // ミニスナップに値設定
-                    if (m_snfValue.SetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_R, s16_drk_nofs_r) >= 0)
+                    if (m_snfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, s16_drk_nofs_r) >= 0)
                     {
                         result = true;
 
@@ -330,10 +324,10 @@ namespace Telririx.Controls.MsuSnapFile
                 }
 
                 short s16_drk_nofs_g = 0;
-                if (cb_data.GetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_G, ref s16_drk_nofs_g) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, ref s16_drk_nofs_g) >= 0)
                 {
                     // ミニスナップに値設定
-                    if (m_snfValue.SetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_G, s16_drk_nofs_g) >= 0)
+                    if (m_snfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, s16_drk_nofs_g) >= 0)
                     {
                         result = true;
 
@@ -343,10 +337,10 @@ namespace Telririx.Controls.MsuSnapFile
                 }
 
                 short s16_drk_nofs_b = 0;
-                if (cb_data.GetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_B, ref s16_drk_nofs_b) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, ref s16_drk_nofs_b) >= 0)
                 {
                     // ミニスナップに値設定
-                    if (m_snfValue.SetAnCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_B, s16_drk_nofs_b) >= 0)
+                    if (m_snfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, s16_drk_nofs_b) >= 0)
                     {
                         result = true;
 
@@ -499,22 +493,22 @@ namespace Telririx.Controls.MsuSnapFile
 
             SnapData snapData = null;
             {
-                if (m_snfValue.GetCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_M, ref snapData) >= 0)
+                if (m_snfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK, ref snapData) >= 0)
                 {
                     lstSnapData.Add(new SnapData(snapData));
                 }
 
-                if (m_snfValue.GetCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_R, ref snapData) >= 0)
+                if (m_snfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_R, ref snapData) >= 0)
                 {
                     lstSnapData.Add(new SnapData(snapData));
                 }
 
-                if (m_snfValue.GetCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_G, ref snapData) >= 0)
+                if (m_snfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_G, ref snapData) >= 0)
                 {
                     lstSnapData.Add(new SnapData(snapData));
                 }
 
-                if (m_snfValue.GetCommandData(DRK_NOFS_COLOR_ID, SI_PN10_INF_DRK_NOFS_B, ref snapData) >= 0)
+                if (m_snfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_B, ref snapData) >= 0)
                 {
                     lstSnapData.Add(new SnapData(snapData));
                 }

@@ -23,13 +23,6 @@ namespace Telririx.Controls.MsuSnapFile {
 
         #region コマンド定数
 
-        // 対象SMD
-        private const byte SMD_PRIMARY = 41;
-        private const byte SMD_SECONDARY = 33;
-        // SWコマンド
-        private const byte SW_ND_LEVEL = 3;
-        private const byte SW_CC_LEVEL = 4;
-        private const byte SW_CC_UP_ON_OFF = 135;
         // ビット
         private const byte BIT_FIL_5600 = 2;
 
@@ -95,8 +88,8 @@ namespace Telririx.Controls.MsuSnapFile {
                 byte getValue1 = 0;
                 byte getValue2 = 0;
                 if (SnfValue != null) {
-                    if (SnfValue.GetSwCommandData(SMD_PRIMARY, SW_ND_LEVEL, ref getValue1, ref getValue2) >= 0
-                        || SnfValue.GetSwCommandData(SMD_SECONDARY, SW_ND_LEVEL, ref getValue1, ref getValue2) >= 0) {
+                    if (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref getValue1, ref getValue2) >= 0
+                        || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref getValue1, ref getValue2) >= 0) {
                         ByteToNdFilterConverter cnv = new ByteToNdFilterConverter();
                         FilterNd.Content = (string)cnv.Convert(new CnaByteValue { m_valid = true, m_value = getValue1 }, null, null, null);
                     } else {
@@ -111,8 +104,8 @@ namespace Telririx.Controls.MsuSnapFile {
                 byte getValue1 = 0;
                 byte getValue2 = 0;
                 if (SnfValue != null) {
-                    if (SnfValue.GetSwCommandData(SMD_PRIMARY, SW_CC_LEVEL, ref getValue1, ref getValue2) >= 0
-                        || SnfValue.GetSwCommandData(SMD_SECONDARY, SW_CC_LEVEL, ref getValue1, ref getValue2) >= 0) {
+                    if (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref getValue1, ref getValue2) >= 0
+                        || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref getValue1, ref getValue2) >= 0) {
                         ByteToCcFilterConverter cnv = new ByteToCcFilterConverter();
                         FilterCc.Content = (string)cnv.Convert(new CnaByteValue { m_valid = true, m_value = getValue1 }, null, null, null);
                     } else {
@@ -126,8 +119,8 @@ namespace Telririx.Controls.MsuSnapFile {
             {
                 Boolean getValue1 = false;
                 if (SnfValue != null) {
-                    if (SnfValue.GetBitCommandData(SMD_PRIMARY, SW_CC_UP_ON_OFF, BIT_FIL_5600, ref getValue1) >= 0
-                        || SnfValue.GetBitCommandData(SMD_SECONDARY, SW_CC_UP_ON_OFF, BIT_FIL_5600, ref getValue1) >= 0) {
+                    if (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, BIT_FIL_5600, ref getValue1) >= 0
+                        || SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, BIT_FIL_5600, ref getValue1) >= 0) {
                         if (getValue1) {
                             Filter5600k.Content = "ON";
                         } else {
@@ -270,16 +263,16 @@ namespace Telririx.Controls.MsuSnapFile {
             List<SnapData> list = new List<SnapData>();
             SnapData data = null;
 
-            if (SnfValue.GetCommandData(SMD_PRIMARY, SW_ND_LEVEL, ref data) >= 0
-                || SnfValue.GetCommandData(SMD_SECONDARY, SW_ND_LEVEL, ref data) >= 0) {
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref data) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref data) >= 0) {
                 list.Add(new SnapData(data));
             }
-            if (SnfValue.GetCommandData(SMD_PRIMARY, SW_CC_LEVEL, ref data) >= 0
-                || SnfValue.GetCommandData(SMD_SECONDARY, SW_CC_LEVEL, ref data) >= 0) {
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref data) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref data) >= 0) {
                 list.Add(new SnapData(data));
             }
-            if (SnfValue.GetCommandData(SMD_PRIMARY, SW_CC_UP_ON_OFF, ref data) >= 0
-                || SnfValue.GetCommandData(SMD_SECONDARY, SW_CC_UP_ON_OFF, ref data) >= 0) {
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, ref data) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, ref data) >= 0) {
                 list.Add(new SnapData(data));
             }
 
@@ -310,10 +303,10 @@ namespace Telririx.Controls.MsuSnapFile {
             {
                 byte getValue1 = 0;
                 byte getValue2 = 0;
-                if (cb_data.GetSwCommandData(SMD_PRIMARY, SW_ND_LEVEL, ref getValue1, ref getValue2) >= 0
-                    || cb_data.GetSwCommandData(SMD_SECONDARY, SW_ND_LEVEL, ref getValue1, ref getValue2) >= 0) {
-                    if (SnfValue.SetSwCommandData(SMD_PRIMARY, SW_ND_LEVEL, getValue1, getValue2) >= 0
-                        || SnfValue.SetSwCommandData(SMD_SECONDARY, SW_ND_LEVEL, getValue1, getValue2) >= 0) {
+                if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref getValue1, ref getValue2) >= 0
+                    || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref getValue1, ref getValue2) >= 0) {
+                    if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, getValue1, getValue2) >= 0
+                        || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, getValue1, getValue2) >= 0) {
                         bRet = true;
                         SetBasis(Basis, 0);
                     }
@@ -323,10 +316,10 @@ namespace Telririx.Controls.MsuSnapFile {
             {
                 byte getValue1 = 0;
                 byte getValue2 = 0;
-                if (cb_data.GetSwCommandData(SMD_PRIMARY, SW_CC_LEVEL, ref getValue1, ref getValue2) >= 0
-                    || cb_data.GetSwCommandData(SMD_SECONDARY, SW_CC_LEVEL, ref getValue1, ref getValue2) >= 0) {
-                    if (SnfValue.SetSwCommandData(SMD_PRIMARY, SW_CC_LEVEL, getValue1, getValue2) >= 0
-                        || SnfValue.SetSwCommandData(SMD_SECONDARY, SW_CC_LEVEL, getValue1, getValue2) >= 0) {
+                if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref getValue1, ref getValue2) >= 0
+                    || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref getValue1, ref getValue2) >= 0) {
+                    if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, getValue1, getValue2) >= 0
+                        || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, getValue1, getValue2) >= 0) {
                         bRet = true;
                         SetBasis(Basis, 1);
                     }
@@ -334,10 +327,10 @@ namespace Telririx.Controls.MsuSnapFile {
             }
             {
                 Boolean getValue1 = false;
-                if (cb_data.GetBitCommandData(SMD_PRIMARY, SW_CC_UP_ON_OFF, BIT_FIL_5600, ref getValue1) >= 0
-                    || cb_data.GetBitCommandData(SMD_SECONDARY, SW_CC_UP_ON_OFF, BIT_FIL_5600, ref getValue1) >= 0) {
-                    if (SnfValue.SetBitCommandData(SMD_PRIMARY, SW_CC_UP_ON_OFF, BIT_FIL_5600, getValue1) >= 0
-                        || SnfValue.SetBitCommandData(SMD_SECONDARY, SW_CC_UP_ON_OFF, BIT_FIL_5600, getValue1) >= 0) {
+                if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, BIT_FIL_5600, ref getValue1) >= 0
+                    || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, BIT_FIL_5600, ref getValue1) >= 0) {
+                    if (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, BIT_FIL_5600, getValue1) >= 0
+                        || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, BIT_FIL_5600, getValue1) >= 0) {
                         bRet = true;
                         SetBasis(Basis, 2);
                     }
