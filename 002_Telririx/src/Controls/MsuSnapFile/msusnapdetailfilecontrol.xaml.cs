@@ -132,7 +132,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             if (SnfValue != null)
             {
-                if (false == (((SnfValue.GetBitCommandData(41, 130, 006, ref b) >= 0) || (SnfValue.GetBitCommandData(33, 130, 006, ref b) >= 0))))
+                if (false == (((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, ref b) >= 0) || (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, ref b) >= 0))))
                 {
                     DetailOn.Content = "";
                 }
@@ -151,7 +151,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short s = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 155, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 Level.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -161,7 +161,7 @@ namespace Telririx.Controls.MsuSnapFile
                 Level.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 012, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 Limiter.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -171,7 +171,7 @@ namespace Telririx.Controls.MsuSnapFile
                 Limiter.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 013, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 WLimiter.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -181,7 +181,7 @@ namespace Telririx.Controls.MsuSnapFile
                 WLimiter.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 014, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 BLimiter.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -191,7 +191,7 @@ namespace Telririx.Controls.MsuSnapFile
                 BLimiter.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 156, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 Crispening.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -203,7 +203,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             if (SnfValue != null)
             {
-                if (false == (((SnfValue.GetBitCommandData(41, 130, 007, ref b) >= 0) || (SnfValue.GetBitCommandData(33, 130, 007, ref b) >= 0))))
+                if (false == (((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, ref b) >= 0) || (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, ref b) >= 0))))
                 {
                     LevelDepOn.Content = "";
                 }
@@ -221,7 +221,7 @@ namespace Telririx.Controls.MsuSnapFile
                 LevelDepOn.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 160, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 LevelDep.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -231,7 +231,7 @@ namespace Telririx.Controls.MsuSnapFile
                 LevelDep.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 158, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 HvRatio.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -241,7 +241,7 @@ namespace Telririx.Controls.MsuSnapFile
                 HvRatio.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 159, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 Frequency.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -251,7 +251,7 @@ namespace Telririx.Controls.MsuSnapFile
                 Frequency.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 157, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 MixRatio.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -263,7 +263,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             if (SnfValue != null)
             {
-                if (false == (((SnfValue.GetBitCommandData(41, 130, 000, ref b) >= 0) || (SnfValue.GetBitCommandData(33, 130, 000, ref b) >= 0))))
+                if (false == (((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, ref b) >= 0) || (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, ref b) >= 0))))
                 {
                     KneeAptOn.Content = "";
                 }
@@ -281,7 +281,7 @@ namespace Telririx.Controls.MsuSnapFile
                 KneeAptOn.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(035, 175, ref s) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, ref s) >= 0)
             {
                 ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
                 KneeApt.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = s }, null, null, null);
@@ -323,93 +323,93 @@ namespace Telririx.Controls.MsuSnapFile
             bool fModify = false;
             bool b = false;
 
-            if (cb_data.GetBitCommandData(41, 130, 006, ref b) >= 0
-                || cb_data.GetBitCommandData(33, 130, 006, ref b) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, ref b) >= 0
+                || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, ref b) >= 0)
             {
-                if (SnfValue.SetBitCommandData(41, 130, 006, b) >= 0
-                || SnfValue.SetBitCommandData(33, 130, 006, b) >= 0)
+                if (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, b) >= 0
+                || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 6, b) >= 0)
                 {
                     fModify = true;
                     SetBasis(Basis, 0);
                 }
             }
             short s = 0;
-            if (cb_data.GetAnCommandData(035, 155, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 155, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 1);
             }
-            if (cb_data.GetAnCommandData(035, 012, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 012, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 2);
             }
-            if (cb_data.GetAnCommandData(035, 013, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 013, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 3);
             }
-            if (cb_data.GetAnCommandData(035, 014, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 014, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 4);
             }
-            if (cb_data.GetAnCommandData(035, 156, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 156, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 5);
             }
-            if (cb_data.GetBitCommandData(41, 130, 007, ref b) >= 0
-                || cb_data.GetBitCommandData(33, 130, 007, ref b) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, ref b) >= 0
+                || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, ref b) >= 0)
             {
-                if (SnfValue.SetBitCommandData(41, 130, 007, b) >= 0
-                || SnfValue.SetBitCommandData(33, 130, 007, b) >= 0)
+                if (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, b) >= 0
+                || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 7, b) >= 0)
                 {
                     fModify = true;
                     SetBasis(Basis, 6);
                 }
             }
-            if (cb_data.GetAnCommandData(035, 160, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 160, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 7);
             }
-            if (cb_data.GetAnCommandData(035, 158, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 158, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 8);
             }
-            if (cb_data.GetAnCommandData(035, 159, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 159, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 9);
             }
-            if (cb_data.GetAnCommandData(035, 157, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 157, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 10);
             }
-            if (cb_data.GetBitCommandData(41, 130, 000, ref b) >= 0
-                || cb_data.GetBitCommandData(33, 130, 000, ref b) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, ref b) >= 0
+                || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, ref b) >= 0)
             {
-                if (SnfValue.SetBitCommandData(41, 130, 000, b) >= 0
-                || SnfValue.SetBitCommandData(33, 130, 000, b) >= 0)
+                if (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, b) >= 0
+                || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 0, b) >= 0)
                 {
                     fModify = true;
                     SetBasis(Basis, 11);
                 }
             }
-            if (cb_data.GetAnCommandData(035, 175, ref s) >= 0
-                && SnfValue.SetAnCommandData(035, 175, s) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, ref s) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, s) >= 0)
             {
                 fModify = true;
                 SetBasis(Basis, 12);
@@ -633,66 +633,66 @@ namespace Telririx.Controls.MsuSnapFile
         {
             List<SnapData> snd = new List<SnapData>();
             SnapData _snd = null;
-            if (SnfValue.GetCommandData(41, 130, ref _snd) >= 0
-                || SnfValue.GetCommandData(33, 130, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref _snd) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(41, 130, ref _snd) >= 0
-                || SnfValue.GetCommandData(33, 130, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref _snd) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(41, 130, ref _snd) >= 0
-                || SnfValue.GetCommandData(33, 130, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref _snd) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 155, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 012, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LIMITER, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 013, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_WHITE_LIMITER, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 014, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_BLACK_LIMITER, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 156, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_CRISPENING, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 160, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_LEVEL_DEPEND, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 158, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_HV_RATIO, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 159, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_H_DETAIL_FREQUENCY, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 157, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_DETAIL_MIX_RATIO, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 176, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_COMB_FILTER, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 198, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FINE_DETAIL, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
-            if (SnfValue.GetCommandData(035, 175, ref _snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_APERTURE, ref _snd) >= 0)
             {
                 snd.Add(new SnapData(_snd));
             }
