@@ -99,7 +99,7 @@ namespace Telririx.Controls.MsuSnapFile
             Boolean param_bool = false;
             if (null != SnfValue)
             {
-                if ((0 <= SnfValue.GetBitCommandData(0x29, 0x82, 2, ref param_bool)) || (0 <= SnfValue.GetBitCommandData(0x21, 0x82, 2, ref param_bool)))
+                if ((0 <= SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 2, ref param_bool)) || (0 <= SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 2, ref param_bool)))
                 {
                     if (param_bool) BlackGamma.Content = "ON";
                     else BlackGamma.Content = "OFF";
@@ -118,7 +118,7 @@ namespace Telririx.Controls.MsuSnapFile
             Byte param_byte2 = 0;
             if (null != SnfValue)
             {
-                if ((0 <= SnfValue.GetSwCommandData(0x29, 0x18, ref param_byte1, ref param_byte2)) || (0 <= SnfValue.GetSwCommandData(0x21, 0x18, ref param_byte1, ref param_byte2)))
+                if ((0 <= SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, ref param_byte1, ref param_byte2)) || (0 <= SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, ref param_byte1, ref param_byte2)))
                 {
                     ByteToRangeConverter converter = new ByteToRangeConverter();
                     Range.Content = (String)converter.Convert(new CnaByteValue { m_valid = true, m_value = param_byte1 }, null, null, null);
@@ -136,7 +136,7 @@ namespace Telririx.Controls.MsuSnapFile
             Int16 param_short = 0;
             if (null != SnfValue)
             {
-                if (0 <= SnfValue.GetAnCommandData(0x23, 0x10, ref param_short))
+                if (0 <= SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA, ref param_short))
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     Master.Content = (String)converter.Convert(new CnaShortValue { m_valid = true, m_value = param_short }, null, null, null);
@@ -146,7 +146,7 @@ namespace Telririx.Controls.MsuSnapFile
                     Master.Content = "";
                 }
 
-                if (0 <= SnfValue.GetAnCommandData(0x23, 0x11, ref param_short))
+                if (0 <= SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R, ref param_short))
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     Red.Content = (String)converter.Convert(new CnaShortValue { m_valid = true, m_value = param_short }, null, null, null);
@@ -156,7 +156,7 @@ namespace Telririx.Controls.MsuSnapFile
                     Red.Content = "";
                 }
 
-                if (0 <= SnfValue.GetAnCommandData(0x23, 0x12, ref param_short))
+                if (0 <= SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G, ref param_short))
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     Green.Content = (String)converter.Convert(new CnaShortValue { m_valid = true, m_value = param_short }, null, null, null);
@@ -166,7 +166,7 @@ namespace Telririx.Controls.MsuSnapFile
                     Green.Content = "";
                 }
 
-                if (0 <= SnfValue.GetAnCommandData(0x23, 0x13, ref param_short))
+                if (0 <= SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B, ref param_short))
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     Blue.Content = (String)converter.Convert(new CnaShortValue { m_valid = true, m_value = param_short }, null, null, null);
@@ -204,9 +204,9 @@ namespace Telririx.Controls.MsuSnapFile
             IsDirty = (true == IsDirty) ? cb_data.IsDirty : true;
             Boolean changed = false;
             Boolean param_bool = false;
-            if ((0 <= cb_data.GetBitCommandData(0x29, 0x82, 2, ref param_bool)) || (0 <= cb_data.GetBitCommandData(0x21, 0x82, 2, ref param_bool)))
+            if ((0 <= cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 2, ref param_bool)) || (0 <= cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 2, ref param_bool)))
             {
-                if ((0 <= SnfValue.SetBitCommandData(0x29, 0x82, 2, param_bool)) || (0 <= SnfValue.SetBitCommandData(0x21, 0x82, 2, param_bool)))
+                if ((0 <= SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 2, param_bool)) || (0 <= SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 2, param_bool)))
                 {
                     changed = true;
                     SetBasis(Basis, 0);
@@ -214,9 +214,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
             Byte param_byte1 = 0;
             Byte param_byte2 = 0;
-            if ((0 <= cb_data.GetSwCommandData(0x29, 0x18, ref param_byte1, ref param_byte2)) || (0 <= cb_data.GetSwCommandData(0x21, 0x18, ref param_byte1, ref param_byte2)))
+            if ((0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, ref param_byte1, ref param_byte2)) || (0 <= cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, ref param_byte1, ref param_byte2)))
             {
-                if ((0 <= SnfValue.SetSwCommandData(0x29, 0x18, param_byte1, param_byte2)) || (0 <= SnfValue.SetSwCommandData(0x21, 0x18, param_byte1, param_byte2)))
+                if ((0 <= SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, param_byte1, param_byte2)) || (0 <= SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, param_byte1, param_byte2)))
                 {
                     changed = true;
                     SetBasis(Basis, 1);
@@ -224,22 +224,22 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             Int16 param_short = 0;
-            if ((0 <= cb_data.GetAnCommandData(0x23, 0x10, ref param_short)) && (0 <= SnfValue.SetAnCommandData(0x23, 0x10, param_short)))
+            if ((0 <= cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA, ref param_short)) && (0 <= SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA, param_short)))
             {
                 changed = true;
                 SetBasis(Basis, 2);
             }
-            if ((0 <= cb_data.GetAnCommandData(0x23, 0x11, ref param_short)) && (0 <= SnfValue.SetAnCommandData(0x23, 0x11, param_short)))
+            if ((0 <= cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R, ref param_short)) && (0 <= SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R, param_short)))
             {
                 changed = true;
                 SetBasis(Basis, 3);
             }
-            if ((0 <= cb_data.GetAnCommandData(0x23, 0x12, ref param_short)) && (0 <= SnfValue.SetAnCommandData(0x23, 0x12, param_short)))
+            if ((0 <= cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G, ref param_short)) && (0 <= SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G, param_short)))
             {
                 changed = true;
                 SetBasis(Basis, 4);
             }
-            if ((0 <= cb_data.GetAnCommandData(0x23, 0x13, ref param_short)) && (0 <= SnfValue.SetAnCommandData(0x23, 0x13, param_short)))
+            if ((0 <= cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B, ref param_short)) && (0 <= SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B, param_short)))
             {
                 changed = true;
                 SetBasis(Basis, 5);
@@ -403,12 +403,12 @@ namespace Telririx.Controls.MsuSnapFile
             List<SnapData> snap = new List<SnapData>();
             SnapData data = null;
 
-            if (0 <= SnfValue.GetCommandData(0x29, 0x82, ref data) || 0 <= SnfValue.GetCommandData(0x21, 0x82, ref data)) snap.Add(new SnapData(data));
-            if (0 <= SnfValue.GetCommandData(0x29, 0x18, ref data) || 0 <= SnfValue.GetCommandData(0x21, 0x18, ref data)) snap.Add(new SnapData(data));
-            if (0 <= SnfValue.GetCommandData(0x23, 0x10, ref data)) snap.Add(new SnapData(data));
-            if (0 <= SnfValue.GetCommandData(0x23, 0x11, ref data)) snap.Add(new SnapData(data));
-            if (0 <= SnfValue.GetCommandData(0x23, 0x12, ref data)) snap.Add(new SnapData(data));
-            if (0 <= SnfValue.GetCommandData(0x23, 0x13, ref data)) snap.Add(new SnapData(data));
+            if (0 <= SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data) || 0 <= SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref data)) snap.Add(new SnapData(data));
+            if (0 <= SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, ref data) || 0 <= SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_BLACK_GAMMA_RGB_RANGE, ref data)) snap.Add(new SnapData(data));
+            if (0 <= SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_BLACK_GAMMA, ref data)) snap.Add(new SnapData(data));
+            if (0 <= SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_R, ref data)) snap.Add(new SnapData(data));
+            if (0 <= SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_G, ref data)) snap.Add(new SnapData(data));
+            if (0 <= SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_BLACK_GAMMA_B, ref data)) snap.Add(new SnapData(data));
 
             cb_data = new SnapDataCB(PanelId, snap.ToArray());
             cb_data.IsDirty = IsDirty;

@@ -1,4 +1,5 @@
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuConverter;
 using System;
@@ -163,8 +164,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             if (SnfValue != null)
             {
-                if (SnfValue.GetBitCommandData(0x49, 0xCB, 5, ref bTmp) >= 0 ||
-                    SnfValue.GetBitCommandData(0x41, 0xCB, 5, ref bTmp) >= 0)
+                if (SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, ref bTmp) >= 0 ||
+                    SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, ref bTmp) >= 0)
                 {
                     if (bTmp == true)
                     {
@@ -187,7 +188,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             short sTmp = 0;
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(0x43, 0xE2, ref sTmp) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE2, ref sTmp) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Level.Content = (string)conv.Convert(
@@ -199,7 +200,7 @@ namespace Telririx.Controls.MsuSnapFile
                 Level.Content = "";
             }
 
-            if (SnfValue != null && SnfValue.GetAnCommandData(0x43, 0xE3, ref sTmp) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE3, ref sTmp) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Coring.Content = (string)conv.Convert(
@@ -258,18 +259,18 @@ namespace Telririx.Controls.MsuSnapFile
             bool bTmp = false;
 
             // CCR ONOFF
-            iRet = cb_data.GetBitCommandData(0x49, 0xCB, 5, ref bTmp);
+            iRet = cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, ref bTmp);
             if (iRet < 0)
             {
-                iRet = cb_data.GetBitCommandData(0x41, 0xCB, 5, ref bTmp);
+                iRet = cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, ref bTmp);
             }
 
             if (iRet >= 0)
             {
-                iRet = this.SnfValue.SetBitCommandData(0x49, 0xCB, 5, bTmp);
+                iRet = this.SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, bTmp);
                 if (iRet < 0)
                 {
-                    iRet = this.SnfValue.SetBitCommandData(0x41, 0xCB, 5, bTmp);
+                    iRet = this.SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, 5, bTmp);
                 }
                 if (iRet >= 0)
                 {
@@ -280,10 +281,10 @@ namespace Telririx.Controls.MsuSnapFile
 
             // CCR Level
             short sTmp = 0;
-            iRet = cb_data.GetAnCommandData(0x43, 0xE2, ref sTmp);
+            iRet = cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE2, ref sTmp);
             if (iRet >= 0)
             {
-                iRet = this.SnfValue.SetAnCommandData(0x43, 0xE2, sTmp);
+                iRet = this.SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE2, sTmp);
                 if (iRet >= 0)
                 {
                     bUpdate = true;
@@ -292,10 +293,10 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             // CCR Coring
-            iRet = cb_data.GetAnCommandData(0x43, 0xE3, ref sTmp);
+            iRet = cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE3, ref sTmp);
             if (iRet >= 0)
             {
-                iRet = this.SnfValue.SetAnCommandData(0x43, 0xE3, sTmp);
+                iRet = this.SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE3, sTmp);
                 if (iRet >= 0)
                 {
                     bUpdate = true;
@@ -426,23 +427,23 @@ namespace Telririx.Controls.MsuSnapFile
             List<SnapData> list = new List<SnapData>();
             SnapData csd = null;
 
-            int iRet = this.SnfValue.GetCommandData(0x49, 0xCB, ref csd);
+            int iRet = this.SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, ref csd);
             if (iRet < 0)
             {
-                iRet = this.SnfValue.GetCommandData(0x41, 0xCB, ref csd);
+                iRet = this.SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_07, ref csd);
             }
             if (iRet >= 0)
             {
                 list.Add(new SnapData(csd));
             }
 
-            iRet = this.SnfValue.GetCommandData(0x43, 0xE2, ref csd);
+            iRet = this.SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE2, ref csd);
             if (iRet >= 0)
             {
                 list.Add(new SnapData(csd));
             }
 
-            iRet = this.SnfValue.GetCommandData(0x43, 0xE3, ref csd);
+            iRet = this.SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0xE3, ref csd);
             if (iRet >= 0)
             {
                 list.Add(new SnapData(csd));

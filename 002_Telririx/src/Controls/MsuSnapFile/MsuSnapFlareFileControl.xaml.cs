@@ -172,7 +172,7 @@ namespace Telririx.Controls.MsuSnapFile
             /* FLARE */
             {
                 bool value = false;
-                if (SnfValue != null && (SnfValue.GetBitCommandData(41, 129, 3, ref value) >= 0 || SnfValue.GetBitCommandData(33, 129, 3, ref value) >= 0))
+                if (SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 3, ref value) >= 0 || SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 3, ref value) >= 0))
                 {
                     if (value == true)
                     {
@@ -192,7 +192,7 @@ namespace Telririx.Controls.MsuSnapFile
             /* MASTER */
             {
                 short value = 0;
-                if (SnfValue != null && SnfValue.GetAnCommandData(35, 8, ref value) >= 0)
+                if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, ref value) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     this.Master.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = (short)value }, null, null, null);
@@ -206,7 +206,7 @@ namespace Telririx.Controls.MsuSnapFile
             /* RED */
             {
                 short value = 0;
-                if (SnfValue != null && SnfValue.GetAnCommandData(35, 9, ref value) >= 0)
+                if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, ref value) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     this.Red.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = (short)value }, null, null, null);
@@ -220,7 +220,7 @@ namespace Telririx.Controls.MsuSnapFile
             /* GREEN */
             {
                 short value = 0;
-                if (SnfValue != null && SnfValue.GetAnCommandData(35, 10, ref value) >= 0)
+                if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, ref value) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     this.Green.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = (short)value }, null, null, null);
@@ -234,7 +234,7 @@ namespace Telririx.Controls.MsuSnapFile
             /* BLUE */
             {
                 short value = 0;
-                if (SnfValue != null && SnfValue.GetAnCommandData(35, 11, ref value) >= 0)
+                if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, ref value) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                     this.Blue.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = (short)value }, null, null, null);
@@ -292,9 +292,9 @@ namespace Telririx.Controls.MsuSnapFile
             bool is_data = false;
             {
                 bool value = false;
-                if (cb_data.GetBitCommandData(41, 129, 3, ref value) >= 0 || cb_data.GetBitCommandData(33, 129, 3, ref value) >= 0)
+                if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 3, ref value) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 3, ref value) >= 0)
                 {
-                    if (SnfValue.SetBitCommandData(41, 129, 3, value) >= 0 || SnfValue.SetBitCommandData(33, 129, 3, value) >= 0)
+                    if (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 3, value) >= 0 || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 3, value) >= 0)
                     {
                         is_data = true;
                         SetBasis(this.Basis, 0);
@@ -303,9 +303,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short value = 0;
-                if (cb_data.GetAnCommandData(35, 8, ref value) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, ref value) >= 0)
                 {
-                    if (SnfValue.SetAnCommandData(35, 8, value) >= 0)
+                    if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, value) >= 0)
                     {
                         is_data = true;
                         SetBasis(this.Basis, 1);
@@ -314,9 +314,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short value = 0;
-                if (cb_data.GetAnCommandData(35, 9, ref value) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, ref value) >= 0)
                 {
-                    if (SnfValue.SetAnCommandData(35, 9, value) >= 0)
+                    if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, value) >= 0)
                     {
                         is_data = true;
                         SetBasis(this.Basis, 2);
@@ -325,9 +325,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short value = 0;
-                if (cb_data.GetAnCommandData(35, 10, ref value) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, ref value) >= 0)
                 {
-                    if (SnfValue.SetAnCommandData(35, 10, value) >= 0)
+                    if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, value) >= 0)
                     {
                         is_data = true;
                         SetBasis(this.Basis, 3);
@@ -336,9 +336,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short value = 0;
-                if (cb_data.GetAnCommandData(35, 11, ref value) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, ref value) >= 0)
                 {
-                    if (SnfValue.SetAnCommandData(35, 11, value) >= 0)
+                    if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, value) >= 0)
                     {
                         is_data = true;
                         SetBasis(this.Basis, 4);
@@ -501,7 +501,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             {
                 SnapData camData=null;
-                if (SnfValue.GetCommandData(41, 129, ref camData) >= 0 || SnfValue.GetCommandData(33, 129, ref camData) >= 0)
+                if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref camData) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref camData) >= 0)
                 {
                     // 要素のコピー
                     data.Add(new SnapData(camData));
@@ -509,7 +509,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 SnapData camData=null;
-                if (SnfValue.GetCommandData(35, 8, ref camData) >= 0)
+                if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, ref camData) >= 0)
                 {
                     // 要素のコピー
                     data.Add(new SnapData(camData));
@@ -517,7 +517,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 SnapData camData=null;
-                if (SnfValue.GetCommandData(35, 9, ref camData) >= 0)
+                if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, ref camData) >= 0)
                 {
                     // 要素のコピー
                     data.Add(new SnapData(camData));
@@ -525,7 +525,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 SnapData camData=null;
-                if (SnfValue.GetCommandData(35, 10, ref camData) >= 0)
+                if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, ref camData) >= 0)
                 {
                     // 要素のコピー
                     data.Add(new SnapData(camData));
@@ -533,7 +533,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 SnapData camData=null;
-                if (SnfValue.GetCommandData(35, 11, ref camData) >= 0)
+                if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, ref camData) >= 0)
                 {
                     // 要素のコピー
                     data.Add(new SnapData(camData));

@@ -165,7 +165,7 @@ namespace Telririx.Controls.MsuSnapFile
         public bool Show()
         {
             bool flk_swtch = false;
-            if( SnfValue != null && (SnfValue.GetBitCommandData(41, 139, 6, ref flk_swtch) >= 0 || SnfValue.GetBitCommandData(33, 139, 6, ref flk_swtch) >= 0) )
+            if( SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 6, ref flk_swtch) >= 0 || SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 6, ref flk_swtch) >= 0) )
             {
                 if( flk_swtch ) Flicker.Content = "ON";
                 else Flicker.Content = "OFF";
@@ -173,7 +173,7 @@ namespace Telririx.Controls.MsuSnapFile
             else Flicker.Content = "";
 
             bool pw_line = false;
-            if( SnfValue != null && (SnfValue.GetBitCommandData(41, 153, 0, ref pw_line) >= 0 || SnfValue.GetBitCommandData(33, 153, 0, ref pw_line) >= 0) )
+            if( SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, 0, ref pw_line) >= 0 || SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, 0, ref pw_line) >= 0) )
             {
                 CnaBoolValueToFlickerReductionPowerLineFreqStringConverter converter = new CnaBoolValueToFlickerReductionPowerLineFreqStringConverter();
                 PwLineFreq.Content = (string)converter.Convert(new CnaBoolValue { m_valid = true, m_value = pw_line }, null, null, null);
@@ -182,7 +182,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte mode = 0;
             byte dmy1 = 0;
-            if( SnfValue != null && (SnfValue.GetSwCommandData(41, 51, ref mode, ref dmy1) >= 0 || SnfValue.GetSwCommandData(33, 51, ref mode, ref dmy1) >= 0) )
+            if( SnfValue != null && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref mode, ref dmy1) >= 0 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref mode, ref dmy1) >= 0) )
             {
                 CnaBoolValueToFlickerReductionModeStringConverter converter = new CnaBoolValueToFlickerReductionModeStringConverter();
                 Mode.Content = (string)converter.Convert( new CnaBoolValue { m_valid = true, m_value = ( mode != 0 ) }, null, null, null );
@@ -191,7 +191,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte area = 0;
             byte dmy2 = 0;
-            if( SnfValue != null && (SnfValue.GetSwCommandData(41, 40, ref area, ref dmy2) >= 0 || SnfValue.GetSwCommandData(33, 40, ref area, ref dmy2) >= 0) )
+            if( SnfValue != null && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref area, ref dmy2) >= 0 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref area, ref dmy2) >= 0) )
             {
                 CnaByteValueToFlickerReduceAreaConverter converter = new CnaByteValueToFlickerReduceAreaConverter();
                 Area.Content = (string)converter.Convert( new CnaByteValue { m_valid = true, m_value = area }, null, null, null );
@@ -200,7 +200,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte average = 0;
             byte dmy3 = 0;
-            if( SnfValue != null && (SnfValue.GetSwCommandData(41, 45, ref average, ref dmy3) >= 0 || SnfValue.GetSwCommandData(33, 45, ref average, ref dmy3) >= 0) )
+            if( SnfValue != null && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref average, ref dmy3) >= 0 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref average, ref dmy3) >= 0) )
             {
                 CnaByteValueToFlickerReduceAverageModeConverter converter = new CnaByteValueToFlickerReduceAverageModeConverter();
                 AverageTime.Content = (string)converter.Convert( new CnaByteValue { m_valid = true, m_value = average }, null, null, null );
@@ -208,7 +208,7 @@ namespace Telririx.Controls.MsuSnapFile
             else AverageTime.Content = "";
 
             short gain = 0;
-            if( SnfValue != null && SnfValue.GetAnCommandData(35, 36, ref gain) >= 0 )
+            if( SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_GAIN_MASTER, ref gain) >= 0 )
             {
                 ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                 Gain.Content = (string)converter.Convert( new CnaShortValue { m_valid = true, m_value = gain }, null, null, null );
@@ -216,7 +216,7 @@ namespace Telririx.Controls.MsuSnapFile
             else Gain.Content = "";
 
             short offset = 0;
-            if( SnfValue != null && SnfValue.GetAnCommandData(35, 40, ref offset) >= 0 )
+            if( SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_OFFSET_MASTER, ref offset) >= 0 )
             {
                 ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
                 Offset.Content = (string)converter.Convert( new CnaShortValue { m_valid = true, m_value = offset }, null, null, null );
@@ -225,7 +225,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte acm = 0;
             byte dmy4 = 0;
-            if( SnfValue != null && (SnfValue.GetSwCommandData(41, 54, ref acm, ref dmy4) >= 0 || SnfValue.GetSwCommandData(33, 54, ref acm, ref dmy4) >= 0) )
+            if( SnfValue != null && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref acm, ref dmy4) >= 0 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref acm, ref dmy4) >= 0) )
             {
                 CnaByteValueToDecStringConverter converter = new CnaByteValueToDecStringConverter();
                 ACM.Content = (string)converter.Convert( new CnaByteValue { m_valid = true, m_value = acm }, null, null, null );
@@ -234,7 +234,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte light = 0;
             byte dmy5 = 0;
-            if( SnfValue != null && (SnfValue.GetSwCommandData(41, 53, ref light, ref dmy5) >= 0 || SnfValue.GetSwCommandData(33, 53, ref light, ref dmy5) >= 0) )
+            if( SnfValue != null && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref light, ref dmy5) >= 0 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref light, ref dmy5) >= 0) )
             {
                 CnaByteValueToDecStringConverter converter = new CnaByteValueToDecStringConverter();
                 Light.Content = (string)converter.Convert( new CnaByteValue { m_valid = true, m_value = light }, null, null, null );
@@ -283,9 +283,9 @@ namespace Telririx.Controls.MsuSnapFile
             bool ret = false;
 
             bool flk_swtch = false;
-            if( cb_data.GetBitCommandData(41, 139, 6, ref flk_swtch) >= 0 || cb_data.GetBitCommandData(33, 139, 6, ref flk_swtch) >= 0 )
+            if( cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 6, ref flk_swtch) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 6, ref flk_swtch) >= 0 )
             {
-                if( SnfValue.SetBitCommandData(41, 139, 6, flk_swtch) >= 0 || SnfValue.SetBitCommandData(33, 139, 6, flk_swtch) >= 0 )
+                if( SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 6, flk_swtch) >= 0 || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 6, flk_swtch) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 0);
@@ -293,9 +293,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             bool pw_line = false;
-            if( cb_data.GetBitCommandData(41, 153, 0, ref pw_line) >= 0 || cb_data.GetBitCommandData(33, 153, 0, ref pw_line) >= 0 )
+            if( cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, 0, ref pw_line) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, 0, ref pw_line) >= 0 )
             {
-                if( SnfValue.SetBitCommandData(41, 153, 0, pw_line) >= 0 || SnfValue.SetBitCommandData(33, 153, 0, pw_line) >= 0 )
+                if( SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, 0, pw_line) >= 0 || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, 0, pw_line) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 1);
@@ -304,9 +304,9 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte mode = 0;
             byte dmy1 = 0;
-            if( cb_data.GetSwCommandData(41, 51, ref mode, ref dmy1) >= 0 || cb_data.GetSwCommandData(33, 51, ref mode, ref dmy1) >= 0 )
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref mode, ref dmy1) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref mode, ref dmy1) >= 0 )
             {
-                if( SnfValue.SetSwCommandData(41, 51, mode, dmy1) >= 0 || SnfValue.SetSwCommandData(33, 51, mode, dmy1) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, mode, dmy1) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, mode, dmy1) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 2);
@@ -315,9 +315,9 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte area = 0;
             byte dmy2 = 0;
-            if( cb_data.GetSwCommandData(41, 40, ref area, ref dmy2) >= 0 || cb_data.GetSwCommandData(33, 40, ref area, ref dmy2) >= 0 )
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref area, ref dmy2) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref area, ref dmy2) >= 0 )
             {
-                if( SnfValue.SetSwCommandData(41, 40, area, dmy2) >= 0 || SnfValue.SetSwCommandData(33, 40, area, dmy2) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, area, dmy2) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, area, dmy2) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 3);
@@ -326,9 +326,9 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte average = 0;
             byte dmy3 = 0;
-            if( cb_data.GetSwCommandData(41, 45, ref average, ref dmy3) >= 0 || cb_data.GetSwCommandData(33, 45, ref average, ref dmy3) >= 0 )
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref average, ref dmy3) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref average, ref dmy3) >= 0 )
             {
-                if( SnfValue.SetSwCommandData(41, 45, average, dmy3) >= 0 || SnfValue.SetSwCommandData(33, 45, average, dmy3) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, average, dmy3) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, average, dmy3) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 4);
@@ -336,14 +336,14 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short gain = 0;
-            if( cb_data.GetAnCommandData(35, 36, ref gain) >= 0 && SnfValue.SetAnCommandData(35, 36, gain) >= 0 )
+            if( cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_GAIN_MASTER, ref gain) >= 0 && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_GAIN_MASTER, gain) >= 0 )
             {
                 ret = true;
                 SetBasis(Basis, 5);
             }
 
             short offset = 0;
-            if( cb_data.GetAnCommandData(35, 40, ref offset) >= 0 && SnfValue.SetAnCommandData(35, 40, offset) >= 0 )
+            if( cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_OFFSET_MASTER, ref offset) >= 0 && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_OFFSET_MASTER, offset) >= 0 )
             {
                 ret = true;
                 SetBasis(Basis, 6);
@@ -351,9 +351,9 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte acm = 0;
             byte dmy4 = 0;
-            if( cb_data.GetSwCommandData(41, 54, ref acm, ref dmy4) >= 0 || cb_data.GetSwCommandData(33, 54, ref acm, ref dmy4) >= 0 )
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref acm, ref dmy4) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref acm, ref dmy4) >= 0 )
             {
-                if( SnfValue.SetSwCommandData(41, 54, acm, dmy4) >= 0 || SnfValue.SetSwCommandData(33, 54, acm, dmy4) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, acm, dmy4) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, acm, dmy4) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 7);
@@ -362,9 +362,9 @@ namespace Telririx.Controls.MsuSnapFile
 
             byte light = 0;
             byte dmy5 = 0;
-            if( cb_data.GetSwCommandData(41, 53, ref light, ref dmy5) >= 0 || cb_data.GetSwCommandData(33, 53, ref light, ref dmy5) >= 0 )
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref light, ref dmy5) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref light, ref dmy5) >= 0 )
             {
-                if( SnfValue.SetSwCommandData(41, 53, light, dmy5) >= 0 || SnfValue.SetSwCommandData(33, 53, light, dmy5) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, light, dmy5) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, light, dmy5) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 8);
@@ -546,39 +546,39 @@ namespace Telririx.Controls.MsuSnapFile
         {
             System.Collections.Generic.List<SnapData> lstSd = new System.Collections.Generic.List<SnapData>();
             SnapData sd = null;
-            if( SnfValue.GetCommandData(41, 139, ref sd) >= 0 || SnfValue.GetCommandData( 33, 139, ref sd ) >= 0)
+            if( SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, ref sd) >= 0 || SnfValue.GetCommandData( (byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, ref sd ) >= 0)
             {
                 lstSd.Add(new SnapData(sd));
             }
-            if( SnfValue.GetCommandData( 41, 153, ref sd ) >= 0 || SnfValue.GetCommandData( 33, 153, ref sd ) >= 0 )
+            if( SnfValue.GetCommandData( (byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, ref sd ) >= 0 || SnfValue.GetCommandData( (byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_SW, ref sd ) >= 0 )
             {
                 lstSd.Add(new SnapData( sd ));
             }
-            if( SnfValue.GetCommandData(41, 51, ref sd) >= 0 || SnfValue.GetCommandData(33, 51, ref sd) >= 0 )
+            if( SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref sd) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref sd) >= 0 )
             {
                 lstSd.Add(new SnapData( sd ));
             }
-            if( SnfValue.GetCommandData(41, 40, ref sd) >= 0 || SnfValue.GetCommandData(33, 40, ref sd) >= 0 )
+            if( SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref sd) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref sd) >= 0 )
             {
                 lstSd.Add(new SnapData(sd));
             }
-            if( SnfValue.GetCommandData(41, 45, ref sd) >= 0 || SnfValue.GetCommandData(33, 45, ref sd) >= 0 )
+            if( SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref sd) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref sd) >= 0 )
             {
                 lstSd.Add(new SnapData(sd));
             }
-            if( SnfValue.GetCommandData(35, 36, ref sd) >= 0 )
+            if( SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_GAIN_MASTER, ref sd) >= 0 )
             {
                 lstSd.Add(new SnapData(sd));
             }
-            if( SnfValue.GetCommandData(35, 40, ref sd) >= 0 )
+            if( SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLICKER_REDUCE_OFFSET_MASTER, ref sd) >= 0 )
             {
                 lstSd.Add(new SnapData(sd));
             }
-            if( SnfValue.GetCommandData(41, 54, ref sd) >= 0 || SnfValue.GetCommandData(33, 54, ref sd) >= 0 )
+            if( SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref sd) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref sd) >= 0 )
             {
                 lstSd.Add(new SnapData(sd));
             }
-            if( SnfValue.GetCommandData(41, 53, ref sd) >= 0 || SnfValue.GetCommandData(33, 53, ref sd) >= 0 )
+            if( SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref sd) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref sd) >= 0 )
             {
                 lstSd.Add(new SnapData(sd));
             }

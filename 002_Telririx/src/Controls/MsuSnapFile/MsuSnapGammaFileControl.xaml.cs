@@ -40,39 +40,39 @@ namespace Telririx.Controls.MsuSnapFile
 			SnapData data = null;
 
 			// Gamma LUT Mode
-			if ((SnfValue.GetCommandData(0x29, 0x81, ref data) >= 0) ||
-				(SnfValue.GetCommandData(0x21, 0x81, ref data) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0) ||
+				(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0))
 			{
 				sndata.Add(new SnapData(data));
 			}
 
 			// SW Gamma LUT Selecter
-			if ((SnfValue.GetCommandData(0x29, 0x06, ref data) >= 0) ||
-				(SnfValue.GetCommandData(0x21, 0x06, ref data) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref data) >= 0) ||
+				(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref data) >= 0))
 			{
 				sndata.Add(new SnapData(data));
 			}
 
 			// AN Gamma Master Value
-			if ((SnfValue.GetCommandData(0x23, 0x1C, ref data) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, ref data) >= 0))
 			{
 				sndata.Add(new SnapData(data));
 			}
 
 			// AN Gamma Red Value
-			if ((SnfValue.GetCommandData(0x23, 0x1D, ref data) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, ref data) >= 0))
 			{
 				sndata.Add(new SnapData(data));
 			}
 
 			// AN Gamma Green Value
-			if ((SnfValue.GetCommandData(0x23, 0x1E, ref data) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, ref data) >= 0))
 			{
 				sndata.Add(new SnapData(data));
 			}
 
 			// AN Gamma Blue Value
-			if ((SnfValue.GetCommandData(0x23, 0x1F, ref data) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, ref data) >= 0))
 			{
 				sndata.Add(new SnapData(data));
 			}
@@ -149,8 +149,8 @@ namespace Telririx.Controls.MsuSnapFile
 				bool value = false;
 
 				if ((SnfValue != null) &&
-					(SnfValue.GetBitCommandData(0x29, 0x81, 4, ref value) >= 0 ||
-					(SnfValue.GetBitCommandData(0x21, 0x81, 4, ref value) >= 0)))
+					(SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 4, ref value) >= 0 ||
+					(SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 4, ref value) >= 0)))
 				{
 					if (value) {
 						Gamma.Content = "ON";
@@ -172,8 +172,8 @@ namespace Telririx.Controls.MsuSnapFile
 				byte	num = 0;
 
 				if ((SnfValue != null) &&
-					(SnfValue.GetSwCommandData(0x29, 0x06, ref value, ref num) >= 0 ||
-					(SnfValue.GetSwCommandData(0x21, 0x06, ref value, ref num) >= 0)))
+					(SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref value, ref num) >= 0 ||
+					(SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref value, ref num) >= 0)))
 				{
 					ByteToMasterGammaSelectConverter convToMasterGammaSelect = new ByteToMasterGammaSelectConverter();
 					Step.Content = (string)convToMasterGammaSelect.Convert(
@@ -191,7 +191,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short	value = 0x0000;
 				if ((SnfValue != null) &&
-					(SnfValue.GetAnCommandData(0x23, 0x1C, ref value) >= 0))
+					(SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, ref value) >= 0))
 				{
 					ShortToNormalPaintDataConverter conv16Bitwidth = new ShortToNormalPaintDataConverter();
 					Master.Content = (string)conv16Bitwidth.Convert(
@@ -209,7 +209,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short	value = 0x0000;
 				if ((SnfValue != null) &&
-					(SnfValue.GetAnCommandData(0x23, 0x1D, ref value) >= 0))
+					(SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, ref value) >= 0))
 				{
 					ShortToNormalPaintDataConverter conv16Bitwidth = new ShortToNormalPaintDataConverter();
 					Red.Content = (string)conv16Bitwidth.Convert(
@@ -227,7 +227,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short	value = 0x0000;
 				if ((SnfValue != null) &&
-					(SnfValue.GetAnCommandData(0x23, 0x1E, ref value) >= 0))
+					(SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, ref value) >= 0))
 				{
 					ShortToNormalPaintDataConverter conv16Bitwidth = new ShortToNormalPaintDataConverter();
 					Green.Content = (string)conv16Bitwidth.Convert(
@@ -245,7 +245,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short	value = 0x0000;
 				if ((SnfValue != null) &&
-					(SnfValue.GetAnCommandData(0x23, 0x1F, ref value) >= 0))
+					(SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, ref value) >= 0))
 				{
 					ShortToNormalPaintDataConverter conv16Bitwidth = new ShortToNormalPaintDataConverter();
 					Blue.Content = (string)conv16Bitwidth.Convert(
@@ -292,8 +292,8 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				bool wData = false;
 
-				if (((cb_data.GetBitCommandData(0x29, 0x81, 4, ref wData) >= 0) || (cb_data.GetBitCommandData(0x21, 0x81, 4, ref wData) >= 0))
-				&& ((SnfValue.SetBitCommandData(0x29, 0x81, 4, wData) >= 0) || (SnfValue.SetBitCommandData(0x21, 0x81, 4, wData) >= 0)))
+				if (((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 4, ref wData) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 4, ref wData) >= 0))
+				&& ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 4, wData) >= 0) || (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 4, wData) >= 0)))
 				{
 					bInport = true;
 					SetBasis(Basis, 0);
@@ -305,8 +305,8 @@ namespace Telririx.Controls.MsuSnapFile
 			//****************************************************************
 			{
 				byte	wData = 0, wNum = 0;
-				if (((cb_data.GetSwCommandData(0x29, 0x06, ref wData, ref wNum) >= 0) || (cb_data.GetSwCommandData(0x21, 0x06, ref wData, ref wNum) >= 0))
-				&& ((SnfValue.SetSwCommandData(0x29, 0x06, wData, wNum) >= 0) || (SnfValue.SetSwCommandData(0x21, 0x06, wData, wNum) >= 0)))
+				if (((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref wData, ref wNum) >= 0) || (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, ref wData, ref wNum) >= 0))
+				&& ((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, wData, wNum) >= 0) || (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MASTER_GAMMA_SELECT, wData, wNum) >= 0)))
 				{
 					bInport = true;
 					SetBasis(Basis, 1);
@@ -319,8 +319,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short	wData = 0;
-				if (((cb_data.GetAnCommandData(0x23, 0x1C, ref wData) >= 0))
-				&& ((SnfValue.SetAnCommandData(0x23, 0x1C, wData) >= 0)))
+				if (((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, ref wData) >= 0))
+				&& ((SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_GAMMA, wData) >= 0)))
 				{
 					bInport = true;
 					SetBasis(Basis, 2);
@@ -333,8 +333,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short	wData = 0;
-				if (((cb_data.GetAnCommandData(0x23, 0x1D, ref wData) >= 0))
-				&& ((SnfValue.SetAnCommandData(0x23, 0x1D, wData) >= 0)))
+				if (((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, ref wData) >= 0))
+				&& ((SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_R, wData) >= 0)))
 				{
 					bInport = true;
 					SetBasis(Basis, 3);
@@ -347,8 +347,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short	wData = 0;
-				if (((cb_data.GetAnCommandData(0x23, 0x1E, ref wData) >= 0))
-				&& ((SnfValue.SetAnCommandData(0x23, 0x1E, wData) >= 0)))
+				if (((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, ref wData) >= 0))
+				&& ((SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_G, wData) >= 0)))
 				{
 					bInport = true;
 					SetBasis(Basis, 4);
@@ -361,8 +361,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short	wData = 0;
-				if (((cb_data.GetAnCommandData(0x23, 0x1F, ref wData) >= 0))
-				&& ((SnfValue.SetAnCommandData(0x23, 0x1F, wData) >= 0)))
+				if (((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, ref wData) >= 0))
+				&& ((SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_GAMMA_B, wData) >= 0)))
 				{
 					bInport = true;
 					SetBasis(Basis, 5);

@@ -195,7 +195,7 @@ namespace Telririx.Controls.MsuSnapFile
         public bool Show()
         {
             bool bValue = false;
-            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0081, 5, ref bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0081, 5, ref bValue) < 0)))
+            if ((SnfValue == null) || ((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref bValue) < 0) && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref bValue) < 0)))
             {
                 this.Knee.Content = "";
             }
@@ -204,7 +204,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (bValue == true) this.Knee.Content = "ON";
                 else this.Knee.Content = "OFF";
             }
-            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0087, 4, ref bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0087, 4, ref bValue) < 0)))
+            if ((SnfValue == null) || ((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, ref bValue) < 0) && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, ref bValue) < 0)))
             {
                 this.KneeMax.Content = "";
             }
@@ -213,7 +213,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (bValue == true) this.KneeMax.Content = "ON";
                 else this.KneeMax.Content = "OFF";
             }
-            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0081, 6, ref bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0081, 6, ref bValue) < 0)))
+            if ((SnfValue == null) || ((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref bValue) < 0) && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref bValue) < 0)))
             {
                 this.AutoKnee.Content = "";
             }
@@ -222,7 +222,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (bValue == true) this.AutoKnee.Content = "ON";
                 else this.AutoKnee.Content = "OFF";
             }
-            if ((SnfValue == null) || ((SnfValue.GetBitCommandData(41, 0x0090, 7, ref bValue) < 0) && (SnfValue.GetBitCommandData(33, 0x0090, 7, ref bValue) < 0)))
+            if ((SnfValue == null) || ((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref bValue) < 0) && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref bValue) < 0)))
             {
                 this.SoftKnee.Content = "";
             }
@@ -233,7 +233,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short value = 0;
-            if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0014, ref value) < 0))
+            if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, ref value) < 0))
             {
                 this.PointMaster.Content = "";
             }
@@ -247,7 +247,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0015, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, ref wvalue) < 0))
                 {
                     this.PointR.Content = "";
                 }
@@ -262,7 +262,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0016, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, ref wvalue) < 0))
                 {
                     this.PointG.Content = "";
                 }
@@ -277,7 +277,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0017, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, ref wvalue) < 0))
                 {
                     this.PointB.Content = "";
                 }
@@ -292,7 +292,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0018, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, ref wvalue) < 0))
                 {
                     this.SlopeMaster.Content = "";
                 }
@@ -307,7 +307,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x0019, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, ref wvalue) < 0))
                 {
                     this.SlopeR.Content = "";
                 }
@@ -322,7 +322,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x001A, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, ref wvalue) < 0))
                 {
                     this.SlopeG.Content = "";
                 }
@@ -337,7 +337,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x001B, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, ref wvalue) < 0))
                 {
                     this.SlopeB.Content = "";
                 }
@@ -352,7 +352,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00C4, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, ref wvalue) < 0))
                 {
                     this.PointLimit.Content = "";
                 }
@@ -367,7 +367,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00C5, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, ref wvalue) < 0))
                 {
                     this.AutoSlope.Content = "";
                 }
@@ -382,7 +382,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             {
                 short wvalue = 0;
-                if ((SnfValue == null) || (SnfValue.GetAnCommandData(35, 0x00FB, ref wvalue) < 0))
+                if ((SnfValue == null) || (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, ref wvalue) < 0))
                 {
                     this.SoftKneeRadius.Content = "";
                 }
@@ -421,7 +421,7 @@ namespace Telririx.Controls.MsuSnapFile
                 bool res = false;
                 bool value = false;
 
-                if(((cb_data.GetBitCommandData(41, 0x0081, 5, ref value) >= 0) || (cb_data.GetBitCommandData(33, 0x0081, 5, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0081, 5, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0081, 5, value) >= 0)))
+                if(((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref value) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, value) >= 0) || (this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, value) >= 0)))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)0);
@@ -429,85 +429,85 @@ namespace Telririx.Controls.MsuSnapFile
 
                 short wValue = 0;
 
-                if ((cb_data.GetAnCommandData(35, 0x0014, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0014, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)1);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0015, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0015, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)2);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0016, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0016, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)3);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0017, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0017, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)4);
                 }
 
-                if(((cb_data.GetBitCommandData(41, 0x0087, 4, ref value) >= 0) || (cb_data.GetBitCommandData(33, 0x0087, 4, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0087, 4, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0087, 4, value) >= 0)))
+                if(((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, ref value) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, value) >= 0) || (this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, value) >= 0)))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)5);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0018, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0018, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)6);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x0019, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x0019, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)7);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x001A, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x001A, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)8);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x001B, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x001B, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)9);
                 }
 
-                if(((cb_data.GetBitCommandData(41, 0x0081, 6, ref value) >= 0) || (cb_data.GetBitCommandData(33, 0x0081, 6, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0081, 6, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0081, 6, value) >= 0)))
+                if(((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref value) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, value) >= 0) || (this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, value) >= 0)))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)10);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x00C4, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00C4, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)11);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x00C5, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00C5, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)12);
                 }
 
-                if(((cb_data.GetBitCommandData(41, 0x0090, 7, ref value) >= 0) || (cb_data.GetBitCommandData(33, 0x0090, 7, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData(41, 0x0090, 7, value) >= 0) || (this.SnfValue.SetBitCommandData(33, 0x0090, 7, value) >= 0)))
+                if(((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref value) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, value) >= 0) || (this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, value) >= 0)))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)13);
                 }
 
-                if ((cb_data.GetAnCommandData(35, 0x00FB, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData(35, 0x00FB, wValue) >= 0))
+                if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, wValue) >= 0))
                 {
                     res = true;
                     this.SetBasis(this.Basis, (int)14);
@@ -754,77 +754,77 @@ namespace Telririx.Controls.MsuSnapFile
 
             SnapData data = null;
 
-            if (this.SnfValue.GetCommandData(41, 0x0081, ref data) >= 0 || this.SnfValue.GetCommandData(33, 0x0081, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0 || this.SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(41, 0x0087, ref data) >= 0 || this.SnfValue.GetCommandData(33, 0x0087, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, ref data) >= 0 || this.SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(41, 0x0081, ref data) >= 0 || this.SnfValue.GetCommandData(33, 0x0081, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0 || this.SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(41, 0x0090, ref data) >= 0 || this.SnfValue.GetCommandData(33, 0x0090, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, ref data) >= 0 || this.SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0014, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0015, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0016, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0017, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0018, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x0019, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x001A, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x001B, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x00C4, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x00C5, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }
 
-            if (this.SnfValue.GetCommandData(35, 0x00FB, ref data) >= 0)
+            if (this.SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, ref data) >= 0)
             {
                 sd.Add(new SnapData(data));
             }

@@ -1,5 +1,6 @@
 using Telririx.Common;
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuConverter;
 using System;
@@ -129,8 +130,8 @@ namespace Telririx.Controls.MsuSnapFile
         {
             bool bdata = false;
             if (SnfValue != null &&
-                (SnfValue.GetBitCommandData(41, 129, 7, ref bdata) >= 0 ||
-                 SnfValue.GetBitCommandData(33, 129, 7, ref bdata) >= 0))
+                (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, ref bdata) >= 0 ||
+                 SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, ref bdata) >= 0))
             {
                 if (bdata)
                     KneeSatOn.Content = "ON";
@@ -143,7 +144,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short sdata = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 174, ref sdata) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, ref sdata) >= 0)
             {
                 ShortToNormalPaintDataConverter cvt = new ShortToNormalPaintDataConverter();
                 KneeSat.Content = (string)cvt.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue()
@@ -188,11 +189,11 @@ namespace Telririx.Controls.MsuSnapFile
             IsDirty = IsDirty ? cb_data.IsDirty : true;
             bool bUpdate = false;
             bool bdata = false;
-            if (cb_data.GetBitCommandData(41, 129, 7, ref bdata) >= 0 ||
-                cb_data.GetBitCommandData(33, 129, 7, ref bdata) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, ref bdata) >= 0 ||
+                cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, ref bdata) >= 0)
             {
-                if (SnfValue.SetBitCommandData(41, 129, 7, bdata) >= 0 ||
-                    SnfValue.SetBitCommandData(33, 129, 7, bdata) >= 0)
+                if (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, bdata) >= 0 ||
+                    SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 7, bdata) >= 0)
                 {
                     bUpdate = true;
                     SetBasis(Basis, 0);
@@ -200,9 +201,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short sdata = 0;
-            if (cb_data.GetAnCommandData(35, 174, ref sdata) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, ref sdata) >= 0)
             {
-                if (SnfValue.SetAnCommandData(35, 174, sdata) >= 0)
+                if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, sdata) >= 0)
                 {
                     bUpdate = true;
                     SetBasis(Basis, 1);
@@ -317,12 +318,12 @@ namespace Telririx.Controls.MsuSnapFile
             // スナップデータの作成と登録
             List<SnapData> l_data = new List<SnapData>();
             SnapData val = null;
-            if (SnfValue.GetCommandData(41, 129, ref val) >= 0 ||
-                SnfValue.GetCommandData(33, 129, ref val) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref val) >= 0 ||
+                SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref val) >= 0)
             {
                 l_data.Add(new SnapData(val));
             }
-            if (SnfValue.GetCommandData(35, 174, ref val) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SATURATION, ref val) >= 0)
             {
                 l_data.Add(new SnapData(val));
             }

@@ -33,15 +33,15 @@ namespace Telririx.Controls.MsuSnapFile
         {
             List<SnapData> list = new List<SnapData>();
             SnapData snapData = null;
-            if (SnfValue.GetCommandData(41, 139, ref snapData) >= 0 || SnfValue.GetCommandData(33, 139, ref snapData) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, ref snapData) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, ref snapData) >= 0)
             {
                 list.Add(new SnapData(snapData));
             }
-            if (SnfValue.GetCommandData(41, 29, ref snapData) >= 0 || SnfValue.GetCommandData(33, 29, ref snapData) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref snapData) >= 0 || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref snapData) >= 0)
             {
                 list.Add(new SnapData(snapData));
             }
-            if (SnfValue.GetCommandData(35, 183, ref snapData) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, ref snapData) >= 0)
             {
                 list.Add(new SnapData(snapData));
             }
@@ -293,8 +293,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // Low Key Saturation (ON/OFF)
             if (SnfValue != null
-                && (SnfValue.GetBitCommandData(41, 0x8B, 0, ref bValue) >= 0 
-                    || SnfValue.GetBitCommandData(33, 0x8B, 0, ref bValue) >= 0))
+                && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, ref bValue) >= 0 
+                    || SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, ref bValue) >= 0))
             {
                 if (bValue)
                 {
@@ -312,8 +312,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // Range
             if (SnfValue != null
-                && (SnfValue.GetSwCommandData(41, 0x1D, ref bItem0, ref bItem1) >= 0
-                    || SnfValue.GetSwCommandData(33, 0x1D, ref bItem0, ref bItem1) >= 0))
+                && (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref bItem0, ref bItem1) >= 0
+                    || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref bItem0, ref bItem1) >= 0))
             {
                 ByteToRangeConverter converter = new ByteToRangeConverter();
                 CnaByteValue range = new CnaByteValue();
@@ -328,7 +328,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // Low Key Saturation
             if (SnfValue != null
-                && SnfValue.GetAnCommandData(35, 0xB7, ref sValue) >= 0)
+                && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, ref sValue) >= 0)
             {
                 ShortToNormalPaintDataConverter converter =  new ShortToNormalPaintDataConverter();
                 CnaShortValue lowkeysat = new CnaShortValue();
@@ -374,9 +374,9 @@ namespace Telririx.Controls.MsuSnapFile
             bool result = false;
 
             // Low Key Saturation (ON/OFF)
-            if (cb_data.GetBitCommandData(41, 0x8B, 0, ref bValue) >= 0 || cb_data.GetBitCommandData(33, 0x8B, 0, ref bValue) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, ref bValue) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, ref bValue) >= 0)
             {
-                if (SnfValue.SetBitCommandData(41, 0x8B, 0, bValue) >= 0 || SnfValue.SetBitCommandData(33, 0x8B, 0, bValue) >= 0)
+                if (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, bValue) >= 0 || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_07, 0, bValue) >= 0)
                 {
                     result = true;
                     SetBasis(Basis, 0);
@@ -384,9 +384,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             // Range
-            if (cb_data.GetSwCommandData(41, 0x1D, ref bItem0, ref bItem1) >= 0 || cb_data.GetSwCommandData(33, 0x1D, ref bItem0, ref bItem1) >= 0)
+            if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref bItem0, ref bItem1) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, ref bItem0, ref bItem1) >= 0)
             {
-                if (SnfValue.SetSwCommandData(41, 0x1D, bItem0, bItem1) >= 0 || SnfValue.SetSwCommandData(33, 0x1D, bItem0, bItem1) >= 0)
+                if (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, bItem0, bItem1) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_LOW_KEY_SATURATION_RANGE, bItem0, bItem1) >= 0)
                 {
                     result = true;
                     SetBasis(Basis, 1);
@@ -394,7 +394,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             // Low Key Saturation
-            if (cb_data.GetAnCommandData(35, 0xB7, ref sValue) >= 0 && SnfValue.SetAnCommandData(35, 0xB7, sValue) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, ref sValue) >= 0 && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_LOW_KEY_CLIP_LEVEL, sValue) >= 0)
             {
                 result = true;
                 SetBasis(Basis, 2);

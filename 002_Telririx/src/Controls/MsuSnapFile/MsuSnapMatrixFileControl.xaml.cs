@@ -173,7 +173,7 @@ namespace Telririx.Controls.MsuSnapFile
 		public bool Show()
 		{
 			bool bMatrix = new bool();
-			if ((SnfValue != null) && (((SnfValue.GetBitCommandData(0x29, 131, 4, ref bMatrix) >= 0) || (SnfValue.GetBitCommandData(0x21, 131, 4, ref bMatrix) >= 0))))
+			if ((SnfValue != null) && (((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, ref bMatrix) >= 0) || (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, ref bMatrix) >= 0))))
 			{
 				if (bMatrix == true)
 				{
@@ -189,7 +189,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Matrix.Content = "";
 			}
 			bool bPresetMatrix = new bool();
-			if ((SnfValue != null) && (((SnfValue.GetBitCommandData(0x29, 130, 4, ref bPresetMatrix) >= 0) || (SnfValue.GetBitCommandData(0x21, 130, 4, ref bPresetMatrix) >= 0))))
+			if ((SnfValue != null) && (((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, ref bPresetMatrix) >= 0) || (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, ref bPresetMatrix) >= 0))))
 			{
 				if (bPresetMatrix == true)
 				{
@@ -206,7 +206,7 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			byte bSelect = new byte();
 			byte bReserved = new byte();
-			if ((SnfValue != null) && (((SnfValue.GetSwCommandData(0x29, 13, ref bSelect, ref bReserved) >= 0) || (SnfValue.GetSwCommandData(0x21, 13, ref bSelect, ref bReserved) >= 0))))
+			if ((SnfValue != null) && (((SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref bSelect, ref bReserved) >= 0) || (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref bSelect, ref bReserved) >= 0))))
 			{
 				ByteToPresetMatrixConverter ctrlConv = new ByteToPresetMatrixConverter();
 				PresetMatrixType.Content = (String)ctrlConv.Convert(new CnaByteValue() { m_valid = true, m_value = bSelect }, null, null, null);
@@ -216,7 +216,7 @@ namespace Telririx.Controls.MsuSnapFile
 				PresetMatrixType.Content = "";
 			}
 			bool bUserMatrix = new bool();
-			if ((SnfValue != null) && (((SnfValue.GetBitCommandData(0x29, 130, 5, ref bUserMatrix) >= 0) || (SnfValue.GetBitCommandData(0x21, 130, 5, ref bUserMatrix) >= 0))))
+			if ((SnfValue != null) && (((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, ref bUserMatrix) >= 0) || (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, ref bUserMatrix) >= 0))))
 			{
 				if (bUserMatrix == true)
 				{
@@ -232,7 +232,7 @@ namespace Telririx.Controls.MsuSnapFile
 				UserMatrix.Content = "";
 			}
 			short[] vRG = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x23, 165, ref vRG[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, ref vRG[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				RG.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vRG[0] }, null, null, null);
@@ -242,7 +242,7 @@ namespace Telririx.Controls.MsuSnapFile
 				RG.Content = "";
 			}
 			short[] vGB = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x23, 168, ref vGB[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, ref vGB[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				GB.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vGB[0] }, null, null, null);
@@ -252,7 +252,7 @@ namespace Telririx.Controls.MsuSnapFile
 				GB.Content = "";
 			}
 			short[] vBR = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x23, 164, ref vBR[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, ref vBR[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				BR.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vBR[0] }, null, null, null);
@@ -262,7 +262,7 @@ namespace Telririx.Controls.MsuSnapFile
 				BR.Content = "";
 			}
 			short[] vRB = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x23, 167, ref vRB[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, ref vRB[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				RB.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vRB[0] }, null, null, null);
@@ -272,7 +272,7 @@ namespace Telririx.Controls.MsuSnapFile
 				RB.Content = "";
 			}
 			short[] vGR = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x23, 163, ref vGR[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, ref vGR[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				GR.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vGR[0] }, null, null, null);
@@ -282,7 +282,7 @@ namespace Telririx.Controls.MsuSnapFile
 				GR.Content = "";
 			}
 			short[] vBG = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x23, 166, ref vBG[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, ref vBG[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				BG.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vBG[0] }, null, null, null);
@@ -292,7 +292,7 @@ namespace Telririx.Controls.MsuSnapFile
 				BG.Content = "";
 			}
 			bool bMultiMatrix = new bool();
-			if ((SnfValue != null) && (((SnfValue.GetBitCommandData(0x29, 131, 6, ref bMultiMatrix) >= 0) || (SnfValue.GetBitCommandData(0x21, 131, 6, ref bMultiMatrix) >= 0))))
+			if ((SnfValue != null) && (((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, ref bMultiMatrix) >= 0) || (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, ref bMultiMatrix) >= 0))))
 			{
 				if (bMultiMatrix == true)
 				{
@@ -308,7 +308,7 @@ namespace Telririx.Controls.MsuSnapFile
 				MultiMatrix.Content = "";
 			}
 			short[] vHue1 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 0, ref vHue1[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, ref vHue1[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue1.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue1[0] }, null, null, null);
@@ -318,7 +318,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue1.Content = "";
 			}
 			short[] vSaturation1 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 16, ref vSaturation1[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, ref vSaturation1[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation1.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation1[0] }, null, null, null);
@@ -328,7 +328,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation1.Content = "";
 			}
 			short[] vHue2 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 1, ref vHue2[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, ref vHue2[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue2.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue2[0] }, null, null, null);
@@ -338,7 +338,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue2.Content = "";
 			}
 			short[] vSaturation2 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 17, ref vSaturation2[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, ref vSaturation2[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation2.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation2[0] }, null, null, null);
@@ -348,7 +348,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation2.Content = "";
 			}
 			short[] vHue3 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 2, ref vHue3[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, ref vHue3[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue3.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue3[0] }, null, null, null);
@@ -358,7 +358,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue3.Content = "";
 			}
 			short[] vSaturation3 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 18, ref vSaturation3[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, ref vSaturation3[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation3.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation3[0] }, null, null, null);
@@ -368,7 +368,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation3.Content = "";
 			}
 			short[] vHue4 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 3, ref vHue4[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, ref vHue4[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue4.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue4[0] }, null, null, null);
@@ -378,7 +378,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue4.Content = "";
 			}
 			short[] vSaturation4 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 19, ref vSaturation4[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, ref vSaturation4[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation4.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation4[0] }, null, null, null);
@@ -388,7 +388,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation4.Content = "";
 			}
 			short[] vHue5 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 4, ref vHue5[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, ref vHue5[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue5.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue5[0] }, null, null, null);
@@ -398,7 +398,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue5.Content = "";
 			}
 			short[] vSaturation5 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 20, ref vSaturation5[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, ref vSaturation5[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation5.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation5[0] }, null, null, null);
@@ -408,7 +408,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation5.Content = "";
 			}
 			short[] vHue6 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 5, ref vHue6[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, ref vHue6[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue6.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue6[0] }, null, null, null);
@@ -418,7 +418,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue6.Content = "";
 			}
 			short[] vSaturation6 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 21, ref vSaturation6[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, ref vSaturation6[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation6.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation6[0] }, null, null, null);
@@ -428,7 +428,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation6.Content = "";
 			}
 			short[] vHue7 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 6, ref vHue7[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, ref vHue7[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue7.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue7[0] }, null, null, null);
@@ -438,7 +438,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue7.Content = "";
 			}
 			short[] vSaturation7 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 22, ref vSaturation7[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, ref vSaturation7[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation7.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation7[0] }, null, null, null);
@@ -448,7 +448,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation7.Content = "";
 			}
 			short[] vHue8 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 7, ref vHue8[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, ref vHue8[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue8.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue8[0] }, null, null, null);
@@ -458,7 +458,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue8.Content = "";
 			}
 			short[] vSaturation8 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 23, ref vSaturation8[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, ref vSaturation8[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation8.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation8[0] }, null, null, null);
@@ -468,7 +468,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation8.Content = "";
 			}
 			short[] vHue9 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 8, ref vHue9[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, ref vHue9[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue9.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue9[0] }, null, null, null);
@@ -478,7 +478,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue9.Content = "";
 			}
 			short[] vSaturation9 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 24, ref vSaturation9[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, ref vSaturation9[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation9.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation9[0] }, null, null, null);
@@ -488,7 +488,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation9.Content = "";
 			}
 			short[] vHue10 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 9, ref vHue10[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, ref vHue10[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue10.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue10[0] }, null, null, null);
@@ -498,7 +498,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue10.Content = "";
 			}
 			short[] vSaturation10 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 25, ref vSaturation10[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, ref vSaturation10[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation10.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation10[0] }, null, null, null);
@@ -508,7 +508,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation10.Content = "";
 			}
 			short[] vHue11 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 10, ref vHue11[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, ref vHue11[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue11.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue11[0] }, null, null, null);
@@ -518,7 +518,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue11.Content = "";
 			}
 			short[] vSaturation11 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 26, ref vSaturation11[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, ref vSaturation11[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation11.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation11[0] }, null, null, null);
@@ -528,7 +528,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation11.Content = "";
 			}
 			short[] vHue12 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 11, ref vHue12[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, ref vHue12[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue12.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue12[0] }, null, null, null);
@@ -538,7 +538,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue12.Content = "";
 			}
 			short[] vSaturation12 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 27, ref vSaturation12[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, ref vSaturation12[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation12.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation12[0] }, null, null, null);
@@ -548,7 +548,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation12.Content = "";
 			}
 			short[] vHue13 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 12, ref vHue13[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, ref vHue13[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue13.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue13[0] }, null, null, null);
@@ -558,7 +558,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue13.Content = "";
 			}
 			short[] vSaturation13 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 28, ref vSaturation13[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, ref vSaturation13[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation13.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation13[0] }, null, null, null);
@@ -568,7 +568,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation13.Content = "";
 			}
 			short[] vHue14 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 13, ref vHue14[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, ref vHue14[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue14.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue14[0] }, null, null, null);
@@ -578,7 +578,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue14.Content = "";
 			}
 			short[] vSaturation14 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 29, ref vSaturation14[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, ref vSaturation14[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation14.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation14[0] }, null, null, null);
@@ -588,7 +588,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation14.Content = "";
 			}
 			short[] vHue15 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 14, ref vHue15[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, ref vHue15[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue15.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue15[0] }, null, null, null);
@@ -598,7 +598,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue15.Content = "";
 			}
 			short[] vSaturation15 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 30, ref vSaturation15[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, ref vSaturation15[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation15.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation15[0] }, null, null, null);
@@ -608,7 +608,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation15.Content = "";
 			}
 			short[] vHue16 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 15, ref vHue16[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, ref vHue16[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Hue16.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vHue16[0] }, null, null, null);
@@ -618,7 +618,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Hue16.Content = "";
 			}
 			short[] vSaturation16 = new short[1];
-			if ((SnfValue != null) && ((SnfValue.GetAnCommandData(0x3D, 31, ref vSaturation16[0]) >= 0)))
+			if ((SnfValue != null) && ((SnfValue.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, ref vSaturation16[0]) >= 0)))
 			{
 				ShortToNormalPaintDataConverter ctrlConv = new ShortToNormalPaintDataConverter();
 				Saturation16.Content = (String)ctrlConv.Convert(new CnaShortValue() { m_valid = true, m_value = vSaturation16[0] }, null, null, null);
@@ -628,7 +628,7 @@ namespace Telririx.Controls.MsuSnapFile
 				Saturation16.Content = "";
 			}
 			bool bAdaptiveMatrix = new bool();
-			if ((SnfValue != null) && (((SnfValue.GetBitCommandData(0x29, 160, 7, ref bAdaptiveMatrix) >= 0) || (SnfValue.GetBitCommandData(0x21, 160, 7, ref bAdaptiveMatrix) >= 0))))
+			if ((SnfValue != null) && (((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, 7, ref bAdaptiveMatrix) >= 0) || (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, 7, ref bAdaptiveMatrix) >= 0))))
 			{
 				if (bAdaptiveMatrix == true)
 				{
@@ -673,9 +673,9 @@ namespace Telririx.Controls.MsuSnapFile
 			bool bChanged = false;
 			
 			bool bMatrix = false;
-			if ((cb_data.GetBitCommandData(0x29, 131, 4, ref bMatrix) >= 0) || (cb_data.GetBitCommandData(0x21, 131, 4, ref bMatrix) >= 0))
+			if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, ref bMatrix) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, ref bMatrix) >= 0))
 			{
-				if ((SnfValue.SetBitCommandData(0x29, 131, 4, bMatrix) >= 0) || (SnfValue.SetBitCommandData(0x21, 131, 4, bMatrix) >= 0))
+				if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, bMatrix) >= 0) || (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 4, bMatrix) >= 0))
 				{
 					bChanged = true;
 					SetBasis(Basis, 0);
@@ -683,9 +683,9 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			
 			bool bPresetMatrix = false;
-			if ((cb_data.GetBitCommandData(0x29, 130, 4, ref bPresetMatrix) >= 0) || (cb_data.GetBitCommandData(0x21, 130, 4, ref bPresetMatrix) >= 0))
+			if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, ref bPresetMatrix) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, ref bPresetMatrix) >= 0))
 			{
-				if ((SnfValue.SetBitCommandData(0x29, 130, 4, bPresetMatrix) >= 0) || (SnfValue.SetBitCommandData(0x21, 130, 4, bPresetMatrix) >= 0))
+				if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, bPresetMatrix) >= 0) || (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 4, bPresetMatrix) >= 0))
 				{
 					bChanged = true;
 					SetBasis(Basis, 1);
@@ -694,9 +694,9 @@ namespace Telririx.Controls.MsuSnapFile
 			
 			byte bSelect = new byte();
 			byte bReserved = new byte();
-			if ((cb_data.GetSwCommandData(0x29, 13, ref bSelect, ref bReserved) >= 0) || (cb_data.GetSwCommandData(0x21, 13, ref bSelect, ref bReserved) >= 0))
+			if ((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref bSelect, ref bReserved) >= 0) || (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref bSelect, ref bReserved) >= 0))
 			{
-				if ((SnfValue.SetSwCommandData(0x29, 13, bSelect, bReserved) >= 0) || (SnfValue.SetSwCommandData(0x21, 13, bSelect, bReserved) >= 0))
+				if ((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, bSelect, bReserved) >= 0) || (SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, bSelect, bReserved) >= 0))
 				{
 					bChanged = true;
 					SetBasis(Basis, 2);
@@ -704,255 +704,255 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			
 			bool bUserMatrix = false;
-			if ((cb_data.GetBitCommandData(0x29, 130, 5, ref bUserMatrix) >= 0) || (cb_data.GetBitCommandData(0x21, 130, 5, ref bUserMatrix) >= 0))
+			if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, ref bUserMatrix) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, ref bUserMatrix) >= 0))
 			{
-				if ((SnfValue.SetBitCommandData(0x29, 130, 5, bUserMatrix) >= 0) || (SnfValue.SetBitCommandData(0x21, 130, 5, bUserMatrix) >= 0))
+				if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, bUserMatrix) >= 0) || (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 5, bUserMatrix) >= 0))
 				{
 					bChanged = true;
 					SetBasis(Basis, 3);
 				}
 			}
 			short[] vRG = new short[1];
-			if ((cb_data.GetAnCommandData(0x23, 165, ref vRG[0]) >= 0) && (SnfValue.SetAnCommandData(0x23, 165, vRG[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, ref vRG[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, vRG[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 4);
 			}
 			short[] vGB = new short[1];
-			if ((cb_data.GetAnCommandData(0x23, 168, ref vGB[0]) >= 0) && (SnfValue.SetAnCommandData(0x23, 168, vGB[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, ref vGB[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, vGB[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 5);
 			}
 			short[] vBR = new short[1];
-			if ((cb_data.GetAnCommandData(0x23, 164, ref vBR[0]) >= 0) && (SnfValue.SetAnCommandData(0x23, 164, vBR[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, ref vBR[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, vBR[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 6);
 			}
 			short[] vRB = new short[1];
-			if ((cb_data.GetAnCommandData(0x23, 167, ref vRB[0]) >= 0) && (SnfValue.SetAnCommandData(0x23, 167, vRB[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, ref vRB[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, vRB[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 7);
 			}
 			short[] vGR = new short[1];
-			if ((cb_data.GetAnCommandData(0x23, 163, ref vGR[0]) >= 0) && (SnfValue.SetAnCommandData(0x23, 163, vGR[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, ref vGR[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, vGR[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 8);
 			}
 			short[] vBG = new short[1];
-			if ((cb_data.GetAnCommandData(0x23, 166, ref vBG[0]) >= 0) && (SnfValue.SetAnCommandData(0x23, 166, vBG[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, ref vBG[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, vBG[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 9);
 			}
 			bool bMultiMatrix = false;
-			if ((cb_data.GetBitCommandData(0x29, 131, 6, ref bMultiMatrix) >= 0) || (cb_data.GetBitCommandData(0x21, 131, 6, ref bMultiMatrix) >= 0))
+			if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, ref bMultiMatrix) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, ref bMultiMatrix) >= 0))
 			{
-				if ((SnfValue.SetBitCommandData(0x29, 131, 6, bMultiMatrix) >= 0) || (SnfValue.SetBitCommandData(0x21, 131, 6, bMultiMatrix) >= 0))
+				if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, bMultiMatrix) >= 0) || (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 6, bMultiMatrix) >= 0))
 				{
 					bChanged = true;
 					SetBasis(Basis, 10);
 				}
 			}
 			short[] vHue1 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 0, ref vHue1[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 0, vHue1[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, ref vHue1[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, vHue1[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 11);
 			}
 			short[] vSaturation1 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 16, ref vSaturation1[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 16, vSaturation1[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, ref vSaturation1[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, vSaturation1[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 12);
 			}
 			short[] vHue2 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 1, ref vHue2[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 1, vHue2[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, ref vHue2[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, vHue2[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 13);
 			}
 			short[] vSaturation2 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 17, ref vSaturation2[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 17, vSaturation2[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, ref vSaturation2[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, vSaturation2[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 14);
 			}
 			short[] vHue3 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 2, ref vHue3[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 2, vHue3[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, ref vHue3[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, vHue3[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 15);
 			}
 			short[] vSaturation3 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 18, ref vSaturation3[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 18, vSaturation3[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, ref vSaturation3[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, vSaturation3[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 16);
 			}
 			short[] vHue4 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 3, ref vHue4[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 3, vHue4[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, ref vHue4[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, vHue4[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 17);
 			}
 			short[] vSaturation4 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 19, ref vSaturation4[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 19, vSaturation4[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, ref vSaturation4[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, vSaturation4[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 18);
 			}
 			short[] vHue5 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 4, ref vHue5[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 4, vHue5[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, ref vHue5[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, vHue5[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 19);
 			}
 			short[] vSaturation5 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 20, ref vSaturation5[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 20, vSaturation5[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, ref vSaturation5[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, vSaturation5[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 20);
 			}
 			short[] vHue6 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 5, ref vHue6[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 5, vHue6[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, ref vHue6[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, vHue6[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 21);
 			}
 			short[] vSaturation6 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 21, ref vSaturation6[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 21, vSaturation6[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, ref vSaturation6[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, vSaturation6[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 22);
 			}
 			short[] vHue7 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 6, ref vHue7[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 6, vHue7[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, ref vHue7[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, vHue7[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 23);
 			}
 			short[] vSaturation7 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 22, ref vSaturation7[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 22, vSaturation7[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, ref vSaturation7[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, vSaturation7[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 24);
 			}
 			short[] vHue8 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 7, ref vHue8[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 7, vHue8[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, ref vHue8[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, vHue8[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 25);
 			}
 			short[] vSaturation8 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 23, ref vSaturation8[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 23, vSaturation8[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, ref vSaturation8[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, vSaturation8[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 26);
 			}
 			short[] vHue9 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 8, ref vHue9[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 8, vHue9[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, ref vHue9[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, vHue9[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 27);
 			}
 			short[] vSaturation9 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 24, ref vSaturation9[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 24, vSaturation9[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, ref vSaturation9[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, vSaturation9[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 28);
 			}
 			short[] vHue10 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 9, ref vHue10[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 9, vHue10[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, ref vHue10[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, vHue10[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 29);
 			}
 			short[] vSaturation10 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 25, ref vSaturation10[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 25, vSaturation10[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, ref vSaturation10[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, vSaturation10[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 30);
 			}
 			short[] vHue11 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 10, ref vHue11[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 10, vHue11[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, ref vHue11[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, vHue11[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 31);
 			}
 			short[] vSaturation11 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 26, ref vSaturation11[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 26, vSaturation11[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, ref vSaturation11[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, vSaturation11[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 32);
 			}
 			short[] vHue12 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 11, ref vHue12[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 11, vHue12[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, ref vHue12[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, vHue12[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 33);
 			}
 			short[] vSaturation12 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 27, ref vSaturation12[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 27, vSaturation12[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, ref vSaturation12[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, vSaturation12[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 34);
 			}
 			short[] vHue13 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 12, ref vHue13[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 12, vHue13[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, ref vHue13[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, vHue13[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 35);
 			}
 			short[] vSaturation13 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 28, ref vSaturation13[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 28, vSaturation13[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, ref vSaturation13[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, vSaturation13[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 36);
 			}
 			short[] vHue14 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 13, ref vHue14[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 13, vHue14[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, ref vHue14[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, vHue14[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 37);
 			}
 			short[] vSaturation14 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 29, ref vSaturation14[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 29, vSaturation14[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, ref vSaturation14[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, vSaturation14[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 38);
 			}
 			short[] vHue15 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 14, ref vHue15[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 14, vHue15[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, ref vHue15[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, vHue15[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 39);
 			}
 			short[] vSaturation15 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 30, ref vSaturation15[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 30, vSaturation15[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, ref vSaturation15[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, vSaturation15[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 40);
 			}
 			short[] vHue16 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 15, ref vHue16[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 15, vHue16[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, ref vHue16[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, vHue16[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 41);
 			}
 			short[] vSaturation16 = new short[1];
-			if ((cb_data.GetAnCommandData(0x3D, 31, ref vSaturation16[0]) >= 0) && (SnfValue.SetAnCommandData(0x3D, 31, vSaturation16[0]) >= 0))
+			if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, ref vSaturation16[0]) >= 0) && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, vSaturation16[0]) >= 0))
 			{
 				bChanged = true;
 				SetBasis(Basis, 42);
 			}
 			bool bAdaptiveMatrix = false;
-			if ((cb_data.GetBitCommandData(0x29, 160, 7, ref bAdaptiveMatrix) >= 0) || (cb_data.GetBitCommandData(0x21, 160, 7, ref bAdaptiveMatrix) >= 0))
+			if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, 7, ref bAdaptiveMatrix) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, 7, ref bAdaptiveMatrix) >= 0))
 			{
-				if ((SnfValue.SetBitCommandData(0x29, 160, 7, bAdaptiveMatrix) >= 0) || (SnfValue.SetBitCommandData(0x21, 160, 7, bAdaptiveMatrix) >= 0))
+				if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, 7, bAdaptiveMatrix) >= 0) || (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, 7, bAdaptiveMatrix) >= 0))
 				{
 					bChanged = true;
 					SetBasis(Basis, 43);
@@ -1472,179 +1472,179 @@ namespace Telririx.Controls.MsuSnapFile
 		{
 			List<SnapData> snp_data = new List<SnapData>();
 			SnapData snp_buffer = null;
-			if ((SnfValue.GetCommandData(0x29, 131, ref snp_buffer) >= 0) || (SnfValue.GetCommandData(0x21, 131, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref snp_buffer) >= 0) || (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x29, 130, ref snp_buffer) >= 0) || (SnfValue.GetCommandData(0x21, 130, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref snp_buffer) >= 0) || (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x29, 13, ref snp_buffer) >= 0) || (SnfValue.GetCommandData(0x21, 13, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref snp_buffer) >= 0) || (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_PRESET_MATRIX, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x29, 130, ref snp_buffer) >= 0) || (SnfValue.GetCommandData(0x21, 130, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref snp_buffer) >= 0) || (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x23, 165, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RG_G, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x23, 168, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GB_B, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x23, 164, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BR_R, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x23, 167, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_RB_B, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x23, 163, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_GR_R, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x23, 166, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MATRIX_BG_G, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x29, 131, ref snp_buffer) >= 0) || (SnfValue.GetCommandData(0x21, 131, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref snp_buffer) >= 0) || (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 0, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 16, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_1_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 1, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 17, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_2_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 2, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 18, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_3_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 3, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 19, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_4_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 4, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 20, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_5_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 5, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 21, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_6_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 6, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 22, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_7_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 7, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 23, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_8_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 8, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 24, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_9_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 9, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 25, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_10_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 10, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 26, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_11_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 11, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 27, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_12_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 12, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 28, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_13_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 13, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 29, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_14_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 14, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 30, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_15_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 15, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_HUE, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x3D, 31, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_EXT_ANALOG_ABS, (byte)CHU_EXT_AN_Address.CHU_EXT_AN_MULTI_MATRIX_16_SAT, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}
-			if ((SnfValue.GetCommandData(0x29, 160, ref snp_buffer) >= 0) || (SnfValue.GetCommandData(0x21, 160, ref snp_buffer) >= 0))
+			if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, ref snp_buffer) >= 0) || (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_00, ref snp_buffer) >= 0))
 			{
 				snp_data.Add( new SnapData(snp_buffer) );
 			}

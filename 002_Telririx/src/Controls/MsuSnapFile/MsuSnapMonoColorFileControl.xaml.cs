@@ -13,6 +13,7 @@ using Telririx.Common;
 using Telririx.Common.MsuConverter;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuSnapFile
 {
@@ -202,8 +203,8 @@ namespace Telririx.Controls.MsuSnapFile
         {
             bool FlagIsOn = false;
             if ((SnfValue != null) &&
-                ((SnfValue.GetBitCommandData(73, 18, 2, ref FlagIsOn) >= 0) ||
-                 (SnfValue.GetBitCommandData(65, 18, 2, ref FlagIsOn) >= 0)))
+                ((SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 2, ref FlagIsOn) >= 0) ||
+                 (SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 2, ref FlagIsOn) >= 0)))
             {
                 if (FlagIsOn == true)
                 {
@@ -220,7 +221,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short sValue = 0;
-            if ((SnfValue != null) && (SnfValue.GetAnCommandData(67, 7, ref sValue) >= 0))
+            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 7, ref sValue) >= 0))
             {
                 ShortToNormalPaintDataConverter cnvs = new ShortToNormalPaintDataConverter();
                 Saturation.Content = (string)cnvs.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = sValue }, null, null, null);
@@ -229,7 +230,7 @@ namespace Telririx.Controls.MsuSnapFile
             {
                 Saturation.Content = "";
             }
-            if ((SnfValue != null) && (SnfValue.GetAnCommandData(67, 8, ref sValue) >= 0))
+            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 8, ref sValue) >= 0))
             {
                 ShortToAbsPPhasePaintDataConverter cnvs = new ShortToAbsPPhasePaintDataConverter();
                 Hue.Content = (string)cnvs.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid = true, m_value = sValue }, null, null, null);
@@ -284,28 +285,28 @@ namespace Telririx.Controls.MsuSnapFile
 
             bool ret = false;
             bool FlagIsOn = false;
-            if ((cb_data.GetBitCommandData(73, 18, 2, ref FlagIsOn) >= 0) ||
-                (cb_data.GetBitCommandData(65, 18, 2, ref FlagIsOn) >= 0))
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 2, ref FlagIsOn) >= 0) ||
+                (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 2, ref FlagIsOn) >= 0))
             {
-                if ((SnfValue.SetBitCommandData(73, 18, 2, FlagIsOn) >= 0) ||
-                    (SnfValue.SetBitCommandData(65, 18, 2, FlagIsOn) >= 0))
+                if ((SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 2, FlagIsOn) >= 0) ||
+                    (SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 2, FlagIsOn) >= 0))
                 {
                     ret = true;
                     SetBasis(Basis, 0);
                 }
             }
             short sValue = 0;
-            if (cb_data.GetAnCommandData(67, 7, ref sValue) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 7, ref sValue) >= 0)
             {
-                if (SnfValue.SetAnCommandData(67, 7, sValue) >= 0)
+                if (SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 7, sValue) >= 0)
                 {
                     ret = true;
                     SetBasis(Basis, 1);
                 }
             }
-            if (cb_data.GetAnCommandData(67, 8, ref sValue) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 8, ref sValue) >= 0)
             {
-                if (SnfValue.SetAnCommandData(67, 8, sValue) >= 0)
+                if (SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 8, sValue) >= 0)
                 {
                     ret = true;
                     SetBasis(Basis, 2);
@@ -466,16 +467,16 @@ namespace Telririx.Controls.MsuSnapFile
         {
             List<SnapData> data = new List<SnapData>();
             SnapData xml = null;
-            if ((SnfValue.GetCommandData(73, 18, ref xml) >= 0) ||
-                (SnfValue.GetCommandData(65, 18, ref xml) >= 0))
+            if ((SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, ref xml) >= 0) ||
+                (SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, ref xml) >= 0))
             {
                 data.Add(new SnapData(xml));
             }
-            if (SnfValue.GetCommandData(67, 7, ref xml) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 7, ref xml) >= 0)
             {
                 data.Add(new SnapData(xml));
             }
-            if (SnfValue.GetCommandData(67, 8, ref xml) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 8, ref xml) >= 0)
             {
                 data.Add(new SnapData(xml));
             }

@@ -11,6 +11,7 @@ using System.Windows.Shapes;
 
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MsuConverter;
 
 namespace Telririx.Controls.MsuSnapFile
@@ -165,8 +166,8 @@ namespace Telririx.Controls.MsuSnapFile
             bool bit = false;
             if (SnfValue != null)
             {
-                if (SnfValue.GetBitCommandData(41, 163, 4, ref bit) >= 0 
-                 || SnfValue.GetBitCommandData(33, 163, 4, ref bit) >= 0)
+                if (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, 4, ref bit) >= 0 
+                 || SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, 4, ref bit) >= 0)
                 {
                     if (bit)
                     {
@@ -191,7 +192,7 @@ namespace Telririx.Controls.MsuSnapFile
             byte reserved = 0;
             if (SnfValue != null)
             {
-                if (SnfValue.GetSwCommandData(41, 42, ref lev, ref reserved) >= 0 || SnfValue.GetSwCommandData(33, 42, ref lev, ref reserved) >= 0)
+                if (SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref lev, ref reserved) >= 0 || SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref lev, ref reserved) >= 0)
                 {
                     CnaByteValueToNsLevelConverter conv = new CnaByteValueToNsLevelConverter();
                     NoiseSup.Content = (string)conv.Convert(new Telririx.Common.CnaClassLibrary.CnaByteValue { m_valid = true, m_value = lev }, null, null, null);
@@ -252,11 +253,11 @@ namespace Telririx.Controls.MsuSnapFile
 
             //ノイズ抑制ON/OFF
             bool required = false;
-            if (0 <= cb_data.GetBitCommandData(41, 163, 4, ref required) ||
-                0 <= cb_data.GetBitCommandData(33, 163, 4, ref required))
+            if (0 <= cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, 4, ref required) ||
+                0 <= cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, 4, ref required))
             {
-                if (0 <= SnfValue.SetBitCommandData(41, 163, 4, required) ||
-                    0 <= SnfValue.SetBitCommandData(33, 163, 4, required))
+                if (0 <= SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, 4, required) ||
+                    0 <= SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, 4, required))
                 {
                     snapChange = true;
                     SetBasis(Basis, 0);
@@ -266,11 +267,11 @@ namespace Telririx.Controls.MsuSnapFile
             //ノイズ抑制レベル
             byte lev = 0;
             byte reserved = 0;
-            if (cb_data.GetSwCommandData(41, 42, ref lev, ref reserved) >= 0 ||
-                cb_data.GetSwCommandData(33, 42, ref lev, ref reserved) >= 0)
+            if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref lev, ref reserved) >= 0 ||
+                cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref lev, ref reserved) >= 0)
             {
-                if (0 <= SnfValue.SetSwCommandData(41, 42, lev, reserved) ||
-                    0 <= SnfValue.SetSwCommandData(33, 42, lev, reserved))
+                if (0 <= SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, lev, reserved) ||
+                    0 <= SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, lev, reserved))
                 {
                     snapChange = true;
                     SetBasis(Basis, 1);
@@ -420,14 +421,14 @@ namespace Telririx.Controls.MsuSnapFile
         {
             List<SnapData> command_datas = new List<SnapData>();
             SnapData command_data = null;
-            if (SnfValue.GetCommandData(41, 163, ref command_data) >= 0 ||
-                SnfValue.GetCommandData(33, 163, ref command_data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, ref command_data) >= 0 ||
+                SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_03, ref command_data) >= 0)
             {
                 command_datas.Add(new SnapData(command_data));
             }
 
-            if (SnfValue.GetCommandData(41, 42, ref command_data) >= 0 ||
-                SnfValue.GetCommandData(33, 42, ref command_data) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref command_data) >= 0 ||
+                SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_NS_LEVEL_MODE, ref command_data) >= 0)
             {
                 command_datas.Add(new SnapData(command_data));
             }

@@ -8,6 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Controls.MsuSnapFile
 {
@@ -96,8 +97,8 @@ namespace Telririx.Controls.MsuSnapFile
 			if (SnfValue != null)
 			{
 				bool src_sd = false;
-				if (SnfValue.GetBitCommandData(73, 194, 6, ref src_sd) >= 0 ||
-					SnfValue.GetBitCommandData(65, 194, 6, ref src_sd) >= 0)
+				if (SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 6, ref src_sd) >= 0 ||
+					SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 6, ref src_sd) >= 0)
 				{
 					{
 						if (src_sd)
@@ -123,7 +124,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 219, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 219, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -140,7 +141,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 140, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 140, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -157,7 +158,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 141, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 141, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -173,7 +174,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 142, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 142, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -189,7 +190,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 220, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 220, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -205,7 +206,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 224, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 224, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -221,7 +222,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 222, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 222, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -237,7 +238,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 223, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 223, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -253,7 +254,7 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				short snp = 0;
 				if (SnfValue != null &&
-					SnfValue.GetAnCommandData(67, 176, ref snp) >= 0)
+					SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 176, ref snp) >= 0)
 				{
 					CnaShortValue adrs = new CnaShortValue();
 					adrs.m_valid = true;
@@ -294,11 +295,11 @@ namespace Telririx.Controls.MsuSnapFile
 			bool ret = false;
 			{
 				bool src_sd = false;
-				if (cb_data.GetBitCommandData(73, 194, 6, ref src_sd) >= 0 ||
-					cb_data.GetBitCommandData(65, 194, 6, ref src_sd) >= 0)
+				if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 6, ref src_sd) >= 0 ||
+					cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 6, ref src_sd) >= 0)
 				{
-					if (SnfValue.SetBitCommandData(73, 194, 6, src_sd) >= 0 ||
-						SnfValue.SetBitCommandData(65, 194, 6, src_sd) >= 0)
+					if (SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 6, src_sd) >= 0 ||
+						SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, 6, src_sd) >= 0)
 					{
 						ret = true;
 						SetBasis(Basis, 0);
@@ -307,8 +308,8 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 219, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 219, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 219, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 219, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 1);
@@ -317,8 +318,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 140, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 140, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 140, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 140, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 2);
@@ -327,8 +328,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 141, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 141, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 141, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 141, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 3);
@@ -337,8 +338,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 142, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 142, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 142, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 142, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 4);
@@ -347,8 +348,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 220, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 220, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 220, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 220, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 5);
@@ -357,8 +358,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 224, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 224, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 224, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 224, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 6);
@@ -367,8 +368,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 222, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 222, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 222, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 222, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 7);
@@ -377,8 +378,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 223, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 223, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 223, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 223, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 8);
@@ -387,8 +388,8 @@ namespace Telririx.Controls.MsuSnapFile
 
 			{
 				short snp = 0;
-				if (cb_data.GetAnCommandData(67, 176, ref snp) >= 0 &&
-					SnfValue.SetAnCommandData(67, 176, snp) >= 0)
+				if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 176, ref snp) >= 0 &&
+					SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 176, snp) >= 0)
 				{
 					ret = true;
 					SetBasis(Basis, 9);
@@ -573,45 +574,45 @@ namespace Telririx.Controls.MsuSnapFile
 		{
 			List<CameraFile.SnapData> range = new List<CameraFile.SnapData>();
 			CameraFile.SnapData src = null;
-			if (SnfValue.GetCommandData(73, 194, ref src) >= 0 ||
-				SnfValue.GetCommandData(65, 194, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, ref src) >= 0 ||
+				SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_02, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
 
-			if (SnfValue.GetCommandData(67, 219, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 219, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
-			if (SnfValue.GetCommandData(67, 140, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 140, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
-			if (SnfValue.GetCommandData(67, 141, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 141, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
-			if (SnfValue.GetCommandData(67, 142, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 142, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
-			if (SnfValue.GetCommandData(67, 220, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 220, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
-			if (SnfValue.GetCommandData(67, 223, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 223, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
-			if (SnfValue.GetCommandData(67, 222, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 222, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
-			if (SnfValue.GetCommandData(67, 224, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 224, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}
-			if (SnfValue.GetCommandData(67, 176, ref src) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 176, ref src) >= 0)
 			{
 				range.Add(new CameraFile.SnapData(src));
 			}

@@ -137,8 +137,8 @@ namespace Telririx.Controls.MsuSnapFile
 			bool arg_bool = false;
 
             if (SnfValue != null && 
-                (SnfValue.GetBitCommandData(0x49, 0xc1, 4, ref arg_bool) >= 0 ||
-                SnfValue.GetBitCommandData(0x41, 0xc1, 4, ref arg_bool) >= 0))
+                (SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, ref arg_bool) >= 0 ||
+                SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, ref arg_bool) >= 0))
 			{
                 if (arg_bool)
                 {
@@ -155,7 +155,7 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 
 			short arg_short = 0;
-			if(SnfValue != null &&  SnfValue.GetAnCommandData(0x43, 0x9c, ref arg_short) >=0)
+			if(SnfValue != null &&  SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, ref arg_short) >=0)
 			{
 				ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
 				Master.Content = (string)cnv.Convert(new CnaShortValue() { m_valid = true, m_value = arg_short }, null, null, null);
@@ -198,10 +198,10 @@ namespace Telririx.Controls.MsuSnapFile
 			bool sucess = false;
 
 			bool arg_bool = false;
-            if (cb_data.GetBitCommandData(0x49, 0xc1, 4, ref arg_bool) >= 0 || cb_data.GetBitCommandData(0x41, 0xc1, 4, ref arg_bool) >= 0)
+            if (cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, ref arg_bool) >= 0 || cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, ref arg_bool) >= 0)
             {
-                if (SnfValue.SetBitCommandData(0x49, 0xc1, 4, arg_bool) >= 0 ||
-                    SnfValue.SetBitCommandData(0x41, 0xc1, 4, arg_bool) >= 0)
+                if (SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, arg_bool) >= 0 ||
+                    SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, 4, arg_bool) >= 0)
                 {
                     sucess = true;
                     SetBasis(Basis, 0);
@@ -209,9 +209,9 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
 			short arg_short = 0;
-			if (cb_data.GetAnCommandData(0x43, 0x9c, ref arg_short) >= 0)
+			if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, ref arg_short) >= 0)
 			{
-				if (SnfValue.SetAnCommandData(0x43, 0x9c, arg_short) >= 0)
+				if (SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, arg_short) >= 0)
 				{
 					sucess = true;
 					SetBasis(Basis, 1);
@@ -330,13 +330,13 @@ namespace Telririx.Controls.MsuSnapFile
 
 			SnapData data = null;
 
-		    if (SnfValue.GetCommandData(0x49, 0xc1, ref data) >= 0 ||
-		        SnfValue.GetCommandData(0x41, 0xc1, ref data) >= 0)
+		    if (SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, ref data) >= 0 ||
+		        SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_SD_FUNCTION_01, ref data) >= 0)
 		    {
 		        list.Add(new SnapData(data));
 		    }
 
-			if (SnfValue.GetCommandData(0x43, 0x9c, ref data) >= 0)
+			if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 0x9c, ref data) >= 0)
 			{
 				list.Add(new SnapData(data));
 			}

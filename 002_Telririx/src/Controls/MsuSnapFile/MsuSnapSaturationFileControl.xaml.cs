@@ -32,25 +32,25 @@ namespace Telririx.Controls.MsuSnapFile
         {
             List<SnapData> lst = new List<SnapData>();
             SnapData snap = null;
-            if (SnfValue.GetCommandData(41, 148, ref snap) >= 0
-                || SnfValue.GetCommandData(33, 148, ref snap) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, ref snap) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, ref snap) >= 0)
             {
                 // OSD1
                 lst.Add(new SnapData(snap));
             }
-            else if (SnfValue.GetCommandData(73, 18, ref snap) >= 0
-                || SnfValue.GetCommandData(65, 18, ref snap) >= 0)
+            else if (SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, ref snap) >= 0
+                || SnfValue.GetCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, ref snap) >= 0)
             {
                 // OSD2(OSD2 is merged to OSD1.)
                 lst.Add(new SnapData(snap));
             }
 
-            if (SnfValue.GetCommandData(35, 210, ref snap) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, ref snap) >= 0)
             {
                 // OSD1
                 lst.Add(new SnapData(snap));
             }
-            else if (SnfValue.GetCommandData(67, 9, ref snap) >= 0)
+            else if (SnfValue.GetCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 9, ref snap) >= 0)
             {
                 // OSD2(OSD2 is merged to OSD1.)
                 lst.Add(new SnapData(snap));
@@ -193,8 +193,8 @@ namespace Telririx.Controls.MsuSnapFile
             bool bValue = false;
             if (SnfValue != null)
             {
-                if (SnfValue.GetBitCommandData(41, 148, 0, ref bValue) >= 0
-                 || SnfValue.GetBitCommandData(33, 148, 0, ref bValue) >= 0
+                if (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, ref bValue) >= 0
+                 || SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, ref bValue) >= 0
                 )
                 {
                     if (bValue)
@@ -206,8 +206,8 @@ namespace Telririx.Controls.MsuSnapFile
                         SaturationOn.Content = "OFF";
                     }
                 }
-                else if (SnfValue.GetBitCommandData(73, 18, 0, ref bValue) >= 0
-                 || SnfValue.GetBitCommandData(65, 18, 0, ref bValue) >= 0
+                else if (SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, ref bValue) >= 0
+                 || SnfValue.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, ref bValue) >= 0
                 )
                 {
                     if (bValue)
@@ -232,8 +232,8 @@ namespace Telririx.Controls.MsuSnapFile
             short sValue = 0;
             if (SnfValue != null)
             {
-                if (SnfValue.GetAnCommandData(35, 210, ref sValue) >= 0
-                 || SnfValue.GetAnCommandData(67, 9, ref sValue) >= 0
+                if (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, ref sValue) >= 0
+                 || SnfValue.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 9, ref sValue) >= 0
                 )
                 {
                     ShortToNormalPaintDataConverter cnv = new ShortToNormalPaintDataConverter();
@@ -285,20 +285,20 @@ namespace Telririx.Controls.MsuSnapFile
 
             bool bValue = false;
 
-            if ((cb_data.GetBitCommandData(41, 148, 0, ref bValue) >= 0
-              || cb_data.GetBitCommandData(33, 148, 0, ref bValue) >= 0)
-             && (SnfValue.SetBitCommandData(41, 148, 0, bValue) >= 0
-              || SnfValue.SetBitCommandData(33, 148, 0, bValue) >= 0)
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, ref bValue) >= 0
+              || cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, ref bValue) >= 0)
+             && (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, bValue) >= 0
+              || SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_08, 0, bValue) >= 0)
             )
             {
                 // OSD1
                 bUpdate = true;
                 SetBasis(Basis, 0);
             }
-            else if ((cb_data.GetBitCommandData(73, 18, 0, ref bValue) >= 0
-                   || cb_data.GetBitCommandData(65, 18, 0, ref bValue) >= 0)
-                  && (SnfValue.SetBitCommandData(73, 18, 0, bValue) >= 0
-                   || SnfValue.SetBitCommandData(65, 18, 0, bValue) >= 0)
+            else if ((cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, ref bValue) >= 0
+                   || cb_data.GetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, ref bValue) >= 0)
+                  && (SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_WITH_MASK, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, bValue) >= 0
+                   || SnfValue.SetBitCommandData((byte)CommandGroups.CCU_SWITCH_ABS, (byte)CCU_SW_Address.CCU_SW_FUNCTION_01, 0, bValue) >= 0)
             )
             {
                 // OSD2(OSD2 is merged to OSD1.)
@@ -308,15 +308,15 @@ namespace Telririx.Controls.MsuSnapFile
 
             short sValue = 0;
 
-            if (cb_data.GetAnCommandData(35, 210, ref sValue) >= 0
-             && SnfValue.SetAnCommandData(35, 210, sValue) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, ref sValue) >= 0
+             && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SATURATION, sValue) >= 0)
             {
                 // OSD1
                 bUpdate = true;
                 SetBasis(Basis, 1);
             }
-            else if (cb_data.GetAnCommandData(67, 9, ref sValue) >= 0
-                  && SnfValue.SetAnCommandData(67, 9, sValue) >= 0)
+            else if (cb_data.GetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 9, ref sValue) >= 0
+                  && SnfValue.SetAnCommandData((byte)CommandGroups.CCU_ANALOG_ABS, 9, sValue) >= 0)
             {
                 // OSD2(OSD2 is merged to OSD1.)
                 bUpdate = true;

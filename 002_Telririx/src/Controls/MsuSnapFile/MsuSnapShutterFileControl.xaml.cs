@@ -11,6 +11,7 @@ using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Shapes;
 using Telririx.Common.CameraFile;
+using Telririx.Common.CnaClassLibrary;
 using Telririx.Common.MiniSnapIF;
 using Telririx.Common.MsuConverter;
 namespace Telririx.Controls.MsuSnapFile
@@ -190,18 +191,18 @@ namespace Telririx.Controls.MsuSnapFile
             bool shutterAvailable = false;
             if (SnfValue != null)
             {
-                if ((SnfValue.GetBitCommandData(41, 129, 0, ref shutterAvailable) >= 0) ||
-                    (SnfValue.GetBitCommandData(33, 129, 0, ref shutterAvailable) >= 0))
+                if ((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref shutterAvailable) >= 0) ||
+                    (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref shutterAvailable) >= 0))
                 {
                     bool ecsOn = false;
-                    if (SnfValue.GetBitCommandData(41, 129, 1, ref ecsOn) < 0)
+                    if (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref ecsOn) < 0)
                     {
-                        SnfValue.GetBitCommandData(33, 129, 1, ref ecsOn);
+                        SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref ecsOn);
                     }
                     bool slowOn = false;
-                    if (SnfValue.GetBitCommandData(41, 137, 4, ref slowOn) < 0)
+                    if (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slowOn) < 0)
                     {
-                        SnfValue.GetBitCommandData(33, 137, 4, ref slowOn);
+                        SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slowOn);
                     }
                     shutterAvailable = shutterAvailable && (!ecsOn) && (!slowOn);
 
@@ -222,8 +223,8 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			byte shuttervalue_8bit = 0x00;
 			byte dummy = 0x00;
-			if (SnfValue != null && ((SnfValue.GetSwCommandData(41, 0, ref shuttervalue_8bit, ref dummy) >= 0) || 
-				(SnfValue.GetSwCommandData(33, 0, ref shuttervalue_8bit, ref dummy) >= 0)))
+			if (SnfValue != null && ((SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref shuttervalue_8bit, ref dummy) >= 0) || 
+				(SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref shuttervalue_8bit, ref dummy) >= 0)))
 			{
                 ShutterMultiValueConverter converter = new ShutterMultiValueConverter();
                 ShutterSpeed.Content = (string)converter.Convert(
@@ -243,13 +244,13 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			{
 				bool ecs = false;
-				if (SnfValue != null && ((SnfValue.GetBitCommandData(41, 129, 1, ref ecs) >= 0) || 
-					(SnfValue.GetBitCommandData(33, 129, 1, ref ecs) >= 0)))
+				if (SnfValue != null && ((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref ecs) >= 0) || 
+					(SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref ecs) >= 0)))
 				{
 					bool available = false;
-					if(SnfValue.GetBitCommandData(41, 129, 0, ref available)<0)
+					if(SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref available)<0)
 					{
-						SnfValue.GetBitCommandData(33, 129, 0, ref available);
+						SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref available);
 					}
 					ecs = ecs && available;
 					if (ecs)
@@ -269,7 +270,7 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			{
 				short Ecsvalue_16bit = 0x00;
-				if (SnfValue != null && (SnfValue.GetAnCommandData(35, 65, ref Ecsvalue_16bit) >= 0))
+				if (SnfValue != null && (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, ref Ecsvalue_16bit) >= 0))
 				{
                     EcsMultiValueConverter converter = new EcsMultiValueConverter();
 					EcsFreq.Content = (string)converter.Convert(
@@ -289,13 +290,13 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			{
 				bool slow = false;
-				if (SnfValue != null && ((SnfValue.GetBitCommandData(41, 137, 4, ref slow) >= 0) || 
-					(SnfValue.GetBitCommandData(33, 137, 4, ref slow) >= 0)))
+				if (SnfValue != null && ((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slow) >= 0) || 
+					(SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slow) >= 0)))
 				{
 					bool available = false;
-					if(SnfValue.GetBitCommandData(41, 129, 0, ref available)<0)
+					if(SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref available)<0)
 					{
-						SnfValue.GetBitCommandData(33, 129, 0, ref available);
+						SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref available);
 					}
 					slow = slow && available;
 					if (slow)
@@ -316,8 +317,8 @@ namespace Telririx.Controls.MsuSnapFile
 			{
 				byte slsvalue_8bit = 0x00;
 				byte slsDummy = 0x00;
-				if (SnfValue != null && ((SnfValue.GetSwCommandData(41, 32, ref slsvalue_8bit, ref slsDummy) >= 0) || 
-					(SnfValue.GetSwCommandData(33, 32, ref slsvalue_8bit, ref slsDummy) >= 0)))
+				if (SnfValue != null && ((SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsvalue_8bit, ref slsDummy) >= 0) || 
+					(SnfValue.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsvalue_8bit, ref slsDummy) >= 0)))
 				{
 					CnaByteValueToSlowShutterConverter converter = new CnaByteValueToSlowShutterConverter();
 					SlsFlame.Content = (string)converter.Convert(
@@ -361,11 +362,11 @@ namespace Telririx.Controls.MsuSnapFile
 
 			bool bChanged = false;
 			bool shutterAvailable = false;
-			if((cb_data.GetBitCommandData(41, 129, 0, ref shutterAvailable) >= 0) || 
-				(cb_data.GetBitCommandData(33, 129, 0, ref shutterAvailable) >= 0))
+			if((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref shutterAvailable) >= 0) || 
+				(cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, ref shutterAvailable) >= 0))
 			{
-				if((SnfValue.SetBitCommandData(41, 129, 0, shutterAvailable)>=0) || 
-					(SnfValue.SetBitCommandData(33, 129, 0, shutterAvailable)>=0))
+				if((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, shutterAvailable)>=0) || 
+					(SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 0, shutterAvailable)>=0))
 				{
 					bChanged = true;
                     SetBasis(Basis, 0);
@@ -373,11 +374,11 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			byte shuttervalue_8bit = 0x00;
 			byte dummy = 0x00;
-			if((cb_data.GetSwCommandData(41, 0, ref shuttervalue_8bit, ref dummy) >= 0) || 
-				(cb_data.GetSwCommandData(33, 0, ref shuttervalue_8bit, ref dummy) >= 0))
+			if((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref shuttervalue_8bit, ref dummy) >= 0) || 
+				(cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref shuttervalue_8bit, ref dummy) >= 0))
 			{
-				if((SnfValue.SetSwCommandData(41, 0, shuttervalue_8bit, dummy)>= 0) || 
-					(SnfValue.SetSwCommandData(33, 0, shuttervalue_8bit, dummy)>= 0))
+				if((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, shuttervalue_8bit, dummy)>= 0) || 
+					(SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, shuttervalue_8bit, dummy)>= 0))
 				{
 					bChanged = true;
                     SetBasis(Basis, 1);
@@ -385,30 +386,30 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 
 			bool Ecs = false;
-			if((cb_data.GetBitCommandData(41, 129, 1, ref Ecs)>= 0) || 
-				(cb_data.GetBitCommandData(33, 129, 1, ref Ecs)>= 0))
+			if((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref Ecs)>= 0) || 
+				(cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, ref Ecs)>= 0))
 			{
-				if((SnfValue.SetBitCommandData(41, 129, 1, Ecs)>=0) || 
-					(SnfValue.SetBitCommandData(33, 129, 1, Ecs)>=0))
+				if((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, Ecs)>=0) || 
+					(SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 1, Ecs)>=0))
 				{
 					bChanged = true;
                     SetBasis(Basis, 2);
 				}
 			}
 			short Ecsvalue_16bit = 0x00;
-			if(cb_data.GetAnCommandData(35, 65, ref Ecsvalue_16bit)>= 0 && 
-				SnfValue.SetAnCommandData(35, 65, Ecsvalue_16bit)>=0)
+			if(cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, ref Ecsvalue_16bit)>= 0 && 
+				SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, Ecsvalue_16bit)>=0)
 			{
 				bChanged = true;
                 SetBasis(Basis, 3);
 			}
 
 			bool slow = false;
-			if((cb_data.GetBitCommandData(41, 137, 4, ref slow)>= 0) || 
-				(cb_data.GetBitCommandData(33, 137, 4, ref slow)>= 0))
+			if((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slow)>= 0) || 
+				(cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, ref slow)>= 0))
 			{
-				if((SnfValue.SetBitCommandData(41, 137, 4, slow)>=0) || 
-					(SnfValue.SetBitCommandData(33, 137, 4, slow)>=0))
+				if((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, slow)>=0) || 
+					(SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, 4, slow)>=0))
 				{
 					bChanged = true;
                     SetBasis(Basis, 4);
@@ -416,11 +417,11 @@ namespace Telririx.Controls.MsuSnapFile
 			}
 			byte slsvalue_8bit = 0x00;
 			byte slsDummy = 0x00;
-			if((cb_data.GetSwCommandData(41, 32, ref slsvalue_8bit, ref slsDummy) >= 0) || 
-				(cb_data.GetSwCommandData(33, 32, ref slsvalue_8bit, ref slsDummy) >= 0))
+			if((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsvalue_8bit, ref slsDummy) >= 0) || 
+				(cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsvalue_8bit, ref slsDummy) >= 0))
 			{
-				if((SnfValue.SetSwCommandData(41, 32, slsvalue_8bit, slsDummy)>= 0) || 
-					(SnfValue.SetSwCommandData(33, 32, slsvalue_8bit, slsDummy)>= 0))
+				if((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, slsvalue_8bit, slsDummy)>= 0) || 
+					(SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, slsvalue_8bit, slsDummy)>= 0))
 				{
 					bChanged = true;
                     SetBasis(Basis, 5);
@@ -605,37 +606,37 @@ namespace Telririx.Controls.MsuSnapFile
 
 			SnapData cmdData = null;
 			// 41/129 <-> 33/129: shutter
-			if( (SnfValue.GetCommandData(41, 129, ref cmdData) >= 0) ||
-				(SnfValue.GetCommandData(33, 129, ref cmdData) >= 0))
+			if( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref cmdData) >= 0) ||
+				(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref cmdData) >= 0))
 			{
 				flist.Add(new SnapData(cmdData));
 			}
 			// 41/0 <-> 33/0: shutter speed
-			if( (SnfValue.GetCommandData(41, 0, ref cmdData) >= 0) ||
-				(SnfValue.GetCommandData(33, 0, ref cmdData) >= 0))
+			if( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref cmdData) >= 0) ||
+				(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref cmdData) >= 0))
 			{
 				flist.Add(new SnapData(cmdData));
 			}
 			// 41/129 <-> 33/129: ECS
-			if( (SnfValue.GetCommandData(41, 129, ref cmdData) >= 0) ||
-				(SnfValue.GetCommandData(33, 129, ref cmdData) >= 0))
+			if( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref cmdData) >= 0) ||
+				(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, ref cmdData) >= 0))
 			{
 				flist.Add(new SnapData(cmdData));
 			}
 			// 35/65: ECS frequency
-			if( (SnfValue.GetCommandData(35, 65, ref cmdData) >= 0))
+			if( (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_ECS_FREQUENCY, ref cmdData) >= 0))
 			{
 				flist.Add(new SnapData(cmdData));
 			}
 			// 41/137 <-> 33/137: slow shutter
-			if( (SnfValue.GetCommandData(41, 137, ref cmdData) >= 0) ||
-				(SnfValue.GetCommandData(33, 137, ref cmdData) >= 0))
+			if( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, ref cmdData) >= 0) ||
+				(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_06, ref cmdData) >= 0))
 			{
 				flist.Add(new SnapData(cmdData));
 			}
 			// 41/32 <-> 33/32: sls flame
-			if( (SnfValue.GetCommandData(41, 32, ref cmdData) >= 0) ||
-				(SnfValue.GetCommandData(33, 32, ref cmdData) >= 0))
+			if( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref cmdData) >= 0) ||
+				(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref cmdData) >= 0))
 			{
 				flist.Add(new SnapData(cmdData));
 			}

@@ -202,8 +202,8 @@ namespace Telririx.Controls.MsuSnapFile
         {
             // ★ＮＣスキン頻度
             bool ctValue = false;
-            if (SnfValue != null && (SnfValue.GetBitCommandData(41, 141, 3, ref ctValue) >= 0 ||
-                                     SnfValue.GetBitCommandData(33, 141, 3, ref ctValue) >= 0))
+            if (SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 3, ref ctValue) >= 0 ||
+                                     SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 3, ref ctValue) >= 0))
             {
                 if (ctValue == true) { this.NaturalSkinDetail.Content = "ON"; }
                 else { this.NaturalSkinDetail.Content = "OFF"; }
@@ -214,8 +214,8 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             bool skinDetailValue = false;
-            if (SnfValue != null && (SnfValue.GetBitCommandData(41, 131, 1, ref skinDetailValue) >= 0 ||
-                                     SnfValue.GetBitCommandData(33, 131, 1, ref skinDetailValue) >= 0))
+            if (SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, ref skinDetailValue) >= 0 ||
+                                     SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, ref skinDetailValue) >= 0))
             {
                 if (skinDetailValue == true) { this.SkinDetail.Content = "ON"; }
                 else { this.SkinDetail.Content = "OFF"; }
@@ -227,8 +227,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★1スキン頻度
             bool value0 = false;
-            if (SnfValue != null && (SnfValue.GetBitCommandData(41, 141, 0, ref value0) >= 0 ||
-                                     SnfValue.GetBitCommandData(33, 141, 0, ref value0) >= 0))
+            if (SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, ref value0) >= 0 ||
+                                     SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, ref value0) >= 0))
             {
                 if (value0 == true) { this.SkinDetail1.Content = "ON"; }
                 else { this.SkinDetail1.Content = "OFF"; }
@@ -240,7 +240,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★1レベル
             short value1 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 161, ref value1) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, ref value1) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 this.Level1.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value1 }, null, null, null);
@@ -252,7 +252,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★1位相
             short value2 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 67, ref value2) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, ref value2) >= 0)
             {
                 ShortToAbsPPhasePaintDataConverter conv = new ShortToAbsPPhasePaintDataConverter();
                 this.Phase1.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value2 }, null, null, null);
@@ -264,7 +264,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★1幅
             short value3 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 68, ref value3) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, ref value3) >= 0)
             {
                 ShortToRelPPhasePaintDataConverter conv = new ShortToRelPPhasePaintDataConverter();
                 this.Width1.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value3 }, null, null, null);
@@ -276,7 +276,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★1彩度
             short value4 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 162, ref value4) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, ref value4) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 this.Saturation1.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value4 }, null, null, null);
@@ -288,8 +288,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★2スキン頻度
             bool value5 = false;
-            if (SnfValue != null && (SnfValue.GetBitCommandData(41, 141, 1, ref value5) >= 0 ||
-                                     SnfValue.GetBitCommandData(33, 141, 1, ref value5) >= 0))
+            if (SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, ref value5) >= 0 ||
+                                     SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, ref value5) >= 0))
             {
                 if (value5 == true) { this.SkinDetail2.Content = "ON"; }
                 else { this.SkinDetail2.Content = "OFF"; }
@@ -301,7 +301,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★2レベル
             short value6 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 199, ref value6) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, ref value6) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 this.Level2.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value6 }, null, null, null);
@@ -313,7 +313,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★2位相
             short value7 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 84, ref value7) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, ref value7) >= 0)
             {
                 ShortToAbsPPhasePaintDataConverter conv = new ShortToAbsPPhasePaintDataConverter();
                 this.Phase2.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value7 }, null, null, null);
@@ -325,7 +325,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★2幅
             short value8 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 85, ref value8) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, ref value8) >= 0)
             {
                 ShortToRelPPhasePaintDataConverter conv = new ShortToRelPPhasePaintDataConverter();
                 this.Width2.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value8 }, null, null, null);
@@ -337,7 +337,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★2彩度
             short value9 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 200, ref value9) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, ref value9) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 this.Saturation2.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value9 }, null, null, null);
@@ -349,8 +349,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★3スキン頻度
             bool value10 = false;
-            if (SnfValue != null && (SnfValue.GetBitCommandData(41, 141, 2, ref value10) >= 0 ||
-                                     SnfValue.GetBitCommandData(33, 141, 2, ref value10) >= 0))
+            if (SnfValue != null && (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, ref value10) >= 0 ||
+                                     SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, ref value10) >= 0))
             {
                 if (value10 == true) { this.SkinDetail3.Content = "ON"; }
                 else { this.SkinDetail3.Content = "OFF"; }
@@ -362,7 +362,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★3レベル
             short value11 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 201, ref value11) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, ref value11) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 this.Level3.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value11 }, null, null, null);
@@ -374,7 +374,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★3位相
             short value12 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 86, ref value12) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, ref value12) >= 0)
             {
                 ShortToAbsPPhasePaintDataConverter conv = new ShortToAbsPPhasePaintDataConverter();
                 this.Phase3.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value12 }, null, null, null);
@@ -386,7 +386,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★3幅
             short value13 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 87, ref value13) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, ref value13) >= 0)
             {
                 ShortToRelPPhasePaintDataConverter conv = new ShortToRelPPhasePaintDataConverter();
                 this.Width3.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value13 }, null, null, null);
@@ -398,7 +398,7 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★3彩度
             short value14 = 0;
-            if (SnfValue != null && SnfValue.GetAnCommandData(35, 202, ref value14) >= 0)
+            if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, ref value14) >= 0)
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 this.Saturation3.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = value14 }, null, null, null);
@@ -448,11 +448,11 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★ＮＣスキン頻度
             bool ctSkinDetectValue = false;
-            if ((cb_data.GetBitCommandData(41, 141, 3, ref ctSkinDetectValue) >= 0)
-                ||(cb_data.GetBitCommandData(33, 141, 3, ref ctSkinDetectValue) >= 0) )
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 3, ref ctSkinDetectValue) >= 0)
+                ||(cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 3, ref ctSkinDetectValue) >= 0) )
             {
-                if ((SnfValue.SetBitCommandData(41, 141, 3, ctSkinDetectValue) >= 0)
-                    ||(SnfValue.SetBitCommandData(33, 141, 3, ctSkinDetectValue) >= 0 ))
+                if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 3, ctSkinDetectValue) >= 0)
+                    ||(SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 3, ctSkinDetectValue) >= 0 ))
                 {
                     checkCatch = true;
                     SetBasis(this.Basis, 0);
@@ -461,11 +461,11 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★スキン頻度
             bool skinDetectValue = false;
-            if ((cb_data.GetBitCommandData(41, 131, 1, ref skinDetectValue) >= 0)
-                ||(cb_data.GetBitCommandData(33, 131, 1, ref skinDetectValue) >= 0) )
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, ref skinDetectValue) >= 0)
+                ||(cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, ref skinDetectValue) >= 0) )
             {
-                if ((SnfValue.SetBitCommandData(41, 131, 1, skinDetectValue) >= 0)
-                    ||(SnfValue.SetBitCommandData(33, 131, 1, skinDetectValue) >= 0) )
+                if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, skinDetectValue) >= 0)
+                    ||(SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, 1, skinDetectValue) >= 0) )
                 {
                     checkCatch = true;
                     SetBasis(this.Basis, 1);
@@ -474,11 +474,11 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★スキン頻度
             bool boolValue0 = false;
-            if ((cb_data.GetBitCommandData(41, 141, 0, ref boolValue0) >= 0 )
-               ||( cb_data.GetBitCommandData(33, 141, 0, ref boolValue0) >= 0) )
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, ref boolValue0) >= 0 )
+               ||( cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, ref boolValue0) >= 0) )
             {
-                if ((SnfValue.SetBitCommandData(41, 141, 0, boolValue0) >= 0)
-                    ||(SnfValue.SetBitCommandData(33, 141, 0, boolValue0) >= 0) )
+                if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, boolValue0) >= 0)
+                    ||(SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 0, boolValue0) >= 0) )
                 {
                     checkCatch = true;
                     SetBasis(this.Basis, 2);
@@ -487,8 +487,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★レベル
             short cnaShortValue = 0;
-            if ((cb_data.GetAnCommandData(35, 161, ref cnaShortValue) >= 0)
-                && (SnfValue.SetAnCommandData(35, 161, cnaShortValue) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, ref cnaShortValue) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, cnaShortValue) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 3);
@@ -496,8 +496,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★位相
             short cnaShortValue1 = 0;
-            if ((cb_data.GetAnCommandData(35, 67, ref cnaShortValue1) >= 0)
-                && (SnfValue.SetAnCommandData(35, 67, cnaShortValue1) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, ref cnaShortValue1) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, cnaShortValue1) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 4);
@@ -505,8 +505,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★幅
             short cnaShortValue2 = 0;
-            if ((cb_data.GetAnCommandData(35, 68, ref cnaShortValue2) >= 0)
-                && (SnfValue.SetAnCommandData(35, 68, cnaShortValue2) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, ref cnaShortValue2) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, cnaShortValue2) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 5);
@@ -514,8 +514,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★彩度
             short cnaShortValue3 = 0;
-            if ((cb_data.GetAnCommandData(35, 162, ref cnaShortValue3) >= 0)
-                && (SnfValue.SetAnCommandData(35, 162, cnaShortValue3) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, ref cnaShortValue3) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, cnaShortValue3) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 6);
@@ -523,11 +523,11 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★スキン頻度
             bool boolValue1 = false;
-            if ((cb_data.GetBitCommandData(41, 141, 1, ref boolValue1) >= 0 )
-                ||(cb_data.GetBitCommandData(33, 141, 1, ref boolValue1) >= 0) )
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, ref boolValue1) >= 0 )
+                ||(cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, ref boolValue1) >= 0) )
             {
-                if ((SnfValue.SetBitCommandData(41, 141, 1, boolValue1) >= 0)
-                    ||(SnfValue.SetBitCommandData(33, 141, 1, boolValue1) >= 0) )
+                if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, boolValue1) >= 0)
+                    ||(SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 1, boolValue1) >= 0) )
                 {
                     checkCatch = true;
                     SetBasis(this.Basis, 7);
@@ -536,8 +536,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★レベル
             short cnaShortValue4 = 0;
-            if ((cb_data.GetAnCommandData(35, 199, ref cnaShortValue4) >= 0)
-                && (SnfValue.SetAnCommandData(35, 199, cnaShortValue4) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, ref cnaShortValue4) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, cnaShortValue4) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 8);
@@ -545,8 +545,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★位相
             short cnaShortValue5 = 0;
-            if ((cb_data.GetAnCommandData(35, 84, ref cnaShortValue5) >= 0)
-                && (SnfValue.SetAnCommandData(35, 84, cnaShortValue5) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, ref cnaShortValue5) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, cnaShortValue5) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 9);
@@ -554,8 +554,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★幅
             short cnaShortValue6 = 0;
-            if ((cb_data.GetAnCommandData(35, 85, ref cnaShortValue6) >= 0)
-                && (SnfValue.SetAnCommandData(35, 85, cnaShortValue6) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, ref cnaShortValue6) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, cnaShortValue6) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 10);
@@ -563,8 +563,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★彩度
             short cnaShortValue7 = 0;
-            if ((cb_data.GetAnCommandData(35, 200, ref cnaShortValue7) >= 0)
-                && (SnfValue.SetAnCommandData(35, 200, cnaShortValue7) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, ref cnaShortValue7) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, cnaShortValue7) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 11);
@@ -572,11 +572,11 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★スキン頻度
             bool boolValue2 = false;
-            if ((cb_data.GetBitCommandData(41, 141, 2, ref boolValue2) >= 0)
-                ||(cb_data.GetBitCommandData(33, 141, 2, ref boolValue2) >= 0) )
+            if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, ref boolValue2) >= 0)
+                ||(cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, ref boolValue2) >= 0) )
             {
-                if ((SnfValue.SetBitCommandData(41, 141, 2, boolValue2) >= 0)
-                    ||(SnfValue.SetBitCommandData(33, 141, 2, boolValue2) >= 0) )
+                if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, boolValue2) >= 0)
+                    ||(SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, 2, boolValue2) >= 0) )
                 {
                     checkCatch = true;
                     SetBasis(this.Basis, 12);
@@ -585,8 +585,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★レベル
             short cnaShortValue8 = 0;
-            if ((cb_data.GetAnCommandData(35, 201, ref cnaShortValue8) >= 0)
-                && (SnfValue.SetAnCommandData(35, 201, cnaShortValue8) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, ref cnaShortValue8) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, cnaShortValue8) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 13);
@@ -594,8 +594,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★位相
             short cnaShortValue9 = 0;
-            if ((cb_data.GetAnCommandData(35, 86, ref cnaShortValue9) >= 0)
-                && (SnfValue.SetAnCommandData(35, 86, cnaShortValue9) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, ref cnaShortValue9) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, cnaShortValue9) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 14);
@@ -603,8 +603,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★幅
             short value10 = 0;
-            if ((cb_data.GetAnCommandData(35, 87, ref value10) >= 0)
-                && (SnfValue.SetAnCommandData(35, 87, value10) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, ref value10) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, value10) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 15);
@@ -612,8 +612,8 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★彩度
             short value11 = 0;
-            if ((cb_data.GetAnCommandData(35, 202, ref value11) >= 0)
-                && (SnfValue.SetAnCommandData(35, 202, value11) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, ref value11) >= 0)
+                && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, value11) >= 0))
             {
                 checkCatch = true;
                 SetBasis(this.Basis, 16);
@@ -860,124 +860,124 @@ namespace Telririx.Controls.MsuSnapFile
 
             // ★ＮＣスキン頻度
             SnapData ctSkinDetect = null;
-            if ( (SnfValue.GetCommandData(41, 141, ref ctSkinDetect) >= 0 )
-                ||(SnfValue.GetCommandData(33, 141, ref ctSkinDetect) >= 0) )
+            if ( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref ctSkinDetect) >= 0 )
+                ||(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref ctSkinDetect) >= 0) )
             {
                 cmds.Add(new SnapData(ctSkinDetect));
             }
 
             // ★スキン頻度
             SnapData skinDetectValue = null;
-            if ( (SnfValue.GetCommandData(41, 131, ref skinDetectValue) >= 0 )
-                ||(SnfValue.GetCommandData(33, 131, ref skinDetectValue) >= 0) )
+            if ( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref skinDetectValue) >= 0 )
+                ||(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_03, ref skinDetectValue) >= 0) )
             {
                 cmds.Add(new SnapData(skinDetectValue));
             }
 
             // ★スキン頻度
             SnapData snapValue0 = null;
-            if ( (SnfValue.GetCommandData(41, 141, ref snapValue0) >= 0 )
-                ||(SnfValue.GetCommandData(33, 141, ref snapValue0) >= 0) )
+            if ( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref snapValue0) >= 0 )
+                ||(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref snapValue0) >= 0) )
             {
                 cmds.Add(new SnapData(snapValue0));
             }
 
             // ★レベル
             SnapData snapValue1 = null;
-            if (SnfValue.GetCommandData(35, 161, ref snapValue1) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_LEVEL, ref snapValue1) >= 0)
             {
                 cmds.Add(new SnapData(snapValue1));
             }
 
             // ★位相
             SnapData snapValue2 = null;
-            if (SnfValue.GetCommandData(35, 67, ref snapValue2) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_PHASE, ref snapValue2) >= 0)
             {
                 cmds.Add(new SnapData(snapValue2));
             }
 
             // ★幅
             SnapData snapValue3 = null;
-            if (SnfValue.GetCommandData(35, 68, ref snapValue3) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_WIDTH, ref snapValue3) >= 0)
             {
                 cmds.Add(new SnapData(snapValue3));
             }
 
             // ★彩度
             SnapData snapValue4 = null;
-            if (SnfValue.GetCommandData(35, 162, ref snapValue4) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_1_SATURATION, ref snapValue4) >= 0)
             {
                 cmds.Add(new SnapData(snapValue4));
             }
 
             // ★スキン頻度
             SnapData snapValue5 = null;
-            if ( (SnfValue.GetCommandData(41, 141, ref snapValue5) >= 0 )
-                ||(SnfValue.GetCommandData(33, 141, ref snapValue5) >= 0) )
+            if ( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref snapValue5) >= 0 )
+                ||(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref snapValue5) >= 0) )
             {
                 cmds.Add(new SnapData(snapValue5));
             }
 
             // ★レベル
             SnapData snapValue6 = null;
-            if (SnfValue.GetCommandData(35, 199, ref snapValue6) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_LEVEL, ref snapValue6) >= 0)
             {
                 cmds.Add(new SnapData(snapValue6));
             }
 
             // ★位相
             SnapData snapValue7 = null;
-            if (SnfValue.GetCommandData(35, 84, ref snapValue7) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_PHASE, ref snapValue7) >= 0)
             {
                 cmds.Add(new SnapData(snapValue7));
             }
 
             // ★幅
             SnapData snapValue8 = null;
-            if (SnfValue.GetCommandData(35, 85, ref snapValue8) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_WIDTH, ref snapValue8) >= 0)
             {
                 cmds.Add(new SnapData(snapValue8));
             }
 
             // ★彩度
             SnapData snapValue9 = null;
-            if (SnfValue.GetCommandData(35, 200, ref snapValue9) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_2_SATURATION, ref snapValue9) >= 0)
             {
                 cmds.Add(new SnapData(snapValue9));
             }
 
             // ★スキン頻度
             SnapData snapValue10 = null;
-            if ( (SnfValue.GetCommandData(41, 141, ref snapValue10) >= 0 )
-                ||(SnfValue.GetCommandData(33, 141, ref snapValue10) >= 0) )
+            if ( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref snapValue10) >= 0 )
+                ||(SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SKIN_DETAIL_CH, ref snapValue10) >= 0) )
             {
                 cmds.Add(new SnapData(snapValue10));
             }
 
             // ★レベル
             SnapData snapValue11 = null;
-            if (SnfValue.GetCommandData(35, 201, ref snapValue11) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_LEVEL, ref snapValue11) >= 0)
             {
                 cmds.Add(new SnapData(snapValue11));
             }
 
             // ★位相
             SnapData snapValue12 = null;
-            if (SnfValue.GetCommandData(35, 86, ref snapValue12) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_PHASE, ref snapValue12) >= 0)
             {
                 cmds.Add(new SnapData(snapValue12));
             }
 
             // ★幅
             SnapData snapValue13 = null;
-            if (SnfValue.GetCommandData(35, 87, ref snapValue13) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_WIDTH, ref snapValue13) >= 0)
             {
                 cmds.Add(new SnapData(snapValue13));
             }
 
             // ★彩度
             SnapData snapValue14 = null;
-            if (SnfValue.GetCommandData(35, 202, ref snapValue14) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SKIN_DETAIL_3_SATURATION, ref snapValue14) >= 0)
             {
                 cmds.Add(new SnapData(snapValue14));
             }

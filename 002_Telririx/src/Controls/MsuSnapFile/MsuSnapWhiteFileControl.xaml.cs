@@ -166,10 +166,10 @@ namespace Telririx.Controls.MsuSnapFile
             int retInt;
             bool murBool = false;
             if (SnfValue != null &&
-                    (((retInt = SnfValue.GetBitCommandData(41,
-                        132, 6, ref murBool) ) >= 0 ) ||
-                    (( retInt = SnfValue.GetBitCommandData(33,
-                        132, 6, ref murBool)) >= 0)))
+                    (((retInt = SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                        (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, ref murBool) ) >= 0 ) ||
+                    (( retInt = SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS,
+                        (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, ref murBool)) >= 0)))
             {   // 正常に取得
                 if (murBool) Atw.Content = "ON";
                 else Atw.Content = "OFF";
@@ -181,8 +181,8 @@ namespace Telririx.Controls.MsuSnapFile
             // Normal paint value
             short  recong = 0;
             if (SnfValue != null &&
-                    SnfValue.GetAnCommandData(35,
-                    1, ref recong) >= 0 )
+                    SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_R, ref recong) >= 0 )
             {   // 正常に取得
                 ShortToNormalPaintDataConverter valCnv =
                     new ShortToNormalPaintDataConverter();
@@ -195,8 +195,8 @@ namespace Telririx.Controls.MsuSnapFile
             }
             short  grecon = 0;
             if ( SnfValue != null &&
-                    SnfValue.GetAnCommandData(35,
-                    2, ref grecon ) >= 0 )
+                    SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_G, ref grecon ) >= 0 )
             {   // 正常に取得
                 Green.Content = grecon.ToString("x4");
                 // ---
@@ -211,8 +211,8 @@ namespace Telririx.Controls.MsuSnapFile
             }
             short  blecon = 0;
             if (SnfValue != null &&
-                    SnfValue.GetAnCommandData(35,
-                    3, ref blecon)  >= 0 )
+                    SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_B, ref blecon)  >= 0 )
             {   // 正常に取得
                 Blue.Content = blecon.ToString("x4");
                 // ---
@@ -257,43 +257,43 @@ namespace Telririx.Controls.MsuSnapFile
             bool murValue = false;
             bool cumValue = false;
             if (
-                (((retInt = cb_data.GetBitCommandData(41,
-                        132, 6, ref cumValue) ) >= 0 ) ||
-                 (( retInt = cb_data.GetBitCommandData(33,
-                        132, 6, ref cumValue)) >= 0))
+                (((retInt = cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                        (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, ref cumValue) ) >= 0 ) ||
+                 (( retInt = cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS,
+                        (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, ref cumValue)) >= 0))
                 &&( ( ( retInt = SnfValue.SetBitCommandData(
-                        41,
-                        132, 6, cumValue))>= 0 ) ||
+                        (byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                        (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, cumValue))>= 0 ) ||
                     (( retInt = SnfValue.SetBitCommandData(
-                        33,
-                        132, 6, cumValue)) >= 0)))
+                        (byte)CommandGroups.CHU_SWITCH_ABS,
+                        (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, 6, cumValue)) >= 0)))
             {   //正常に取得
                 murValue = true;
                 SetBasis(Basis, 0);
             }
             short nmrcong = 0;
-            if (cb_data.GetAnCommandData(35,
-                    1, ref nmrcong) >= 0 &&
-                SnfValue.SetAnCommandData(35,
-                    1, nmrcong) >= 0 )
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_R, ref nmrcong) >= 0 &&
+                SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_R, nmrcong) >= 0 )
             {   //正常に取得
                 murValue = true;
                 SetBasis(Basis, 1);
             }
             short nmgrecon = 0;
-            if (cb_data.GetAnCommandData(35,
-                    2, ref nmgrecon) >= 0
-                && SnfValue.SetAnCommandData(35,
-                    2, nmgrecon) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_G, ref nmgrecon) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_G, nmgrecon) >= 0)
             {   //正常に取得
                 murValue = true;
                 SetBasis(Basis, 2);
             }
             short nmblecon = 0;
-            if (cb_data.GetAnCommandData(35,
-                    3, ref nmblecon) >= 0
-                && SnfValue.SetAnCommandData(35,
-                    3, nmblecon) >= 0)
+            if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_B, ref nmblecon) >= 0
+                && SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_B, nmblecon) >= 0)
             {   //正常に取得
                 murValue = true;
                 SetBasis(Basis, 3);
@@ -431,19 +431,19 @@ namespace Telririx.Controls.MsuSnapFile
         {
             List<SnapData> datList = new List<SnapData>();
             SnapData outValue = null;
-            if ( (SnfValue.GetCommandData(41,
-                    132, ref outValue ) >= 0 ) ||
-                 (SnfValue.GetCommandData(33,
-                    132, ref outValue ) >= 0 ))
+            if ( (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK,
+                    (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, ref outValue ) >= 0 ) ||
+                 (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS,
+                    (byte)CHU_SW_Address.CHU_SW_FUNCTION_04, ref outValue ) >= 0 ))
                 datList.Add ( new SnapData (outValue));
-            if ( SnfValue.GetCommandData(35,
-                    1, ref outValue ) >= 0 )
+            if ( SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_R, ref outValue ) >= 0 )
                 datList.Add ( new SnapData (outValue));
-            if ( SnfValue.GetCommandData(35,
-                    2, ref outValue ) >= 0 )
+            if ( SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_G, ref outValue ) >= 0 )
                 datList.Add ( new SnapData (outValue));
-            if ( SnfValue.GetCommandData(35,
-                    3, ref outValue ) >= 0 )
+            if ( SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS,
+                    (byte)CHU_AN_Address.CHU_AN_WHITE_B, ref outValue ) >= 0 )
                 datList.Add ( new SnapData (outValue));
             cb_data = new SnapDataCB( this.PanelId, datList.ToArray());
             cb_data.IsDirty = IsDirty;

@@ -170,8 +170,8 @@ namespace Telririx.Controls.MsuSnapFile
             // WHITE CLIP
             bool bclip = false;
             if ((SnfValue != null) &&
-                ((SnfValue.GetBitCommandData(41, 130, 1, ref bclip) >= 0) ||
-                 (SnfValue.GetBitCommandData(33, 130, 1, ref bclip) >= 0)))
+                ((SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, ref bclip) >= 0) ||
+                 (SnfValue.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, ref bclip) >= 0)))
             {
                 WhiteClip.Content = bclip ? "ON" : "OFF";
             }
@@ -181,7 +181,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             // MASTER
             short master = 0;
-            if ((SnfValue != null) && (SnfValue.GetAnCommandData(35, 32, ref master) >= 0))
+            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, ref master) >= 0))
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Master.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = master }, null, null, null);
@@ -192,7 +192,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             // RED
             short red = 0;
-            if ((SnfValue != null) && (SnfValue.GetAnCommandData(35, 33, ref red) >= 0))
+            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, ref red) >= 0))
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Red.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = red }, null, null, null);
@@ -203,7 +203,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             // GREEN
             short green = 0;
-            if ((SnfValue != null) && (SnfValue.GetAnCommandData(35, 34, ref green) >= 0))
+            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, ref green) >= 0))
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Green.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = green }, null, null, null);
@@ -214,7 +214,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
             // BLUE
             short blue = 0;
-            if ((SnfValue != null) && (SnfValue.GetAnCommandData(35, 35, ref blue) >= 0))
+            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, ref blue) >= 0))
             {
                 ShortToNormalPaintDataConverter conv = new ShortToNormalPaintDataConverter();
                 Blue.Content = (string)conv.Convert(new CnaShortValue() { m_valid = true, m_value = blue }, null, null, null);
@@ -266,12 +266,12 @@ namespace Telririx.Controls.MsuSnapFile
                 bool res = false;
                 // WHITE CLIP
                 bool bclip = false;
-                if ((cb_data.GetBitCommandData(41, 130, 1, ref bclip) >= 0) ||
-                    (cb_data.GetBitCommandData(33, 130, 1, ref bclip) >= 0))
+                if ((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, ref bclip) >= 0) ||
+                    (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, ref bclip) >= 0))
                 {
                     // value
-                    if ((SnfValue.SetBitCommandData(41, 130, 1, bclip) >= 0) ||
-                        (SnfValue.SetBitCommandData(33, 130, 1, bclip) >= 0))
+                    if ((SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, bclip) >= 0) ||
+                        (SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, 1, bclip) >= 0))
                     {
                         res = true;
                         // 表示
@@ -280,10 +280,10 @@ namespace Telririx.Controls.MsuSnapFile
                 }
                 // MASTER
                 short master = 0;
-                if (cb_data.GetAnCommandData(35, 32, ref master) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, ref master) >= 0)
                 {
                     // value
-                    if (SnfValue.SetAnCommandData(35, 32, master) >= 0)
+                    if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, master) >= 0)
                     {
                         res = true;
                         // 表示
@@ -292,10 +292,10 @@ namespace Telririx.Controls.MsuSnapFile
                 }
                 // RED
                 short red = 0;
-                if (cb_data.GetAnCommandData(35, 33, ref red) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, ref red) >= 0)
                 {
                     // value
-                    if (SnfValue.SetAnCommandData(35, 33, red) >= 0)
+                    if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, red) >= 0)
                     {
                         res = true;
                         // 表示
@@ -304,10 +304,10 @@ namespace Telririx.Controls.MsuSnapFile
                 }
                 // GREEN
                 short green = 0;
-                if (cb_data.GetAnCommandData(35, 34, ref green) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, ref green) >= 0)
                 {
                     // value
-                    if (SnfValue.SetAnCommandData(35, 34, green) >= 0)
+                    if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, green) >= 0)
                     {
                         res = true;
                         // 表示
@@ -316,10 +316,10 @@ namespace Telririx.Controls.MsuSnapFile
                 }
                 // BLUE
                 short blue = 0;
-                if (cb_data.GetAnCommandData(35, 35, ref blue) >= 0)
+                if (cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, ref blue) >= 0)
                 {
                     // value
-                    if (SnfValue.SetAnCommandData(35, 35, blue) >= 0)
+                    if (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, blue) >= 0)
                     {
                         res = true;
                         // 表示
@@ -507,28 +507,28 @@ namespace Telririx.Controls.MsuSnapFile
             List<SnapData> sndl = new List<SnapData>();
             SnapData snd = null;
             // WHITE CLIP
-            if ((SnfValue.GetCommandData(41, 130, ref snd) >= 0) ||
-                (SnfValue.GetCommandData(33, 130, ref snd) >= 0))
+            if ((SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref snd) >= 0) ||
+                (SnfValue.GetCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_02, ref snd) >= 0))
             {
                 sndl.Add(new SnapData(snd));
             }
             // MASTER
-            if (SnfValue.GetCommandData(35, 32, ref snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_WHITE_CLIP, ref snd) >= 0)
             {
                 sndl.Add(new SnapData(snd));
             }
             // RED
-            if (SnfValue.GetCommandData(35, 33, ref snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_R, ref snd) >= 0)
             {
                 sndl.Add(new SnapData(snd));
             }
             // GREEN
-            if (SnfValue.GetCommandData(35, 34, ref snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_G, ref snd) >= 0)
             {
                 sndl.Add(new SnapData(snd));
             }
             // BLUE
-            if (SnfValue.GetCommandData(35, 35, ref snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_CLIP_B, ref snd) >= 0)
             {
                 sndl.Add(new SnapData(snd));
             }
