@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Telririx.Common.CnaClassLibrary;
 
 namespace Telririx.Common.CameraFile
 {
@@ -51,8 +52,8 @@ namespace Telririx.Common.CameraFile
             int idx = 0;
             while ((idx = FindCommandData(group, address, idx)) >= 0)
             {
-                if (m_data[idx].m_command[0] == 41 ||
-                    m_data[idx].m_command[0] == 73)
+                if (m_data[idx].m_command[0] == (byte)CommandGroups.CHU_SWITCH_WITH_MASK ||
+                    m_data[idx].m_command[0] == (byte)CommandGroups.CCU_SWITCH_WITH_MASK)
                 {
                     if ((m_data[idx].m_command[3] & (1 << bit)) == 0) { idx++; continue; }
                 }
@@ -72,8 +73,8 @@ namespace Telririx.Common.CameraFile
             {
                 if (data) { m_data[idx].m_command[2] |= (byte)(1 << bit); }
                 else { m_data[idx].m_command[2] &= (byte)~(1 << bit); }
-                if (m_data[idx].m_command[0] == 41 ||
-                    m_data[idx].m_command[0] == 73)
+                if (m_data[idx].m_command[0] == (byte)CommandGroups.CHU_SWITCH_WITH_MASK ||
+                    m_data[idx].m_command[0] == (byte)CommandGroups.CCU_SWITCH_WITH_MASK)
                 {
                     m_data[idx].m_command[3] |= (byte)(1 << bit);
                 }
