@@ -303,10 +303,10 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             byte mode = 0;
-            byte dmy1 = 0;
-            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref mode, ref dmy1) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref mode, ref dmy1) >= 0 )
+            byte modeMask = 0;
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref mode, ref modeMask) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, ref mode, ref modeMask) >= 0 )
             {
-                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, mode, dmy1) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, mode, dmy1) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, mode, modeMask) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCTION_MODE, mode, modeMask) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 2);
@@ -314,10 +314,10 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             byte area = 0;
-            byte dmy2 = 0;
-            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref area, ref dmy2) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref area, ref dmy2) >= 0 )
+            byte areaMask = 0;
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref area, ref areaMask) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, ref area, ref areaMask) >= 0 )
             {
-                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, area, dmy2) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, area, dmy2) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, area, areaMask) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AREA, area, areaMask) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 3);
@@ -325,10 +325,10 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             byte average = 0;
-            byte dmy3 = 0;
-            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref average, ref dmy3) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref average, ref dmy3) >= 0 )
+            byte averageMask = 0;
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref average, ref averageMask) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, ref average, ref averageMask) >= 0 )
             {
-                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, average, dmy3) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, average, dmy3) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, average, averageMask) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_AVERAGE_MODE, average, averageMask) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 4);
@@ -350,10 +350,10 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             byte acm = 0;
-            byte dmy4 = 0;
-            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref acm, ref dmy4) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref acm, ref dmy4) >= 0 )
+            byte acmMask = 0;
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref acm, ref acmMask) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, ref acm, ref acmMask) >= 0 )
             {
-                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, acm, dmy4) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, acm, dmy4) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, acm, acmMask) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_ACM_TYPE, acm, acmMask) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 7);
@@ -361,10 +361,10 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             byte light = 0;
-            byte dmy5 = 0;
-            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref light, ref dmy5) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref light, ref dmy5) >= 0 )
+            byte lightMask = 0;
+            if( cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref light, ref lightMask) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, ref light, ref lightMask) >= 0 )
             {
-                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, light, dmy5) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, light, dmy5) >= 0 )
+                if( SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, light, lightMask) >= 0 || SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FLICKER_REDUCE_LIGHT_TYPE, light, lightMask) >= 0 )
                 {
                     ret = true;
                     SetBasis(Basis, 8);

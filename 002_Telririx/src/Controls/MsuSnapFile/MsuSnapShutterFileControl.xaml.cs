@@ -373,12 +373,12 @@ namespace Telririx.Controls.MsuSnapFile
 				}
 			}
 			byte shuttervalue_8bit = 0x00;
-			byte dummy = 0x00;
-			if((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref shuttervalue_8bit, ref dummy) >= 0) || 
-				(cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref shuttervalue_8bit, ref dummy) >= 0))
+			byte shutterMask = 0x00;
+			if((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref shuttervalue_8bit, ref shutterMask) >= 0) || 
+				(cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, ref shuttervalue_8bit, ref shutterMask) >= 0))
 			{
-				if((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, shuttervalue_8bit, dummy)>= 0) || 
-					(SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, shuttervalue_8bit, dummy)>= 0))
+				if((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, shuttervalue_8bit, shutterMask)>= 0) || 
+					(SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SHUTTER_SELECT, shuttervalue_8bit, shutterMask)>= 0))
 				{
 					bChanged = true;
                     SetBasis(Basis, 1);
@@ -416,12 +416,12 @@ namespace Telririx.Controls.MsuSnapFile
 				}
 			}
 			byte slsvalue_8bit = 0x00;
-			byte slsDummy = 0x00;
-			if((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsvalue_8bit, ref slsDummy) >= 0) || 
-				(cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsvalue_8bit, ref slsDummy) >= 0))
+			byte slsMask = 0x00;
+			if((cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsvalue_8bit, ref slsMask) >= 0) || 
+				(cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, ref slsvalue_8bit, ref slsMask) >= 0))
 			{
-				if((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, slsvalue_8bit, slsDummy)>= 0) || 
-					(SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, slsvalue_8bit, slsDummy)>= 0))
+				if((SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, slsvalue_8bit, slsMask)>= 0) || 
+					(SnfValue.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_SLOW_SHUTTER_SELECT, slsvalue_8bit, slsMask)>= 0))
 				{
 					bChanged = true;
                     SetBasis(Basis, 5);
