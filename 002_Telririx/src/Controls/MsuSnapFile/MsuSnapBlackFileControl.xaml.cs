@@ -169,7 +169,7 @@ namespace Telririx.Controls.MsuSnapFile
         /// </summary>
         public FrameworkElement GetControlUI()
         {
-            return (FrameworkElement)this;
+            return this;
         }
 
         public MsuSnapBlackFileControl()

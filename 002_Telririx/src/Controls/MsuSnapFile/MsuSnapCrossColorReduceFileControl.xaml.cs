@@ -275,7 +275,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (iRet >= 0)
                 {
                     bUpdate = true;
-                    this.SetBasis(this.Basis, (int)(0));
+                    this.SetBasis(this.Basis, 0);
                 }
             }
 
@@ -288,7 +288,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (iRet >= 0)
                 {
                     bUpdate = true;
-                    this.SetBasis(this.Basis, (int)(1));
+                    this.SetBasis(this.Basis, 1);
                 }
             }
 
@@ -300,7 +300,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (iRet >= 0)
                 {
                     bUpdate = true;
-                    this.SetBasis(this.Basis, (int)(2));
+                    this.SetBasis(this.Basis, 2);
                 }
             }
 

@@ -195,7 +195,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_FLARE, ref value) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
-                    this.Master.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = (short)value }, null, null, null);
+                    this.Master.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = value }, null, null, null);
                 }
                 else
                 {
@@ -209,7 +209,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_R, ref value) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
-                    this.Red.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = (short)value }, null, null, null);
+                    this.Red.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = value }, null, null, null);
                 }
                 else
                 {
@@ -223,7 +223,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_G, ref value) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
-                    this.Green.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = (short)value }, null, null, null);
+                    this.Green.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = value }, null, null, null);
                 }
                 else
                 {
@@ -237,7 +237,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if (SnfValue != null && SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_FLARE_B, ref value) >= 0)
                 {
                     ShortToNormalPaintDataConverter converter = new ShortToNormalPaintDataConverter();
-                    this.Blue.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = (short)value }, null, null, null);
+                    this.Blue.Content = converter.Convert(new CnaShortValue { m_valid = true, m_value = value }, null, null, null);
                 }
                 else
                 {
@@ -626,7 +626,7 @@ namespace Telririx.Controls.MsuSnapFile
 
         private void UserControl_PreviewDragOver(object sender, DragEventArgs e)
         {
-            IDataObject dataObj = e.Data as IDataObject;
+            IDataObject dataObj = e.Data;
             DataFormat DataFmtValue = System.Windows.DataFormats.GetDataFormat("PC-MSU SnapData");
             if (dataObj != null && dataObj.GetDataPresent(DataFmtValue.Name))
             {
@@ -642,7 +642,7 @@ namespace Telririx.Controls.MsuSnapFile
 
         private void UserControl_PreviewDrop(object sender, DragEventArgs e)
         {
-            IDataObject dataObj = e.Data as IDataObject;
+            IDataObject dataObj = e.Data;
             FireDroped(dataObj);
             e.Handled = true;
         }

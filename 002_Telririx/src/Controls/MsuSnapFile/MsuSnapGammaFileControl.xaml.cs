@@ -137,7 +137,7 @@ namespace Telririx.Controls.MsuSnapFile
 		// UI情報取得
 		public FrameworkElement GetControlUI()
 		{
-			return this as FrameworkElement;
+			return this;
 		}
 		// Snap情報表示
 		public bool Show()

@@ -424,7 +424,7 @@ namespace Telririx.Controls.MsuSnapFile
                 if(((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref value) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, value) >= 0) || (this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 5, value) >= 0)))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)0);
+                    this.SetBasis(this.Basis, 0);
                 }
 
                 short wValue = 0;
@@ -432,85 +432,85 @@ namespace Telririx.Controls.MsuSnapFile
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_POINT, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)1);
+                    this.SetBasis(this.Basis, 1);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_R, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)2);
+                    this.SetBasis(this.Basis, 2);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_G, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)3);
+                    this.SetBasis(this.Basis, 3);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_POINT_B, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)4);
+                    this.SetBasis(this.Basis, 4);
                 }
 
                 if(((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, ref value) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, value) >= 0) || (this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_05, 4, value) >= 0)))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)5);
+                    this.SetBasis(this.Basis, 5);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_MASTER_KNEE_SLOPE, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)6);
+                    this.SetBasis(this.Basis, 6);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_R, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)7);
+                    this.SetBasis(this.Basis, 7);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_G, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)8);
+                    this.SetBasis(this.Basis, 8);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_KNEE_SLOPE_B, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)9);
+                    this.SetBasis(this.Basis, 9);
                 }
 
                 if(((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref value) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, value) >= 0) || (this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FUNCTION_01, 6, value) >= 0)))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)10);
+                    this.SetBasis(this.Basis, 10);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_POINT_LIMIT, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)11);
+                    this.SetBasis(this.Basis, 11);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_AUTO_KNEE_SLOPE, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)12);
+                    this.SetBasis(this.Basis, 12);
                 }
 
                 if(((cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref value) >= 0) || (cb_data.GetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, ref value) >= 0)) && ((this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, value) >= 0) || (this.SnfValue.SetBitCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_MODE_SW_05, 7, value) >= 0)))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)13);
+                    this.SetBasis(this.Basis, 13);
                 }
 
                 if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, ref wValue) >= 0) && (this.SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_SOFT_KNEE_RADIUS, wValue) >= 0))
                 {
                     res = true;
-                    this.SetBasis(this.Basis, (int)14);
+                    this.SetBasis(this.Basis, 14);
                 }
 
                 if (res == true)
@@ -906,7 +906,7 @@ namespace Telririx.Controls.MsuSnapFile
         }
         private void UserControl_PreviewDragOver(object sender, DragEventArgs e)
         {
-            IDataObject data = e.Data as IDataObject;
+            IDataObject data = e.Data;
             DataFormat snapdataformat = DataFormats.GetDataFormat("PC-MSU SnapData");
             if (data != null && data.GetDataPresent(snapdataformat.Name))
             {
@@ -921,7 +921,7 @@ namespace Telririx.Controls.MsuSnapFile
         }
         private void UserControl_PreviewDrop(object sender, DragEventArgs e)
         {
-            IDataObject data = e.Data as IDataObject;
+            IDataObject data = e.Data;
 
             this.FireDroped(data);
             e.Handled = true;

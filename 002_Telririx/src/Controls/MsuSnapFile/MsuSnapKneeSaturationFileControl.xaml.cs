@@ -122,7 +122,7 @@ namespace Telririx.Controls.MsuSnapFile
         // 画面上にある UserControl の取得
         public FrameworkElement GetControlUI()
         {
-            return (FrameworkElement)this;
+            return this;
         }
 
         // 画面に表示

@@ -167,7 +167,7 @@ namespace Telririx.Controls.MsuSnapFile
 		}
 		public FrameworkElement GetControlUI()
 		{
-			return (FrameworkElement)this;
+			return this;
 		}
 		
 		public bool Show()

@@ -221,7 +221,7 @@ namespace Telririx.Controls.MsuSnapFile {
         /// </summary>
         /// <returns>表示コントロール</returns>
         public FrameworkElement GetControlUI() {
-            return this as FrameworkElement;
+            return this;
         }
 
         /// <summary>

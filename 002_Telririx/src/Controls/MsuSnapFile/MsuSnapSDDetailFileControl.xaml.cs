@@ -89,7 +89,7 @@ namespace Telririx.Controls.MsuSnapFile
 		public void SetDropCallback(MiniSnapIF.DropDelegate Droped) { m_droped = Droped; }
 		public FrameworkElement GetControlUI()
 		{
-			return (FrameworkElement)this;
+			return this;
 		}
 
 		public bool Show()

@@ -182,7 +182,7 @@ namespace Telririx.Controls.MsuSnapFile
 
 		public System.Windows.FrameworkElement GetControlUI()
 		{
-			return ((System.Windows.FrameworkElement)this);
+			return this;
 		}
 
 		public bool Show()
