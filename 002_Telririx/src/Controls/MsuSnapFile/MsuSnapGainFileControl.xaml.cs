@@ -111,7 +111,7 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short m_white = 0;
-            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_COLORTEMP_MASTER, ref m_white) >= 0))
+            if ((SnfValue != null) && (SnfValue.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, 242, ref m_white) >= 0))
             {
                 Telririx.Common.MsuConverter.ShortToMasterWhiteGainPaintDataConverter converter = new Telririx.Common.MsuConverter.ShortToMasterWhiteGainPaintDataConverter();
                 this.MasterWhite.Content = converter.Convert(new Telririx.Common.CnaClassLibrary.CnaShortValue() { m_valid=true, m_value=m_white }, null, null, null);
@@ -170,8 +170,8 @@ namespace Telririx.Controls.MsuSnapFile
             }
 
             short m_white = 0;
-            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_COLORTEMP_MASTER, ref m_white) >= 0)
-             && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_COLORTEMP_MASTER, m_white) >= 0))
+            if ((cb_data.GetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, 242, ref m_white) >= 0)
+             && (SnfValue.SetAnCommandData((byte)CommandGroups.CHU_ANALOG_ABS, 242, m_white) >= 0))
             {
                 changed = true;
                 SetBasis(this.Basis, 1);
@@ -287,7 +287,7 @@ namespace Telririx.Controls.MsuSnapFile
                 snapData.Add(new Telririx.Common.CameraFile.SnapData(snd));
             }
 
-            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, (byte)CHU_AN_Address.CHU_AN_WHITE_COLORTEMP_MASTER, ref snd) >= 0)
+            if (SnfValue.GetCommandData((byte)CommandGroups.CHU_ANALOG_ABS, 242, ref snd) >= 0)
             {
                 snapData.Add(new Telririx.Common.CameraFile.SnapData(snd));
             }
