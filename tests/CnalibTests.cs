@@ -125,7 +125,7 @@ namespace Telririx.Tests
             cna.SendCamselCom(2);
             Assert.True(cna.SendSoftKneeOnCom(AddressModifier.ADR_BROADCAST, CommandModifier.CM_ABS, true));
             cna.CnaValueArray[1].Connect = false;   // 切断で値は無効になる
-            // Overview の走査 (MsuWindow_overview.cs: CameraScan(..., true)) は選択していないカメラにも照合する
+            // Overview の走査 (MsuWindow.OverviewTabAndExport.cs: CameraScan(..., true)) は選択していないカメラにも照合する
             int index = 0;
             Assert.True(cna.CameraScan(ref index, new[] { CommandId.CMDID_CHUMODE05 }, null, true));
             Assert.True(cna.CnaValueArray[1].SoftKneeOn.m_valid);

@@ -655,7 +655,7 @@ namespace Telririx.Common.CnaClassLibrary
                 F(CommandId.CMDID_LENSFILENAME, null, (c, cv, v) => cv.LensfileName = c.SetFileName(cv.LensfileName, KindOfCharcterPattern.CP_KIND_LENS_FILE_NAME, v)),
 
                 // ---- スイッチバイト ----
-                // 一つのバイトで答えるスイッチ: 各オン/オフ・モードのメンバーとそのマスク。配置は SnapFile.2.cs (ReadFromTable) が
+                // 一つのバイトで答えるスイッチ: 各オン/オフ・モードのメンバーとそのマスク。配置は SnapFile.cs (ReadFromTable) が
                 // 書き、MsuSnap*/MsuMiniScene* が GetBitCommandData で読むもの (グループ 0x29 CHU_SWITCH_WITH_MASK, 0x49
                 // CCU_SWITCH_WITH_MASK, アドレスは CHU_SW_Address / CCU_SW_Address)。[ ] 内はファイルのコードが置かないメンバー:
                 // その送信、送信の呼び出し元 (照合するバイト) とアドレスの列挙から置いた場所。スタンドインの SWITCHES と同じ。
