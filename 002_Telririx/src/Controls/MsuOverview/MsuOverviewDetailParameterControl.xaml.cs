@@ -1034,8 +1034,8 @@ namespace Telririx.Controls.MsuOverview
                     }
 
                     // Collecting and sending run on a worker thread, so the 50 ms pauses between
-                    // sends do not block the UI. The closure reads m_cameraNo and m_cna when it
-                    // runs, so they must stay unchanged while a copy is in progress.
+                    // sends do not block the UI. The source camera and Cnalib are taken before the
+                    // work is queued, so a copy keeps them even if they change while it runs.
                     Cnalib srcCna = m_cna;
                     int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(delegate (object obj)

@@ -34,7 +34,7 @@ namespace Telririx.Controls.MsuOverview
         /// <summary>
         /// Selected camera index, -1 when none is selected. It indexes m_cna.CnaValueArray and is
         /// cast to AddressModifier when copying, so every use is guarded by a check for zero or
-        /// more. The binding lambdas and the copy thread read this field when they run rather than
+        /// more. The binding lambdas read this field when they run rather than
         /// capturing its value.
         /// </summary>
         private int m_cameraNo = -1;

@@ -477,8 +477,8 @@ namespace Telririx.Controls.MsuOverview
                     }
 
                     // Buffer building and sending run on a pool thread, so the UI is not blocked
-                    // by the 50 ms pauses. m_cameraNo and the camera values are read when the work
-                    // runs.
+                    // by the 50 ms pauses. The source camera is taken before the work is queued; its
+                    // values are read when the work runs.
                     Cnalib srcCna = m_cna;
                     int srcCameraNo = m_cameraNo;
                     ThreadPool.QueueUserWorkItem(obj =>

@@ -44,7 +44,7 @@ namespace Telririx.Controls.MsuOverview
 
         /// <summary>
         /// Index into m_cna.CnaValueArray for the camera being shown; -1 selects none. The queued
-        /// binding work, AddBindingCollection and the CopyPanel worker read this field at the
+        /// binding work and AddBindingCollection read this field at the
         /// moment they run rather than a value captured earlier, so a later SetCameraNo call
         /// changes what they use.
         /// </summary>
@@ -1369,8 +1369,8 @@ namespace Telririx.Controls.MsuOverview
                     if (cams != null && cams.Count() > 0)
                     {
                         // Packing and sending run on a pool thread, so the 50 ms pauses between
-                        // sends do not hold up the caller. The lambda reads m_cameraNo and m_cna
-                        // when it runs, not when it was queued.
+                        // sends do not hold up the caller. The source camera and Cnalib are taken
+                        // before the work is queued.
                         Cnalib srcCna = m_cna;
                         int srcCameraNo = m_cameraNo;
                         ThreadPool.QueueUserWorkItem((obj) =>
