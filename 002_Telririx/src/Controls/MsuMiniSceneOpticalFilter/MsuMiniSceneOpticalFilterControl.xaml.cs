@@ -246,10 +246,10 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             // ND Filter
             {
                 byte nd = 0;
-                byte dmy = 0;
-                if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref nd, ref dmy) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref nd, ref dmy) >= 0)
+                byte mask = 0;
+                if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref nd, ref mask) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, ref nd, ref mask) >= 0)
                 {
-                    if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, nd, dmy) >= 0 || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, nd, dmy) >= 0)
+                    if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, nd, mask) >= 0 || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_1_ND, nd, mask) >= 0)
                     {
                         modified = true;
                         FilterND.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
@@ -260,10 +260,10 @@ namespace Telririx.Controls.MsuMiniSceneOpticalFilter
             // CC Filter
             {
                 byte cc = 0;
-                byte dmy = 0;
-                if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref cc, ref dmy) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref cc, ref dmy) >= 0)
+                byte mask = 0;
+                if (cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref cc, ref mask) >= 0 || cb_data.GetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, ref cc, ref mask) >= 0)
                 {
-                    if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, cc, dmy) >= 0 || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, cc, dmy) >= 0)
+                    if (m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_WITH_MASK, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, cc, mask) >= 0 || m_scnFile.SetSwCommandData((byte)CommandGroups.CHU_SWITCH_ABS, (byte)CHU_SW_Address.CHU_SW_FILTER_2_CC, cc, mask) >= 0)
                     {
                         modified = true;
                         FilterCC.BorderBrush = IsDirty ? (SolidColorBrush)Application.Current.FindResource("brushSceneComp") : (SolidColorBrush)Application.Current.FindResource("brushSceneNormalCellBg");
