@@ -114,6 +114,26 @@ namespace Telririx.Tests
         }
 
         [Fact]
+        public void OperatorFileWrittenToDiskReadsBackItsCommandAndPathRecords()
+        {
+            OperatorFile opf = new OperatorFile();
+            opf.m_header = new CameraFileHeader();
+            opf.InitHeader(1, 2);
+            opf.m_data = new[] { new OperatorData(), new OperatorData() };
+            new byte[] { 0x23, 0x60, 0x00, 0x05 }.CopyTo(opf.m_data[0].m_command, 0);
+            new byte[] { 0xFA, 0x01, 0x04, 0x00, (byte)'a', (byte)'b', (byte)'c' }.CopyTo(opf.m_data[1].m_command, 0);
+            opf.m_header.m_dataLen = 4 + 4 + 3;   // 0xFA の記録は 4 バイトに文字列 (3 バイト) が続く
+            MemoryStream ms = new MemoryStream();
+            Assert.True(opf.WriteToFile(new BinaryWriter(ms)));
+            Assert.Equal(64 + 128 + 11, ms.Length);
+
+            OperatorFile read = new OperatorFile();
+            Assert.True(read.ReadFromFile(Reread(ms)));
+            Assert.Equal(opf.m_data[0].m_command, read.m_data[0].m_command);
+            Assert.Equal(opf.m_data[1].m_command, read.m_data[1].m_command);
+        }
+
+        [Fact]
         public void NewCameraFileNumbersSkipTakenFilesInAFolderWithBraces()
         {
             string dir = Path.Combine(Path.GetTempPath(), "cam{files}");

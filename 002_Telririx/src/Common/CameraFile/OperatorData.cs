@@ -44,7 +44,11 @@ namespace Telririx.Common.CameraFile {
 		/// <param name="bw"></param>
 		/// <returns></returns>
         public virtual bool WriteToFile(System.IO.BinaryWriter bw) {
-            bw.Write(m_command);
+            bw.Write(m_command, 0, (int)BuffSize.CommandLen);
+            // LoadJPEGパスが格納された場合は、その文字列 (m_command[2]-1 バイト) を続ける
+            if (m_command[0] == 0xFA) {
+                bw.Write(m_command, (int)BuffSize.CommandLen, m_command[2] - 1);
+            }
             return true;
         }
     }
