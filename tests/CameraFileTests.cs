@@ -177,9 +177,12 @@ namespace Telririx.Tests
             Cnalib cna = CnalibTests.StartCna(8);
             Assert.True(cna.SendCamselCom(6));
             Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, 12));
+            int handle = cna.RequestFileReceive(0x1B, 2, 0x20, 6, 0, 0, 0, null, false);
+            Assert.True(cna.ReleaseFileTrans(handle));   // 読み込みはこの空いた転送を取る
 
             ConverterFile cvf = new ConverterFile();
             Assert.True(cvf.LoadFromCamera(cna, 6, 2, "HDR-1"));
+            Assert.Equal(Cnalib.FileTransStatus.FTS_IDLE, cna.CheckFileTrans(handle));   // 読み込んだ転送は解放される
             Assert.Equal(FtStat.FTSTAT_SUCCESS, cvf.FtStatus);
             Assert.Equal(0xBB, cvf.m_header.m_fileType);
             Assert.Equal(2, cvf.m_header.m_fileNo);
@@ -187,6 +190,20 @@ namespace Telririx.Tests
             Assert.Equal("HDR-1", cvf.m_header.m_comment);
             Assert.True(cvf.m_header.m_dataLen > 0);
             Assert.Equal((int)cvf.m_header.m_dataLen, cvf.m_data.m_command.Length);
+        }
+
+        [Fact]
+        public void OtherFileLoadedFromCameraReleasesItsTransfer()
+        {
+            Cnalib cna = CnalibTests.StartCna();
+            Assert.True(cna.SendCamselCom(2));
+            Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, 7));
+            int handle = cna.RequestFileReceive((byte)CameraFileHeader.KindOfFile.REFERENCE_FILE, 1, 0x20, 2, 0, 0, 0, null, false);
+            Assert.True(cna.ReleaseFileTrans(handle));   // 読み込みはこの空いた転送を取る
+
+            OtherFile file = new OtherFile();
+            Assert.True(file.LoadFromCamera(cna, 2, CameraFileHeader.KindOfFile.REFERENCE_FILE));
+            Assert.Equal(Cnalib.FileTransStatus.FTS_IDLE, cna.CheckFileTrans(handle));
         }
 
         [Fact]

@@ -404,8 +404,8 @@ namespace Telririx.Common.CameraFile
                 switch (ftStatus)
                 {
                     case Cnalib.FileTransStatus.FTS_RECEIVED:
-                        // The handle is not released in this case, because the received size and
-                        // bytes are still read from it below.
+                        // The handle is released below, once the received size and bytes have
+                        // been read from it.
                         FtRate = 100;
                         FtStatus = FtStat.FTSTAT_SUCCESS;
                         break;
@@ -475,6 +475,7 @@ namespace Telririx.Common.CameraFile
                 // The extended model code is taken from the received bytes, replacing the zero set
                 // by InitHeader.
                 m_header.m_extModelCode = cna.GetExtTargetCode(handle, m_data.m_command);
+                cna.ReleaseFileTrans(handle);
             }
             if (FtStatus != FtStat.FTSTAT_SUCCESS)
             {

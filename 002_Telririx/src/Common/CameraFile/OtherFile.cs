@@ -455,8 +455,8 @@ namespace Telririx.Common.CameraFile
                 switch (ftStatus)
                 {
                     case Cnalib.FileTransStatus.FTS_RECEIVED:
-                        // The handle stays open here because the size and bytes are read from it
-                        // below.
+                        // The handle is released below, once the size and bytes have been read
+                        // from it.
                         FtRate = 100;
                         FtStatus = FtStat.FTSTAT_SUCCESS;
                         break;
@@ -525,6 +525,7 @@ namespace Telririx.Common.CameraFile
                 // The extended model code is taken from the received bytes, replacing the zero set
                 // by InitHeader.
                 m_header.m_extModelCode = cna.GetExtTargetCode(handle, m_data.m_command);
+                cna.ReleaseFileTrans(handle);
             }
             if (FtStatus != FtStat.FTSTAT_SUCCESS)
             {
