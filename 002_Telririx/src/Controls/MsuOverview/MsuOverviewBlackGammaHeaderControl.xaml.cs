@@ -243,7 +243,6 @@ namespace Telririx.Controls.MsuOverview
                 m_clicked = null;
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 // Reset before the binding below is cleared; clearing can return the property to
                 // -1, and the callback then sees an equal value and writes nothing.
                 m_basisCameraNo = -1;
@@ -257,6 +256,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
 
                 if (BindingOperations.IsDataBound(BlackGamma, Label.ForegroundProperty))
                 {

@@ -210,7 +210,6 @@ namespace Telririx.Controls.MsuOverview
                 m_clicked = null;
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 // Reset before the BasisCameraNo binding is cleared. When the property falls back
                 // to -1, OnBasisCameraNoChanged then finds no change and skips SetBasisValue.
                 m_basisCameraNo = -1;
@@ -224,6 +223,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
                 if (BindingOperations.IsDataBound(this.CrossColorReduce, Label.ForegroundProperty))
                 {
                     BindingOperations.ClearBinding(this.CrossColorReduce, Label.ForegroundProperty);

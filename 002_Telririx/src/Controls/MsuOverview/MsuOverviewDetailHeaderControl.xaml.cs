@@ -119,7 +119,6 @@ namespace Telririx.Controls.MsuOverview
 
 				m_cna = null;
 				m_panel = null;
-				m_cameraNo = -1;
 				m_basisCameraNo = -1;
 
 				if (BindingOperations.IsDataBound(this, BasisCameraNoProperty))
@@ -130,6 +129,7 @@ namespace Telririx.Controls.MsuOverview
 				{
 					BindingOperations.ClearBinding(this, SelectCameraNoProperty);
 				}
+				m_cameraNo = -1;
 				if (BindingOperations.IsDataBound(this.DetailOnOff, Control.ForegroundProperty))
 				{
 					BindingOperations.ClearBinding(this.DetailOnOff, Control.ForegroundProperty);

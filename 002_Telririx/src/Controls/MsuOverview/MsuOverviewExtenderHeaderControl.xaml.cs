@@ -156,7 +156,6 @@ namespace Telririx.Controls.MsuOverview
                 m_cna = null;
                 m_panel = null;
 
-                m_cameraNo      = -1;
                 m_basisCameraNo = -1;
 
                 #region Clear Binding
@@ -172,6 +171,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo      = -1;
 
                 // Filter名
                 if (BindingOperations.IsDataBound(Filter, Label.ForegroundProperty))

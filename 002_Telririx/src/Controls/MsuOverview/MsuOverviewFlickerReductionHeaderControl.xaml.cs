@@ -200,7 +200,6 @@ namespace Telririx.Controls.MsuOverview
             //変数を初期化
             m_cna = null;
             m_panel = null;
-            m_cameraNo = -1;
             m_basisCameraNo = -1;
 
             //Bindingしているものを削除
@@ -212,6 +211,7 @@ namespace Telririx.Controls.MsuOverview
             {
                 BindingOperations.ClearBinding(this, MsuOverviewFlickerReductionHeaderControl.SelectCameraNoProperty);
             }
+            m_cameraNo = -1;
             if (BindingOperations.IsDataBound(FlickerReduction, Control.ForegroundProperty))
             {
                 BindingOperations.ClearBinding(FlickerReduction, Control.ForegroundProperty);

@@ -121,13 +121,13 @@ namespace Telririx.Controls.MsuOverview
 				m_clicked = null;
 				m_cna = null;
 				m_panel = null;
-				m_cameraNo = -1;
 				m_basisCameraNo = -1;
 
 				if (BindingOperations.IsDataBound(this, BasisCameraNoProperty))
 					BindingOperations.ClearBinding(this, BasisCameraNoProperty);
 				if (BindingOperations.IsDataBound(this, SelectCameraNoProperty))
 					BindingOperations.ClearBinding(this, SelectCameraNoProperty);
+				m_cameraNo = -1;
 				if (BindingOperations.IsDataBound(Master, Control.ForegroundProperty))
 					BindingOperations.ClearBinding(Master, Control.ForegroundProperty);
 				if (BindingOperations.IsDataBound(this, MasterValueProperty))

@@ -265,7 +265,6 @@ namespace Telririx.Controls.MsuOverview
                 this.SetClickCallback(null);
                 this.m_cna = null;
                 this.m_panel = null;
-                this.m_cameraNo = -1;
                 this.m_basisCameraNo = -1;
 
                 if (true == System.Windows.Data.BindingOperations.IsDataBound(this,
@@ -281,6 +280,7 @@ namespace Telririx.Controls.MsuOverview
                     System.Windows.Data.BindingOperations.ClearBinding(this,
                         MsuOverviewGammaTableHeaderControl.SelectCameraNoProperty);
                 }
+                this.m_cameraNo = -1;
 
                 if (true == System.Windows.Data.BindingOperations.IsDataBound(this.GammaType,
                     Control.ForegroundProperty))

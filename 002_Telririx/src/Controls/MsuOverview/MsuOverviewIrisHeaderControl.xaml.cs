@@ -148,7 +148,6 @@ namespace Telririx.Controls.MsuOverview {
                 m_clicked = null;
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
                 if (BindingOperations.IsDataBound(this, BasisCameraNoProperty)) {
                     BindingOperations.ClearBinding(this, BasisCameraNoProperty);
@@ -156,6 +155,7 @@ namespace Telririx.Controls.MsuOverview {
                 if (BindingOperations.IsDataBound(this, SelectCameraNoProperty)) {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
                 if (BindingOperations.IsDataBound(Iris, ForegroundProperty)) {
                     BindingOperations.ClearBinding(Iris, ForegroundProperty);
                 }

@@ -155,7 +155,6 @@ namespace Telririx.Controls.MsuOverview
                 this.m_cna = null;
                 this.m_panel = null;
 
-                this.m_cameraNo = -1;
                 this.m_basisCameraNo = -1;
 
                 // 基準値カメラ番号をクリア
@@ -168,6 +167,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                this.m_cameraNo = -1;
                 // 依存関係プロパティからバインディングオブジェクトを削除
                 if (BindingOperations.IsDataBound(this.Knee, Label.ForegroundProperty))
                 {

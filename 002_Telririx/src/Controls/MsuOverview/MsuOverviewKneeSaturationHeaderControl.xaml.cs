@@ -124,11 +124,11 @@ namespace Telririx.Controls.MsuOverview
                 m_cna = null;
                 m_panel = null;
 
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
 
                 if (BindingOperations.IsDataBound(this, BasisCameraNoProperty)) BindingOperations.ClearBinding(this, BasisCameraNoProperty);
                 if (BindingOperations.IsDataBound(this, SelectCameraNoProperty)) BindingOperations.ClearBinding(this, SelectCameraNoProperty);
+                m_cameraNo = -1;
 
                 if (BindingOperations.IsDataBound(KneeSatOnOff, ForegroundProperty)) BindingOperations.ClearBinding(KneeSatOnOff, ForegroundProperty);
                 if (BindingOperations.IsDataBound(this, KneeSatOnOffValueProperty)) BindingOperations.ClearBinding(this, KneeSatOnOffValueProperty);

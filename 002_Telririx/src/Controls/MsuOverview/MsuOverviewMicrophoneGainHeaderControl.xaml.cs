@@ -141,7 +141,6 @@ namespace Telririx.Controls.MsuOverview
                 m_clicked = null;
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
 
                 // 基準カメラ番号
@@ -154,6 +153,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
                 // 前景色
                 if (BindingOperations.IsDataBound(this.MicrophoneGain, ForegroundProperty))
                 {

@@ -346,7 +346,6 @@ namespace Telririx.Controls.MsuOverview
                 /* 変数 Clear */
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
           
                 // Clear Binding : 基準カメラNo
@@ -358,6 +357,7 @@ namespace Telririx.Controls.MsuOverview
                 if ( BindingOperations.IsDataBound(this, SelectCameraNoProperty) ) {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
 
                 /* カム名 文字色 Binding */
                 if (BindingOperations.IsDataBound(CamName, ForegroundProperty)) {

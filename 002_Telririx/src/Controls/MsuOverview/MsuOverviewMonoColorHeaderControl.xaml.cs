@@ -181,7 +181,6 @@ namespace Telririx.Controls.MsuOverview
             // 各種プロパティ value の初期化
             m_cna = null;
             m_panel = null;
-            m_cameraNo = -1;
             m_basisCameraNo = -1;
 
             // Binding を破棄
@@ -193,6 +192,7 @@ namespace Telririx.Controls.MsuOverview
             {
                 BindingOperations.ClearBinding(this, SelectCameraNoProperty);
             }
+            m_cameraNo = -1;
             if (BindingOperations.IsDataBound(MonoColor, ForegroundProperty))
             {
                 BindingOperations.ClearBinding(MonoColor, ForegroundProperty);

@@ -182,7 +182,6 @@ namespace Telririx.Controls.MsuOverview
 				// Panel
 				m_panel = null;
 
-				m_cameraNo = -1;
 				m_basisCameraNo = -1;
 
 				if(BindingOperations.IsDataBound(this, BasisCameraNoProperty))
@@ -193,6 +192,7 @@ namespace Telririx.Controls.MsuOverview
 				{
 					BindingOperations.ClearBinding(this, SelectCameraNoProperty);
 				}
+				m_cameraNo = -1;
 				if(BindingOperations.IsDataBound(NoiseSupOnOff, ForegroundProperty))
 				{
 					BindingOperations.ClearBinding(NoiseSupOnOff, ForegroundProperty);

@@ -194,7 +194,6 @@ namespace Telririx.Controls.MsuOverview
                 m_clicked = null;
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
 
                 if (BindingOperations.IsDataBound(this, BasisCameraNoProperty))
@@ -205,6 +204,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
                 if (BindingOperations.IsDataBound(Filter, ContentControl.ForegroundProperty))
                 {
                     BindingOperations.ClearBinding(Filter, ContentControl.ForegroundProperty);

@@ -163,7 +163,6 @@ namespace Telririx.Controls.MsuOverview
 				m_cna = null;
 				m_panel = null;
 
-				m_cameraNo = -1;
 				m_basisCameraNo = -1;
 
 				// BasisCameraNo
@@ -176,6 +175,7 @@ namespace Telririx.Controls.MsuOverview
 				{
 					BindingOperations.ClearBinding(this, SelectCameraNoProperty);
 				}
+				m_cameraNo = -1;
 				// Foreground
 				if(BindingOperations.IsDataBound(SdDetailOnOff, Control.ForegroundProperty) == true)
 				{

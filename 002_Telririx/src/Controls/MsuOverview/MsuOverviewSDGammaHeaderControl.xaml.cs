@@ -188,7 +188,6 @@ namespace Telririx.Controls.MsuOverview
                 m_clicked = null;
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
 
                 // バインディング解除
@@ -201,6 +200,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
                 if (BindingOperations.IsDataBound(SdGammaOnOff, System.Windows.Controls.Label.ForegroundProperty))
                 {
                     BindingOperations.ClearBinding(SdGammaOnOff, System.Windows.Controls.Label.ForegroundProperty);

@@ -189,13 +189,13 @@ namespace Telririx.Controls.MsuOverview
 				m_clicked		= null;
 				m_cna 			= null;
 				m_panel 		= null;
-				m_cameraNo		= -1;
 				m_basisCameraNo= -1;
 				// データ束縛解除
 				if (BindingOperations.IsDataBound(this, BasisCameraNoProperty))
 				{ BindingOperations.ClearBinding(this, BasisCameraNoProperty); }
 				if (BindingOperations.IsDataBound(this, SelectCameraNoProperty))
 				{ BindingOperations.ClearBinding(this, SelectCameraNoProperty); }
+				m_cameraNo		= -1;
 				if (BindingOperations.IsDataBound(SatOnOff, Label.ForegroundProperty))
 				{ BindingOperations.ClearBinding(SatOnOff, Label.ForegroundProperty); }
 				if (BindingOperations.IsDataBound(this, SatOnOffValueProperty))

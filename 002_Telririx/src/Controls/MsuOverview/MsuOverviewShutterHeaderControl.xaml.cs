@@ -118,7 +118,6 @@ namespace Telririx.Controls.MsuOverview
                 m_clicked = null;
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
 
                 if (BindingOperations.IsDataBound(this, MsuOverviewShutterHeaderControl.BasisCameraNoProperty))
@@ -129,6 +128,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, MsuOverviewShutterHeaderControl.SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
                 if (BindingOperations.IsDataBound(Shutter, Label.ForegroundProperty))
                 {
                     BindingOperations.ClearBinding(Shutter, Label.ForegroundProperty);

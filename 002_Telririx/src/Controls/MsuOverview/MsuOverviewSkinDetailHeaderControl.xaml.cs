@@ -160,7 +160,6 @@ namespace Telririx.Controls.MsuOverview
                 m_clicked = null;
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
 
                 if (BindingOperations.IsDataBound(this, BasisCameraNoProperty))
@@ -171,6 +170,7 @@ namespace Telririx.Controls.MsuOverview
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
                 if (BindingOperations.IsDataBound(this.SkinDetail, Label.ForegroundProperty))
                 {
                     BindingOperations.ClearBinding(this.SkinDetail, Label.ForegroundProperty);
