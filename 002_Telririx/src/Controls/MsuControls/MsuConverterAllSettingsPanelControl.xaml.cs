@@ -262,7 +262,7 @@ namespace Telririx.Controls.MsuControls
 
 
         /// <summary>
-        /// Set true when the selected file's store reports failure, which switches btnStore to its
+        /// Set true when the stored file's store reports failure, which switches btnStore to its
         /// failure style. The next store press only clears this flag and the status and stores
         /// nothing.
         /// </summary>
@@ -287,7 +287,7 @@ namespace Telririx.Controls.MsuControls
         /// <summary>
         /// Selection for the store and recall list, kept apart from the transfer selection and
         /// 1-based in the same way. It feeds the store and recall button text, the recall and edit
-        /// enable binding, the rename dialog and the store-status lookup.
+        /// enable binding, and the rename dialog.
         /// </summary>
         private byte m_store_recall_select_file_no = 1;
         public byte StoreRecallSelectFileNo
@@ -305,7 +305,7 @@ namespace Telririx.Controls.MsuControls
 
         /// <summary>
         /// Pending-rename flag set by StoreRecall when the store dialog returns OkEditName, and
-        /// read when the selected file's store status reaches finish.
+        /// read when the stored file's store status reaches finish.
         /// </summary>
         private bool StoreEditCommentExec { get; set; }
 
@@ -314,6 +314,11 @@ namespace Telririx.Controls.MsuControls
         /// stored file number.
         /// </summary>
         private string StoreEditComment { get; set; }
+
+        /// <summary>
+        /// The file number the last store was sent for, whose status the store callback examines.
+        /// </summary>
+        private byte m_store_file_no = 1;
         #endregion
 
         #region 内部変数
@@ -1025,19 +1030,19 @@ namespace Telririx.Controls.MsuControls
 
             if (_converterFileStoreStatus.m_valid == true)
             {
-                // Only the byte for the current StoreRecallSelectFileNo is examined. StoreRecall
-                // marks that slot as executing when it sends a store, so a later finish or failure
-                // in the same slot is what this switch reacts to.
-                switch ((FileStoreRecallExecStatus)(_converterFileStoreStatus.m_value[_allSettingPanel.StoreRecallSelectFileNo - 1]))
+                // Only the byte for the file last stored is examined. StoreRecall marks that slot
+                // as executing when it sends a store, so a later finish or failure in the same
+                // slot is what this switch reacts to.
+                switch ((FileStoreRecallExecStatus)(_converterFileStoreStatus.m_value[_allSettingPanel.m_store_file_no - 1]))
                 {    
                     // ストア完了
                     case FileStoreRecallExecStatus.SUCCESS:      // ストア完了
                         if (_allSettingPanel.StoreEditCommentExec == true)
                         {
-                            // Sends the name chosen in the store dialog for the selected file
+                            // Sends the name chosen in the store dialog for the stored file
                             // number; the flag and name were set when that store was sent.
                             _allSettingPanel.m_cna.SendConverterFileNameCom(false,
-                                                                            _allSettingPanel.StoreRecallSelectFileNo,
+                                                                            _allSettingPanel.m_store_file_no,
                                                                             _allSettingPanel.StoreEditComment,
                                                                             null);
                         }
@@ -1352,6 +1357,7 @@ namespace Telririx.Controls.MsuControls
                             // m_cna.AllOn and false are passed through as they stand, along with
                             // the 1-based file number.
                             m_cna.SendConverterFileStoreCom(m_cna.AllOn, fileNo, false);
+                            this.m_store_file_no = fileNo;
                             // Only an OkEditName result queues a rename; any other OK clears the
                             // flag so a stale name from an earlier store is not sent.
                             if (ret == MessageBoxFileStoreRecallWindow.Result.OkEditName)
