@@ -212,8 +212,8 @@ namespace Telririx.Controls.MsuHdrUserGammaPanel
 			}
 			else
 			{
-				// Without AllOn, the command is sent with MODIFIER_ALL and false, whatever camera
-				// is selected and whatever its current value.
+				// Without AllOn, a CM_REL command inverts the selected camera's switch, whatever
+				// its last known value.
 				m_cna.SendHdrUserGammaOnCom(false, CommandModifier.CM_REL, false, false);
 			}
 		}

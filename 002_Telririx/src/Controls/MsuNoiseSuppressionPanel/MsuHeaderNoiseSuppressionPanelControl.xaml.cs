@@ -217,10 +217,10 @@ namespace Telririx.Controls.MsuNoiseSuppressionPanel
 
         private void SendNoiseSuppression()
         {
-            // With AllOn set, a relative command carries the inverse of the camera's stored NsOn,
+            // With AllOn set, an absolute command carries the inverse of the camera's stored NsOn,
             // e.g. stored true sends false. Nothing is sent while no camera is selected or the
-            // stored value is not valid. With AllOn clear, a fixed absolute false is sent without
-            // using the camera number.
+            // stored value is not valid. With AllOn clear, a CM_REL command inverts the selected
+            // camera's switch without reading NsOn.
             if (m_cna.AllOn)
             {
                 if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].NsOn.m_valid)
