@@ -373,19 +373,18 @@ namespace Telririx.Controls.MsuSaturationPanel
         //----------------------------------------------------------------------
         private void Saturation_Clear()
         {
-            // Reset sends 0 with CommandModifier.CM_CLEAR. Here the route check looks only at
-            // ChuSaturationEnable, with no Connect or CameraPower test, so a camera with that flag
-            // valid and set gets the Chu preset whatever its power state.
-            if (m_cameraNo >= 0)
+            // Reset sends 0 with CommandModifier.CM_CLEAR, only for a connected camera, on the
+            // same Chu or Ccu route as the other senders.
+            if (m_cameraNo >= 0 && m_cna.CnaValueArray[m_cameraNo].Connect)
             {
-                if (m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid && m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
+                if (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid && m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
+                    m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid && m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
                 {
                     m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, (short)0, null, false);
                 }
                 else
                 {
-                    // The Ccu preset is sent whenever ChuSaturationEnable is invalid or false,
-                    // including when the camera is not connected.
+                    // The Ccu preset is sent whenever the Chu conditions do not all hold.
                     m_cna.SendCcuSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, (short)0, null, false);
                 }
             }
