@@ -630,8 +630,9 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
             Telririx.Msupc1.App app = (Telririx.Msupc1.App)Application.Current;
             if ((0 <= m_cameraNo) && m_cna.CnaValueArray[m_cameraNo].WhiteShadingAutoWhiteShading.m_valid)
             {
-                // Example: status RUNNING sends ABORTING, and END_OK sends RESERVE. Any status not
-                // listed sends UNKNOWN and then START, or ABORTING if the user cancels the dialog.
+                // Example: status AUTO_EXECUTE sends AUTO_BREAK, and AUTO_BREAK sends AUTO_EXECUTE.
+                // Any status not listed sends AUTO_START and then AUTO_STANDBY, or AUTO_BREAK if the
+                // user cancels the dialog.
                 switch (m_cna.CnaValueArray[m_cameraNo].WhiteShadingAutoWhiteShading.m_value)
                 {
                     case AutoSetupStatus.AUTO_EXECUTE:
@@ -641,13 +642,13 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
                         break;
                     case AutoSetupStatus.AUTO_STANDBY:
                     case AutoSetupStatus.AUTO_BREAK:
-                        // From START or END_OK the request is RESERVE, and no dialog is shown on
-                        // this path.
+                        // From AUTO_STANDBY or AUTO_BREAK the request is AUTO_EXECUTE, and no
+                        // dialog is shown on this path.
                         m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_EXECUTE, null, false);
                         break;
                     default:
-                        // UNKNOWN is sent before the dialog opens, so it goes out even if the user
-                        // then cancels.
+                        // AUTO_START is sent before the dialog opens, so it goes out even if the
+                        // user then cancels.
                         m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_START, null, false);
                         // The flag lives on the App object, so a choice made in this dialog stays
                         // in effect for later presses.
@@ -675,15 +676,15 @@ namespace Telririx.Controls.MsuWhiteShadingPanel
                             else
                             {
                                 // ShowDialog returns false or null when the dialog closes without
-                                // confirming, and both cases come here. ABORTING is sent through
-                                // app.Cna, not through m_cna.
+                                // confirming, and both cases come here. AUTO_BREAK is sent
+                                // through app.Cna, not through m_cna.
                                 app.Cna.SendWhiteShdAutoWhiteShadingCom(app.Cna.AllOn, AutoSetupStatus.AUTO_BREAK, null, false);
                             }
                         }
                         else
                         {
-                            // With the confirmation turned off, START follows the UNKNOWN request
-                            // immediately.
+                            // With the confirmation turned off, AUTO_STANDBY follows the
+                            // AUTO_START request immediately.
                             m_cna.SendWhiteShdAutoWhiteShadingCom(m_cna.AllOn, AutoSetupStatus.AUTO_STANDBY, null, false);
                         }
                         break;
