@@ -114,7 +114,7 @@ namespace Telririx.Controls.MsuControls
 
         /// <summary>
         /// One-based slot chosen in the Store/Recall step control. Store, Recall, Edit Name and
-        /// both status callbacks index the camera arrays with this value minus one.
+        /// the recall status callback index the camera arrays with this value minus one.
         /// </summary>
         public byte StoreRecallSelectFileNo
         {
@@ -129,6 +129,11 @@ namespace Telririx.Controls.MsuControls
         /// Same default as the transfer slot, so index 0 is used until a step change arrives.
         /// </summary>
         private byte m_store_recall_select_file_no = 1;
+
+        /// <summary>
+        /// The slot the last store was sent for, whose status the store callback examines.
+        /// </summary>
+        private byte m_store_file_no = 1;
         #endregion
 
         #region INotifyPropertyChanged
@@ -711,8 +716,8 @@ namespace Telririx.Controls.MsuControls
             // clears a failure.
             if (srLiveMetadataFileStoreExecStatus.m_valid)
             {
-                // The entry is picked by the current StoreRecallSelectFileNo, minus one.
-                switch ((FileStoreRecallExecStatus)srLiveMetadataFileStoreExecStatus.m_value[msuMetadataPanelControl.StoreRecallSelectFileNo - 1])
+                // The entry is picked by the slot last stored, minus one.
+                switch ((FileStoreRecallExecStatus)srLiveMetadataFileStoreExecStatus.m_value[msuMetadataPanelControl.m_store_file_no - 1])
                 {
                     case FileStoreRecallExecStatus.SUCCESS:
                         // Only stores confirmed with the edit-name result carry a name to send.
@@ -720,7 +725,7 @@ namespace Telririx.Controls.MsuControls
                         {
                             // Sends with first argument false, as EditName does, using the slot
                             // and the name saved at the store press.
-                            msuMetadataPanelControl.m_cna.SendSrLiveMetadataFileNameCom(false, msuMetadataPanelControl.StoreRecallSelectFileNo, msuMetadataPanelControl.StoreEditName, null);
+                            msuMetadataPanelControl.m_cna.SendSrLiveMetadataFileNameCom(false, msuMetadataPanelControl.m_store_file_no, msuMetadataPanelControl.StoreEditName, null);
                         }
                         break;
 
@@ -972,6 +977,7 @@ namespace Telririx.Controls.MsuControls
                             // Sends the store for selectedFileNo, with AllOn as the first
                             // argument.
                             m_cna.SendSrLiveMetadataFileStoreCom(m_cna.AllOn, selectedFileNo);
+                            m_store_file_no = selectedFileNo;
                             if (result == MessageBoxFileStoreRecallWindow.Result.OkEditName)
                             {
                                 StoreEditNameExec = true;
