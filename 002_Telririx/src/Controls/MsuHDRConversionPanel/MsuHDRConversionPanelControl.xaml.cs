@@ -1077,18 +1077,19 @@ namespace Telririx.Controls.MsuHDRConversionPanel
         }
 
         /// <summary>
-        /// The reset chooses CHU from ChuSaturationEnable alone and checks neither Connect nor
-        /// CameraPower. With the flag valid and true it resets CHU even when the camera power is
-        /// on, whereas a relative change in that state goes to CCU.
+        /// The reset takes the same CHU or CCU route as Saturation_ChangeRel, and sends nothing
+        /// while no camera is selected or the camera is not connected.
         /// </summary>
         private void Saturation_Clear()
         {
-            if (m_cameraNo < 0)
+            if (m_cameraNo < 0 || !m_cna.CnaValueArray[m_cameraNo].Connect)
             {
                 return;
             }
 
-            if (m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
+            if (m_cna.CnaValueArray[m_cameraNo].CameraPower.m_valid &&
+                m_cna.CnaValueArray[m_cameraNo].CameraPower.m_value == CameraPowerStatus.CAMPW_ON &&
+                m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_valid &&
                 m_cna.CnaValueArray[m_cameraNo].ChuSaturationEnable.m_value)
             {
                 m_cna.SendChuSaturationCom(m_cna.AllOn, CommandModifier.CM_CLEAR, 0, null, false);
