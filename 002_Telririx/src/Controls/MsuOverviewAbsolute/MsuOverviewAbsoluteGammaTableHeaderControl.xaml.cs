@@ -170,7 +170,6 @@ namespace Telririx.Controls.MsuOverviewAbsolute
 
                 m_cna = null;
                 m_panel = null;
-                m_cameraNo = -1;
 
                 m_basisCameraNo = -1;
 
@@ -183,6 +182,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
 
                 if (BindingOperations.IsDataBound(GammaType, ForegroundProperty))
                 {

@@ -152,7 +152,6 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 m_cna = null;
                 m_panel = null;
 
-                m_cameraNo = -1;
                 m_basisCameraNo = -1;
 
                 if (BindingOperations.IsDataBound(this, BasisCameraNoProperty))
@@ -163,6 +162,7 @@ namespace Telririx.Controls.MsuOverviewAbsolute
                 {
                     BindingOperations.ClearBinding(this, SelectCameraNoProperty);
                 }
+                m_cameraNo = -1;
                 if (BindingOperations.IsDataBound(Knee, ContentControl.ForegroundProperty))
                 {
                     BindingOperations.ClearBinding(Knee, ContentControl.ForegroundProperty);
