@@ -231,9 +231,12 @@ namespace Telririx.Tests
             Assert.True(file.SaveToCamera(cna, 3, 7));
             Assert.Equal(100, file.FtRate);
 
+            int handle = cna.RequestFileReceive(190, 7, 0x20, 3, 0, 0, 32, null, false);
+            Assert.True(cna.ReleaseFileTrans(handle));   // 読み込みはこの空いた転送を取る
             SrLiveMetadataFile read = new SrLiveMetadataFile();
             read.IsDirty = true;
             Assert.True(read.LoadFromCamera(cna, 3, 7));
+            Assert.Equal(Cnalib.FileTransStatus.FTS_IDLE, cna.CheckFileTrans(handle));   // 読み込んだ転送は解放される
             Assert.Equal(6u, read.FileSize);
             Assert.Equal(file.m_data.m_command, read.m_data.m_command);
             Assert.False(read.IsDirty);

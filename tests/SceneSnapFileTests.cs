@@ -20,9 +20,13 @@ namespace Telririx.Tests
             Assert.True(cna.SendCamselCom(1));
             Assert.True(cna.SendBlackMasterCom(AddressModifier.NONE, CommandModifier.CM_ABS, 25));
 
+            int handle = cna.RequestFileReceive((byte)CameraFileHeader.KindOfFile.SCENE_FILE, 3, 0x20, 1, 0, 0, 0, null, false);
+            Assert.True(cna.ReleaseFileTrans(handle));   // 読み込みはこの空いた転送を取る
+
             // ストア (MsuScene.LoadFromCameraScn): カメラのシーン 3 を読む
             SceneFile scn = new SceneFile();
             Assert.True(scn.LoadFromCamera(cna, 1, 3));
+            Assert.Equal(Cnalib.FileTransStatus.FTS_IDLE, cna.CheckFileTrans(handle));   // 読み込んだ転送は解放される
             short black = 0;
             Assert.True(scn.GetAnCommandData(0x23, 0xA9, ref black) >= 0);
             Assert.Equal(25, black);
@@ -88,9 +92,13 @@ namespace Telririx.Tests
             Assert.True(cna.SendCamselCom(3));
             Assert.True(cna.SendMatrixRGCom(AddressModifier.NONE, CommandModifier.CM_ABS, 50));
 
+            int handle = cna.RequestFileReceive(26, 1, 0x20, 3, 0, 0, 0, null, false);
+            Assert.True(cna.ReleaseFileTrans(handle));   // 読み込みはこの空いた転送を取る
+
             // ストア (MsuPresetMatrix.LoadFromCameraPmf)
             PresetMatrixFile pmf = new PresetMatrixFile();
             Assert.True(pmf.LoadFromCamera(cna, 3, 1));
+            Assert.Equal(Cnalib.FileTransStatus.FTS_IDLE, cna.CheckFileTrans(handle));   // 読み込んだ転送は解放される
 
             Assert.True(cna.SendMatrixRGCom(AddressModifier.NONE, CommandModifier.CM_ABS, 0));
             Assert.Equal(0, cna.CnaValueArray[3].MatrixRG.m_value);

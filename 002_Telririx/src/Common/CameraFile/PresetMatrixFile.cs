@@ -307,7 +307,7 @@ namespace Telririx.Common.CameraFile
                 switch (cna.CheckFileTrans(fd))
                 {
                     // The descriptor stays open here because the received data is read from it
-                    // after the loop.
+                    // after the loop, and is released there.
                     case Cnalib.FileTransStatus.FTS_RECEIVED:
                         FtStatus = FtStat.FTSTAT_SUCCESS;
                         FtRate = 100;
@@ -360,6 +360,7 @@ namespace Telririx.Common.CameraFile
                     return false;
                 }
                 m_header.m_extModelCode = cna.GetExtTargetCode(fd, buff);
+                cna.ReleaseFileTrans(fd);
 
                 BinaryReader br = new BinaryReader(new MemoryStream(buff), Encoding.ASCII);
 

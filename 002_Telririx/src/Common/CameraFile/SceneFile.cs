@@ -421,7 +421,7 @@ namespace Telririx.Common.CameraFile
 
                 var status = cna.CheckFileTrans(fileTrans);
                 // This mapping uses the receive states instead: FTS_RECEIVED ends the loop
-                // with success but leaves the transfer open so its data can be read below, while
+                // with success but leaves the transfer open until its data has been read below, while
                 // FTS_FAILED_RECEIVE is treated as an error.
                 switch (status)
                 {
@@ -485,6 +485,7 @@ namespace Telririx.Common.CameraFile
                     return false;
                 }
                 this.m_header.m_extModelCode = cna.GetExtTargetCode(fileTrans, data);
+                cna.ReleaseFileTrans(fileTrans);
 
                 // The received bytes are parsed by the same SceneData reader used for files,
                 // through an ASCII reader over memory.

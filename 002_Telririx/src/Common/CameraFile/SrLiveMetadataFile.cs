@@ -295,8 +295,8 @@ namespace Telririx.Common.CameraFile
                 ftstatus = cna.CheckFileTrans(ret);
                 switch (ftstatus)
                 {
-                    // The handle is not released here, because the size and the received data are
-                    // read from it after the loop.
+                    // The handle is released after the loop, once the size and the received data
+                    // have been read from it.
                     case Cnalib.FileTransStatus.FTS_RECEIVED:
                         this.FtRate = 100;
                         this.FtStatus = FtStat.FTSTAT_SUCCESS;
@@ -361,6 +361,7 @@ namespace Telririx.Common.CameraFile
                     this.FtStatus = FtStat.FTSTAT_FAILURE;
                     return false;
                 }
+                cna.ReleaseFileTrans(ret);
             }
 
             // COMPLETE reaches this point only after a successful copy; every other status returns
