@@ -399,8 +399,7 @@ namespace Telririx.Common.CameraFile
                     break;
                 }
                 ftStatus = cna.CheckFileTrans(handle);
-                // Receiving has its own status set, and FTS_WAIT_RE_RECEIVE maps to Idle, so a
-                // retry state ends the wait and the call returns false.
+                // Receiving has its own status set; a retry (FTS_WAIT_RE_RECEIVE) keeps waiting.
                 switch (ftStatus)
                 {
                     case Cnalib.FileTransStatus.FTS_RECEIVED:
@@ -416,10 +415,10 @@ namespace Telririx.Common.CameraFile
                     case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_RECEIVING:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
                     case Cnalib.FileTransStatus.FTS_IDLE:
-                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:

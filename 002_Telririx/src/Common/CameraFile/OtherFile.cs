@@ -450,8 +450,7 @@ namespace Telririx.Common.CameraFile
                     break;
                 }
                 ftStatus = cna.CheckFileTrans(handle);
-                // FTS_WAIT_RE_RECEIVE maps to Idle, so a retry state ends the wait and the call
-                // returns false.
+                // A retry (FTS_WAIT_RE_RECEIVE) keeps waiting, as the other receiving states do.
                 switch (ftStatus)
                 {
                     case Cnalib.FileTransStatus.FTS_RECEIVED:
@@ -467,10 +466,10 @@ namespace Telririx.Common.CameraFile
                     case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_RECEIVING:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
                     case Cnalib.FileTransStatus.FTS_IDLE:
-                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:

@@ -321,6 +321,7 @@ namespace Telririx.Common.CameraFile
                     case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_RECEIVING:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
                     case Cnalib.FileTransStatus.FTS_IDLE:

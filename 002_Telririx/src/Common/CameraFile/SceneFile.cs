@@ -441,11 +441,11 @@ namespace Telririx.Common.CameraFile
                     case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_RECEIVING:
                     case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         this.FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
                     /* Operation in selected camera is not running */
                     case Cnalib.FileTransStatus.FTS_IDLE:
-                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:

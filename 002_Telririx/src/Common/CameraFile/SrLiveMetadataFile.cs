@@ -310,13 +310,11 @@ namespace Telririx.Common.CameraFile
                     case Cnalib.FileTransStatus.FTS_REQUEST_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_WAIT_RECEIVE:
                     case Cnalib.FileTransStatus.FTS_RECEIVING:
+                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         this.FtStatus = FtStat.FTSTAT_EXECUTING;
                         break;
 
                     case Cnalib.FileTransStatus.FTS_IDLE:
-                    // FTS_WAIT_RE_RECEIVE ends the loop as FTSTAT_IDLE rather than FTSTAT_EXECUTING, so if it is
-                    // reported the load returns false.
-                    case Cnalib.FileTransStatus.FTS_WAIT_RE_RECEIVE:
                         this.FtStatus = FtStat.FTSTAT_IDLE;
                         break;
                     default:
